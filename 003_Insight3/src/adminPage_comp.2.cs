@@ -11,6 +11,7 @@ using System.Security.AccessControl;
 using System.Collections.Generic;
 using Google.Authenticator;
 using normeto.opti.utilities;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 
 namespace Insight3
 {
@@ -161,7 +162,7 @@ namespace Insight3
 				emailFieldsList.Add(s);
 			}
 			String[][] emailFields = emailFieldsList.ToArray();
-			Insight3.adminPage_email_lv eval = new adminPage_email_lv(c, emailFields, "Insert Fields", 280, null);
+			Insight3.adminPage_email_lv eval = new adminPage_email_lv(c, emailFields, "Insert Fields", 280, (normeto.libs.AuditLog_RecordAction.AddWrapper)null);
 		}
 
 		/// <summary>

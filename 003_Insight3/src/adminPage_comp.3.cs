@@ -117,7 +117,7 @@ namespace Insight3
             if (hideMedRecIncomplete.Checked) defaultMedRecsComplete.Checked = false;
         }
 
-        private void setSecurityStatus(bool? success)
+        private void setSecurityStatus(bool? success = null)
         {
             bool secure = false;
             if (success == null )
@@ -497,11 +497,11 @@ namespace Insight3
 
         private void btnCreateGroup_Click(object sender, EventArgs e)
         {
-            CNIGroupItem group = new CNIGroupItem(invPage_snapName.getEmpGroupName("Group " + (comboBoxGroups.Items.Count + 1).ToString()));
+            NORMETOGroupItem group = new NORMETOGroupItem(invPage_snapName.getEmpGroupName("Group " + (comboBoxGroups.Items.Count + 1).ToString()));
             if (group.groupName != "USER CANCELLED")
             {
                 reload();
-                if (CNIGroupItem.listContainsName(locGroups, group.groupName))
+                if (NORMETOGroupItem.listContainsName(locGroups, group.groupName))
                 {
                     MessageBox.Show("There is already a group with that name.", "Group Not Created");
                 }
@@ -562,7 +562,7 @@ namespace Insight3
         {
             comboBoxGroups.Items.Clear();
             listViewGroups.Items.Clear();
-            locGroups = CNIGroupItem.getAllGroups(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations));
+            locGroups = NORMETOGroupItem.getAllGroups(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations));
             if (locGroups != null)
             {
                 comboBoxGroups.Items.AddRange(locGroups.ToArray());
@@ -576,7 +576,7 @@ namespace Insight3
             }
             else
             {
-                locGroups = new System.Collections.Generic.List<CNIGroupItem>();
+                locGroups = new System.Collections.Generic.List<NORMETOGroupItem>();
             }
         }
 

@@ -319,5 +319,250 @@ namespace Insight3
         private Label label52;
         private ComboBox countryCmbBx;
         private Label countryLbl;
+        // State the page keeps between loading and saving; no copy declared it.
+        public NORMETOAdmin admin;
+        private ToolTip tt1;
+        private Timer t;
+        private int last_loc_index;
+        private int edit_locid;
+        private bool lv4_changed;
+        private bool initialLoad;
+        private bool hasVSP;
+        private string filename;
+        private byte[] logo;
+        private Company init;
+        private NORMETOLocation selectedLocation;
+        private NORMETOClockNTP.NTPSettings clockSettings;
+        private HL7Service mipsHl7Service;
+        private System.Collections.Generic.List<NORMETOGroupItem> locGroups;
+        private string specLocationsANSIString;
+        private string regEmp;
+        private string limitedEmp;
+        private string mastEmp;
+        private string staxxml;
+        private string stax2xml;
+        private string taxidxml;
+        private string placeOfServicexml;
+        private string locansiprefix;
+        private string groupnpixml;
+        private string billgroupnpixml;
+        private string box32;
+        private string box33;
+
+        // Controls that only the newer code uses and the older designer code lacks.
+        private CheckBox chkNoTax;
+        private CheckBox chkNoTax2;
+        private TabPage tabPage_Loc_Info;
+        private Label lblLocInfoCompanyName;
+        private Label lblLocInfoAddress;
+        private Label lblLocInfoPhone;
+        private Label lblLocInfoEmail;
+        private TextBox txtBox_Loc_Info_CompanyName;
+        private TextBox txtBox_Loc_Info_Address;
+        private TextBox txtBox_Loc_Info_Phone;
+        private TextBox txtBox_Loc_Info_Email;
+        private TabPage moreOptionsTP;
+        private FlowLayoutPanel moreOptionsFlow;
+        private CheckBox chkCLSig;
+        private CheckBox chkCLRX_SigPrompt;
+        private CheckBox chkCLRX_Print2;
+        private CheckBox chkCLIntStatus;
+        private CheckBox chkDispF9FullList;
+        private CheckBox chkAllowDayOfServiceDifferent;
+        private CheckBox chkAddApptTypeToRecordDropdown;
+        private CheckBox chkUploadFTC;
+        private CheckBox chkUploadFTCdisplay;
+        private Label lblZirGNPI;
+        private TextBox zirGNPI;
+        private Label lblZirmedFTP;
+        private TextBox textZirmedFTP;
+        private TabPage groupsTP;
+        private ComboBox comboBoxGroups;
+        private ListView listViewGroups;
+        private Button btnCreateGroup;
+        private Button btnDeleteGroup;
+        private Button btnAddEmpToGroup;
+        private Button btnRemoveEmpFromGroup;
+        private TabPage mips_tp;
+        private CheckBox mips_tp_mips_cqm_data_completion_enable_cqmDataCompletionPrompts_cb;
+        private Button mips_tp_mips_cqm_data_completion_save_btn;
+        private Button mips_tp_mips_cqm_data_completion_help_btn;
+        private LinkLabel mips_tp_mips_cqm_data_completion_cqmDoc_lbl;
+        private LinkLabel mips_tp_mips_cqm_data_completion_muMeasuresDoc_lbl;
+
+        /// <summary>
+        /// Creates the controls above and puts them on the pages that InitializeComponent built.
+        /// </summary>
+        private void InitializeComponentNewControls()
+        {
+            this.chkNoTax = new CheckBox();
+            this.chkNoTax2 = new CheckBox();
+            this.tabPage_Loc_Info = new TabPage();
+            this.lblLocInfoCompanyName = new Label();
+            this.lblLocInfoAddress = new Label();
+            this.lblLocInfoPhone = new Label();
+            this.lblLocInfoEmail = new Label();
+            this.txtBox_Loc_Info_CompanyName = new TextBox();
+            this.txtBox_Loc_Info_Address = new TextBox();
+            this.txtBox_Loc_Info_Phone = new TextBox();
+            this.txtBox_Loc_Info_Email = new TextBox();
+            this.moreOptionsTP = new TabPage();
+            this.moreOptionsFlow = new FlowLayoutPanel();
+            this.chkCLSig = new CheckBox();
+            this.chkCLRX_SigPrompt = new CheckBox();
+            this.chkCLRX_Print2 = new CheckBox();
+            this.chkCLIntStatus = new CheckBox();
+            this.chkDispF9FullList = new CheckBox();
+            this.chkAllowDayOfServiceDifferent = new CheckBox();
+            this.chkAddApptTypeToRecordDropdown = new CheckBox();
+            this.chkUploadFTC = new CheckBox();
+            this.chkUploadFTCdisplay = new CheckBox();
+            this.lblZirGNPI = new Label();
+            this.zirGNPI = new TextBox();
+            this.lblZirmedFTP = new Label();
+            this.textZirmedFTP = new TextBox();
+            this.groupsTP = new TabPage();
+            this.comboBoxGroups = new ComboBox();
+            this.listViewGroups = new ListView();
+            this.btnCreateGroup = new Button();
+            this.btnDeleteGroup = new Button();
+            this.btnAddEmpToGroup = new Button();
+            this.btnRemoveEmpFromGroup = new Button();
+            this.mips_tp = new TabPage();
+            this.mips_tp_mips_cqm_data_completion_enable_cqmDataCompletionPrompts_cb = new CheckBox();
+            this.mips_tp_mips_cqm_data_completion_save_btn = new Button();
+            this.mips_tp_mips_cqm_data_completion_help_btn = new Button();
+            this.mips_tp_mips_cqm_data_completion_cqmDoc_lbl = new LinkLabel();
+            this.mips_tp_mips_cqm_data_completion_muMeasuresDoc_lbl = new LinkLabel();
+            // 
+            // chkNoTax, chkNoTax2: beside the two sales-tax boxes of a location
+            // 
+            this.chkNoTax.AutoSize = true;
+            this.chkNoTax.Name = "chkNoTax";
+            this.chkNoTax.Text = "No Tax";
+            this.chkNoTax.Location = new System.Drawing.Point(this.locSalesTax.Right + 6, this.locSalesTax.Top);
+            this.chkNoTax.CheckedChanged += new System.EventHandler(this.checkBox9_CheckedChanged);
+            this.chkNoTax2.AutoSize = true;
+            this.chkNoTax2.Name = "chkNoTax2";
+            this.chkNoTax2.Text = "No Tax";
+            this.chkNoTax2.Location = new System.Drawing.Point(this.locSalesTax2.Right + 6, this.locSalesTax2.Top);
+            this.chkNoTax2.CheckedChanged += new System.EventHandler(this.chkNoTax2_CheckedChanged);
+            this.tabPage_Loc_GeneralBilling.Controls.Add(this.chkNoTax);
+            this.tabPage_Loc_GeneralBilling.Controls.Add(this.chkNoTax2);
+            // 
+            // tabPage_Loc_Info
+            // 
+            this.tabPage_Loc_Info.Name = "tabPage_Loc_Info";
+            this.tabPage_Loc_Info.Text = "Location Info";
+            this.tabPage_Loc_Info.UseVisualStyleBackColor = true;
+            Label[] infoLabels = { this.lblLocInfoCompanyName, this.lblLocInfoAddress, this.lblLocInfoPhone, this.lblLocInfoEmail };
+            TextBox[] infoBoxes = { this.txtBox_Loc_Info_CompanyName, this.txtBox_Loc_Info_Address, this.txtBox_Loc_Info_Phone, this.txtBox_Loc_Info_Email };
+            string[] infoTexts = { "Company Name", "Address", "Phone", "Email" };
+            for (int i = 0; i < infoBoxes.Length; i++)
+            {
+                infoLabels[i].AutoSize = true;
+                infoLabels[i].Text = infoTexts[i];
+                infoLabels[i].Location = new System.Drawing.Point(8, 12 + i * 28);
+                infoBoxes[i].Name = "txtBox_Loc_Info_" + infoTexts[i].Replace(" ", "");
+                infoBoxes[i].Location = new System.Drawing.Point(110, 9 + i * 28);
+                infoBoxes[i].Size = new System.Drawing.Size(260, 20);
+                this.tabPage_Loc_Info.Controls.Add(infoLabels[i]);
+                this.tabPage_Loc_Info.Controls.Add(infoBoxes[i]);
+            }
+            this.tabCntrl_LocationSettings.Controls.Add(this.tabPage_Loc_Info);
+            // 
+            // moreOptionsTP
+            // 
+            this.moreOptionsTP.Name = "moreOptionsTP";
+            this.moreOptionsTP.Text = "More Options";
+            this.moreOptionsTP.UseVisualStyleBackColor = true;
+            this.moreOptionsFlow.Dock = DockStyle.Fill;
+            this.moreOptionsFlow.FlowDirection = FlowDirection.TopDown;
+            this.moreOptionsFlow.AutoScroll = true;
+            this.chkCLSig.Text = "Signature on CL Rx";
+            this.chkCLSig.CheckedChanged += new System.EventHandler(this.chkCLSig_CheckedChanged);
+            this.chkCLRX_SigPrompt.Text = "Prompt for the CL Rx signature";
+            this.chkCLRX_Print2.Text = "Print 2 CL Rx a page";
+            this.chkCLIntStatus.Text = "CL order integration status";
+            this.chkDispF9FullList.Text = "Display the full F9 list";
+            this.chkAllowDayOfServiceDifferent.Text = "Allow a different day of service";
+            this.chkAddApptTypeToRecordDropdown.Text = "Add appointment type to the record list";
+            this.chkUploadFTC.Text = "Upload FTC";
+            this.chkUploadFTC.CheckedChanged += new System.EventHandler(this.chkUploadFTC_CheckedChanged);
+            this.chkUploadFTCdisplay.Text = "Display FTC upload";
+            this.chkUploadFTCdisplay.Visible = false;
+            this.lblZirGNPI.Text = "ZirMed Group NPI";
+            this.lblZirmedFTP.Text = "ZirMed FTP Password";
+            this.textZirmedFTP.UseSystemPasswordChar = true;
+            Control[] options = { this.chkCLSig, this.chkCLRX_SigPrompt, this.chkCLRX_Print2, this.chkCLIntStatus, this.chkDispF9FullList,
+                this.chkAllowDayOfServiceDifferent, this.chkAddApptTypeToRecordDropdown, this.chkUploadFTC, this.chkUploadFTCdisplay,
+                this.lblZirGNPI, this.zirGNPI, this.lblZirmedFTP, this.textZirmedFTP };
+            foreach (Control c in options)
+            {
+                if (c is CheckBox || c is Label) c.AutoSize = true;
+                else c.Width = 200;
+                this.moreOptionsFlow.Controls.Add(c);
+            }
+            this.moreOptionsTP.Controls.Add(this.moreOptionsFlow);
+            this.tabControl1.Controls.Add(this.moreOptionsTP);
+            // 
+            // groupsTP: employee groups
+            // 
+            this.groupsTP.Name = "groupsTP";
+            this.groupsTP.Text = "Employee Groups";
+            this.groupsTP.UseVisualStyleBackColor = true;
+            this.comboBoxGroups.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.comboBoxGroups.Location = new System.Drawing.Point(8, 10);
+            this.comboBoxGroups.Size = new System.Drawing.Size(200, 21);
+            this.comboBoxGroups.SelectedIndexChanged += new System.EventHandler(this.comboBoxGroups_SelectedIndexChanged);
+            this.listViewGroups.Location = new System.Drawing.Point(8, 40);
+            this.listViewGroups.Size = new System.Drawing.Size(300, 250);
+            this.listViewGroups.View = View.List;
+            this.btnCreateGroup.Text = "Create Group";
+            this.btnCreateGroup.Location = new System.Drawing.Point(220, 9);
+            this.btnCreateGroup.Click += new System.EventHandler(this.btnCreateGroup_Click);
+            this.btnDeleteGroup.Text = "Delete Group";
+            this.btnDeleteGroup.Location = new System.Drawing.Point(320, 9);
+            this.btnDeleteGroup.Click += new System.EventHandler(this.btnDeleteGroup_Click);
+            this.btnAddEmpToGroup.Text = "Add";
+            this.btnAddEmpToGroup.Location = new System.Drawing.Point(320, 40);
+            this.btnAddEmpToGroup.Click += new System.EventHandler(this.btnAddEmpToGroup_Click);
+            this.btnRemoveEmpFromGroup.Text = "Remove";
+            this.btnRemoveEmpFromGroup.Location = new System.Drawing.Point(320, 70);
+            this.btnRemoveEmpFromGroup.Click += new System.EventHandler(this.btnRemoveEmpFromGroup_Click);
+            foreach (Button b in new Button[] { this.btnCreateGroup, this.btnDeleteGroup, this.btnAddEmpToGroup, this.btnRemoveEmpFromGroup })
+                b.AutoSize = true;
+            this.groupsTP.Controls.AddRange(new Control[] { this.comboBoxGroups, this.listViewGroups, this.btnCreateGroup, this.btnDeleteGroup,
+                this.btnAddEmpToGroup, this.btnRemoveEmpFromGroup });
+            this.tabControl1.Controls.Add(this.groupsTP);
+            // 
+            // mips_tp
+            // 
+            this.mips_tp.Name = "mips_tp";
+            this.mips_tp.Text = "MIPS";
+            this.mips_tp.UseVisualStyleBackColor = true;
+            this.mips_tp_mips_cqm_data_completion_enable_cqmDataCompletionPrompts_cb.AutoSize = true;
+            this.mips_tp_mips_cqm_data_completion_enable_cqmDataCompletionPrompts_cb.Text = "Enable CQM data completion prompts";
+            this.mips_tp_mips_cqm_data_completion_enable_cqmDataCompletionPrompts_cb.Location = new System.Drawing.Point(8, 10);
+            this.mips_tp_mips_cqm_data_completion_save_btn.Text = "Save";
+            this.mips_tp_mips_cqm_data_completion_save_btn.Location = new System.Drawing.Point(8, 40);
+            this.mips_tp_mips_cqm_data_completion_save_btn.Click += new System.EventHandler(this.mips_tp_mips_cqm_data_completion_save_btn_Click);
+            this.mips_tp_mips_cqm_data_completion_help_btn.Text = "?";
+            this.mips_tp_mips_cqm_data_completion_help_btn.Location = new System.Drawing.Point(90, 40);
+            this.mips_tp_mips_cqm_data_completion_help_btn.Size = new System.Drawing.Size(24, 23);
+            this.mips_tp_mips_cqm_data_completion_help_btn.Click += new System.EventHandler(this.mips_tp_mips_cqm_data_completion_help_btn_Click);
+            this.mips_tp_mips_cqm_data_completion_cqmDoc_lbl.AutoSize = true;
+            this.mips_tp_mips_cqm_data_completion_cqmDoc_lbl.Text = "CQM documentation";
+            this.mips_tp_mips_cqm_data_completion_cqmDoc_lbl.Location = new System.Drawing.Point(8, 75);
+            this.mips_tp_mips_cqm_data_completion_cqmDoc_lbl.Click += new System.EventHandler(this.mips_tp_mips_cqm_data_completion_cqmDoc_lbl_Click);
+            this.mips_tp_mips_cqm_data_completion_muMeasuresDoc_lbl.AutoSize = true;
+            this.mips_tp_mips_cqm_data_completion_muMeasuresDoc_lbl.Text = "MU measures documentation";
+            this.mips_tp_mips_cqm_data_completion_muMeasuresDoc_lbl.Location = new System.Drawing.Point(8, 98);
+            this.mips_tp_mips_cqm_data_completion_muMeasuresDoc_lbl.Click += new System.EventHandler(this.mips_tp_mips_cqm_data_completion_muMeasuresDoc_lbl_Click);
+            this.mips_tp.Controls.AddRange(new Control[] { this.mips_tp_mips_cqm_data_completion_enable_cqmDataCompletionPrompts_cb,
+                this.mips_tp_mips_cqm_data_completion_save_btn, this.mips_tp_mips_cqm_data_completion_help_btn,
+                this.mips_tp_mips_cqm_data_completion_cqmDoc_lbl, this.mips_tp_mips_cqm_data_completion_muMeasuresDoc_lbl });
+            this.tabControl1.Controls.Add(this.mips_tp);
+        }
     }
 }

@@ -8,6 +8,7 @@ using normeto.opti.utilities;
 using System.Collections.Generic;
 using VelteRix;
 using AuditLog_Status = normeto.libs.AuditLog_Status;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3
 {
@@ -39,6 +40,7 @@ namespace Insight3
             this.SuspendLayout();
 
             InitializeComponent();
+            InitializeComponentNewControls();
             CrystalGUI.updateGUIcolors(this);    // update colors from Crystal Property file
             // if not vision hide valio print button
             if (!CrystalGUI.isVision())

@@ -13,6 +13,7 @@ using normeto.opti.codesafe;
 using System.Runtime.Serialization.Formatters.Binary;
 using Callaren;
 using NORMETO.VSP;
+using File = System.IO.File;
 
 namespace Insight3
 {

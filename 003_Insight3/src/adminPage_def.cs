@@ -18,6 +18,7 @@ using normeto.libs;
 using normeto.opti.utilities;
 
 using Callaren;
+using File = System.IO.File;
 
 
 namespace Insight3
@@ -433,11 +434,11 @@ namespace Insight3
 						string xmlString = null;
 						string id = downloadCollection.Items[index].Id;
 						string limited = null;
-						if (CNIArray.getItemAtIndex<string[][]>(this.data, 11) != null && CNIArray.getItemAtIndex<string[]>(this.data[11], selectedIndex) != null && this.data[11][selectedIndex].Length != 0)
+						if (NORMETOArray.getItemAtIndex<string[][]>(this.data, 11) != null && NORMETOArray.getItemAtIndex<string[]>(this.data[11], selectedIndex) != null && this.data[11][selectedIndex].Length != 0)
 						{
 							if (selectedIndex == 2)
 							{
-								if (CNIArray.getItemAtIndex<string[]>(this.data[11], 2) != null)
+								if (NORMETOArray.getItemAtIndex<string[]>(this.data[11], 2) != null)
 								{
 									for (int i = 0; i < this.data[11][2].Length; ++i)
 									{
@@ -490,7 +491,7 @@ namespace Insight3
 						stringList1.Add(str3);
 					}
 					strArray1[selectedIndex] = stringList.ToArray();
-					if (strArray1.Length != 0 && CNIArray.getItemAtIndex<string[][]>(this.data, 11) != null && this.data[11].Length > selectedIndex)
+					if (strArray1.Length != 0 && NORMETOArray.getItemAtIndex<string[][]>(this.data, 11) != null && this.data[11].Length > selectedIndex)
 						this.data[11][selectedIndex] = strArray1[selectedIndex];
 					this.redraw(false);
 					this.Cursor = Cursors.Arrow;
@@ -542,11 +543,11 @@ namespace Insight3
 						string xmlString = null;
 						string id = downloadCollection.Items[index].Id;
 						string limited = null;
-						if (CNIArray.getItemAtIndex<string[][]>(this.data, 11) != null && CNIArray.getItemAtIndex<string[]>(this.data[11], selectedIndex) != null && this.data[11][selectedIndex].Length != 0)
+						if (NORMETOArray.getItemAtIndex<string[][]>(this.data, 11) != null && NORMETOArray.getItemAtIndex<string[]>(this.data[11], selectedIndex) != null && this.data[11][selectedIndex].Length != 0)
 						{
 							if (selectedIndex == 2)
 							{
-								if (CNIArray.getItemAtIndex<string[]>(this.data[11], 2) != null)
+								if (NORMETOArray.getItemAtIndex<string[]>(this.data[11], 2) != null)
 								{
 									for (int i = 0; i < this.data[11][2].Length; ++i)
 									{
@@ -599,7 +600,7 @@ namespace Insight3
 						stringList1.Add(str3);
 					}
 					strArray1[selectedIndex] = stringList.ToArray();
-					if (strArray1.Length != 0 && CNIArray.getItemAtIndex<string[][]>(this.data, 11) != null && this.data[11].Length > selectedIndex)
+					if (strArray1.Length != 0 && NORMETOArray.getItemAtIndex<string[][]>(this.data, 11) != null && this.data[11].Length > selectedIndex)
 						this.data[11][selectedIndex] = strArray1[selectedIndex];
 					this.redraw(false);
 					this.Cursor = Cursors.Arrow;

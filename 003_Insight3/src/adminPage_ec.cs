@@ -17,6 +17,8 @@ using normeto.opti.printing;
 using normeto.opti.utilities;
 using Callaren;
 using VelteRix;
+using File = System.IO.File;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3
 {

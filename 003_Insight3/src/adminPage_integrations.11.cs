@@ -12,6 +12,9 @@ using Callaren;
 using System.Reflection;
 using normeto.opti.utilities;
 using QuickBooks = normeto.libs.QuickBooks;
+using File = System.IO.File;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 namespace Insight3
 {

@@ -73,7 +73,7 @@ namespace Insight3 {
 
             #region Employees
 
-            if (CNIArray.NotNullOrEmpty<Employee>(employees)) {
+            if (NORMETOArray.NotNullOrEmpty<Employee>(employees)) {
                 if (usersPulled) {
                     // Both lists are ordered by empid, the same comparer the per-employee lookups
                     // below use.

@@ -1072,7 +1072,7 @@ namespace Insight3
             this.groupBox4.ResumeLayout(false);
             this.groupBox4.PerformLayout();
             this.tabPage8.ResumeLayout(false);
-            this.cniGroupBox4.ResumeLayout(false);
+            this.normetoGroupBox4.ResumeLayout(false);
             this.tabControl6.ResumeLayout(false);
             this.tabPage13.ResumeLayout(false);
             this.tabPage13.PerformLayout();
@@ -1080,8 +1080,8 @@ namespace Insight3
             this.tabPage9.ResumeLayout(false);
             this.tabPage9.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox21)).EndInit();
-            this.cniGroupBox3.ResumeLayout(false);
-            this.cniGroupBox3.PerformLayout();
+            this.normetoGroupBox3.ResumeLayout(false);
+            this.normetoGroupBox3.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox20)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.optikamDays)).EndInit();
             this.cniGroupBox2.ResumeLayout(false);

@@ -448,7 +448,7 @@ namespace Insight3
 			this.pictureBox19 = new System.Windows.Forms.PictureBox();
 			this.radioDisableLensferry = new System.Windows.Forms.RadioButton();
 			this.radioEnableLensferry = new System.Windows.Forms.RadioButton();
-			this.cniGroupBox3 = new normeto.libs.CNIGroupBox();
+			this.normetoGroupBox3 = new normeto.libs.CNIGroupBox();
 			this.radioButton5 = new System.Windows.Forms.RadioButton();
 			this.radioEnableOptikam = new System.Windows.Forms.RadioButton();
 			this.pictureBox20 = new System.Windows.Forms.PictureBox();
@@ -456,7 +456,7 @@ namespace Insight3
 			this.optikamUser = new normeto.libs.NORMETOTextBox();
 			this.label113 = new System.Windows.Forms.Label();
 			this.optikamDays = new System.Windows.Forms.NumericUpDown();
-			this.cniGroupBox4 = new normeto.libs.CNIGroupBox();
+			this.normetoGroupBox4 = new normeto.libs.CNIGroupBox();
 			this.M2Muser = new normeto.libs.NORMETOTextBox();
 			this.M2MPass = new normeto.libs.NORMETOTextBox();
 			this.M2MLoc = new System.Windows.Forms.ComboBox();
@@ -740,11 +740,11 @@ namespace Insight3
 			this.satisfiedPanel.SuspendLayout();
 			this.groupBox4.SuspendLayout();
 			this.tabPage8.SuspendLayout();
-			this.cniGroupBox4.SuspendLayout();
+			this.normetoGroupBox4.SuspendLayout();
 			this.tabControl6.SuspendLayout();
 			this.tabPage13.SuspendLayout();
 			this.tabPage9.SuspendLayout();
-			this.cniGroupBox3.SuspendLayout();
+			this.normetoGroupBox3.SuspendLayout();
 			this.cniGroupBox2.SuspendLayout();
 			this.cniGroupBox1.SuspendLayout();
 			this.zfGB.SuspendLayout();

@@ -13,6 +13,7 @@ using normeto.opti.utilities;
 using normeto.libs;
 using normeto.opti.codesafe;
 using normeto.opti.cooldoc;
+using NORMETOStackTrace = VelteRix.NORMETOStackTrace;
 
 namespace Insight3
 {

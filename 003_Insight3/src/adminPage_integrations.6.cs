@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 using normeto.opti.remidio;
-using CNI_Interface;
+using NORMETO_Interface;
 using Google.Authenticator;
 using System.Xml.Serialization;
 

@@ -1050,8 +1050,8 @@ namespace Insight3 {
             //
             this.tabPage8.Controls.Add(this.normetoGroupBox4);
             this.tabPage8.Controls.Add(this.normetoGroupBox3);
-            this.tabPage8.Controls.Add(this.normetoGroupBox2);
-            this.tabPage8.Controls.Add(this.normetoGroupBox1);
+            this.tabPage8.Controls.Add(this.cniGroupBox2);
+            this.tabPage8.Controls.Add(this.cniGroupBox1);
             this.tabPage8.Controls.Add(this.zfGB);
             this.tabPage8.Location = new System.Drawing.Point(4, 25);
             this.tabPage8.Name = "tabPage8";

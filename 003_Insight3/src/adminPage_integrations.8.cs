@@ -57,7 +57,7 @@ namespace Insight3 {
       // The sender is the control the chosen token goes into.
       new adminPage_email_lv(
         p_cntrl,
-        fields_vals_str, "Insert Fields", 280, null
+        fields_vals_str, "Insert Fields", 280, (AuditLog_RecordAction.AddWrapper)null
       );
     }
     void listView1_DoubleClick(object sender, EventArgs e)

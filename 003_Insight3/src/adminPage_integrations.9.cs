@@ -17,6 +17,7 @@ using normeto.opti.eyecarrot;
 using normeto.opti.remidio;
 using normeto.opti.renlato;
 using normeto.opti.allscript;
+using File = System.IO.File;
 
 namespace Insight3
 {

@@ -586,7 +586,7 @@ namespace Insight3
         private PictureBox pictureBox19;
         private RadioButton radioDisableLensferry;
         private RadioButton radioEnableLensferry;
-        private CNIGroupBox cniGroupBox3;
+        private CNIGroupBox normetoGroupBox3;
         private RadioButton radioButton5;
         private RadioButton radioEnableOptikam;
         private PictureBox pictureBox20;
@@ -598,7 +598,7 @@ namespace Insight3
         /// and kept in that range before it is assigned.
         /// </summary>
         private NumericUpDown optikamDays;
-        private CNIGroupBox cniGroupBox4;
+        private CNIGroupBox normetoGroupBox4;
         private NORMETOTextBox M2Muser;
         private NORMETOTextBox M2MPass;
         private ComboBox M2MLoc;

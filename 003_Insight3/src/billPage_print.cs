@@ -150,7 +150,7 @@ String[] lines=textbx.Lines;
 // Nothing is drawn when no whole line fits, because then footer_line is not less than footer_line
 // plus the count.
 if(this.billPage.footer_line<lines.Length && this.billPage.footer_line<this.billPage.footer_line+numberOfLines){for(int i=this.billPage.footer_line;i<this.billPage.footer_line + numberOfLines && i<lines.Length;i++)
-{String val=CNIArray.getItemAtIndex(lines,i);if(val!=null)current+=val+"\r\n";}}
+{String val=NORMETOArray.getItemAtIndex(lines,i);if(val!=null)current+=val+"\r\n";}}
 g.DrawString(current,font,Brushes.Black,new RectangleF(100,height,600,maxBottom - height));
 // footer_line keeps its value between pages and is the index of the first footer line for the next
 // page.

@@ -16,7 +16,7 @@ using normeto.opti.utilities;
 using System.Dynamic;
 
 namespace Insight3 {
-	public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage {
+	public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage {
 
 		/// <summary>
 		/// Gets the data from a record on the patient's chart.
@@ -54,14 +54,14 @@ namespace Insight3 {
 			}
 
 			List<FieldContainer> newFciList = null;
-			if (CNIArray.NotNullOrEmpty(ia) && mcExpando != null && List_ThreadSafe.NotNullOrEmpty(((MedCompExpando)mcExpando).container)) {
+			if (NORMETOArray.NotNullOrEmpty(ia) && mcExpando != null && List_ThreadSafe.NotNullOrEmpty(((MedCompExpando)mcExpando).container)) {
 				FieldContainer newFci = new FieldContainer();
 				// Fids are visited in ascending order, so newFciList is grouped by fid. newFci is
 				// reused as a search key with only fid set.
 				foreach (int i in ia.OrderBy(n => n)) {
 					newFci.fid = i;//select all of the fcs for one fid
 					List<FieldContainer> thisFciList = ((MedCompExpando)mcExpando).container.search_getAllMatching(newFci, FieldContainer.CompareFid());
-					if (CNIArray.NotNullOrEmpty(ignoreFieldTypes) && ValneVo.NotNullOrEmpty(thisFciList)) {
+					if (NORMETOArray.NotNullOrEmpty(ignoreFieldTypes) && ValneVo.NotNullOrEmpty(thisFciList)) {
 						// Walks backwards so RemoveAt does not shift entries that have not been
 						// checked yet.
 						for (int c = thisFciList.Count - 1; c >= 0; c--) {

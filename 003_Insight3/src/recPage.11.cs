@@ -333,7 +333,7 @@ namespace Insight3
                 this.clinicalD_TextChanged(foundCode, e, null);
             }
         }
-        private void bill_leave(Object sender, System.EventArgs e)
+        private void bill_leave(Object sender, System.EventArgs e = null)
         {
             // Recursion guard
             if (this.Disposing)

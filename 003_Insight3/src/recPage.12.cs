@@ -9,7 +9,7 @@ using normeto.opti.utilities;
 
 namespace Insight3
 {
-	public partial class recPage : Callaren.mainPage_win, I_AuditLog_Control, CNI_Interface.IRecPage
+	public partial class recPage : Callaren.mainPage_win, I_AuditLog_Control, NORMETO_Interface.IRecPage
 	{
 		private void menuItem15_Click(object sender, EventArgs e)
 		{
@@ -482,13 +482,13 @@ namespace Insight3
 		{
 			if (current_rbc != null)
 			{
-				if (CNIArray.NotNullOrEmpty<RFCat>(current_rbc.cats))
+				if (NORMETOArray.NotNullOrEmpty<RFCat>(current_rbc.cats))
 				{
 					for (int cnt = 0; cnt < current_rbc.cats.Length; cnt++)
 					{
 						List<Control> search = new List<Control>();
 						int filled = 0;
-						if (CNIArray.NotNullOrEmpty<Pair>(current_rbc.cats[cnt].pairs))
+						if (NORMETOArray.NotNullOrEmpty<Pair>(current_rbc.cats[cnt].pairs))
 						{
 							for (int j = 0; j < current_rbc.cats[cnt].pairs.Length; j++)
 							{

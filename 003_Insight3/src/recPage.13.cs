@@ -9,7 +9,7 @@ using System;
 
 using Callaren;
 using ZendeNo;
-using CNI_Interface;
+using NORMETO_Interface;
 
 using normeto.libs;
 using Utilities = normeto.opti.utilities.Utilities;
@@ -86,7 +86,7 @@ namespace Insight3 {
 			// means there is exactly one active doctor.
 			providerCmbBx.Items.Add("No Doctor Assigned");
 			drs = getAllDrs();
-			if(CNIArray.NotNullOrEmpty(drs)) {
+			if(NORMETOArray.NotNullOrEmpty(drs)) {
 				providerCmbBx.Items.AddRange(drs);
 			}
 			AuditLog_RecordAction.AddWrapper aiwr = null;
@@ -107,7 +107,7 @@ namespace Insight3 {
 				comps = admin.getMedComp(acctid, ref alAddWrapComps);
 
 				mcExpandos = new List<object>();
-				if(CNIArray.NotNullOrEmpty(comps)) {
+				if(NORMETOArray.NotNullOrEmpty(comps)) {
 					foreach(MedComp mc in comps) {
 						mcExpandos.Add(new MedCompExpando(this, mc));
 					}
@@ -120,7 +120,7 @@ namespace Insight3 {
 
 
 
-			if(!readOnly || readOnly && readOnlyNum != 0 && CNIArray.NotNullOrEmpty(comps)) {
+			if(!readOnly || readOnly && readOnlyNum != 0 && NORMETOArray.NotNullOrEmpty(comps)) {
 				// d.list and titles are filled in step, index for index. A title is the doctor's
 				// initials followed by the record's tab names separated by spaces.
 				for(int x = 0; x < comps.Length; x++) {
@@ -130,7 +130,7 @@ namespace Insight3 {
 					if(comps[x].empid != 0)
 						sb.Append(getEmpInitials(comps[x].empid) + " ");
 
-					if(CNIArray.NotNullOrEmpty(tabs)) {
+					if(NORMETOArray.NotNullOrEmpty(tabs)) {
 						for(int y = 0; y < tabs.Length; y++) {
 							if(y != 0) sb.Append(' ');
 							sb.Append(tabs[y]);
@@ -152,7 +152,7 @@ namespace Insight3 {
 			string templateid = null;
 
 			// If several records fall on the edit day, the last one's template id wins.
-			if((!readOnly || readOnly && readOnlyNum != 0) && CNIArray.NotNullOrEmpty(comps))
+			if((!readOnly || readOnly && readOnlyNum != 0) && NORMETOArray.NotNullOrEmpty(comps))
 				for(int x = 0; x < comps.Length; x++)
 					if(comps[x] != null)
 						if(comps[x].startDateTime.HasValue
@@ -179,7 +179,7 @@ namespace Insight3 {
 			if(readOnly && mc != null) {
 				setCurrentMedRec(mc, ref found, ref flagArray, ref fa);
 			}
-			else if((!readOnly || readOnly && readOnlyNum != 0) && CNIArray.NotNullOrEmpty(comps)) {
+			else if((!readOnly || readOnly && readOnlyNum != 0) && NORMETOArray.NotNullOrEmpty(comps)) {
 
 				// A record dated on the edit day becomes the live record. Every other record feeds
 				// the history menus and the old-values pass.
@@ -390,7 +390,7 @@ namespace Insight3 {
 			bool rxauditlog = AuditLog_Status.auditLogIsEnabled();
 
 			if(CrystalGUI.isVision()) {
-				if((!readOnly || readOnly && readOnlyNum != 0) && CNIArray.NotNullOrEmpty(compsRX)) {
+				if((!readOnly || readOnly && readOnlyNum != 0) && NORMETOArray.NotNullOrEmpty(compsRX)) {
 					for(int x = 0; x < compsRX.Length; x++) {
 						MedComp tmc = compsRX[x];
 						// Today's RX becomes the live one. Its SP and CL sections are edited, and

@@ -1,5 +1,6 @@
 namespace Insight3
 {
+using Patient = normeto.libs.Patient;
 	using NORMETO;
 	using VelteRix;
 	using Callaren;
@@ -749,7 +750,7 @@ namespace Insight3
 				}
 			}
 		}
-		public void fieldLinkData(object o, EventArgs e)
+		public void fieldLinkData(object o, EventArgs e = null)
 		{
 			if (this.Disposing)
 				return;

@@ -7,7 +7,7 @@ using normeto.libs;
 using normeto.opti.utilities;
 using normeto.opti.printing;
 using normeto.opti.codesafe;
-using CNI_Interface;
+using NORMETO_Interface;
 
 namespace Insight3
 {
@@ -182,7 +182,7 @@ namespace Insight3
                     // Controls that share the sender's Name, on any tab, are kept in step. The
                     // sender itself is skipped below.
                     Control[] cs = findControls(0, ((Control)sender).Name);
-                    if (CNIArray.NotNullOrEmpty(cs))
+                    if (NORMETOArray.NotNullOrEmpty(cs))
                     {
                         for (int j = 0; j < cs.Length; j++)
                         {
@@ -309,7 +309,7 @@ namespace Insight3
                                             c.ForeColor = Color.Black;
                                         }
                                 }
-                                if (CNIArray.NotNullOrEmpty(names) && !avoidSettingText)
+                                if (NORMETOArray.NotNullOrEmpty(names) && !avoidSettingText)
                                 {
                                     // The copy's tab page is matched to a RecTabPage by its Text,
                                     // and the first match wins. Only a summary tab gets its save

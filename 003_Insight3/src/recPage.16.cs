@@ -11,7 +11,7 @@ namespace Insight3
 	using Callaren;
 	using System.Collections.Generic;
 	using System.Linq;
-	using CNI_Interface;
+	using NORMETO_Interface;
 
     public partial class recPage : Callaren.mainPage_win, I_AuditLog_Control, IRecPage
 	{
@@ -193,7 +193,7 @@ namespace Insight3
 		private List<Billing> getBillCodes()
 		{
             List<Billing> bills = new List<Billing>();
-			if (CNIArray.NotNullOrEmpty(fields))
+			if (NORMETOArray.NotNullOrEmpty(fields))
 			{
 				// Link numbers 0 to 99 are scanned; row 0 of each link is the code box, and the
 				// first non-empty box for a link ends the search for that link.
@@ -337,7 +337,7 @@ namespace Insight3
 		private string getBillCPTFromCode(string code)
 		{
 			// needed for ROUTING SLIP
-            if (readOnly && uiSettings != null && !CNIArray.NotNullOrEmpty(billing)) billing = ValneVo.ToArray(uiSettings.billCodeList); else
+            if (readOnly && uiSettings != null && !NORMETOArray.NotNullOrEmpty(billing)) billing = ValneVo.ToArray(uiSettings.billCodeList); else
             if ((!readOnly || (readOnly && readOnlyNum != 0)) && billing == null) billing = admin.getBills(false);
 			// An empty array keeps the loop valid when neither source filled the catalog.
 			if(billing == null) billing = new Billing[0];
@@ -371,7 +371,7 @@ namespace Insight3
 			// needed for ROUTING SLIP
 			// or anytime the only thing we have is the bill code and need 
 			// to know the description
-            if (readOnly && uiSettings != null && !CNIArray.NotNullOrEmpty(billing)) billing = ValneVo.ToArray(uiSettings.billCodeList); else
+            if (readOnly && uiSettings != null && !NORMETOArray.NotNullOrEmpty(billing)) billing = ValneVo.ToArray(uiSettings.billCodeList); else
             if ((!readOnly || (readOnly && readOnlyNum != 0)) && billing == null) billing = admin.getBills(false);
 			for(int i = 0;i < billing.Length;i++)
 			{
@@ -385,7 +385,7 @@ namespace Insight3
 
         private string getBillModCodeField(int num)
         {
-            if (CNIArray.NotNullOrEmpty(fields)) foreach (Field f in fields)
+            if (NORMETOArray.NotNullOrEmpty(fields)) foreach (Field f in fields)
             {
                 if (f.type.Equals(Field.FieldType.Code_Box_Billing) && f.link_row.Equals(3) && f.link.Equals(num))
                 {
@@ -413,7 +413,7 @@ namespace Insight3
 
 		private string[][] getBillingF9s()
 		{
-            if (readOnly && uiSettings != null && !CNIArray.NotNullOrEmpty(billing)) billing = ValneVo.ToArray(uiSettings.billCodeList); else
+            if (readOnly && uiSettings != null && !NORMETOArray.NotNullOrEmpty(billing)) billing = ValneVo.ToArray(uiSettings.billCodeList); else
             if ((!readOnly || (readOnly && readOnlyNum != 0)) && billing == null) billing = admin.getBills(false);
 			string[][] bill = new string[3][];
 			// Each column has one extra slot so the lists start with a blank choice at index 0.

@@ -12,7 +12,7 @@ using normeto.opti.utilities;
 
 namespace Insight3
 {
-    public partial class recPage : Callaren.mainPage_win, I_AuditLog_Control, CNI_Interface.IRecPage
+    public partial class recPage : Callaren.mainPage_win, I_AuditLog_Control, NORMETO_Interface.IRecPage
     {
         // fields whose selected codes are saved beside their text
         private static readonly int[] codeListFieldIds =

@@ -21,7 +21,7 @@ using Medi.Code.reports.templates;
 
 namespace Insight3
 {
-    public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage
+    public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage
     {
         /// <summary>
         /// Builds field controls for one container, one tab (curTabIndx) or every container, and in

@@ -12,7 +12,7 @@ using normeto.opti.utilities;
 
 namespace Insight3
 {
-    public partial class recPage : mainPage_win, I_AuditLog_Control, CNI_Interface.IRecPage
+    public partial class recPage : mainPage_win, I_AuditLog_Control, NORMETO_Interface.IRecPage
     {
         void importLastValue(Control tp, int start_index, int end_index)
         {

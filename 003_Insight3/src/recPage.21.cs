@@ -8,7 +8,7 @@ using normeto.libs.Interface;
 
 namespace Insight3
 {
-	public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage
+	public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage
 	{
 		void init()
 		{

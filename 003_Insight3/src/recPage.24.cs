@@ -5,7 +5,7 @@ using System.Linq.Expressions;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using CNI_Interface;
+using NORMETO_Interface;
 using VelteRix;
 using normeto.libs;
 using normeto.opti;
@@ -13,6 +13,8 @@ using normeto.opti.utilities;
 using static normeto.word.ExportToWord;
 using Callaren;
 using Microsoft.Win32;
+using Utilities = normeto.opti.utilities.Utilities;
+using NORMETOListView = normeto.libs.NORMETOListView;
 
 namespace Insight3
 {

@@ -1,4 +1,4 @@
-using CNI_Interface;
+using NORMETO_Interface;
 using Kno2.KnoHelpers;
 using System;
 using System.Collections.Generic;

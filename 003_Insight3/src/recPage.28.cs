@@ -11,11 +11,12 @@ using normeto.opti.eyecarrot;
 using normeto.libs;
 using GARMEMEX;
 using MedicalDevices;
-using CNI_Interface;
+using NORMETO_Interface;
 using Callaren;
 using System.Linq;
 using mshtml;
 using normeto.audio.himsa;
+using File = System.IO.File;
 
 namespace Insight3
 {
@@ -925,7 +926,7 @@ namespace Insight3
 			}
 		}
 
-		private void runButtonCommands(string[] vals, int index, DateTime? pMedRecDate)
+		private void runButtonCommands(string[] vals, int index = 0, DateTime? pMedRecDate = null)
 		{
 			int? resultLinkRow = null;
 			// Any resultLinkRow set by the full overload is discarded.

@@ -21,7 +21,7 @@ using Microsoft.Win32;
 using normeto.libs;
 using normeto.opti.cooldoc;
 using normeto.opti.utilities;
-using CNI_Interface;
+using NORMETO_Interface;
 using VelteRix;
 using AMSNote = normeto.opti.apex.note;
 using NORMETOAdmin = normeto.libs.NORMETOAdmin;
@@ -31,7 +31,7 @@ using File = normeto.libs.File;
 using HelpShortcut = normeto.libs.NORMETOAdmin.HelpShortcut;
 using Image = System.Drawing.Image;
 using Insight_AutoRef = CNI_Code.Insight_AutoRef;
-using IRecPage = CNI_Interface.IRecPage;
+using IRecPage = NORMETO_Interface.IRecPage;
 using Lens = CNI_Code.Lens;
 using MenuItem = System.Windows.Controls.MenuItem;
 using orderMod = System.Linq.Expressions.UnaryExpression;
@@ -57,6 +57,7 @@ using iD2.Extensions.Process;
 using Constants = Kno2.ApiTestClient.Core.Constants;
 using dialog_result=System.Windows.Forms.DialogResult;
 using Kno2.ApiTestClient.Core;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3 {
 	public partial class recPage : mainPage_win, normeto.libs.I_AuditLog_Control, IRecPage {
@@ -609,7 +610,7 @@ namespace Insight3 {
 			StringBuilder sb = new StringBuilder();
 			if(string.IsNullOrEmpty(fd.filename))
 				sb.Append("File data doesn't have a file name.").Append(Environment.NewLine);
-			if(!CNIArray.NotNullOrEmpty(fd.data))
+			if(!NORMETOArray.NotNullOrEmpty(fd.data))
 				sb.Append("File data doesn't have any data to save.").Append(Environment.NewLine);
 			if(sb.Length > 0) {
 				sb.Insert(0, "Failed to load file data." + Environment.NewLine);

@@ -13,7 +13,7 @@ using Kno2.Client.Message;
 using normeto.opti.cooldoc;
 
 namespace Insight3 {
-    public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage {
+    public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage {
         // main fieldpage creation function
         private void createField(FieldContainer fc, TabPage tabPage, Boolean editMode, normeto.libs.Employee[] emps, System.Text.StringBuilder dupSB) {
             // Add the field

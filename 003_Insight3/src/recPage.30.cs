@@ -19,7 +19,8 @@ using normeto.opti.medlineplus;
 using System.Data.OleDb;
 using normeto.opti.allscript;
 using Callaren;
-using CNI_Interface;
+using NORMETO_Interface;
+using Patient = normeto.libs.Patient;
 
 namespace Insight3
 {

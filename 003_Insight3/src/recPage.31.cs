@@ -23,10 +23,11 @@ using Kno2.Emr.Rcopia;
 using normeto.opti.medlineplus;
 using Kno2.Providers.RpmsCventMo;
 using ICanHIS.Reminders_Desktop_Application.CNI_Code.api;
+using File = System.IO.File;
 
 namespace Insight3
 {
-    public partial class recPage : mainPage_win , I_AuditLog_Control, CNI_Interface.IRecPage
+    public partial class recPage : mainPage_win , I_AuditLog_Control, NORMETO_Interface.IRecPage
     {
         #region opening things
 
@@ -768,7 +769,7 @@ namespace Insight3
                 if (currMcrx != null && DateTimeHelpers.CompareDateNullable().Compare(currMcrx.StartDateTime, medRecDt) == 0)
                     match = currMcrx;
 
-                else if (CNIArray.NotNullOrEmpty<MedComp>(compsRX))
+                else if (NORMETOArray.NotNullOrEmpty<MedComp>(compsRX))
                 {
                     for (int i = 0; i < compsRX.Length; i++)
                     {
@@ -827,7 +828,7 @@ namespace Insight3
                 if (currMcrx != null && DateTimeHelpers.CompareDateNullable().Compare(currMcrx.StartDateTime, medRecDt) == 0)
                     match = currMcrx;
 
-                else if (CNIArray.NotNullOrEmpty<MedComp>(compsRX))
+                else if (NORMETOArray.NotNullOrEmpty<MedComp>(compsRX))
                 {
                     for (int i = 0; i < compsRX.Length; i++)
                     {

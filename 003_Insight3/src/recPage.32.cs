@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace Insight3
 {
-    public partial class recPage : mainPage_win, I_AuditLog_Control, CNI_Interface.IRecPage
+    public partial class recPage : mainPage_win, I_AuditLog_Control, NORMETO_Interface.IRecPage
     {
         /// <summary>
         /// Exports the selected tab as an HTML form page with script and stylesheet links, pairing

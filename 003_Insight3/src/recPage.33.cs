@@ -8,7 +8,7 @@ using System.Drawing.Imaging;
 using System.Text;
 using static normeto.libs.AuditLog_RecordAction;
 using System.Linq;
-using CNI_Interface;
+using NORMETO_Interface;
 
 namespace Insight3
 {
@@ -421,7 +421,7 @@ namespace Insight3
 
             if (readOnly && readOnlyNum == 0)
                 return;
-            if (!CNIArray.NotNullOrEmpty(compsRX))
+            if (!NORMETOArray.NotNullOrEmpty(compsRX))
                 return;
             
 

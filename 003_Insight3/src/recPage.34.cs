@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using CNI_Interface;
+using NORMETO_Interface;
 using normeto.libs;
 using normeto.opti.utilities;
 using normeto.opti.codesafe;
@@ -170,7 +170,7 @@ namespace Insight3
         {
             currentBillText = ((TextBox)sender).Text;
         }
-        private void diagLeave(object sender, EventArgs e)
+        private void diagLeave(object sender, EventArgs e = null)
         {
             if (IsDisposed || Disposing)
                 return;
@@ -597,7 +597,7 @@ namespace Insight3
         }
 
 
-        private void removeBillCode(object sender, EventArgs e)
+        private void removeBillCode(object sender, EventArgs e = null)
         {
             if (sender is string && !String.IsNullOrEmpty((string)sender))
             {
@@ -844,7 +844,7 @@ namespace Insight3
                     runButtonCommands(new string[] { "FDiag:" + order, "STV", diag });
             }
         }
-        private void removeDiagCode(object sender, EventArgs e)
+        private void removeDiagCode(object sender, EventArgs e = null)
         {
             if (sender is string && !String.IsNullOrEmpty((string)sender))
             {

@@ -25,7 +25,7 @@ namespace Insight3
     /// <summary>
     /// The Medical Record Page.
     /// </summary>
-	public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage
+	public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage
     {
         #region InitMedRec
 

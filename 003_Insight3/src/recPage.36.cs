@@ -10,10 +10,13 @@ using normeto.opti;
 using normeto.opti.utilities;
 using Callaren;
 using static Callaren.AbeoLibsExtend;
+using File = System.IO.File;
+using DiagCode = normeto.libs.DiagCode;
+using NORMETOListView = normeto.libs.NORMETOListView;
 
 namespace Insight3
 {
-    public partial class recPage : mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage
+    public partial class recPage : mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage
     {
         #region new
         private void writeEyeQuipFile(bool acquire, string filename)

@@ -12,7 +12,7 @@ using normeto.opti.codesafe;
 
 namespace Insight3
 {
-	public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage
+	public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage
 	{
         public void goToHl7PromptLocation(normeto.libs.HL7Prompt prompt)
         {

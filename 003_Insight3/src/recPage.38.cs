@@ -26,7 +26,7 @@ using VelteRix;
 
 namespace Insight3
 {
-    public partial class recPage : mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage
+    public partial class recPage : mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage
     {
         #region fields ..................................................................
 
@@ -59,7 +59,7 @@ namespace Insight3
             // Each field's best description becomes the audit label on every one of its controls.
             // Fields with no description are skipped, so their controls keep whatever tag they
             // had.
-            if (CNIArray.NotNullOrEmpty(fields))
+            if (NORMETOArray.NotNullOrEmpty(fields))
             {
                 for (int i = 0; i < fields.Length; i++)
                 {

@@ -1,6 +1,6 @@
 using normeto.libs;
 using normeto.opti.utilities;
-using CNI_Interface;
+using NORMETO_Interface;
 using Callaren;
 using System;
 using System.Collections.Generic;

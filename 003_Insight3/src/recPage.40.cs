@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
 using Callaren;
+using NORMETO_Interface;
 
 namespace Insight3
 {

@@ -5,7 +5,8 @@ using normeto.libs;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using CNI_Interface;
+using NORMETO_Interface;
+using NORMETOListView = normeto.libs.NORMETOListView;
 
 namespace Insight3
 {

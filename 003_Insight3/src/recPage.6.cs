@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
 using System.Linq;
-using CNI_Interface;
+using NORMETO_Interface;
 using System.Security.Cryptography;
 using Google.Authenticator;
 
@@ -80,7 +80,7 @@ namespace Insight3
                     // from its second part. A failed TryParse sets fid to 0, so a name with no
                     // numeric part replaces the fid that was passed in.
                     string[] nameArray = name.Split(new char[] { '_' });
-                    int nameLength = CNIArray.getLength(nameArray, false);
+                    int nameLength = NORMETOArray.getLength(nameArray, false);
                     if (nameLength > 0 && !int.TryParse(nameArray[0], out fid))
                         if (nameLength > 1)
                             int.TryParse(nameArray[1], out fid);
@@ -137,7 +137,7 @@ namespace Insight3
         /// <param name="fid"></param>
         /// <param name="name"></param>
         /// <returns></returns>
-        public Control[] findControls(int fid, string name, FieldContainer fc)
+        public Control[] findControls(int fid, string name, FieldContainer fc = null)
         {
             if (fc == null)
             {

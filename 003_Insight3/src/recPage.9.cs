@@ -7,7 +7,7 @@ using static normeto.word.ExportToWord;
 using Google.Authenticator;
 using normeto.libs;
 using normeto.opti.utilities;
-using CNI_Interface;
+using NORMETO_Interface;
 using Callaren;
 using MailBrowserControl;
 
@@ -384,7 +384,7 @@ namespace Insight3 {
         /// <param name="numArray">fids of the fields being displayed</param>
         /// <param name="medRecSettings">the medrecsettings is being used</param>
         public void addTextNewAuditLog(MedComp mc, int[] numArray, normeto.libs.DataBean.MedRecSettings medRecSettings) {
-            List<Field> w = MedComp.getFieldsForFids(CNIArray.ToList(numArray, false), medRecSettings.fieldListFidSorted);
+            List<Field> w = MedComp.getFieldsForFids(NORMETOArray.ToList(numArray, false), medRecSettings.fieldListFidSorted);
             // The entry is keyed on the visit start time with data type mcs.
             AuditLog_RecordAction ualog = new AuditLog_RecordAction(acctid, null, false, null, mc.startDateTime, "mcs", 0, NORMETOAdmin.DataType.mcs);
             // The subtypes come from the displayed fields, with the edit state passed as

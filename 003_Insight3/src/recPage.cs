@@ -13,7 +13,7 @@ using Callaren;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using System.Threading;
-using CNI_Interface;
+using NORMETO_Interface;
 using DORSAREN;
 using MailBrowserControl;
 using ZendeNo;

@@ -8,10 +8,11 @@ using System.Text;
 using System.Xml;
 using normeto.libs;
 using normeto.opti.utilities;
-using CNI_Interface;
+using NORMETO_Interface;
 using Insight3;
 using Callaren;
 using System.Linq;
+using File = System.IO.File;
 
 namespace Insight3
 {
@@ -95,7 +96,7 @@ namespace Insight3
 
             owTotal.AddRange(owlistExternal);
 
-            if (CNIArray.NotNullOrEmpty(this.fields))
+            if (NORMETOArray.NotNullOrEmpty(this.fields))
             {
                 for (int j = 0; j < fields.Length; ++j)
                     if (fields[j].type.Equals(Field.FieldType.MedicationList) && fields[j].default_page != -1)

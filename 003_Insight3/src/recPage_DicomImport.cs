@@ -156,7 +156,7 @@ namespace Insight3
                                 continue;
                             }
                             if (null == forumXMLStorage) continue;
-                            if (!CNIArray.NotNullOrEmpty(forumXMLStorage.Items)) continue;
+                            if (!NORMETOArray.NotNullOrEmpty(forumXMLStorage.Items)) continue;
                             if (null == forumXMLStorage.Items[0]) continue;
                             // The next matching acctid line finds the match using the existing acct id.  
                             EMR_XMLReport_storage_entry entry = forumXMLStorage.Items[0];
@@ -168,7 +168,7 @@ namespace Insight3
                             fic.obj = entry;
                             fic.acctid = acctid.Value;
                             fic.dob = entry.patients_birth_date;
-                            if (CNIArray.NotNullOrEmpty(entry.patients_name))
+                            if (NORMETOArray.NotNullOrEmpty(entry.patients_name))
                             {
                                 if (null != entry.patients_name[0])
                                 {

@@ -25,7 +25,7 @@ using Kno2.ApiTestClient.Core.Service.Dto.Request;
 using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.Win32;
 using normeto.audio.himsa;
-using CNI_Interface;
+using NORMETO_Interface;
 using normeto.libs;
 using normeto.opti.allscript;
 using normeto.opti.cooldoc;
@@ -37,10 +37,12 @@ using normeto.opti.utilities;
 using normeto.opti.renlato;
 using DicomImageViewer;
 using CNIPictureBox = Callaren.CNIPictureBox;
+using Patient = normeto.libs.Patient;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 namespace Insight3
 {
-    public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage
+    public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage
 
     {
         #region "Button Command"
@@ -2800,7 +2802,7 @@ namespace Insight3
                         if (editDate == null || !editDate.HasValue)//Malformed
                             return;
 
-                        if (!CNIArray.NotNullOrEmpty<MedComp>(comps)) return;
+                        if (!NORMETOArray.NotNullOrEmpty<MedComp>(comps)) return;
 
                         FieldWrapper fieldWrap = null;
                         if (!MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.billing, null, null, null, true, null, ref fieldWrap))

@@ -15,7 +15,8 @@ using normeto.opti.cooldoc;
 using normeto.opti.renlato;
 using normeto.opti.allscript;
 using normeto.opti.utilities;
-using CNI_Interface;
+using NORMETO_Interface;
+using NORMETOListView = normeto.libs.NORMETOListView;
 namespace Insight3
 {
     public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage

@@ -12,7 +12,7 @@ namespace Insight3 {
     /// <summary>
     /// This class hangs on each patient.
     /// </summary>
-    public partial class recPage : Callaren.mainPage_win, I_AuditLog_Control, CNI_Interface.IRecPage {
+    public partial class recPage : Callaren.mainPage_win, I_AuditLog_Control, NORMETO_Interface.IRecPage {
 
         private void btnQKDiag_Click(object sender, EventArgs e) {
             secretSave(false, true);

@@ -11,7 +11,7 @@ namespace Insight3 {
 
 
 
-    public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage {
+    public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage {
 
         // Methods
       private void printLandscapeLarge_Click(object sender, EventArgs e)

@@ -10,6 +10,7 @@ using normeto.libs;
 using Callaren;
 using CNI_WPF_UI.Objects;
 using Settings = normeto.libs.IniSettings.Settings;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3
 {
@@ -32,7 +33,7 @@ namespace Insight3
         private DateTimePicker date;
         private DateTimePicker dateTimePicker1;
         public Employee[] emps;
-        public List<CNIGroupItem> empGroups;
+        public List<NORMETOGroupItem> empGroups;
         private Label lblTaskList;
         private Label lblEmployee;
         private Label lblType;
@@ -981,10 +982,10 @@ namespace Insight3
                 // Owner by selection: a group gets empIDForGroup plus the group name; an employee
                 // gets its id; multiemp gets one clone per checked employee. Anything else, such
                 // as anyemp, keeps the owner set by the constructor.
-                if (comboEmployee.SelectedItem != null && comboEmployee.SelectedItem is CNIGroupItem)
+                if (comboEmployee.SelectedItem != null && comboEmployee.SelectedItem is NORMETOGroupItem)
                 {
                     {
-                        toadd.owner_group = ((CNIGroupItem)comboEmployee.SelectedItem).groupName;
+                        toadd.owner_group = ((NORMETOGroupItem)comboEmployee.SelectedItem).groupName;
                         toadd.owner_empid = Reminder.empIDForGroup;
                         lr.Add(toadd);
                     }
@@ -1036,8 +1037,8 @@ namespace Insight3
 
         private string getViewEmpGroup()
         {
-            if (comboEmployeeFilter.SelectedItem is CNIGroupItem)
-                return ((CNIGroupItem)comboEmployeeFilter.SelectedItem).groupName;
+            if (comboEmployeeFilter.SelectedItem is NORMETOGroupItem)
+                return ((NORMETOGroupItem)comboEmployeeFilter.SelectedItem).groupName;
             else return null;
         }
 
@@ -1841,7 +1842,7 @@ namespace Insight3
         {
             for (int i = 0; i < combo.Items.Count; i++)
             {
-                if (combo.Items[i] is CNIGroupItem && ((CNIGroupItem)combo.Items[i]).groupName == group_name)
+                if (combo.Items[i] is NORMETOGroupItem && ((NORMETOGroupItem)combo.Items[i]).groupName == group_name)
                 {
                     combo.SelectedIndex = i;
                     break;
@@ -2080,7 +2081,7 @@ namespace Insight3
             listViewEmpSelect.Items.Clear();
             for (int i = 0; i < comboEmployee.Items.Count; i++)
             {
-                if (comboEmployee.Items[i] is Employee && (comboEmpGroups.SelectedIndex <= 0 || ((CNIGroupItem)comboEmpGroups.SelectedItem).ids.Contains(((Employee)comboEmployee.Items[i]).empid)))
+                if (comboEmployee.Items[i] is Employee && (comboEmpGroups.SelectedIndex <= 0 || ((NORMETOGroupItem)comboEmpGroups.SelectedItem).ids.Contains(((Employee)comboEmployee.Items[i]).empid)))
                 {
                     ListViewItem li = new ListViewItem(new String[] { comboEmployee.Items[i].ToString() });
                     li.Tag = comboEmployee.Items[i];

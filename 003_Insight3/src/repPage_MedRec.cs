@@ -10,6 +10,7 @@ using normeto.opti.utilities;
 using Callaren;
 using System.Drawing.Printing;
 using System.Text;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3
 {
@@ -44,7 +45,7 @@ namespace Insight3
         private System.Windows.Forms.ComboBox cmbLocation;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Button btnRefresh;
-        private List<CNIGroupItem> empGroups;
+        private List<NORMETOGroupItem> empGroups;
         private bool hideInComplete;
 
         public repPage_MedRec(NORMETOAdmin _admin, RecordDisplayType recDispType, bool displayIncomplete) : this(_admin, null, null, recDispType, displayIncomplete)
@@ -609,8 +610,8 @@ namespace Insight3
             {
                 if (comboBox1.SelectedItem is Employee)
                     empids.Add(((Employee)comboBox1.SelectedItem).empid);
-                else if (comboBox1.SelectedItem is CNIGroupItem)
-                    empids.AddRange(((CNIGroupItem)comboBox1.SelectedItem).ids.ToArray());
+                else if (comboBox1.SelectedItem is NORMETOGroupItem)
+                    empids.AddRange(((NORMETOGroupItem)comboBox1.SelectedItem).ids.ToArray());
             }
             else
             {
@@ -662,7 +663,7 @@ namespace Insight3
                     }
                 }
             }
-            if (CNIArray.NotNullOrEmpty(this.mcrx))
+            if (NORMETOArray.NotNullOrEmpty(this.mcrx))
             {
                 for (int j = 0; j < mcrx.Length; j++)
                 {

@@ -19,6 +19,7 @@ using NORMETO.VSP;
 using normeto.opti.medlineplus;
 using normeto.opti.remidio;
 using static normeto.opti.utilities.Utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3
 {

@@ -18,6 +18,8 @@ using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using System.Management;
 using static PrineVex.EnumTypes;
+using Utilities = normeto.opti.utilities.Utilities;
+using Label = System.Windows.Forms.Label;
 
 namespace Insight3
 {

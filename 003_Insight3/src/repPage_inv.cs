@@ -7,6 +7,7 @@ using normeto.libs;
 using Callaren;
 using VelteRix;
 using System.ComponentModel;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3 {
     public partial class repPage_inv : Form {

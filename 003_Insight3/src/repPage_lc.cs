@@ -11,6 +11,7 @@ using System.Drawing.Printing;
 using normeto.libs;
 using normeto.opti.utilities;
 using VelteRix;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3
 {

@@ -28,7 +28,7 @@ namespace Insight3
         private Container components = null;
         private DateTime? day;
         public Employee[] doctors;
-        public CNIGroupItem[] docGroups;
+        public NORMETOGroupItem[] docGroups;
         public DateTime? eday;
         public List<int> empids = new List<int>();
         private Label label1;
@@ -524,7 +524,7 @@ namespace Insight3
             }
             this.transP = this.admin.getTransP(this.day, this.eday, transactionTypes, ref this.alAddWrapTransP);
             this.doctors = this.admin.getAllEmps();
-            this.docGroups = Enumerable.ToArray<CNIGroupItem>(EmployeeGroup.getAllGroups(true, true, null, null));
+            this.docGroups = Enumerable.ToArray<NORMETOGroupItem>(EmployeeGroup.getAllGroups(true, true, null, null));
             this.insurances = this.admin.getInsurances();
         }
 
@@ -1187,10 +1187,10 @@ namespace Insight3
             {
                 this.empids.Add(((Employee)this.comboBox1.SelectedItem).empid);
             }
-            else if (this.comboBox1.SelectedItem is CNIGroupItem)
+            else if (this.comboBox1.SelectedItem is NORMETOGroupItem)
             {
                 // A doctor group filters by all of its members' ids.
-                foreach (int num in ((CNIGroupItem)this.comboBox1.SelectedItem).ids)
+                foreach (int num in ((NORMETOGroupItem)this.comboBox1.SelectedItem).ids)
                 {
                     this.empids.Add(num);
                 }

@@ -34,10 +34,10 @@ namespace Insight3
                 return new List<int> { 1 };
             else if (cmbLocation.SelectedItem is NORMETOLocation)
                 return new List<int> { ((NORMETOLocation)cmbLocation.SelectedItem).locid };
-            else if (cmbLocation.SelectedItem is CNIGroupItem)
+            else if (cmbLocation.SelectedItem is NORMETOGroupItem)
             {
-                if (((CNIGroupItem)cmbLocation.SelectedItem).ids.Count > 0)
-                    return ((CNIGroupItem)cmbLocation.SelectedItem).ids;
+                if (((NORMETOGroupItem)cmbLocation.SelectedItem).ids.Count > 0)
+                    return ((NORMETOGroupItem)cmbLocation.SelectedItem).ids;
                 else
                     return new List<int> { 0 };
             }

@@ -16,6 +16,8 @@ using normeto.opti.billflash;
 using normeto.opti.utilities;
 using ElteVel;
 using VelteRix;
+using File = System.IO.File;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3
 {

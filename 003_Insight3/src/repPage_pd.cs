@@ -12,6 +12,7 @@ using normeto.opti.utilities;
 using normeto.word;
 using normeto.libs;
 using VelteRix;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3 {
 		public partial class repPage_pd:Form {

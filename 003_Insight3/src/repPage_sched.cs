@@ -10,6 +10,7 @@ using normeto.libs;
 using VelteRix;
 using Callaren;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3 {
     public class repPage_sched : Form {
@@ -21,7 +22,7 @@ namespace Insight3 {
         private ColumnHeader columnHeader6;
         private ColumnHeader columnHeader7;
         public Employee[] empArr;
-        public CNIGroupItem[] empGroupArr;
+        public NORMETOGroupItem[] empGroupArr;
         private ColumnHeader columnHeader9;
         private ColumnHeader columnHeader10;
         private ColumnHeader columnHeader11;
@@ -774,8 +775,8 @@ namespace Insight3 {
             if (comboBoxEmp.SelectedItem is Employee) {
                 return new Employee[] { (Employee)comboBoxEmp.SelectedItem };
             }
-            else if (comboBoxEmp.SelectedItem is CNIGroupItem) {
-                return admin.getEmployees(((CNIGroupItem)comboBoxEmp.SelectedItem).ids.ToArray());
+            else if (comboBoxEmp.SelectedItem is NORMETOGroupItem) {
+                return admin.getEmployees(((NORMETOGroupItem)comboBoxEmp.SelectedItem).ids.ToArray());
             }
             else 
                 return null;
@@ -871,7 +872,7 @@ namespace Insight3 {
         private int[] getEmployeeID() {
             // An empty array means no employee filter, as with "All Employees".
             if (comboBoxEmp.SelectedItem is Employee) return new int[]{((Employee)comboBoxEmp.SelectedItem).empid};
-            else if (comboBoxEmp.SelectedItem is CNIGroupItem) return ((CNIGroupItem)comboBoxEmp.SelectedItem).ids.ToArray();
+            else if (comboBoxEmp.SelectedItem is NORMETOGroupItem) return ((NORMETOGroupItem)comboBoxEmp.SelectedItem).ids.ToArray();
             else return new int[0];
         }
 
@@ -2277,7 +2278,7 @@ namespace Insight3 {
                 cols.AddRange(LinkedFields.getPatApptRecCols(ref fields, admin));
             else
                 cols.AddRange(LinkedFields.getPatApptCols());
-            List<Field> fieldList = CNIArray.ToList(fields, false);
+            List<Field> fieldList = NORMETOArray.ToList(fields, false);
             List<Field> fieldListTypeSorted = ValneVo.getNewList(fieldList);
             ValneVo.Sort(ref fieldListTypeSorted, Field.CompareType());
             try {
@@ -2586,7 +2587,7 @@ namespace Insight3 {
                 cols.AddRange(LinkedFields.getPatApptRecCols(ref fields, admin));
             else
                 cols.AddRange(LinkedFields.getPatApptCols());
-            List<Field> fieldList = CNIArray.ToList(fields, false);
+            List<Field> fieldList = NORMETOArray.ToList(fields, false);
             List<Field> fieldListTypeSorted = ValneVo.getNewList(fieldList);
             ValneVo.Sort(ref fieldListTypeSorted, Field.CompareType());
      
@@ -2641,7 +2642,7 @@ namespace Insight3 {
         }
 
         private int getNumYearOut(Schedule[] s, Nullable<DateTime> sday, Nullable<DateTime> eday, int locid, List<int> empids) {
-            if (!CNIArray.NotNullOrEmpty(s)) return 0;
+            if (!NORMETOArray.NotNullOrEmpty(s)) return 0;
             List<int> acctids = new List<int>();
             for (int j = 0; j < s.Length; j++) {
                 if (locid != 0 && s[j].locid != locid) continue;
@@ -2848,7 +2849,7 @@ namespace Insight3 {
                     List<BookCat> bc = new List<BookCat>();
                     List<Schedule> all = new List<Schedule>();
 
-                    if (CNIArray.NotNullOrEmpty(schedArr)) {
+                    if (NORMETOArray.NotNullOrEmpty(schedArr)) {
                         for (int j = 0; j < schedArr.Length; j++) {
                             if (schedArr[j].acctid < 2) continue;
                             all.Add(schedArr[j]);

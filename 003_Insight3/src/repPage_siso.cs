@@ -8,12 +8,13 @@ using normeto.libs;
 using VelteRix;
 using normeto.opti.utilities;
 using Callaren;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3 {
     public partial class repPage_siso : Form {
         private NORMETOAdmin admin;
         private Employee[] empArr;
-        private CNIGroupItem[] empGroupArr;
+        private NORMETOGroupItem[] empGroupArr;
         private List<Schedule> allRelatedSchedules;
         private List<Schedule> schedules;
         private long[] roomTimes;
@@ -174,7 +175,7 @@ namespace Insight3 {
                 if (!plainType || (invalidCheck && checkHideInvalid.Checked)) {
                     schedules.RemoveAt(i);
                     i--;
-                } else if (comboBoxEmp.SelectedItem is Employee || comboBoxEmp.SelectedItem is CNIGroupItem) {
+                } else if (comboBoxEmp.SelectedItem is Employee || comboBoxEmp.SelectedItem is NORMETOGroupItem) {
                     bool contin = false;
 
                     if (comboBoxEmp.SelectedItem is Employee) {
@@ -184,7 +185,7 @@ namespace Insight3 {
                         }
                     } else {
                         // ----- removes unspecific empgroup's employee schedules -----
-                        if (!((CNIGroupItem)comboBoxEmp.SelectedItem).ids.Contains(schedules[i].empid)) {
+                        if (!((NORMETOGroupItem)comboBoxEmp.SelectedItem).ids.Contains(schedules[i].empid)) {
                             contin = true;
                         }
                     }

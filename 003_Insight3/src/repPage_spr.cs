@@ -8,6 +8,7 @@ using normeto.libs;
 using VelteRix;
 using Callaren;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 
 
 namespace Insight3 {

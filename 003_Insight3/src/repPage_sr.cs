@@ -40,7 +40,7 @@ namespace Insight3 {
 		private System.ComponentModel.Container components;
 		private DateTime? day;
 		public normeto.libs.Employee[] doctors;
-		public normeto.libs.CNIGroupItem[] empGroups;
+		public normeto.libs.NORMETOGroupItem[] empGroups;
 		public DateTime? eday;
 		public List<int> empids;
 		public normeto.libs.Frame[] framesInventory;
@@ -377,8 +377,8 @@ namespace Insight3 {
                 empids = new List<int>();
                 if (this.comboBox1.SelectedItem is normeto.libs.Employee)
                     empids.Add(((normeto.libs.Employee)this.comboBox1.SelectedItem).empid);
-                else if (this.comboBox1.SelectedItem is normeto.libs.CNIGroupItem)
-                    empids.AddRange(((normeto.libs.CNIGroupItem)this.comboBox1.SelectedItem).ids);
+                else if (this.comboBox1.SelectedItem is normeto.libs.NORMETOGroupItem)
+                    empids.AddRange(((normeto.libs.NORMETOGroupItem)this.comboBox1.SelectedItem).ids);
 
                 this.listView2.Visible = false;
 				this.listView1.Visible = false;
@@ -517,8 +517,8 @@ namespace Insight3 {
 			this.locid = this.getLocationID();
 			if (this.comboBox1.SelectedItem is normeto.libs.Employee)
 				this.empids.Add(((normeto.libs.Employee)this.comboBox1.SelectedItem).empid);
-			else if (this.comboBox1.SelectedItem is normeto.libs.CNIGroupItem)
-				this.empids.AddRange(((normeto.libs.CNIGroupItem)this.comboBox1.SelectedItem).ids);
+			else if (this.comboBox1.SelectedItem is normeto.libs.NORMETOGroupItem)
+				this.empids.AddRange(((normeto.libs.NORMETOGroupItem)this.comboBox1.SelectedItem).ids);
 
 			// Bucket layout: index 0 is "None", indices 1..cats.Length follow getBillGroup, and
 			// cats.Length + 1 holds TAX/TAX2. Example: with 5 categories there are 7 buckets and
@@ -1688,8 +1688,8 @@ namespace Insight3 {
 
 			if (this.comboBox1.SelectedItem is normeto.libs.Employee)
                 this.empids.Add(((normeto.libs.Employee)this.comboBox1.SelectedItem).empid);
-            else if (this.comboBox1.SelectedItem is normeto.libs.CNIGroupItem)
-                this.empids.AddRange(((normeto.libs.CNIGroupItem)this.comboBox1.SelectedItem).ids.ToArray());
+            else if (this.comboBox1.SelectedItem is normeto.libs.NORMETOGroupItem)
+                this.empids.AddRange(((normeto.libs.NORMETOGroupItem)this.comboBox1.SelectedItem).ids.ToArray());
             
 			this.listView3.Visible = this.checkBox1.Checked;
 			this.comboBox1.Enabled = !this.checkBox1.Checked;

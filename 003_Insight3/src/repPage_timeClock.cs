@@ -47,21 +47,21 @@ namespace Insight3
         protected override normeto.libs.Stats.StatTypeInfo getStatTypeInfo(NORMETOAdmin admin, ReportUISettings repUISettings)
         {
             // Create columnHeader names
-            string[] timeColumnNames = CNIArray.getNew(TimeClockStats.columnNames);
+            string[] timeColumnNames = NORMETOArray.getNew(TimeClockStats.columnNames);
 
             // Create cell types
-            string[] timeColumnTypes = CNIArray.getNew(TimeClockStats.columnTypes);
+            string[] timeColumnTypes = NORMETOArray.getNew(TimeClockStats.columnTypes);
 
             // Create a DataValue Format for the sisoTime
-            object[] timeColumnValueFormats = CNIArray.getNew((object[])TimeClockStats.columnValueFormats);
+            object[] timeColumnValueFormats = NORMETOArray.getNew((object[])TimeClockStats.columnValueFormats);
 
             // Create ListViewWidths
-            int[] timeColumnLVWidths = CNIArray.getNew(TimeClockStats.columnLVWidths);
+            int[] timeColumnLVWidths = NORMETOArray.getNew(TimeClockStats.columnLVWidths);
 
             // Create an array of Ignore Indexes
-            int[] ignoreIndexes = CNIArray.getNew(TimeClockStats.ignoreIndexes);
+            int[] ignoreIndexes = NORMETOArray.getNew(TimeClockStats.ignoreIndexes);
 
-            int[] checkEmptyIgnoreIndexes = CNIArray.getNew(TimeClockStats.checkEmptyIgnoreIndexes);
+            int[] checkEmptyIgnoreIndexes = NORMETOArray.getNew(TimeClockStats.checkEmptyIgnoreIndexes);
 
             // The time columns must stay at indexes 2, 3 and 4.
             // timeFormatCmbBx_SelectedIndexChanged writes the chosen format into those slots.

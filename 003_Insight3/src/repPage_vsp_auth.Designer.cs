@@ -11,6 +11,7 @@ using Callaren;
 using System.Linq;
 using System.Text;
 using VelteRix;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3 {
     public class repPage_vsp_auth : System.Windows.Forms.Form, NORMETO.VSP.Interface.IForm {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Web.Services.Protocols;
 using System;
 using System.Xml.Serialization;
+namespace normeto.opti.uts {
 
 
 
@@ -615,4 +616,5 @@ public partial class UtsWsContentControllerImplService : System.Web.Services.Pro
     public void getCodeAtomsAsync(string ticket, string version, string codeId, string rootSourceAbbreviation, psf psf) {
         this.getCodeAtomsAsync(ticket, version, codeId, rootSourceAbbreviation, psf, null);
     }
+}
 }

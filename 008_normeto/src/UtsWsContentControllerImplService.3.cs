@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
+namespace normeto.opti.uts {
 
 /// <remarks/>
 public partial class UtsWsContentControllerImplService : System.Web.Services.Protocols.SoapHttpClientProtocol {
@@ -642,4 +643,5 @@ public partial class UtsWsContentControllerImplService : System.Web.Services.Pro
             this.getSubsetMemberAttributesCompleted(this, new getSubsetMemberAttributesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
+}
 }

@@ -1,3 +1,4 @@
+namespace normeto.opti.uts {
 public partial class UtsWsContentControllerImplService {
     
     /// <summary>
@@ -603,4 +604,5 @@ public partial class UtsWsContentControllerImplService {
             this.getSubsetAtomMembersCompleted(this, new getSubsetAtomMembersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
+}
 }

@@ -5,6 +5,7 @@ using System.Web.Services;
 using System.Web.Services.Description;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
+namespace normeto.opti.uts {
 
 [GeneratedCodeAttribute("wsdl", "4.0.30319.33440")]
 [DebuggerStepThroughAttribute()]
@@ -596,4 +597,5 @@ public partial class UtsWsContentControllerImplService : SoapHttpClientProtocol 
     public void getAtomTreePositionChildrenAsync(string ticket, string version, string treePositionId, psf psf) {
         this.getAtomTreePositionChildrenAsync(ticket, version, treePositionId, psf, null);
     }
+}
 }

@@ -5,6 +5,7 @@ using System;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.ComponentModel;
+namespace normeto.opti.uts {
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.33440")]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -611,4 +612,5 @@ public class findSourceDescriptorsCompletedEventArgs : System.ComponentModel.Asy
             return ((uiLabelRootSource[])(this.results[0]));
         }
     }
+}
 }

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
+namespace normeto.opti.uts {
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.33440")]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -2579,4 +2580,5 @@ public class UtsWsMetadataControllerImplService : System.Web.Services.Protocols.
     public new void CancelAsync(object userState) {
         base.CancelAsync(userState);
     }
+}
 }

@@ -1,3 +1,4 @@
+namespace normeto.opti.uts {
 [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.33440")]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -1002,4 +1003,5 @@ public class UtsWsSemanticNetworkControllerImplService : System.Web.Services.Pro
     public new void CancelAsync(object userState) {
         base.CancelAsync(userState);
     }
+}
 }

@@ -1,3 +1,4 @@
+namespace normeto.opti.uts {
 [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.33440")]
 public delegate void resolveVSDetailedCompleteValueSetDefinitionEntryCompletedEventHandler(object sender, resolveVSDetailedCompleteValueSetDefinitionEntryCompletedEventArgs e);
 
@@ -21,3 +22,4 @@ public delegate void resolveValueSetDefinitionCompletedEventHandler(object sende
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.33440")]
 public delegate void validateProxyTicketCompletedEventHandler(object sender, validateProxyTicketCompletedEventArgs e);
+}

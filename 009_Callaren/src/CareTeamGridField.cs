@@ -49,13 +49,13 @@ namespace Callaren
                 // Cell lookups use "Participation Function" while table access uses
                 // "ParticipationFunction", so renaming either one breaks those lookups.
                 cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo, 200, "Employee", "Employee", empDT, typeof(Int32), "EmpName", "Empid", true));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.checkBox, 75, "DataEnterer", "Data Enterer", string.Empty, true));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CHECKBOX, 75, "DataEnterer", "Data Enterer", string.Empty, true));
                 cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo, 150, "ParticipationFunction", "Participation Function", SelectableItem.participationFunction, true));
                 cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo, 150, "Taxonomy", "Taxonomy", SelectableItem.healthCareProviderTaxonomy, true));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 75, "Title", "Title"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 200, "First", "First"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 150, "Middle", "Middle"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 200, "Last", "Last"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "Title", "Title"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 200, "First", "First"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 150, "Middle", "Middle"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 200, "Last", "Last"));
                 foreach (serialDataGridViewColumn col in cols)
                     addserialDGVC(col);
             }

@@ -64,15 +64,15 @@ namespace Callaren
                 // Column names double as DataRow keys in reload, myTable_RowChanged and
                 // codeSet_Target, so renaming one here breaks those lookups. Zero-width columns
                 // (FID, deviceWrapper) carry data that is not meant to be seen.
-                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 0, "FID", "FID", string.Empty, false);
+                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 0, "FID", "FID", string.Empty, false);
                 addserialDGVC(serialDGVC);
-                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 50, "Code", "Code", string.Empty, false);
+                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 50, "Code", "Code", string.Empty, false);
                 addserialDGVC(serialDGVC);
-                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 150, "Description", "Description", string.Empty, false);
+                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 150, "Description", "Description", string.Empty, false);
                 addserialDGVC(serialDGVC);
-                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 50, "Code System", "Code System", string.Empty, false);
+                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 50, "Code System", "Code System", string.Empty, false);
                 addserialDGVC(serialDGVC);
-                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.button, 75, "Find Code", "Find Code", "Find Code", true);
+                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.BUTTON, 75, "Find Code", "Find Code", "Find Code", true);
                 addserialDGVC(serialDGVC);
                 // This format string must match the one used in reload to write dates and in
                 // myTable_RowChanged to parse them, or edited dates come back null.
@@ -82,7 +82,7 @@ namespace Callaren
                 addserialDGVC(serialDGVC);
                 // Holds the deviceWrapper object itself, so a saved row keeps its ValueSet and
                 // other fields not shown in the grid.
-                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 0, "deviceWrapper", "deviceWrapper", null, typeof(deviceWrapper), null, null, false);
+                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 0, "deviceWrapper", "deviceWrapper", null, typeof(deviceWrapper), null, null, false);
                 addserialDGVC(serialDGVC);
             }
         }

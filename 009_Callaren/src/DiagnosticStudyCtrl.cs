@@ -25,7 +25,7 @@ namespace Callaren
             {
                 List<Control> controls = null;
                 // If the sub-controls cannot be collected, nothing is changed.
-                if (!NORMETOControl.getAllSubControls(this, out controls))
+                if (!NORMETOControl.getAllSubControls(this, ref controls))
                     return;
 
                 NORMETOControl.setReadOnly(value, controls);

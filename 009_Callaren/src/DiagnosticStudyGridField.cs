@@ -89,7 +89,7 @@ namespace Callaren {
                 base.addserialDGVC(sDGVC);
                 sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.textbox, 250, "Description", "Description", diagnosticStudyOptionArr, true, true);
                 base.addserialDGVC(sDGVC);
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.button, 100, "FindCode", "Find Code", "Find Code", true);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.BUTTON, 100, "FindCode", "Find Code", "Find Code", true);
                 base.addserialDGVC(sDGVC);
                 sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.plaintext, 100, "CodeSystem", "Code System", null, false, false);
                 base.addserialDGVC(sDGVC);

@@ -83,7 +83,7 @@ namespace Callaren
 
                 // The name "Set" is what this_CellContentClick matches to open the edit dialog.
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.button, 50, "Set", "Set", "Set", true);
+                    serialDataGridViewColumn.colType.BUTTON, 50, "Set", "Set", "Set", true);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(

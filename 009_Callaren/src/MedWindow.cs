@@ -169,7 +169,7 @@ namespace Callaren
         {
         }
 
-        private void loadDrug(Object sender, normeto.libs.CNIRxNormPanel.LoadDrugEventArgs e)
+        private void loadDrug(Object sender, normeto.libs.NORMETORxNormPanel.LoadDrugEventArgs e)
         {
             // Ingredients are cleared before the null check, so an empty lookup result still
             // empties the list.
@@ -210,7 +210,7 @@ namespace Callaren
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            new normeto.libs.searchRxNorm(normeto.libs.CNIRxNormPanel.searchType.quick, loadDrug);
+            new normeto.libs.searchRxNorm(normeto.libs.NORMETORxNormPanel.searchType.quick, loadDrug);
         }
 
         private void checkBox1_CheckedChanged(object sender, EventArgs e)

@@ -155,16 +155,16 @@ namespace Callaren
                 // The search that follows uses the same lab comparer this sort uses, so change the
                 // sort and the search together. The same pairing is used for the hidden filter
                 // below.
-                NORMETOObjectListContainer_Base<OrderGroup>.sort(serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareLab()));
-                serachedOrderGroupListCont.list = NORMETOObjectListContainer_Base<OrderGroup>.search_getAllMatching(criteriaOrderGroup, serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareLab()));
+                NORMETOObjectListContainer_Base<OrderGroup>.sort(serachedOrderGroupListCont, new NORMETOComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareLab()));
+                serachedOrderGroupListCont.list = NORMETOObjectListContainer_Base<OrderGroup>.search_getAllMatching(criteriaOrderGroup, serachedOrderGroupListCont, new NORMETOComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareLab()));
                 // When Show Hidden is checked, there is no hidden filter, so both hidden and
                 // visible groups stay. A fresh criteria object is used so only the hidden flag is
                 // matched.
                 if (!orderGroupShowHiddenCB_Checked) {
                     criteriaOrderGroup = new OrderGroup();
                     criteriaOrderGroup.hidden = false;
-                    NORMETOObjectListContainer_Base<OrderGroup>.sort(serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareHidden()));
-                    serachedOrderGroupListCont.list = NORMETOObjectListContainer_Base<OrderGroup>.search_getAllMatching(criteriaOrderGroup, serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareHidden()));
+                    NORMETOObjectListContainer_Base<OrderGroup>.sort(serachedOrderGroupListCont, new NORMETOComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareHidden()));
+                    serachedOrderGroupListCont.list = NORMETOObjectListContainer_Base<OrderGroup>.search_getAllMatching(criteriaOrderGroup, serachedOrderGroupListCont, new NORMETOComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareHidden()));
                 }
                 // Sorting by ID and then reversing puts the highest ID first.
                 NORMETOObjectListContainer_Base<OrderGroup>.sort(serachedOrderGroupListCont, NORMETOObject.CompareId());

@@ -28,23 +28,23 @@ namespace Callaren
                 base.setup();
 
                 List<serialDataGridViewColumn> cols = new List<serialDataGridViewColumn>();
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.checkBox, 75, "Informant", "Informant", "", true));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 75, "Title", "Title"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 75, "First", "First"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 75, "Middle", "Middle"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 75, "Last", "Last"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CHECKBOX, 75, "Informant", "Informant", "", true));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "Title", "Title"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "First", "First"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "Middle", "Middle"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "Last", "Last"));
                 // Relation choices come from the sorted relationship list, converted to an array.
                 cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo, 200, "REL2", "Relation", SelectableItem.getRelationshipCcdTextSortedList().ToArray(), true));
                 // The table column "Phone" holds the area code shown under "Area Code", and
                 // "Phone2" holds the number.
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 50, "Phone", "Area Code"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 75, "Phone2", "Phone"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 100, "Address1", "Address1"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 50, "Address2", "Address2"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 75, "City", "City"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 75, "State", "State"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 75, "Zip", "Zip"));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 75, "Country", "Country"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 50, "Phone", "Area Code"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "Phone2", "Phone"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 100, "Address1", "Address1"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 50, "Address2", "Address2"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "City", "City"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "State", "State"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "Zip", "Zip"));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "Country", "Country"));
                 foreach (serialDataGridViewColumn col in cols)
                     addserialDGVC(col);
             }

@@ -242,6 +242,22 @@ namespace Callaren
         }
 
         /// <summary>
+        /// The two button columns open the code finder for the procedure code or for the target
+        /// site. The clicked cell goes along as a Point (X = column, Y = row) for the targets.
+        /// </summary>
+        private void this_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
+                return;
+            string columnName = this.Columns[e.ColumnIndex].Name;
+            System.Drawing.Point location = new System.Drawing.Point(e.ColumnIndex, e.RowIndex);
+            if (columnName.Equals("Find Code"))
+                new CodeFinderPage(codeSet_Target, (CodeType.Type?)null, new List<normeto.opti.uts.UmlsCodeFinder.CodeSystems>() { normeto.opti.uts.UmlsCodeFinder.CodeSystems.SNOMED_CT, normeto.opti.uts.UmlsCodeFinder.CodeSystems.CPT }, location).ShowDialog();
+            else if (columnName.Equals("Find TS Code"))
+                new CodeFinderPage(codeSet_targetSite_Target, (CodeType.Type?)null, new List<normeto.opti.uts.UmlsCodeFinder.CodeSystems>() { normeto.opti.uts.UmlsCodeFinder.CodeSystems.SNOMED_CT }, location).ShowDialog();
+        }
+
+        /// <summary>
         /// Handles a code picked for the Code column. The wrapper's location must hold a value,
         /// with X as the column index and Y as the row index. An empty code leaves the row
         /// untouched.

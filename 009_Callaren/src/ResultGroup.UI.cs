@@ -194,10 +194,10 @@ namespace Callaren
             }));
 
             //filter by selected lab
-            NORMETOObjectListContainer_Base<ResultGroup>.sort(newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareLab()));
+            NORMETOObjectListContainer_Base<ResultGroup>.sort(newResultGroupLC, new NORMETOComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareLab()));
             // Matches with the same comparer the list was just sorted by. The two must stay the
             // same comparer.
-            newResultGroupLC.list = NORMETOObjectListContainer_Base<ResultGroup>.search_getAllMatching(criteriaResultGroup, newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareLab()));
+            newResultGroupLC.list = NORMETOObjectListContainer_Base<ResultGroup>.search_getAllMatching(criteriaResultGroup, newResultGroupLC, new NORMETOComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareLab()));
 
             if (!resultGroupShowHiddenCB_Checked)
             {
@@ -206,8 +206,8 @@ namespace Callaren
                 // A fresh criteria object, so the hidden flag is the only field compared here.
                 criteriaResultGroup.hidden = false;
 
-                NORMETOObjectListContainer_Base<ResultGroup>.sort(newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareHidden()));
-                newResultGroupLC.list = NORMETOObjectListContainer_Base<ResultGroup>.search_getAllMatching(criteriaResultGroup, newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareHidden()));
+                NORMETOObjectListContainer_Base<ResultGroup>.sort(newResultGroupLC, new NORMETOComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareHidden()));
+                newResultGroupLC.list = NORMETOObjectListContainer_Base<ResultGroup>.search_getAllMatching(criteriaResultGroup, newResultGroupLC, new NORMETOComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareHidden()));
             }
 
             //sort by id, newest first

@@ -4,7 +4,7 @@ using normeto.libs;
 
 namespace Callaren {
     public class RxNormCodeFinderForm : System.Windows.Forms.Form {
-        private CNIRxNormPanel rxNormPanel;
+        private NORMETORxNormPanel rxNormPanel;
 
 #pragma warning disable 0109
         private new System.ComponentModel.IContainer components = null;
@@ -33,7 +33,7 @@ namespace Callaren {
 
         private void InitializeComponent() {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RxNormCodeFinderForm));
-            this.rxNormPanel = new normeto.libs.CNIRxNormPanel();
+            this.rxNormPanel = new normeto.libs.NORMETORxNormPanel();
             this.SuspendLayout();
             // 
             // rxNormPanel
@@ -48,7 +48,7 @@ namespace Callaren {
             this.rxNormPanel.Name = "rxNormPanel";
             this.rxNormPanel.Size = new System.Drawing.Size(727, 229);
             this.rxNormPanel.TabIndex = 0;
-            this.rxNormPanel.Type = normeto.libs.CNIRxNormPanel.searchType.Medication;
+            this.rxNormPanel.Type = normeto.libs.NORMETORxNormPanel.searchType.Medication;
             // 
             // RxNormCodeFinderForm
             // 

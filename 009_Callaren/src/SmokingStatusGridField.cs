@@ -50,7 +50,7 @@ namespace Callaren
 				serialDataGridViewColumn cell = null;
 				// Zero-width column with the stored record id; empty or 0 marks a row not yet
 				// saved.
-				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 0, "FID", "FID", string.Empty, false);
+				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 0, "FID", "FID", string.Empty, false);
 				base.addserialDGVC(cell);
 
 				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.comboBox, 250, "Code", "Code", RensaFen.DesignMode() ? null : SelectableItem.getSmokingStatusDescSortedArr(), true);

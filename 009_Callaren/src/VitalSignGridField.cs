@@ -36,7 +36,7 @@ namespace Callaren {
                 cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.comboBox, 250, "Code", "Code", SelectableItem.vitalsign, true);               
                 base.addserialDGVC(cell);
 
-                cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.text, 100, "Value", "Value", string.Empty, true);
+                cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 100, "Value", "Value", string.Empty, true);
                 base.addserialDGVC(cell);
 
                 cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.comboBox, 100, "Unit", "Unit", SelectableItem.getUcumListTextSorted().ToArray(), false);

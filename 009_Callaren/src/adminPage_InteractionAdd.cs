@@ -116,7 +116,7 @@ namespace Callaren
                     {
                         // If the lookup fails or returns null, a blank Medication is stored, so
                         // the callback always receives two non-null drugs.
-                        wrap.interaction.DrugA = CNIRxNormPanel.createMed(drugAtxtCode.Text);
+                        wrap.interaction.DrugA = NORMETORxNormPanel.createMed(drugAtxtCode.Text);
                         if (wrap.interaction.DrugA == null)
                         {
                             wrap.interaction.DrugA = new Medication();
@@ -131,7 +131,7 @@ namespace Callaren
                 {
                     try
                     {
-                        wrap.interaction.DrugB = CNIRxNormPanel.createMed(drugBtxtCode.Text);
+                        wrap.interaction.DrugB = NORMETORxNormPanel.createMed(drugBtxtCode.Text);
                         if (wrap.interaction.DrugB == null)
                         {
                             wrap.interaction.DrugB = new Medication();
@@ -171,18 +171,18 @@ namespace Callaren
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            new searchRxNorm(CNIRxNormPanel.searchType.Search, this.loadDrugA);
+            new searchRxNorm(NORMETORxNormPanel.searchType.Search, this.loadDrugA);
         }
 
         private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            new searchRxNorm(CNIRxNormPanel.searchType.Search, loadDrugB);
+            new searchRxNorm(NORMETORxNormPanel.searchType.Search, loadDrugB);
         }
 
         /// <summary>
         /// The wrapper is only changed when a medication arrives; a null one is ignored.
         /// </summary>
-        private void loadDrugA(object sender, CNIRxNormPanel.LoadDrugEventArgs e)
+        private void loadDrugA(object sender, NORMETORxNormPanel.LoadDrugEventArgs e)
         {
             if (e.Medication == null) return;
             wrap.interaction.DrugA = e.Medication;
@@ -197,7 +197,7 @@ namespace Callaren
             catch (FormatException) { }
             load(wrap.interaction);
         }
-        private void loadDrugB(object sender, CNIRxNormPanel.LoadDrugEventArgs e)
+        private void loadDrugB(object sender, NORMETORxNormPanel.LoadDrugEventArgs e)
         {
             if (e.Medication == null) return;
             wrap.interaction.DrugB = e.Medication;
@@ -217,7 +217,7 @@ namespace Callaren
                 if (wrap.interaction.DrugA == null ||
                     !drugAtxtCode.Text.Equals(wrap.interaction.DrugA.RxCode))
                 {
-                    Medication med = CNIRxNormPanel.createMed(drugAtxtCode.Text);
+                    Medication med = NORMETORxNormPanel.createMed(drugAtxtCode.Text);
                     // On an invalid code, focus returns to the box and the previously stored DrugA
                     // stays in place.
                     if (med.RxCode == null || string.Empty.Equals(med.RxCode))
@@ -226,11 +226,11 @@ namespace Callaren
                         drugAtxtCode.Focus();
                     }
                     else
-                        loadDrugA(null, new CNIRxNormPanel.LoadDrugEventArgs(med));
+                        loadDrugA(null, new NORMETORxNormPanel.LoadDrugEventArgs(med));
                 }
             }
             else
-                loadDrugA(null, new CNIRxNormPanel.LoadDrugEventArgs(new Medication()));
+                loadDrugA(null, new NORMETORxNormPanel.LoadDrugEventArgs(new Medication()));
         }
         private void drugBtxtCode_Leave(object sender, EventArgs e)
         {
@@ -239,18 +239,18 @@ namespace Callaren
                 if (wrap.interaction.DrugB == null ||
                     !drugBtxtCode.Text.Equals(wrap.interaction.DrugB.RxCode))
                 {
-                    Medication med = CNIRxNormPanel.createMed(drugBtxtCode.Text);
+                    Medication med = NORMETORxNormPanel.createMed(drugBtxtCode.Text);
                     if (med.RxCode == null || string.Empty.Equals(med.RxCode))
                     {
                         MessageBox.Show("Invalid RxNorm Code", "Warning", MessageBoxButtons.OK);
                         drugBtxtCode.Focus();
                     }
                     else
-                        loadDrugB(null, new CNIRxNormPanel.LoadDrugEventArgs(med));
+                        loadDrugB(null, new NORMETORxNormPanel.LoadDrugEventArgs(med));
                 }
             }
             else
-                loadDrugB(null, new CNIRxNormPanel.LoadDrugEventArgs(new Medication()));
+                loadDrugB(null, new NORMETORxNormPanel.LoadDrugEventArgs(new Medication()));
         }
 
         #endregion

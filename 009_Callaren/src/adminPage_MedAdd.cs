@@ -71,7 +71,7 @@ namespace Callaren
         private void load(Medication drug)
         {
             wrap.medication = drug;
-            drugAtxtMedication.Text = drug.ToString(Medication.DisplayText.Full);
+            drugAtxtMedication.Text = drug.ToString(Medication.DisplayText.FullInfo);
             // When no FreeText exists, the override box starts with the full display text, so it
             // is never empty when first shown.
             if (drug.FreeText != null && !string.Empty.Equals(drug.FreeText))
@@ -104,7 +104,7 @@ namespace Callaren
                 {
                     try
                     {
-                        wrap.medication = CNIRxNormPanel.createMed(drugAtxtCode.Text);
+                        wrap.medication = NORMETORxNormPanel.createMed(drugAtxtCode.Text);
                         if (wrap.medication == null)
                         {
                             wrap.medication = new Medication();
@@ -142,10 +142,10 @@ namespace Callaren
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             // The current medication is handed to the search together with the callback.
-            new searchRxNorm(CNIRxNormPanel.searchType.SearchOnly, this.loadDrug,wrap.medication);
+            new searchRxNorm(NORMETORxNormPanel.searchType.SearchOnly, this.loadDrug,wrap.medication);
         }
 
-        private void loadDrug(object sender, CNIRxNormPanel.LoadDrugEventArgs e)
+        private void loadDrug(object sender, NORMETORxNormPanel.LoadDrugEventArgs e)
         {
             if (e.Medication == null) return;
             wrap.medication = e.Medication;
@@ -160,7 +160,7 @@ namespace Callaren
                 if (wrap.medication == null ||
                     !drugAtxtCode.Text.Equals(wrap.medication.RxCode))
                 {
-                    Medication med = CNIRxNormPanel.createMed(drugAtxtCode.Text);
+                    Medication med = NORMETORxNormPanel.createMed(drugAtxtCode.Text);
                     if (med.RxCode == null || string.Empty.Equals(med.RxCode))
                     {
                         MessageBox.Show("Invalid RxNorm Code", "Warning", MessageBoxButtons.OK);

@@ -242,16 +242,16 @@ namespace Callaren
                         // index finds the matching row.
                         System.Data.DataTable dataTable = (System.Data.DataTable)((BindingSource)this.carePlanGF.DataSource).DataSource;
                         System.Data.DataRow r = dataTable.Rows[this.editindex];
-                        r.ItemArray = new object[] { CarePlanType.reason, reason };
+                        r.ItemArray = new object[] { CarePlanType.Reason, reason };
                     }
                     else
                     {
                         CarePlanReason carePlanReason = new CarePlanReason();
-                        carePlanReason.type = CarePlanType.reason;
+                        carePlanReason.type = CarePlanType.Reason;
                         carePlanReason.Reason = reason;
                         data.Add(carePlanReason);
                         System.Data.DataRow r = carePlanGF.getNewRow();
-                        r.ItemArray = new Object[] { CarePlanType.reason, reason };
+                        r.ItemArray = new Object[] { CarePlanType.Reason, reason };
                         carePlanGF.addRow(r);
                     }
                 }
@@ -270,16 +270,16 @@ namespace Callaren
                         healthConcern.HealthConcern = concern;
                         System.Data.DataTable dataTable = (System.Data.DataTable)((BindingSource)this.carePlanGF.DataSource).DataSource;
                         System.Data.DataRow r = dataTable.Rows[this.editindex];
-                        r.ItemArray = new object[] { CarePlanType.healthConcern, concern };
+                        r.ItemArray = new object[] { CarePlanType.HealthConcern, concern };
                     }
                     else
                     {
                         CarePlanHealthConcern carePlanHealthConcern = new CarePlanHealthConcern();
-                        carePlanHealthConcern.type = CarePlanType.healthConcern;
+                        carePlanHealthConcern.type = CarePlanType.HealthConcern;
                         carePlanHealthConcern.HealthConcern = concern;
                         data.Add(carePlanHealthConcern);
                         System.Data.DataRow r = carePlanGF.getNewRow();
-                        r.ItemArray = new Object[] { CarePlanType.healthConcern, concern };
+                        r.ItemArray = new Object[] { CarePlanType.HealthConcern, concern };
                         carePlanGF.addRow(r);
                     }
                 }
@@ -722,7 +722,7 @@ namespace Callaren
                 CarePlanData cpData = this.data[editindex];
                 AuditLogControl logControl = null;
 
-                if (cpData.type.Equals(CarePlanType.reason))
+                if (cpData.type.Equals(CarePlanType.Reason))
                 {
                     if (!this.readOnly)
                     {
@@ -733,7 +733,7 @@ namespace Callaren
                     else
                         logControl=new CarePlan_ReasonUserCtrl_ALC();
                 }
-                else if (cpData.type.Equals(CarePlanType.healthConcern))
+                else if (cpData.type.Equals(CarePlanType.HealthConcern))
                 {
                     if (!this.readOnly)
                     {

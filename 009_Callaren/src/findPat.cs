@@ -1261,7 +1261,6 @@ namespace Callaren
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(findPat));
             this.lblSearchByCriteria = new System.Windows.Forms.Label();
             this.search_text = new System.Windows.Forms.TextBox();
             this.addNewPatBtn = new System.Windows.Forms.Button();
@@ -1319,7 +1318,9 @@ namespace Callaren
             // 
             // lblSearchByCriteria
             // 
-            resources.ApplyResources(this.lblSearchByCriteria, "lblSearchByCriteria");
+            this.lblSearchByCriteria.AutoSize = true;
+            this.lblSearchByCriteria.Location = new System.Drawing.Point(8, 10);
+            this.lblSearchByCriteria.Text = "Search By:";
             this.lblSearchByCriteria.ForeColor = System.Drawing.Color.Navy;
             this.lblSearchByCriteria.Name = "lblSearchByCriteria";
             // 
@@ -1327,7 +1328,9 @@ namespace Callaren
             // 
             this.search_text.AcceptsReturn = true;
             this.search_text.AcceptsTab = true;
-            resources.ApplyResources(this.search_text, "search_text");
+            this.search_text.Location = new System.Drawing.Point(266, 6);
+            this.search_text.Size = new System.Drawing.Size(200, 20);
+            this.search_text.TabIndex = 0;
             this.search_text.Name = "search_text";
             this.search_text.TextChanged += new System.EventHandler(this.search_text_TextChanged);
             this.search_text.KeyDown += new System.Windows.Forms.KeyEventHandler(this.search_text_KeyDown);
@@ -1335,7 +1338,10 @@ namespace Callaren
             // 
             // addNewPatBtn
             // 
-            resources.ApplyResources(this.addNewPatBtn, "addNewPatBtn");
+            this.addNewPatBtn.Location = new System.Drawing.Point(8, 326);
+            this.addNewPatBtn.Size = new System.Drawing.Size(140, 30);
+            this.addNewPatBtn.Text = "Add New Patient";
+            this.addNewPatBtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.addNewPatBtn.BackColor = System.Drawing.Color.Navy;
             this.addNewPatBtn.ForeColor = System.Drawing.Color.White;
             this.addNewPatBtn.Name = "addNewPatBtn";
@@ -1344,20 +1350,27 @@ namespace Callaren
             // 
             // lblSelectPat
             // 
-            resources.ApplyResources(this.lblSelectPat, "lblSelectPat");
+            this.lblSelectPat.AutoSize = true;
+            this.lblSelectPat.Location = new System.Drawing.Point(8, 48);
+            this.lblSelectPat.Text = "Select Patient:";
             this.lblSelectPat.ForeColor = System.Drawing.Color.Navy;
             this.lblSelectPat.Name = "lblSelectPat";
             this.lblSelectPat.Click += new System.EventHandler(this.lblSelectPat_Click);
             // 
             // lblPatsSignedIn
             // 
-            resources.ApplyResources(this.lblPatsSignedIn, "lblPatsSignedIn");
+            this.lblPatsSignedIn.AutoSize = true;
+            this.lblPatsSignedIn.Location = new System.Drawing.Point(4, 2);
+            this.lblPatsSignedIn.Text = "Patients Signed In:";
             this.lblPatsSignedIn.ForeColor = System.Drawing.Color.Navy;
             this.lblPatsSignedIn.Name = "lblPatsSignedIn";
             // 
             // importPatWebBtn
             // 
-            resources.ApplyResources(this.importPatWebBtn, "importPatWebBtn");
+            this.importPatWebBtn.Location = new System.Drawing.Point(154, 326);
+            this.importPatWebBtn.Size = new System.Drawing.Size(150, 30);
+            this.importPatWebBtn.Text = "Import Web Patient";
+            this.importPatWebBtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.importPatWebBtn.BackColor = System.Drawing.Color.Navy;
             this.importPatWebBtn.ForeColor = System.Drawing.Color.White;
             this.importPatWebBtn.Name = "importPatWebBtn";
@@ -1366,20 +1379,25 @@ namespace Callaren
             // 
             // comboSearchCriteria
             // 
-            resources.ApplyResources(this.comboSearchCriteria, "comboSearchCriteria");
+            this.comboSearchCriteria.Location = new System.Drawing.Point(78, 6);
+            this.comboSearchCriteria.Size = new System.Drawing.Size(130, 21);
             this.comboSearchCriteria.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboSearchCriteria.Name = "comboSearchCriteria";
             this.comboSearchCriteria.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
             // 
             // lblSearchText
             // 
-            resources.ApplyResources(this.lblSearchText, "lblSearchText");
+            this.lblSearchText.AutoSize = true;
+            this.lblSearchText.Location = new System.Drawing.Point(216, 10);
+            this.lblSearchText.Text = "Search:";
             this.lblSearchText.ForeColor = System.Drawing.Color.Navy;
             this.lblSearchText.Name = "lblSearchText";
             // 
             // btnBackspace
             // 
-            resources.ApplyResources(this.btnBackspace, "btnBackspace");
+            this.btnBackspace.Location = new System.Drawing.Point(0, 64);
+            this.btnBackspace.Size = new System.Drawing.Size(80, 36);
+            this.btnBackspace.Text = "Backspace";
             this.btnBackspace.BackColor = System.Drawing.Color.Navy;
             this.btnBackspace.ForeColor = System.Drawing.Color.White;
             this.btnBackspace.Name = "btnBackspace";
@@ -1388,7 +1406,9 @@ namespace Callaren
             // 
             // btnSpace
             // 
-            resources.ApplyResources(this.btnSpace, "btnSpace");
+            this.btnSpace.Location = new System.Drawing.Point(86, 64);
+            this.btnSpace.Size = new System.Drawing.Size(80, 36);
+            this.btnSpace.Text = "Space";
             this.btnSpace.BackColor = System.Drawing.Color.Navy;
             this.btnSpace.ForeColor = System.Drawing.Color.White;
             this.btnSpace.Name = "btnSpace";
@@ -1397,7 +1417,9 @@ namespace Callaren
             // 
             // btnEnter
             // 
-            resources.ApplyResources(this.btnEnter, "btnEnter");
+            this.btnEnter.Location = new System.Drawing.Point(172, 64);
+            this.btnEnter.Size = new System.Drawing.Size(80, 36);
+            this.btnEnter.Text = "Enter";
             this.btnEnter.BackColor = System.Drawing.Color.Navy;
             this.btnEnter.ForeColor = System.Drawing.Color.White;
             this.btnEnter.Name = "btnEnter";
@@ -1406,7 +1428,9 @@ namespace Callaren
             // 
             // btnComma
             // 
-            resources.ApplyResources(this.btnComma, "btnComma");
+            this.btnComma.Location = new System.Drawing.Point(258, 64);
+            this.btnComma.Size = new System.Drawing.Size(40, 36);
+            this.btnComma.Text = ",";
             this.btnComma.BackColor = System.Drawing.Color.Navy;
             this.btnComma.ForeColor = System.Drawing.Color.White;
             this.btnComma.Name = "btnComma";
@@ -1415,7 +1439,9 @@ namespace Callaren
             // 
             // btnPeriod
             // 
-            resources.ApplyResources(this.btnPeriod, "btnPeriod");
+            this.btnPeriod.Location = new System.Drawing.Point(304, 64);
+            this.btnPeriod.Size = new System.Drawing.Size(40, 36);
+            this.btnPeriod.Text = ".";
             this.btnPeriod.BackColor = System.Drawing.Color.Navy;
             this.btnPeriod.ForeColor = System.Drawing.Color.White;
             this.btnPeriod.Name = "btnPeriod";
@@ -1424,7 +1450,9 @@ namespace Callaren
             // 
             // btnApostrophe
             // 
-            resources.ApplyResources(this.btnApostrophe, "btnApostrophe");
+            this.btnApostrophe.Location = new System.Drawing.Point(350, 64);
+            this.btnApostrophe.Size = new System.Drawing.Size(40, 36);
+            this.btnApostrophe.Text = "'";
             this.btnApostrophe.BackColor = System.Drawing.Color.Navy;
             this.btnApostrophe.ForeColor = System.Drawing.Color.White;
             this.btnApostrophe.Name = "btnApostrophe";
@@ -1433,7 +1461,9 @@ namespace Callaren
             // 
             // btnLeftArrow
             // 
-            resources.ApplyResources(this.btnLeftArrow, "btnLeftArrow");
+            this.btnLeftArrow.Location = new System.Drawing.Point(396, 64);
+            this.btnLeftArrow.Size = new System.Drawing.Size(40, 36);
+            this.btnLeftArrow.Text = "<";
             this.btnLeftArrow.BackColor = System.Drawing.Color.Navy;
             this.btnLeftArrow.ForeColor = System.Drawing.Color.White;
             this.btnLeftArrow.Name = "btnLeftArrow";
@@ -1442,7 +1472,9 @@ namespace Callaren
             // 
             // btnRightArrow
             // 
-            resources.ApplyResources(this.btnRightArrow, "btnRightArrow");
+            this.btnRightArrow.Location = new System.Drawing.Point(442, 64);
+            this.btnRightArrow.Size = new System.Drawing.Size(40, 36);
+            this.btnRightArrow.Text = ">";
             this.btnRightArrow.BackColor = System.Drawing.Color.Navy;
             this.btnRightArrow.ForeColor = System.Drawing.Color.White;
             this.btnRightArrow.Name = "btnRightArrow";
@@ -1451,7 +1483,9 @@ namespace Callaren
             // 
             // btnGo
             // 
-            resources.ApplyResources(this.btnGo, "btnGo");
+            this.btnGo.Location = new System.Drawing.Point(472, 4);
+            this.btnGo.Size = new System.Drawing.Size(50, 24);
+            this.btnGo.Text = "Go";
             this.btnGo.BackColor = System.Drawing.Color.Navy;
             this.btnGo.ForeColor = System.Drawing.Color.White;
             this.btnGo.Name = "btnGo";
@@ -1460,7 +1494,9 @@ namespace Callaren
             // 
             // btnClear
             // 
-            resources.ApplyResources(this.btnClear, "btnClear");
+            this.btnClear.Location = new System.Drawing.Point(488, 64);
+            this.btnClear.Size = new System.Drawing.Size(60, 36);
+            this.btnClear.Text = "Clear";
             this.btnClear.BackColor = System.Drawing.Color.Navy;
             this.btnClear.ForeColor = System.Drawing.Color.White;
             this.btnClear.Name = "btnClear";
@@ -1469,7 +1505,8 @@ namespace Callaren
             // 
             // panel1
             // 
-            resources.ApplyResources(this.panel1, "panel1");
+            this.panel1.Location = new System.Drawing.Point(8, 64);
+            this.panel1.Size = new System.Drawing.Size(725, 106);
             this.panel1.Controls.Add(this.btnEnter);
             this.panel1.Controls.Add(this.btnRightArrow);
             this.panel1.Controls.Add(this.btnLeftArrow);
@@ -1483,13 +1520,17 @@ namespace Callaren
             // 
             // lblMostRecentPats
             // 
-            resources.ApplyResources(this.lblMostRecentPats, "lblMostRecentPats");
+            this.lblMostRecentPats.AutoSize = true;
+            this.lblMostRecentPats.Location = new System.Drawing.Point(380, 2);
+            this.lblMostRecentPats.Text = "Most Recent Patients:";
             this.lblMostRecentPats.ForeColor = System.Drawing.Color.Navy;
             this.lblMostRecentPats.Name = "lblMostRecentPats";
             // 
             // radioActive
             // 
-            resources.ApplyResources(this.radioActive, "radioActive");
+            this.radioActive.AutoSize = true;
+            this.radioActive.Location = new System.Drawing.Point(4, 4);
+            this.radioActive.Text = "Active";
             this.radioActive.Checked = true;
             this.radioActive.Name = "radioActive";
             this.radioActive.TabStop = true;
@@ -1498,14 +1539,17 @@ namespace Callaren
             // 
             // radioAll
             // 
-            resources.ApplyResources(this.radioAll, "radioAll");
+            this.radioAll.AutoSize = true;
+            this.radioAll.Location = new System.Drawing.Point(70, 4);
+            this.radioAll.Text = "All";
             this.radioAll.Name = "radioAll";
             this.radioAll.UseVisualStyleBackColor = true;
             this.radioAll.CheckedChanged += new System.EventHandler(this.radioAll_CheckedChanged);
             // 
             // panel2
             // 
-            resources.ApplyResources(this.panel2, "panel2");
+            this.panel2.Location = new System.Drawing.Point(528, 0);
+            this.panel2.Size = new System.Drawing.Size(210, 54);
             this.panel2.Controls.Add(this.radioActive);
             this.panel2.Controls.Add(this.oldInvLoc);
             this.panel2.Controls.Add(this.radioAll);
@@ -1513,14 +1557,19 @@ namespace Callaren
             // 
             // oldInvLoc
             // 
-            resources.ApplyResources(this.oldInvLoc, "oldInvLoc");
+            this.oldInvLoc.Location = new System.Drawing.Point(4, 28);
+            this.oldInvLoc.Size = new System.Drawing.Size(200, 21);
+            this.oldInvLoc.Visible = false;
             this.oldInvLoc.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.oldInvLoc.Name = "oldInvLoc";
             this.oldInvLoc.SelectedIndexChanged += new System.EventHandler(this.oldInvLoc_SelectedIndexChanged);
             // 
             // searchEMR
             // 
-            resources.ApplyResources(this.searchEMR, "searchEMR");
+            this.searchEMR.AutoSize = true;
+            this.searchEMR.Location = new System.Drawing.Point(120, 46);
+            this.searchEMR.Text = "Search EMR";
+            this.searchEMR.Visible = false;
             this.searchEMR.Name = "searchEMR";
             this.searchEMR.UseVisualStyleBackColor = true;
             this.searchEMR.CheckedChanged += new System.EventHandler(this.searchPOS_CheckedChanged);
@@ -1528,13 +1577,18 @@ namespace Callaren
             // 
             // lblPlus
             // 
-            resources.ApplyResources(this.lblPlus, "lblPlus");
+            this.lblPlus.AutoSize = true;
+            this.lblPlus.Location = new System.Drawing.Point(725, 2);
+            this.lblPlus.Text = "+";
             this.lblPlus.Name = "lblPlus";
             this.lblPlus.Click += new System.EventHandler(this.lblPlus_Click);
             // 
             // limitSearchChk
             // 
-            resources.ApplyResources(this.limitSearchChk, "limitSearchChk");
+            this.limitSearchChk.AutoSize = true;
+            this.limitSearchChk.Location = new System.Drawing.Point(220, 46);
+            this.limitSearchChk.Text = "Limit Results";
+            this.limitSearchChk.Visible = false;
             this.limitSearchChk.Checked = true;
             this.limitSearchChk.CheckState = System.Windows.Forms.CheckState.Checked;
             this.limitSearchChk.Name = "limitSearchChk";
@@ -1543,13 +1597,14 @@ namespace Callaren
             // 
             // splitContainer1
             // 
-            resources.ApplyResources(this.splitContainer1, "splitContainer1");
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            this.splitContainer1.SplitterDistance = 370;
             this.splitContainer1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.splitContainer1.Name = "splitContainer1";
             // 
             // splitContainer1.Panel1
             // 
-            resources.ApplyResources(this.splitContainer1.Panel1, "splitContainer1.Panel1");
             this.splitContainer1.Panel1.Controls.Add(this.btnLoadLastSearch);
             this.splitContainer1.Panel1.Controls.Add(this.searchEMR);
             this.splitContainer1.Panel1.Controls.Add(this.limitSearchChk);
@@ -1567,7 +1622,6 @@ namespace Callaren
             // 
             // splitContainer1.Panel2
             // 
-            resources.ApplyResources(this.splitContainer1.Panel2, "splitContainer1.Panel2");
             this.splitContainer1.Panel2.Controls.Add(this.mostRecentPatLV);
             this.splitContainer1.Panel2.Controls.Add(this.patSignedInLV);
             this.splitContainer1.Panel2.Controls.Add(this.lblMostRecentPats);
@@ -1576,7 +1630,10 @@ namespace Callaren
             // 
             // btnLoadLastSearch
             // 
-            resources.ApplyResources(this.btnLoadLastSearch, "btnLoadLastSearch");
+            this.btnLoadLastSearch.Location = new System.Drawing.Point(310, 326);
+            this.btnLoadLastSearch.Size = new System.Drawing.Size(140, 30);
+            this.btnLoadLastSearch.Text = "Load Last Search";
+            this.btnLoadLastSearch.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.btnLoadLastSearch.BackColor = System.Drawing.Color.LightSteelBlue;
             this.btnLoadLastSearch.ForeColor = System.Drawing.Color.White;
             this.btnLoadLastSearch.Name = "btnLoadLastSearch";
@@ -1585,7 +1642,9 @@ namespace Callaren
             // 
             // search_listv
             // 
-            resources.ApplyResources(this.search_listv, "search_listv");
+            this.search_listv.Location = new System.Drawing.Point(8, 176);
+            this.search_listv.Size = new System.Drawing.Size(725, 144);
+            this.search_listv.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.search_listv.Activation = System.Windows.Forms.ItemActivation.OneClick;
             this.search_listv.AllowColumnReorder = true;
             this.search_listv.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
@@ -1614,47 +1673,58 @@ namespace Callaren
             // 
             // columnHeader1
             // 
-            resources.ApplyResources(this.columnHeader1, "columnHeader1");
+            this.columnHeader1.Text = "Name";
+            this.columnHeader1.Width = 180;
             // 
             // columnHeader2
             // 
-            resources.ApplyResources(this.columnHeader2, "columnHeader2");
+            this.columnHeader2.Text = "";
+            this.columnHeader2.Width = 120;
             // 
             // columnHeader3
             // 
-            resources.ApplyResources(this.columnHeader3, "columnHeader3");
+            this.columnHeader3.Text = "Birthday";
+            this.columnHeader3.Width = 80;
             // 
             // columnHeader6
             // 
-            resources.ApplyResources(this.columnHeader6, "columnHeader6");
+            this.columnHeader6.Text = "Balance";
+            this.columnHeader6.Width = 70;
             // 
             // columnHeader7
             // 
-            resources.ApplyResources(this.columnHeader7, "columnHeader7");
+            this.columnHeader7.Text = "Last Exam";
+            this.columnHeader7.Width = 80;
             // 
             // locColumn
             // 
-            resources.ApplyResources(this.locColumn, "locColumn");
+            this.locColumn.Text = "Loc";
+            this.locColumn.Width = 0;
             // 
             // columnHeader8
             // 
-            resources.ApplyResources(this.columnHeader8, "columnHeader8");
+            this.columnHeader8.Text = "Acct ID";
+            this.columnHeader8.Width = 60;
             // 
             // columnHeader9
             // 
-            resources.ApplyResources(this.columnHeader9, "columnHeader9");
+            this.columnHeader9.Text = "Status";
+            this.columnHeader9.Width = 60;
             // 
             // columnHeader10
             // 
-            resources.ApplyResources(this.columnHeader10, "columnHeader10");
+            this.columnHeader10.Text = "EMR ID";
+            this.columnHeader10.Width = 60;
             // 
             // ecl_id_col
             // 
-            resources.ApplyResources(this.ecl_id_col, "ecl_id_col");
+            this.ecl_id_col.Text = "ECL ID";
+            this.ecl_id_col.Width = 0;
             // 
             // mostRecentPatLV
             // 
-            resources.ApplyResources(this.mostRecentPatLV, "mostRecentPatLV");
+            this.mostRecentPatLV.Location = new System.Drawing.Point(380, 18);
+            this.mostRecentPatLV.Size = new System.Drawing.Size(340, 100);
             this.mostRecentPatLV.Activation = System.Windows.Forms.ItemActivation.OneClick;
             this.mostRecentPatLV.AllowColumnReorder = true;
             this.mostRecentPatLV.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
@@ -1670,11 +1740,13 @@ namespace Callaren
             // 
             // columnHeader5
             // 
-            resources.ApplyResources(this.columnHeader5, "columnHeader5");
+            this.columnHeader5.Text = "Patient";
+            this.columnHeader5.Width = 300;
             // 
             // patSignedInLV
             // 
-            resources.ApplyResources(this.patSignedInLV, "patSignedInLV");
+            this.patSignedInLV.Location = new System.Drawing.Point(4, 18);
+            this.patSignedInLV.Size = new System.Drawing.Size(369, 100);
             this.patSignedInLV.Activation = System.Windows.Forms.ItemActivation.OneClick;
             this.patSignedInLV.AllowColumnReorder = true;
             this.patSignedInLV.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
@@ -1694,23 +1766,28 @@ namespace Callaren
             // 
             // columnHeader4
             // 
-            resources.ApplyResources(this.columnHeader4, "columnHeader4");
+            this.columnHeader4.Text = "Patient";
+            this.columnHeader4.Width = 150;
             // 
             // columnHeader11
             // 
-            resources.ApplyResources(this.columnHeader11, "columnHeader11");
+            this.columnHeader11.Text = "Loc";
+            this.columnHeader11.Width = 40;
             // 
             // columnHeader12
             // 
-            resources.ApplyResources(this.columnHeader12, "columnHeader12");
+            this.columnHeader12.Text = "Doctor";
+            this.columnHeader12.Width = 100;
             // 
             // columnHeader13
             // 
-            resources.ApplyResources(this.columnHeader13, "columnHeader13");
+            this.columnHeader13.Text = "Signed In";
+            this.columnHeader13.Width = 70;
             // 
             // findPat
             // 
-            resources.ApplyResources(this, "$this");
+            this.ClientSize = new System.Drawing.Size(745, 502);
+            this.Text = "Find Patient";
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
             this.Controls.Add(this.splitContainer1);
             this.ForeColor = System.Drawing.Color.Navy;

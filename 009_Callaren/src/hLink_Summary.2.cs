@@ -23,7 +23,6 @@ using normeto.libs.Canadian_Claim_Integrations.Ontario;
 using normeto.opti.medlineplus;
 using Ionic.Zip;
 using VelteRix;
-using NorroZo;
 
 
 namespace Callaren

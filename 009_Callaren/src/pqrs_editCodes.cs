@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Runtime.InteropServices.ComTypes;
 using System.Windows.Forms;
-using CDAValidation;
 using normeto.libs;
 using normeto.opti;
 using normeto.opti.allscript;
@@ -15,7 +14,6 @@ using normeto.opti.printing;
 using normeto.opti.utilities;
 using static normeto.word.ExportToWord;
 using sharpPDF;
-using RensaFen;
 using ZenviBex;
 using DORSAREN;
 using ElteVel;
@@ -23,8 +21,6 @@ using BRIBERO;
 using normeto.opti.codesafe;
 using System.Web;
 using EasyAppt = normeto.opti.easyappt;
-using SelectableItem = CNI_SelectableItem;
-using NorroZo;
 using WelneVex;
 
 namespace Callaren

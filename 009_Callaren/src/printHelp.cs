@@ -11,7 +11,6 @@ using sharpPDF;
 using sharpPDF.Elements;
 using sharpPDF.Fonts;
 using DORSAREN;
-using SelectableItem = CNI_SelectableItem;
 
 namespace Callaren
 {

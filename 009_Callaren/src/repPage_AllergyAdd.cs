@@ -27,7 +27,7 @@ namespace Callaren {
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Button buttonRemove;
-        private normeto.libs.CNIRxNormPanel rxNormUserCtrl;
+        private normeto.libs.NORMETORxNormPanel rxNormUserCtrl;
         private normeto.libs.NORMETOListView alrgLV;
         private System.Windows.Forms.Button button3;
         public System.Windows.Forms.ComboBox drugAcmbReaction;
@@ -98,7 +98,7 @@ namespace Callaren {
             wrap.allergy.StartDate = NORMETOClock.getNow().Date;
         }
 
-        private void loadDrug(Object sender, CNIRxNormPanel.LoadDrugEventArgs e) {
+        private void loadDrug(Object sender, NORMETORxNormPanel.LoadDrugEventArgs e) {
             if (e.Medication == null || wrap == null)
                 return;
             // Audited only for an allergy already stored, where both acctid and fid are positive,
@@ -225,7 +225,7 @@ namespace Callaren {
                         // point.
                         if (wrap.allergy.Drug == null && !string.IsNullOrEmpty(drugAtxtCode.Text)) {
                             try {
-                                wrap.allergy.Drug = CNIRxNormPanel.createMed(drugAtxtCode.Text);
+                                wrap.allergy.Drug = NORMETORxNormPanel.createMed(drugAtxtCode.Text);
                                 if (wrap.allergy.Drug == null)
                                     wrap.allergy.Drug = new Medication();
                             } catch (Exception) {
@@ -284,7 +284,7 @@ namespace Callaren {
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
             // Remote search results go through loadDrug just like local ones.
-            new searchRxNorm(CNIRxNormPanel.searchType.REMOTE, new EventHandler<CNIRxNormPanel.LoadDrugEventArgs>(loadDrug));
+            new searchRxNorm(NORMETORxNormPanel.searchType.REMOTE, new EventHandler<NORMETORxNormPanel.LoadDrugEventArgs>(loadDrug));
         }
 
         private void drugAtxtCode_Leave(object sender, EventArgs e) {
@@ -292,18 +292,18 @@ namespace Callaren {
                 // Looks up the code only when it differs from the loaded drug's code, so leaving
                 // an unchanged box sends no query.
                 if (wrap == null || wrap.allergy == null || wrap.allergy.Drug == null || !drugAtxtCode.Text.Equals(wrap.allergy.Drug.RxCode)) {
-                    Medication m = CNIRxNormPanel.createMed(drugAtxtCode.Text);
+                    Medication m = NORMETORxNormPanel.createMed(drugAtxtCode.Text);
                     if (m == null || m.RxCode == null || String.Empty.Equals(m.RxCode)) {
                         MessageBox.Show("Invalid RxNorm Code", "Warning", MessageBoxButtons.OK);
                         // An invalid code keeps focus in the box.
                         drugAtxtCode.Focus();
                     } else {
-                        loadDrug(null, new CNIRxNormPanel.LoadDrugEventArgs(m));
+                        loadDrug(null, new NORMETORxNormPanel.LoadDrugEventArgs(m));
                     }
                 }
             } else {
                 // An empty code loads a blank Medication, which clears the allergen fields.
-                loadDrug(null, new CNIRxNormPanel.LoadDrugEventArgs(new Medication()));
+                loadDrug(null, new NORMETORxNormPanel.LoadDrugEventArgs(new Medication()));
             }
         }
 
@@ -410,7 +410,7 @@ namespace Callaren {
             this.startDTP = new System.Windows.Forms.DateTimePicker();
             this.endDTP = new System.Windows.Forms.DateTimePicker();
             this.alrgLV = new normeto.libs.NORMETOListView();
-            this.rxNormUserCtrl = new normeto.libs.CNIRxNormPanel();
+            this.rxNormUserCtrl = new normeto.libs.NORMETORxNormPanel();
             this.ignoreSnomedCodeCB = new normeto.libs.NORMETOCheckBox();
             this.orLbl = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
@@ -633,8 +633,8 @@ namespace Callaren {
             this.rxNormUserCtrl.Name = "rxNormUserCtrl";
             this.rxNormUserCtrl.Size = new System.Drawing.Size(743, 254);
             this.rxNormUserCtrl.TabIndex = 1;
-            this.rxNormUserCtrl.Type = normeto.libs.CNIRxNormPanel.searchType.LOCAL;
-            this.rxNormUserCtrl.LoadDrug += new System.EventHandler<normeto.libs.CNIRxNormPanel.LoadDrugEventArgs>(this.loadDrug);
+            this.rxNormUserCtrl.Type = normeto.libs.NORMETORxNormPanel.searchType.LOCAL;
+            this.rxNormUserCtrl.LoadDrug += new System.EventHandler<normeto.libs.NORMETORxNormPanel.LoadDrugEventArgs>(this.loadDrug);
             // 
             // ignoreSnomedCodeCB
             // 

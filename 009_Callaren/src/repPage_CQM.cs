@@ -14,7 +14,6 @@ using System.Xml.Serialization;
 using normeto.opti.utilities;
 using Utilities = normeto.opti.utilities.Utilities;
 using System.Linq;
-using CDAValidation;
 using VelteRix;
 
 namespace Callaren

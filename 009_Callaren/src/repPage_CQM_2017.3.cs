@@ -14,7 +14,6 @@ using static normeto.libs.CQM.Calculator_Task;
 using normeto.libs.CQM;
 using static normeto.libs.CQM.EnumTypes_CQM;
 using normeto.opti.allscript;
-using CDAValidation;
 using Ionic.Zip;
 
 namespace Callaren

@@ -396,7 +396,7 @@ namespace Callaren
             {
             }
 
-            public class TaskData : CNITaskData_AbeoLibs
+            public class TaskData : NORMETOTaskData
             {
                 private TaskType task;
                 private List<int> acctidList;

@@ -836,7 +836,7 @@ namespace Callaren
             if (procWrap == null) throw new Exception();
             if (procWrap.errorTracker != null && procWrap.errorTracker.ContainsFatalError)
             {
-                this.UIThreadInvokeSync(delegate
+                UIHelper.UIThreadInvokeSync(this, delegate
                 {
                     NORMETOControl.enable(true, null, ctrlTypeList, this);
                     this.Controls.Remove(loadingProgressCtrl);
@@ -847,7 +847,7 @@ namespace Callaren
             }
             else
             {
-                this.UIThreadInvokeSync(delegate
+                UIHelper.UIThreadInvokeSync(this, delegate
                 {
                     NORMETOControl.enable(true, null, ctrlTypeList, this);
                     this.Controls.Remove(loadingProgressCtrl);
@@ -889,7 +889,7 @@ namespace Callaren
         {
             // Only the clear and the final AddRange touch the control. The rows are built in
             // between, outside any invoke.
-            this.UIThreadInvokeSync(delegate { resultTpAllPatientsTpStandardResultLV.Items.Clear(); });
+            UIHelper.UIThreadInvokeSync(this, delegate { resultTpAllPatientsTpStandardResultLV.Items.Clear(); });
             // Nothing is listed when no calculation has finished or its program snapshot is empty.
             if (this.entityColl == null || !ValneVo.NotNullOrEmpty<IncentiveProgram>(setIncentiveProgramList)) return;
             List<ListViewItem> lviList = null;
@@ -1148,7 +1148,7 @@ namespace Callaren
             // content.
             if (ValneVo.NotNullOrEmpty<ListViewItem>(lviList))
             {
-                this.UIThreadInvokeSync(delegate
+                UIHelper.UIThreadInvokeSync(this, delegate
                 {
                     resultTpAllPatientsTpStandardResultLV.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
                     NORMETOListView.resizeColumns(resultTpAllPatientsTpStandardResultLV);
@@ -1195,7 +1195,7 @@ namespace Callaren
             if (procWrap == null) throw new Exception();
             if (procWrap.errorTracker != null && procWrap.errorTracker.ContainsFatalError)
             {
-                this.UIThreadInvokeSync(delegate
+                UIHelper.UIThreadInvokeSync(this, delegate
                 {
                     NORMETOControl.enable(true, null, ctrlTypeList, this);
                     this.Controls.Remove(loadingProgressCtrl);
@@ -1204,7 +1204,7 @@ namespace Callaren
                     normeto.opti.utilities.CustomMessageBox.ShowBox("Error", procWrap.errorTracker.ErrorMsg);
                 });
             }
-            else this.UIThreadInvokeSync(delegate
+            else UIHelper.UIThreadInvokeSync(this, delegate
             {
                 NORMETOControl.enable(true, null, ctrlTypeList, this);
                 this.Controls.Remove(loadingProgressCtrl);

@@ -223,7 +223,7 @@ namespace Callaren
 			{
 				GetListViewDataForPatientData,
 			}
-			public class TaskData : CNITaskData_AbeoLibs
+			public class TaskData : NORMETOTaskData
 			{
 				public delegate void TaskComplete(Task.TaskData procWrap);
 

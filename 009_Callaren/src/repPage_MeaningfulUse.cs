@@ -544,7 +544,7 @@ namespace Callaren
 
 		private void switchToPat(int acctid)
 		{
-			admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PATIENT, acctid));
+			admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Patient, acctid));
 		}
 
 		private void switchExternalData(int acctid)

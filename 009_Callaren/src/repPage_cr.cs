@@ -847,7 +847,7 @@ namespace Callaren
                 Patient pat = listView1.SelectedItems[0].Tag as Patient;
 
                 if (pat != null)
-                    admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.patient, pat.acctid));
+                    admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Patient, pat.acctid));
             }
             catch (Exception) { }
         }

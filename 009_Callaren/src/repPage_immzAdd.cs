@@ -824,7 +824,7 @@ namespace Callaren
             else if(readOnly && ctrlWrap != null)
             {
                 RepPageProviderAdd_ALC rpPaAdd = new RepPageProviderAdd_ALC(s);
-                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, PlacerOrderNumberHdSetBtn, null, immz.PlacerOrderNumberHD, readOnly: readOnly);
+                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, PlacerOrderNumberHdSetBtn, null, immz.PlacerOrderNumberHD, null, readOnly);
             }
         }
         private void fillerOrderNumberHdSetBtn_Click(object sender, EventArgs e)
@@ -840,7 +840,7 @@ namespace Callaren
             else if(readOnly && ctrlWrap != null)
             {
                 RepPageProviderAdd_ALC rpPaAdd = new RepPageProviderAdd_ALC(s);
-                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, FillerOrderNumberHdSetBtn, null, immz.FillerOrderNumberHD, readOnly: readOnly);
+                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, FillerOrderNumberHdSetBtn, null, immz.FillerOrderNumberHD, null, readOnly);
             }
         }
         private void enteredByBtn_Click(object sender, EventArgs e)
@@ -857,7 +857,7 @@ namespace Callaren
             else if(readOnly && ctrlWrap != null)
             {
                 RepPageProviderAdd_ALC rpPaAdd = new RepPageProviderAdd_ALC(s);
-                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, EnteredByBtn, null, immz.EnteredBy, readOnly: readOnly);
+                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, EnteredByBtn, null, immz.EnteredBy, null, readOnly);
             }
         }
         private void orderingProviderBtn_Click(object sender, EventArgs e)
@@ -874,7 +874,7 @@ namespace Callaren
             else if(readOnly && ctrlWrap != null)
             {
                 RepPageProviderAdd_ALC rpPaAdd = new RepPageProviderAdd_ALC(s);
-                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, OrderingProviderBtn, null, immz.OrderingProvider, readOnly: readOnly);
+                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, OrderingProviderBtn, null, immz.OrderingProvider, null, readOnly);
             }
         }
         private void adminProviderBtn_Click(object sender, EventArgs e)
@@ -891,7 +891,7 @@ namespace Callaren
             else if(readOnly && ctrlWrap != null)
             {
                 RepPageProviderAdd_ALC rpPaAdd = new RepPageProviderAdd_ALC(s);
-                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, AdminProviderBtn, null, immz.AdministeringProvider, readOnly: readOnly);
+                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, AdminProviderBtn, null, immz.AdministeringProvider, null, readOnly);
             }
         }
         private void enteringOrgSetBtn_Click(object sender, EventArgs e)
@@ -908,7 +908,7 @@ namespace Callaren
             else if(readOnly && ctrlWrap != null)
             {
                 RepPageProviderAdd_ALC rpPaAdd = new RepPageProviderAdd_ALC(s);
-                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, EnteringOrgSetBtn, null, immz.EnteringOrganization, readOnly: readOnly);
+                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, EnteringOrgSetBtn, null, immz.EnteringOrganization, null, readOnly);
             }
         }
         private void adminLocationBtn_Click(object sender, EventArgs e)
@@ -925,7 +925,7 @@ namespace Callaren
             else if(readOnly && ctrlWrap != null)
             {
                 RepPageProviderAdd_ALC rpPaAdd = new RepPageProviderAdd_ALC(s);
-                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, AdminLocationBtn, null, immz.AdministeringLocation, readOnly: readOnly);
+                rpPaAdd.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, AdminLocationBtn, null, immz.AdministeringLocation, null, readOnly);
             }
         }
 

@@ -519,7 +519,7 @@ namespace Callaren
                 comboSearchBox.Items.Clear();
                 comboSearchBox.Items.AddRange(Enum.GetNames(typeof(InventoryFrameType)));
             }
-            else if (comboUpcType.Text == InventoryItemType.contact.ToString())
+            else if (comboUpcType.Text == InventoryItemType.Contact.ToString())
             {
                 dgvTrans.Columns["Manu"].HeaderText = "Manufacturer";
                 dgvTrans.Columns["Series"].HeaderText = "Series";
@@ -532,7 +532,7 @@ namespace Callaren
                 comboSearchBox.Items.Clear();
                 comboSearchBox.Items.AddRange(Enum.GetNames(typeof(InventoryContactType)));
             }
-            else if (comboUpcType.Text == InventoryItemType.misc.ToString())
+            else if (comboUpcType.Text == InventoryItemType.Misc.ToString())
             {
                 dgvTrans.Columns["Brand"].HeaderText = "Brand";
                 dgvTrans.Columns["FramName"].HeaderText = "Name";
@@ -754,7 +754,7 @@ namespace Callaren
                 // Frames
                 findFrame fm_find = new findFrame(admin, new EventHandler(loadUPC));
             }
-            else if (comboUpcType.Text == InventoryItemType.contact.ToString())
+            else if (comboUpcType.Text == InventoryItemType.Contact.ToString())
             {
                 // Contacts
                 patPage_searchCont f1 = new patPage_searchCont(admin, new searchEventHandler(loadUPC));

@@ -108,7 +108,7 @@ namespace Callaren
                     codeComboBox.Items.AddRange(SelectableItem.obsIdent);
                 }
             }
-            else if (this.settings.parentType.Equals(Observation.ParentType.IMMUNIZATION))
+            else if (this.settings.parentType.Equals(Observation.ParentType.Immunization))
             {
                 if (this.settings.codeType.Equals(Observation.CodeType.COMMON))
                 {
@@ -281,7 +281,7 @@ namespace Callaren
                 {
                     obs.Identifier.Identifier = SelectableItem.getCode(codeComboBox);
                     //For an immunization, the text and system come from the immunization observation list.
-                    if(settings.parentType.Equals(Observation.ParentType.IMMUNIZATION))
+                    if(settings.parentType.Equals(Observation.ParentType.Immunization))
                     {
                         obs.Identifier.Text = SelectableItem.getText(SelectableItem.immzObservation, obs.Identifier.Identifier);
                         obs.Identifier.NameOfCodingSystem = SelectableItem.immzObservationSystem;
@@ -565,7 +565,7 @@ namespace Callaren
                 //LOINC 64994-7
                 //If we are adding an immunizaton observation, we need to include the observation Method with VXC40 due to needing to check to see if this is for a funding program.
                 //It was decided that if we did not include the method of PHIN-VS IZ Procedure/Observation Method, then this Immunization should be considered ineligible for any funding programs.
-                if(settings.parentType.Equals(Observation.ParentType.IMMUNIZATION) & obsValueFlag)
+                if(settings.parentType.Equals(Observation.ParentType.Immunization) & obsValueFlag)
                 {
                     // This prompt runs only after every check has passed and a value was chosen.
                     // Answering No still saves the observation without a method.
@@ -682,7 +682,7 @@ namespace Callaren
                 CodeFinderPage codeFinderPage = null;
                 List<CodeSystems> stdLst = new List<CodeSystems>() { CodeSystems.CPT4 };
                 EventHandler<CodeSetEventArgs> target = new EventHandler<CodeSetEventArgs>(obsMtdCodeSet_Target);
-                codeFinderPage = new CodeFinderPage(target, CodeType.Type.OBSERVATION_METHOD, stdLst);
+                codeFinderPage = new CodeFinderPage(target, CodeType.Type.OBSERVATION_METHOD, stdLst, null);
                 codeFinderPage.ShowDialog();
             }
         }
@@ -712,7 +712,7 @@ namespace Callaren
                 CodeFinderPage codeFinderPage = null;
                 List<CodeSystems> stdLst = new List<CodeSystems>() { CodeSystems.SNOMED_CT };
                 EventHandler<CodeSetEventArgs> target = new EventHandler<CodeSetEventArgs>(adtlCodeSet_Target);
-                codeFinderPage = new CodeFinderPage(target, CodeType.Type.OBSERVATION_METHOD, stdLst);
+                codeFinderPage = new CodeFinderPage(target, CodeType.Type.OBSERVATION_METHOD, stdLst, null);
                 codeFinderPage.ShowDialog();
             }
         }
@@ -725,7 +725,7 @@ namespace Callaren
                 CodeFinderPage codeFinderPage = null;
                 List<CodeSystems> stdLst = new List<CodeSystems>() { CodeSystems.CPT4 };
                 EventHandler<CodeSetEventArgs> target = new EventHandler<CodeSetEventArgs>(altCodeSet_Target);
-                codeFinderPage = new CodeFinderPage(target, CodeType.Type.OBSERVATION_METHOD, stdLst);
+                codeFinderPage = new CodeFinderPage(target, CodeType.Type.OBSERVATION_METHOD, stdLst, null);
                 codeFinderPage.ShowDialog();
             }
         }
@@ -819,7 +819,7 @@ namespace Callaren
             // the audit log. Read-only views and other parent types are not recorded.
             if (AuditLog_Status.auditLogIsEnabled() && !readOnly && settings != null && settings.parentType.Equals(Observation.ParentType.ENCOUNTER))
             {
-                AuditLog_RecordAction.add(new AuditLog_RecordAction(acctid, null, false, (long?)obs.fid, null, "ehr_file", 0, DataType.Observation, DataActionType.QUERY)
+                AuditLog_RecordAction.add(new AuditLog_RecordAction(acctid, null, false, (long?)obs.fid, null, "ehr_file", 0, DataType.Observation, DataActionType.Query)
                     { description = "Displaying Observation" });
             }
             

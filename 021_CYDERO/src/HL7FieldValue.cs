@@ -202,7 +202,7 @@ namespace CYDERO
         /// <summary>
         /// selectedFieldDict is left null.
         /// </summary>
-        public HL7FieldValue(HL7FieldValue parentFieldValue, HL7SegmentType.SegmentType? segType, int? segIndex, string name, int? index, string strValue, HL7FieldValueCollection subFieldValueColl) : this()
+        public HL7FieldValue(HL7FieldValue parentFieldValue, HL7SegmentType.SegmentType? segType, int? segIndex, string name, int? index, string strValue, HL7FieldValueCollection subFieldValueColl = null) : this()
         {
             this.parentFieldValue = parentFieldValue;
             this.segType = segType;

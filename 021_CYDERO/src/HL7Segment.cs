@@ -10,7 +10,7 @@ namespace CYDERO
     /// <summary>
     /// Represents an HL7 Segment
     /// </summary>
-    public class HL7Segment : HL7SegmentType
+    public partial class HL7Segment : HL7SegmentType
     {
         /// <summary>
         /// The individual fields of this segment

@@ -105,7 +105,7 @@ namespace normeto.libs
             sqlTableWrapperTarget.tableNumber = this.sourceTableNumber;
 
             int? targetIndex = null;
-            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
+            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, out targetIndex);
             // This entry's own table must be among the audit_log tables. Otherwise an exception is
             // thrown, and the list may already be partly filled.
             if ((foundSqlTableWrapper == null) || (!targetIndex.HasValue) || (targetIndex.Value < 0))
@@ -197,7 +197,7 @@ namespace normeto.libs
             sqlTableWrapperTarget.tableNumber = this.sourceTableNumber;
 
             int? targetIndex = null;
-            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
+            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, out targetIndex);
             if ((foundSqlTableWrapper == null) || (!targetIndex.HasValue) || (targetIndex.Value < 0))
                 throw new Exception();
 
@@ -365,7 +365,7 @@ namespace normeto.libs
             sqlTableWrapperTarget.tableNumber = this.sourceTableNumber;
 
             int? targetIndex = null;
-            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
+            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, out targetIndex);
             if ((foundSqlTableWrapper == null) || (!targetIndex.HasValue) || (targetIndex.Value < 0))
                 throw new Exception();
 
@@ -386,7 +386,7 @@ namespace normeto.libs
                     sqlTableWrapperTarget.tableNumber = this.sourceTableNumber;
 
                     targetIndex = null;
-                    foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
+                    foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, out targetIndex);
                     if ((foundSqlTableWrapper == null) || (!targetIndex.HasValue) || (targetIndex.Value < 0))
                         throw new Exception();
 
@@ -468,7 +468,7 @@ namespace normeto.libs
             sqlTableWrapperTarget.tableNumber = this.sourceTableNumber;
 
             int? targetIndex = null;
-            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
+            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, out targetIndex);
             if ((foundSqlTableWrapper == null) || (!targetIndex.HasValue) || (targetIndex.Value < 0))
                 throw new Exception();
 

@@ -415,7 +415,7 @@ namespace normeto.libs
                     // A stored preDataStr with no diff items is full text. It becomes a new base,
                     // so initialFound is set and any earlier chain state is discarded.
                     // regenerateDataForSet writes this form for the first entry of a set.
-                    if (!CNIArray.NotNullOrEmpty(this.preDataDiffItemArr))
+                    if (!NORMETOArray.NotNullOrEmpty(this.preDataDiffItemArr))
                     {
                         preDataStr = this.preDataStr;
                         postDataStr = preDataStr;
@@ -462,7 +462,7 @@ namespace normeto.libs
                     {
                         // A non-empty stored postDataStr is only valid as a diff. Full after-state
                         // text without diff items is rejected.
-                        if (CNIArray.NotNullOrEmpty(this.postDataDiffItemArr))
+                        if (NORMETOArray.NotNullOrEmpty(this.postDataDiffItemArr))
                             postDataStr = StringDifference.Diff.ApplyDiff(postDataStr, this.postDataStr, this.postDataDiffItemArr);
                         else
                         {
@@ -491,7 +491,7 @@ namespace normeto.libs
             {
                 if (!String.IsNullOrEmpty(this.preDataStr))
                 {
-                    if (CNIArray.NotNullOrEmpty(this.preDataDiffItemArr))
+                    if (NORMETOArray.NotNullOrEmpty(this.preDataDiffItemArr))
                     {
                         if (initialFound == false || String.IsNullOrEmpty(postDataStr))
                         {
@@ -665,28 +665,28 @@ namespace normeto.libs
                 dataViewType.Equals(NORMETOAdmin.DataViewType.RoutingSlip)
             )
             {
-                uiSettings.empList = CNIArray.ToList(NORMETOAdmin.Admin.getAllEmps(false));
+                uiSettings.empList = NORMETOArray.ToList(NORMETOAdmin.Admin.getAllEmps(false));
             }
 
             if (ThreadWrapper.cancelled(bwWrap))
                 return;
             if (dataViewType.Equals(NORMETOAdmin.DataViewType.PatientPage))
             {
-                uiSettings.insList = CNIArray.ToList(NORMETOAdmin.Admin.getInsurances());
+                uiSettings.insList = NORMETOArray.ToList(NORMETOAdmin.Admin.getInsurances());
             }
 
             if (ThreadWrapper.cancelled(bwWrap))
                 return;
             if (dataViewType.Equals(NORMETOAdmin.DataViewType.RecordsPage))
             {
-                uiSettings.billCodeList = CNIArray.ToList(NORMETOAdmin.Admin.getBills(true));
+                uiSettings.billCodeList = NORMETOArray.ToList(NORMETOAdmin.Admin.getBills(true));
             }
 
             if (ThreadWrapper.cancelled(bwWrap))
                 return;
             if (dataViewType.Equals(NORMETOAdmin.DataViewType.RoutingSlip))
             {
-                uiSettings.billModCodeList = CNIArray.ToList(NORMETOAdmin.Admin.getBillMods());
+                uiSettings.billModCodeList = NORMETOArray.ToList(NORMETOAdmin.Admin.getBillMods());
             }
 
             if (ThreadWrapper.cancelled(bwWrap))
@@ -746,7 +746,7 @@ namespace normeto.libs
                     templ = uiSettings.medRecTemplate = NORMETOAdmin.Admin.getTemplate(NORMETOAdmin.MedRecDataType.All, id);
 
                 uiSettings.fieldArr = templ.FieldArray;
-                uiSettings.fieldList = CNIArray.ToList(uiSettings.fieldArr);
+                uiSettings.fieldList = NORMETOArray.ToList(uiSettings.fieldArr);
                 // Sorted copies are kept next to the unsorted list so lookups by fid and by type
                 // can each use their own order.
                 uiSettings.fieldListFidSorted = ValneVo.getNewList(uiSettings.fieldList);
@@ -755,16 +755,16 @@ namespace normeto.libs
                 ValneVo.Sort(ref uiSettings.fieldListTypeSorted, Field.CompareType());
 
                 uiSettings.fieldPageArr = templ.FieldPageArray;
-                uiSettings.fieldPageList = CNIArray.ToList(uiSettings.fieldPageArr);
+                uiSettings.fieldPageList = NORMETOArray.ToList(uiSettings.fieldPageArr);
 
                 uiSettings.f9sArr = templ.F9sArray;
-                uiSettings.f9sList = CNIArray.ToList(uiSettings.f9sArr);
+                uiSettings.f9sList = NORMETOArray.ToList(uiSettings.f9sArr);
 
                 uiSettings.f9sListValsSorted = ValneVo.getNewList(uiSettings.f9sList);
                 ValneVo.Sort(ref uiSettings.f9sListValsSorted, F9s.CompareVals());
 
                 uiSettings.recTabPageArr = templ.RecTabPageArray;
-                uiSettings.recTabPageList = CNIArray.ToList(uiSettings.recTabPageArr);
+                uiSettings.recTabPageList = NORMETOArray.ToList(uiSettings.recTabPageArr);
             }
         }
         #region addedCache_clear_timer

@@ -244,7 +244,7 @@ namespace normeto.libs
                         // addedCacheList is kept sorted by date, so the lookup finds where "now"
                         // falls. index can equal the list count and is clamped to the last entry
                         // below.
-                        ValneVo.SearchList_GetFirstMatching(temp, addedCacheList, Small.CompareDate(), false, ref index);
+                        ValneVo.SearchList_GetFirstMatching(temp, addedCacheList, Small.CompareDate(), false, out index);
                         if (index != null && index >= 0)
                             {
                             Int32 listCount = ValneVo.getCount(addedCacheList);
@@ -483,7 +483,7 @@ namespace normeto.libs
                         Small temp = new Small();
                         temp.date = now;
                         Int32? index = null;
-                        ValneVo.SearchList_GetFirstMatching(temp, addedCacheList, Small.CompareDate(), false, ref index);
+                        ValneVo.SearchList_GetFirstMatching(temp, addedCacheList, Small.CompareDate(), false, out index);
                         if (index != null)
                             ValneVo.RemoveRange(addedCacheList, 0, index.Value - 1);
                         }

@@ -339,7 +339,7 @@ namespace normeto.libs
         public static string printReceipt(SaleResponse sr, string[] header, bool print = true, string[] additionalInfo = null)
         {
             string iniFN = "commsetting_" + Environment.UserName + ".ini";
-            if (!File.Exists(iniFN))
+            if (!System.IO.File.Exists(iniFN))
             {
                 iniFN = "commsetting.ini";
             }

@@ -194,7 +194,7 @@ namespace normeto.libs
         public normeto.opti.utilities.SelectableObject[] getItems()
         {
             // Returns null after Dispose, which nulls the list.
-            if (items == null)
+            if (this.items == null)
                 return null;
             normeto.opti.utilities.SelectableObject[] items = new normeto.opti.utilities.SelectableObject[Items.Count];
             int i = 0;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using normeto.opti;
 using System.Windows.Controls;
+using static normeto.libs.Stats;
 
 
 namespace normeto.libs

@@ -1,7 +1,6 @@
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
-using XMLCore;
 
 namespace normeto.libs
 {

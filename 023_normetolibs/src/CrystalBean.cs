@@ -12,7 +12,6 @@ using System.Web.Services.Protocols;
 using System.Data;
 using normeto.libs.MU;
 using normeto.libs.Update;
-using com.google.authenticator;
 
 namespace normeto.libs
 {
@@ -1469,9 +1468,9 @@ namespace normeto.libs
                 string dir = System.IO.Directory.GetCurrentDirectory();
                 try
                 {
-                    if (File.Exists(dir + "\\" + filename))
+                    if (System.IO.File.Exists(dir + "\\" + filename))
                     {
-                        File.Delete(dir + "\\" + filename);
+                        System.IO.File.Delete(dir + "\\" + filename);
                     }
                 }
                 catch (Exception ex)

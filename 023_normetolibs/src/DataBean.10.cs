@@ -101,7 +101,7 @@ namespace normeto.libs
             sb.Append("select ").Append(this.getAppointmentStr()).Append(" from appts where deleted=0");
 
             if (date != null)
-                sb.Append(" and mdate=").Append(this.validateDate(date));
+                sb.Append(" and mdate=").Append(DataBean.validateDate(date));
             if (empid != 0)
                 sb.Append(" and empid=").Append(empid);
             if (acctid != 0)
@@ -250,7 +250,7 @@ namespace normeto.libs
             // The log's day and time are combined into one epoch value. The day's timestamp is
             // added to the time of day, which is read as a timestamp on 1970-01-01. Only log
             // entries of type 14 whose notes equal status are matched.
-            string q = "SELECT " + this.getAppointmentStr("a") + " FROM appt_log l, appts a where a.schedid = l.fpid and l.type = 14 and unix_timestamp(a.ws_updated) < unix_timestamp(l.day)+unix_timestamp(concat('1970-01-01 ',l.dtime))-18000 and l.notes = " + this.validateStr(status);
+            string q = "SELECT " + this.getAppointmentStr("a") + " FROM appt_log l, appts a where a.schedid = l.fpid and l.type = 14 and unix_timestamp(a.ws_updated) < unix_timestamp(l.day)+unix_timestamp(concat('1970-01-01 ',l.dtime))-18000 and l.notes = " + DataBean.validateStr(status);
             int acctid = 0;
             //if the schedid is used then use that to find the acctid for the audit log
             if (schedid != null)
@@ -266,7 +266,7 @@ namespace normeto.libs
                 DatabaseReader.close(dr);
             }
             if (d != null)
-                q = q + " and unix_timestamp(l.day)+unix_timestamp(concat('1970-01-01 ',l.dtime))-18000 < unix_timestamp(" + this.validateDate(d) + ")";
+                q = q + " and unix_timestamp(l.day)+unix_timestamp(concat('1970-01-01 ',l.dtime))-18000 < unix_timestamp(" + DataBean.validateDate(d) + ")";
             AuditLog_RecordAction.AddWrapper aw = null;
             return getScheds(q, acctid, schedid, out aw);
         }
@@ -278,7 +278,7 @@ namespace normeto.libs
             // given, caps last_updated.
             string q = "select " + this.getAppointmentStr() + " from appts where deleted = 1 and eppointid <> 0 and last_updated > ws_updated";
             if (d != null)
-                q = q + " and last_updated < " + this.validateDateTime(d);
+                q = q + " and last_updated < " + DataBean.validateDateTime(d);
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             return getScheds(q, 0, null, out alAddWrap);
         }
@@ -289,7 +289,7 @@ namespace normeto.libs
             // Cancellation is detected from the literal <l>1</l> inside the xml.
             string q = "select " + this.getAppointmentStr() + " from appts where eppointid <> 0 and last_updated > ws_updated and xml like '%<l>1</l>%'";
             if (d != null)
-                q = q + " and last_updated < " + this.validateDateTime(d);
+                q = q + " and last_updated < " + DataBean.validateDateTime(d);
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             return getScheds(q, 0, null, out alAddWrap);
         }
@@ -299,7 +299,7 @@ namespace normeto.libs
         {
             string q = "select " + this.getAppointmentStr() + " from appts where eppointid <> 0 and last_updated > ws_updated";
             if (d != null)
-                q = q + " and last_updated < " + this.validateDateTime(d);
+                q = q + " and last_updated < " + DataBean.validateDateTime(d);
             q += " order by locid";
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             return getScheds(q, 0, null, out alAddWrap);
@@ -314,7 +314,7 @@ namespace normeto.libs
             if (acctid != 0)
                 where = where + " AND acctid=" + acctid.ToString();
             if (datetime != null)
-                where = where + " AND mdate=" + this.validateDate(datetime) + " AND mtime=" + this.validateTime(datetime);
+                where = where + " AND mdate=" + DataBean.validateDate(datetime) + " AND mtime=" + DataBean.validateTime(datetime);
 
             q += where;
             int listAcctid = acctid > 0 ? acctid : 0;
@@ -338,7 +338,7 @@ namespace normeto.libs
             // list.
             sb.Append("select " + this.getAppointmentStr("a") + " from appts as a where a.acctid = " + acctid.ToString() + " and a.xml!='Spot Holder' and a.deleted=0");
             if (date != null)
-                sb.Append(" and a.mdate=").Append(this.validateDate(date));
+                sb.Append(" and a.mdate=").Append(DataBean.validateDate(date));
 
             sb.Append(" order by a.mdate,a.mtime asc");
             
@@ -352,7 +352,7 @@ namespace normeto.libs
             string q = "SELECT " + this.getAppointmentStr() + " FROM appts where reschedid=" + reschedid.ToString();
 
             if (afterDate != null)
-                q = q + " and mdate>" + this.validateDate(afterDate);
+                q = q + " and mdate>" + DataBean.validateDate(afterDate);
 
             return getScheds(q, 0, 0, out alAddWrap);
         }
@@ -393,8 +393,8 @@ namespace normeto.libs
             sb.Append("(").Append(empid);
             sb.Append(",now()");
             sb.Append(",").Append(type);
-            sb.Append(",").Append(this.validateStr(sname));
-            sb.Append(",").Append(this.validateStr(svalue));
+            sb.Append(",").Append(DataBean.validateStr(sname));
+            sb.Append(",").Append(DataBean.validateStr(svalue));
             sb.AppendLine(");");
             return SqlHandler.MainDatabaseHandler().runUpdate(sb.ToString(), false) == 1;
         }
@@ -423,7 +423,7 @@ namespace normeto.libs
             // Collects the numbered variants of a setting. For example, sname "x" matches "x-1"
             // and "x-2", and each one yields the value saved at its latest time. Any % or _ inside
             // sname also acts as a LIKE wildcard.
-            string query = new StringBuilder().Append("SELECT sname, max(time) as maxtime FROM sye_settings WHERE type=").Append(type).Append(" AND sname LIKE ").Append(this.validateStr(sname + "-%")).Append(" GROUP BY sname").ToString();
+            string query = new StringBuilder().Append("SELECT sname, max(time) as maxtime FROM sye_settings WHERE type=").Append(type).Append(" AND sname LIKE ").Append(DataBean.validateStr(sname + "-%")).Append(" GROUP BY sname").ToString();
             DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(query);
             List<string> list = new List<string>();
             try
@@ -439,7 +439,7 @@ namespace normeto.libs
                     string sname_prefix_number = getString(dr, 0);
                     // The value is looked up by the exact time string. Several rows sharing that
                     // time and name all get added.
-                    string query2 = new StringBuilder().Append("SELECT svalue FROM sye_settings WHERE time=").Append(this.validateStr(maxDate)).Append(" AND sname = ").Append(this.validateStr(sname_prefix_number)).Append(" ").ToString();
+                    string query2 = new StringBuilder().Append("SELECT svalue FROM sye_settings WHERE time=").Append(DataBean.validateStr(maxDate)).Append(" AND sname = ").Append(DataBean.validateStr(sname_prefix_number)).Append(" ").ToString();
                     DatabaseReader dr2 = SqlHandler.MainDatabaseHandler().runQuery(query2);
                     // If one name's lookup finds nothing, the list collected so far is returned
                     // and the remaining names are skipped.
@@ -462,27 +462,27 @@ namespace normeto.libs
         {
             // now(6) keeps microseconds, so entries from the same second still sort in order for
             // the newest-first spam check.
-            string query = new StringBuilder().Append("insert into sye_log (host,user,time,type,notes,empid) values (").Append(this.validateStr(host)).Append(',').Append(this.validateStr(user)).Append(",now(6),").Append(type).Append(',').Append(validateStr(notes)).Append(',').Append(empid).Append(')').ToString();
+            string query = new StringBuilder().Append("insert into sye_log (host,user,time,type,notes,empid) values (").Append(DataBean.validateStr(host)).Append(',').Append(DataBean.validateStr(user)).Append(",now(6),").Append(type).Append(',').Append(validateStr(notes)).Append(',').Append(empid).Append(')').ToString();
             return SqlHandler.MainDatabaseHandler().runUpdate(query, false) == 1;
         }
 
         //for spam check
         public List<string[]> getScheduleYourExamLog(string host)
         {
-            string query = new StringBuilder().Append("select host,user,time,type,notes,empid,logid from sye_log where host=").Append(this.validateStr(host)).Append(" order by time desc").ToString();
+            string query = new StringBuilder().Append("select host,user,time,type,notes,empid,logid from sye_log where host=").Append(DataBean.validateStr(host)).Append(" order by time desc").ToString();
             return this.getData(query);
         }
 
         public bool addTheAppointmentBookLog(string host, string user, int type, string notes, int empid)
         {
-            string query = new StringBuilder().Append("insert into tab_log (host,user,time,type,notes,empid) values (").Append(this.validateStr(host)).Append(',').Append(this.validateStr(user)).Append(",now(6),").Append(type).Append(',').Append(validateStr(notes)).Append(',').Append(empid).Append(')').ToString();
+            string query = new StringBuilder().Append("insert into tab_log (host,user,time,type,notes,empid) values (").Append(DataBean.validateStr(host)).Append(',').Append(DataBean.validateStr(user)).Append(",now(6),").Append(type).Append(',').Append(validateStr(notes)).Append(',').Append(empid).Append(')').ToString();
             return SqlHandler.MainDatabaseHandler().runUpdate(query, false) == 1;
         }
 
         //for spam check
         public List<string[]> getTheAppointmentBookLog(string host)
         {
-            string query = new StringBuilder().Append("select host,user,time,type,notes,empid,logid from tab_log where host=").Append(this.validateStr(host)).Append(" order by time desc").ToString();
+            string query = new StringBuilder().Append("select host,user,time,type,notes,empid,logid from tab_log where host=").Append(DataBean.validateStr(host)).Append(" order by time desc").ToString();
             return this.getData(query);
         }
 
@@ -491,7 +491,7 @@ namespace normeto.libs
         {
             // ws_updated is left unchanged, so a row whose last_updated is later than ws_updated
             // is still returned by the web-service update queries.
-            string query = new StringBuilder().Append("update appts set xml=").Append(this.validateStrNotNull(xml)).Append(" where schedid=").Append(schedid).ToString();
+            string query = new StringBuilder().Append("update appts set xml=").Append(DataBean.validateStrNotNull(xml)).Append(" where schedid=").Append(schedid).ToString();
             return SqlHandler.MainDatabaseHandler().runUpdate(query, false) == 1;
         }
 
@@ -844,7 +844,7 @@ namespace normeto.libs
                 cl = new List<string>();
                 do
                 {
-                    cl.Add(this.getString(dr, 0));
+                    cl.Add(DataBean.getString(dr, 0));
                 } while (dr.Read());
                 dr.Close();
             }

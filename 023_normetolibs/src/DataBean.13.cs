@@ -584,11 +584,11 @@ namespace normeto.libs
             // The table counter is kept in the props INI entry. A missing or empty value is stored
             // as "0".
             string num = getINIdata(
-                NORMETOAdmin.INI_FID_Types.PROPS.getIdVal());
+                (int)NORMETOAdmin.INI_FID_Types.MCS_LOG_Count);
             if (string.IsNullOrEmpty(num))
             {
                 updateINIFile(
-                    NORMETOAdmin.INI_FID_Types.PROPS.getIdVal(), 1, "0");
+                    (int)NORMETOAdmin.INI_FID_Types.MCS_LOG_Count, 1, "0");
                 num = "0";
                 mcs_log_count = 0;
             }
@@ -635,7 +635,7 @@ namespace normeto.libs
                     mcslognum = toAddNum.ToString();
                     // The stored counter is advanced so later startups begin from the numbered
                     // table.
-                    updateINIFile(NORMETOAdmin.INI_FID_Types.PROPS.getIdVal(), 1, toAddNum.ToString());
+                    updateINIFile((int)NORMETOAdmin.INI_FID_Types.MCS_LOG_Count, 1, toAddNum.ToString());
                     mcs_log_count = toAddNum;
                 }
             }

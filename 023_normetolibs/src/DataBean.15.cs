@@ -24,7 +24,7 @@ namespace normeto.libs
       List<File> lst = new List<File>();
       StringBuilder sb = new StringBuilder();
       sb.Append("select * from sig_file where form = ");
-      sb.Append(this.validateStr(form));
+      sb.Append(DataBean.validateStr(form));
       DatabaseReader rs = SqlHandler.MainDatabaseHandler().runQuery(sb.ToString());
       if (rs != null && rs.Read())
       {
@@ -32,8 +32,8 @@ namespace normeto.libs
         {
           // Columns are read by position from select *: 0 id, 1 the string passed to File, 2 date,
           // 3 data. This depends on the sig_file column order.
-          File file = new File(rs.GetInt32(0), 0, 0, 0, String.Empty, String.Empty, this.getDate(rs, 2), rs.GetString(1), 0, null);
-          file.data = this.getBlob(rs, 3);
+          File file = new File(rs.GetInt32(0), 0, 0, 0, String.Empty, String.Empty, DataBean.getDate(rs, 2), rs.GetString(1), 0, null);
+          file.data = DataBean.getBlob(rs, 3);
           lst.Add(file);
         }
         while (rs.Read());
@@ -60,9 +60,9 @@ namespace normeto.libs
 
       StringBuilder sb = new StringBuilder();
       sb.Append("update ehr_file set datet=");
-      sb.Append(this.validateDateTime(now));
+      sb.Append(DataBean.validateDateTime(now));
       sb.Append(", last_modified_datetime="); // apa_3431
-      sb.Append(this.validateDateTime(now));
+      sb.Append(DataBean.validateDateTime(now));
       sb.Append(", data=");
       sb.Append("?");
       sb.Append(", empid=");
@@ -170,15 +170,15 @@ namespace normeto.libs
       sb.Append(',');
       sb.Append(type);
       sb.Append(",");
-      sb.Append(this.validateDateTime(date.Value));
+      sb.Append(DataBean.validateDateTime(date.Value));
       sb.Append(",");
       sb.Append("?");
       sb.Append(",");
-      sb.Append(this.validateStr(insertId));
+      sb.Append(DataBean.validateStr(insertId));
       sb.Append(",");
-      sb.Append(this.validateDateTime(now));
+      sb.Append(DataBean.validateDateTime(now));
       sb.Append(",");
-      sb.Append(this.validateDateTime(now));
+      sb.Append(DataBean.validateDateTime(now));
       sb.Append(",");
       sb.Append(empid);
       sb.Append(")");
@@ -219,7 +219,7 @@ namespace normeto.libs
       .Append(" and type=")
       .Append(type)
       .Append(" and insert_guid=")
-      .Append(this.validateStr(insertId)).ToString();
+      .Append(DataBean.validateStr(insertId)).ToString();
 
       DatabaseReader rs = SqlHandler.MainDatabaseHandler().runQuery(query);
       if (rs == null || !rs.Read())
@@ -289,8 +289,8 @@ namespace normeto.libs
       // An acctid of 0 or less leaves out the account filter.
       if (acctid > 0) sb.Append(" AND acctid = " + acctid);
 
-      if (start != null) sb.Append(" AND datet >= " + this.validateDateTime(start));
-      if (end != null) sb.Append(" AND datet <= " + this.validateDateTime(end));
+      if (start != null) sb.Append(" AND datet >= " + DataBean.validateDateTime(start));
+      if (end != null) sb.Append(" AND datet <= " + DataBean.validateDateTime(end));
 
       // With acctid 0 the query spans every account and is logged with visitid 0 and its
       // occurrence suppressed. A negative acctid also gives visitid 0 but is not suppressed.
@@ -315,8 +315,8 @@ namespace normeto.libs
         do
         {
           File file = new File(rs.GetInt32(0), 0, rs.GetInt32(1), rs.GetInt32(2), String.Empty,
-                               String.Empty, this.getDate(rs, 3), String.Empty, 0, null);
-          file.data = this.getBlob(rs, 4);
+                               String.Empty, DataBean.getDate(rs, 3), String.Empty, 0, null);
+          file.data = DataBean.getBlob(rs, 4);
           lst.Add(file);
         }
         while (rs.Read());
@@ -357,8 +357,8 @@ namespace normeto.libs
         AuditLog_RecordAction.add(addAction);
         return null;
       }
-      file = new File(rs.GetInt32(0), 0, rs.GetInt32(1), rs.GetInt32(2), String.Empty, String.Empty, this.getDate(rs, 3), String.Empty, 0, null);
-      file.data = this.getBlob(rs, 4);
+      file = new File(rs.GetInt32(0), 0, rs.GetInt32(1), rs.GetInt32(2), String.Empty, String.Empty, DataBean.getDate(rs, 3), String.Empty, 0, null);
+      file.data = DataBean.getBlob(rs, 4);
       DatabaseReader.close(rs);
       addAction = new AuditLog_RecordAction(file.acctid, null, false, fid, null, "ehr_file", 0L,
                                                              qu, NORMETOAdmin.DataType.None, NORMETOAdmin.DataViewType.None,
@@ -441,8 +441,8 @@ namespace normeto.libs
       {
         do
         {
-          File file = new File(rs.GetInt32(0), 0, rs.GetInt32(1), rs.GetInt32(2), String.Empty, String.Empty, this.getDate(rs, 3), String.Empty, 0, null);
-          file.data = this.getBlob(rs, 4);
+          File file = new File(rs.GetInt32(0), 0, rs.GetInt32(1), rs.GetInt32(2), String.Empty, String.Empty, DataBean.getDate(rs, 3), String.Empty, 0, null);
+          file.data = DataBean.getBlob(rs, 4);
           lst.Add(file);
         }
         while (rs.Read());
@@ -512,7 +512,7 @@ namespace normeto.libs
       .Append(" where manid=")
       .Append(man.manid)
       .Append(" or xml like '%<t>")
-      .Append(this.validateStr(man.vwid, false, false, false, true))
+      .Append(DataBean.validateStr(man.vwid, false, false, false, true))
       .Append("</t>%'")
       .ToString();
 
@@ -524,9 +524,9 @@ namespace normeto.libs
         .Append(" (manid,name,xml) values (")
         .Append(man.manid)
         .Append(',')
-        .Append(this.validateStr(man.name))
+        .Append(DataBean.validateStr(man.name))
         .Append(',')
-        .Append(this.validateStr(man.getXML()))
+        .Append(DataBean.validateStr(man.getXML()))
         .Append(')')
         .ToString();
         insert = true;
@@ -538,9 +538,9 @@ namespace normeto.libs
         .Append("update ")
         .Append(table)
         .Append(" set name=")
-        .Append(this.validateStr(man.name))
+        .Append(DataBean.validateStr(man.name))
         .Append(", xml=")
-        .Append(this.validateStr(man.getXML()))
+        .Append(DataBean.validateStr(man.getXML()))
         .Append(" where manid=")
         .Append(man.manid)
         .ToString();
@@ -557,9 +557,9 @@ namespace normeto.libs
         .Append("select manid from ")
         .Append(table)
         .Append(" where name=")
-        .Append(this.validateStr(man.name))
+        .Append(DataBean.validateStr(man.name))
         .Append(" and xml=")
-        .Append(this.validateStr(man.getXML()))
+        .Append(DataBean.validateStr(man.getXML()))
         .ToString();
         DatabaseReader rs2 = SqlHandler.MainDatabaseHandler().runQuery(q2);
 
@@ -596,7 +596,7 @@ namespace normeto.libs
         .Append(',')
         .Append((int)f.itemType)
         .Append(',')
-        .Append(this.validateStr(f.getXML()))
+        .Append(DataBean.validateStr(f.getXML()))
         .Append(')')
         .ToString();
       }
@@ -608,7 +608,7 @@ namespace normeto.libs
         .Append(", upc=")
         .Append(f.UpcNum)
         .Append(", xml=")
-        .Append(this.validateStr(f.getXML()))
+        .Append(DataBean.validateStr(f.getXML()))
         .Append(" where cniframeid=")
         .Append(f.cniframeid)
         .ToString();
@@ -622,7 +622,7 @@ namespace normeto.libs
       // The new id is matched by quantity, upc and xml. max takes the highest when identical items
       // exist.
       DatabaseReader rs = SqlHandler.MainDatabaseHandler().runQuery("SELECT max(cniframeid) from misc_inv where quantity=" + f.getQuant().ToString() +
-                                     " and upc=" + f.UpcNum.ToString() + " and xml=" + this.validateStr(f.getXML()));
+                                     " and upc=" + f.UpcNum.ToString() + " and xml=" + DataBean.validateStr(f.getXML()));
       if (rs == null || !rs.Read())
       {
         DatabaseReader.close(rs);
@@ -731,20 +731,20 @@ namespace normeto.libs
         .Append(',')
         .Append(tbl)
         .Append(',')
-        .Append(this.validateDateTime(dt))
+        .Append(DataBean.validateDateTime(dt))
         .Append(',')
-        .Append(this.validateStr(file.type))
+        .Append(DataBean.validateStr(file.type))
         .Append(',')
-        .Append(this.validateStr(file.filename))
+        .Append(DataBean.validateStr(file.filename))
         .Append(',')
-        .Append(this.validateStr(file.description))
+        .Append(DataBean.validateStr(file.description))
         .Append(',')
         .Append(file.storeLocationOnly)
         .Append(',')
-        .Append(this.validateStr(file.filePath))
+        .Append(DataBean.validateStr(file.filePath))
         .Append(",")
         .Append(this.validateBool(file.identifiedAsPatientSpecificEducationResource)).Append(",")
-        .Append(this.validateDateTime(file.identifiedAsPatientSpecificEducationResourceDate))
+        .Append(DataBean.validateDateTime(file.identifiedAsPatientSpecificEducationResourceDate))
         .Append(')')
         .ToString();
 
@@ -825,7 +825,7 @@ namespace normeto.libs
       {
         StringBuilder sb = new StringBuilder();
         sb.Append("update pat_file set uploaded_pat=").Append(this.validateBool(uploadedForPatient)).Append(
-              ",uploaded_pat_datetime=").Append(this.validateDateTime(uploadedForPatientDate)).Append(" where fid=").Append(fid);
+              ",uploaded_pat_datetime=").Append(DataBean.validateDateTime(uploadedForPatientDate)).Append(" where fid=").Append(fid);
 
         int updateCount = SqlHandler.MainDatabaseHandler().runUpdate(sb.ToString(), false);
 
@@ -864,27 +864,27 @@ namespace normeto.libs
         if (pat.acctid > 0) sb.Append(pat.getAcctid()).Append(',');
         sb.Append(pat.family_id);
         sb.Append(',');
-        sb.Append(this.validateStr(pat.patient_last_name));
+        sb.Append(DataBean.validateStr(pat.patient_last_name));
         sb.Append(',');
-        sb.Append(this.validateStr(pat.patient_first_name));
+        sb.Append(DataBean.validateStr(pat.patient_first_name));
         sb.Append(',');
-        sb.Append(this.validateStr(pat.patient_middle_name));
+        sb.Append(DataBean.validateStr(pat.patient_middle_name));
         sb.Append(',');
-        sb.Append(this.validateStr(pat.patient_address1));
+        sb.Append(DataBean.validateStr(pat.patient_address1));
         sb.Append(',');
-        sb.Append(this.validateStr(pat.patient_address2));
+        sb.Append(DataBean.validateStr(pat.patient_address2));
         sb.Append(',');
-        sb.Append(this.validateStr(pat.patient_city));
+        sb.Append(DataBean.validateStr(pat.patient_city));
         sb.Append(',');
-        sb.Append(this.validateStr(pat.patient_state));
+        sb.Append(DataBean.validateStr(pat.patient_state));
         sb.Append(',');
-        sb.Append(this.validateStr(pat.patient_zip));
+        sb.Append(DataBean.validateStr(pat.patient_zip));
         sb.Append(',');
         sb.Append(this.validateStr(pat.patient_sex));
         sb.Append(',');
-        sb.Append(this.validateStr(pat.patient_suffix));
+        sb.Append(DataBean.validateStr(pat.patient_suffix));
         sb.Append(',');
-        sb.Append(this.validateStr(pat.patient_title));
+        sb.Append(DataBean.validateStr(pat.patient_title));
         sb.Append(',');
         sb.Append(validateStr(pat.patient_home_phone));
         sb.Append(',');

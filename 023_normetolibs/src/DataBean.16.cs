@@ -85,7 +85,7 @@ namespace normeto.libs
                     int result = dr.GetInt32(0, null);
                     dr.Close();
 
-                    NORMETOAdmin.AuditLog_RecordAction.add(result, null, Patient.tableName, 0,
+                    AuditLog_RecordAction.add(result, null, Patient.tableName, 0,
                         sqlIN.ToString(), DataType.Patient,
                         new List<SubDataType> { SubDataType.Demographics }, DataViewType.PatientAdd, DataActionType.Insert,
                         null, pat);
@@ -121,7 +121,7 @@ namespace normeto.libs
                 recall.recid = dr.GetInt32( 0, null );
                 dr.Close();
 
-                NORMETOAdmin.AuditLog_RecordAction.add(
+                AuditLog_RecordAction.add(
                         recall.acctid, recall.recid,
                         "recall", 0,
                         sqlIN, DataType.PatRecall, DataViewType.Recall, DataActionType.Insert,
@@ -136,7 +136,7 @@ namespace normeto.libs
 
             if ( inserted == 1 )
             {
-                NORMETOAdmin.AuditLog_RecordAction.add(
+                AuditLog_RecordAction.add(
                       recall.acctid, recall.recid,
                       "recall", 0,
                       sql, DataType.PatRecall, DataViewType.Recall, DataActionType.Update,
@@ -440,7 +440,7 @@ namespace normeto.libs
 
             if ( success == 1 )
             {
-                NORMETOAdmin.AuditLog_RecordAction.add(a.acctid, a.alertid, "alerts", 0, sql,
+                AuditLog_RecordAction.add(a.acctid, a.alertid, "alerts", 0, sql,
                     DataType.Alert, DataViewType.Alert, DataActionType.Delete, a);
             }
 
@@ -466,7 +466,7 @@ namespace normeto.libs
 
             if ( deleted == 1 )
             {
-                NORMETOAdmin.AuditLog_RecordAction.add( co.acctid, co.fpid, "contorders", 0, sql, DataType.ContactLensOrder, DataViewType.None, DataActionType.Update, co, old );
+                AuditLog_RecordAction.add( co.acctid, co.fpid, "contorders", 0, sql, DataType.ContactLensOrder, DataViewType.None, DataActionType.Update, co, old );
             }
 
             return ( deleted == 1 );
@@ -530,7 +530,7 @@ namespace normeto.libs
                 return false;
             }
 
-            NORMETOAdmin.AuditLog_RecordAction.add( fpd.acctid, fpd.fpid, "framepage", 0, sqlIn, DataType.FramePageData, DataViewType.None, 
+            AuditLog_RecordAction.add( fpd.acctid, fpd.fpid, "framepage", 0, sqlIn, DataType.FramePageData, DataViewType.None, 
                 DataActionType.Update, fpd, oldFp );
 
             sqlIn = new StringBuilder().Append("DELETE FROM frame_for_vsp WHERE acctid=").Append(fpd.acctid).Append(" AND fpid=").Append(
@@ -546,7 +546,7 @@ namespace normeto.libs
             int success = SqlHandler.MainDatabaseHandler().runUpdate(sqlIn, false);
             
             if (success == 1) 
-                NORMETOAdmin.AuditLog_RecordAction.add(fpd.acctid, fpd.fpid, "frame_for_vsp", 0, sqlIn, DataType.FrameForVsp, DataViewType.None, DataActionType.Delete, ffv);
+                AuditLog_RecordAction.add(fpd.acctid, fpd.fpid, "frame_for_vsp", 0, sqlIn, DataType.FrameForVsp, DataViewType.None, DataActionType.Delete, ffv);
 
             return success == 1;
         }
@@ -605,7 +605,7 @@ namespace normeto.libs
             {
                 PatPhoto pp = new PatPhoto(acctid, photo);
 
-                NORMETOAdmin.AuditLog_RecordAction.add( acctid, null, "pat_photos", 0, sql, DataType.PatientPhoto, DataViewType.None, DataActionType.Delete, pp );
+                AuditLog_RecordAction.add( acctid, null, "pat_photos", 0, sql, DataType.PatientPhoto, DataViewType.None, DataActionType.Delete, pp );
             }
 
             return ( inserted == 1 );
@@ -629,7 +629,7 @@ namespace normeto.libs
             File file = fw[0].file.MakeCopy(true, true, (object[])null);
             file.data = null;
 
-            NORMETOAdmin.AuditLog_RecordAction.add(fw[0].file.acctid, fw[0].file.fid, SPLIT, 0, sqlIn,
+            AuditLog_RecordAction.add(fw[0].file.acctid, fw[0].file.fid, SPLIT, 0, sqlIn,
                 File.getFileInfoDataType( type ), DataViewType.None, DataActionType.Delete, file
                 );
 

@@ -1,4 +1,3 @@
-using RensaFen;
 using normeto.opti.uts;
 using normeto.opti.umls.restful;
 using normeto.opti.umls.models;

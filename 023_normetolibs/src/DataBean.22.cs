@@ -90,7 +90,7 @@ namespace normeto.libs
             else
             {
                 // Field order matches the select list: fid, version, datet, data.
-                INIFile iniFile = new INIFile(rset.GetInt32(0, null), rset.GetInt32(1, null), this.getDate(rset, 2), this.getString(rset, 3));
+                INIFile iniFile = new INIFile(rset.GetInt32(0, null), rset.GetInt32(1, null), DataBean.getDate(rset, 2), DataBean.getString(rset, 3));
                 rset.Close();
                 return iniFile;
             }

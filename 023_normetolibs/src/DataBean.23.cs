@@ -286,7 +286,7 @@ namespace normeto.libs {
 		/// Returns the table's create query string by querying the mySQL database
 		/// If externalDb is not null, execute the query on the externalDb
 		/// </summary>
-		public string showCreateTable(string tableName, NORMETO_SSH_DB.ExternalDB? externalDb) {
+		public string showCreateTable(string tableName, NORMETO_SSH_DB.ExternalDB? externalDb = null) {
 			string query = "show create table "+tableName;
 			DatabaseReader dr = null;
 			if(!externalDb.HasValue)

@@ -379,7 +379,7 @@ namespace normeto.libs {
 			return null;
 		}
 
-		public string getPatientStr(string abbrev) {
+		public string getPatientStr(string abbrev = null) {
 			// The column order here is the index map getPatient reads by position (acctid 0,
 			// active 22, birth time 40, 43 columns in all). A column added or moved must be
 			// mirrored there and in getPatientStrNum.

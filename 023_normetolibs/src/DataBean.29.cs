@@ -39,7 +39,7 @@ namespace normeto.libs
 
             // One logical name can map to several physical tables, and each is checked and altered
             // on its own.
-            List<SqlTableWrapper> Tables = getTables(tableName);
+            List<SqlTableWrapper> Tables = SqlHandler.getTables(tableName);
             // A null or empty table list means nothing is altered and no handler is obtained.
             if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
@@ -52,13 +52,13 @@ namespace normeto.libs
                 {
                     // Marks the handler as created here rather than supplied by the caller.
                     closeTempDbHandler = true;
-                    tempDbHandler = dbHandler = GetTemporaryMainDatabaseHandler(1);
+                    tempDbHandler = dbHandler = SqlHandler.GetTemporaryMainDatabaseHandler(1);
                 }
                 else
                     dbHandler = tempDbHandler;
             }
             if (dbHandler == null)
-                dbHandler = MainDatabaseHandler();
+                dbHandler = SqlHandler.MainDatabaseHandler();
             foreach (SqlTableWrapper Table in Tables)
             {
                 bool idIsInt = false;
@@ -100,7 +100,7 @@ namespace normeto.libs
 
 
 
-            List<SqlTableWrapper> Tables = getTables(tableName);
+            List<SqlTableWrapper> Tables = SqlHandler.getTables(tableName);
             if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
@@ -109,13 +109,13 @@ namespace normeto.libs
                 if (tempDbHandler == null)
                 {
                     closeTempDbHandler = true;
-                    tempDbHandler = dbHandler = GetTemporaryMainDatabaseHandler(1);
+                    tempDbHandler = dbHandler = SqlHandler.GetTemporaryMainDatabaseHandler(1);
                 }
                 else
                     dbHandler = tempDbHandler;
             }
             if (dbHandler == null)
-                dbHandler = MainDatabaseHandler();
+                dbHandler = SqlHandler.MainDatabaseHandler();
             foreach (SqlTableWrapper Table in Tables)
             {
                 bool idIsInt = false;
@@ -151,7 +151,7 @@ namespace normeto.libs
 
 
 
-            List<SqlTableWrapper> Tables = getTables(tableName);
+            List<SqlTableWrapper> Tables = SqlHandler.getTables(tableName);
             if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
@@ -160,13 +160,13 @@ namespace normeto.libs
                 if (tempDbHandler == null)
                 {
                     closeTempDbHandler = true;
-                    tempDbHandler = dbHandler = GetTemporaryMainDatabaseHandler(1);
+                    tempDbHandler = dbHandler = SqlHandler.GetTemporaryMainDatabaseHandler(1);
                 }
                 else
                     dbHandler = tempDbHandler;
             }
             if (dbHandler == null)
-                dbHandler = MainDatabaseHandler();
+                dbHandler = SqlHandler.MainDatabaseHandler();
             foreach (SqlTableWrapper Table in Tables)
             {
                 bool idIsInt = false;
@@ -219,7 +219,7 @@ namespace normeto.libs
         {
             StringBuilder query = null;
 
-            List<SqlTableWrapper> Tables = getTables(tableName);
+            List<SqlTableWrapper> Tables = SqlHandler.getTables(tableName);
             if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
@@ -228,13 +228,13 @@ namespace normeto.libs
                 if (tempDbHandler == null)
                 {
                     closeTempDbHandler = true;
-                    tempDbHandler = dbHandler = GetTemporaryMainDatabaseHandler(1);
+                    tempDbHandler = dbHandler = SqlHandler.GetTemporaryMainDatabaseHandler(1);
                 }
                 else
                     dbHandler = tempDbHandler;
             }
             if (dbHandler == null)
-                dbHandler = MainDatabaseHandler();
+                dbHandler = SqlHandler.MainDatabaseHandler();
             foreach (SqlTableWrapper Table in Tables)
             {
                 bool idIsInt = false;
@@ -299,7 +299,7 @@ namespace normeto.libs
         private void alterTables_ehr_file(string tableName, bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false)
         {
 
-            List<SqlTableWrapper> Tables = getTables(tableName);
+            List<SqlTableWrapper> Tables = SqlHandler.getTables(tableName);
             if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
@@ -308,13 +308,13 @@ namespace normeto.libs
                 if (tempDbHandler == null)
                 {
                     closeTempDbHandler = true;
-                    tempDbHandler = dbHandler = GetTemporaryMainDatabaseHandler(1);
+                    tempDbHandler = dbHandler = SqlHandler.GetTemporaryMainDatabaseHandler(1);
                 }
                 else
                     dbHandler = tempDbHandler;
             }
             if (dbHandler == null)
-                dbHandler = MainDatabaseHandler();
+                dbHandler = SqlHandler.MainDatabaseHandler();
             foreach (SqlTableWrapper Table in Tables)
             {
                 bool idIsInt = false;
@@ -348,7 +348,7 @@ namespace normeto.libs
         {
             StringBuilder query = null;
 
-            List<SqlTableWrapper> Tables = getTables(tableName);
+            List<SqlTableWrapper> Tables = SqlHandler.getTables(tableName);
             if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
@@ -357,13 +357,13 @@ namespace normeto.libs
                 if (tempDbHandler == null)
                 {
                     closeTempDbHandler = true;
-                    tempDbHandler = dbHandler = GetTemporaryMainDatabaseHandler(1);
+                    tempDbHandler = dbHandler = SqlHandler.GetTemporaryMainDatabaseHandler(1);
                 }
                 else
                     dbHandler = tempDbHandler;
             }
             if (dbHandler == null)
-                dbHandler = MainDatabaseHandler();
+                dbHandler = SqlHandler.MainDatabaseHandler();
             foreach (SqlTableWrapper Table in Tables)
             {
                 bool idIsInt = false;
@@ -428,7 +428,7 @@ namespace normeto.libs
         private void alterTables_invoice(string tableName, bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false)
         {
 
-            List<SqlTableWrapper> Tables = getTables(tableName);
+            List<SqlTableWrapper> Tables = SqlHandler.getTables(tableName);
             if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
@@ -437,13 +437,13 @@ namespace normeto.libs
                 if (tempDbHandler == null)
                 {
                     closeTempDbHandler = true;
-                    tempDbHandler = dbHandler = GetTemporaryMainDatabaseHandler(1);
+                    tempDbHandler = dbHandler = SqlHandler.GetTemporaryMainDatabaseHandler(1);
                 }
                 else
                     dbHandler = tempDbHandler;
             }
             if (dbHandler == null)
-                dbHandler = MainDatabaseHandler();
+                dbHandler = SqlHandler.MainDatabaseHandler();
             foreach (SqlTableWrapper Table in Tables)
             {
                 bool idIsInt = false;
@@ -476,7 +476,7 @@ namespace normeto.libs
         private void alterTables_rslip(string tableName, bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false)
         {
 
-            List<SqlTableWrapper> Tables = getTables(tableName);
+            List<SqlTableWrapper> Tables = SqlHandler.getTables(tableName);
             if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
@@ -485,13 +485,13 @@ namespace normeto.libs
                 if (tempDbHandler == null)
                 {
                     closeTempDbHandler = true;
-                    tempDbHandler = dbHandler = GetTemporaryMainDatabaseHandler(1);
+                    tempDbHandler = dbHandler = SqlHandler.GetTemporaryMainDatabaseHandler(1);
                 }
                 else
                     dbHandler = tempDbHandler;
             }
             if (dbHandler == null)
-                dbHandler = MainDatabaseHandler();
+                dbHandler = SqlHandler.MainDatabaseHandler();
             foreach (SqlTableWrapper Table in Tables)
             {
                 bool idIsInt = false;
@@ -528,13 +528,13 @@ namespace normeto.libs
                 if (tempDbHandler == null)
                 {
                     closeTempDbHandler = true;
-                    tempDbHandler = dbHandler = GetTemporaryMainDatabaseHandler(1);
+                    tempDbHandler = dbHandler = SqlHandler.GetTemporaryMainDatabaseHandler(1);
                 }
                 else
                     dbHandler = tempDbHandler;
             }
             if (dbHandler == null)
-                dbHandler = MainDatabaseHandler();
+                dbHandler = SqlHandler.MainDatabaseHandler();
 
             // Uppercasing happens after the handler is chosen, but before any fragment match, so
             // the uppercase fragments can match.
@@ -567,7 +567,7 @@ namespace normeto.libs
             string tableName = "hl7_entity";
             // The table list for hl7_entity is looked up with HL7Entity_Count instead of the
             // default lookup used elsewhere.
-            List<SqlTableWrapper> Tables = getTables(tableName, INI_FID_Types.HL7Entity_Count);
+            List<SqlTableWrapper> Tables = SqlHandler.getTables(tableName, INI_FID_Types.HL7Entity_Count);
             if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
@@ -576,13 +576,13 @@ namespace normeto.libs
                 if (tempDbHandler == null)
                 {
                     closeTempDbHandler = true;
-                    tempDbHandler = dbHandler = GetTemporaryMainDatabaseHandler(1);
+                    tempDbHandler = dbHandler = SqlHandler.GetTemporaryMainDatabaseHandler(1);
                 }
                 else
                     dbHandler = tempDbHandler;
             }
             if (dbHandler == null)
-                dbHandler = MainDatabaseHandler();
+                dbHandler = SqlHandler.MainDatabaseHandler();
             foreach (SqlTableWrapper Table in Tables)
             {
                 bool idIsInt = false;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using normeto.opti.utilities;
 
 namespace normeto.libs {
   public partial class DataBean {

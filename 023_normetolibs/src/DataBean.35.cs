@@ -195,7 +195,7 @@ namespace normeto.libs
 
                 AuditLog_RecordAction.AddWrapper alw = null;
                 if (AuditLog_Status.auditLogIsEnabled())
-                    alw = AuditLog_RecordAction.add(0, CNIArray.ToList(acctids), false, null, null, "patients", 0, NORMETOAdmin.DataType.Patient, new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics }, sb.ToString(), NORMETOAdmin.DataActionType.Query);
+                    alw = AuditLog_RecordAction.add(0, NORMETOArray.ToList(acctids), false, null, null, "patients", 0, NORMETOAdmin.DataType.Patient, new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics }, sb.ToString(), NORMETOAdmin.DataActionType.Query);
 
                 DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(sb.ToString());
 
@@ -271,7 +271,7 @@ namespace normeto.libs
 
                 AuditLog_RecordAction.AddWrapper alw = null;
                 if (AuditLog_Status.auditLogIsEnabled())
-                    alw = AuditLog_RecordAction.add(0, CNIArray.ToList(acctids), false, null, null, "patients", 0, NORMETOAdmin.DataType.Patient, new List<NORMETOAdmin.SubDataType>{ NORMETOAdmin.SubDataType.Demographics }, sb.ToString(), NORMETOAdmin.DataActionType.Query);
+                    alw = AuditLog_RecordAction.add(0, NORMETOArray.ToList(acctids), false, null, null, "patients", 0, NORMETOAdmin.DataType.Patient, new List<NORMETOAdmin.SubDataType>{ NORMETOAdmin.SubDataType.Demographics }, sb.ToString(), NORMETOAdmin.DataActionType.Query);
 
                 DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery_old(sb.ToString(), true, null);
 
@@ -377,7 +377,7 @@ namespace normeto.libs
                 DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery("select max(id) from mu_measures where type=" + ((int)type).ToString() + " and empid=" + empid.ToString() + " and acctids=" + validateStr(values));
                 if (dr != null && dr.Read())
                 {
-                    mum = new MU_Measure(dr.GetInt32(0, null), type, empid, 0, DateTime.Now, CNIArray.ToList(acctids));
+                    mum = new MU_Measure(dr.GetInt32(0, null), type, empid, 0, DateTime.Now, NORMETOArray.ToList(acctids));
                     DatabaseReader.close(dr);
                 }
                 else
@@ -386,7 +386,7 @@ namespace normeto.libs
                     return false;
                 }
 
-                AuditLog_RecordAction aLog = new AuditLog_RecordAction(0, CNIArray.ToList(acctids), false, mum.id, null, "mu_measures", 0, query.ToString(), NORMETOAdmin.DataType.MeaningfulUseMeasure, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Insert, false, null, null, mum);
+                AuditLog_RecordAction aLog = new AuditLog_RecordAction(0, NORMETOArray.ToList(acctids), false, mum.id, null, "mu_measures", 0, query.ToString(), NORMETOAdmin.DataType.MeaningfulUseMeasure, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Insert, false, null, null, mum);
                 AuditLog_RecordAction.add(aLog);
             }
 

@@ -834,14 +834,14 @@ namespace normeto.libs
 
                     try
                     {
-                        if (File.Exists(NORMETOAdmin.rootDir + "\\" + name))
-                            File.Delete(NORMETOAdmin.rootDir + "\\" + name);
+                        if (System.IO.File.Exists(NORMETOAdmin.rootDir + "\\" + name))
+                            System.IO.File.Delete(NORMETOAdmin.rootDir + "\\" + name);
                     }
                     catch (Exception)
                     {
                     }
 
-                    FileStream fs = File.OpenWrite(NORMETOAdmin.rootDir + "\\" + name);
+                    FileStream fs = System.IO.File.OpenWrite(NORMETOAdmin.rootDir + "\\" + name);
                     fs.Write(data, 0, data.Length);
                     fs.Close();
                 } while (dr.Read());

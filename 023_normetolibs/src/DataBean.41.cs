@@ -378,9 +378,9 @@ namespace normeto.libs {
 							List<Field> changedFields = null;
 
 							bool patientValueSuccess = false, otherSucess = false, recursionErr = false;
-							IxdeLor.ObjectReflection patientSide = new IxdeLor.ObjectReflection(null, null, mcOldVals, null, ref patientValueSuccess);
-							IxdeLor.ObjectReflection otherSide = new IxdeLor.ObjectReflection(null, null, mc, null, ref otherSucess);
-							IxdeLor.ObjectReflection.Group groupToDiff = new IxdeLor.ObjectReflection.Group(patientSide, otherSide, ref recursionErr);
+							IxdeLor.ObjectReflection patientSide = new IxdeLor.ObjectReflection(null, null, mcOldVals, null, out patientValueSuccess);
+							IxdeLor.ObjectReflection otherSide = new IxdeLor.ObjectReflection(null, null, mc, null, out otherSucess);
+							IxdeLor.ObjectReflection.Group groupToDiff = new IxdeLor.ObjectReflection.Group(patientSide, otherSide, out recursionErr);
 							// The per-field subtypes are collected only when both reflections
 							// succeed and recursionErr also comes back true. Otherwise
 							// changeRecord is added with the subtypes its constructor set.

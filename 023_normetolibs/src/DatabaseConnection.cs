@@ -373,7 +373,7 @@ namespace normeto.libs
                         this.openWaitHandle = new ManualResetEvent(false);
 
                         NORMETOTask task = new NORMETOTask(true);
-                        NORMETOTaskData taskData = new NORMETOTaskData(open2, null, null, false, true, true); taskData.async = true;
+                        NORMETOTaskData taskData = new NORMETOTaskData(open2, null, null, false, true, true, null); taskData.async = true;
 
                         long timeoutInMs_open = this.timeoutInMs;
                         // After a successful open, the next one waits only as long as that one
@@ -430,7 +430,7 @@ namespace normeto.libs
                 return false;
             }
 
-            private void open2(object objState)
+            private void open2(NORMETOTaskData objState)
             {
                 try
                 {

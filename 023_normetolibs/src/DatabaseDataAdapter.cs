@@ -4,13 +4,11 @@ using System;
 using System.Data;
 using VelteRix;
 using MySql.Data.MySqlClient;
-using RensaFen;
  
 
 using System.Data.Common;
 using System.Data.SqlClient;
 using BRIBERO;
-using NORMETO_Interface;
 using GaldeRel;
 using Microsoft.Win32;
 

@@ -3,7 +3,6 @@
 using System;
 using VelteRix;
 using MySql.Data.MySqlClient;
-using RensaFen;
  
 using System.Data.Common;
 using GaldeRel;

@@ -119,7 +119,7 @@ namespace normeto.libs
     {
     }
 
-    public DatabaseHandler(RensaFen.DatabaseLocation databaseLocation, System.Nullable<ExternalDB> externalDb, bool useThreadPool = false, bool areNotBackgroundThreads = false, int maxThreadCount = 2, bool threadPool_forMainThread = false, System.Nullable<long> timeoutInMs_getConnection = null, ThreadWrapper.QueueType threadPool_queueType = ThreadWrapper.QueueType.STACK, bool enable_threadQueueCountDown = false) : this()
+    public DatabaseHandler(RensaFen.DatabaseLocation databaseLocation, System.Nullable<ExternalDB> externalDb, bool useThreadPool = false, bool areNotBackgroundThreads = false, int maxThreadCount = 2, bool threadPool_forMainThread = false, System.Nullable<long> timeoutInMs_getConnection = null, ThreadWrapper.QueueType threadPool_queueType = ThreadWrapper.QueueType.Queue, bool enable_threadQueueCountDown = false) : this()
     {
       this.databaseLocation = databaseLocation;
       this.externalDb = externalDb;

@@ -49,7 +49,7 @@ namespace normeto.libs
 
 					if (dbConn == null)
 					{
-						dbConn = new DatabaseConnectionMySql(this, databaseLocation, managedThreadId: Thread.CurrentThread.ManagedThreadId, connectionString: connectionString);
+						dbConn = new DatabaseConnectionMySql(this, databaseLocation, externalDb, false, Thread.CurrentThread.ManagedThreadId, connectionString, false);
 
 						// A new connection, already owned by this thread, goes in at its sorted
 						// position for the same reason.
@@ -88,14 +88,14 @@ namespace normeto.libs
 		/// <summary>
 		/// All settings go to the base handler. Only the connector type is fixed here.
 		/// </summary>
-		public DatabaseHandlerMySql(RensaFen.DatabaseLocation databaseLocation, NORMETO_SSH_DB.ExternalDB? externalDb, bool useThreadPool = true, bool areNotBackgroundThreads = false, int maxThreadCount = 2, bool threadPool_forMainThread = false, long? timeoutInMs_getConnection = null, ThreadWrapper.QueueType threadPool_queueType = ThreadWrapper.QueueType.LimitedConcurrencyLevelTaskScheduler, bool enable_threadQueueCountDown = false) : base(databaseLocation, externalDb, useThreadPool, areNotBackgroundThreads, maxThreadCount, threadPool_forMainThread, timeoutInMs_getConnection, threadPool_queueType, enable_threadQueueCountDown)
+		public DatabaseHandlerMySql(RensaFen.DatabaseLocation databaseLocation, NORMETO_SSH_DB.ExternalDB? externalDb, bool useThreadPool = true, bool areNotBackgroundThreads = false, int maxThreadCount = 2, bool threadPool_forMainThread = false, long? timeoutInMs_getConnection = null, ThreadWrapper.QueueType threadPool_queueType = ThreadWrapper.QueueType.Queue, bool enable_threadQueueCountDown = false) : base(databaseLocation, externalDb, useThreadPool, areNotBackgroundThreads, maxThreadCount, threadPool_forMainThread, timeoutInMs_getConnection, threadPool_queueType, enable_threadQueueCountDown)
 		{
 			connectorType = SqlHandler.ConnectorType.MySql;
 		}
 
 		public override DatabaseConnection getNewDatabaseConnection()
 		{
-			return new DatabaseConnectionMySql(this, databaseLocation, connectionString: connectionString);
+			return new DatabaseConnectionMySql(this, databaseLocation, externalDb, false, null, connectionString, true);
 		}
 
 		public override DatabaseConnection getNewDatabaseConnection(string connectionString)
@@ -103,7 +103,7 @@ namespace normeto.libs
 			// This overwrites the handler's connectionString, so the per-thread connections and
 			// the parameterless overload use the new string from then on.
 			this.connectionString = connectionString;
-			return new DatabaseConnectionMySql(this, databaseLocation, connectionString: this.connectionString);
+			return new DatabaseConnectionMySql(this, databaseLocation, externalDb, false, null, this.connectionString, true);
 		}
 
 		public override DatabaseCommand getNewDatabaseCommand()
@@ -230,7 +230,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								dbCmd.TryDispose();
+								BasicUtilities.Dispose(dbCmd);
 							}
 						}
 						catch (Exception ex)
@@ -263,7 +263,7 @@ namespace normeto.libs
 					// This is the pool path, where the same call runs inside a DatabaseTask. The
 					// main thread uses threadPool_forMainThread when one exists, and every other
 					// thread uses the shared threadPool.
-					dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 					// A worker exception is rethrown on the calling thread. Otherwise the worker's
 					// result and dbException are passed back.
@@ -331,7 +331,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								dbCmd.TryDispose();
+								BasicUtilities.Dispose(dbCmd);
 							}
 						}
 						catch (Exception ex)
@@ -363,7 +363,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.Result;
@@ -446,7 +446,7 @@ namespace normeto.libs
 							}
 							catch (Exception) { }
 
-							dbCmd.TryDispose();
+							BasicUtilities.Dispose(dbCmd);
 						}
 					} while (!RensaFen.ApplicationEnding);
 				}
@@ -460,7 +460,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.Result;
@@ -535,7 +535,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								dbReader.TryDispose();
+								BasicUtilities.Dispose(dbReader);
 
 								try
 								{
@@ -543,7 +543,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								dbCmd.TryDispose();
+								BasicUtilities.Dispose(dbCmd);
 							}
 						}
 						catch (Exception ex)
@@ -566,7 +566,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.DbReader;
@@ -680,7 +680,7 @@ namespace normeto.libs
 							}
 							catch (Exception) { }
 
-							dbCmd.TryDispose();
+							BasicUtilities.Dispose(dbCmd);
 						}
 						return table;
 					} while (!RensaFen.ApplicationEnding);
@@ -694,7 +694,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.DataTable;
@@ -754,7 +754,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								dbCmd.TryDispose();
+								BasicUtilities.Dispose(dbCmd);
 							}
 						}
 						catch (Exception ex)
@@ -777,7 +777,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.DbDataAdapter;
@@ -845,7 +845,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								dbReader.TryDispose();
+								BasicUtilities.Dispose(dbReader);
 
 								try
 								{
@@ -858,7 +858,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								dbCmd.TryDispose();
+								BasicUtilities.Dispose(dbCmd);
 							}
 						}
 						catch (Exception ex)
@@ -881,7 +881,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.DbReader;
@@ -946,7 +946,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								dbReader.TryDispose();
+								BasicUtilities.Dispose(dbReader);
 
 								try
 								{
@@ -959,7 +959,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								dbCmd.TryDispose();
+								BasicUtilities.Dispose(dbCmd);
 							}
 						}
 						catch (Exception ex)
@@ -982,7 +982,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.DbReader;
@@ -1048,7 +1048,7 @@ namespace normeto.libs
 							}
 							catch (Exception) { }
 
-							dbCmd.TryDispose();
+							BasicUtilities.Dispose(dbCmd);
 						}
 					} while (!RensaFen.ApplicationEnding);
 				}
@@ -1062,7 +1062,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.Result;
@@ -1155,7 +1155,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								sqlComm.TryDispose();
+								BasicUtilities.Dispose(sqlComm);
 							}
 						}
 						catch (MySqlException myEx)
@@ -1168,7 +1168,7 @@ namespace normeto.libs
 							// handleConnectionFailure runs first for every exception type.
 							// shouldThrowException rethrows at once and preventCaughtException
 							// retries at once, both ahead of the handling below.
-							Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw myEx;
 							if (preventCaughtException) continue;
 
@@ -1183,7 +1183,7 @@ namespace normeto.libs
 							{
 								removeCurrentThreadsDbConn();
 								if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-								mySqlConn.TryDispose();
+								BasicUtilities.Dispose(mySqlConn);
 								if (lastException == null || !(DatabaseConnection.isDatabaseConnectionException(lastException)))
 								{
 									lastException = myEx;
@@ -1201,7 +1201,7 @@ namespace normeto.libs
 							// message comes back, this step is skipped, so one failing update is
 							// not retried without end. When the update runs, the statement is
 							// tried again.
-							if (!myEx.IsFatal && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
+							if (!DatabaseConnection.isDatabaseConnectionException(myEx) && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
 							{
 								if (dbEx.ShouldRetryCommand() && NORMETOAdmin.Admin.runDBUpdate(dbEx, update))
 								{
@@ -1215,7 +1215,7 @@ namespace normeto.libs
 							// is kept in mySqlErr.
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							Logger.Write(LoggingLevel.Warning, update, includeStackTrace: true); //extraInfo should include stack trace
 							Logger.WriteError(myEx);
 							mySqlErr = myEx.ToString();
@@ -1239,12 +1239,12 @@ namespace normeto.libs
 							// unless it turns out to be a connection error.
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, update, NORMETOStackTrace.getTypeAndMethodStr(false), myEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw myEx;
 							if (preventCaughtException) continue;
 
@@ -1271,12 +1271,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", update, cfgEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, update, NORMETOStackTrace.getTypeAndMethodStr(false), cfgEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw cfgEx;
 							if (preventCaughtException) continue;
 
@@ -1300,12 +1300,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", update, ex);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, update, NORMETOStackTrace.getTypeAndMethodStr(false), ex);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw ex;
 							if (preventCaughtException) continue;
 
@@ -1345,7 +1345,7 @@ namespace normeto.libs
 						// waitUntilTaskFinished follows dontWaitForResult. When the caller does
 						// not wait, the result, exceptionCaught and mySqlErr below are read from
 						// the task data without waiting for the worker.
-						dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, useSameThread: false, waitUntilTaskFinished: !dontWaitForResult);
+						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, !dontWaitForResult);
 
 						if (dbFunctionData.Ex != null)
 						{
@@ -1432,7 +1432,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								sqlComm.TryDispose();
+								BasicUtilities.Dispose(sqlComm);
 							}
 						}
 						catch (NullReferenceException nullEx)
@@ -1440,12 +1440,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, nullEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), nullEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, nullEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, nullEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw nullEx;
 							if (preventCaughtException) continue;
 
@@ -1469,12 +1469,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, threadEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), threadEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, threadEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, threadEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw threadEx;
 							if (preventCaughtException) continue;
 
@@ -1505,7 +1505,7 @@ namespace normeto.libs
 								// If handleConnectionFailure itself hits a NullReferenceException,
 								// that is logged and the original MySqlException is thrown in its
 								// place. The caller still sees the database error.
-								Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+								Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							}
 							catch (NullReferenceException nullEx)
 							{
@@ -1519,7 +1519,7 @@ namespace normeto.libs
 							{
 								removeCurrentThreadsDbConn();
 								if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-								mySqlConn.TryDispose();
+								BasicUtilities.Dispose(mySqlConn);
 								if (lastException == null || !(DatabaseConnection.isDatabaseConnectionException(lastException)))
 								{
 									lastException = myEx;
@@ -1532,7 +1532,7 @@ namespace normeto.libs
 								}
 							}
 
-							if (!myEx.IsFatal && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
+							if (!DatabaseConnection.isDatabaseConnectionException(myEx) && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
 							{
 								DatabaseExceptionMysql dbEx = new DatabaseExceptionMysql(myEx);
 								if (NORMETOAdmin.Admin.runDBUpdate(dbEx, query))
@@ -1544,7 +1544,7 @@ namespace normeto.libs
 
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							Logger.WriteError("Error Query:" + query);
 							throw myEx;
 						}
@@ -1553,12 +1553,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, socketEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), socketEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, socketEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, socketEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw socketEx;
 							if (preventCaughtException) continue;
 
@@ -1582,12 +1582,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, myEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), myEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw myEx;
 							if (preventCaughtException) continue;
 
@@ -1611,12 +1611,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, cfgEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), cfgEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw cfgEx;
 							if (preventCaughtException) continue;
 
@@ -1640,12 +1640,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, ex);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), ex);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw ex;
 							if (preventCaughtException) continue;
 
@@ -1677,7 +1677,7 @@ namespace normeto.libs
 							catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 						}, new System.Diagnostics.StackTrace());
 
-						dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, useSameThread: false);
+						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 						if (dbFunctionData.Ex != null)
 						{
@@ -1742,12 +1742,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, nullEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), nullEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, nullEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, nullEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw nullEx;
 							if (preventCaughtException) continue;
 
@@ -1771,12 +1771,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, threadEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), threadEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, threadEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, threadEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw threadEx;
 							if (preventCaughtException) continue;
 
@@ -1802,7 +1802,7 @@ namespace normeto.libs
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw myEx;
 							if (preventCaughtException) continue;
 
@@ -1810,7 +1810,7 @@ namespace normeto.libs
 							{
 								removeCurrentThreadsDbConn();
 								if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-								mySqlConn.TryDispose();
+								BasicUtilities.Dispose(mySqlConn);
 								if (lastException == null || !(DatabaseConnection.isDatabaseConnectionException(lastException)))
 								{
 									lastException = myEx;
@@ -1823,7 +1823,7 @@ namespace normeto.libs
 								}
 							}
 
-							if (!myEx.IsFatal && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
+							if (!DatabaseConnection.isDatabaseConnectionException(myEx) && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
 							{
 								DatabaseExceptionMysql dbEx = new DatabaseExceptionMysql(myEx);
 								if (NORMETOAdmin.Admin.runDBUpdate(dbEx, query))
@@ -1835,7 +1835,7 @@ namespace normeto.libs
 
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							throw myEx;
 						}
 						catch (System.Net.Sockets.SocketException socketEx)
@@ -1843,12 +1843,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, socketEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), socketEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, socketEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, socketEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw socketEx;
 							if (preventCaughtException) continue;
 
@@ -1877,12 +1877,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, myEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), myEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw myEx;
 							if (preventCaughtException) continue;
 
@@ -1906,12 +1906,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, cfgEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), cfgEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw cfgEx;
 							if (preventCaughtException) continue;
 
@@ -1935,12 +1935,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, ex);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), ex);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw ex;
 							if (preventCaughtException) continue;
 
@@ -1972,7 +1972,7 @@ namespace normeto.libs
 							catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 						}, new System.Diagnostics.StackTrace());
 
-						dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 						if (dbFunctionData.Ex != null)
 						{
@@ -2046,7 +2046,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								sqlComm.TryDispose();
+								BasicUtilities.Dispose(sqlComm);
 							}
 						}
 						catch (MySqlException myEx)
@@ -2056,7 +2056,7 @@ namespace normeto.libs
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw myEx;
 							if (preventCaughtException) continue;
 
@@ -2064,7 +2064,7 @@ namespace normeto.libs
 							{
 								removeCurrentThreadsDbConn();
 								if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-								mySqlConn.TryDispose();
+								BasicUtilities.Dispose(mySqlConn);
 								if (lastException == null || !(DatabaseConnection.isDatabaseConnectionException(lastException)))
 								{
 									lastException = myEx;
@@ -2077,7 +2077,7 @@ namespace normeto.libs
 								}
 							}
 
-							if (!myEx.IsFatal && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
+							if (!DatabaseConnection.isDatabaseConnectionException(myEx) && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
 							{
 								DatabaseExceptionMysql dbEx = new DatabaseExceptionMysql(myEx);
 								if (NORMETOAdmin.Admin.runDBUpdate(dbEx, query))
@@ -2089,7 +2089,7 @@ namespace normeto.libs
 
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							throw myEx;
 						}
 						catch (System.Net.Sockets.SocketException socketEx)
@@ -2097,12 +2097,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, socketEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), socketEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, socketEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, socketEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw socketEx;
 							if (preventCaughtException) continue;
 
@@ -2128,12 +2128,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, myEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), myEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw myEx;
 							if (preventCaughtException) continue;
 
@@ -2157,12 +2157,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, cfgEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), cfgEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw cfgEx;
 							if (preventCaughtException) continue;
 
@@ -2186,12 +2186,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, ex);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), ex);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw ex;
 							if (preventCaughtException) continue;
 
@@ -2223,7 +2223,7 @@ namespace normeto.libs
 							catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 						}, new System.Diagnostics.StackTrace());
 
-						dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 						if (dbFunctionData.Ex != null)
 						{
@@ -2334,7 +2334,7 @@ namespace normeto.libs
 											{
 												bool preventCaughtException = false;
 												bool shouldThrowException = false;
-												Connection.handleConnectionFailure(true, false, ex, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+												Connection.handleConnectionFailure(true, false, ex, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 												if (shouldThrowException) throw ex;
 												// continue here restarts the whole query on the
 												// outer loop, not the next result set. The for loop
@@ -2367,7 +2367,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								sqlComm.TryDispose();
+								BasicUtilities.Dispose(sqlComm);
 							}
 						}
 						catch (MySqlException myEx)
@@ -2379,7 +2379,7 @@ namespace normeto.libs
 							if (ThreadWrapper.cancelled(bwWrap)) return null;
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (ThreadWrapper.cancelled(bwWrap)) return null;
 							if (shouldThrowException) throw myEx;
 							if (preventCaughtException) continue;
@@ -2388,7 +2388,7 @@ namespace normeto.libs
 							{
 								removeCurrentThreadsDbConn();
 								if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-								mySqlConn.TryDispose();
+								BasicUtilities.Dispose(mySqlConn);
 								if (lastException == null || !(DatabaseConnection.isDatabaseConnectionException(lastException)))
 								{
 									lastException = myEx;
@@ -2403,7 +2403,7 @@ namespace normeto.libs
 								}
 							}
 
-							if (!myEx.IsFatal && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
+							if (!DatabaseConnection.isDatabaseConnectionException(myEx) && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
 							{
 								DatabaseExceptionMysql dbEx = new DatabaseExceptionMysql(myEx);
 								if (NORMETOAdmin.Admin.runDBUpdate(dbEx, query))
@@ -2415,7 +2415,7 @@ namespace normeto.libs
 
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							throw myEx;
 						}
 						catch (System.Net.Sockets.SocketException socketEx)
@@ -2423,13 +2423,13 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, socketEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), socketEx);
 
 							if (ThreadWrapper.cancelled(bwWrap)) return null;
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, socketEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, socketEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (ThreadWrapper.cancelled(bwWrap)) return null;
 							if (shouldThrowException) throw socketEx;
 							if (preventCaughtException) continue;
@@ -2457,13 +2457,13 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, myEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), myEx);
 
 							if (ThreadWrapper.cancelled(bwWrap)) return null;
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (ThreadWrapper.cancelled(bwWrap)) return null;
 							if (shouldThrowException) throw myEx;
 							if (preventCaughtException) continue;
@@ -2490,13 +2490,13 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, cfgEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), cfgEx);
 
 							if (ThreadWrapper.cancelled(bwWrap)) return null;
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (ThreadWrapper.cancelled(bwWrap)) return null;
 							if (shouldThrowException) throw cfgEx;
 							if (preventCaughtException) continue;
@@ -2523,13 +2523,13 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", query, ex);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, query, NORMETOStackTrace.getTypeAndMethodStr(false), ex);
 
 							if (ThreadWrapper.cancelled(bwWrap)) return null;
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (ThreadWrapper.cancelled(bwWrap)) return null;
 							if (shouldThrowException) throw ex;
 							if (preventCaughtException) continue;
@@ -2567,7 +2567,7 @@ namespace normeto.libs
 							catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 						}, new System.Diagnostics.StackTrace());
 
-						dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 						if (dbFunctionData.Ex != null)
 						{
@@ -2627,7 +2627,7 @@ namespace normeto.libs
 								}
 								catch (Exception) { }
 
-								sqlCommand.TryDispose();
+								BasicUtilities.Dispose(sqlCommand);
 							}
 						}
 						catch (MySqlException myEx)
@@ -2637,7 +2637,7 @@ namespace normeto.libs
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw myEx;
 							if (preventCaughtException) continue;
 
@@ -2645,7 +2645,7 @@ namespace normeto.libs
 							{
 								removeCurrentThreadsDbConn();
 								if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-								mySqlConn.TryDispose();
+								BasicUtilities.Dispose(mySqlConn);
 								if (lastException == null || !(DatabaseConnection.isDatabaseConnectionException(lastException)))
 								{
 									lastException = myEx;
@@ -2658,7 +2658,7 @@ namespace normeto.libs
 								}
 							}
 
-							if (!myEx.IsFatal && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
+							if (!DatabaseConnection.isDatabaseConnectionException(myEx) && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
 							{
 								DatabaseExceptionMysql dbEx = new DatabaseExceptionMysql(myEx);
 								if (NORMETOAdmin.Admin.runDBUpdate(dbEx, update))
@@ -2670,7 +2670,7 @@ namespace normeto.libs
 
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							throw myEx;
 						}
 						catch (InvalidOperationException myEx)
@@ -2678,12 +2678,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", update, myEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, update, NORMETOStackTrace.getTypeAndMethodStr(false), myEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw myEx;
 							if (preventCaughtException) continue;
 
@@ -2707,12 +2707,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", update, cfgEx);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, update, NORMETOStackTrace.getTypeAndMethodStr(false), cfgEx);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw cfgEx;
 							if (preventCaughtException) continue;
 
@@ -2736,12 +2736,12 @@ namespace normeto.libs
 							NORMETO_System_Exception.addData("Query", update, ex);
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							logQueryError(NORMETOAdmin.DBLOG, queryId, attemptCount, null, update, NORMETOStackTrace.getTypeAndMethodStr(false), ex);
 
 							bool preventCaughtException = false;
 							bool shouldThrowException = false;
-							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+							Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 							if (shouldThrowException) throw ex;
 							if (preventCaughtException) continue;
 
@@ -2777,7 +2777,7 @@ namespace normeto.libs
 							catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 						}, new System.Diagnostics.StackTrace());
 
-						dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 						if (dbFunctionData.Ex != null)
 						{
@@ -2849,7 +2849,7 @@ namespace normeto.libs
 								}
 							}
 							catch (Exception) { }
-							dbDataAdapter.TryDispose();
+							BasicUtilities.Dispose(dbDataAdapter);
 						}
 					}
 					catch (MySqlException myEx)
@@ -2858,7 +2858,7 @@ namespace normeto.libs
 						// decision.
 						bool preventCaughtException = false;
 						bool shouldThrowException = false;
-						Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+						Connection.handleConnectionFailure(true, false, myEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 						if (shouldThrowException) throw myEx;
 						if (preventCaughtException) continue;
 
@@ -2867,7 +2867,7 @@ namespace normeto.libs
 						{
 							removeCurrentThreadsDbConn();
 							if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-							mySqlConn.TryDispose();
+							BasicUtilities.Dispose(mySqlConn);
 							if (lastException == null || !(DatabaseConnection.isDatabaseConnectionException(lastException)))
 							{
 								lastException = myEx;
@@ -2880,7 +2880,7 @@ namespace normeto.libs
 							}
 						}
 
-						if (!myEx.IsFatal && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
+						if (!DatabaseConnection.isDatabaseConnectionException(myEx) && (lastException == null || (lastException != null && !string.Equals(lastException.Message, myEx.Message))))
 						{
 							if (dbEx.ShouldRetryCommand() && NORMETOAdmin.Admin.runDBUpdate(dbEx, query))
 							{
@@ -2891,7 +2891,7 @@ namespace normeto.libs
 
 						removeCurrentThreadsDbConn();
 						if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-						mySqlConn.TryDispose();
+						BasicUtilities.Dispose(mySqlConn);
 						Logger.WriteError(myEx);
 
 						if (dbEx.ShouldThrowException())
@@ -2908,11 +2908,11 @@ namespace normeto.libs
 					{
 						removeCurrentThreadsDbConn();
 						if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-						mySqlConn.TryDispose();
+						BasicUtilities.Dispose(mySqlConn);
 
 						bool preventCaughtException = false;
 						bool shouldThrowException = false;
-						Connection.handleConnectionFailure(true, true, invOpEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+						Connection.handleConnectionFailure(true, true, invOpEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 						if (shouldThrowException) throw invOpEx;
 						if (preventCaughtException) continue;
 
@@ -2936,11 +2936,11 @@ namespace normeto.libs
 					{
 						removeCurrentThreadsDbConn();
 						if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-						mySqlConn.TryDispose();
+						BasicUtilities.Dispose(mySqlConn);
 
 						bool preventCaughtException = false;
 						bool shouldThrowException = false;
-						Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+						Connection.handleConnectionFailure(true, true, cfgEx, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 						if (shouldThrowException) throw cfgEx;
 						if (preventCaughtException) continue;
 
@@ -2963,11 +2963,11 @@ namespace normeto.libs
 					{
 						removeCurrentThreadsDbConn();
 						if (mySqlConn != null) try { mySqlConn.Close(); } catch (Exception) { }
-						mySqlConn.TryDispose();
+						BasicUtilities.Dispose(mySqlConn);
 
 						bool preventCaughtException = false;
 						bool shouldThrowException = false;
-						Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, attemptCount: ref attemptCount, preventCaughtException: out preventCaughtException, shouldThrowException: out shouldThrowException);
+						Connection.handleConnectionFailure(true, true, ex, maxRetryCount_runCommand, ref attemptCount, out preventCaughtException, out shouldThrowException);
 						if (shouldThrowException) throw ex;
 						if (preventCaughtException) continue;
 
@@ -3000,7 +3000,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, pool: BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
 
 					if (dbFunctionData.Ex != null)
 					{

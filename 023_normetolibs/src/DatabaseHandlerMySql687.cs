@@ -107,7 +107,7 @@ namespace normeto.libs
         /// used to communicate with the database. The constructor must be
         /// called BEFORE any other methods are called.
         /// </summary>
-        public DatabaseHandlerMySql687(RensaFen.DatabaseLocation databaseLocation, NORMETO_SSH_DB.ExternalDB? externalDb, bool useThreadPool = true, bool areNotBackgroundThreads = false, int maxThreadCount = 2, bool threadPool_forMainThread = false, long? timeoutInMs_getConnection = null, ThreadWrapper.QueueType threadPool_queueType = ThreadWrapper.QueueType.FirstComeFirstServe, bool enable_threadQueueCountDown = false)
+        public DatabaseHandlerMySql687(RensaFen.DatabaseLocation databaseLocation, NORMETO_SSH_DB.ExternalDB? externalDb, bool useThreadPool = true, bool areNotBackgroundThreads = false, int maxThreadCount = 2, bool threadPool_forMainThread = false, long? timeoutInMs_getConnection = null, ThreadWrapper.QueueType threadPool_queueType = ThreadWrapper.QueueType.Queue, bool enable_threadQueueCountDown = false)
             : base(databaseLocation, externalDb, useThreadPool, areNotBackgroundThreads, maxThreadCount, threadPool_forMainThread, timeoutInMs_getConnection, threadPool_queueType, enable_threadQueueCountDown)
         {
             // The base constructor has already run with the shared settings. This sets only the
@@ -501,7 +501,7 @@ namespace normeto.libs
                     // With dontWaitForResult true the calling thread is not blocked. Ex, exCaught,
                     // sqlError and Result read below then hold only what the task has stored by
                     // that moment.
-                    dbTask.runTask(dbTaskData, null, false, thePool, !dontWaitForResult, blockSlotRequestingThread: false);
+                    dbTask.runTask(dbTaskData, null, false, thePool, !dontWaitForResult);
 
                     // Check if there is an Exception
                     if (dbTaskData.Ex != null)
@@ -881,7 +881,7 @@ namespace normeto.libs
                     if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
                     // The caller waits for the pool task, so DbReader or Ex is set when read
                     // below.
-                    dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                    dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                     // Check if there is an Exception
                     if (dbTaskData.Ex != null)
@@ -1204,7 +1204,7 @@ namespace normeto.libs
                     // Run the DbTask
                     NORMETOThreadPool thePool = threadPool;
                     if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                    dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                    dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                     // Check if there is an Exception
                     if (dbTaskData.Ex != null)
@@ -1505,7 +1505,7 @@ namespace normeto.libs
                     // Run the DbTask
                     NORMETOThreadPool thePool = threadPool;
                     if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                    dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                    dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                     // Check if there is an Exception
                     if (dbTaskData.Ex != null)
@@ -1934,7 +1934,7 @@ namespace normeto.libs
                     NORMETOThreadPool thePool = threadPool;
                     if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
                     // The caller waits for the pool task before reading DataSetP or Ex.
-                    dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                    dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                     // Check if there is an Exception
                     if (dbTaskData.Ex != null)
@@ -2181,7 +2181,7 @@ namespace normeto.libs
                     // Run the DbTask
                     NORMETOThreadPool thePool = threadPool;
                     if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                    dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                    dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                     // Check if there is an Exception
                     if (dbTaskData.Ex != null)
@@ -2458,7 +2458,7 @@ namespace normeto.libs
                     // Run the DbTask
                     NORMETOThreadPool thePool = threadPool;
                     if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                    dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                    dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                     // Check if there is an Exception
                     if (dbTaskData.Ex != null)
@@ -2642,7 +2642,7 @@ namespace normeto.libs
                 NORMETOThreadPool thePool = threadPool;
                 if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
                 // The caller waits before reading Result or Ex.
-                dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                 // Check if there is an Exception
                 if (dbTaskData.Ex != null) throw dbTaskData.Ex;
@@ -2813,7 +2813,7 @@ namespace normeto.libs
                 // Run the DbTask
                 NORMETOThreadPool thePool = threadPool;
                 if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                 // Check if there is an Exception
                 if (dbTaskData.Ex != null) throw dbTaskData.Ex;
@@ -2969,7 +2969,7 @@ namespace normeto.libs
                 // Run the DbTask
                 NORMETOThreadPool thePool = threadPool;
                 if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                 // Check if there is an Exception
                 if (dbTaskData.Ex != null) throw dbTaskData.Ex;
@@ -3109,7 +3109,7 @@ namespace normeto.libs
                 // Run the DbTask
                 NORMETOThreadPool thePool = threadPool;
                 if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                 // Check if there is an Exception
                 if (dbTaskData.Ex != null) throw dbTaskData.Ex;
@@ -3248,7 +3248,7 @@ namespace normeto.libs
                 // Run the DbTask
                 NORMETOThreadPool thePool = threadPool;
                 if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                 // Check if there is an Exception
                 if (dbTaskData.Ex != null) throw dbTaskData.Ex;
@@ -3396,7 +3396,7 @@ namespace normeto.libs
                 // Run the DbTask
                 NORMETOThreadPool thePool = threadPool;
                 if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                 // Check if there is an Exception
                 if (dbTaskData.Ex != null) throw dbTaskData.Ex;
@@ -3572,7 +3572,7 @@ namespace normeto.libs
                 // Run the DbTask
                 NORMETOThreadPool thePool = threadPool;
                 if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                 // Check if there is an Exception
                 if (dbTaskData.Ex != null) throw dbTaskData.Ex;
@@ -3701,7 +3701,7 @@ namespace normeto.libs
                 // Run the DbTask
                 NORMETOThreadPool thePool = threadPool;
                 if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                 // Check if there is an Exception
                 if (dbTaskData.Ex != null) throw dbTaskData.Ex;
@@ -3846,7 +3846,7 @@ namespace normeto.libs
                 // Run the DbTask
                 NORMETOThreadPool thePool = threadPool;
                 if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                 // Check if there is an Exception
                 if (dbTaskData.Ex != null) throw dbTaskData.Ex;
@@ -3988,7 +3988,7 @@ namespace normeto.libs
                 // Run the DbTask
                 NORMETOThreadPool thePool = threadPool;
                 if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                 // Check if there is an Exception
                 if (dbTaskData.Ex != null) throw dbTaskData.Ex;
@@ -4106,7 +4106,7 @@ namespace normeto.libs
                 // Run the DbTask
                 NORMETOThreadPool thePool = threadPool;
                 if (BasicUtilities.IsMainThread && threadPool_forMainThread != null) thePool = threadPool_forMainThread;
-                dbTask.runTask(dbTaskData, null, false, thePool, blockingCallingThread: true, blockSlotRequestingThread: false);
+                dbTask.runTask(dbTaskData, null, false, thePool, true);
 
                 // Check if there is an Exception
                 if (dbTaskData.Ex != null) throw dbTaskData.Ex;

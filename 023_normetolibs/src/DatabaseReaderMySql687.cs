@@ -393,7 +393,7 @@ namespace normeto.libs
                 if ((value == null) || !(value is byte[]))
                     return 0L;
                 byte[] valueBytes = (byte[])value;
-                CNIArray.CopyRange(buffer, valueBytes, bufferIndex, bufferIndex + length - 1);
+                NORMETOArray.CopyRange(buffer, valueBytes, bufferIndex, bufferIndex + length - 1);
             }
             else if (dataReader != null)
                 return dataReader.GetBytes(i, dataIndex, buffer, bufferIndex, length);

@@ -5,6 +5,7 @@ using System.Linq;
 using normeto.opti;
 using System.Windows.Controls;
 using System.Windows;
+using static normeto.libs.Stats;
 
 namespace normeto.libs
 {

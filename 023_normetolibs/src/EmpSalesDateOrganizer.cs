@@ -1,6 +1,5 @@
 using normeto.opti.utilities;
 using System;
-using XMLCore;
 
 namespace normeto.libs
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using normeto.opti.utilities;
 using normeto.opti.uts;
-using NORMETOAdmin = normeto.opti.uts.NORMETOAdmin;
 using VelteRix;
 
 namespace normeto.libs

@@ -7,7 +7,6 @@ using normeto.opti.utilities;
 using System.ComponentModel;
 using System.IO;
 
-using NORMETOAdmin = normeto.opti.umls.restful.NORMETOAdmin;
 using normeto.opti.aims;
 using normeto.opti.umls.restful;
 using ICSharpCode.SharpZipLib.Zip;

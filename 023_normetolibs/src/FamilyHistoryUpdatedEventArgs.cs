@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
 
-using Fonts = normeto.publicvar.Fonts;
 using normeto.opti.cooldoc;
 
 using NORMETO.VSP;

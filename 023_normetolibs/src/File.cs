@@ -11,7 +11,6 @@ using System.Diagnostics;
 using normeto.opti.allscript;
 using System.Xml;
 using System.Data;
-using static Callaren.ItemizedGroup;
 using System.Management;
 using System.Security.Principal;
 using CCR;
@@ -82,6 +81,11 @@ namespace normeto.libs
 
         public File(int table, int acctid, int _misc, string filename, string description, DateTime? date, string type, int storeLocationOnly, string filePath)
             : this(-1, table, acctid, _misc, filename, description, date, type, storeLocationOnly, filePath)
+        {
+        }
+
+        public File(int fid, int table, int acctid, int _misc, string filename, string description, DateTime? date, string type)
+            : this(fid, table, acctid, _misc, filename, description, date, type, 0, null)
         {
         }
 

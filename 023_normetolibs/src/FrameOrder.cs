@@ -117,13 +117,13 @@ namespace normeto.libs
                             // There is no usedFlag column, so usedFlag is not set from SQL in this
                             // class.
                             sqlColumnList.AddRange(new List<SqlColumn>(new SqlColumn[] {
-                                    new SqlColumn("acctid", SqlColIsStandard.DataType.Int32),
-                                    new SqlColumn("orderid", SqlColIsStandard.DataType.Int32),
+                                    new SqlColumn("acctid", SqlColumn.DataType.Int32),
+                                    new SqlColumn("orderid", SqlColumn.DataType.Int32),
 
-                                    new SqlColumn("orderdt", SqlColIsStandard.DataType.Date),
-                                    new SqlColumn("duedt", SqlColIsStandard.DataType.Date),
-                                    new SqlColumn("xml", SqlColIsStandard.DataType.String),
-                                    new SqlColumn("createdt", SqlColIsStandard.DataType.Date)
+                                    new SqlColumn("orderdt", SqlColumn.DataType.Date),
+                                    new SqlColumn("duedt", SqlColumn.DataType.Date),
+                                    new SqlColumn("xml", SqlColumn.DataType.String),
+                                    new SqlColumn("createdt", SqlColumn.DataType.Date)
                             }));
                             ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;

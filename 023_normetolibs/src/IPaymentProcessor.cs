@@ -22,5 +22,7 @@ namespace normeto.libs
         public PaymentException() { }
 
         public PaymentException(string message) : base(message) { }
+
+        public PaymentException(string message, Exception innerException) : base(message, innerException) { }
     }
 }

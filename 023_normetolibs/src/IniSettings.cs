@@ -1149,7 +1149,7 @@ namespace normeto.libs
                 // writers.
                 using (FileStream stream = iniFile.GetFileStreamForPath(FileMode.Open, FileAccess.ReadWrite, FileShare.Read, 10, 100))
                 {
-                    List<string> lines = stream.ReadAllLinesFromFileStream().ToList(true);
+                    List<string> lines = NORMETOArray.ToList(stream.ReadAllLinesFromFileStream(), true);
                     if (lines.NotNullOrEmpty())
                     {
                         for (int i = 0; i < lines.Count; i++)
@@ -1160,14 +1160,14 @@ namespace normeto.libs
                                 // The first matching line is replaced, and the key takes the
                                 // casing of name.
                                 lines[i] = name + "=" + strValue;
-                                stream.WriteStringToFileStream(lines.ToArray().combineArray("\r\n", false));
+                                stream.WriteStringToFileStream(NORMETOString.combineArray(lines.ToArray(), "\r\n", false));
                                 return;
                             }
                         }
 
                         //didn't find a match, add a new line with this setting in it.
                         lines.Add(name + "=" + strValue);
-                        stream.WriteStringToFileStream(lines.ToArray().combineArray("\r\n", false));
+                        stream.WriteStringToFileStream(NORMETOString.combineArray(lines.ToArray(), "\r\n", false));
                     }
                 }
             }
@@ -1247,7 +1247,7 @@ namespace normeto.libs
                 {
                     // A missing file is built from the shared one, and then the same write is
                     // attempted again.
-                    if (!File.Exists(NORMETOAdmin.inifile))
+                    if (!System.IO.File.Exists(NORMETOAdmin.inifile))
                     {
                         GenerateIniFile();
                         WriteToRegion(_regionType, _settingType, value);
@@ -1291,7 +1291,7 @@ namespace normeto.libs
                         }
                     }
 
-                    fs.WriteStringToFileStream(lines.ToArray().combineArray("\r\n", false));
+                    fs.WriteStringToFileStream(NORMETOString.combineArray(lines.ToArray(), "\r\n", false));
                     forceWrite = true;
                 }
             }
@@ -1393,7 +1393,7 @@ namespace normeto.libs
                     {
                         // A missing file is generated and then loaded from scratch by clearing the
                         // read time.
-                        if (!File.Exists(CurrentIniFile))
+                        if (!System.IO.File.Exists(CurrentIniFile))
                         {
                             GenerateIniFile();
                             lastReadDT = null;
@@ -1505,23 +1505,23 @@ namespace normeto.libs
         {
             string userIniFile = NORMETOAdmin.rootDir + "\\insight-" + WindowsIdentity.GetCurrent().Name.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries)[1] + ".ini";
             // An existing user file is never overwritten.
-            if (!File.Exists(userIniFile))
+            if (!System.IO.File.Exists(userIniFile))
             {
                 if (NORMETOAdmin.IsAbleToWriteToDirectory(NORMETOAdmin.rootDir))
                 {
                     // The empty file is created first, so the user file exists even when there is
                     // no shared file to copy from.
-                    File.Create(userIniFile).Close();
+                    System.IO.File.Create(userIniFile).Close();
                     string globalIniFile = NORMETOAdmin.rootDir + "\\insight.ini";
-                    if (File.Exists(globalIniFile))
+                    if (System.IO.File.Exists(globalIniFile))
                     {
-                        List<string> gLines = File.ReadAllLines(globalIniFile).ToList();
+                        List<string> gLines = System.IO.File.ReadAllLines(globalIniFile).ToList();
                         // Any line containing DataSource, UpdaterVersion, CurrentVersion,
                         // GarteLix_EXE_Version or FW_Transition_Completed is dropped. This is a
                         // substring test, so longer keys containing these names are dropped as
                         // well. Every other line, section headers included, is copied.
                         gLines.RemoveAll(delegate (string c) { return !(!c.Contains("DataSource") && !c.Contains("UpdaterVersion") && !c.Contains("CurrentVersion") && !c.Contains("GarteLix_EXE_Version")) || (c.Contains("FW_Transition_Completed")); });
-                        File.WriteAllLines(userIniFile, gLines.ToArray());
+                        System.IO.File.WriteAllLines(userIniFile, gLines.ToArray());
                     }
                 }
                 else

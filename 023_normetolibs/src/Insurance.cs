@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 using normeto.opti.umls.restful;
-using static normeto.libs.HIE;
 namespace normeto.libs
 {
 	[Serializable]

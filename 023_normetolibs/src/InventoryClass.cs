@@ -50,9 +50,10 @@ namespace normeto.libs
 				/// Location 1 is the item's own quantity field. Every other location lives in
 				/// locxml under its id, as a "qnt" entry. Location 0 means the total: the own
 				/// quantity plus every location listed in locxml. Example: quantity 5 with locxml
-				/// entries 2 (qnt 3) and 4 (qnt 1) gives getQuant(0) = 9.
+				/// entries 2 (qnt 3) and 4 (qnt 1) gives getQuant(0) = 9. Without a location, the
+				/// item's own quantity (location 1), the value of its quantity column, is returned.
 				/// </summary>
-				public int getQuant(int locid)
+				public int getQuant(int locid = 1)
 				{
 						if (locid == 1)
 								return this.quantity;

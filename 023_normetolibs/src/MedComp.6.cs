@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using NORMETO_Interface;
 
 using normeto.opti.utilities;
+using static normeto.opti.utilities.Utilities;
 
 namespace normeto.libs
 {

@@ -306,7 +306,7 @@ namespace normeto.libs {
             this.Controls.Add(this.startDateTimeDTP);
             this.Controls.Add(this.translationCodeLV);
             this.Controls.Add(this.saveBtn);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = System.Drawing.SystemIcons.Application; // no .resx holds the form icon
             this.MinimumSize = new System.Drawing.Size(555, 569);
             this.Name = "MedComp_FieldInfo_edit";
             this.Text = "Field Info";

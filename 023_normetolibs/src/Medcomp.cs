@@ -342,7 +342,7 @@ namespace normeto.libs
 
         #region NORMETOObject stuff
 
-        public MedComp(int acctid, DateTime? date, int empid, MedComp_FieldInfo_Collection mcFiColl)
+        public MedComp(int acctid, DateTime? date = null, int empid = 0, MedComp_FieldInfo_Collection mcFiColl = null)
             : this(acctid, date, empid, null, false, mcFiColl)
         { }
 

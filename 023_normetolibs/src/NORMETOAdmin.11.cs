@@ -10,7 +10,6 @@ using System.Text;
 using TopConRDx.JC.AppPersonnel;
 using TopConRDx.JC.Enumerations.ExamEnums;
 
-using RensaFen;
 
 
 using WelneVex;
@@ -40,8 +39,8 @@ namespace normeto.libs
             {
                 // Both user-log entries are written before the try block, so they remain even if
                 // the merge later fails.
-                this.addUserLog((int)AuditLog_Types.DataAction.Update, (int)AuditLog_Types.DataType.Patient, acctid.ToString() + ">" + newacctid.ToString(), 3, acctid);
-                this.addUserLog((int)AuditLog_Types.DataAction.Update, 12, acctid.ToString() + ">" + newacctid.ToString(), 3, newacctid);
+                this.addUserLog((int)NORMETOAdmin.DataActionType.Update, (int)NORMETOAdmin.DataType.Patient, acctid.ToString() + ">" + newacctid.ToString(), 3, acctid);
+                this.addUserLog((int)NORMETOAdmin.DataActionType.Update, 12, acctid.ToString() + ">" + newacctid.ToString(), 3, newacctid);
                 StringBuilder sb = new StringBuilder();
                 try
                 {
@@ -52,8 +51,8 @@ namespace normeto.libs
                     Patient pm = Data.getPatient(newacctid, out refAudWrapp);
                     if (AuditLog_Status.auditLogIsEnabled())
                     {
-                        AuditLog_RecordAction arAct = new AuditLog_RecordAction(p.acctid, null, false, null, null, "patients", 0, AuditLog_Types.DataType.Patient, AuditLog_Types.DataActionType.Copy);
-                        arAct.subDataTypeList = new List<AuditLog_Types.SubDataType>(new AuditLog_Types.SubDataType[] { AuditLog_Types.SubDataType.Demographics });
+                        AuditLog_RecordAction arAct = new AuditLog_RecordAction(p.acctid, null, false, null, null, "patients", 0, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.Copy);
+                        arAct.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                         arAct.description = "Copying Patient Demographics to merged Patient";
                         AuditLog_RecordAction.add(arAct);
                     }
@@ -181,7 +180,7 @@ namespace normeto.libs
                     // Comments are copied, not moved: the source keeps its rows and the target
                     // gets new ones.
                     Comment[] cs = getMedPerCorComs(acctid, out refAudWrapp);
-                    if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(refAudWrapp, AuditLog_Types.DataActionType.Copy, "Copying", "from Patient to merged Patient");
+                    if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(refAudWrapp, NORMETOAdmin.DataActionType.Copy, "Copying", "from Patient to merged Patient");
                     for (int i = 0; (i < cs.Length); i++)
                     {
                         cs[i].acctid = newacctid;
@@ -198,7 +197,7 @@ namespace normeto.libs
                     #region Alerts
 
                     Alert[] ass = getAlerts(acctid, out refAudWrapp);
-                    if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(refAudWrapp, AuditLog_Types.DataActionType.Copy, "Copying Alerts to merged Patient");
+                    if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(refAudWrapp, NORMETOAdmin.DataActionType.Copy, "Copying Alerts to merged Patient");
                     for (int i = 0; (i < ass.Length); i++)
                     {
                         Alert aOrig = ass[i];
@@ -227,8 +226,8 @@ namespace normeto.libs
                         Schedule ssWork = NORMETOObject.MakeCopy<Schedule>(s, true, true);
                         if (AuditLog_Status.auditLogIsEnabled())
                         {
-                            AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, s.schedid, null, "appts", 0, update, AuditLog_Types.DataType.Appointment,
-                                                    AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, s, ssWork);
+                            AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, s.schedid, null, "appts", 0, update, NORMETOAdmin.DataType.Appointment,
+                                                    NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, false, null, s, ssWork);
                             ValneVo.Add<AuditLog_RecordAction>(ref acts, ar);
                         }
                     }
@@ -257,8 +256,8 @@ namespace normeto.libs
                             rWork.acctid = newacctid;
                             if (AuditLog_Status.auditLogIsEnabled())
                             { 
-                                AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, r.remid, null, "reminders", 0, update, AuditLog_Types.DataType.Reminder,
-                                                    AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, r, rWork);
+                                AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, r.remid, null, "reminders", 0, update, NORMETOAdmin.DataType.Reminder,
+                                                    NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, false, null, r, rWork);
                                 ValneVo.Add<AuditLog_RecordAction>(ref acts, ar);
                             }
                         }
@@ -304,8 +303,8 @@ namespace normeto.libs
                                     flWork.fpid = co.fpid;
                                     if (AuditLog_Status.auditLogIsEnabled())
                                     {
-                                        AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, null, null, "cl_log", 0, update, AuditLog_Types.DataType.ContactLensLog,
-                                                                AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, fl, flWork);
+                                        AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, null, null, "cl_log", 0, update, NORMETOAdmin.DataType.ContactLensLog,
+                                                                NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, false, null, fl, flWork);
                                         ValneVo.Add<AuditLog_RecordAction>(ref acts, ar);
                                     }
                                 }
@@ -344,8 +343,8 @@ namespace normeto.libs
                             ninv2.acctid = newacctid;
                             if (AuditLog_Status.auditLogIsEnabled())
                             {
-                                AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, ninv.invoice, null, "invoice", 0, update, AuditLog_Types.DataType.Invoice,
-                                                        AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, ninv, ninv2);
+                                AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, ninv.invoice, null, "invoice", 0, update, NORMETOAdmin.DataType.Invoice,
+                                                        NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, false, null, ninv, ninv2);
                                 ValneVo.Add<AuditLog_RecordAction>(ref acts, ar);
                             }
                         }
@@ -392,8 +391,8 @@ namespace normeto.libs
                             // This audit entry is written only when exactly one row was moved.
                             if (AuditLog_Status.auditLogIsEnabled() && i2 == 1)
                             {
-                                AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, null, mcs[i3].startDateTime, "mcs", 0, s.ToString(), AuditLog_Types.DataType.MedComp,
-                                                        AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, mc, mcWork);
+                                AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, null, mcs[i3].startDateTime, "mcs", 0, s.ToString(), NORMETOAdmin.DataType.MedComp,
+                                                        NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, false, null, mc, mcWork);
                                 ar.description = "Updated MedComp to merged Patient";
                                 AuditLog_RecordAction.add(ar);
                             }
@@ -418,8 +417,8 @@ namespace normeto.libs
                             // record is saved either way.
                             if (AuditLog_Status.auditLogIsEnabled() && modd)
                             {
-                                AuditLog_RecordAction ar2 = new AuditLog_RecordAction(acctid, null, false, null, mcs[i3].startDateTime, "mcs", 0, null, AuditLog_Types.DataType.MedComp,
-                                                        AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Copy, false, null, null, null);
+                                AuditLog_RecordAction ar2 = new AuditLog_RecordAction(acctid, null, false, null, mcs[i3].startDateTime, "mcs", 0, null, NORMETOAdmin.DataType.MedComp,
+                                                        NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Copy, false, null, null, null);
                                 ar2.description = "Copied values from MedComp to new MedComp for Patient merge";
                                 AuditLog_RecordAction.add(ar2);
                             }
@@ -458,8 +457,8 @@ namespace normeto.libs
                             i2 = SqlHandler.MainDatabaseHandler().runUpdate(ss.ToString(), false);
                             if (AuditLog_Status.auditLogIsEnabled() && i2 == 1)
                             {
-                                AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, null, mcs[i1].startDateTime, "mcrx", 0, ss.ToString(), AuditLog_Types.DataType.MedCompRx,
-                                                        AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, mc, mcWork);
+                                AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, null, mcs[i1].startDateTime, "mcrx", 0, ss.ToString(), NORMETOAdmin.DataType.MedCompRx,
+                                                        NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, false, null, mc, mcWork);
                                 ar.description = "Updated MedCompRX to merged Patient";
                                 AuditLog_RecordAction.add(ar);
                             }
@@ -530,8 +529,8 @@ namespace normeto.libs
                             // or not anything changed.
                             if (AuditLog_Status.auditLogIsEnabled())
                             {
-                                AuditLog_RecordAction ar = new AuditLog_RecordAction(acctid, null, false, null, mcs[i1].startDateTime, "mcs", 0, null, AuditLog_Types.DataType.MedCompRx,
-                                                        AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Copy, false, null, null, null);
+                                AuditLog_RecordAction ar = new AuditLog_RecordAction(acctid, null, false, null, mcs[i1].startDateTime, "mcs", 0, null, NORMETOAdmin.DataType.MedCompRx,
+                                                        NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Copy, false, null, null, null);
                                 ar.description = "Copied values from MedCompRX to new MedCompRX for Patient merge";
                                 AuditLog_RecordAction.add(ar);
                             }
@@ -570,8 +569,8 @@ namespace normeto.libs
                                     flWork.fpid = nfpd.fpid;
                                     if (AuditLog_Status.auditLogIsEnabled())
                                     {
-                                        AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, fl.fpid, null, "fp_log", 0, update, AuditLog_Types.DataType.FramePageLog,
-                                                                AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, fl, flWork);
+                                        AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, fl.fpid, null, "fp_log", 0, update, NORMETOAdmin.DataType.FramePageLog,
+                                                                NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, false, null, fl, flWork);
                                         // Several log rows share one fpid, so logid is stored as a
                                         // second id to identify each row.
                                         ar.dataId2 = fl.logid;
@@ -599,7 +598,7 @@ namespace normeto.libs
                     // target and then deleted from the source.
                     Alert[] eass = getAlerts(acctid, out refAudWrapp);
                     int aid = 0;
-                    if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(refAudWrapp, AuditLog_Types.DataActionType.Copy, "Copying", "to merged Patient");
+                    if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(refAudWrapp, NORMETOAdmin.DataActionType.Copy, "Copying", "to merged Patient");
                     for (int i = 0; (i < eass.Length); i++)
                     {
                         // The clone keeps the alert as it was, and it is passed to createAlert
@@ -622,7 +621,7 @@ namespace normeto.libs
 
                     List<AuditLog_RecordAction.AddWrapper> refAudWrapp4 = null;
                     File[] images = this.getMedRecImage(acctid, out refAudWrapp4);
-                    if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(refAudWrapp4, AuditLog_Types.DataActionType.Copy, "Copying", "to merged Patient");
+                    if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(refAudWrapp4, NORMETOAdmin.DataActionType.Copy, "Copying", "to merged Patient");
                     for (int i02 = 0; (i02 < images.Length); i02++)
                     {
                         // Medical images are copied as new rows (fid 0). The source's images are
@@ -650,8 +649,8 @@ namespace normeto.libs
                             fWork.acctid = newacctid;
                             if (AuditLog_Status.auditLogIsEnabled())
                             {
-                                AuditLog_RecordAction av = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, f.fid, null, "pat_file", 0, update, AuditLog_Types.DataType.PatientFileInfo,
-                                                                AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, f, fWork);
+                                AuditLog_RecordAction av = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, f.fid, null, "pat_file", 0, update, NORMETOAdmin.DataType.PatientFileInfo,
+                                                                NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, false, null, f, fWork);
                                 AuditLog_RecordAction.add(av);
                             }
                         }
@@ -662,7 +661,7 @@ namespace normeto.libs
                     // Patient photos are copied only if the target has no photo with identical
                     // bytes.
                     File[] ps = getPatPhotoFiles(acctid, out refAudWrapp4);
-                    if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(refAudWrapp, AuditLog_Types.DataActionType.Copy, "Copying Patient Photo files to merged Patient");
+                    if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(refAudWrapp, NORMETOAdmin.DataActionType.Copy, "Copying Patient Photo files to merged Patient");
                     File[] pfs = getPatPhotoFiles(newacctid, out refAudWrapp4);
                     int i6 = 0;
                     foreach (File p1 in ps)
@@ -703,7 +702,7 @@ namespace normeto.libs
                     for (int i03 = 0; i03 < 10; i03++)
                     {
                         Image[] pic3 = this.getInsCard(acctid, i03, out refAudWrapp4);
-                        if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(refAudWrapp4, AuditLog_Types.DataActionType.Copy, "Copying", "to merged Patient");
+                        if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(refAudWrapp4, NORMETOAdmin.DataActionType.Copy, "Copying", "to merged Patient");
                         List<AuditLog_RecordAction.AddWrapper> refAudWrapp12 = null;
                         Image[] pic4 = this.getInsCard(newacctid, i03, out refAudWrapp12); 
                         // The first image is copied as number 1 only when the target has none in

@@ -346,7 +346,7 @@ namespace normeto.libs
              * Depends on 
              *              ICSharpCode.SharpZipLib.Zip
              */
-            ZipOutputStream outstream = new ZipOutputStream(File.Create(outputPathAndFile));
+            ZipOutputStream outstream = new ZipOutputStream(System.IO.File.Create(outputPathAndFile));
             // A null or empty password leaves the archive unencrypted.
             if (password != null)
                 if (password != string.Empty)
@@ -358,7 +358,7 @@ namespace normeto.libs
                 // is stamped with the time of zipping rather than the file's own time.
                 ZipEntry entry = new ZipEntry(Path.GetFileName(inputPathAndFile[ctr]));
                 entry.DateTime = DateTime.Now;
-                using (FileStream fi = File.OpenRead(inputPathAndFile[ctr]))
+                using (FileStream fi = System.IO.File.OpenRead(inputPathAndFile[ctr]))
                 {
                     // Each input file is read whole into memory before it is written to the
                     // archive.

@@ -604,7 +604,7 @@ namespace normeto.libs
 			return Data.showTables(externalDb);
 		}
 
-		public string showCreateTable(string tableName, ExternalDB? externalDb)
+		public string showCreateTable(string tableName, ExternalDB? externalDb = null)
 		{
 			return Data.showCreateTable(tableName, externalDb);
 		}

@@ -441,7 +441,7 @@ namespace normeto.libs {
                     Directory.CreateDirectory(rdxfolder(sDefs) + "\\worklist");
                 }
                 Logger.Write(fileName);
-                File.WriteAllText(fileName, msg);
+                System.IO.File.WriteAllText(fileName, msg);
             } catch(Exception ex2) {
                 Logger.WriteError(ex2);
                 CustomMessageBox.ShowBox("Unable to save in RDX Worklist", "Unable to Save in RDX Worklist");

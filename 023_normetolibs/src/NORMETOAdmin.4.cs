@@ -177,7 +177,7 @@ namespace normeto.libs
             // and an empty file is created in the current directory.
             inifile = asm_location + "\\insight.ini";
 
-            if (File.Exists(inifile))
+            if (System.IO.File.Exists(inifile))
             {
                 normeto.opti.utilities.Logger.Write("Using information from same directory " + inifile, true);
             }
@@ -185,7 +185,7 @@ namespace normeto.libs
             {
                 normeto.opti.utilities.Logger.Write("Current directory is " + Directory.GetCurrentDirectory());
                 inifile = Directory.GetCurrentDirectory() + "\\insight.ini";
-                if (File.Exists(inifile))
+                if (System.IO.File.Exists(inifile))
                 {
                     normeto.opti.utilities.Logger.Write("Using information from current directory " + inifile, true);
                 }
@@ -194,20 +194,20 @@ namespace normeto.libs
                     normeto.opti.utilities.Logger.Write("Did not find " + inifile);
                     string systemRoot = Environment.SystemDirectory;
                     inifile = systemRoot + "\\insight.ini";
-                    if (!File.Exists(inifile))
+                    if (!System.IO.File.Exists(inifile))
                     {
                         normeto.opti.utilities.Logger.Write("Did not find " + inifile);
                         inifile = @"c:\Program Files\GarteLix\insight.ini";
-                        if (!File.Exists(inifile))
+                        if (!System.IO.File.Exists(inifile))
                         {
                             normeto.opti.utilities.Logger.Write("Did not find " + inifile);
                             inifile = @"c:\Program Files (x86)\GarteLix\insight.ini";
-                            if (!File.Exists(inifile))
+                            if (!System.IO.File.Exists(inifile))
                             {
                                 normeto.opti.utilities.Logger.Write("Did not find " + inifile);
                                 inifile = Directory.GetCurrentDirectory() + "\\insight.ini";
                                 normeto.opti.utilities.Logger.MessageBoxShow("Server Not Found.", "Missing INI File");
-                                File.Create(inifile);
+                                System.IO.File.Create(inifile);
                             }
                             else
                                 normeto.opti.utilities.Logger.Write("Using information from " + inifile, true);
@@ -223,13 +223,13 @@ namespace normeto.libs
             String dbStoredLocation = asm_location + "\\dbinfo.ini";
             // The current directory is checked second, so its dbinfo.ini wins when both locations
             // have one.
-            if (File.Exists(dbStoredLocation))
+            if (System.IO.File.Exists(dbStoredLocation))
             {
                 dbinfofile = asm_location + "\\dbinfo.ini";
             }
 
             dbStoredLocation = Directory.GetCurrentDirectory() + "\\dbinfo.ini";
-            if (File.Exists(dbStoredLocation))
+            if (System.IO.File.Exists(dbStoredLocation))
             {
                 dbinfofile = Directory.GetCurrentDirectory() + "\\dbinfo.ini";
             }
@@ -360,7 +360,7 @@ namespace normeto.libs
             // every later IniSettings read without an explicit path uses. The credential and
             // logging reads above have already used the shared file, and maininifile keeps its
             // path.
-            if (File.Exists(mistring))
+            if (System.IO.File.Exists(mistring))
             {
                 maininifile = inifile;
                 inifile = mistring;

@@ -97,15 +97,15 @@ namespace normeto.libs
         public string getPatAge(int acctid, out AuditLog_RecordAction.AddWrapper alAddWrap)
         {
             DateTime? dob = this.getPatBday(acctid, out alAddWrap);
-            String age = this.getAgeStr(dob, false);
+            String age = NORMETOAdmin.getAgeStr(dob, false);
             // An unknown age gives an empty string, not the date alone.
-            return String.IsNullOrEmpty(age) ? "" : "(" + age + ") dob:" + this.displayDate(dob);
+            return String.IsNullOrEmpty(age) ? "" : "(" + age + ") dob:" + NORMETOAdmin.displayDate(dob);
         }
 
         public string getPatAge(DateTime? dob)
         {
-            String age = this.getAgeStr(dob, false);
-            return String.IsNullOrEmpty(age) ? "" : "(" + age + ") dob:" + this.displayDate(dob);
+            String age = NORMETOAdmin.getAgeStr(dob, false);
+            return String.IsNullOrEmpty(age) ? "" : "(" + age + ") dob:" + NORMETOAdmin.displayDate(dob);
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using normeto.libs.Canadian_Claim_Integrations.Objects;
 using normeto.libs.Canadian_Claim_Integrations.Ontario;
 using normeto.libs.Inventory;
 using normeto.libs.QuickBooks.Web;
-using RensaFen;
 using NorroZo;
 using CYDERO;
 using WelneVex;

@@ -53,11 +53,13 @@ namespace normeto.libs
         }
 
         public static List<TBase> CastListToBase<TDerived, TBase>(this IEnumerable<TDerived> source)
+            where TDerived : TBase
         {
             return ValneVo.CastListToBase<TDerived, TBase>(source);
         }
 
         public static IEnumerable<TBase> CastListToBaseIEnum<TDerived, TBase>(this IEnumerable<TDerived> source)
+            where TDerived : TBase
         {
             return ValneVo.CastListToBaseIEnum<TDerived, TBase>(source);
         }

@@ -212,14 +212,14 @@ namespace normeto.libs
                         if (!sqlColumnList_isInit) {
                             sqlColumnList = new List<SqlColumn>();
                             sqlColumnList.AddRange(new List<SqlColumn>(new SqlColumn[] {
-                                    new SqlColumn("locid", SqlColIsStandard.DataType.Int32),
-                                    new SqlColumn("name", SqlColIsStandard.DataType.String),
+                                    new SqlColumn("locid", SqlColumn.DataType.Int32),
+                                    new SqlColumn("name", SqlColumn.DataType.String),
 
-                                    new SqlColumn("company_name", SqlColIsStandard.DataType.String),
-                                    new SqlColumn("phone_number", SqlColIsStandard.DataType.String),
-                                    new SqlColumn("address", SqlColIsStandard.DataType.String),
-                                    new SqlColumn("email", SqlColIsStandard.DataType.String),
-                                    new SqlColumn("settings", SqlColIsStandard.DataType.String)// save as json
+                                    new SqlColumn("company_name", SqlColumn.DataType.String),
+                                    new SqlColumn("phone_number", SqlColumn.DataType.String),
+                                    new SqlColumn("address", SqlColumn.DataType.String),
+                                    new SqlColumn("email", SqlColumn.DataType.String),
+                                    new SqlColumn("settings", SqlColumn.DataType.String)// save as json
                             }));
                             // Sorted by name with CompareName, the same comparer select uses to
                             // find the locid column.

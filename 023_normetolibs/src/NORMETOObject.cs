@@ -37,6 +37,26 @@ namespace normeto.libs
 
 		#region basic SQL based getters and setters
 
+		/// <summary>
+		/// The table the object is stored in; each persisted class names its own.
+		/// </summary>
+		public virtual string TableName { get { return null; } }
+
+		/// <summary>
+		/// The columns of the object's table; each persisted class lists its own.
+		/// </summary>
+		public virtual List<SqlColumn> SqlColumnList { get { return null; } }
+
+		/// <summary>
+		/// Sets the member that stores the given column from its value read from the database.
+		/// </summary>
+		public virtual void setMemberFromSqlValue(SqlColumn col, SqlColumnValue colVal) { }
+
+		/// <summary>
+		/// The columns and conditions that select this object's id after an insert.
+		/// </summary>
+		public virtual void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl) { }
+
 
 		#region virtual (likely to be overridden)
 
@@ -226,7 +246,7 @@ namespace normeto.libs
 				System.Collections.Generic.List<NORMETOObjectIdentifier> idList = IdList;
 				normeto.opti.utilities.ValneVo.AddValue(ref idList, new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Date, _date), true);
 
-				DateTimeStartEnd.getForDate(_date, ref dtse);
+				DateTimeStartEnd.getForDate(_date, out dtse);
 			}
 			get { return _date; }
 		}
@@ -1999,8 +2019,8 @@ namespace normeto.libs
 					if (b.date == null || b.time == null)
 						return 1;
 
-					DateTimeStartEnd.getForDate(a.date, ref a_dtse);
-					DateTimeStartEnd.getForDate(b.date, ref b_dtse);
+					DateTimeStartEnd.getForDate(a.date, out a_dtse);
+					DateTimeStartEnd.getForDate(b.date, out b_dtse);
 					// Ranges that TimeInRange matches compare equal; otherwise the earlier start
 					// sorts first.
 					if (DateTimeHelpers.TimeInRange(a_dtse, b_dtse, false))
@@ -2411,7 +2431,7 @@ namespace normeto.libs
 			crit.date = dateTime;
 
 			Int32? startLookClosestToTime_ix = null;
-			normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(crit, startDateTimeSorted_list, CompareDate(), false, ref startLookClosestToTime_ix, null, threadWrap);
+			normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(crit, startDateTimeSorted_list, CompareDate(), false, out startLookClosestToTime_ix, null, threadWrap);
 			if (startLookClosestToTime_ix == null)
 				return null;
 			// The search may return an index one past the end, so it is clamped to the last item.

@@ -159,7 +159,7 @@ namespace normeto.libs
         {
             if (list == null || list.Count < 1 || index < 0) return false;
             T removeitem = null;
-            bool retVal = ValneVo.RemoveAt(list, index, ref removeitem);
+            bool retVal = ValneVo.RemoveAt(list, index, out removeitem);
             if (retVal) listItemAddedRemoved();
             removeInSub(removeitem);
             return retVal;
@@ -180,7 +180,7 @@ namespace normeto.libs
             // Filled by ref with the removed items, and the sub views are updated from this same
             // list.
             List<T> removals = null;
-            ValneVo.RemoveAllMatching(criteria, list, comparer, ref removals);
+            ValneVo.RemoveAllMatching(criteria, list, comparer, out removals);
             if (ValneVo.getCount(removals) > 0) listItemAddedRemoved();
             removeInSub(removals);
         }
@@ -188,7 +188,7 @@ namespace normeto.libs
         {
             if (!ValneVo.NotNullOrEmpty(list)) return;
             List<T> removals = null;
-            ValneVo.RemoveAllMatching(criteria, list, comparer, ref removals);
+            ValneVo.RemoveAllMatching(criteria, list, comparer, out removals);
             if (ValneVo.getCount(removals) > 0) listItemAddedRemoved();
             removeInSub(removals);
         }
@@ -400,7 +400,7 @@ namespace normeto.libs
                 foreach (var item in refresh.utdList)
                 {
                     int? indexInList = null;
-                    T itemFromList = ValneVo.SearchList_GetFirstMatching(item, list, Comparer, false, ref indexInList);
+                    T itemFromList = ValneVo.SearchList_GetFirstMatching(item, list, Comparer, false, out indexInList);
 
                     if (itemFromList != null) //update
                     {
@@ -477,7 +477,7 @@ namespace normeto.libs
                             id = deletedInfo.itemId
                         };
                         int? deleteIndexInList = null;
-                        T itemFromList = ValneVo.SearchList_GetFirstMatching(delCompareNormeto, list, Comparer, false, ref deleteIndexInList);
+                        T itemFromList = ValneVo.SearchList_GetFirstMatching(delCompareNormeto, list, Comparer, false, out deleteIndexInList);
                         if (itemFromList == null) continue;
                         if (ValneVo.RemoveAt(this.list, deleteIndexInList.Value)) containedNewItem = true;
                         // Any earlier entry for the same item is dropped first, so removedList
@@ -594,6 +594,10 @@ namespace normeto.libs
             return true;
         }
         //******************************
+        public bool sqlSelect(System.Nullable<Int64> tableNumber, SqlColumnCollection colColl, SqlQueryConditionCollection condColl)
+        {
+            return sqlSelect(tableNumber, colColl, condColl, false);
+        }
         public bool sqlSelect(System.Nullable<Int64> tableNumber, SqlColumnCollection colColl, SqlQueryConditionCollection condColl, 
             bool forRefresh)
         {
@@ -631,7 +635,7 @@ namespace normeto.libs
             // This adds a Limit condition to the caller's condColl, and it stays there afterwards.
             // condColl must not be null when limit is above zero. The limit value itself is passed
             // separately to runStatment.
-            if (limit != null && limit.Value > 0) condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.Limit, null, sqlValue: "[LIMIT_VALUE]"));
+            if (limit != null && limit.Value > 0) condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.Limit, null, "[LIMIT_VALUE]", null));
             string tableName = customTableName;
             T sampleT = null;
             // An empty customTableName falls back to T's own table name.
@@ -691,7 +695,7 @@ namespace normeto.libs
             ThreadWrapper bwWrap, Func<NORMETOObject, SqlColumnValue, bool> setMemberFromSqlValue_func = null)
         {
             if (ThreadWrapper.cancelled(bwWrap)) return false;
-            if (limit != null && limit.Value > 0) condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.Limit, null, sqlValue: "[LIMIT_VALUE]"));
+            if (limit != null && limit.Value > 0) condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.Limit, null, "[LIMIT_VALUE]", null));
             SqlQueryOutput createSelectStatementOutNormeto = SqlHandler.createSelectStatement(tableIdentifierList, tablesDesc,
                dbLoc, externalDb, colColl, query);
             if (createSelectStatementOutNormeto.ignoreTables) return false;

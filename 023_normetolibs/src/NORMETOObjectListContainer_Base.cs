@@ -666,7 +666,7 @@ namespace normeto.libs
 
             // IComparer<in T> is contravariant and T derives from NORMETOObject, so this cast
             // succeeds for any IComparer<NORMETOObject> without the converter.
-            return ValneVo.SearchList_GetFirstMatching<T>(criteria, this.list, (System.Collections.Generic.IComparer<T>)comparer, false, ref index);
+            return ValneVo.SearchList_GetFirstMatching<T>(criteria, this.list, (System.Collections.Generic.IComparer<T>)comparer, false, out index);
         }
 
 
@@ -692,7 +692,7 @@ namespace normeto.libs
             // Installing first keeps the list ordered by the same comparer the binary search uses.
             if (setComparer) this.setComparer(comparer);
 
-            return ValneVo.SearchList_GetFirstMatching<T>(criteria, this.list, comparer, false, ref index);
+            return ValneVo.SearchList_GetFirstMatching<T>(criteria, this.list, comparer, false, out index);
         }
 
         #endregion
@@ -1101,7 +1101,7 @@ namespace normeto.libs
             int removedCount = 0;
             // Unlike insert and replace, the comparer is not installed here, so the container's
             // comparer and order are left unchanged.
-            ValneVo.RemoveAllMatching<T>(criteria, this.list, (System.Collections.Generic.IComparer<T>)comparer, ref removedCount);
+            ValneVo.RemoveAllMatching<T>(criteria, this.list, (System.Collections.Generic.IComparer<T>)comparer, out removedCount);
             // The notification fires only when at least one item was removed.
             if (removedCount > 0) listItemAddedRemoved();
         }
@@ -1120,7 +1120,7 @@ namespace normeto.libs
         {
             if (!ValneVo.NotNullOrEmpty<T>(this.list)) return;
             int removedCount = 0;
-            ValneVo.RemoveAllMatching<T>(criteria, this.list, comparer, ref removedCount);
+            ValneVo.RemoveAllMatching<T>(criteria, this.list, comparer, out removedCount);
             if (removedCount > 0) listItemAddedRemoved();
         }
         #endregion
@@ -1552,7 +1552,7 @@ namespace normeto.libs
 
             int? index = null;
             // get first matching
-            T mItem = ValneVo.SearchList_GetFirstMatching<T>(item, this.list, this.Comparer, false, ref index);
+            T mItem = ValneVo.SearchList_GetFirstMatching<T>(item, this.list, this.Comparer, false, out index);
             // No key match usually means the item's sort fields changed after insertion, so its
             // stored position no longer fits its current values.
             if(mItem == null)
@@ -1567,7 +1567,7 @@ namespace normeto.libs
                         // Each entry must be a T; any other NORMETOObject type makes this cast
                         // throw InvalidCastException.
                         T revItem = (T)item.revisionList[x];
-                        mItem = ValneVo.SearchList_GetFirstMatching<T>(revItem, this.list, this.Comparer, false, ref index);
+                        mItem = ValneVo.SearchList_GetFirstMatching<T>(revItem, this.list, this.Comparer, false, out index);
                         // Same identity rule as the direct-match branch: accepted when there is no
                         // idComparer, the same reference, or idComparer equality.
                         if(mItem != null && (idComparer == null || item == this.list[index.Value] || idComparer.Compare(item, this.list[index.Value]) == 0))

@@ -9,7 +9,6 @@ namespace normeto.libs {
 	using DORSAREN;
 	using VelteRix;
 	using Newtonsoft.Json;
-	using Primitives = NORMETO_Primitives;
 
 	public partial class ProfessionalReferral : NORMETOObject, I_AuditLog_Data {
 

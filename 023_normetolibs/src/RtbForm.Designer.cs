@@ -51,7 +51,7 @@ namespace normeto.libs
             this.ClientSize = new System.Drawing.Size(545, 457);
             this.Controls.Add(this.closeBtn);
             this.Controls.Add(this.textRTB);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = System.Drawing.SystemIcons.Application; // no .resx holds the form icon
             this.Name = "RtbForm";
             this.ResumeLayout(false);
         }

@@ -622,7 +622,7 @@ namespace normeto.libs
         {
             if (e.Column == null || e.Row == null)
                 return;
-            if (string.IsNullOrEmpty(e.Column.ColumnName) || !CNIArray.NotNullOrEmpty(e.Row.ItemArray))
+            if (string.IsNullOrEmpty(e.Column.ColumnName) || !NORMETOArray.NotNullOrEmpty(e.Row.ItemArray))
                 return;
 
             SchedConfWrap scw = getSchedConfWrap(e.Row);

@@ -675,7 +675,7 @@ namespace normeto.libs
 			data.empWrapList = null;
 
 			ValneVo.Sort(ref data.scwList, SchedConfWrap.CompareApptSchedid());
-			data.locList = CNIArray.ToList(data.admin.getLocs(true, false), false);
+			data.locList = NORMETOArray.ToList(data.admin.getLocs(true, false), false);
 			ValneVo.Sort(ref data.locList, NORMETOLocation.CompareLocid());
 
 			Employee[] empArr = data.admin.getAllEmps(true, null, true, null);
@@ -834,7 +834,7 @@ namespace normeto.libs
 			// time.
 			Schedule[] apptArr = data.admin.getAllScheds(dtse.startTime, dtse.endTime, null, empid, locid, null, out param);
 			AuditLog_RecordAction.convertAndAdd(param, NORMETOAdmin.DataActionType.View, "Displaying refreshed Appointments");
-			List<Schedule> apptList = CNIArray.ToList(apptArr, false);
+			List<Schedule> apptList = NORMETOArray.ToList(apptArr, false);
 			reloadAppts(data, apptList, dataPullDateTime, dtse, ref scwList);
 
 			// esList
@@ -843,7 +843,7 @@ namespace normeto.libs
 				data.esList = new EmpSchedList();
 
 			dataPullDateTime = data.admin.getWStime();
-			NORMETOObjectRefresh<EmpSched> esObjs = new NORMETOObjectRefresh<EmpSched>(CNIArray.ToList(esArr, false), null, null, dtse);
+			NORMETOObjectRefresh<EmpSched> esObjs = new NORMETOObjectRefresh<EmpSched>(NORMETOArray.ToList(esArr, false), null, null, dtse);
 			data.esList.refreshFromUtdList(esObjs, dataPullDateTime);
 			data.esList.sort(EmpSched.CompareEmpid(), false);
 
@@ -853,7 +853,7 @@ namespace normeto.libs
 			if (data.esdList == null)
 				data.esdList = new EmpSchedDayList();
 
-			NORMETOObjectRefresh<EmpSchedDay> esdObjs = new NORMETOObjectRefresh<EmpSchedDay>(CNIArray.ToList(esdArr, false), null, null, dtse);
+			NORMETOObjectRefresh<EmpSchedDay> esdObjs = new NORMETOObjectRefresh<EmpSchedDay>(NORMETOArray.ToList(esdArr, false), null, null, dtse);
 			data.esdList.refreshFromUtdList(esdObjs, dataPullDateTime);
 			data.esdList.sort(EmpSchedDay.CompareEmpid(), false);
 
@@ -883,7 +883,7 @@ namespace normeto.libs
 			Schedule[] apptArr = data.admin.getAllScheds(dayStartEnd.startTime, dayStartEnd.endTime, null,
 				scw.newAppt.empid, scw.newAppt.locid, null, out param);
 			AuditLog_RecordAction.convertAndAdd(param, NORMETOAdmin.DataActionType.View, "Displaying refreshed Appointments");
-			List<Schedule> apptList = CNIArray.ToList(apptArr, false);
+			List<Schedule> apptList = NORMETOArray.ToList(apptArr, false);
 
 			ValneVo.Sort(ref apptList, Schedule.CompareSchedid());
 
@@ -903,7 +903,7 @@ namespace normeto.libs
 			if (data.esList == null)
 				data.esList = new EmpSchedList();
 
-			NORMETOObjectRefresh<EmpSched> esObjs = new NORMETOObjectRefresh<EmpSched>(CNIArray.ToList(esArr, false), null, null, dayStartEnd);
+			NORMETOObjectRefresh<EmpSched> esObjs = new NORMETOObjectRefresh<EmpSched>(NORMETOArray.ToList(esArr, false), null, null, dayStartEnd);
 			data.esList.refreshFromUtdList(esObjs, dataPullDateTime);
 
 			// esdList
@@ -912,7 +912,7 @@ namespace normeto.libs
 			if (data.esdList == null)
 				data.esdList = new EmpSchedDayList();
 
-			NORMETOObjectRefresh<EmpSchedDay> esdObjs = new NORMETOObjectRefresh<EmpSchedDay>(CNIArray.ToList(esdArr, false), null, null, dayStartEnd);
+			NORMETOObjectRefresh<EmpSchedDay> esdObjs = new NORMETOObjectRefresh<EmpSchedDay>(NORMETOArray.ToList(esdArr, false), null, null, dayStartEnd);
 			data.esdList.refreshFromUtdList(esdObjs, dataPullDateTime);
 		}
 

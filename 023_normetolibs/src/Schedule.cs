@@ -239,6 +239,20 @@ namespace normeto.libs
         }
 
         /// <summary>
+        /// A block of time for an employee, as the schedule block builders make it.
+        /// </summary>
+        public Schedule(int schedid, int acctid, DateTime? date, DateTime? time, int duration, int empid)
+            : this()
+        {
+            this.schedid = schedid;
+            this.acctid = acctid;
+            this.date = date;
+            this.time = time;
+            this.duration = duration;
+            this.empid = empid;
+        }
+
+        /// <summary>
         /// This one is for decoding a schedule XML structure.
         /// </summary>
         /// <param name="schedid"></param>

@@ -1305,7 +1305,7 @@ namespace normeto.libs
 			this.Controls.Add(this.closeBtn);
 			this.Controls.Add(this.titleLbl);
 			this.Controls.Add(this.empLV);
-			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+			this.Icon = System.Drawing.SystemIcons.Application; // no .resx holds the form icon
 			this.MinimumSize = new System.Drawing.Size(549, 542);
 			this.Name = "SelectEmployees";
 			this.Text = "Contacts";

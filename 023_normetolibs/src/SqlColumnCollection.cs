@@ -263,7 +263,7 @@ namespace normeto.libs
                 SqlColumn tmpCol = new SqlColumn(name);
 
                 System.Nullable<int> index = null;
-                SqlColumn matchingCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(tmpCol, colList, SqlColumn.CompareName(), false, ref index);
+                SqlColumn matchingCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(tmpCol, colList, SqlColumn.CompareName(), false, out index);
 
                 if (matchingCol == null || !index.HasValue)
                     return;

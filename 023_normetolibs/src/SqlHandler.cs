@@ -170,11 +170,11 @@ namespace normeto.libs
 
             if (connectorType.Equals(ConnectorType.MySql))
             {
-                dbHandler = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.LOCAL, null, true, false, maxThreadCount, false, 60000, normeto.opti.utilities.ThreadWrapper.QueueType.NONE, true);
+                dbHandler = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.LOCAL, null, true, false, maxThreadCount, false, 60000, normeto.opti.utilities.ThreadWrapper.QueueType.Queue, true);
             }
             else if (connectorType.Equals(ConnectorType.MySql687))
             {
-                dbHandler = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.LOCAL, null, true, false, maxThreadCount, false, 60000, normeto.opti.utilities.ThreadWrapper.QueueType.NONE, true);
+                dbHandler = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.LOCAL, null, true, false, maxThreadCount, false, 60000, normeto.opti.utilities.ThreadWrapper.QueueType.Queue, true);
             }
             else
             {
@@ -520,7 +520,7 @@ namespace normeto.libs
 
             int? indexOfClosingParen = null;
             
-            if (!NORMETOString.getIndexOfClosingChar(result, '(', indexOfOpenParen, ref indexOfClosingParen))
+            if (!NORMETOString.getIndexOfClosingChar(result, '(', indexOfOpenParen, out indexOfClosingParen))
             {
                 return false;
             }
@@ -598,7 +598,7 @@ namespace normeto.libs
 
                     int? indexOfClosingParen2 = null;
                     
-                    if (!NORMETOString.getIndexOfClosingChar(s, '(', indexOfOpenParen2, ref indexOfClosingParen2))
+                    if (!NORMETOString.getIndexOfClosingChar(s, '(', indexOfOpenParen2, out indexOfClosingParen2))
                     {
                         return false;
                     }
@@ -661,7 +661,7 @@ namespace normeto.libs
 
                     int? indexOfClosingParen2 = null;
                     
-                    if (!NORMETOString.getIndexOfClosingChar(s, '(', indexOfOpenParen2, ref indexOfClosingParen2))
+                    if (!NORMETOString.getIndexOfClosingChar(s, '(', indexOfOpenParen2, out indexOfClosingParen2))
                     {
                         return false;
                     }
@@ -720,7 +720,7 @@ namespace normeto.libs
 
                     int? indexOfClosingParen2 = null;
 
-                    if (!NORMETOString.getIndexOfClosingChar(s, '(', indexOfOpenParen2, ref indexOfClosingParen2))
+                    if (!NORMETOString.getIndexOfClosingChar(s, '(', indexOfOpenParen2, out indexOfClosingParen2))
                     {
                         return false;
                     }
@@ -1055,7 +1055,7 @@ namespace normeto.libs
         /// range is cached per handler in a SqlTableIdentifier and reloaded once that entry is 5
         /// minutes old.
         /// </summary>
-        public static List<SqlTableWrapper> getTables(string tableName, NORMETOAdmin.INI_FID_Types? iniFidType, RensaFen.DatabaseLocation dbLoc, ExternalDB? externalDb)
+        public static List<SqlTableWrapper> getTables(string tableName, NORMETOAdmin.INI_FID_Types? iniFidType = null, RensaFen.DatabaseLocation dbLoc = RensaFen.DatabaseLocation.Local, ExternalDB? externalDb = null)
         {
             long startIndex = 0;
             long index = 0;
@@ -1644,11 +1644,11 @@ namespace normeto.libs
 
                     if (currIdent.selecting)
                     {
-                        ValneVo.InsertListIntoSortedList(ref tableIdentListSelect, currTableIdentList, SqlTableIdentifier.CompareTableNameAndNumber());
+                        ValneVo.InsertListIntoSortedList(ref tableIdentListSelect, currTableIdentList, SqlTableIdentifier.CompareTableNameAndNumber(), false);
                     }
                     else
                     {
-                        ValneVo.InsertListIntoSortedList(ref tableIdentListQueryOnly, currTableIdentList, SqlTableIdentifier.CompareTableNameAndNumber());
+                        ValneVo.InsertListIntoSortedList(ref tableIdentListQueryOnly, currTableIdentList, SqlTableIdentifier.CompareTableNameAndNumber(), false);
                     }
                 }
                 else

@@ -51,7 +51,7 @@ namespace normeto.libs
         {
         }
 
-        public SqlQueryCondition(SqlColumnValue colVal, Operator? conditionalOperator, ConjunctionOperator? conjunctionOperator, int? index)
+        public SqlQueryCondition(SqlColumnValue colVal, Operator? conditionalOperator, ConjunctionOperator? conjunctionOperator, int? index = null)
             : this(colVal, conditionalOperator, conjunctionOperator, index, null)
         {
             this.conditionalOperator = conditionalOperator;

@@ -17,6 +17,12 @@ namespace normeto.libs
         public List<AuditLog_RecordAction.AddWrapper> alAddWrapList;
 
         /// <summary>
+        /// A failed output with an empty table list.
+        /// </summary>
+        public SqlQueryOutput() : this(false)
+        {
+        }
+        /// <summary>
         /// Starts with an empty table list.
         /// </summary>
         public SqlQueryOutput(bool success) : this(success, new List<SqlTableWrapper>())

@@ -436,7 +436,7 @@ namespace normeto.libs
                     if (matchingCurrentIndex != null) continue;
                     // Looks for an ADD INDEX for this table that another connection is still
                     // running. Adding the same index again would build a duplicate.
-                    DataTable dt = Admin.showFullProcessList();
+                    DataTable dt = Admin.showFullProcessList(null);
                     bool potentiallyPendingMatch = false;
                     List<string> potentiallyPendingMatch_keyNameList = null;
                     if (dt.NotNullOrEmpty())
@@ -474,10 +474,10 @@ namespace normeto.libs
                                         !(command.Contains(@"(")
                                         && command.Contains(@")"))
                                         ) continue;
-                                    int? alterTable = command.FirstIndexOf(@"alter table ");
-                                    int? addIndex = command.FirstIndexOf(@" add index ");
-                                    int? firstOpenParen = command.FirstIndexOf("(");
-                                    int? firstCloseParen = command.FirstIndexOf(")");
+                                    int? alterTable = NORMETOString.FirstIndexOf(command, @"alter table ", 0);
+                                    int? addIndex = NORMETOString.FirstIndexOf(command, @" add index ", 0);
+                                    int? firstOpenParen = NORMETOString.FirstIndexOf(command, "(", 0);
+                                    int? firstCloseParen = NORMETOString.FirstIndexOf(command, ")", 0);
                                     // All four markers must be present and in order: "alter
                                     // table", then " add index ", then "(", then ")" after the
                                     // "(".
@@ -494,20 +494,20 @@ namespace normeto.libs
                                     // add index ". Example: "alter table `t1` add index `k` (a,
                                     // b)" gives table t1, key k and columns [a, b], once spaces,
                                     // quotes and backticks are stripped.
-                                    string tableNamePortion = command.substring(alterTable.Value + 12, addIndex.Value - (alterTable.Value + 12));
+                                    string tableNamePortion = NORMETOString.substring(command, alterTable.Value + 12, addIndex.Value - (alterTable.Value + 12));
                                     if (string.IsNullOrEmpty(tableNamePortion)) continue;
-                                    tableNamePortion = tableNamePortion.replace(new List<string>(new string[] { " ", "'", "`" }), string.Empty);
+                                    tableNamePortion = NORMETOString.replace(tableNamePortion, new List<string>(new string[] { " ", "'", "`" }), string.Empty);
                                     if (string.IsNullOrEmpty(tableNamePortion)) continue;
                                     if (!string.Equals(tableNamePortion, current.tableNameRaw)) continue;
-                                    string pendingKeyName = command.substring(addIndex.Value + 11, firstOpenParen.Value - (addIndex.Value + 11));
+                                    string pendingKeyName = NORMETOString.substring(command, addIndex.Value + 11, firstOpenParen.Value - (addIndex.Value + 11));
                                     if (string.IsNullOrEmpty(pendingKeyName)) continue;
-                                    pendingKeyName = pendingKeyName.replace(new List<string>(new string[] { " ", "'", "`" }), string.Empty);
+                                    pendingKeyName = NORMETOString.replace(pendingKeyName, new List<string>(new string[] { " ", "'", "`" }), string.Empty);
                                     if (string.IsNullOrEmpty(pendingKeyName)) continue;
                                     // The pending key name is recorded even when its columns do
                                     // not match, so a new index never takes a name that a running
                                     // statement is about to create.
                                     ValneVo.InsertIntoSortedList(ref potentiallyPendingMatch_keyNameList, pendingKeyName, NORMETOString.CompareNormal());
-                                    string colString = command.substring(firstOpenParen.Value + 1, firstCloseParen.Value - (firstOpenParen.Value + 1));
+                                    string colString = NORMETOString.substring(command, firstOpenParen.Value + 1, firstCloseParen.Value - (firstOpenParen.Value + 1));
                                     if (string.IsNullOrEmpty(colString)) continue;
                                     List<string> colNameList = NORMETOString.Split(
                                         colString,
@@ -517,7 +517,7 @@ namespace normeto.libs
                                     List<SqlTableIndexColumn> colList = null;
                                     for (int i = 0; i < colNameList.Count; i++)
                                     {
-                                        colNameList[i] = colNameList[i].replace(new List<string>(new string[] { " ", "'", "`" }), string.Empty);
+                                        colNameList[i] = NORMETOString.replace(colNameList[i], new List<string>(new string[] { " ", "'", "`" }), string.Empty);
                                         ValneVo.Add(ref colList, new SqlTableIndexColumn(colNameList[i], null, i + 1));
                                     }
                                     if (!colList.NotNullOrEmpty()) continue;

@@ -92,6 +92,14 @@ namespace normeto.libs {
 			return;
 		}
 		
+		/// <summary>
+		/// Clears the subclass's members before a period's stats are calculated. This is an
+		/// override point that does nothing by default.
+		/// </summary>
+		public virtual void resetMembers() {
+			return;
+		}
+		
 		
 		//####################################################################################################		
 		public void setDefaultValues(StatTypeInfo statTypeInfo) {

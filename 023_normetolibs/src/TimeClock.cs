@@ -137,25 +137,25 @@ namespace normeto.libs
       if (type.Equals(ExcelTypeFormat.Headers))
       {
         newCellStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.Thin;
-        newFont.Boldweight = (short)NPOI.HSSF.UserModel.HSSFFont.BOLDWEIGHT_BOLD;
+        newFont.IsBold = true;
         newCellStyle.SetFont(newFont);
       }
       else if (type.Equals(ExcelTypeFormat.EmpStats))
       {
         newFont.FontName = "Arial";
-        newFont.Boldweight = (short)NPOI.HSSF.UserModel.HSSFFont.BOLDWEIGHT_BOLD;
+        newFont.IsBold = true;
         newFont.FontHeightInPoints = (short)14;
       }
       else if (type.Equals(ExcelTypeFormat.YearStats))
       {
         newFont.FontName = "Calibri";
-        newFont.Boldweight = (short)NPOI.HSSF.UserModel.HSSFFont.BOLDWEIGHT_BOLD;
+        newFont.IsBold = true;
         newFont.FontHeightInPoints = (short)14;
       }
       else if (type.Equals(ExcelTypeFormat.MonthStats))
       {
         newFont.FontName = "Calibri";
-        newFont.Boldweight = (short)NPOI.HSSF.UserModel.HSSFFont.BOLDWEIGHT_BOLD;
+        newFont.IsBold = true;
         newFont.FontHeightInPoints = (short)12;
       }
       else if (type.Equals(ExcelTypeFormat.WeekStats))

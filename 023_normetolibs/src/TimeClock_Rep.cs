@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using normeto.opti.utilities;
 using normeto.libs;
 using VelteRix;
+using static normeto.libs.Stats;
 
 namespace normeto.libs
 {

@@ -45,7 +45,7 @@ namespace normeto.libs
                 ((TreeGridView)this.DataGridView).rClosed.DrawBackground(graphics, cellBounds);
             else
             {
-                Image img = Files1.Properties.Resources.MinusBitmap;
+                Image img = Properties.Resources.MinusBitmap;
                 // The container and clip keep the unscaled image inside the cell. EndContainer
                 // restores the earlier clip, so later painting is not cut off.
                 GraphicsContainer cont = graphics.BeginContainer();

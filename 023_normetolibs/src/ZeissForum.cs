@@ -176,10 +176,10 @@ namespace normeto.libs {
         // that name already there is replaced and then removed.
         try {
           string testFile = Path.Combine(zfWrap.emrPath, "test.txt");
-          using (FileStream fs = File.Create(testFile)) {
+          using (FileStream fs = System.IO.File.Create(testFile)) {
             fs.Close();
           }
-          File.Delete(testFile);
+          System.IO.File.Delete(testFile);
         }
         catch (Exception) {
           zfWrap.err = true;
@@ -247,8 +247,8 @@ namespace normeto.libs {
         if (!string.Equals(Path.GetDirectoryName(fileName), worklistFolder.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar), StringComparison.OrdinalIgnoreCase))
           throw new IOException("The worklist file name does not resolve to a file in the worklist folder.");
         // An existing worklist file for the same patient is replaced.
-        if (File.Exists(fileName)) File.Delete(fileName);
-        using (StreamWriter outputFile = File.CreateText(fileName)) {
+        if (System.IO.File.Exists(fileName)) System.IO.File.Delete(fileName);
+        using (StreamWriter outputFile = System.IO.File.CreateText(fileName)) {
           outputFile.WriteLine(resultXml);
         }
       }

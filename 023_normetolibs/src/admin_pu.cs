@@ -384,7 +384,7 @@ namespace normeto.libs
 
       this.ForeColor = Color.FromArgb(0, 0, 192);
 
-      this.Icon = (Icon)resources.GetObject("$this.Icon");
+      this.Icon = System.Drawing.SystemIcons.Application; // no .resx holds the form icon
 
       this.MaximizeBox = false;
 

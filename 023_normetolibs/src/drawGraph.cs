@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DORSAREN;
-using NORMETOAdmin = NORMETO_Data.NORMETOAdmin;
 
 namespace normeto.libs {
   /// <summary>

@@ -475,7 +475,7 @@ namespace normeto.libs {
             this.Controls.Add(this.fontGB);
             this.Controls.Add(this.fieldsGB);
             this.Controls.Add(this.closeBtn);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = System.Drawing.SystemIcons.Application; // no .resx holds the form icon
             this.Name = "printOptions";
             this.Text = "Print Options";
             this.fontGB.ResumeLayout(false);

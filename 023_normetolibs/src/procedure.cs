@@ -5,7 +5,6 @@ using System.IO;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
 using static normeto.opti.utilities.ValneVo;
-using static Insight3.AuditLog;
 
 namespace normeto.libs
 {

@@ -152,7 +152,7 @@ namespace normeto.libs
 			this.Controls.Add( this.refreshDataBtn );
 			this.Controls.Add( this.closeBtn );
 			this.Controls.Add( this.saveChangesBtn );
-			this.Icon = ( (System.Drawing.Icon)( resources.GetObject( "$this.Icon" ) ) );
+			this.Icon = System.Drawing.SystemIcons.Application; // no .resx holds the form icon
 			this.MinimumSize = new System.Drawing.Size( 1026, 493 );
 			this.Name = "schedPage_confCorr";
 			this.Text = "Schedule Conflict Correction";

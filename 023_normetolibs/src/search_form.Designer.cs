@@ -165,7 +165,7 @@ namespace normeto.libs
             this.Controls.Add(this.label1);
             this.Controls.Add(this.dataGridView1);
             this.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = System.Drawing.SystemIcons.Application; // no .resx holds the form icon
             this.Margin = new System.Windows.Forms.Padding(4);
             this.Name = "search_form";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

@@ -6,7 +6,6 @@ using normeto.opti.utilities;
 
 using static normeto.opti.utilities.ValneVo;
 
-using static Insight3.AuditLog;
 
 namespace normeto.libs
 {

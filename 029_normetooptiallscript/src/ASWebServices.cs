@@ -12,7 +12,6 @@ using System.Web;
 using System.Reflection;
 using System.Collections.Generic;
 using ComponentSpace.SAML;
-using ComponentSpace.SAML.Common;
 using ComponentSpace.SAML.Assertions;
 using ComponentSpace.SAML.Protocol;
 using Attribute = ComponentSpace.SAML.Assertions.Attribute;

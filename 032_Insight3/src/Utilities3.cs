@@ -10,7 +10,7 @@ using System.Drawing.Printing;
 using Callaren;
 using normeto.opti.utilities;
 
-namespace Insight3
+namespace Callaren
 {
     /// <summary>
     /// Static helpers. The correspondence popup and the label prints keep their state in static

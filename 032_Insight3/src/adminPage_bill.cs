@@ -8,6 +8,7 @@ using System.IO;
 using GARMEMEX;
 using normeto.libs;
 using normeto.opti.utilities;
+using File = System.IO.File;
 
 namespace Insight3
 {

@@ -1,4 +1,5 @@
 namespace Insight3 {
+    using normeto.libs;
     partial class adminPage_def_market {
         /// <summary>
         /// Required designer variable.

@@ -7,6 +7,7 @@ using System.Windows.Ink;
 using System.IO;
 using System.Drawing;
 using normeto.libs;
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Insight3
 {

@@ -13,6 +13,8 @@ using static normeto.libs.ClassHelpers;
 using normeto.opti.utilities;
 using VelteRix;
 using Callaren;
+using File = System.IO.File;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3
 {

@@ -453,7 +453,7 @@ namespace Insight3
             SelectableItem[] items,
             CD[] codes)
         {
-            if (CNIArray.NotNullOrEmpty<CD>(codes))
+            if (NORMETOArray.NotNullOrEmpty<CD>(codes))
             {
                 for (int i = 0; i < codes.Length; i++)
                 {

@@ -71,7 +71,7 @@ public class recPage_appts : Form
   private void Draw()
   {
     this.listView1.Items.Clear();
-    if (CNIArray.NotNullOrEmpty<Schedule>(this.appts))
+    if (NORMETOArray.NotNullOrEmpty<Schedule>(this.appts))
     {
       StringBuilder stringBuilder = new StringBuilder();
       stringBuilder.Append("Displaying list of Appointments");

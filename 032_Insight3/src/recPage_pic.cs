@@ -1610,7 +1610,7 @@ namespace Insight3 {
             textBox1.Text += cniDicomTag.description + "\t\t";
           }
           object[] values = (object[])cniDicomTag.valueArr;
-          if (CNIArray.NotNullOrEmpty<object>(values)) {
+          if (NORMETOArray.NotNullOrEmpty<object>(values)) {
             for (int i = 0; i < values.Length; i++) {
               object o = values[i];
               textBox1.Text += o.ToString();

@@ -12,6 +12,7 @@ using System.Collections;
 using System.Drawing;
 using normeto.opti.eyecarrot;
 using VelteRix;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3
 {

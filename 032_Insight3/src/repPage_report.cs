@@ -248,6 +248,13 @@ namespace Insight3
 			run();
 		}
 
+		/// <summary>
+		/// Builds the report; each report overrides it with its own task.
+		/// </summary>
+		protected virtual void run()
+		{
+		}
+
 		protected virtual void reloadStats()
 		{
 			if (repProcWrap == null) return;

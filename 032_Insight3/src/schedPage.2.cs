@@ -781,7 +781,7 @@ namespace Insight3
                     wkPattern[i] = this.createDayArray(w.getDay(i));
                 }
 
-                if (CNIArray.NotNullOrEmpty(this.wkValues))
+                if (NORMETOArray.NotNullOrEmpty(this.wkValues))
                 {
                     for (int i = 0; i < 7; i++)
                     {

@@ -79,7 +79,7 @@ namespace Insight3 {
 
             esdArr = admin.getEmpSchedd(date, show_active_and_inactive_emps, location);
             schedArr = admin.getSchedd(date, location, out alAddWrapApptDate);
-            apptListDate = CNIArray.ToList(schedArr, false);
+            apptListDate = NORMETOArray.ToList(schedArr, false);
             ValneVo.Sort(ref apptListDate, normeto.libs.Schedule.CompareEmpid());
 
             Employee[] drs = getNumDrs(esdArr, show_active_and_inactive_emps);
@@ -637,7 +637,7 @@ namespace Insight3 {
             {
                 AuditLog_RecordAction.AddWrapper aw = null;
                 Schedule[] scheds = admin.getLastExams(sched.acctid, out aw);
-                if (CNIArray.NotNullOrEmpty(scheds))
+                if (NORMETOArray.NotNullOrEmpty(scheds))
                 {
                     AuditLog_RecordAction.convertAndAdd(aw, NORMETOAdmin.DataActionType.READ, "Displaying last exam Appointment for Patient in Menu Item");
                     EventHandler eh = new EventHandler(displayOldApptEH);

@@ -12,6 +12,7 @@ using normeto.opti.utilities;
 using NORMETO.VSP.VR_CNI;
 using DataGrid = System.Windows.Forms.DataGrid;
 using Point = System.Drawing.Point;
+using File = System.IO.File;
 
 namespace Insight3
 {

@@ -20,6 +20,8 @@ using ZenviBex;
 using normeto.opti.medlineplus;
 
 using VelteRix;
+using Patient = normeto.libs.Patient;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Insight3
 {
@@ -52,7 +54,7 @@ namespace Insight3
             if (this.admin.multiLocation)
             {
                 NORMETOLocation[] locArray = this.admin.getLocs(true, false);
-                if (CNIArray.NotNullOrEmpty(locArray)) locList = new List<NORMETOLocation>(locArray);
+                if (NORMETOArray.NotNullOrEmpty(locArray)) locList = new List<NORMETOLocation>(locArray);
                 if (ValneVo.NotNullOrEmpty(locList))
                 {
                     // "All Locations" is a pseudo-location with locid 0. Sorting by locid places

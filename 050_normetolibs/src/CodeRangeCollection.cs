@@ -198,7 +198,7 @@ namespace normeto.libs
         // ==============================================
 
         // ===== STATIC FUNCTIONS =======================
-        public static bool codeInRange(CodeRangeCollection codeRangeColl, Code targetCode, bool equals, bool startCodeCanBeRange=false, bool codeSystemMatch = false)
+        public static bool codeInRange(CodeRangeCollection codeRangeColl, Code targetCode, bool equals = true, bool startCodeCanBeRange=false, bool codeSystemMatch = false)
         {
             CodeRange matchingCodeRange = null;
             return codeInRange(codeRangeColl, targetCode, equals, startCodeCanBeRange, codeSystemMatch, out matchingCodeRange);

@@ -47,8 +47,14 @@ namespace normeto.opti.utilities
             return GetIndex(arr, value) >= 0;
         }
 
+        public static List<T> ToList<T>(T[] arr)
+        {
+            return ToList(arr, false);
+        }
+
         // emptyListIfNone true gives an empty list for a null or empty array, false gives null.
-        public static List<T> ToList<T>(T[] arr, bool emptyListIfNone = false)
+        // Also callable as arr.ToList(flag); arr.ToList() stays LINQ's.
+        public static List<T> ToList<T>(this T[] arr, bool emptyListIfNone)
         {
             if (!NotNullOrEmpty(arr)) return emptyListIfNone ? new List<T>() : null;
             return new List<T>(arr);
@@ -126,12 +132,12 @@ namespace normeto.opti.utilities
         }
 
         // Pieces of at most maxPieceSize items, in order.
-        public static List<T[]> split<T>(T[] arr, int maxPieceSize)
+        public static List<T[]> split<T>(T[] arr, long maxPieceSize)
         {
             List<T[]> pieces = new List<T[]>();
             if (arr == null) return pieces;
             if (maxPieceSize < 1) maxPieceSize = arr.Length > 0 ? arr.Length : 1;
-            for (int start = 0; start < arr.Length; start += maxPieceSize)
+            for (long start = 0; start < arr.Length; start += maxPieceSize)
                 pieces.Add(CopyRange(arr, start, Math.Min(start + maxPieceSize, arr.Length) - 1));
             return pieces;
         }

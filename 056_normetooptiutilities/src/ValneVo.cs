@@ -695,7 +695,7 @@ namespace normeto.opti.utilities
 
         #region Adding To List with Null Check 
 
-        public static bool Insert<T>(ref List<T> destList, T item, int? index)
+        public static bool Insert<T>(ref List<T> destList, T item, int? index = null)
         {
             return Insert(ref destList, item, index, null);
         }
@@ -830,7 +830,7 @@ namespace normeto.opti.utilities
 
         // Insert a List<type>
         public static bool InsertListIntoSortedList<T>(ref List<T> destList, List<T> sourceList,
-            IComparer<T> comparer, bool insertMatching)
+            IComparer<T> comparer, bool insertMatching = false)
         {
             return InsertListIntoSortedList(ref destList, sourceList, comparer, insertMatching, null);
         }
@@ -1264,7 +1264,7 @@ namespace normeto.opti.utilities
         /// caller's list is reordered in place. With duplicates, which of the equal items
         /// BinarySearch lands on is not fixed. On bad input, index stays null.
         /// </summary>
-        public static T SearchList_GetFirstMatching<T>(T searchCriteria, List<T> list, IComparer<T> comparer, bool sort, out int? index, T emptyValue, ThreadWrapper bwWrap)
+        public static T SearchList_GetFirstMatching<T>(T searchCriteria, List<T> list, IComparer<T> comparer, bool sort, out int? index, T emptyValue, ThreadWrapper bwWrap = null)
         {
             index = null;
 

@@ -1,25 +1,12 @@
 using System;
 using System.Collections.Generic;
 using normeto.opti.utilities;
-using normeto.libs.MU.Entity;
 using System.Linq.Expressions;
-using static normeto.opti.ASSERT.cASSERT;
-using static normeto.opti.utilities.ThreadWrapperBackgroundWorker.cBackgroundWorker;
-using static normeto.opti.data.cSQLServerScriptExecuter;
-using static normeto.opti.cConversionDbNetToNet;
-using static normeto.opti.utilities.cDateOpti;
-using static normeto.opti.utilities.cDouble;
-using static normeto.opti.utilities.cFile;
-using static normeto.opti.utilities.cIO;
-using static normeto.opti.utilities.cInt;
-using static normeto.opti.data.cNonSQLDBCmd;
-using static normeto.opti.utilities.cPath;
-using static normeto.libs.MU.Result.cMeasureResult;
-using static normeto.opti.utilities.cString;
 using static normeto.libs.MU.EnumTypes;
 using normeto.libs.MU.Result;
 
 namespace normeto.libs.MU {
+    using normeto.libs.MU.Entity;
 	[Serializable]
 	public partial class MeaningfulUseMeasureSpec {
 

@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using normeto.libs.MU.Entity;
 using DorsaNex;
 using System;
 using System.Collections.Generic;
@@ -9,6 +8,7 @@ using System.Xml.Serialization;
 
 namespace normeto.libs.MU
 {
+    using normeto.libs.MU.Entity;
     /// <summary>
     /// Shared measure specs for one combination of incentive programs. A static cache keeps one
     /// instance per distinct combination, and nothing here ever removes an entry.

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using DorsaNex;
 using normeto.libs.MU;
-using normeto.libs.MU.Entity;
 using normeto.libs.MU.Result;
 using normeto.opti.utilities;
 using static normeto.libs.MU.EnumTypes;
 
 namespace normeto.libs.MU
 {
+    using normeto.libs.MU.Entity;
 public class MeaningfulUseMeasureSpec_CPOE_DiagnosticImaging : MeaningfulUseMeasureSpec
 {
 	#region Singleton

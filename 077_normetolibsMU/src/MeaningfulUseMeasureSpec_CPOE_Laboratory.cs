@@ -2,7 +2,6 @@ using VelteRix;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using normeto.libs.MU.Entity;
 using normeto.opti.utilities;
 using static normeto.libs.MU.Data;
 using normeto.libs.MU.Result;
@@ -10,6 +9,7 @@ using DorsaNex;
 
 namespace normeto.libs.MU
 {
+    using normeto.libs.MU.Entity;
     public class MeaningfulUseMeasureSpec_CPOE_Laboratory : MeaningfulUseMeasureSpec
     {
         #region Singleton

@@ -1,5 +1,4 @@
 using normeto.libs.MU;
-using normeto.libs.MU.Entity;
 using normeto.libs.MU.Result;
 using normeto.opti.utilities;
 using DorsaNex;
@@ -8,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace normeto.libs.MU {
+    using normeto.libs.MU.Entity;
     public class MeaningfulUseMeasureSpec_CPOE_Medications : MeaningfulUseMeasureSpec {
         private static bool measureSpec_isInit = false;
         private static readonly Object measureSpec_lockObj = new Object();

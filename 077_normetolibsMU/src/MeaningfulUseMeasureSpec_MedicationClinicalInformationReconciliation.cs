@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using DorsaNex;
 using normeto.opti.utilities;
-using normeto.libs.MU.Entity;
 using normeto.libs.MU.Result;
 
 namespace normeto.libs.MU
 {
+    using normeto.libs.MU.Entity;
 	/// <summary>
 	/// Medication and clinical information reconciliation measure. It fills Stage 2 and Stage 3
 	/// results per top-level provider. It fills ACI_Transition and ACI results per provider within
@@ -145,7 +145,6 @@ namespace normeto.libs.MU
 			,ThreadWrapper bwWrap
 			,NORMETOErrorTracker errorTracker
 		)
-			where TPatientDataContainer : PatientDataContainer, new()
 		{
 			if(ThreadWrapper.cancelled(bwWrap)) { return; }
 

@@ -1,5 +1,4 @@
 using normeto.libs.MU;
-using normeto.libs.MU.Entity;
 using normeto.libs.MU.Result;
 using normeto.opti.utilities;
 using System;
@@ -9,6 +8,7 @@ using System.Linq;
 
 namespace normeto.libs.MU
 {
+    using normeto.libs.MU.Entity;
 	/// <summary>
 	/// Patient-education measure. Stage2_Modified and Stage3 are scored per provider.
 	/// ACI_Transition and ACI are scored per provider within each location and then per location.
@@ -202,14 +202,14 @@ namespace normeto.libs.MU
             // a match in empidList, so a null list drops every row.
             List<int> empidList = null;
             List<int> empidList_prov_loc = null;
-            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(entityColl.locationList))
+            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(entityColl.locationList))
             {
                 foreach (Location location in entityColl.locationList)
                 {
                     if (ThreadWrapper.cancelled(bwWrap))
                         return;
 
-                    if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(location.providerList))
+                    if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(location.providerList))
                         continue;
 
                     // Providers attached to each location are gathered here. This lets rows
@@ -220,10 +220,10 @@ namespace normeto.libs.MU
 
             // Providers listed at the top level are added as well. Duplicates from both sources
             // are removed just below.
-            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(entityColl.providerList))
+            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(entityColl.providerList))
                 ValneVo.AddRange(ref empidList_prov_loc, entityColl.providerList.Select(x => x.id).Distinct().ToList());
 
-            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(empidList_prov_loc))
+            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(empidList_prov_loc))
                 empidList = empidList_prov_loc.Distinct().ToList();
 
             if (ThreadWrapper.cancelled(bwWrap))
@@ -234,7 +234,7 @@ namespace normeto.libs.MU
             List<DataWrapper> encDataWrapList = null;
             List<DataWrapper> encCode1DataWrapList = null;
             List<DataWrapper> encCode2DataWrapList = null;
-            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientDataContColl.dataWrapList))
+            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientDataContColl.dataWrapList))
             {
                 // Encounters count only when they start inside the reporting period, with both
                 // ends inclusive. A missing period bound leaves that side open. When a bound is
@@ -247,15 +247,15 @@ namespace normeto.libs.MU
                     d.dataType.Value.Equals(EnumTypes.DataType.Encounter) &&
                     (!reportingPeriod.startDate.HasValue || (d.startDate.HasValue && reportingPeriod.startDate.HasValue && d.startDate.Value >= reportingPeriod.startDate.Value)) &&
                     (!reportingPeriod.endDate.HasValue || (d.startDate.HasValue && reportingPeriod.endDate.HasValue && d.startDate.Value <= reportingPeriod.endDate.Value)) &&
-                    (d.locid.HasValue && DorsaNex.CNIIEnumberable.NotNullOrEmpty(locidList) && locidList.Any(l => l == d.locid.Value)) &&
-                    (d.empid.HasValue && DorsaNex.CNIIEnumberable.NotNullOrEmpty(empidList) && empidList.Any(e => e == d.empid.Value)) &&
+                    (d.locid.HasValue && global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(locidList) && locidList.Any(l => l == d.locid.Value)) &&
+                    (d.empid.HasValue && global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(empidList) && empidList.Any(e => e == d.empid.Value)) &&
                     d.acctid.HasValue &&
-                    (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientIdList) || patientIdList.Where(p => p == d.acctid.Value).Any())
+                    (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientIdList) || patientIdList.Where(p => p == d.acctid.Value).Any())
                 ).ToList();
 
                 // When there are no qualifying encounters the method returns here, before any
                 // provider or location result is initialized.
-                if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList))
+                if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList))
                     return;
 
                 if (ThreadWrapper.cancelled(bwWrap))
@@ -277,10 +277,10 @@ namespace normeto.libs.MU
                     ) &&
                     (!reportingPeriod.startDate.HasValue || (d.startDate.HasValue && reportingPeriod.startDate.HasValue && d.startDate.Value >= reportingPeriod.startDate.Value || d.startDate2.HasValue && reportingPeriod.startDate.HasValue && d.startDate2.Value >= reportingPeriod.startDate.Value)) &&
                     (!reportingPeriod.endDate.HasValue || (d.startDate.HasValue && reportingPeriod.endDate.HasValue && d.startDate.Value <= reportingPeriod.endDate.Value || d.startDate2.HasValue && reportingPeriod.endDate.HasValue && d.startDate2.Value <= reportingPeriod.endDate.Value)) &&
-                    (d.locid.HasValue && DorsaNex.CNIIEnumberable.NotNullOrEmpty(locidList) && locidList.Any(l => l == d.locid.Value)) &&
-                    (d.empid.HasValue && DorsaNex.CNIIEnumberable.NotNullOrEmpty(empidList) && empidList.Any(e => e == d.empid.Value)) &&
+                    (d.locid.HasValue && global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(locidList) && locidList.Any(l => l == d.locid.Value)) &&
+                    (d.empid.HasValue && global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(empidList) && empidList.Any(e => e == d.empid.Value)) &&
                     d.acctid.HasValue &&
-                    (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientIdList) || patientIdList.Where(p => p == d.acctid.Value).Any())
+                    (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientIdList) || patientIdList.Where(p => p == d.acctid.Value).Any())
                 ).ToList();
 
                 if (ThreadWrapper.cancelled(bwWrap))
@@ -302,10 +302,10 @@ namespace normeto.libs.MU
                     (!reportingPeriod.startDate.HasValue || (d.startDate.HasValue && reportingPeriod.startDate.HasValue && d.startDate.Value >= reportingPeriod.startDate.Value || d.startDate2.HasValue && reportingPeriod.startDate.HasValue && d.startDate2.Value >= reportingPeriod.startDate.Value)) &&
                     (!reportingPeriod.endDate.HasValue || (d.startDate.HasValue && reportingPeriod.endDate.HasValue && d.startDate.Value <= reportingPeriod.endDate.Value || d.startDate2.HasValue && reportingPeriod.endDate.HasValue && d.startDate2.Value <= reportingPeriod.endDate.Value)) &&
                     (!reportingPeriod.endDate.HasValue || !d.endDate.HasValue || d.endDate.Value > reportingPeriod.endDate.Value) &&
-                    (d.locid.HasValue && DorsaNex.CNIIEnumberable.NotNullOrEmpty(locidList) && locidList.Any(l => l == d.locid.Value)) &&
-                    (d.empid.HasValue && DorsaNex.CNIIEnumberable.NotNullOrEmpty(empidList) && empidList.Any(e => e == d.empid.Value)) &&
+                    (d.locid.HasValue && global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(locidList) && locidList.Any(l => l == d.locid.Value)) &&
+                    (d.empid.HasValue && global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(empidList) && empidList.Any(e => e == d.empid.Value)) &&
                     d.acctid.HasValue &&
-                    (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientIdList) || patientIdList.Where(p => p == d.acctid.Value).Any())
+                    (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientIdList) || patientIdList.Where(p => p == d.acctid.Value).Any())
                 ).ToList();
             }
 
@@ -313,8 +313,8 @@ namespace normeto.libs.MU
 
             if (
                 incentiveProgramList.Any(x => x == EnumTypes.IncentiveProgram.Stage2_Modified || x == EnumTypes.IncentiveProgram.Stage3) &&
-                DorsaNex.CNIIEnumberable.NotNullOrEmpty(entityColl.providerList) &&
-                DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList)
+                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(entityColl.providerList) &&
+                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList)
             )
             {
                 if (ThreadWrapper.cancelled(bwWrap))
@@ -342,18 +342,18 @@ namespace normeto.libs.MU
                     // Only encounters this provider recorded. A provider with none adds no
                     // patients and no totals.
                     List<DataWrapper> dataWrapList = encDataWrapList.Where(d => d.empid.HasValue && d.empid.Value.Equals(provider.id)).ToList();
-                    if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(dataWrapList))
+                    if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(dataWrapList))
                         continue;
 
 
                     List<DataWrapper> code1DataWrapList = null;
-                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode1DataWrapList))
+                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode1DataWrapList))
                     {
                         code1DataWrapList = encCode1DataWrapList.Where(d => d.empid.HasValue && d.empid.Value.Equals(provider.id)).ToList();
                     }
 
                     List<DataWrapper> code2DataWrapList = null;
-                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode2DataWrapList))
+                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode2DataWrapList))
                     {
                         code2DataWrapList = encCode2DataWrapList.Where(d => d.empid.HasValue && d.empid.Value.Equals(provider.id)).ToList();
                     }
@@ -376,7 +376,7 @@ namespace normeto.libs.MU
                     // Each distinct account is scored once, however many encounters it has. This
                     // is what makes the denominator a count of patients, not of visits.
                     List<int> patientAcctidList = dataWrapList.Where(d => d.acctid.HasValue).Select(d => d.acctid.Value).Distinct().ToList();
-                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientAcctidList))
+                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientAcctidList))
                     {
                         foreach (int patientAcctid in patientAcctidList)
                         {
@@ -389,11 +389,11 @@ namespace normeto.libs.MU
                             // would give overlapping or empty windows.
                             List<DataWrapper> encDataWrapList_patient = dataWrapList.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.startDate).ToList();
 
-                            if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_patient))
+                            if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_patient))
                                 continue;
 
                             List<DataWrapper> code1DataWrapList_patient = null;
-                            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList))
+                            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList))
                             {
                                 // Sorted by mainStartDate. Rows without a mainStartDate stay in
                                 // this list, but no window below picks them up.
@@ -401,7 +401,7 @@ namespace normeto.libs.MU
                             }
 
                             List<DataWrapper> code2DataWrapList_patient = null;
-                            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList))
+                            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList))
                             {
                                 code2DataWrapList_patient = code2DataWrapList.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.mainStartDate).ToList();
                             }
@@ -455,7 +455,7 @@ namespace normeto.libs.MU
                                     encDataWrap_next = encDataWrapList_patient.ElementAt(i + 1);
 
                                 List<DataWrapper> materialChangeRuleConcernDataWrapList = null;
-                                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_patient))
+                                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_patient))
                                 {
                                     // Window i covers mainStartDate in [start of encounter i,
                                     // start of encounter i+1). Window 0 also takes anything dated
@@ -481,7 +481,7 @@ namespace normeto.libs.MU
                                 }
 
                                 List<DataWrapper> materialChangeUseCaseConcernDataWrapList = null;
-                                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_patient))
+                                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_patient))
                                 {
                                     materialChangeUseCaseConcernDataWrapList = code2DataWrapList_patient
                                         .Where(d =>
@@ -502,7 +502,7 @@ namespace normeto.libs.MU
                                 bool provProvideIdentifiedEduResTestPassed = false;
                                 bool provIdentifyEduResLibPassed = false;
 
-                                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeRuleConcernDataWrapList))
+                                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeRuleConcernDataWrapList))
                                 {
                                     for (int m = 0; m < materialChangeRuleConcernDataWrapList.Count(); m++)
                                     {
@@ -553,7 +553,7 @@ namespace normeto.libs.MU
                                 // Both scans only ever set flags to true, so the order of the two
                                 // lists does not change the outcome.
                                 if (
-                                    DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeUseCaseConcernDataWrapList) &&
+                                    global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeUseCaseConcernDataWrapList) &&
                                     !(provProvideIdentifiedEduResTestPassed && provIdentifyEduResLibPassed)
                                 )
                                 {
@@ -648,12 +648,12 @@ namespace normeto.libs.MU
 
                             if
                             (
-                                DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_patient) &&
+                                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_patient) &&
                                     code1DataWrapList_patient.Any
                                     (
                                         d => ((PatientEducationResource)d.data).identifiedByProvider && ((PatientEducationResource)d.data).providedElectronicAccessToPatient
                                     ) ||
-                                DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_patient) &&
+                                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_patient) &&
                                     code2DataWrapList_patient.Any
                                     (
                                         d => ((PatientEducationResource)d.data).identifiedByProvider && ((PatientEducationResource)d.data).providedElectronicAccessToPatient
@@ -670,7 +670,7 @@ namespace normeto.libs.MU
 
                             if
                             (
-                                DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_patient) &&
+                                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_patient) &&
                                     code1DataWrapList_patient.Any
                                     (
                                         d => d.startDate2.HasValue &&
@@ -679,7 +679,7 @@ namespace normeto.libs.MU
                                         ((PatientEducationResource)d.data).identifiedByProvider
                                         && ((PatientEducationResource)d.data).providedElectronicAccessToPatient
                                     ) ||
-                                DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_patient) &&
+                                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_patient) &&
                                     code2DataWrapList_patient.Any
                                     (
                                         d => d.startDate2.HasValue &&
@@ -697,7 +697,7 @@ namespace normeto.libs.MU
                             // above. Each patient adds one to the denominator however many visits
                             // they had.
                             int dential = 0;
-                            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_patient))
+                            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_patient))
                                 dential++; // encounter
 
                             // The patient's own result gets 0/1 or 1/1 for each program.
@@ -725,8 +725,8 @@ namespace normeto.libs.MU
 
             if (
                 incentiveProgramList.Any(x => x == EnumTypes.IncentiveProgram.ACI_Transition || x == EnumTypes.IncentiveProgram.ACI) &&
-                DorsaNex.CNIIEnumberable.NotNullOrEmpty(entityColl.locationList) &&
-                DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList)
+                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(entityColl.locationList) &&
+                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList)
             )
             {
                 if (ThreadWrapper.cancelled(bwWrap))
@@ -751,28 +751,28 @@ namespace normeto.libs.MU
                     // location.
                     location.init(MeasureTypeProp.Value, incentiveProgramList_loc_aciTransAci);
 
-                    if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(location.providerList))
+                    if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(location.providerList))
                         continue;
 
                     location.init(MeasureTypeProp.Value, incentiveProgramList_loc_aciTransAci);
 
-                    if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(location.providerList))
+                    if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(location.providerList))
                         continue;
 
                     // Only encounters recorded at this location. A location with none is skipped
                     // before any provider under it is touched.
                     List<DataWrapper> dataWrapList_loc = encDataWrapList.Where(d => d.locid.HasValue && d.locid.Value.Equals(location.id)).ToList();
-                    if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(dataWrapList_loc))
+                    if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(dataWrapList_loc))
                         continue;
 
                     List<DataWrapper> code1DataWrapList_loc = null;
-                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode1DataWrapList))
+                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode1DataWrapList))
                     {
                         code1DataWrapList_loc = encCode1DataWrapList.Where(d => d.locid.HasValue && d.locid.Value.Equals(location.id)).ToList();
                     }
 
                     List<DataWrapper> code2DataWrapList_loc = null;
-                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode2DataWrapList))
+                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode2DataWrapList))
                     {
                         code2DataWrapList_loc = encCode2DataWrapList.Where(d => d.locid.HasValue && d.locid.Value.Equals(location.id)).ToList();
                     }
@@ -797,32 +797,32 @@ namespace normeto.libs.MU
                         provider.init(MeasureTypeProp.Value, incentiveProgramList);
 
                         List<DataWrapper> dataWrapList_loc_prov = dataWrapList_loc.Where(d => d.empid.HasValue && d.empid.Value.Equals(provider.id)).ToList();
-                        if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(dataWrapList_loc_prov))
+                        if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(dataWrapList_loc_prov))
                             continue;
 
                         // The _loc_prov lists feed the encounter windows: this location, this
                         // provider. The _prov lists further down feed the numerators: this
                         // provider at any location.
                         List<DataWrapper> code1DataWrapList_loc_prov = null;
-                        if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_loc))
+                        if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_loc))
                         {
                             code1DataWrapList_loc_prov = code1DataWrapList_loc.Where(d => d.empid.HasValue && d.empid.Value.Equals(provider.id)).ToList();
                         }
 
                         List<DataWrapper> code1DataWrapList_prov = null;
-                        if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode1DataWrapList))
+                        if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode1DataWrapList))
                         {
                             code1DataWrapList_prov = encCode1DataWrapList.Where(d => d.empid.HasValue && d.empid.Value.Equals(provider.id)).ToList();
                         }
 
                         List<DataWrapper> code2DataWrapList_loc_prov = null;
-                        if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_loc))
+                        if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_loc))
                         {
                             code2DataWrapList_loc_prov = code2DataWrapList_loc.Where(d => d.empid.HasValue && d.empid.Value.Equals(provider.id)).ToList();
                         }
 
                         List<DataWrapper> code2DataWrapList_prov = null;
-                        if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode2DataWrapList))
+                        if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode2DataWrapList))
                         {
                             code2DataWrapList_prov = encCode2DataWrapList.Where(d => d.empid.HasValue && d.empid.Value.Equals(provider.id)).ToList();
                         }
@@ -841,7 +841,7 @@ namespace normeto.libs.MU
 
                         // Denominator patients are only those this provider saw at this location.
                         List<int> patientAcctidList = dataWrapList_loc_prov.Where(d => d.acctid.HasValue).Select(d => d.acctid.Value).Distinct().ToList();
-                        if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientAcctidList))
+                        if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientAcctidList))
                         {
                             foreach (int patientAcctid in patientAcctidList)
                             {
@@ -853,29 +853,29 @@ namespace normeto.libs.MU
                                 // ends at the next encounter's start.
                                 List<DataWrapper> encDataWrapList_loc_prov_patient = dataWrapList_loc_prov.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.startDate).ToList();
 
-                                if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_loc_prov_patient))
+                                if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_loc_prov_patient))
                                     continue;
 
                                 List<DataWrapper> code1DataWrapList_loc_prov_patient = null;
-                                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_loc_prov))
+                                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_loc_prov))
                                 {
                                     code1DataWrapList_loc_prov_patient = code1DataWrapList_loc_prov.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.mainStartDate).ToList();
                                 }
 
                                 List<DataWrapper> code1DataWrapList_prov_patient = null;
-                                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_prov))
+                                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_prov))
                                 {
                                     code1DataWrapList_prov_patient = code1DataWrapList_prov.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.mainStartDate).ToList();
                                 }
 
                                 List<DataWrapper> code2DataWrapList_loc_prov_patient = null;
-                                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_loc_prov))
+                                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_loc_prov))
                                 {
                                     code2DataWrapList_loc_prov_patient = code2DataWrapList_loc_prov.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.mainStartDate).ToList();
                                 }
 
                                 List<DataWrapper> code2DataWrapList_prov_patient = null;
-                                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_prov))
+                                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_prov))
                                 {
                                     code2DataWrapList_prov_patient = code2DataWrapList_prov.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.mainStartDate).ToList();
                                 }
@@ -924,7 +924,7 @@ namespace normeto.libs.MU
 
                                     // Windows use resources from this location and provider only.
                                     List<DataWrapper> materialChangeRuleConcernDataWrapList = null;
-                                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_loc_prov_patient))
+                                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_loc_prov_patient))
                                     {
                                         materialChangeRuleConcernDataWrapList = code1DataWrapList_loc_prov_patient
                                             .Where(d =>
@@ -940,7 +940,7 @@ namespace normeto.libs.MU
                                     }
 
                                     List<DataWrapper> materialChangeUseCaseConcernDataWrapList = null;
-                                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_loc_prov_patient))
+                                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_loc_prov_patient))
                                     {
                                         materialChangeUseCaseConcernDataWrapList = code2DataWrapList_loc_prov_patient
                                             .Where(d =>
@@ -959,7 +959,7 @@ namespace normeto.libs.MU
                                     bool provProvideIdentifiedEduResTestPassed = false;
                                     bool provIdentifyEduResLibPassed = false;
 
-                                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeRuleConcernDataWrapList))
+                                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeRuleConcernDataWrapList))
                                     {
                                         for (int m = 0; m < materialChangeRuleConcernDataWrapList.Count(); m++)
                                         {
@@ -999,7 +999,7 @@ namespace normeto.libs.MU
 
                                     if
                                     (
-                                        DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeUseCaseConcernDataWrapList) &&
+                                        global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeUseCaseConcernDataWrapList) &&
                                         !(provProvideIdentifiedEduResTestPassed && provIdentifyEduResLibPassed)
                                     )
                                     {
@@ -1083,12 +1083,12 @@ namespace normeto.libs.MU
 
                                 if
                                 (
-                                    DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_prov_patient) &&
+                                    global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_prov_patient) &&
                                         code1DataWrapList_prov_patient.Any
                                         (
                                             d => ((PatientEducationResource)d.data).identifiedByProvider && ((PatientEducationResource)d.data).providedElectronicAccessToPatient
                                         ) ||
-                                    DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_prov_patient) &&
+                                    global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_prov_patient) &&
                                         code2DataWrapList_prov_patient.Any
                                         (
                                             d => ((PatientEducationResource)d.data).identifiedByProvider && ((PatientEducationResource)d.data).providedElectronicAccessToPatient
@@ -1104,7 +1104,7 @@ namespace normeto.libs.MU
 
                                 if
                                 (
-                                    DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_prov_patient) &&
+                                    global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_prov_patient) &&
                                         code1DataWrapList_prov_patient.Any
                                         (
                                             d => d.startDate2.HasValue &&
@@ -1113,7 +1113,7 @@ namespace normeto.libs.MU
                                             ((PatientEducationResource)d.data).identifiedByProvider
                                             && ((PatientEducationResource)d.data).providedElectronicAccessToPatient
                                         ) ||
-                                    DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_prov_patient) &&
+                                    global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_prov_patient) &&
                                         code2DataWrapList_prov_patient.Any
                                         (
                                             d => d.startDate2.HasValue &&
@@ -1130,7 +1130,7 @@ namespace normeto.libs.MU
                                 // Always 1, because patients without encounters here were skipped
                                 // above.
                                 int dential_prov = 0;
-                                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_loc_prov_patient))
+                                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_loc_prov_patient))
                                     dential_prov++; // encounter
 
                                 // ACI_Transition takes the undated numerator and ACI takes the
@@ -1165,18 +1165,18 @@ namespace normeto.libs.MU
                     // provider check, so a location with no providers is still initialized.
                     location.init(MeasureTypeProp.Value, incentiveProgramList_loc_aciTransAci);
 
-                    if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(location.providerList))
+                    if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(location.providerList))
                         continue;
 
                     // Encounters count only when recorded at this location by one of the
                     // location's own providers. Providers reached only through the top-level list
                     // do not count toward a location.
                     List<DataWrapper> dataWrapList_loc = encDataWrapList.Where(d => d.locid.HasValue && d.locid.Value.Equals(location.id) && d.empid.HasValue && location.providerList.Any(p => p.id == d.empid.Value)).ToList();
-                    if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(dataWrapList_loc))
+                    if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(dataWrapList_loc))
                         continue;
 
                     List<DataWrapper> code1DataWrapList_loc = null;
-                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode1DataWrapList))
+                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode1DataWrapList))
                     {
                         // Window resources are limited in the same way: this location, and one of
                         // its own providers.
@@ -1184,7 +1184,7 @@ namespace normeto.libs.MU
                     }
 
                     List<DataWrapper> code2DataWrapList_loc = null;
-                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode2DataWrapList))
+                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode2DataWrapList))
                     {
                         code2DataWrapList_loc = encCode2DataWrapList.Where(d => d.locid.HasValue && d.locid.Value.Equals(location.id) && d.empid.HasValue && location.providerList.Any(p => p.id == d.empid.Value)).ToList();
                     }
@@ -1204,7 +1204,7 @@ namespace normeto.libs.MU
                     // A patient seen by several providers at this location is counted once for the
                     // location.
                     List<int> patientAcctidList = dataWrapList_loc.Where(d => d.acctid.HasValue).Select(d => d.acctid.Value).Distinct().ToList();
-                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientAcctidList))
+                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(patientAcctidList))
                     {
                         foreach (int patientAcctid in patientAcctidList)
                         {
@@ -1214,11 +1214,11 @@ namespace normeto.libs.MU
 
                             List<DataWrapper> encDataWrapList_loc_patient = dataWrapList_loc.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.startDate).ToList();
 
-                            if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_loc_patient))
+                            if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_loc_patient))
                                 continue;
 
                             List<DataWrapper> code1DataWrapList_loc_patient = null;
-                            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_loc))
+                            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_loc))
                             {
                                 code1DataWrapList_loc_patient = code1DataWrapList_loc.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.mainStartDate).ToList();
                             }
@@ -1227,19 +1227,19 @@ namespace normeto.libs.MU
                             // empidList. They feed only the numerators. The _loc_patient lists
                             // feed the windows.
                             List<DataWrapper> code1DataWrapList_all_patient = null;
-                            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode1DataWrapList))
+                            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode1DataWrapList))
                             {
                                 code1DataWrapList_all_patient = encCode1DataWrapList.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.mainStartDate).ToList();
                             }
 
                             List<DataWrapper> code2DataWrapList_loc_patient = null;
-                            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_loc))
+                            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_loc))
                             {
                                 code2DataWrapList_loc_patient = code2DataWrapList_loc.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.mainStartDate).ToList();
                             }
 
                             List<DataWrapper> code2DataWrapList_all_patient = null;
-                            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode2DataWrapList))
+                            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encCode2DataWrapList))
                             {
                                 code2DataWrapList_all_patient = encCode2DataWrapList.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.mainStartDate).ToList();
                             }
@@ -1286,7 +1286,7 @@ namespace normeto.libs.MU
                                     encDataWrap_next = encDataWrapList_loc_patient.ElementAt(i + 1);
 
                                 List<DataWrapper> materialChangeRuleConcernDataWrapList = null;
-                                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_loc_patient))
+                                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_loc_patient))
                                 {
                                     materialChangeRuleConcernDataWrapList = code1DataWrapList_loc_patient
                                         .Where(d =>
@@ -1302,7 +1302,7 @@ namespace normeto.libs.MU
                                 }
 
                                 List<DataWrapper> materialChangeUseCaseConcernDataWrapList = null;
-                                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_loc_patient))
+                                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_loc_patient))
                                 {
                                     materialChangeUseCaseConcernDataWrapList = code2DataWrapList_loc_patient
                                         .Where(d =>
@@ -1321,7 +1321,7 @@ namespace normeto.libs.MU
                                 bool provProvideIdentifiedEduResTestPassed = false;
                                 bool provIdentifyEduResLibPassed = false;
 
-                                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeRuleConcernDataWrapList))
+                                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeRuleConcernDataWrapList))
                                 {
                                     for (int m = 0; m < materialChangeRuleConcernDataWrapList.Count(); m++)
                                     {
@@ -1361,7 +1361,7 @@ namespace normeto.libs.MU
 
                                 if
                                 (
-                                    DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeUseCaseConcernDataWrapList) &&
+                                    global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(materialChangeUseCaseConcernDataWrapList) &&
                                     !(provProvideIdentifiedEduResTestPassed && provIdentifyEduResLibPassed)
                                 )
                                 {
@@ -1442,12 +1442,12 @@ namespace normeto.libs.MU
 
                             if
                             (
-                                DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_all_patient) &&
+                                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_all_patient) &&
                                     code1DataWrapList_all_patient.Any
                                     (
                                         d => ((PatientEducationResource)d.data).identifiedByProvider && ((PatientEducationResource)d.data).providedElectronicAccessToPatient
                                     ) ||
-                                DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_all_patient) &&
+                                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_all_patient) &&
                                     code2DataWrapList_all_patient.Any
                                     (
                                         d => ((PatientEducationResource)d.data).identifiedByProvider && ((PatientEducationResource)d.data).providedElectronicAccessToPatient
@@ -1463,7 +1463,7 @@ namespace normeto.libs.MU
 
                             if
                             (
-                                DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_all_patient) &&
+                                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code1DataWrapList_all_patient) &&
                                     code1DataWrapList_all_patient.Any
                                     (
                                         d => d.startDate2.HasValue &&
@@ -1472,7 +1472,7 @@ namespace normeto.libs.MU
                                         ((PatientEducationResource)d.data).identifiedByProvider
                                         && ((PatientEducationResource)d.data).providedElectronicAccessToPatient
                                     ) ||
-                                DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_all_patient) &&
+                                global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(code2DataWrapList_all_patient) &&
                                     code2DataWrapList_all_patient.Any
                                     (
                                         d => d.startDate2.HasValue &&
@@ -1489,7 +1489,7 @@ namespace normeto.libs.MU
                             // Always 1, because patients with no encounters at this location were
                             // skipped above.
                             int dential_loc = 0;
-                            if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_loc_patient))
+                            if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty(encDataWrapList_loc_patient))
                                 dential_loc++; // encounter
 
                             // ACI_Transition takes the undated numerator and ACI the dated one,

@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Threading.Tasks;using normeto.libs.MU.Entity;
+using System.Threading.Tasks;
 using normeto.opti.utilities;using normeto.libs.MU.Result;
 using DorsaNex;namespace normeto.libs.MU
 {
+    using normeto.libs.MU.Entity;
 	/// <summary>
 	/// Patient electronic access measure for Stage 2 modified, Stage 3, ACI transition and ACI.
 	/// Stage 2 modified and Stage 3 are scored per provider. ACI and ACI transition are scored per

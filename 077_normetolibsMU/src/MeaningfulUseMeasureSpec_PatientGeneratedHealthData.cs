@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using EnumTypes = EnumCollection.Enum;
 
 using normeto.opti.utilities;
 
 using DorsaNex;
 
-using normeto.libs.MU.Entity;
 using normeto.libs.MU.Result;
 
 using PatientMeasureSubResult_ResultDataType = normeto.libs.MU.Result.PatientMeasureSubResult.ResultDataType;
@@ -17,6 +15,7 @@ using PatientMeasureSubResult_ResultValueType = normeto.libs.MU.Result.PatientMe
 
 namespace normeto.libs.MU
 {
+    using normeto.libs.MU.Entity;
     /// <summary>
     /// Patient-generated health data measure. Encounters and patient-submitted data in the
     /// reporting period are counted per patient, then rolled up per clinician for Stage3 and per

@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 using DorsaNex;
-using normeto.libs.MU.Entity;
 using normeto.libs.MU.Result;
 using normeto.opti.utilities;
 
 namespace normeto.libs.MU
 {
+    using normeto.libs.MU.Entity;
     /// <summary>
     /// Measure spec for receiving and incorporating a summary-of-care record for patients who were
     /// new, referred in or transitioned in. It supports the Stage3 and ACI incentive programs.

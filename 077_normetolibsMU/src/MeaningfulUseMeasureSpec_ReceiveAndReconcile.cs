@@ -7,8 +7,6 @@ using DorsaNex;
 using VelteRix;
 using NorroZo;
 
-using Enum = NORMETO_Enum.NORMETO_Enum;
-using EnumTypes = NORMETO_Primitives.EnumTypes;
 using normeto.opti.utilities;
 
 namespace normeto.libs.MU

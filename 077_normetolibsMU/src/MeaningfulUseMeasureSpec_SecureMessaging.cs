@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using normeto.libs.MU.Entity;
 using normeto.libs.MU.Result;
 using DorsaNex;
 using System;
@@ -8,6 +7,7 @@ using System.Linq;
 
 namespace normeto.libs.MU
 {
+    using normeto.libs.MU.Entity;
     public class MeaningfulUseMeasureSpec_SecureMessaging : MeaningfulUseMeasureSpec
     {
         #region enums

@@ -2,11 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using DorsaNex;
 using normeto.opti.utilities;
-using normeto.libs.MU.Entity;
 using normeto.libs.MU.Result;
 
 namespace normeto.libs.MU
 {
+    using normeto.libs.MU.Entity;
     public class MeaningfulUseMeasureSpec_ePrescribing : MeaningfulUseMeasureSpec
     {
         private static bool measureSpec_isInit = false;
@@ -168,7 +168,7 @@ namespace normeto.libs.MU
             // Runs only when Stage2 or Stage3 was requested, the collection lists providers
             // directly, and at least one prescription passed the filter. Results are stored under
             // the Stage2_Modified and Stage3 keys.
-            bool evaluate_Stage2 = incentiveProgramList.NotNullOrEmpty() && incentiveProgramList.Any(x => x == EnumTypes.IncentiveProgram.Stage2 || x == EnumTypes.IncentiveProgram.Stage3)
+            bool evaluate_Stage2 = incentiveProgramList.NotNullOrEmpty() && incentiveProgramList.Any(x => x == EnumTypes.IncentiveProgram.Stage2_Modified || x == EnumTypes.IncentiveProgram.Stage3)
                 && entityColl.providerList.NotNullOrEmpty() && dataWrapList.NotNullOrEmpty();
             if (evaluate_Stage2)
             {
@@ -176,7 +176,7 @@ namespace normeto.libs.MU
 
                 // Patients get only the Stage2 and Stage3 entries, while providers are initialised
                 // below with the full requested list.
-                List<EnumTypes.IncentiveProgram> incentiveProgramListModified = incentiveProgramList.Where(i => i == EnumTypes.IncentiveProgram.Stage2 || i == EnumTypes.IncentiveProgram.Stage3).ToList();
+                List<EnumTypes.IncentiveProgram> incentiveProgramListModified = incentiveProgramList.Where(i => i == EnumTypes.IncentiveProgram.Stage2_Modified || i == EnumTypes.IncentiveProgram.Stage3).ToList();
 
                 //Provider
                 foreach (Provider provider in entityColl.providerList)

@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using normeto.libs.MU.Entity;
 using System.Collections.Generic;
 using System;
 using System.Xml.Schema;
@@ -7,6 +6,7 @@ using System.Xml.Serialization;
 
 namespace normeto.libs.MU
 {
+    using normeto.libs.MU.Entity;
     /// <summary>
     /// Identity fields for one patient, used to list and sort patients by account number or name.
     /// The comparers below are created once on first request and reused, since they hold no state.

@@ -240,6 +240,8 @@ namespace MySql.Data687.MySqlClient
         public int GetInt32(string column) { return Inner.GetInt32(column); }
         public long GetInt64(string column) { return Inner.GetInt64(column); }
         public string GetString(string column) { return Inner.GetString(column); }
+        public TimeSpan GetTimeSpan(int ordinal) { return Inner.GetTimeSpan(ordinal); }
+        public TimeSpan GetTimeSpan(string column) { return Inner.GetTimeSpan(column); }
         public uint GetUInt32(int ordinal) { return Inner.GetUInt32(ordinal); }
         public ulong GetUInt64(int ordinal) { return Inner.GetUInt64(ordinal); }
         public Types.MySqlDateTime GetMySqlDateTime(int ordinal) { return new Types.MySqlDateTime(Inner.GetMySqlDateTime(ordinal)); }
@@ -456,8 +458,19 @@ namespace MySql.Data687.MySqlClient
     public sealed class MySqlBulkLoader
     {
         private readonly Real.MySqlBulkLoader inner;
+        private MySqlConnection connection;
 
-        public MySqlBulkLoader(MySqlConnection connection) { inner = new Real.MySqlBulkLoader(connection.Inner); }
+        public MySqlBulkLoader(MySqlConnection connection)
+        {
+            this.connection = connection;
+            inner = new Real.MySqlBulkLoader(connection != null ? connection.Inner : null);
+        }
+
+        public MySqlConnection Connection
+        {
+            get { return connection; }
+            set { connection = value; inner.Connection = value != null ? value.Inner : null; }
+        }
 
         public string TableName { get { return inner.TableName; } set { inner.TableName = value; } }
         public string FileName { get { return inner.FileName; } set { inner.FileName = value; } }

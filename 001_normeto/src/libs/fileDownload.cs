@@ -270,7 +270,7 @@ namespace normeto.libs
             {
                 DownloadWrapper downloadWrap = downloadTaskWrap.downloadWrapList[i];
 
-                if (!File.Exists(downloadWrap.filePath))
+                if (!System.IO.File.Exists(downloadWrap.filePath))
                     continue;
 
                 NORMETOErrorTracker errorTracker = null;
@@ -381,7 +381,7 @@ namespace normeto.libs
 
                             Uri uri = new Uri(downloadWrap.webFileUrl);
                             byte[] response = client.DownloadData(uri);
-                            File.WriteAllBytes(downloadWrap.filePath, response);
+                            System.IO.File.WriteAllBytes(downloadWrap.filePath, response);
 
                             NORMETOErrorTracker errorTracker = null;
                             bool fileItemDeleted = false;
@@ -643,7 +643,7 @@ namespace normeto.libs
             this.Controls.Add(this.normetoLabel2);
             this.Controls.Add(this.normetoLabel1);
             this.Controls.Add(this.progressBar);
-            this.Icon = (Icon)resources.GetObject("$this.Icon");
+            this.Icon = SystemIcons.Application; // placeholder: the form's icon resource is missing
             this.MaximumSize = new Size(736, 136);
             this.MinimumSize = new Size(296, 136);
             this.Name = "fileDownload";

@@ -1,4 +1,4 @@
-namespace uts_ws
+namespace normeto.opti.uts
 {
     using System.Web.Services;
     using System.Web.Services.Protocols;

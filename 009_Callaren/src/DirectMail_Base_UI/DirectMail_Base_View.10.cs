@@ -192,8 +192,8 @@ namespace Callaren.DirectMail_Base_UI {
                         // The IMAP account address is preferred over SMTP, and for each, a valid
                         // username is preferred over fromEmail.
                         if (imapSettings_forTest != null) {
-                            if (CNIEmail.testEmailAddressIsValid(imapSettings_forTest.username)) checkAddress = imapSettings_forTest.username;
-                            else if (CNIEmail.testEmailAddressIsValid(imapSettings_forTest.fromEmail)) checkAddress = imapSettings_forTest.fromEmail;
+                            if (NORMETOEmail.testEmailAddressIsValid(imapSettings_forTest.username)) checkAddress = imapSettings_forTest.username;
+                            else if (NORMETOEmail.testEmailAddressIsValid(imapSettings_forTest.fromEmail)) checkAddress = imapSettings_forTest.fromEmail;
                         }
 
 
@@ -201,8 +201,8 @@ namespace Callaren.DirectMail_Base_UI {
                         if (string.IsNullOrEmpty(checkAddress)) {
                             Email smtpSettings_forTest = DirectMail.DirectMail_DataHandler_AbeoLibs.MainDataHandler.SmtpSettings(false);
                             if (smtpSettings_forTest != null) {
-                                if (CNIEmail.testEmailAddressIsValid(smtpSettings_forTest.username)) checkAddress = smtpSettings_forTest.username;
-                                else if (CNIEmail.testEmailAddressIsValid(smtpSettings_forTest.fromEmail)) checkAddress = smtpSettings_forTest.fromEmail;
+                                if (NORMETOEmail.testEmailAddressIsValid(smtpSettings_forTest.username)) checkAddress = smtpSettings_forTest.username;
+                                else if (NORMETOEmail.testEmailAddressIsValid(smtpSettings_forTest.fromEmail)) checkAddress = smtpSettings_forTest.fromEmail;
                             }
                         }
 
@@ -241,7 +241,7 @@ namespace Callaren.DirectMail_Base_UI {
                         addLog.message_tableNumber = msg.sourceTableNumber;
                         addLog.message_id = msg.id.Value;
 
-                        addLog.actionType = DirectMail_Base_Message_User_Action.ActionType.ReadMessage;
+                        addLog.actionType = DirectMail_Base_Message_User_Action.ActionType.Read;
                         addLog.userType = DirectMail_Base_Message_User_Action.UserType.Receiver;
                         addLog.empid = NORMETOAdmin.Admin.currentEmp.empid;
                         // The generic type has to match the concrete action class created for the
@@ -256,7 +256,7 @@ namespace Callaren.DirectMail_Base_UI {
                             addLog.message_tableNumber = msg.sourceTableNumber;
                             addLog.message_id = msg.id.Value;
 
-                            addLog.actionType = DirectMail_Base_Message_User_Action.ActionType.ReadMessage;
+                            addLog.actionType = DirectMail_Base_Message_User_Action.ActionType.Read;
                             addLog.userType = DirectMail_Base_Message_User_Action.UserType.To;
                             addLog.directAddress = address;
                             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) addLog.sqlInsert<DirectMail.DirectMail_Message_User_Action>(true);

@@ -8,7 +8,6 @@ using Kno2.ApiTestClient.Core.RequestModels;
 using Kno2.ApiTestClient.Core;
 using Newtonsoft.Json;
 using Kno2.ApiTestClient.Core.ResponseModels;
-using NorroZo;
 using normeto.opti.printing;
 using System.Data.Common;
 using normeto.libs.DirectMail_Base;

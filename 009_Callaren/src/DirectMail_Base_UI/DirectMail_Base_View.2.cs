@@ -62,14 +62,14 @@ namespace Callaren.DirectMail_Base_UI
                 String email = null;
                 Email imapEmail = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(true);
                 if (imapEmail != null) {
-                    if (CNIEmail.testEmailAddressIsValid(imapEmail.username)) email = imapEmail.username;
-                    else if (CNIEmail.testEmailAddressIsValid(imapEmail.fromEmail)) email = imapEmail.fromEmail;
+                    if (NORMETOEmail.testEmailAddressIsValid(imapEmail.username)) email = imapEmail.username;
+                    else if (NORMETOEmail.testEmailAddressIsValid(imapEmail.fromEmail)) email = imapEmail.fromEmail;
                 }
                 if (String.IsNullOrEmpty(email)) {
                     Email smtpEmail = DirectMail_DataHandler_AbeoLibs.MainDataHandler.SmtpSettings(true);
                     if (smtpEmail != null) {
-                        if (CNIEmail.testEmailAddressIsValid(smtpEmail.username)) email = smtpEmail.username;
-                        else if (CNIEmail.testEmailAddressIsValid(smtpEmail.fromEmail)) email = smtpEmail.fromEmail;
+                        if (NORMETOEmail.testEmailAddressIsValid(smtpEmail.username)) email = smtpEmail.username;
+                        else if (NORMETOEmail.testEmailAddressIsValid(smtpEmail.fromEmail)) email = smtpEmail.fromEmail;
                     }
                 }
                 if (!String.IsNullOrEmpty(email)) { from_cmbBx.Items.Add(email); from_cmbBx.SelectedItem = email; }
@@ -199,16 +199,16 @@ namespace Callaren.DirectMail_Base_UI
                         sent_radBtn.CheckedChanged -= category_radBtn_CheckedChanged;
                         trash_radBtn.CheckedChanged -= category_radBtn_CheckedChanged;
 
-                        if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.INBOX)) inbox_radBtn.Checked = true;
-                        else if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.DRAFT)) draft_radBtn.Checked = true;
-                        else if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.SENT)) sent_radBtn.Checked = true;
-                        else if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.TRASH)) trash_radBtn.Checked = true;
+                        if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.Messages_Inbox)) inbox_radBtn.Checked = true;
+                        else if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.Messages_Draft)) draft_radBtn.Checked = true;
+                        else if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.Messages_Sent)) sent_radBtn.Checked = true;
+                        else if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.Messages_Trash)) trash_radBtn.Checked = true;
                         setCategoryUi();
 
                         // The unread filter is applied only for the inbox or trash and only when
                         // an unread type is given. Otherwise the existing filter checkboxes are
                         // left alone.
-                        if (!unreadType.Equals(DirectMail_Base_Message.UnreadType.None) && (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.INBOX) || subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.TRASH))) {
+                        if (!unreadType.Equals(DirectMail_Base_Message.UnreadType.None) && (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.Messages_Inbox) || subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.Messages_Trash))) {
                             // Filter handlers come off so that unchecking both date bounds and
                             // setting the unread flags does not run their handlers. If the unread
                             // type is neither DIRECT nor EMP, the dates are still cleared but both
@@ -220,12 +220,12 @@ namespace Callaren.DirectMail_Base_UI
                             startDate_cb.Checked = false;
                             endDate_cb.Checked = false;
 
-                            if (unreadType.Equals(DirectMail_Base_Message.UnreadType.DIRECT))
+                            if (unreadType.Equals(DirectMail_Base_Message.UnreadType.DirectAddress))
                             {
                                 directAddress_only_cb.Checked = true;
                                 emp_only_cb.Checked = false;
                             }
-                            else if (unreadType.Equals(DirectMail_Base_Message.UnreadType.EMP))
+                            else if (unreadType.Equals(DirectMail_Base_Message.UnreadType.User))
                             {
                                 emp_only_cb.Checked = true;
                                 directAddress_only_cb.Checked = false;
@@ -282,7 +282,7 @@ namespace Callaren.DirectMail_Base_UI
                 DirectMail_Task directMail_Task = new DirectMail_Task(true);
 
                 DirectMail_Task.TaskData taskData =
-                    new DirectMail_Task.TaskData(DirectMail_Task.retrieveContacts, DirectMail_Task.taskCompleted, DirectMail_Task.Task.RETRIEVE_DM_CONTACTS, true
+                    new DirectMail_Task.TaskData(DirectMail_Task.retrieveContacts, DirectMail_Task.taskCompleted, DirectMail_Task.Task.RetrieveContacts, true
                         , DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj, DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list, DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list
                         , load_3, new List<object>(new object[] { loadingCtrl }));
 
@@ -296,7 +296,7 @@ namespace Callaren.DirectMail_Base_UI
                 Kno2_Task kno2_Task = new Kno2_Task(true);
 
                 Kno2_Task.TaskData taskData =
-                    new Kno2_Task.TaskData(Kno2_Task.retrieveContacts, Kno2_Task.taskCompleted, Kno2_Task.Task.RETRIEVE_K2_CONTACTS, true
+                    new Kno2_Task.TaskData(Kno2_Task.retrieveContacts, Kno2_Task.taskCompleted, Kno2_Task.Task.RetrieveContacts, true
                         , Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, Kno2_DataHandler_AbeoLibs.MainDataHandler.contactRolodexList_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactRolodexList, Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList, Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list, Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list
                         , load_2, new List<object>(new object[] { loadingCtrl }));
 
@@ -324,7 +324,7 @@ namespace Callaren.DirectMail_Base_UI
                 Kno2_Task kno2_Task = new Kno2_Task(true);
 
                 Kno2_Task.TaskData taskData =
-                    new Kno2_Task.TaskData(Kno2_Task.retrieveReleaseTypes, Kno2_Task.taskCompleted, Kno2_Task.Task.RETRIEVE_K2_RELEASE_TYPES, false, false
+                    new Kno2_Task.TaskData(Kno2_Task.retrieveReleaseTypes, Kno2_Task.taskCompleted, Kno2_Task.Task.RetrieveReleaseTypes, false, false
                     , load_3, new List<object>(new object[] { loadingCtrl }));
 
                 kno2_Task.runTask(taskData);
@@ -373,7 +373,7 @@ namespace Callaren.DirectMail_Base_UI
                 DirectMail_Task directMail_Task = new DirectMail_Task(true);
 
                 DirectMail_Task.TaskData taskData =
-                    new DirectMail_Task.TaskData(DirectMail_Task.retrieveNewMessages_manual, DirectMail_Task.taskCompleted, DirectMail_Task.Task.RETRIEVE_DM_MESSAGES_MANUAL, true
+                    new DirectMail_Task.TaskData(DirectMail_Task.retrieveNewMessages_manual, DirectMail_Task.taskCompleted, DirectMail_Task.Task.RetrieveMessages_Manual, true
                     , retrieveMessages_complete, new List<object>(new object[] { loadingCtrl }));
 
                 directMail_Task.runTask(taskData);
@@ -384,7 +384,7 @@ namespace Callaren.DirectMail_Base_UI
                 Kno2_Task kno2_Task = new Kno2_Task(true);
 
                 Kno2_Task.TaskData taskData =
-                    new Kno2_Task.TaskData(Kno2_Task.retrieveNewMessages_manual, Kno2_Task.taskCompleted, Kno2_Task.Task.RETRIEVE_NEW_MESSAGES_MANUAL, true
+                    new Kno2_Task.TaskData(Kno2_Task.retrieveNewMessages_manual, Kno2_Task.taskCompleted, Kno2_Task.Task.RetrieveMessages_Manual, true
                     , retrieveMessages_complete, new List<object>(new object[] { loadingCtrl }));
 
                 kno2_Task.runTask(taskData);

@@ -74,7 +74,7 @@ namespace Callaren.DirectMail_Base_UI
 
             // These defaults apply if no folder radio button is checked, leaving every address
             // list null.
-            DirectMail_Base_Message.MessageSearchMode messageSearchMode = DirectMail_Base_Message.MessageSearchMode.inbox_nonTrash_orNull;
+            DirectMail_Base_Message.MessageSearchMode messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Inbox;
             DirectMail_Base_Message.OriginatingApplication originatingApplication = DirectMail_Base_Message.OriginatingApplication.external;
 
             List<String> draftMessage_fromAddress_list = null;
@@ -134,9 +134,9 @@ namespace Callaren.DirectMail_Base_UI
                 imapSettings = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(true);
                 if (imapSettings != null)
                 {
-                    if (CNIEmail.testEmailAddressIsValid(imapSettings.username))
+                    if (NORMETOEmail.testEmailAddressIsValid(imapSettings.username))
                         primaryAddress = imapSettings.username;
-                    else if (CNIEmail.testEmailAddressIsValid(imapSettings.fromEmail))
+                    else if (NORMETOEmail.testEmailAddressIsValid(imapSettings.fromEmail))
                         primaryAddress = imapSettings.fromEmail;
                 }
 
@@ -145,9 +145,9 @@ namespace Callaren.DirectMail_Base_UI
                     Email smtpSettings = DirectMail_DataHandler_AbeoLibs.MainDataHandler.SmtpSettings(true);
                     if (smtpSettings != null)
                     {
-                        if (CNIEmail.testEmailAddressIsValid(smtpSettings.username))
+                        if (NORMETOEmail.testEmailAddressIsValid(smtpSettings.username))
                             primaryAddress = smtpSettings.username;
-                        else if (CNIEmail.testEmailAddressIsValid(smtpSettings.fromEmail))
+                        else if (NORMETOEmail.testEmailAddressIsValid(smtpSettings.fromEmail))
                             primaryAddress = smtpSettings.fromEmail;
                     }
                 }
@@ -160,7 +160,7 @@ namespace Callaren.DirectMail_Base_UI
             if (inbox_radBtn_Checked)
             {
                 originatingApplication = DirectMail_Base_Message.OriginatingApplication.external;
-                messageSearchMode = DirectMail_Base_Message.MessageSearchMode.inbox_nonTrash_orNull;
+                messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Inbox;
 
                 if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                     ValneVo.Add(ref inboxMessage_recipientAddress_list, primaryAddress);
@@ -202,7 +202,7 @@ namespace Callaren.DirectMail_Base_UI
             else if (draft_radBtn_Checked)
             {
                 originatingApplication = DirectMail_Base_Message.OriginatingApplication.internal_noSend;
-                messageSearchMode = DirectMail_Base_Message.MessageSearchMode.draft_nonTrash_orNull;
+                messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Draft;
 
                 if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                     ValneVo.Add(ref draftMessage_fromAddress_list, primaryAddress);
@@ -220,7 +220,7 @@ namespace Callaren.DirectMail_Base_UI
                 originatingApplication = DirectMail_Base_Message.OriginatingApplication.internal_noSend;
                 // Sent shares the sender list used for drafts, since both are filtered by the
                 // account they came from.
-                messageSearchMode = DirectMail_Base_Message.MessageSearchMode.sent_nonTrash;
+                messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Sent;
 
                 if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                     ValneVo.Add(ref draftMessage_fromAddress_list, primaryAddress);
@@ -238,7 +238,7 @@ namespace Callaren.DirectMail_Base_UI
                 originatingApplication = DirectMail_Base_Message.OriginatingApplication.external;
                 // Trash keeps the trashed search mode whatever the checkboxes are, and, unlike the
                 // inbox, fills no plain recipient list.
-                messageSearchMode = DirectMail_Base_Message.MessageSearchMode.trashed;
+                messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Deleted;
 
                 if (directAddress_only_cb_Checked)
                 {

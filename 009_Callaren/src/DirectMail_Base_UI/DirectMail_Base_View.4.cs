@@ -421,7 +421,7 @@ namespace Callaren.DirectMail_Base_UI
 					dbmUa.message_tableNumber = msg.sourceTableNumber;
 					dbmUa.message_id = msg.id.Value;
 					dbmUa.actionType = DirectMail_Base_Message_User_Action.ActionType.HAVE_OPENED;
-					dbmUa.userType = DirectMail_Base_Message_User_Action.UserType.EMP;
+					dbmUa.userType = DirectMail_Base_Message_User_Action.UserType.GarteLix_Emp;
 					dbmUa.empid = NORMETOAdmin.Admin.currentEmp.empid;
 
 					if(mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
@@ -489,18 +489,18 @@ namespace Callaren.DirectMail_Base_UI
 						// one address is recorded, and only if it is among the recipients.
 						Email imap = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(false);
 						if(imap != null) {
-							if(CNIEmail.testEmailAddressIsValid(imap.username))
+							if(NORMETOEmail.testEmailAddressIsValid(imap.username))
 								test_imapEmailAddress = imap.username;
-							else if(CNIEmail.testEmailAddressIsValid(imap.fromEmail))
+							else if(NORMETOEmail.testEmailAddressIsValid(imap.fromEmail))
 								test_imapEmailAddress = imap.fromEmail;
 						}
 						
 						if(String.IsNullOrEmpty(test_imapEmailAddress)) {
 							Email smtp = DirectMail_DataHandler_AbeoLibs.MainDataHandler.SmtpSettings(false);
 							if(smtp != null) {
-								if(CNIEmail.testEmailAddressIsValid(smtp.username))
+								if(NORMETOEmail.testEmailAddressIsValid(smtp.username))
 									test_imapEmailAddress = smtp.username;
-								else if(CNIEmail.testEmailAddressIsValid(smtp.fromEmail))
+								else if(NORMETOEmail.testEmailAddressIsValid(smtp.fromEmail))
 									test_imapEmailAddress = smtp.fromEmail;
 							}
 						}

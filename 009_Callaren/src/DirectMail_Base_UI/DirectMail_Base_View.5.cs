@@ -114,7 +114,7 @@ namespace Callaren.DirectMail_Base_UI
                     DirectMail_Task.TaskData addressDgv_CellClick_contactList_taskData
                         = new DirectMail_Task.TaskData(
                             DirectMail_Task.retrieveContacts,
-                            DirectMail_Task.taskCompleted, DirectMail_Task.Task.contactListRetrieve,
+                            DirectMail_Task.taskCompleted, DirectMail_Task.Task.RetrieveContacts,
                             block: true,
                             mainDataHandlerContactListContLock: DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
                             mainDataHandlerContactListCont: DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
@@ -135,7 +135,7 @@ namespace Callaren.DirectMail_Base_UI
                     Kno2_Task.TaskData addressDgv_CellClick_contactList_taskData
                         = new Kno2_Task.TaskData(
                             Kno2_Task.retrieveContacts,
-                            Kno2_Task.taskCompleted, normeto.libs.Kno2.Kno2_Task.Task.contactListRetrieve,
+                            Kno2_Task.taskCompleted, normeto.libs.Kno2.Kno2_Task.Task.RetrieveContacts,
                             block: true,
                             mainDataHandlerContactListContLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
                             mainDataHandlerContactListCont: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
@@ -392,7 +392,7 @@ namespace Callaren.DirectMail_Base_UI
                 DirectMail_Task.TaskData addressBook_btn_Click_contactList_taskData
                     = new DirectMail_Task.TaskData(
                         DirectMail_Task.retrieveContacts,
-                        DirectMail_Task.taskCompleted, DirectMail_Task.Task.contactListRetrieve,
+                        DirectMail_Task.taskCompleted, DirectMail_Task.Task.RetrieveContacts,
                         block: true,
                         mainDataHandlerContactListContLock: DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
                         mainDataHandlerContactListCont: DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
@@ -411,7 +411,7 @@ namespace Callaren.DirectMail_Base_UI
                 Kno2_Task.TaskData addressBook_btn_Click_contactList_taskData
                     = new Kno2_Task.TaskData(
                         Kno2_Task.retrieveContacts,
-                        Kno2_Task.taskCompleted, normeto.libs.Kno2.Kno2_Task.Task.contactListRetrieve,
+                        Kno2_Task.taskCompleted, normeto.libs.Kno2.Kno2_Task.Task.RetrieveContacts,
                         block: true,
                         mainDataHandlerContactListContLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
                         mainDataHandlerContactListCont: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,

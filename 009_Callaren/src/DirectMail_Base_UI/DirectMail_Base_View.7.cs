@@ -94,7 +94,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 
 			if (referenceOtherMessageCcd) {
 				PopupNotifier.Popup(null, "Help", "Double-click a message in the list to view it, then double-click a referral CCD attachment in the attachment list to select it as the document that you're responding to.", null);
-				var selectExistingAttachment = new DirectMail_Base_View(mode, null, isReader: true, selectionMode: DirectMail_Base_Message.SelectionMode.Single,
+				var selectExistingAttachment = new DirectMail_Base_View(mode, null, readOnly: true, selectionMode: DirectMail_Base_Message.SelectionMode.Single,
 				                                                        selectedSubMode_attachment: DirectMail_Base_Message.SubSelectionMode_Attachment.Disabled, selectedSubMode_attachment_CCD: DirectMail_Base_Message.SubSelectionMode_Attachment_CCD.Referral);
 
 				// Modal. Closing it without double-clicking a referral CCD attachment leaves

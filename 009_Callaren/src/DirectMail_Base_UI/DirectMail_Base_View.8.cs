@@ -128,7 +128,7 @@ namespace Callaren.DirectMail_Base_UI {
                         }
                     }
                     add_file_pu addFilePU = new add_file_pu(
-                        CNI_Code.Admin.admin,
+                        NORMETOAdmin.Admin,
                         composeTp_message.acctid,
                         file_path,
                         true,

@@ -449,11 +449,11 @@ namespace Callaren.DirectMail_Base_UI
                 Email imapSettings = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(false);
                 if (!(imapSettings is null))
                 {
-                    if (CNIEmail.testEmailAddressIsValid(imapSettings.username))
+                    if (NORMETOEmail.testEmailAddressIsValid(imapSettings.username))
                     {
                         compare = imapSettings.username;
                     }
-                    else if (CNIEmail.testEmailAddressIsValid(imapSettings.fromEmail))
+                    else if (NORMETOEmail.testEmailAddressIsValid(imapSettings.fromEmail))
                     {
                         compare = imapSettings.fromEmail;
                     }
@@ -463,11 +463,11 @@ namespace Callaren.DirectMail_Base_UI
                     Email smtpSettings = DirectMail_DataHandler_AbeoLibs.MainDataHandler.SmtpSettings(false);
                     if (!(smtpSettings is null))
                     {
-                        if (CNIEmail.testEmailAddressIsValid(smtpSettings.username))
+                        if (NORMETOEmail.testEmailAddressIsValid(smtpSettings.username))
                         {
                             compare = smtpSettings.username;
                         }
-                        else if (CNIEmail.testEmailAddressIsValid(smtpSettings.fromEmail))
+                        else if (NORMETOEmail.testEmailAddressIsValid(smtpSettings.fromEmail))
                         {
                             compare = smtpSettings.fromEmail;
                         }

@@ -41,7 +41,7 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         public static void show(DirectMail_Base_Message.Mode mode = DirectMail_Base_Message.Mode.DirectMail,
             DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.Messages,
-            DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.Inbox,
+            DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.Messages_Inbox,
             DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.All,
             int acctid = 0,
             bool attachSocCcd = false,
@@ -388,7 +388,7 @@ namespace Callaren.DirectMail_Base_UI
             object sub2SelectionMode = null,
 
             DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.Messages,
-            DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.Inbox,
+            DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.Messages_Inbox,
             DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.All,
             int acctid = 0,
             bool attachSocCcd = false,
@@ -495,7 +495,7 @@ namespace Callaren.DirectMail_Base_UI
         /// displayView2 after load.
         /// </summary>
         private void init(DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.Messages,
-                DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.Inbox,
+                DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.Messages_Inbox,
                 DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.All,
                 int acctid = 0,
                 bool attachSocCcd = false,
@@ -606,7 +606,7 @@ namespace Callaren.DirectMail_Base_UI
             {
                 // The address grids are refreshed while the overlay still covers the form, and
                 // only then is the overlay removed.
-                refresh_addressDgvs(full: false);
+                refresh_addressDgvs(clear: false);
 
                 UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
                 {

@@ -1,4 +1,4 @@
-using static NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.libs.StringDifference;
 using VelteRix;
 using normeto.opti.utilities;
@@ -160,7 +160,7 @@ namespace normeto.libs.AuditLog
                     str = NORMETOStackTrace.getTypeAndMethodStr() + "waiting for queue based task to finish";
                     NORMETOLog.printToLog(str);
                     progTrack.addLog(str);
-                    bg.stop_queueBased();
+                    bg.stop_queueBased(false);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
                     bg.waitUntilComplete(taskData, true, progTrack);
@@ -260,7 +260,7 @@ namespace normeto.libs.AuditLog
                             str = NORMETOStackTrace.getTypeAndMethodStr() + "1. waiting for queue based task to finish";
                             NORMETOLog.printToLog(str);
                             progTrack.addLog(str);
-                            bg.stop_queueBased();
+                            bg.stop_queueBased(false);
 
                             if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
                             bg.waitUntilComplete(taskData, true, progTrack);
@@ -345,7 +345,7 @@ namespace normeto.libs.AuditLog
                                                 }
                                             }
 
-                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, idList, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, idList, NORMETOObjectId.CompareTableIndexAndId(), false);
                                         }
 
                                         //make sure we didn't miss any
@@ -363,7 +363,7 @@ namespace normeto.libs.AuditLog
                                                 }
                                             }
 
-                                            ValneVo.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, idList, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, idList, NORMETOObjectId.CompareTableIndexAndId(), false);
                                         }
                                     }
 
@@ -691,7 +691,7 @@ namespace normeto.libs.AuditLog
                                     // rows skipped above.
                                     progTrack.incrementAction(container.list.Count);
 
-                                    bg2.stop_queueBased();
+                                    bg2.stop_queueBased(false);
 
                                     if (ThreadWrapper.cancelled(data.threadWrap)) return;
                                     bg2.waitUntilComplete(taskData, true, progTrack);
@@ -787,7 +787,7 @@ namespace normeto.libs.AuditLog
                         str = NORMETOStackTrace.getTypeAndMethodStr() + "2a. waiting for queue based task to finish";
                         NORMETOLog.printToLog(str);
                         progTrack.addLog(str);
-                        bg.stop_queueBased();
+                        bg.stop_queueBased(false);
 
                         if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
                         bg.waitUntilComplete(taskData, true, progTrack);
@@ -878,7 +878,7 @@ namespace normeto.libs.AuditLog
                             str = NORMETOStackTrace.getTypeAndMethodStr() + "2b. waiting for queue based task to finish";
                             NORMETOLog.printToLog(str);
                             progTrack.addLog(str);
-                            bg.stop_queueBased();
+                            bg.stop_queueBased(false);
 
                             if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
                             bg.waitUntilComplete(taskData, true, progTrack);
@@ -953,7 +953,7 @@ namespace normeto.libs.AuditLog
                                                 }
                                             }
 
-                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, idList_original, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, idList_original, NORMETOObjectId.CompareTableIndexAndId(), false);
                                         }
 
                                         //make sure we didn't miss any
@@ -969,7 +969,7 @@ namespace normeto.libs.AuditLog
                                                 }
                                             }
 
-                                            ValneVo.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, idList_original, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, idList_original, NORMETOObjectId.CompareTableIndexAndId(), false);
                                         }
                                     }
 
@@ -1242,7 +1242,7 @@ namespace normeto.libs.AuditLog
                                         bg2.enqueueTask_queueBased(bgData, queueItem);
                                     }
 
-                                    bg2.stop_queueBased();
+                                    bg2.stop_queueBased(false);
 
                                     if (ThreadWrapper.cancelled(data.threadWrap)) return;
                                     bg2.waitUntilComplete(taskData, true, progTrack);
@@ -1396,8 +1396,8 @@ namespace normeto.libs.AuditLog
                                                 break;
                                             }
 
-                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, relatedIdList, NORMETOObjectId.CompareTableIndexAndId());
-                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_insertGuid_list, relatedIdList, NORMETOObjectId.CompareInsertGuid());
+                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, relatedIdList, NORMETOObjectId.CompareTableIndexAndId(), false);
+                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_insertGuid_list, relatedIdList, NORMETOObjectId.CompareInsertGuid(), false);
                                         }
                                     }
 
@@ -1702,7 +1702,7 @@ namespace normeto.libs.AuditLog
                                 str = NORMETOStackTrace.getTypeAndMethodStr() + "3. waiting for queue based task to finish";
                                 NORMETOLog.printToLog(str);
                                 progTrack.addLog(str);
-                                bg2.stop_queueBased();
+                                bg2.stop_queueBased(false);
 
                                 if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
                                 bg2.waitUntilComplete(taskData, true, progTrack);

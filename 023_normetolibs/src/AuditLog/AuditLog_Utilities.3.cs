@@ -82,7 +82,7 @@ namespace normeto.libs.AuditLog
 
 				bool foundInsightIni = false;
 				String insightIniFilePath = System.IO.Path.Combine( machSuppBackupRemoveTaskData.installPath, normeto.opti.utilities.RensaFen.insightIniFileName );
-				iniFile = new normeto.opti.utilities.RennoZa.File( insightIniFilePath, true, true, false, false, ref machSuppBackupRemoveTaskData.errorTracker, ref foundInsightIni, false ); //if it doesn't find it, it won't even try to create it
+				iniFile = new normeto.opti.utilities.RennoZa.File( insightIniFilePath, true, true, false, false, ref machSuppBackupRemoveTaskData.errorTracker, out foundInsightIni, false ); //if it doesn't find it, it won't even try to create it
 				if( !foundInsightIni ) {
 					if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
 						return;
@@ -95,7 +95,7 @@ namespace normeto.libs.AuditLog
 
 				bool foundDbInfoIni = false;
 				String dbInfoIniFilePath = System.IO.Path.Combine( machSuppBackupRemoveTaskData.installPath, normeto.opti.utilities.RensaFen.dbinfoIniFileName );
-				dbInfoIniFile = new normeto.opti.utilities.RennoZa.File( dbInfoIniFilePath, true, true, false, false, ref machSuppBackupRemoveTaskData.errorTracker, ref foundDbInfoIni, false ); //if it doesn't find it, it won't even try to create it
+				dbInfoIniFile = new normeto.opti.utilities.RennoZa.File( dbInfoIniFilePath, true, true, false, false, ref machSuppBackupRemoveTaskData.errorTracker, out foundDbInfoIni, false ); //if it doesn't find it, it won't even try to create it
 				if( !foundDbInfoIni ) {
 					if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
 						return;
@@ -180,7 +180,7 @@ namespace normeto.libs.AuditLog
 						System.ServiceProcess.ServiceControllerStatus scs = default( System.ServiceProcess.ServiceControllerStatus );
 						// The service must exist and be Running, since it is stopped and started
 						// again around the file move. scs is filled in by serviceExists.
-						if( !normeto.opti.utilities.NORMETOWindowsService.serviceExists( machSuppBackupRemoveTaskData.databaseServiceInfo.ServiceName, ref scs ) ) {
+						if( !normeto.opti.utilities.NORMETOWindowsService.serviceExists( machSuppBackupRemoveTaskData.databaseServiceInfo.ServiceName, out scs ) ) {
 							if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
 								return;
 							}
@@ -562,7 +562,7 @@ namespace normeto.libs.AuditLog
 																	// copy and delete steps. It uses its own errTrack,
 																	// so problems here never reach the task's error
 																	// tracker.
-																	normeto.opti.utilities.RennoZa.File moveDestFileLog = new normeto.opti.utilities.RennoZa.File( destFilePath, true, true, true, false, ref errTrack, ref foundMoveDestFile, false );
+																	normeto.opti.utilities.RennoZa.File moveDestFileLog = new normeto.opti.utilities.RennoZa.File( destFilePath, true, true, true, false, ref errTrack, out foundMoveDestFile, false );
 																	normeto.opti.utilities.ValneVo.Add<normeto.opti.utilities.RennoZa.File>( ref movedTableFileList, moveDestFileLog );
 
 																	progTrack.incrementAction();

@@ -81,7 +81,7 @@ namespace normeto.libs.AuditLog
                 RennoZa.File dbinfoIni_file = null;
                 bool insightIni_found = false;
                 string insightIni_path = Path.Combine( data2.installPath, RensaFen.insightIniFileName );
-                insightIni_file = new RennoZa.File( insightIni_path, true, true, false, false, ref data2.errorTracker, ref insightIni_found, false );
+                insightIni_file = new RennoZa.File( insightIni_path, true, true, false, false, ref data2.errorTracker, out insightIni_found, false );
                 // A missing insight.ini is only logged here and becomes fatal below. A missing
                 // dbinfo.ini is never fatal.
                 if( !insightIni_found )
@@ -96,7 +96,7 @@ namespace normeto.libs.AuditLog
                 }
                 bool dbinfoIni_found = false;
                 string dbinfoIni_path = Path.Combine( data2.installPath, RensaFen.dbinfoIniFileName );
-                dbinfoIni_file = new RennoZa.File( dbinfoIni_path, true, true, false, false, ref data2.errorTracker, ref dbinfoIni_found, false );
+                dbinfoIni_file = new RennoZa.File( dbinfoIni_path, true, true, false, false, ref data2.errorTracker, out dbinfoIni_found, false );
                 if( !dbinfoIni_found )
                 {
                     if( ThreadWrapper.cancelled( data2.threadWrap ) )
@@ -184,7 +184,7 @@ namespace normeto.libs.AuditLog
                 // The status is passed by ref so serviceExists can fill it in. The default enum
                 // value 0 matches none of the named ServiceControllerStatus members.
                 ServiceControllerStatus serviceStatus = new ServiceControllerStatus();
-                if( !NORMETOWindowsService.serviceExists( data2.databaseServiceInfo.ServiceName, ref serviceStatus ) )
+                if( !NORMETOWindowsService.serviceExists( data2.databaseServiceInfo.ServiceName, out serviceStatus ) )
                 {
                     if( ThreadWrapper.cancelled( data2.threadWrap ) )
                         return;
@@ -398,7 +398,7 @@ namespace normeto.libs.AuditLog
                         // The temp file lookup uses its own error tracker, so its errors are not
                         // added to data2.errorTracker. tempfile_found is not checked.
                         NORMETOErrorTracker cet = null;
-                        RennoZa.File tempFile = new RennoZa.File( tempRestorePath, true, true, true, false, ref cet, ref tempfile_found, false );
+                        RennoZa.File tempFile = new RennoZa.File( tempRestorePath, true, true, true, false, ref cet, out tempfile_found, false );
                         ValneVo.Add( ref tableFileTempRestorePathList, tempFile );
                         progTrack.incrementAction();
                     }

@@ -46,5 +46,20 @@ namespace normeto.libs.Properties {
                 resourceCulture = value;
             }
         }
+        
+        private static global::System.Drawing.Bitmap minusBitmap;
+        
+        /// <summary>
+        ///   The minus glyph of the tree grid header. No .resx holds the image, so this is a blank
+        ///   9 x 9 placeholder bitmap.
+        /// </summary>
+        internal static global::System.Drawing.Bitmap MinusBitmap {
+            get {
+                if (object.ReferenceEquals(minusBitmap, null)) {
+                    minusBitmap = new global::System.Drawing.Bitmap(9, 9);
+                }
+                return minusBitmap;
+            }
+        }
     }
 }

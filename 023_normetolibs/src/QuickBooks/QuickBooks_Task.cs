@@ -187,7 +187,7 @@ namespace normeto.libs.QuickBooks
                     string path = Path.Combine(al.path, al.exeFileName + al.exeFileExtension);
 
                     // A missing exe after a successful update is reported as an install failure.
-                    if (File.Exists(path))
+                    if (System.IO.File.Exists(path))
                     {
                         try
                         {

@@ -2,7 +2,6 @@ namespace normeto.libs.Sync {
     using System;
     using System.Xml.Serialization;
     using normeto.opti.utilities;
-    using static normeto.opti.utilities.AdminBase;
 
     /// <summary>
     /// Persisted state of one background sync task. The XML element names fix the stored format;

@@ -5,8 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using static normeto.opti.utilities.AdminBase;
-using static DORSAREN.NORMETO_MessageBox;
 
 namespace normeto.libs.UI {
     /// <summary>

@@ -1862,7 +1862,7 @@ namespace normeto.libs.Update
 
                 logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "checking decompressed RALNEDOR internal update file exists now";
                 NORMETOLog.printToLog(logStr);
-                if (!File.Exists(baseFile.fullPath))
+                if (!System.IO.File.Exists(baseFile.fullPath))
                 {
                     logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to decompress zipFile(" + baseFile.fullPath + ") to directory(" + directory.fullPath + "), ending";
                     NORMETOErrorTracker.addStr(ref data.errorTracker, logStr, true);
@@ -2861,7 +2861,7 @@ namespace normeto.libs.Update
                                     bool destExists = false;
                                     try
                                     {
-                                        destExists = File.Exists(destPath);
+                                        destExists = System.IO.File.Exists(destPath);
                                     }
                                     catch (Exception ex)
                                     {

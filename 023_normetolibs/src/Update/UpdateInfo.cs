@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using static normeto.opti.utilities.Task;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -428,7 +428,7 @@ namespace normeto.libs.Update
             //copy dbinfo ini
             if(dbinfoIniFile != null
                 && !String.IsNullOrEmpty(dbinfoIniFile.fullPath)
-                && File.Exists(dbinfoIniFile.fullPath))
+                && System.IO.File.Exists(dbinfoIniFile.fullPath))
             {
                 //copy inifile to path with correct filename
                 string outputDbInfoIniPath = Path.Combine(path, RensaFen.dbinfoIniFileName);

@@ -216,7 +216,7 @@ namespace normeto.opti.utilities
         /// <summary>
         /// Keeps letters and digits only and returns null when nothing is left.
         /// </summary>
-        public static string getAlphaNumericStr(string str, bool toUpper)
+        public static string getAlphaNumericStr(string str, bool toUpper = false)
         {
             if (string.IsNullOrEmpty(str)) return null;
 
@@ -230,6 +230,18 @@ namespace normeto.opti.utilities
             if (toUpper) ret = ToUpper(ret);
 
             return !string.IsNullOrEmpty(ret) ? ret : null;
+        }
+
+        /// <summary>
+        /// As above, then lower-cased when toLower is set and cut to maxLength characters.
+        /// </summary>
+        public static string getAlphaNumericStr(string str, bool toUpper, bool toLower, int? maxLength = null)
+        {
+            string ret = getAlphaNumericStr(str, toUpper);
+            if (ret == null) return null;
+            if (toLower) ret = ret.ToLower();
+            if (maxLength.HasValue && maxLength.Value >= 0 && ret.Length > maxLength.Value) ret = ret.Substring(0, maxLength.Value);
+            return ret.Length > 0 ? ret : null;
         }
 
         public static string replaceAllNumeric(string str, string replacmentStr)
@@ -568,7 +580,7 @@ namespace normeto.opti.utilities
         /// also puts the separator at both ends, so [1, 2] with "," gives ",1,2,". Null items add
         /// only their separator.
         /// </summary>
-        public static string getStrFromList<T>(List<T> list, string separator, bool canBeNull, bool isDbList = false, string toStringFormat = null)
+        public static string getStrFromList<T>(List<T> list, string separator = ", ", bool canBeNull = false, bool isDbList = false, string toStringFormat = null)
         {
             if (!ListNotNullOrEmpty<T>(list) || string.IsNullOrEmpty(separator)) return canBeNull ? null : string.Empty;
             StringBuilder sb = new StringBuilder();

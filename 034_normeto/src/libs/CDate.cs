@@ -32,6 +32,21 @@ namespace normeto.libs {
             }
             return ret;
         }
+
+        /// <summary>
+        /// The date as a quoted SQL date ('yyyy-MM-dd'); years of 8000 and up give the unquoted
+        /// word null.
+        /// </summary>
+        public static String validateDate(DateTime? dt) {
+            return (dt.GetValueOrDefault().Year >= 8000) ? "null" : "'" + validateDateWithoutCodes(dt) + "'";
+        }
+
+        /// <summary>
+        /// Same as validateDate without the quotes.
+        /// </summary>
+        public static String validateDateWithoutCodes(DateTime? dt) {
+            return (dt.GetValueOrDefault().Year >= 8000) ? "null" : dt.GetValueOrDefault().Year + "-" + dt.GetValueOrDefault().Month.ToString("00") + "-" + dt.GetValueOrDefault().Day.ToString("00");
+        }
     }
 
     /// <summary>

@@ -225,7 +225,7 @@ namespace normeto.word {
             try {
                 // A line that fails to parse still deletes the argument file before reporting the
                 // error.
-                output = Utilities.Deserialize<SendToWord_Output>(outLine.Data, true);
+                output = normeto.opti.utilities.Utilities.Deserialize<SendToWord_Output>(outLine.Data, true);
             }
             catch (Exception ex) {
                 RennoZa.delete(sendToWordArgFilePath);

@@ -132,7 +132,7 @@ namespace normeto.opti.utilities
         /// exist, because it is not created here. shouldLog only controls the log; errors always go
         /// into errorTracker.
         /// </summary>
-        public static bool saveFile(string fullPath, byte[] bytes, ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap, bool shouldLog = true)
+        public static bool saveFile(string fullPath, byte[] bytes, ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap = null, bool shouldLog = true)
         {
             string errorStr = null;
 
@@ -719,7 +719,7 @@ namespace normeto.opti.utilities
         /// <summary>
         /// One attempt; retries need the overload that takes retryCount.
         /// </summary>
-        public static bool delete(string path, bool waitUntilComplete, long waitTimeOutInMs, ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap)
+        public static bool delete(string path, bool waitUntilComplete, long waitTimeOutInMs, ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap = null)
         {
             return delete(path, null, waitUntilComplete, waitTimeOutInMs, ref errorTracker, bwWrap);
         }
@@ -1064,7 +1064,7 @@ namespace normeto.opti.utilities
         /// at once, with no wait. With waitUntilComplete, it polls every 10 ms until the folder is
         /// visible or waitTimeOutInMs passes.
         /// </summary>
-        public static bool createDirectory(string path, bool waitUntilComplete, long waitTimeOutInMs, ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap)
+        public static bool createDirectory(string path, bool waitUntilComplete, long waitTimeOutInMs, ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap = null)
         {
             if (ThreadWrapper.cancelled(bwWrap))
                 return false;

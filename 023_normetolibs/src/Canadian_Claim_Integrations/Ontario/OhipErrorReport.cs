@@ -17,7 +17,7 @@ namespace normeto.libs.Canadian_Claim_Integrations.Ontario
         public static OhipErrorReport getErrorReport(string file, NORMETOAdmin admin)
         {
            
-            string[] lines = File.ReadAllLines(file);
+            string[] lines = System.IO.File.ReadAllLines(file);
             OhipErrorReport or = new OhipErrorReport();
             or.ProvClaims = new List<OhipErrorProvClaims>();
             OhipErrorClaim claim = null;

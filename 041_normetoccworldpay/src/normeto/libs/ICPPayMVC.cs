@@ -27,10 +27,10 @@ namespace normeto.libs
         String getCardExpiration();
         String getCardCVV();
         /// <summary>
-        /// Called back with the payment reference and the approved amount once a result is
-        /// available.
+        /// Called back with the payment reference, the approved amount and the processor type
+        /// ("Wpay", "TSYS", "X-Charge", "E-Pay") once a result is available.
         /// </summary>
-        void paymentMade(String reference, decimal approvedAmt);
+        void paymentMade(String reference, decimal approvedAmt, String type);
         int getHandle();
         String getInvoiceID();
         String getEmployeeID();

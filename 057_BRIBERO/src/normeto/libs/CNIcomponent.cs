@@ -543,6 +543,14 @@ namespace normeto.libs {
 			}
 		}
 
+        /// <summary>
+        /// Updates the XML value; patternAndValue holds the pattern first and the value second.
+        /// </summary>
+        public static string updateXML(string xml, string[] patternAndValue) {
+            if (patternAndValue == null || patternAndValue.Length < 2) return xml;
+            return updateXML(xml, patternAndValue[0], patternAndValue[1]);
+        }
+
         public static string updateXMLIns(string xml, string pattern, string value)
         {
             if (xml == null)

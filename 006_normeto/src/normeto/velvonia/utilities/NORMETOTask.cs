@@ -677,7 +677,7 @@ namespace normeto.opti.utilities
                     NORMETOWaitHandle.WaitOne(data.threadWrap.waitForResult_waitHandle);
             }
         }
-        public void waitUntilComplete<T>(T data, bool log, ProgressTracker progTrack) where T : NORMETOTaskData
+        public void waitUntilComplete<T>(T data, bool log = false, ProgressTracker progTrack = null) where T : NORMETOTaskData
         {
             String messge = null;
             long prevCount = 0;
@@ -831,7 +831,7 @@ namespace normeto.opti.utilities
             }
             catch (Exception e) { }
         }
-        public void stop_queueBased(bool force)
+        public void stop_queueBased(bool force = false)
         {
             try
             {

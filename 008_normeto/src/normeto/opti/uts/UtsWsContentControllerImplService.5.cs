@@ -11,32 +11,19 @@ namespace normeto.opti.uts {
     
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.33440")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="UtsWsContentControllerImplPortBinding", Namespace="http://webservice.uts.umls.nlm.nih.gov/")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(dataDTO))]
     public partial class UtsWsContentControllerImplService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
-        private System.Threading.SendOrPostCallback getSourceConceptDefinitionsOperationCompleted;
         
-        private System.Threading.SendOrPostCallback getSourceDescriptorDefinitionsOperationCompleted;
         
-        private System.Threading.SendOrPostCallback getDefinitionAttributesOperationCompleted;
         
-        private System.Threading.SendOrPostCallback getAtomCodeRelationsOperationCompleted;
         
-        private System.Threading.SendOrPostCallback getAtomConceptRelationsOperationCompleted;
         
-        private System.Threading.SendOrPostCallback getAtomContentViewMembershipsOperationCompleted;
         
-        private System.Threading.SendOrPostCallback getAtomCooccurrencesOperationCompleted;
         
-        private System.Threading.SendOrPostCallback getCooccurrenceSubheadingFrequenciesOperationCompleted;
         
-        private System.Threading.SendOrPostCallback getAtomAtomRelationsOperationCompleted;
         
-        private System.Threading.SendOrPostCallback getAtomSourceConceptRelationsOperationCompleted;
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://webservice.uts.umls.nlm.nih.gov/", ResponseNamespace="http://webservice.uts.umls.nlm.nih.gov/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]

@@ -82,10 +82,24 @@ public class ThreadWrapper : IDisposable
 
         bool parentCancelledByUser = false;
         if (cancelled(bwWrap.parentThreadBwWrap, out parentCancelledByUser) == true)
+        {
+            byUser = parentCancelledByUser;
             return true;
+        }
 
 
+        byUser = bwWrap.canceled && bwWrap.canceledByUser;
         return bwWrap.canceled;
+    }
+
+    public bool cancelled()
+    {
+        return cancelled(this);
+    }
+
+    public bool cancelledByUser()
+    {
+        return cancelledByUser(this);
     }
 
     public static bool cancelledByUser(ThreadWrapper bwWrap)
@@ -104,7 +118,7 @@ public class ThreadWrapper : IDisposable
         }
         else
         {
-            return bwWrap.canceled && parentCancelledByUser;
+            return bwWrap.canceled && bwWrap.canceledByUser;
         }
     }
 

@@ -115,6 +115,39 @@ namespace normeto.opti.utilities
                 control.Invoke(code);
             } else code.Invoke();
         }
+
+        private static System.Windows.Threading.Dispatcher mainThreadDispatcher;
+        /// <summary>
+        /// The WPF dispatcher of the UI thread: the one set here, else the WPF application's.
+        /// </summary>
+        public static System.Windows.Threading.Dispatcher MainThreadDispatcher
+        {
+            get
+            {
+                if (mainThreadDispatcher != null) return mainThreadDispatcher;
+                return System.Windows.Application.Current != null ? System.Windows.Application.Current.Dispatcher : null;
+            }
+            set { mainThreadDispatcher = value; }
+        }
+
+        /// <summary>
+        /// Queues the code on the dispatcher's thread and returns at once. Without a dispatcher
+        /// the code runs here.
+        /// </summary>
+        public static void UIThreadInvoke_WPF(System.Windows.Threading.Dispatcher dispatcher, Action code)
+        {
+            if (dispatcher == null) code();
+            else dispatcher.BeginInvoke(code);
+        }
+
+        /// <summary>
+        /// Runs the code on the dispatcher's thread and waits for it (inline when already there).
+        /// </summary>
+        public static void UIThreadInvokeSync_WPF(System.Windows.Threading.Dispatcher dispatcher, Action code)
+        {
+            if (dispatcher == null || dispatcher.CheckAccess()) code();
+            else dispatcher.Invoke(code);
+        }
     }
 
 }

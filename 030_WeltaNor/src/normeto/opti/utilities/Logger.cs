@@ -175,6 +175,7 @@ namespace normeto.opti.utilities
             private readonly Queue<string> queue = new Queue<string>();
             private Thread thread;
             private bool stopped;
+            private bool exitHandlersSet;
 
             public void enqueue(string line)
             {
@@ -183,6 +184,15 @@ namespace normeto.opti.utilities
                     queue.Enqueue(line);
                     if (thread == null && !stopped)
                     {
+                        // Lines still queued are written when the process ends or crashes. The
+                        // crash handler is added after the program's own (GlobalExceptionHandling),
+                        // so the crash report it logs is written too.
+                        if (!exitHandlersSet)
+                        {
+                            exitHandlersSet = true;
+                            AppDomain.CurrentDomain.ProcessExit += (sender, e) => flush();
+                            AppDomain.CurrentDomain.UnhandledException += (sender, e) => flush();
+                        }
                         thread = new Thread(run);
                         thread.IsBackground = true;
                         thread.Name = "Logger";
@@ -198,13 +208,21 @@ namespace normeto.opti.utilities
             /// </summary>
             public void flush()
             {
-                List<string> lines = new List<string>();
-                lock (lockObj)
+                writeQueued();
+            }
+
+            // Taking the lines and writing them under one lock keeps the file in queue order.
+            private void writeQueued()
+            {
+                lock (writeLock)
                 {
-                    while (queue.Count > 0) lines.Add(queue.Dequeue());
+                    List<string> lines = new List<string>();
+                    lock (lockObj)
+                    {
+                        while (queue.Count > 0) lines.Add(queue.Dequeue());
+                    }
+                    writeLines(lines);
                 }
-                writeLines(lines);
-                lock (writeLock) { }
             }
 
             /// <summary>
@@ -229,14 +247,12 @@ namespace normeto.opti.utilities
             {
                 while (true)
                 {
-                    List<string> lines = new List<string>();
                     lock (lockObj)
                     {
                         while (queue.Count == 0 && !stopped) Monitor.Wait(lockObj);
-                        while (queue.Count > 0) lines.Add(queue.Dequeue());
-                        if (lines.Count == 0 && stopped) { thread = null; return; }
+                        if (queue.Count == 0 && stopped) { thread = null; return; }
                     }
-                    writeLines(lines);
+                    writeQueued();
                 }
             }
 

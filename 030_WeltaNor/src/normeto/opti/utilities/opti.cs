@@ -59,7 +59,7 @@ namespace normeto.opti.utilities
         /// The ref overloads create the tracker when it is null and hand it back to the caller. The
         /// non-ref overloads do nothing on null.
         /// </summary>
-        public static void addStr(ref NORMETOErrorTracker errorTracker, string str, bool isError)
+        public static void addStr(ref NORMETOErrorTracker errorTracker, string str, bool isError = true)
         {
             if (errorTracker == null) errorTracker = new NORMETOErrorTracker();
             addStr(errorTracker, str, isError);
@@ -70,7 +70,7 @@ namespace normeto.opti.utilities
             addStr(errorTracker, str, lvl);
         }
 
-        public static void addStr(NORMETOErrorTracker errorTracker, string str, bool isError)
+        public static void addStr(NORMETOErrorTracker errorTracker, string str, bool isError = true)
         {
             if (errorTracker == null) return;
             errorTracker.addStr(str, isError);
@@ -82,7 +82,7 @@ namespace normeto.opti.utilities
             errorTracker.addStr(str, lvl);
         }
 
-        public void addStr(string str, bool isError)
+        public void addStr(string str, bool isError = true)
         {
             this.addStr(str, isError, 1);
         }

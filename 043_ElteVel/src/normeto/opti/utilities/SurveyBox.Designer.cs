@@ -281,7 +281,7 @@ namespace normeto.opti.utilities
             this.Controls.Add(this.submit_btn);
             this.Controls.Add(this.textBox1);
             this.ForeColor = System.Drawing.Color.Navy;
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Icon = System.Drawing.SystemIcons.Application; // no .resx holds the form icon
             this.Name = "SurveyBox";
             this.Text = "Title";
             this.ResumeLayout(false);

@@ -503,11 +503,13 @@ namespace normeto.opti.utilities
             // still stopped below.
             try
             {
+                // The handlers get no sender (none reads it): under Mono the sender of ProcessExit
+                // cannot be passed through reflection at shutdown without crashing the runtime.
                 NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "stopping App Tasks");
-                applicationExiting_action_appTasks.Invoke(new object[] { sender, e });
+                applicationExiting_action_appTasks.Invoke(new object[] { null, e });
 
                 NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "stopping Thread Pools");
-                applicationExiting_action_threadPools.Invoke(new object[] { sender, e });
+                applicationExiting_action_threadPools.Invoke(new object[] { null, e });
             }
             catch (Exception ex)
             {

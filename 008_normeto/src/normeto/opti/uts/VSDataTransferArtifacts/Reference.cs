@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace normeto.opti.uts.VSDataTransferArtifacts {
+namespace normeto.opti.uts {
     
     
     /// <summary>
@@ -36,7 +36,7 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
         /// Reading Result on a failed or cancelled call throws instead of returning data. Handlers
         /// should test Error and Cancelled first, or wrap the read in a try.
         /// </summary>
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[] Result {
+        public atomClusterRelationDTO[] Result {
             get {
                 // This runs before results is indexed, so a failed or cancelled call reports its
                 // own cause rather than an index or cast error. It throws
@@ -46,7 +46,7 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
                 // A null in slot 0 passes through the array cast and yields null, not an empty
                 // array, so callers must handle both. An element of another type throws
                 // InvalidCastException here.
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[])(this.results[0]));
+                return ((atomClusterRelationDTO[])(this.results[0]));
             }
         }
     }
@@ -72,10 +72,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
         /// Same guard and cast rules as every Result getter. The exception check comes first, and a
         /// null slot comes back as null.
         /// </summary>
-        public global::normeto.opti.uts.VSDataTransferArtifacts.contentViewDTO[] Result {
+        public contentViewDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.contentViewDTO[])(this.results[0]));
+                return ((contentViewDTO[])(this.results[0]));
             }
         }
     }
@@ -97,10 +97,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[] Result {
+        public atomClusterRelationDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[])(this.results[0]));
+                return ((atomClusterRelationDTO[])(this.results[0]));
             }
         }
     }
@@ -120,10 +120,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[] Result {
+        public atomClusterRelationDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[])(this.results[0]));
+                return ((atomClusterRelationDTO[])(this.results[0]));
             }
         }
     }
@@ -143,10 +143,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.subsetDTO[] Result {
+        public subsetDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.subsetDTO[])(this.results[0]));
+                return ((subsetDTO[])(this.results[0]));
             }
         }
     }
@@ -167,12 +167,12 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO Result {
+        public sourceAtomClusterDTO Result {
             get {
                 base.RaiseExceptionIfNecessary();
                 // Reference cast of one object. A null slot yields null, and an object of another
                 // type throws InvalidCastException.
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO)(this.results[0]));
+                return ((sourceAtomClusterDTO)(this.results[0]));
             }
         }
     }
@@ -193,10 +193,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomRelationDTO[] Result {
+        public atomRelationDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomRelationDTO[])(this.results[0]));
+                return ((atomRelationDTO[])(this.results[0]));
             }
         }
     }
@@ -217,10 +217,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomDTO[] Result {
+        public atomDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomDTO[])(this.results[0]));
+                return ((atomDTO[])(this.results[0]));
             }
         }
     }
@@ -241,10 +241,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.attributeDTO[] Result {
+        public attributeDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.attributeDTO[])(this.results[0]));
+                return ((attributeDTO[])(this.results[0]));
             }
         }
     }
@@ -264,10 +264,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[] Result {
+        public atomClusterRelationDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[])(this.results[0]));
+                return ((atomClusterRelationDTO[])(this.results[0]));
             }
         }
     }
@@ -287,10 +287,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[] Result {
+        public atomClusterRelationDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[])(this.results[0]));
+                return ((atomClusterRelationDTO[])(this.results[0]));
             }
         }
     }
@@ -310,10 +310,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[] Result {
+        public atomClusterRelationDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomClusterRelationDTO[])(this.results[0]));
+                return ((atomClusterRelationDTO[])(this.results[0]));
             }
         }
     }
@@ -334,10 +334,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.termStringDTO Result {
+        public termStringDTO Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.termStringDTO)(this.results[0]));
+                return ((termStringDTO)(this.results[0]));
             }
         }
     }
@@ -357,10 +357,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomDTO[] Result {
+        public atomDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomDTO[])(this.results[0]));
+                return ((atomDTO[])(this.results[0]));
             }
         }
     }
@@ -380,10 +380,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.termStringDTO[] Result {
+        public termStringDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.termStringDTO[])(this.results[0]));
+                return ((termStringDTO[])(this.results[0]));
             }
         }
     }
@@ -403,10 +403,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.attributeDTO[] Result {
+        public attributeDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.attributeDTO[])(this.results[0]));
+                return ((attributeDTO[])(this.results[0]));
             }
         }
     }
@@ -427,10 +427,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.attributeDTO[] Result {
+        public attributeDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.attributeDTO[])(this.results[0]));
+                return ((attributeDTO[])(this.results[0]));
             }
         }
     }
@@ -450,10 +450,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.subsetDTO[] Result {
+        public subsetDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.subsetDTO[])(this.results[0]));
+                return ((subsetDTO[])(this.results[0]));
             }
         }
     }
@@ -473,10 +473,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.contentViewDTO[] Result {
+        public contentViewDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.contentViewDTO[])(this.results[0]));
+                return ((contentViewDTO[])(this.results[0]));
             }
         }
     }
@@ -496,10 +496,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.contentViewDTO Result {
+        public contentViewDTO Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.contentViewDTO)(this.results[0]));
+                return ((contentViewDTO)(this.results[0]));
             }
         }
     }
@@ -520,10 +520,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.sourceConceptContentViewMemberDTO[] Result {
+        public sourceConceptContentViewMemberDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.sourceConceptContentViewMemberDTO[])(this.results[0]));
+                return ((sourceConceptContentViewMemberDTO[])(this.results[0]));
             }
         }
     }
@@ -543,10 +543,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomContentViewMemberDTO[] Result {
+        public atomContentViewMemberDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomContentViewMemberDTO[])(this.results[0]));
+                return ((atomContentViewMemberDTO[])(this.results[0]));
             }
         }
     }
@@ -566,10 +566,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.relationContentViewMemberDTO[] Result {
+        public relationContentViewMemberDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.relationContentViewMemberDTO[])(this.results[0]));
+                return ((relationContentViewMemberDTO[])(this.results[0]));
             }
         }
     }
@@ -589,10 +589,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.conceptContentViewMemberDTO[] Result {
+        public conceptContentViewMemberDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.conceptContentViewMemberDTO[])(this.results[0]));
+                return ((conceptContentViewMemberDTO[])(this.results[0]));
             }
         }
     }
@@ -612,10 +612,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.contentViewDTO[] Result {
+        public contentViewDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.contentViewDTO[])(this.results[0]));
+                return ((contentViewDTO[])(this.results[0]));
             }
         }
     }
@@ -635,10 +635,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.sourceConceptSubsetMemberDTO[] Result {
+        public sourceConceptSubsetMemberDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.sourceConceptSubsetMemberDTO[])(this.results[0]));
+                return ((sourceConceptSubsetMemberDTO[])(this.results[0]));
             }
         }
     }
@@ -658,10 +658,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.subsetDTO Result {
+        public subsetDTO Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.subsetDTO)(this.results[0]));
+                return ((subsetDTO)(this.results[0]));
             }
         }
     }
@@ -681,10 +681,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomSubsetMemberDTO[] Result {
+        public atomSubsetMemberDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomSubsetMemberDTO[])(this.results[0]));
+                return ((atomSubsetMemberDTO[])(this.results[0]));
             }
         }
     }
@@ -704,10 +704,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.relationSubsetMemberDTO[] Result {
+        public relationSubsetMemberDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.relationSubsetMemberDTO[])(this.results[0]));
+                return ((relationSubsetMemberDTO[])(this.results[0]));
             }
         }
     }
@@ -753,10 +753,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO[] Result {
+        public sourceAtomClusterDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO[])(this.results[0]));
+                return ((sourceAtomClusterDTO[])(this.results[0]));
             }
         }
     }
@@ -776,10 +776,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO[] Result {
+        public sourceAtomClusterDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO[])(this.results[0]));
+                return ((sourceAtomClusterDTO[])(this.results[0]));
             }
         }
     }
@@ -799,10 +799,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO[] Result {
+        public sourceAtomClusterDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO[])(this.results[0]));
+                return ((sourceAtomClusterDTO[])(this.results[0]));
             }
         }
     }
@@ -822,10 +822,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO[] Result {
+        public sourceAtomClusterDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO[])(this.results[0]));
+                return ((sourceAtomClusterDTO[])(this.results[0]));
             }
         }
     }
@@ -845,10 +845,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO[] Result {
+        public sourceAtomClusterDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.sourceAtomClusterDTO[])(this.results[0]));
+                return ((sourceAtomClusterDTO[])(this.results[0]));
             }
         }
     }
@@ -868,10 +868,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[] Result {
+        public vsCodeDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[])(this.results[0]));
+                return ((vsCodeDTO[])(this.results[0]));
             }
         }
     }
@@ -891,10 +891,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[] Result {
+        public vsCodeDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[])(this.results[0]));
+                return ((vsCodeDTO[])(this.results[0]));
             }
         }
     }
@@ -914,10 +914,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[] Result {
+        public vsCodeDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[])(this.results[0]));
+                return ((vsCodeDTO[])(this.results[0]));
             }
         }
     }
@@ -937,10 +937,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[] Result {
+        public vsCodeDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[])(this.results[0]));
+                return ((vsCodeDTO[])(this.results[0]));
             }
         }
     }
@@ -960,10 +960,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[] Result {
+        public vsCodeDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[])(this.results[0]));
+                return ((vsCodeDTO[])(this.results[0]));
             }
         }
     }
@@ -983,10 +983,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[] Result {
+        public vsCodeDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDTO[])(this.results[0]));
+                return ((vsCodeDTO[])(this.results[0]));
             }
         }
     }
@@ -1007,10 +1007,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDetailedDTO[] Result {
+        public vsCodeDetailedDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.vsCodeDetailedDTO[])(this.results[0]));
+                return ((vsCodeDetailedDTO[])(this.results[0]));
             }
         }
     }
@@ -1031,10 +1031,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.conceptDTO[] Result {
+        public conceptDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.conceptDTO[])(this.results[0]));
+                return ((conceptDTO[])(this.results[0]));
             }
         }
     }
@@ -1091,10 +1091,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.atomDTO Result {
+        public atomDTO Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.atomDTO)(this.results[0]));
+                return ((atomDTO)(this.results[0]));
             }
         }
     }
@@ -1115,10 +1115,10 @@ namespace normeto.opti.uts.VSDataTransferArtifacts {
             this.results = results;
         }
         
-        public global::normeto.opti.uts.VSDataTransferArtifacts.attributeDTO[] Result {
+        public attributeDTO[] Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((global::normeto.opti.uts.VSDataTransferArtifacts.attributeDTO[])(this.results[0]));
+                return ((attributeDTO[])(this.results[0]));
             }
         }
     }

@@ -1,4 +1,4 @@
-namespace uts.normeto.service.reports {
+namespace normeto.opti.uts {
     using System.CodeDom.Compiler;
     using System.Diagnostics;
     using System.Web.Services;
