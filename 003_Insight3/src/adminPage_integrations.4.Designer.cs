@@ -808,6 +808,7 @@ namespace Insight3
 			this.label48.Size = new System.Drawing.Size(13, 14);
 			this.label48.TabIndex = 13;
 			this.label48.Text = "+";
+			this.label48.Click += new System.EventHandler(this.label48_Click);
 			this.abb_shipto.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.abb_shipto.Location = new System.Drawing.Point(157, 330);
 			this.abb_shipto.MaxLength = 4;
@@ -831,6 +832,7 @@ namespace Insight3
 			this.abbLoc.Size = new System.Drawing.Size(168, 22);
 			this.abbLoc.TabIndex = 5;
 			this.abbLoc.Visible = false;
+			this.abbLoc.SelectedIndexChanged += new System.EventHandler(this.abbLoc_SelectedIndexChanged);
 			this.pictureBox4.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.pictureBox4.Location = new System.Drawing.Point(9, 6);
 			this.pictureBox4.Name = "pictureBox4";
@@ -893,6 +895,7 @@ namespace Insight3
 			this.tabControl2.SelectedIndex = 0;
 			this.tabControl2.Size = new System.Drawing.Size(380, 20);
 			this.tabControl2.TabIndex = 15;
+			this.tabControl2.SelectedIndexChanged += new System.EventHandler(this.tabControl2_SelectedIndexChanged);
 			this.label88.AutoSize = true;
 			this.label88.Location = new System.Drawing.Point(7, 149);
 			this.label88.Name = "label88";
@@ -900,7 +903,10 @@ namespace Insight3
 			this.label88.TabIndex = 143;
 			this.label88.Text = "Address 1";
 			this.listView2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+				| System.Windows.Forms.AnchorStyles.Left)));
 			this.listView2.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+				this.columnHeader4,
+				this.columnHeader5});
 			this.listView2.FullRowSelect = true;
 			this.listView2.HideSelection = false;
 			this.listView2.Location = new System.Drawing.Point(379, 124);
@@ -911,6 +917,8 @@ namespace Insight3
 			this.listView2.TabIndex = 16;
 			this.listView2.UseCompatibleStateImageBehavior = false;
 			this.listView2.View = System.Windows.Forms.View.Details;
+			this.listView2.DoubleClick += new System.EventHandler(this.addBillCode_DoubleClick);
+			this.listView2.KeyUp += new System.Windows.Forms.KeyEventHandler(this.clLV_KeyUp);
 			this.columnHeader4.Text = "Series";
 			this.columnHeader4.Width = 178;
 			this.columnHeader5.Text = "Billing Code";
@@ -958,6 +966,7 @@ namespace Insight3
 			this.abbActive.TabStop = true;
 			this.abbActive.Text = "Yes";
 			this.abbActive.UseVisualStyleBackColor = true;
+			this.abbActive.CheckedChanged += new System.EventHandler(this.abbActive_CheckedChanged);
 			this.InitializeComponentPart2();
 			this.InitializeComponentPart3();
 			this.InitializeComponentPart4();

@@ -86,7 +86,7 @@ namespace Insight3 {
         private System.Windows.Forms.Button printLabelBtn;
         private System.Windows.Forms.TextBox nnpTextBox;
         private System.Windows.Forms.Label nnpLabel;
-        private NORMETOLabel normetoLabel1;
+        private normeto.libs.CNILabel normetoLabel1;
         private System.Windows.Forms.MaskedTextBox mtbContact;
         private normeto.libs.NORMETOCheckBox chkPhone;
         private System.Windows.Forms.Button printLabelFontBtn;
@@ -1188,7 +1188,7 @@ namespace Insight3 {
             this.button1 = new System.Windows.Forms.Button();
             this.btnPrintAll = new System.Windows.Forms.Button();
             this.chkPhone = new normeto.libs.NORMETOCheckBox();
-            this.normetoLabel1 = new NORMETOLabel();
+            this.normetoLabel1 = new normeto.libs.CNILabel();
             this.button2 = new System.Windows.Forms.Button();
             this.gbSPrx.SuspendLayout();
             this.tcSP.SuspendLayout();

@@ -2,11 +2,11 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using PrineVex;
-using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
 using normeto.libs;
 
 namespace normeto.libs.CQM {
+    using static PrineVex.EnumTypes;
 	/// <summary>
 	/// Age condition on a patient: equalityOperator compared against a year and/or month offset
 	/// from the birthday; nested AgeTargets in subColl decide the final outcome when present.

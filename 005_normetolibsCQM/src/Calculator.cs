@@ -1,4 +1,5 @@
 using VelteRix;
+using AppDataContainer = normeto.libs.MU.AppDataContainer;
 using System;
 using normeto.opti.utilities;
 

@@ -519,7 +519,7 @@ namespace normeto.libs.CQM
 		#region evaluation
 
 
-	    public bool evaluate(CqmStandard cqmStandard, VelteRix.AppDataContainer appDataCont, PatientDataContainer patientDataCont, ReportingPeriod reportingPeriod)
+	    public bool evaluate(CqmStandard cqmStandard, normeto.libs.MU.AppDataContainer appDataCont, PatientDataContainer patientDataCont, ReportingPeriod reportingPeriod)
 		{
             // For standards other than MeaningfulUse, a patient already failed by a MeaningfulUse
             // run is rejected without being evaluated again. result must hold a value here, so a
@@ -533,7 +533,7 @@ namespace normeto.libs.CQM
 	        return evalResult;
 		}
 
-        private bool evaluate2(CqmStandard cqmStandard, VelteRix.AppDataContainer appDataCont, PatientDataContainer patientDataCont, ReportingPeriod reportingPeriod)
+        private bool evaluate2(CqmStandard cqmStandard, normeto.libs.MU.AppDataContainer appDataCont, PatientDataContainer patientDataCont, ReportingPeriod reportingPeriod)
 	    {
 	        // A partial reset keeps result, which evaluate reads as the MeaningfulUse gate.
 	        // Counts, rates and wrapper lists are still cleared.

@@ -1,7 +1,7 @@
 using PrineVex;
-using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
 namespace normeto.libs.CQM {
+    using static PrineVex.EnumTypes;
     public class ClinicalQualityMeasureSpec_122v7 : ClinicalQualityMeasureSpec_122v6 {
         private static bool measureSpec_isInit = false;
         private static readonly object measureSpec_lockObj = new object();

@@ -1,15 +1,15 @@
 using PrineVex;
 using System;
 using normeto.opti.utilities;
-using static PrineVex.EnumTypes;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using Itenso.TimePeriod;
 using static normeto.libs.CQM.EnumTypes_CQM;
-using Type = PrineVex.EnumTypes.Type;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
+    using Type = PrineVex.EnumTypes.Type;
 	/// <summary>
 	/// Version 8 of the measure. It overrides the value-set release, the spec text and the
 	/// denominator exclusion; the rest is inherited from v7.

@@ -1,7 +1,6 @@
 #region Using Directives
 
 using normeto.opti.utilities;
-using static PrineVex.EnumTypes;
 using Itenso.TimePeriod;
 using System;
 using System.Collections.Generic;
@@ -10,6 +9,7 @@ using System.Collections.Generic;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
     /// <summary>
     /// Version 10 of measure 131. It reuses the v9 logic and replaces the initial-population
     /// encounter subtree, the denominator exclusions and the helpers they use.

@@ -2,11 +2,11 @@ using System;
 using System.Linq;
 using Itenso.TimePeriod;
 using normeto.opti.utilities;
-using static PrineVex.EnumTypes;
-using Type = PrineVex.EnumTypes.Type;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
+    using Type = PrineVex.EnumTypes.Type;
 	/// <summary>
 	/// Determines logic for specific version CMS measure
 	/// </summary>

@@ -7,12 +7,12 @@ using normeto.opti.utilities;
 using normeto.libs;
 using normeto.libs.CQM;
 
-using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
-using PivotRange = PrineVex.EnumTypes.PivotRange;
-using PivotDirection = PrineVex.EnumTypes.PivotDirection;
-using Type = PrineVex.EnumTypes.Type;
 
 namespace normeto.libs.CQM {
+    using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
+    using PivotRange = PrineVex.EnumTypes.PivotRange;
+    using PivotDirection = PrineVex.EnumTypes.PivotDirection;
+    using Type = PrineVex.EnumTypes.Type;
 	/// <summary>
 	/// Version 6 of the measure. It overrides the version hooks and the denominator exclusion of
 	/// version 5, and adds a hospice check that later versions can replace.

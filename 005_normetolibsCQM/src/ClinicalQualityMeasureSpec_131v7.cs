@@ -7,10 +7,10 @@ using normeto.opti.utilities;
 using normeto.libs;
 using normeto.libs.CQM;
 
-using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
-using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
 
 namespace normeto.libs.CQM {
+    using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
+    using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
 	/// <summary>
 	/// Version 7. It changes only the version hooks and the initial-population encounter logic.
 	/// Denominator exclusion and hospice come from version 6.

@@ -1,11 +1,11 @@
 using PrineVex;
 using normeto.opti.utilities;
 using System;
-using static PrineVex.EnumTypes;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
     ///<summary>This is a C# implementation of 2020 NQF MeasureID 131 Diabetic Eye Exam v8</summary>
     public class ClinicalQualityMeasureSpec_131v8 : ClinicalQualityMeasureSpec_131v7
     {

@@ -1,4 +1,3 @@
-using static PrineVex.EnumTypes;
 using normeto.libs.CQM;
 using normeto.opti.utilities;
 using System;
@@ -8,6 +7,7 @@ using normeto.libs;
 using EnumTypes_CQM = normeto.libs.CQM.EnumTypes;
 
 namespace normeto.libs.CQM {
+    using static PrineVex.EnumTypes;
     /// <summary>
     /// Version 10 of this measure, built on the version 9 spec. It overrides only the value-set
     /// version, the version number, the spec XML and the initial-population groups.

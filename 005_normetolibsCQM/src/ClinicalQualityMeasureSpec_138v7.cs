@@ -1,9 +1,9 @@
-using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
 
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
     /// <summary>
     /// One edition of the tobacco screening measure. Static members cannot be overridden, so this
     /// getMeasureSpec hides the base one, and each edition keeps its own cached template in its own

@@ -1,9 +1,9 @@
-using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
 
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
     /// <summary>
     /// Inherits from 138v8 but rebuilds the population tree in its own override. Its template is
     /// cached in its own statics, apart from the base editions.

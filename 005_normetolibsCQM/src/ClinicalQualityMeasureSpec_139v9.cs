@@ -8,15 +8,15 @@ using System.Windows.Forms;
 using static normeto.libs.MU.Data;
 using System.Collections.Concurrent;
 using Excel = Microsoft.Office.Interop.Excel;
-using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
-using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
-using PivotRange = PrineVex.EnumTypes.PivotRange;
-using PivotDirection = PrineVex.EnumTypes.PivotDirection;
-using TargetPivot = PrineVex.EnumTypes.TargetPivot;
-using PeriodType = PrineVex.EnumTypes.Type;
 
 namespace normeto.libs.CQM
 {
+    using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
+    using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
+    using PivotRange = PrineVex.EnumTypes.PivotRange;
+    using PivotDirection = PrineVex.EnumTypes.PivotDirection;
+    using TargetPivot = PrineVex.EnumTypes.TargetPivot;
+    using PeriodType = PrineVex.EnumTypes.Type;
     /// <summary>
     /// Builds the logic tree for measure 139 version 9. Callers get clones from getMeasureSpec,
     /// while one shared instance serves as the template.

@@ -1,15 +1,15 @@
 using normeto.libs;
 using normeto.opti.utilities;
-using static PrineVex.EnumTypes;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml.XPath;
 using static normeto.libs.CQM.DataCheck;
-using Type = PrineVex.EnumTypes.Type;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
+    using Type = PrineVex.EnumTypes.Type;
     /// <summary>
     /// The measure spec for CQM 142, version 5. It holds initial population, denominator, eye-care
     /// encounters, numerator, denominator exception and payer, each split by MeaningfulUse and MIPS

@@ -2,10 +2,10 @@ using normeto.opti.utilities;
 using PrineVex;
 using VelteRix;
 using System;
-using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
 
 namespace normeto.libs.CQM
 {
+    using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
     /// <summary>
     /// Version 7 keeps version 6's logic except for which encounters enter the initial population.
     /// Those encounters are now split between two reporting programs.

@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
 using normeto.opti.utilities;
-using static PrineVex.EnumTypes;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM {
+    using static PrineVex.EnumTypes;
 	/// <summary>
 	/// This is the condition tree for version 10, read against the CMS147v10 resource. It has five
 	/// roots in dataConditionList: initial population, denominator, numerator, denominator

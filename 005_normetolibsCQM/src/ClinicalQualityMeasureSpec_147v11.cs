@@ -1,11 +1,11 @@
 using normeto.opti.utilities;
-using static PrineVex.EnumTypes;
 using static normeto.libs.CQM.EnumTypes_CQM;
 using System;
 using System.Collections.Generic;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
     /// <summary>
     /// Version 11 of measure 147. It inherits from the v10 spec and overrides the spec XML, version
     /// number, value-set version, initial population and numerator logic.

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using PrineVex;
 using normeto.libs;
 using static normeto.libs.CQM.EnumTypes_CQM;
-using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
-using PivotRange = PrineVex.EnumTypes.PivotRange;
-using PivotDirection = PrineVex.EnumTypes.PivotDirection;
-using TimePeriod_Type = PrineVex.EnumTypes.Type;
 
 namespace normeto.libs.CQM
 {
+    using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
+    using PivotRange = PrineVex.EnumTypes.PivotRange;
+    using PivotDirection = PrineVex.EnumTypes.PivotDirection;
+    using TimePeriod_Type = PrineVex.EnumTypes.Type;
     public class ClinicalQualityMeasureSpec_155v10 : ClinicalQualityMeasureSpec_155v5
     {
         private static bool measureSpec_isInit = false;

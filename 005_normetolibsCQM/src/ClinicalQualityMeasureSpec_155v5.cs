@@ -1,9 +1,9 @@
 using normeto.opti.utilities;
-using static PrineVex.EnumTypes;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
     /// <summary>
     /// Builds the logic tree for CQM 155 version 5. The tree has an initial population, a
     /// denominator, a three-part numerator, a pregnancy exclusion, two age strata and a payer list.

@@ -1,14 +1,14 @@
 using normeto.libs;
 using normeto.opti.utilities;
-using static PrineVex.EnumTypes;
 using VelteRix;
 using static normeto.opti.utilities.SelectableItem;
 using System;
 using System.Collections.Generic;
-using Type = PrineVex.EnumTypes.Type;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
+    using Type = PrineVex.EnumTypes.Type;
     /// <summary>
     /// Measure spec version 10. It overrides the inherited portion builders and hands out clones of
     /// a template that is built once.

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using normeto.libs;
-using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
     public class ClinicalQualityMeasureSpec_165v10 : ClinicalQualityMeasureSpec_165v9
     {
         #region factory method

@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using normeto.libs;
 using PrineVex;
-using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
 using VelteRix;
 using normeto.libs.CQM;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
     /// <summary>
     /// Version 8 of measure 165. It keeps the v7 builders and overrides the numerator, the
     /// denominator exclusion, the version numbers and the spec XML.

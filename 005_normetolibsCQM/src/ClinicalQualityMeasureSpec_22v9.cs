@@ -5,17 +5,17 @@ using System;
 using System.Collections.Generic;
 using PrineVex;
 
-using Type = PrineVex.EnumTypes.Type;
-using EnumTypes = PrineVex.EnumTypes;
-using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
-using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
-using PivotRange = PrineVex.EnumTypes.PivotRange;
-using PivotDirection = PrineVex.EnumTypes.PivotDirection;
-using TargetPivot = PrineVex.EnumTypes.TargetPivot;
-using TimeType = PrineVex.EnumTypes.TimeType;
 
 namespace normeto.libs.CQM
 {
+    using Type = PrineVex.EnumTypes.Type;
+    using EnumTypes = PrineVex.EnumTypes;
+    using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
+    using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
+    using PivotRange = PrineVex.EnumTypes.PivotRange;
+    using PivotDirection = PrineVex.EnumTypes.PivotDirection;
+    using TargetPivot = PrineVex.EnumTypes.TargetPivot;
+    using TimeType = PrineVex.EnumTypes.TimeType;
     public class ClinicalQualityMeasureSpec_22v9 : ClinicalQualityMeasureSpec
     {
         private static bool measureSpec_isInit = false;

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using normeto.libs;
 using normeto.opti.utilities;
-using LogicEnums = PrineVex.EnumTypes;
 
 namespace normeto.libs.CQM
 {
+    using LogicEnums = PrineVex.EnumTypes;
 	/// <summary>
 	/// Measure spec for CMS2 version 10. Portions are kept in dataConditionList ordered by
 	/// CompareCqmPortionType, so the call order in initLogic2 decides only what exists when a later

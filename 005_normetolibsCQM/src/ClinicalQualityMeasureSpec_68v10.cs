@@ -1,10 +1,10 @@
 using normeto.opti.utilities;
 using normeto.libs.CQM;
-using static PrineVex.EnumTypes;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
     /// <summary>
     /// Edition 10 is the first in this chain to override the numerator and denominator-exception
     /// logic. It also sets its own value-set release, edition number and spec text, as every

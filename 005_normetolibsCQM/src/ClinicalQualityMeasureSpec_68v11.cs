@@ -1,11 +1,11 @@
 using normeto.opti.utilities;
 using normeto.libs.CQM;
-using static PrineVex.EnumTypes;
 using System;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
     /// <summary>
     /// Edition 11 changes only the value-set release, the edition number and the spec text.
     /// Numerator and exception logic come unchanged from edition 10.

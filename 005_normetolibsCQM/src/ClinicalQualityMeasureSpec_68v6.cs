@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using PrineVex;
 using normeto.opti.utilities;
 using normeto.libs.CQM;
-using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
-using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
-using PivotDirection = PrineVex.EnumTypes.PivotDirection;
-using PivotRange = PrineVex.EnumTypes.PivotRange;
-using Type = PrineVex.EnumTypes.Type;
 
 namespace normeto.libs.CQM {
+    using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
+    using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
+    using PivotDirection = PrineVex.EnumTypes.PivotDirection;
+    using PivotRange = PrineVex.EnumTypes.PivotRange;
+    using Type = PrineVex.EnumTypes.Type;
 	/// <summary>
 	/// CMS68 version 6 defines who is counted, who meets the goal and who is excused. Adults with a
 	/// qualifying encounter are counted. They meet the goal with a current-medications procedure

@@ -1,10 +1,10 @@
 using normeto.libs.CQM;
-using static PrineVex.EnumTypes;
 using System;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM
 {
+    using static PrineVex.EnumTypes;
     /// <summary>
     /// Edition 8 of the measure overrides only the value-set release, the edition number and the
     /// spec text. All numerator and exception logic is inherited from

@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using normeto.libs.CQM;
 using normeto.libs;
 using PrineVex;
-using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
-using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
-using PivotDirection = PrineVex.EnumTypes.PivotDirection;
-using PivotRange = PrineVex.EnumTypes.PivotRange;
-using TimeType = PrineVex.EnumTypes.TimeType;
-using TargetPivot = PrineVex.EnumTypes.TargetPivot;
-using Type = PrineVex.EnumTypes.Type;
 
 namespace normeto.libs.CQM
 {
+    using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
+    using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
+    using PivotDirection = PrineVex.EnumTypes.PivotDirection;
+    using PivotRange = PrineVex.EnumTypes.PivotRange;
+    using TimeType = PrineVex.EnumTypes.TimeType;
+    using TargetPivot = PrineVex.EnumTypes.TargetPivot;
+    using Type = PrineVex.EnumTypes.Type;
     /// <summary>
     /// CMS69 version 5 measure. It builds the condition tree for each portion and the payer, then
     /// applies the bundled spec document.

@@ -1,4 +1,5 @@
 using VelteRix;
+using AppDataContainer = normeto.libs.MU.AppDataContainer;
 using static normeto.libs.CQM.EnumTypes_CQM;
 using System;
 using System.Collections.Generic;

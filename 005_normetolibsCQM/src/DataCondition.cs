@@ -10,11 +10,11 @@ using normeto.opti.utilities;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 using normeto.libs;
-using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
-using Occurrance = PrineVex.EnumTypes.Occurrance;
 
 namespace normeto.libs.CQM
 {
+    using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
+    using Occurrance = PrineVex.EnumTypes.Occurrance;
     //----------------------------------------------------
 
     [Serializable]

@@ -6,10 +6,10 @@ using System.Text;
 using PrineVex;
 using normeto.libs;
 using normeto.opti.utilities;
-using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
 
 namespace normeto.libs.CQM
 {
+    using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
     /// <summary>
     /// one entry type (Condition) is tying to another entry type (Condition)
     /// </summary>

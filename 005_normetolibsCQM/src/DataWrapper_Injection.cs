@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
 using normeto.libs;
 
 namespace normeto.libs.CQM {
+    using static PrineVex.EnumTypes;
     /// <summary>
     /// Injections advance through their own logic paths together, one piece per processed logic
     /// type.

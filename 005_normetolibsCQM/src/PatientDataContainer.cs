@@ -47,7 +47,7 @@ namespace normeto.libs.CQM
         public DateTime? startDT;
         public DateTime? endDT;
         public DateTimeStartEnd dateTimeStartEnd;
-        public VelteRix.AppDataContainer appDataContainer;
+        public normeto.libs.MU.AppDataContainer appDataContainer;
         public ThreadWrapper bwWrap;
 
         public List<DataWrapper> dataWrapListDataTypeIdSorted = null;       //DataWrapper_CompareDataType_thenID
@@ -270,7 +270,7 @@ namespace normeto.libs.CQM
         /// when shouldInit is true.
         /// </summary>
         public PatientDataContainer(object parent, int acctid, List<int> docEmpidSortedList, Boolean includeRecsWhereDocNotSet, Boolean andIgnoreDocSetForPat,
-                Boolean includeMedicalRecordsWithIgnoreMu, Dictionary<String, int> medRecFields, DateTime? startDT, DateTime? endDT, VelteRix.AppDataContainer appDataContainer, ReportingPeriod reportingPeriod, ThreadWrapper bwWrap, Boolean shouldInit, out Boolean success)
+                Boolean includeMedicalRecordsWithIgnoreMu, Dictionary<String, int> medRecFields, DateTime? startDT, DateTime? endDT, normeto.libs.MU.AppDataContainer appDataContainer, ReportingPeriod reportingPeriod, ThreadWrapper bwWrap, Boolean shouldInit, out Boolean success)
             : this()
         {
             success = true;

@@ -6,16 +6,16 @@ using normeto.opti.utilities;
 using normeto.libs;
 using Itenso.TimePeriod;
 using LogicBase = PrineVex.LogicBase;
-using PivotRange = PrineVex.EnumTypes.PivotRange;
-using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
-using TimeType = PrineVex.EnumTypes.TimeType;
-using PivotDirection = PrineVex.EnumTypes.PivotDirection;
-using TargetPivot = PrineVex.EnumTypes.TargetPivot;
-using Type = PrineVex.EnumTypes.Type;
-using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
 
 namespace normeto.libs.CQM
 {
+    using PivotRange = PrineVex.EnumTypes.PivotRange;
+    using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
+    using TimeType = PrineVex.EnumTypes.TimeType;
+    using PivotDirection = PrineVex.EnumTypes.PivotDirection;
+    using TargetPivot = PrineVex.EnumTypes.TargetPivot;
+    using Type = PrineVex.EnumTypes.Type;
+    using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
     /// <summary>
     /// Base for time-window rules. A rule with any of its window fields set compares dated events
     /// against a window. A rule with none of them set only combines the child rules in subColl.

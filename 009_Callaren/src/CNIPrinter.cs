@@ -142,6 +142,14 @@ namespace Callaren
             ctrlPrintList = new List<ControlPrintContainer>();
         }
 
+        /// <summary>
+        /// Prints at full size (ratio 1).
+        /// </summary>
+        public CNIPrinter(Form form)
+            : this(form, 1)
+        {
+        }
+
         public CNIPrinter(Form form, float ratio)
             : this(form, null, null, ratio, null, false)
         {

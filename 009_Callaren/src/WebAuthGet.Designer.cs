@@ -254,11 +254,31 @@ namespace Callaren.Properties {
         }
         
         /// <summary>
+        ///   The named image, or a blank white placeholder when the image is not among the
+        ///   embedded resources.
+        /// </summary>
+        private static object getObject(string name) {
+            object obj = null;
+            try {
+                obj = ResourceManager.GetObject(name, resourceCulture);
+            }
+            catch (global::System.Resources.MissingManifestResourceException) {
+            }
+            if (obj == null) {
+                System.Drawing.Bitmap blank = new System.Drawing.Bitmap(850, 1100);
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(blank))
+                    g.Clear(System.Drawing.Color.White);
+                obj = blank;
+            }
+            return obj;
+        }
+        
+        /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
         internal static System.Drawing.Bitmap boy_size_weight {
             get {
-                object obj = ResourceManager.GetObject("boy_size_weight", resourceCulture);
+                object obj = getObject("boy_size_weight");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -268,7 +288,7 @@ namespace Callaren.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap boys_BMI {
             get {
-                object obj = ResourceManager.GetObject("boys_BMI", resourceCulture);
+                object obj = getObject("boys_BMI");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -278,7 +298,7 @@ namespace Callaren.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap RALNEDOR_logo_small2 {
             get {
-                object obj = ResourceManager.GetObject("RALNEDOR_logo_small2", resourceCulture);
+                object obj = getObject("RALNEDOR_logo_small2");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -288,7 +308,7 @@ namespace Callaren.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap girls_bmi {
             get {
-                object obj = ResourceManager.GetObject("girls_bmi", resourceCulture);
+                object obj = getObject("girls_bmi");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -298,7 +318,7 @@ namespace Callaren.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap girls_size_weight {
             get {
-                object obj = ResourceManager.GetObject("girls_size_weight", resourceCulture);
+                object obj = getObject("girls_size_weight");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -308,7 +328,7 @@ namespace Callaren.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap inscard_b {
             get {
-                object obj = ResourceManager.GetObject("inscard_b", resourceCulture);
+                object obj = getObject("inscard_b");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -318,7 +338,7 @@ namespace Callaren.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap inscard_f {
             get {
-                object obj = ResourceManager.GetObject("inscard_f", resourceCulture);
+                object obj = getObject("inscard_f");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -328,7 +348,7 @@ namespace Callaren.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap OHIP_logo {
             get {
-                object obj = ResourceManager.GetObject("OHIP_logo", resourceCulture);
+                object obj = getObject("OHIP_logo");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -338,7 +358,7 @@ namespace Callaren.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap PDF_1500_claim_form_2012_02_100dpi {
             get {
-                object obj = ResourceManager.GetObject("PDF_1500_claim_form_2012_02_100dpi", resourceCulture);
+                object obj = getObject("PDF_1500_claim_form_2012_02_100dpi");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -348,7 +368,7 @@ namespace Callaren.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap PDF_1500_claim_form_2012_02_600dpi {
             get {
-                object obj = ResourceManager.GetObject("PDF_1500_claim_form_2012_02_600dpi", resourceCulture);
+                object obj = getObject("PDF_1500_claim_form_2012_02_600dpi");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

@@ -638,7 +638,7 @@ namespace Callaren
                         return;
                     }
                     List<AuditLog_RecordAction.AddWrapper> tmp_list_aw = null;
-                    Invoice inv = admin.getInvoiceWithTrans(int.Parse(transactions[ind].BaseSegment.ChartNumber), ref tmp_list_aw);
+                    Invoice inv = admin.getInvoiceWithTrans(int.Parse(transactions[ind].BaseSegment.ChartNumber), out tmp_list_aw);
                     // A claim is deleted only when its invoice is found; otherwise both the record
                     // and its list entry stay.
                     if (inv != null)
@@ -729,7 +729,7 @@ namespace Callaren
             
             // invoiceid is specified by the chart number
             AuditLog_RecordAction.AddWrapper awDummy = null;
-            Invoice invoice = admin.getInvoice(chart, ref awDummy);
+            Invoice invoice = admin.getInvoice(chart, out awDummy);
             if (invoice == null)
             {
                 MessageBox.Show("Invalid chart number or invoice no longer exists.");

@@ -689,9 +689,9 @@ namespace Callaren
 				AuditLog_RecordAction.AddWrapper wrapper = null;
 				// ChartNumber holds the invoice id, so it must parse as an int. A missing invoice
 				// still lists the claim, flagged in the surname column.
-				if (admin.getInvoice(int.Parse(t.BaseSegment.ChartNumber), ref wrapper) != null)
+				if (admin.getInvoice(int.Parse(t.BaseSegment.ChartNumber), out wrapper) != null)
 				{
-					Employee e = admin.getEmployee(admin.getInvoice(int.Parse(t.BaseSegment.ChartNumber), ref wrapper).empid);
+					Employee e = admin.getEmployee(admin.getInvoice(int.Parse(t.BaseSegment.ChartNumber), out wrapper).empid);
 					lvi = new ListViewItem(new string[] { t.PersonSegments[0].Surname, t.PersonSegments[0].FirstName, t.BaseSegment.ChartNumber, e.first + " " + e.last, t.BaseSegment.Locid.ToString(), t.BaseSegment.ServiceStartDate.ToString("MM-dd-yyyy") });
 				}
 				else

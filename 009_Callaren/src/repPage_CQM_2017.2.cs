@@ -265,7 +265,7 @@ namespace Callaren
 			// A null result gives no way to restore the UI, so it throws.
 			if (procWrap == null) throw new Exception();
 			bool cancelledByUser = false;
-			bool cancelled = ThreadWrapper.cancelled(procWrap.threadWrap, ref cancelledByUser);
+			bool cancelled = ThreadWrapper.cancelled(procWrap.threadWrap, out cancelledByUser);
 			bool error = NORMETOErrorTracker.containsFatalError(procWrap.errorTracker);
 			// Only a run that is neither cancelled nor failed replaces the committed results.
 			// Otherwise the earlier results stay in place.

@@ -84,7 +84,7 @@ namespace normeto.libs
         {
             // The second table name is used only for the health-exchange location under Config2.
             // Every other combination uses the base table.
-            if (dbLoc.Equals(RensaFen.DatabaseLocation.hieDB) && RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Config2))
+            if (dbLoc.Equals(RensaFen.DatabaseLocation.Web) && RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Config2))
                 return HL7BaseEntity.tableName2;
             return HL7BaseEntity.tableName;
         }
@@ -93,13 +93,13 @@ namespace normeto.libs
         {
             // A null result means the location's default connection. Any location other than
             // mainDB or hieDB throws.
-            if (dbLoc.Equals(RensaFen.DatabaseLocation.mainDB))
+            if (dbLoc.Equals(RensaFen.DatabaseLocation.Local))
                 return null;
-            else if (dbLoc.Equals(RensaFen.DatabaseLocation.hieDB))
+            else if (dbLoc.Equals(RensaFen.DatabaseLocation.Web))
             {
                 // A health-exchange request still uses the default connection when the application
                 // itself runs on hieDB with LocalWebDb equal to 4, or under Config2.
-                if ((RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.hieDB) && RensaFen.getAppInfo().LocalWebDb.HasValue &&
+                if ((RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web) && RensaFen.getAppInfo().LocalWebDb.HasValue &&
                     RensaFen.getAppInfo().LocalWebDb.Equals(4)) || RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Config2))
                     return null;
                 if (RensaFen.getAppInfo().UseHieWebDatabase_hl7Tables)
@@ -117,9 +117,9 @@ namespace normeto.libs
         /// </summary>
         public static NORMETOAdmin.INI_FID_Types getFidType(RensaFen.DatabaseLocation dbLoc)
         {
-            if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.mainDB))
+            if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local))
             {
-                if (dbLoc.Equals(RensaFen.DatabaseLocation.mainDB))
+                if (dbLoc.Equals(RensaFen.DatabaseLocation.Local))
                     return NORMETOAdmin.INI_FID_Types.HL7Entity_Count;
                 else
                 {
@@ -167,7 +167,7 @@ namespace normeto.libs
             if (limit != null && limit > 0)
                 queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.BindParameter, null, "[LIMIT_VALUE]"));
             //Set forceIndex if necessary
-            if ((eDb.HasValue && eDb.Value.Equals(ExternalDB.HieDB)) || (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.hieDB) &&
+            if ((eDb.HasValue && eDb.Value.Equals(ExternalDB.HieDB)) || (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web) &&
                     RensaFen.getAppInfo().LocalWebDb.HasValue && RensaFen.getAppInfo().LocalWebDb.Equals(4)))
             {
                 int? indexEnumInt = SqlTableIndex.getBestMatchFromList_indexEnumInt(HL7BaseEntity.SqlTableIndexList_HieWebDb, queryCondColl);
@@ -221,7 +221,7 @@ namespace normeto.libs
         {
             // This always uses the hieDB location and the HieDB connection, whatever the current
             // configuration.
-            return hl7EntitySelect(colColl, statement, RensaFen.DatabaseLocation.hieDB, ExternalDB.HieDB, out hl7EntityList);
+            return hl7EntitySelect(colColl, statement, RensaFen.DatabaseLocation.Web, ExternalDB.HieDB, out hl7EntityList);
         }
 
         public bool hl7EntitySelect(SqlColumnCollection colColl, string statement, RensaFen.DatabaseLocation dbLoc, ExternalDB? externalDb, out List<HL7BaseEntity> hl7EntityList)

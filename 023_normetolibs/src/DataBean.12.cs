@@ -68,7 +68,7 @@ namespace normeto.libs {
             hl7Service.active = true;
 
             List<HL7Service> hl7ServiceList = null;
-            NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Main, true, true, 1, hl7Service, out hl7ServiceList);
+            NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, hl7Service, out hl7ServiceList);
             bool enabled = hl7ServiceList.NotNullOrEmpty();
 
             string xmlStr = this.getINIdata(79);

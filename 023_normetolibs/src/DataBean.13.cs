@@ -66,13 +66,13 @@ namespace normeto.libs
         {
             locList = null;
             SqlQueryOutput output = SqlHandler.createSelectStatement(NORMETOLocation.tableName, null, null, null,
-                RensaFen.DatabaseLocation.Main, null, colColl, condColl);
+                RensaFen.DatabaseLocation.Local, null, colColl, condColl);
             // When the statement builder reports ignored tables, nothing is run and the caller
             // gets false. A build that simply fails throws instead.
             if (output.ignoreTables) return false;
             if (!output.success) throw new ApplicationException();
 
-            output = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Main, null,
+            output = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Local, null,
                 SqlHandler.SqlActionType.Select, colColl, condColl, output.tableWrapList, threadWrap);
             if (!output.success) return false;
 
@@ -97,7 +97,7 @@ namespace normeto.libs
             if (output.ignoreTables) return false;
             if (!output.success) throw new ApplicationException();
 
-            output = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Main, null,
+            output = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Local, null,
                 SqlHandler.SqlActionType.Update, null, valueSetColl, output.tableWrapList, threadWrap);
             return output.success;
         }

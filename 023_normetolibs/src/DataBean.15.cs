@@ -476,7 +476,7 @@ namespace normeto.libs
       if (result == 1 && file != null && file.fid > 0)
       {
         // Records the removed fid, acctid and type against the local database.
-        DeletedRowInfo deletedRow = new DeletedRowInfo(RensaFen.DatabaseLocation.LocalDatabase, (NORMETO_SSH_DB.ExternalDB?)null, DeletedRowInfo.ItemType.EhrFile, 0L, (long)file.fid, (long)file.acctid, (long)file.misc);
+        DeletedRowInfo deletedRow = new DeletedRowInfo(RensaFen.DatabaseLocation.Local, (NORMETO_SSH_DB.ExternalDB?)null, DeletedRowInfo.ItemType.EhrFile, 0L, (long)file.fid, (long)file.acctid, (long)file.misc);
         deletedRow.sqlInsert<DeletedRowInfo>();
         NORMETOAdmin.DataType dataType;
         List<NORMETOAdmin.SubDataType> subDataTypeList = null;

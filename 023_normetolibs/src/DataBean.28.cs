@@ -777,7 +777,7 @@ namespace normeto.libs
             DatabaseReader dr = null;
             // WebServer requires externalDb, because casting a null nullable throws
             // InvalidOperationException.
-            if (dbLoc.Equals(RensaFen.DatabaseLocation.WebServer))
+            if (dbLoc.Equals(RensaFen.DatabaseLocation.Web))
             {
                 dr = SqlHandler.getWebDatabaseHandler_MySql((NORMETO_SSH_DB.ExternalDB)externalDb).runQuery(query, (NORMETO_SSH_DB.ExternalDB)externalDb);
             }
@@ -819,7 +819,7 @@ namespace normeto.libs
         public DataTable runQueryWithDataTableResult(String query, RensaFen.DatabaseLocation dbLoc, NORMETO_SSH_DB.ExternalDB? externalDb)
         {
             DatabaseReader dr = null;
-            if (dbLoc.Equals(RensaFen.DatabaseLocation.WebServer))
+            if (dbLoc.Equals(RensaFen.DatabaseLocation.Web))
             {
                 dr = SqlHandler.getWebDatabaseHandler_MySql((NORMETO_SSH_DB.ExternalDB)externalDb).runQuery(query, (NORMETO_SSH_DB.ExternalDB)externalDb);
             }

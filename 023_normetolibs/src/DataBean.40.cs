@@ -511,7 +511,7 @@ namespace normeto.libs
                     //if the patient changed, record the old row as deleted for sync
                     if (oldMC.id.HasValue && new_acctid != -1 && old_acctid.Equals(new_acctid) == false)
                     {
-                        RensaFen.DatabaseLocation dbLoc = RensaFen.DatabaseLocation.client;
+                        RensaFen.DatabaseLocation dbLoc = RensaFen.DatabaseLocation.Local;
                         // oldMC.acctid is still the old patient here, so the deletion entry is
                         // filed under the patient the row left.
                         new DeletedRowInfo(dbLoc, null, DeletedRowInfo.ItemType.MEDICAL_RECORD, 0, oldMC.id, oldMC.acctid).sqlInsert();

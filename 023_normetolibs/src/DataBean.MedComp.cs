@@ -66,7 +66,7 @@ namespace normeto.libs {
 			if( medCompType.Equals( NORMETOAdmin.DataType.MedComp ) ) {
 				// Only plain MedComp deletions are written to the deleted-row history; Rx
 				// deletions are not.
-				DeletedRowInfo deletedRow = new DeletedRowInfo( RensaFen.DatabaseLocation.OpenTIME, null, DeletedRowInfo.ItemType.MedComp, 0L, mcid, acctid, null );
+				DeletedRowInfo deletedRow = new DeletedRowInfo( RensaFen.DatabaseLocation.Local, null, DeletedRowInfo.ItemType.MedComp, 0L, mcid, acctid, null );
 				deletedRow.sqlInsert<DeletedRowInfo>();
 			}
 			AuditLog_RecordAction recordAction = null;

@@ -258,7 +258,7 @@ namespace normeto.libs
         {
             // Only applications of source type Ran prompt. All others return without doing
             // anything.
-            if (this.DbHand == null || !RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Ran)) return;
+            if (this.DbHand == null || !RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix)) return;
             // Threads belonging to either of the handler's pools get an NORMETOConnectionException
             // instead of a prompt.
             if ((this.DbHand.ThreadPool_prop != null && this.DbHand.ThreadPool_prop.threadIsInThisPool())

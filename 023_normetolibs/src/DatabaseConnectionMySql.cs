@@ -162,17 +162,17 @@ namespace normeto.libs
                     // database with no branch below keeps whatever connection exists.
                     if (this.MySqlConnection == null || this.State == System.Data.ConnectionState.Closed)
                     {
-                        if (db == NORMETO_SSH_DB.ExternalDB.OnlineScheduler || db == NORMETO_SSH_DB.ExternalDB.OnlineSchedulerDB) this.init(RensaFen.DatabaseLocation.Remote, NORMETO_SSH_DB.connectionSettingsAppointment);
-                        else if (db == NORMETO_SSH_DB.ExternalDB.PatientPortal) this.init(RensaFen.DatabaseLocation.Remote, NORMETO_SSH_DB.connectionSettingsCrystal);
+                        if (db == NORMETO_SSH_DB.ExternalDB.OnlineScheduler || db == NORMETO_SSH_DB.ExternalDB.OnlineSchedulerDB) this.init(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.connectionSettingsAppointment);
+                        else if (db == NORMETO_SSH_DB.ExternalDB.PatientPortal) this.init(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.connectionSettingsCrystal);
                         else if (db == NORMETO_SSH_DB.ExternalDB.LocalTest)
                         {
                             NORMETO_SSH_DB.databasePortEasyAppt = 3307;
-                            this.init(RensaFen.DatabaseLocation.Remote, NORMETO_SSH_DB.connectionSettingsAppointment);
+                            this.init(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.connectionSettingsAppointment);
                         }
-                        else if (db == NORMETO_SSH_DB.ExternalDB.HieDB) this.init(RensaFen.DatabaseLocation.Remote, NORMETO_SSH_DB.connectionSettingsHie);
+                        else if (db == NORMETO_SSH_DB.ExternalDB.HieDB) this.init(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.connectionSettingsHie);
                         else if (db == NORMETO_SSH_DB.ExternalDB.LocalPortal)
                         {
-                            this.init(RensaFen.DatabaseLocation.Remote, NORMETO_SSH_DB.connectionSettingsCrystal);
+                            this.init(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.connectionSettingsCrystal);
                         }
                     }
                     if (!this.State.Equals(System.Data.ConnectionState.Open))

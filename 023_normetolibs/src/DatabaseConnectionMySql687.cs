@@ -211,17 +211,17 @@ namespace normeto.libs {
                     // connection as it is.
                     if (MySqlConnection == null || State == ConnectionState.Closed) {
                         if (db == NORMETO_SSH_DB.ExternalDB.OnlineScheduler || db == NORMETO_SSH_DB.ExternalDB.OnlineSchedulerDB) {
-                            init(RensaFen.DatabaseLocation.LocalWeb, NORMETO_SSH_DB.connectionSettingsAppointment);
+                            init(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.connectionSettingsAppointment);
                         } else if (db == NORMETO_SSH_DB.ExternalDB.PatientPortal) {
-                            init(RensaFen.DatabaseLocation.LocalWeb, NORMETO_SSH_DB.connectionSettingsCrystal);
+                            init(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.connectionSettingsCrystal);
                         } else if (db == NORMETO_SSH_DB.ExternalDB.LocalTest) {
                             NORMETO_SSH_DB.databasePortEasyAppt = 3307; //for the sake of testing on local environment
-                            init(RensaFen.DatabaseLocation.LocalWeb, NORMETO_SSH_DB.connectionSettingsAppointment);
+                            init(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.connectionSettingsAppointment);
                         } else if (db == NORMETO_SSH_DB.ExternalDB.HieDB) {
-                            init(RensaFen.DatabaseLocation.LocalWeb, NORMETO_SSH_DB.connectionSettingsHie);
+                            init(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.connectionSettingsHie);
                         } else if (db == NORMETO_SSH_DB.ExternalDB.LocalPortal) {
                             NORMETO_SSH_DB.databasePortCrystal = 3306; //for the sake of testing on local environment
-                            init(RensaFen.DatabaseLocation.LocalWeb, NORMETO_SSH_DB.connectionSettingsCrystal);
+                            init(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.connectionSettingsCrystal);
                         }
                     } //if
 

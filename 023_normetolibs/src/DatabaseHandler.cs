@@ -164,7 +164,7 @@ namespace normeto.libs
 
     public virtual bool shouldAlwaysRetryAfterConnectionException_localDb()
     {
-      return RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.PATIENT_LOCATION);
+      return RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix);
     }
 
     public virtual bool ignoreConnection_webDb(ExternalDB db)
@@ -177,7 +177,7 @@ namespace normeto.libs
 
     public virtual bool ignoreConnectionFailure_webDb(ExternalDB db)
     {
-      return RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.PATIENT_LOCATION);
+      return RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix);
     }
 
     /// <summary>
@@ -456,13 +456,13 @@ namespace normeto.libs
     }
     
     /// <summary>
-    /// Only PATIENT_LOCATION installations prompt. The dialog runs on its own STA thread because
+    /// Only the desktop program (GarteLix) prompts. The dialog runs on its own STA thread because
     /// Windows Forms dialogs need a single-threaded apartment; the caller joins it while holding
     /// connection_lockObj, so other threads entering that lock wait until the user answers.
     /// </summary>
     public void attemptPromptForConnectionLoss()
     {
-      if (!RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.PATIENT_LOCATION))
+      if (!RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
         return;
       lock (connection_lockObj)
       {
@@ -732,7 +732,7 @@ namespace normeto.libs
           if (!maxAllowedPacketSizeInBytes.HasValue)
           {
             string query2;
-            if (databaseLocation.Equals(RensaFen.DatabaseLocation.LOCAL))
+            if (databaseLocation.Equals(RensaFen.DatabaseLocation.Local))
             {
               query2 = "SHOW VARIABLES LIKE 'max_allowed_packet';";
               using (DatabaseReader dbRead = runQuery(query2))
@@ -743,7 +743,7 @@ namespace normeto.libs
                   maxAllowedPacketSizeInBytes = dbRead.GetInt64(1);
               }
             }
-            else if (databaseLocation.Equals(RensaFen.DatabaseLocation.REMOTE) && externalDb.HasValue)
+            else if (databaseLocation.Equals(RensaFen.DatabaseLocation.Web) && externalDb.HasValue)
             {
               query2 = "SHOW VARIABLES LIKE 'max_allowed_packet';";
               using (DatabaseReader dbRead = runQuery(query2, externalDb.Value))

@@ -428,7 +428,7 @@ namespace normeto.libs
 							// On the desktop the error is shown to the user. Every failure that is
 							// not retried returns 0, the same value as an empty statement or zero
 							// rows changed.
-							if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Desktop))
+							if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
 								CustomMessageBox.ShowBox("Error: Saving File", "Error: in save bytes:" + ex);
 							return 0;
 						}
@@ -1868,7 +1868,7 @@ namespace normeto.libs
 							// The socket message box appears only when promptForErrors is set, the
 							// app is on the desktop and no other prompt is waiting on the user.
 							// The exception is thrown either way.
-							if (promptForErrors && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Desktop) && !WaitingOnUser)
+							if (promptForErrors && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix) && !WaitingOnUser)
 								Logger.MessageBoxShow("Unable to Connect to DataBase. (Error in Socket)");
 							throw socketEx;
 						}
@@ -2119,7 +2119,7 @@ namespace normeto.libs
 									continue;
 								}
 							}
-							if (promptForErrors && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Desktop) && !WaitingOnUser)
+							if (promptForErrors && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix) && !WaitingOnUser)
 								Logger.MessageBoxShow("Unable to Connect to DataBase. (Error in Socket)");
 							throw socketEx;
 						}
@@ -2760,7 +2760,7 @@ namespace normeto.libs
 							}
 							// Desktop users see the error unless another prompt is already
 							// waiting. The exception is thrown either way.
-							if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Desktop) && !WaitingOnUser)
+							if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix) && !WaitingOnUser)
 								Logger.MessageBoxShow("Error: in save bytes:" + ex);
 							throw ex;
 						}

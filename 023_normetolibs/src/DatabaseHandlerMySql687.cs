@@ -1085,7 +1085,7 @@ namespace normeto.libs
                         // The message box appears only when promptForErrors is set, the
                         // application source type is Local and nobody is already waiting on the
                         // user. The exception is thrown either way.
-                        if (promptForErrors && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Local) && !WaitingOnUser)
+                        if (promptForErrors && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix) && !WaitingOnUser)
                             Logger.MessageBoxShow("Unable to Connect to DataBase. (Error in Socket)");
                         throw ex;
                     }
@@ -1386,7 +1386,7 @@ namespace normeto.libs
                         // Same conditions as in runQuery_old: promptForErrors, a Local application
                         // source and nobody waiting on the user. The exception is thrown either
                         // way.
-                        if (promptForErrors && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Local) && !WaitingOnUser)
+                        if (promptForErrors && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix) && !WaitingOnUser)
                             Logger.MessageBoxShow("Unable to Connect to DataBase. (Error in Socket)");
                         throw ex;
                     }
@@ -1797,7 +1797,7 @@ namespace normeto.libs
                             if (ThreadWrapper.cancelled(bwWrap)) return null;
                             continue;
                         }
-                        if (promptForErrors && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Local) && !WaitingOnUser)
+                        if (promptForErrors && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix) && !WaitingOnUser)
                             Logger.MessageBoxShow("Unable to Connect to DataBase. (Error in Socket)");
                         throw ex;
                     }
@@ -2146,7 +2146,7 @@ namespace normeto.libs
                         // Unlike the query methods, no prompt flag gates this box. It shows the
                         // full exception text for Local applications when nobody is already
                         // waiting on the user.
-                        if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Local) && !WaitingOnUser)
+                        if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix) && !WaitingOnUser)
                             Logger.MessageBoxShow("Error: in save bytes:" + ex);
                         throw ex;
                     }
@@ -3193,7 +3193,7 @@ namespace normeto.libs
                         catch (Exception) { }
                         if (shouldNotFail) continue;
 
-                        if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Local))
+                        if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                             CustomMessageBox.ShowBox("Error: Saving File", "Error: in save bytes:" + ex);
                         // An ignored connection failure also returns 0, so callers cannot tell the
                         // two apart from the result.

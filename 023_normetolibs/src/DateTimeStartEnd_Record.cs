@@ -23,46 +23,35 @@ namespace normeto.libs
     }
 
     /// <summary>
-    /// Splits a start-end range into consecutive periods. The first period starts at the range's
-    /// start, each following one at the start of its year, month, week (Sunday) or day; each ends
-    /// just before the next starts, and the last ends at the range's end. A missing start or end,
-    /// or an end before the start, gives null.
+    /// DateTimeHelpers' range splits as records, for the record period organizer.
     /// </summary>
     public static class DateTimeHelpers_Record
     {
         public static List<DateTimeStartEnd_Record> splitDateTimeStartEndByYear(DateTime? start, DateTime? end)
         {
-            return split(start, end, d => new DateTime(d.Year, 1, 1).AddYears(1));
+            return toRecords(DateTimeHelpers.splitDateTimeStartEndByYear(start, end));
         }
 
         public static List<DateTimeStartEnd_Record> splitDateTimeStartEndByMonth(DateTime? start, DateTime? end)
         {
-            return split(start, end, d => new DateTime(d.Year, d.Month, 1).AddMonths(1));
+            return toRecords(DateTimeHelpers.splitDateTimeStartEndByMonth(start, end));
         }
 
         public static List<DateTimeStartEnd_Record> splitDateTimeStartEndByWeek(DateTime? start, DateTime? end)
         {
-            return split(start, end, d => d.Date.AddDays(7 - (int)d.DayOfWeek));
+            return toRecords(DateTimeHelpers.splitDateTimeStartEndByWeek(start, end));
         }
 
         public static List<DateTimeStartEnd_Record> splitDateTimeStartEndByDay(DateTime? start, DateTime? end)
         {
-            return split(start, end, d => d.Date.AddDays(1));
+            return toRecords(DateTimeHelpers.splitDateTimeStartEndByDay(start, end));
         }
 
-        private static List<DateTimeStartEnd_Record> split(DateTime? start, DateTime? end, Func<DateTime, DateTime> nextStart)
+        private static List<DateTimeStartEnd_Record> toRecords(List<DateTimeStartEnd> periods)
         {
-            if (!start.HasValue || !end.HasValue || end.Value < start.Value) return null;
             List<DateTimeStartEnd_Record> list = new List<DateTimeStartEnd_Record>();
-            DateTime cur = start.Value;
-            while (cur <= end.Value)
-            {
-                DateTime next = nextStart(cur);
-                DateTime periodEnd = next.AddTicks(-1);
-                if (periodEnd > end.Value) periodEnd = end.Value;
-                list.Add(new DateTimeStartEnd_Record(cur, periodEnd));
-                cur = next;
-            }
+            foreach (DateTimeStartEnd period in periods)
+                list.Add(new DateTimeStartEnd_Record(period.startTime, period.endTime));
             return list;
         }
     }

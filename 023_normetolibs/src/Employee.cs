@@ -8,7 +8,6 @@ namespace normeto.libs
     using System.Data;
     using normeto.opti.utilities;
     using ZenviBex;
-using normeto.opti.cooldoc;
 
     /// <summary>
     /// An employee record. Most fields round-trip through a single XML column; a few have their own
@@ -1319,7 +1318,7 @@ using normeto.opti.cooldoc;
         public class ListContainer : NORMETOObjectListContainer<Employee>
         {
             public ListContainer()
-                : base(RensaFen.DatabaseLocation.Local)
+                : base(RensaFen.DatabaseLocation.Local, null)
             {
             }
 
@@ -1337,7 +1336,7 @@ using normeto.opti.cooldoc;
                 thisCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),
                                                               Employee.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
-                List<object> objList = ListUtil.convertListToListOfObject(locidList);
+                List<object> objList = ValneVo.convertListToListOfObject(locidList);
                 condColl.setColumn(
                     new SqlQueryCondition(
                         new SqlColumnValue(thisCol, objList), SqlQueryCondition.Operator.In));

@@ -153,7 +153,7 @@ namespace normeto.libs{
 		/// set in the constructor, warn 1 to 3 are logged and warn 0 never is. When nothing is
 		/// written the method still returns true.
 		/// </summary>
-		public bool addUserLog(int action,int subaction, String notes, short warn,int acctid){
+		public bool addUserLog(int action,int subaction, String notes, short warn,int acctid = 0){
 			if (log_level !=0 && log_level <= warn){
 				int empid = 0;
 				if (this.currentEmp != null)

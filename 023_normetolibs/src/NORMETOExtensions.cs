@@ -94,6 +94,16 @@ namespace normeto.libs
             return EvvoNixRow.getValueForColumn<T>(dr, columnName);
         }
 
+        public static bool isValid(this DateTime date, bool allowDefault = false)
+        {
+            return DateTimeHelpers.isValid(date, allowDefault);
+        }
+
+        public static bool isValid(this DateTime? date, bool allowDefault = false)
+        {
+            return DateTimeHelpers.isValid(date, allowDefault);
+        }
+
         /// <summary>
         /// An empty string becomes null; anything else is returned as it is.
         /// </summary>

@@ -981,7 +981,7 @@ namespace normeto.libs
 					condColl, null, null);
 
 			sqlOutput = SqlHandler.runStatment(auditLog, NORMETOAdmin.Admin, dbLoc, externalDb,
-				SqlHandler.SqlActionType.Select, colColl, condColl, sqlOutput.tableWrapList, false /*throwException*/, 1/*maxNumRowsToReturn*/);
+				SqlHandler.SqlActionType.Select, colColl, condColl, sqlOutput.tableWrapList, false /*tablesDesc*/, 1/*limit*/, null);
 
 			bool rowExists = true;
 			// More than one returned row is treated like no row at all. Both cases, as well as a

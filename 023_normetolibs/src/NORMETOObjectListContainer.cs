@@ -33,7 +33,7 @@ namespace normeto.libs
                 else lastRefreshDateTime = null;
             }
         }
-        protected RensaFen.DatabaseLocation dbLoc = RensaFen.DatabaseLocation.MySql;
+        protected RensaFen.DatabaseLocation dbLoc = RensaFen.DatabaseLocation.Local;
         protected System.Nullable<NORMETO_SSH_DB.ExternalDB> externalDb = null;
         public bool firstRefreshComplete = false;
 

@@ -16,6 +16,13 @@ namespace normeto.libs
         }
 
         /// <summary>
+        /// Same as SqlColumnValue(col, null); the value is set afterwards.
+        /// </summary>
+        public SqlColumnValue(SqlColumn col) : this(col, null)
+        {
+        }
+
+        /// <summary>
         /// Copies only name, enumInt, dataType, dontTrimStrValue and namespaceStr. Parsed SQL
         /// fields such as size and unsigned stay unset. A null col throws.
         /// </summary>

@@ -137,11 +137,11 @@ namespace normeto.libs
 
                         if (connectorType.Equals(ConnectorType.MySql))
                         {
-                            mainDatabaseHandler = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.LOCAL, null, true, true, (connectionCount > 2 ? connectionCount : 2), true, 60000);
+                            mainDatabaseHandler = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.Local, null, true, true, (connectionCount > 2 ? connectionCount : 2), true, 60000);
                         }
                         else if (connectorType.Equals(ConnectorType.MySql687))
                         {
-                            mainDatabaseHandler = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.LOCAL, null, true, true, (connectionCount > 2 ? connectionCount : 2), true, 60000);
+                            mainDatabaseHandler = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.Local, null, true, true, (connectionCount > 2 ? connectionCount : 2), true, 60000);
                         }
                         else
                         {
@@ -170,11 +170,11 @@ namespace normeto.libs
 
             if (connectorType.Equals(ConnectorType.MySql))
             {
-                dbHandler = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.LOCAL, null, true, false, maxThreadCount, false, 60000, normeto.opti.utilities.ThreadWrapper.QueueType.Queue, true);
+                dbHandler = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.Local, null, true, false, maxThreadCount, false, 60000, normeto.opti.utilities.ThreadWrapper.QueueType.Queue, true);
             }
             else if (connectorType.Equals(ConnectorType.MySql687))
             {
-                dbHandler = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.LOCAL, null, true, false, maxThreadCount, false, 60000, normeto.opti.utilities.ThreadWrapper.QueueType.Queue, true);
+                dbHandler = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.Local, null, true, false, maxThreadCount, false, 60000, normeto.opti.utilities.ThreadWrapper.QueueType.Queue, true);
             }
             else
             {
@@ -204,11 +204,11 @@ namespace normeto.libs
 
                 if (connectorType.Equals(ConnectorType.MySql))
                 {
-                    mainDatabaseHandler = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.LOCAL, null, true, true, 2, true, 60000);
+                    mainDatabaseHandler = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.Local, null, true, true, 2, true, 60000);
                 }
                 else if (connectorType.Equals(ConnectorType.MySql687))
                 {
-                    mainDatabaseHandler = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.LOCAL, null, true, true, 2, true, 60000);
+                    mainDatabaseHandler = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.Local, null, true, true, 2, true, 60000);
                 }
                 else
                 {
@@ -291,7 +291,7 @@ namespace normeto.libs
                 {
                     if (!webDatabaseHandler_Local_MySql_isInit)
                     {
-                        webDatabaseHandler_Local_MySql = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.WEB, ExternalDB.LocalTest, true, false, 1);
+                        webDatabaseHandler_Local_MySql = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.Web, ExternalDB.LocalTest, true, false, 1);
                         webDatabaseHandler_Local_MySql_isInit = true;
                     }
 
@@ -309,7 +309,7 @@ namespace normeto.libs
                 {
                     if (!webDatabaseHandler_Appt_MySql_isInit)
                     {
-                        webDatabaseHandler_Appt_MySql = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.WEB, ExternalDB.OnlineScheduler, true, false, 1);
+                        webDatabaseHandler_Appt_MySql = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.Web, ExternalDB.OnlineScheduler, true, false, 1);
                         webDatabaseHandler_Appt_MySql_isInit = true;
                     }
 
@@ -327,7 +327,7 @@ namespace normeto.libs
                 {
                     if (!webDatabaseHandler_Portal_MySql_isInit)
                     {
-                        webDatabaseHandler_Portal_MySql = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.WEB, ExternalDB.PatientPortal, true, false, 1);
+                        webDatabaseHandler_Portal_MySql = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.Web, ExternalDB.PatientPortal, true, false, 1);
                         webDatabaseHandler_Portal_MySql_isInit = true;
                     }
 
@@ -345,7 +345,7 @@ namespace normeto.libs
                 {
                     if (!webDatabaseHandler_LocalPortal_MySql_isInit)
                     {
-                        webDatabaseHandler_LocalPortal_MySql = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.WEB, ExternalDB.LocalPortal, true, false, 1);
+                        webDatabaseHandler_LocalPortal_MySql = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.Web, ExternalDB.LocalPortal, true, false, 1);
                         webDatabaseHandler_LocalPortal_MySql_isInit = true;
                     }
 
@@ -363,7 +363,7 @@ namespace normeto.libs
                 {
                     if (!webDatabaseHandler_Hie_MySql_isInit)
                     {
-                        webDatabaseHandler_Hie_MySql = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.WEB, ExternalDB.HieDB, true, false, 1);
+                        webDatabaseHandler_Hie_MySql = new DatabaseHandlerMySql(RensaFen.DatabaseLocation.Web, ExternalDB.HieDB, true, false, 1);
                         webDatabaseHandler_Hie_MySql_isInit = true;
                     }
 
@@ -413,7 +413,7 @@ namespace normeto.libs
                 {
                     if (!webDatabaseHandler_Local_MySql687_isInit)
                     {
-                        webDatabaseHandler_Local_MySql687 = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.WEB, ExternalDB.LocalTest, true, false, 1);
+                        webDatabaseHandler_Local_MySql687 = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.Web, ExternalDB.LocalTest, true, false, 1);
                         webDatabaseHandler_Local_MySql687_isInit = true;
                     }
                 }
@@ -430,7 +430,7 @@ namespace normeto.libs
                 {
                     if (!webDatabaseHandler_Appt_MySql687_isInit)
                     {
-                        webDatabaseHandler_Appt_MySql687 = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.WEB, ExternalDB.OnlineScheduler, true, false, 1);
+                        webDatabaseHandler_Appt_MySql687 = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.Web, ExternalDB.OnlineScheduler, true, false, 1);
                         webDatabaseHandler_Appt_MySql687_isInit = true;
                     }
                 }
@@ -447,7 +447,7 @@ namespace normeto.libs
                 {
                     if (!webDatabaseHandler_Portal_MySql687_isInit)
                     {
-                        webDatabaseHandler_Portal_MySql687 = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.WEB, ExternalDB.PatientPortal, true, false, 1);
+                        webDatabaseHandler_Portal_MySql687 = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.Web, ExternalDB.PatientPortal, true, false, 1);
                         webDatabaseHandler_Portal_MySql687_isInit = true;
                     }
 
@@ -465,7 +465,7 @@ namespace normeto.libs
                 {
                     if (!webDatabaseHandler_LocalPortal_MySql687_isInit)
                     {
-                        webDatabaseHandler_LocalPortal_MySql687 = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.WEB, ExternalDB.LocalPortal, true, false, 1);
+                        webDatabaseHandler_LocalPortal_MySql687 = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.Web, ExternalDB.LocalPortal, true, false, 1);
                         webDatabaseHandler_LocalPortal_MySql687_isInit = true;
                     }
 
@@ -483,7 +483,7 @@ namespace normeto.libs
                 {
                     if (!webDatabaseHandler_Hie_MySql687_isInit)
                     {
-                        webDatabaseHandler_Hie_MySql687 = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.WEB, ExternalDB.HieDB, true, false, 1);
+                        webDatabaseHandler_Hie_MySql687 = new DatabaseHandlerMySql687(RensaFen.DatabaseLocation.Web, ExternalDB.HieDB, true, false, 1);
                         webDatabaseHandler_Hie_MySql687_isInit = true;
                     }
 
@@ -777,21 +777,21 @@ namespace normeto.libs
 
             bool useCbean = false;
 
-            if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.LOCAL))
+            if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local))
             {
-                if (dbLoc.Equals(RensaFen.DatabaseLocation.WEB))
+                if (dbLoc.Equals(RensaFen.DatabaseLocation.Web))
                 {
-                    if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.LIVE))
+                    if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Release))
                     {
                         useCbean = true;
                     }
                 }
             }
-            else if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.WEB))
+            else if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web))
             {
-                if (dbLoc.Equals(RensaFen.DatabaseLocation.WEB))
+                if (dbLoc.Equals(RensaFen.DatabaseLocation.Web))
                 {
-                    if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.LIVE))
+                    if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Release))
                     {
                         if (!RensaFen.getAppInfo().LocalWebDb.HasValue ||
                            (RensaFen.getAppInfo().LocalWebDb.HasValue && !RensaFen.getAppInfo().LocalWebDb.Value.Equals((int)externalDb.Value)))
@@ -1367,7 +1367,7 @@ namespace normeto.libs
 
             // HIE web tables on InnoDB are never split. The current number is cached and returned
             // with an empty suffix, whatever the size of the table.
-            if (dbLoc.Equals(RensaFen.DatabaseLocation.WEB) &&
+            if (dbLoc.Equals(RensaFen.DatabaseLocation.Web) &&
                 externalDb.HasValue &&
                 externalDb.Value.Equals(ExternalDB.HieDB) &&
                 string.Equals(tableType, "INNODB"))
@@ -2246,12 +2246,12 @@ namespace normeto.libs
         /// </summary>
         public static SqlQueryOutput runStatment(AuditLog_RecordAction auditLog, NORMETOAdmin admin, SqlActionType sqlActionType, List<SqlTableWrapper> sqlWrapList)
         {
-            return runStatment(auditLog, admin, RensaFen.DatabaseLocation.LOCAL, null, sqlActionType, null, null, sqlWrapList, null);
+            return runStatment(auditLog, admin, RensaFen.DatabaseLocation.Local, null, sqlActionType, null, null, sqlWrapList, null);
         }
 
         public static SqlQueryOutput runStatment(AuditLog_RecordAction auditLog, NORMETOAdmin admin, SqlActionType sqlActionType, List<SqlTableWrapper> sqlWrapList, normeto.opti.utilities.ThreadWrapper bwWrap)
         {
-            return runStatment(auditLog, admin, RensaFen.DatabaseLocation.LOCAL, null, sqlActionType, null, null, sqlWrapList, bwWrap);
+            return runStatment(auditLog, admin, RensaFen.DatabaseLocation.Local, null, sqlActionType, null, null, sqlWrapList, bwWrap);
         }
 
         public static SqlQueryOutput runStatment(AuditLog_RecordAction auditLog, NORMETOAdmin admin, RensaFen.DatabaseLocation dbLoc, ExternalDB? externalDb, SqlActionType sqlActionType, List<SqlTableWrapper> sqlWrapList)
@@ -2266,12 +2266,12 @@ namespace normeto.libs
 
         public static SqlQueryOutput runStatment(AuditLog_RecordAction auditLog, NORMETOAdmin admin, SqlActionType sqlActionType, SqlColumnCollection colColl, SqlQueryConditionCollection queryCondColl, List<SqlTableWrapper> sqlWrapList)
         {
-            return runStatment(auditLog, admin, RensaFen.DatabaseLocation.LOCAL, null, sqlActionType, colColl, queryCondColl, sqlWrapList, null);
+            return runStatment(auditLog, admin, RensaFen.DatabaseLocation.Local, null, sqlActionType, colColl, queryCondColl, sqlWrapList, null);
         }
 
         public static SqlQueryOutput runStatment(AuditLog_RecordAction auditLog, NORMETOAdmin admin, SqlActionType sqlActionType, SqlColumnCollection colColl, SqlQueryConditionCollection queryCondColl, List<SqlTableWrapper> sqlWrapList, normeto.opti.utilities.ThreadWrapper bwWrap)
         {
-            return runStatment(auditLog, admin, RensaFen.DatabaseLocation.LOCAL, null, sqlActionType, colColl, queryCondColl, sqlWrapList, bwWrap);
+            return runStatment(auditLog, admin, RensaFen.DatabaseLocation.Local, null, sqlActionType, colColl, queryCondColl, sqlWrapList, bwWrap);
         }
 
         public static SqlQueryOutput runStatment(AuditLog_RecordAction auditLog, NORMETOAdmin admin, RensaFen.DatabaseLocation dbLoc, ExternalDB? externalDb, SqlActionType sqlActionType, SqlColumnCollection colColl, SqlQueryConditionCollection queryCondColl, List<SqlTableWrapper> sqlWrapList)

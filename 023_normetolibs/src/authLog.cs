@@ -102,7 +102,7 @@ namespace normeto.libs {
       StringBuilder retVal = new StringBuilder();
 
       for(int i = 0; i < logs.Length; i++)
-        retVal.Append(Utilities.displayDateTime(logs[i].date)).Append(':').Append(logs[i].notes).AppendLine();
+        retVal.Append(Utilities.displayDate(logs[i].date, "MM/dd/yyyy hh:mm tt")).Append(':').Append(logs[i].notes).AppendLine();
 
       return retVal.ToString();
     }

@@ -657,12 +657,12 @@ namespace normeto.libs {
       out List<Employee> empList) {
       empList = null;
       SqlQueryOutput nonSpecificOutput = SqlHandler.createSelectStatement(Employee.tableName,
-                                                        dbLocation: RensaFen.DatabaseLocation.Stindb02,
+                                                        dbLocation: RensaFen.DatabaseLocation.Local,
                                                         columns: colColl, conditionColl: condColl);
 
       if (nonSpecificOutput.ignoreTables) return (false);
       if (!nonSpecificOutput.success) throw (new ApplicationException());       // the conversion failed            
-      nonSpecificOutput = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Stindb02, null,
+      nonSpecificOutput = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Local, null,
                                             SqlHandler.SqlActionType.Select,
                                             colColl, condColl, nonSpecificOutput.tableWrapList);
       if (!nonSpecificOutput.success) return (false);
@@ -676,7 +676,7 @@ namespace normeto.libs {
                                                     values: valueSetColl, conditionColl: condColl);
       if (updSpecialOutput.ignoreTables) return (false);
       if (!updSpecialOutput.success) throw (new ApplicationException());       // the conversion failed            
-      updSpecialOutput = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Stindb02, null,
+      updSpecialOutput = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Local, null,
                                             SqlHandler.SqlActionType.Update,
                                             null, valueSetColl, updSpecialOutput.tableWrapList, threadWrap);
       if (!updSpecialOutput.success) return (false);
@@ -697,11 +697,11 @@ namespace normeto.libs {
                           MeldeVo.GetEnumDescription(Patient.SqlTableFields.IsTestPatient), true,
                           45, SqlColumn.DataType.Bool));
       SqlQueryOutput nonSpecificOutput = SqlHandler.createSelectStatement(Patient.tableName,
-                                                        dbLocation: RensaFen.DatabaseLocation.Stindb02,
+                                                        dbLocation: RensaFen.DatabaseLocation.Local,
                                                         columns: colColl, conditionColl: condColl);
       if (nonSpecificOutput.ignoreTables) return (false);
       if (!nonSpecificOutput.success) throw (new Exception());       // the conversion failed            
-      nonSpecificOutput = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Stindb02, null,
+      nonSpecificOutput = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Local, null,
                                             SqlHandler.SqlActionType.Select,
                                             colColl, condColl, nonSpecificOutput.tableWrapList);
       if (nonSpecificOutput.rowValColl == null || !ValneVo.NotNullOrEmpty(nonSpecificOutput.rowValColl.rowValueList)) return (false);

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using normeto.libs;
 
 
 namespace ImportZenvedexUPCCD

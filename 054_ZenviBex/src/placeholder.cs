@@ -113,7 +113,11 @@ namespace ZenviBex
         public enum MessageRetrievalMode
         {
             Manual = 0,
-            ManualAndAutomatic = 1
+            ManualAndAutomatic = 1,
+            // other names of the same modes
+            Automatic = ManualAndAutomatic,
+            MANUAL = Manual,
+            AUTOMATIC = ManualAndAutomatic
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Linq;
 
 using DorsaNex;
 using VelteRix;
-using NorroZo;
 
 using normeto.opti.utilities;
 

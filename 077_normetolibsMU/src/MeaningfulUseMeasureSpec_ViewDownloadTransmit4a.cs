@@ -118,7 +118,7 @@ namespace normeto.libs.MU
         {
             // Cancellation is checked before each costly step and inside every loop, so a
             // cancelled run stops within one patient or encounter.
-            if (ThreadWrapper.cancelled(bwWrap)) { return; }
+            if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
             // An empty location list leaves locidList empty. No encounter or VDT record can then
             // pass its filter, so the method returns at the encounter check.
@@ -132,7 +132,7 @@ namespace normeto.libs.MU
             {
                 foreach (Location location in entityColl.locationList)
                 {
-                    if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                    if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                     if (!location.providerList.NotNullOrEmpty()) { continue; }
 
@@ -142,7 +142,7 @@ namespace normeto.libs.MU
             if (entityColl.providerList.NotNullOrEmpty()){ normeto.opti.utilities.ValneVo.AddRange(ref empidList, entityColl.providerList.Select(x => x.id).Distinct().ToList()); }
             if (empidList.NotNullOrEmpty()) { empidList = empidList.Distinct().ToList(); }
 
-            if (ThreadWrapper.cancelled(bwWrap)) { return; }
+            if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
             List<DataWrapper> encDataWrapList = null;
             List<DataWrapper> vdtDataWrapList = null;
@@ -169,7 +169,7 @@ namespace normeto.libs.MU
                 // branches below are skipped.
                 if (!encDataWrapList.NotNullOrEmpty()) { return; }
 
-                if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
                 
                 vdtDataWrapList = patientDataContColl.dataWrapList.Where(d => (d.dataType.HasValue && d.dataType.Value.Equals(EnumTypes.DataType.PatientOrAuthRep_VDT) &&
                                                                                 (!reportingPeriod.startDate.HasValue || (d.startDate.HasValue && reportingPeriod.startDate.HasValue && d.startDate.Value >= reportingPeriod.startDate.Value)) &&
@@ -180,7 +180,7 @@ namespace normeto.libs.MU
                                                                                 (!patientIdList.NotNullOrEmpty() || patientIdList.Where(p => p == d.acctid.Value).Any())
                                                                             )).ToList();
 
-                if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                 // Unlike the encounter and VDT filters, there is no location test here. An API
                 // record with no location, or with a location outside the collection, is still
@@ -202,7 +202,7 @@ namespace normeto.libs.MU
                 (encDataWrapList.NotNullOrEmpty() || vdtDataWrapList.NotNullOrEmpty() || apiDataWrapList.NotNullOrEmpty())
                )
             {
-                if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                 // Patients are initialised with just the Stage programs, while their provider is
                 // initialised with the full requested list.
@@ -212,7 +212,7 @@ namespace normeto.libs.MU
                 // Providers listed under a location only widen empidList.
                 foreach (Provider provider in entityColl.providerList)
                 {
-                    if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                    if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                     provider.init(MeasureTypeProp.Value, incentiveProgramList);
 
@@ -250,7 +250,7 @@ namespace normeto.libs.MU
                     {
                         foreach (int patientAcctid in patientAcctidList)
                         {
-                            if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                            if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                             // Ascending by start date. The window test below depends on this order
                             // to find the next encounter.
@@ -300,7 +300,7 @@ namespace normeto.libs.MU
                             {
                                 for (int i = 0; i < sortedPatientEncDataWrapList.Count(); i++)
                                 {
-                                    if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                                    if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                                     // Reading the encounter start dates with .Value relies on
                                     // every encounter having a start date. The period filter
@@ -398,7 +398,7 @@ namespace normeto.libs.MU
                 encDataWrapList.NotNullOrEmpty()
                )
             {
-                if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                 List <EnumTypes.IncentiveProgram> filteredIncentivePrograms = incentiveProgramList.Where(i => i == EnumTypes.IncentiveProgram.ACI_Transition || i == EnumTypes.IncentiveProgram.ACI).ToList();
 
@@ -407,7 +407,7 @@ namespace normeto.libs.MU
                 // results receive one incrementResults call per location.
                 foreach (Location location in entityColl.locationList)
                 {
-                    if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                    if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                     location.init(MeasureTypeProp.Value, filteredIncentivePrograms);
 
@@ -440,7 +440,7 @@ namespace normeto.libs.MU
 
                     foreach (Provider provider in location.providerList)
                     {
-                        if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                        if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                         provider.init(MeasureTypeProp.Value, incentiveProgramList);
 
@@ -484,7 +484,7 @@ namespace normeto.libs.MU
                         {
                             foreach (int patientAcctid in patientAcctidList)
                             {
-                                if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                                if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                                 // The encounter loop below has no VDT-or-API guard. When the
                                 // location-scoped lists are empty, every encounter simply
@@ -540,7 +540,7 @@ namespace normeto.libs.MU
 
                                 for (int i = 0; i < sortedPatientEncDataWrapList.Count(); i++)
                                 {
-                                    if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                                    if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                                     DataWrapper encDataWrap_curr = sortedPatientEncDataWrapList.ElementAt(i);
                                     DataWrapper encDataWrap_next = null;
@@ -612,7 +612,7 @@ namespace normeto.libs.MU
                 // provider.
                 foreach (Location location in entityColl.locationList)
                 {
-                    if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                    if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                     location.init(MeasureTypeProp.Value, filteredIncentivePrograms);
 
@@ -651,7 +651,7 @@ namespace normeto.libs.MU
                     {
                         foreach (int patientAcctid in patientAcctidList)
                         {
-                            if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                            if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                             List<DataWrapper> sortedPatientEncDataWrapList = locationEncDataWrapList.Where(d => d.acctid.HasValue && d.acctid.Value.Equals(patientAcctid)).OrderBy(d => d.startDate).ToList();
                             // Cannot be empty for an id taken from these encounters. The check
@@ -708,7 +708,7 @@ namespace normeto.libs.MU
                             {
                                 for (int i = 0; i < sortedPatientEncDataWrapList.Count(); i++)
                                 {
-                                    if (ThreadWrapper.cancelled(bwWrap)) { return; }
+                                    if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap)) { return; }
 
                                     DataWrapper encDataWrap_curr = sortedPatientEncDataWrapList.ElementAt(i);
                                     DataWrapper encDataWrap_next = null;

@@ -11,8 +11,6 @@ namespace Aga.Controls.Tree
     {
         private readonly object[] _path;
 
-        public static readonly TreePath Empty = new TreePath();
-
         public TreePath()
         {
             _path = new object[0];
@@ -21,11 +19,6 @@ namespace Aga.Controls.Tree
         public TreePath(params object[] path)
         {
             _path = path ?? new object[0];
-        }
-
-        public object[] FullPath
-        {
-            get { return _path; }
         }
 
         public object LastNode
@@ -41,22 +34,10 @@ namespace Aga.Controls.Tree
 
     public class TreePathEventArgs : EventArgs
     {
-        public TreePath Path { get; private set; }
-
-        public TreePathEventArgs(TreePath path)
-        {
-            Path = path ?? TreePath.Empty;
-        }
     }
 
     public class TreeModelEventArgs : TreePathEventArgs
     {
-        public object[] Children { get; private set; }
-
-        public TreeModelEventArgs(TreePath parent, object[] children) : base(parent)
-        {
-            Children = children ?? new object[0];
-        }
     }
 
     /// <summary>

@@ -138,15 +138,12 @@ namespace Microsoft.Office.Interop.Word
     {
         wdAlignParagraphLeft = 0,
         wdAlignParagraphCenter = 1,
-        wdAlignParagraphRight = 2,
-        wdAlignParagraphJustify = 3
+        wdAlignParagraphRight = 2
     }
 
     public enum WdSaveOptions
     {
-        wdDoNotSaveChanges = 0,
-        wdSaveChanges = -1,
-        wdPromptToSaveChanges = -2
+        wdDoNotSaveChanges = 0
     }
 
     public enum WdUnderline

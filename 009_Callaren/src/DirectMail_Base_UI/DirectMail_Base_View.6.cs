@@ -34,7 +34,7 @@ namespace Callaren.DirectMail_Base_UI {
 			//get patient info
 			patient = null;
 			rsAwl = null;
-			if(!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(ref patient, acctid, ref rsAwl)) {
+			if(!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(out patient, acctid, out rsAwl)) {
 				UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate {
 					CustomMessageBox.ShowBox("Error", "Could not find patient", true);
 				}));

@@ -17,7 +17,6 @@ using normeto.opti.utilities;
 using Utilities = normeto.opti.utilities.Utilities;
 using CNI_Interface;
 using VelteRix;
-using Kno2.ApiTestClient.Core.Meaningful_Use;
 using Kno2.ApiTestClient.Core.Resources;
 
 #endregion

@@ -19,7 +19,6 @@ using IxdaVo;
 using VelteRix;
 using normeto.opti.codesafe;
 using Newtonsoft.Json;
-using Kno2.ApiTestClient.Core.Responses;
 
 namespace Callaren.DirectMail_Base_UI
 {

@@ -473,7 +473,7 @@ namespace normeto.libs.AuditLog
                 progTrack.addLog( log );
                 // The Table Info row for "audit_log" in the main database is loaded before it is
                 // compared and saved.
-                TableInfo ti = new TableInfo( RensaFen.DatabaseLocation.MainDatabase, null, "audit_log", 0 );
+                TableInfo ti = new TableInfo( RensaFen.DatabaseLocation.Local, null, "audit_log", 0 );
                 ti.sqlSelect<TableInfo>();
                 // The start table number is only ever lowered or set when it has none, never
                 // raised. Index 0 is the lowest restored table number because of the sort by table

@@ -171,7 +171,7 @@ namespace normeto.opti.utilities
         }
 
         //return first matching item
-        public T search_getFirstMatching(T searchCriteria, IComparer<T> comparer, ThreadWrapper bwWrap)
+        public T search_getFirstMatching(T searchCriteria, IComparer<T> comparer, ThreadWrapper bwWrap = null)
         {
             if(ThreadWrapper.cancelled(bwWrap) || searchCriteria == null || comparer == null)
             {

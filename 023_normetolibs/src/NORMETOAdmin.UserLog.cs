@@ -1,0 +1,25 @@
+using System;
+
+namespace normeto.libs
+{
+    public partial class NORMETOAdmin
+    {
+        // The user-log calls that name their action and subaction with the types of UserLogTypes.cs;
+        // each is stored as the number of its member.
+
+        public bool addUserLog(LogClass action, Enum subaction, String notes, short warn, int acctid = 0)
+        {
+            return addUserLog((int)action, Convert.ToInt32(subaction), notes, warn, acctid);
+        }
+
+        public bool addUserLog(Enum action, Enum subaction, String notes, LogRecord.LogLevel warn, int acctid = 0)
+        {
+            return addUserLog(Convert.ToInt32(action), Convert.ToInt32(subaction), notes, (short)warn, acctid);
+        }
+
+        public bool addUserLog(int action, Enum subaction, String notes, LogRecord.LogLevel warn, int acctid = 0)
+        {
+            return addUserLog(action, Convert.ToInt32(subaction), notes, (short)warn, acctid);
+        }
+    }
+}

@@ -1,0 +1,172 @@
+namespace normeto.libs
+{
+    // The user log stores each entry as two numbers, action and subaction (see Userlog and
+    // NORMETOAdmin.addUserLog). The types below name them. Their numbers are stored in the
+    // database, so a value in use must not change.
+    //  - Actions named here start at 100, apart from the numbers the code writes directly (below 100).
+    //  - Subactions count from 1 within each action.
+    //  - UserLogActionList.ActionTypes share Userlog.ActionType's numbers where the meaning is the same.
+
+    /// <summary>
+    /// The kind of record a user-log entry is about (the action number).
+    /// </summary>
+    public enum LogClass
+    {
+        Patient = 100,
+        Invoice = 101,
+        Billing = 102,
+        Comment = 103,
+        Company = 104,
+        ContactOrder = 105,
+        DiagCode = 106,
+        Employee = 107,
+        Frame = 108,
+        Insurance = 109,
+        Letter = 110,
+        Login = 111,
+        MedRec = 112,
+        MedRecRx = 113
+    }
+
+    public enum Patient_LogAction
+    {
+        SaveImage = 1,
+        SaveInsCard = 2,
+        SetActive = 3,
+        WebAction = 4
+    }
+
+    public enum Invoice_LogAction
+    {
+        SaveInvoice = 1,
+        Updated = 2,
+        NoteChange = 3,
+        DiagCodeChange = 4,
+        XMLChange = 5
+    }
+
+    public enum Billing_LogAction
+    {
+        Edited = 1,
+        RenderingChange = 2
+    }
+
+    public enum Comment_LogAction
+    {
+        Edited = 1,
+        Deleted = 2
+    }
+
+    public enum Company_LogAction
+    {
+        Updated = 1,
+        UpdateIV = 2,
+        UpdateInsightVer = 3,
+        ShareLetters = 4,
+        ShareMedRec = 5,
+        ShareRBP = 6,
+        CompanyEmail = 7,
+        CompanyDirect = 8,
+        CompanyDirectIMAP = 9,
+        DVIUpdated = 10
+    }
+
+    public enum ContactOrder_LogAction
+    {
+        Edited = 1
+    }
+
+    public enum DiagCode_LogAction
+    {
+        Updated = 1
+    }
+
+    public enum Employee_LogAction
+    {
+        Edited = 1
+    }
+
+    public enum Frame_LogAction
+    {
+        ManualEdit = 1,
+        ManualAdjust = 2
+    }
+
+    public enum Insurance_LogAction
+    {
+        Updated = 1
+    }
+
+    public enum Letter_LogAction
+    {
+        NameChange = 1,
+        ControlChange = 2,
+        FieldChange = 3,
+        XMLChange = 4
+    }
+
+    /// <summary>
+    /// The page a login opened; setMain stores page + 1, so 0 means none.
+    /// </summary>
+    public enum Login_LogAction
+    {
+        None = 0
+    }
+
+    public enum MedRec_LogAction
+    {
+        Delete = 1
+    }
+
+    public enum MedRecRx_LogAction
+    {
+        Delete = 1
+    }
+
+    public static class UserLogActionList
+    {
+        /// <summary>
+        /// Subactions of the numbered actions.
+        /// </summary>
+        public enum ActionTypes
+        {
+            ADD = 1,
+            ADD_EDIT = 2,
+            CHANGED_DELETED = 3,
+            ADD_EDIT_DEL = 7,
+            UNDELETED = 8,
+            ADD_TRANSACTION = 9,
+            LINKED = 10,
+            UNLINKED = 11,
+            RECALLTYPE_DEL = 12,
+            SENT_CHANGED = 13,
+            REMOVED_SENT = 14
+        }
+    }
+
+    public static class LogRecord
+    {
+        public enum LogTypes
+        {
+            CAD = 120
+        }
+
+        public enum OperationTypes
+        {
+            Update = 2,
+            Delete = 3,
+            CAD_Uploaded_BatchTrans_Into_CAD = 20,
+            CAD_Uploaded_SingleTrans_Into_CAD = 21
+        }
+
+        /// <summary>
+        /// The warn level of an entry. An entry is written when the log level is not above it, so
+        /// Required entries are written at log levels 1 to 3 and Basic ones at level 1 only.
+        /// </summary>
+        public enum LogLevel : short
+        {
+            Basic = 1,
+            Required = 3
+        }
+    }
+}
