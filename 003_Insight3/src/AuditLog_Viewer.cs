@@ -153,13 +153,13 @@ namespace Insight3
             this.filterDataTypeDT = U.MeldeVo.enumToDataTable(typeof(DataType), false);
             // The sorted table comes back through ref and replaces the unsorted one before
             // binding.
-            U.EvvoNixTable.sort(filterDataTypeDT, "EnumDesc", ref filterDataTypeDT);
+            U.EvvoNixTable.sort(filterDataTypeDT, "EnumDesc", out filterDataTypeDT);
             this.filterDataTypeCmbBx.DataSource = this.filterDataTypeDT;
             this.filterDataTypeCmbBx.DisplayMember = "EnumDesc";
             this.filterDataTypeCmbBx.ValueMember = "EnumObj";
 
             this.filterSubDataTypeDT = U.MeldeVo.enumToDataTable(typeof(SubDataType), false);
-            U.EvvoNixTable.sort(filterSubDataTypeDT, "EnumDesc", ref filterSubDataTypeDT);
+            U.EvvoNixTable.sort(filterSubDataTypeDT, "EnumDesc", out filterSubDataTypeDT);
             this.filterSubDataTypeCmbBx.DataSource = this.filterSubDataTypeDT;
             this.filterSubDataTypeCmbBx.DisplayMember = "EnumDesc";
             this.filterSubDataTypeCmbBx.ValueMember = "EnumObj";
@@ -427,7 +427,7 @@ namespace Insight3
                     if (log is AuditLog_Status)
                     {
                         //action type
-                        strArr[6] = U.MeldeVo.GetEnumDescription(DataActionType.CREATE);
+                        strArr[6] = U.MeldeVo.GetEnumDescription(DataActionType.Insert);
                         //data type
                         strArr[8] = U.MeldeVo.GetEnumDescription(DataType.SIMULATION);
                         //status
@@ -455,13 +455,13 @@ namespace Insight3
                                 Patient pat = U.ValneVo.SearchList_GetFirstMatching<Patient>(searchPat, patList, Patient.CompareAcctid());
                                 if (pat == null)
                                 {
-                                    NORMETOAdmin.Admin.patientSelectName(ref pat, acctidSubList[i], false, ref addWrapList);
+                                    NORMETOAdmin.Admin.patientSelectName(out pat, acctidSubList[i], false, out addWrapList);
                                     if (pat == null)
                                         continue;
                                     U.ValneVo.InsertIntoSortedList<Patient>(ref patList, pat, Patient.CompareAcctid());
                                 }
                                 AuditLog_RecordAction.AddWrapper addWrap = null;
-                                string it = pat.getName(ref addWrap) + " (" + pat.acctid.ToString() + ")";
+                                string it = pat.getName(out addWrap) + " (" + pat.acctid.ToString() + ")";
                                 // The patient cell is kept near 100 characters. The check counts
                                 // the text so far plus the next name before appending it.
                                 if (sb.Length + it.Length > 100)
@@ -485,7 +485,7 @@ namespace Insight3
                         List<DataType> dataTypeList = null;
                         // NA is not listed as a data type. The other types are shown as
                         // descriptions sorted alphabetically.
-                        if (!log_rec.dataType.Equals(DataType.NA))
+                        if (!log_rec.dataType.Equals(DataType.None))
                             U.ValneVo.AddValue<DataType>(ref dataTypeList, log_rec.dataType);
                         U.ValneVo.AddValuesFromOther<DataType>(ref dataTypeList, log_rec.dataTypeList);
                         List<string> dataTypeStrList = null;
@@ -575,7 +575,7 @@ namespace Insight3
                 // exists.
                 if (NORMETOAdmin.Admin.currentEmp != null && 
                     NORMETOAdmin.Admin.currentEmp.empid > 0 && 
-                    !log.userHasViewingPermissions(NORMETOAdmin.Admin.currentEmp, ref displayQualAttrib))
+                    !log.userHasViewingPermissions(NORMETOAdmin.Admin.currentEmp, out displayQualAttrib))
                 {
                     StringBuilder sb = new StringBuilder("You do not have the permissions required to view this data");
                     if (!string.IsNullOrEmpty(displayQualAttrib))
@@ -588,8 +588,8 @@ namespace Insight3
                     // For these action types, an entry with no pre or post data loaded has those
                     // four columns selected first. Other entries open the changes viewer with what
                     // they already hold.
-                    if ((log.actionType.Equals(DataActionType.CREATE) ||
-                        log.actionType.Equals(DataActionType.UPDATE) ||
+                    if ((log.actionType.Equals(DataActionType.Insert) ||
+                        log.actionType.Equals(DataActionType.Update) ||
                         log.actionType.Equals(DataActionType.RESTORE) ||
                         log.actionType.Equals(DataActionType.BACKUP) ||
                         log.actionType.Equals(DataActionType.IDTROUBLE)) &&
@@ -641,12 +641,12 @@ namespace Insight3
                 return;
             Patient selectedPat = null;
             List<AuditLog_RecordAction.AddWrapper> addWrapList = null;
-            NORMETOAdmin.Admin.patientSelectName(ref selectedPat, acctid, false, ref addWrapList);
+            NORMETOAdmin.Admin.patientSelectName(out selectedPat, acctid, false, out addWrapList);
             if (selectedPat == null)
                 return;
             this.filterPat = selectedPat;
             AuditLog_RecordAction.AddWrapper addWrap = null;
-            filterPatTB.Text = selectedPat.getName(ref addWrap);
+            filterPatTB.Text = selectedPat.getName(out addWrap);
         }
 
         void refreshBtn_Click(object sender, EventArgs e)

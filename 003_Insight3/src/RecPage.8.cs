@@ -518,7 +518,7 @@ namespace Insight3
                     }
                 }
 
-                MedComp.defaultF9sLinking type = MedComp.defaultF9sLinking.Series;
+                MedComp.defaultF9sLinking type = MedComp.defaultF9sLinking.CLRX_Series;
                 bool isOd_os = false;
                 if (control.Name.StartsWith("cl_"))
                 {
@@ -528,7 +528,7 @@ namespace Insight3
                     // box's own type is never checked.
                     if (control.Name.Equals("cl_3") || control.Name.Equals("cl_4"))
                     {
-                        type = MedComp.defaultF9sLinking.Man;
+                        type = MedComp.defaultF9sLinking.CLRX_Manufacturer;
                     }
                 }
                 else
@@ -542,7 +542,7 @@ namespace Insight3
                 // Series path: this control's text is matched against manufacturer names, and the
                 // next list box forward has its pick list replaced by the matching series names.
                 // Empty text lists every series.
-                if (type == MedComp.defaultF9sLinking.Series)
+                if (type == MedComp.defaultF9sLinking.CLRX_Series)
                 {
                     Control tabNext = GetNextControlTabStop(control, true);
                     if (tabNext == null || tabNext.Name.Length < 3) return;
@@ -552,14 +552,14 @@ namespace Insight3
                         Field field = getField(fields, fid);
                         // For ordinary fields, the neighbour must be a Man-type defaults field, or
                         // its list is left alone.
-                        if (!field.hasDefaultsF9() || field.getDefaultF9Type() != MedComp.defaultF9sLinking.Man) return;
+                        if (!field.hasDefaultsF9() || field.getDefaultF9Type() != MedComp.defaultF9sLinking.CLRX_Manufacturer) return;
                     }
                     // This cast holds because GetNextControlTabStop only ever returns
                     // NORMETOListTextBox instances.
                     NORMETOListTextBox listTextbox = (NORMETOListTextBox)tabNext;
                     listTextbox.f9s = new string[][] { getSeriesFromLink(externalCLlink, control.Text) };
                 }
-                else if (type == MedComp.defaultF9sLinking.Man)
+                else if (type == MedComp.defaultF9sLinking.CLRX_Manufacturer)
                 {
                     // Man path: this control holds a series name, and the previous list box
                     // backward is filled with that series' maker. This only happens when that box
@@ -571,7 +571,7 @@ namespace Insight3
                     {
                         int fid = int.Parse(tabNext.Name.Substring(3));
                         Field field = getField(fields, fid);
-                        if (!field.hasDefaultsF9() || field.getDefaultF9Type() != MedComp.defaultF9sLinking.Series) return;
+                        if (!field.hasDefaultsF9() || field.getDefaultF9Type() != MedComp.defaultF9sLinking.CLRX_Series) return;
                         // For ordinary fields the maker goes into the field's stored value as well
                         // as the box text. A series with no match writes "".
                         setFieldVal(fid, getManFromLink(externalCLlink, control.Text));
@@ -694,13 +694,13 @@ namespace Insight3
 
             Control ctrl = (Control)sender;
             int fid = int.Parse(ctrl.Name.Substring(3));
-            normeto.libs.MedComp.textFieldType textField = normeto.libs.MedComp.textFieldType.Sph;
+            normeto.libs.MedComp.textFieldType textField = normeto.libs.MedComp.textFieldType.Sphere;
             // Ids 1–3 and 6 have counterparts 11–13 and 16, which share the same formats. Any
             // other id falls back to sphere formatting.
             if (fid == 1 || fid == 11) // Sphere
-                textField = normeto.libs.MedComp.textFieldType.Sph;
+                textField = normeto.libs.MedComp.textFieldType.Sphere;
             else if (fid == 2 || fid == 12) // Cylinder
-                textField = normeto.libs.MedComp.textFieldType.Cyl;
+                textField = normeto.libs.MedComp.textFieldType.Cylinder;
             else if (fid == 3 || fid == 13) // Axis
                 textField = normeto.libs.MedComp.textFieldType.Axis;
             else if (fid == 6 || fid == 16) // Prism
@@ -718,11 +718,11 @@ namespace Insight3
 
             Control ctrl = (Control)sender;
             int fid = int.Parse(ctrl.Name.Substring(3));
-            normeto.libs.MedComp.textFieldType textField = normeto.libs.MedComp.textFieldType.Sph;
+            normeto.libs.MedComp.textFieldType textField = normeto.libs.MedComp.textFieldType.Sphere;
             if (fid == 1 || fid == 11) // Sphere
-                textField = normeto.libs.MedComp.textFieldType.Sph;
+                textField = normeto.libs.MedComp.textFieldType.Sphere;
             else if (fid == 2 || fid == 12) // Cylinder
-                textField = normeto.libs.MedComp.textFieldType.Cyl;
+                textField = normeto.libs.MedComp.textFieldType.Cylinder;
             else if (fid == 3 || fid == 13) // Axis
                 textField = normeto.libs.MedComp.textFieldType.Axis;
             else if (fid == 6 || fid == 16) // Prism

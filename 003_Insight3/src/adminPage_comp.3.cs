@@ -226,9 +226,9 @@ namespace Insight3
             NORMETOAdmin.CadType type = NORMETOAdmin.CadType.EDI;
             CheckBox cb = (CheckBox)sender;
             if (cb.Name == "checkhLink")
-                type = NORMETOAdmin.CadType.hLink;
+                type = NORMETOAdmin.CadType.Hlink;
             else if (cb.Name == "checkOHIP")
-                type = NORMETOAdmin.CadType.OHIP;
+                type = NORMETOAdmin.CadType.Ohip;
             else if (cb.Name == "checkMhsal")
                 type = NORMETOAdmin.CadType.Mhsal;
 
@@ -508,7 +508,7 @@ namespace Insight3
                 else
                 {
                     locGroups.Add(group);
-                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.LocationGroups, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.LocationGroups), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
                     reload();
                     comboBoxGroups.SelectedIndex = comboBoxGroups.Items.Count - 1;
                 }
@@ -524,7 +524,7 @@ namespace Insight3
             else
             {
                 locGroups.RemoveAt(comboBoxGroups.SelectedIndex);
-                admin.writeINIData(NORMETOAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
+                admin.writeINIData(NORMETOAdmin.INI_FID_Types.LocationGroups, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.LocationGroups), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
                 reload();
                 comboBoxGroups.SelectedIndex = comboBoxGroups.Items.Count - 1;
             }
@@ -550,7 +550,7 @@ namespace Insight3
                     }
 
                 }
-                admin.writeINIData(NORMETOAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
+                admin.writeINIData(NORMETOAdmin.INI_FID_Types.LocationGroups, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.LocationGroups), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
                 int pos =comboBoxGroups.SelectedIndex;
                 reload();
                 if(pos<comboBoxGroups.Items.Count)
@@ -562,7 +562,7 @@ namespace Insight3
         {
             comboBoxGroups.Items.Clear();
             listViewGroups.Items.Clear();
-            locGroups = NORMETOGroupItem.getAllGroups(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations));
+            locGroups = NORMETOGroupItem.getAllGroups(admin.getINIData(NORMETOAdmin.INI_FID_Types.LocationGroups));
             if (locGroups != null)
             {
                 comboBoxGroups.Items.AddRange(locGroups.ToArray());
@@ -596,7 +596,7 @@ namespace Insight3
                 {
                     locGroups[comboBoxGroups.SelectedIndex].ids.RemoveAt(listViewGroups.SelectedIndices[i]);
                 }
-                admin.writeINIData(NORMETOAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
+                admin.writeINIData(NORMETOAdmin.INI_FID_Types.LocationGroups, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.LocationGroups), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
                 int pos = comboBoxGroups.SelectedIndex;
                 reload();
                 if (pos < comboBoxGroups.Items.Count)
@@ -646,7 +646,7 @@ namespace Insight3
             }
             else
             {
-                NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.TimeSync, 0, NORMETOAdmin.XmlSerializeToString(newSettings), false);
+                NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.TimeSyncSettings, 0, NORMETOAdmin.XmlSerializeToString(newSettings), false);
                 if(!NORMETOClockNTP.NTPSettings.Equals(clockSettings, newSettings))
                     NORMETOClockNTP.getClock(newSettings);
             }
@@ -658,7 +658,7 @@ namespace Insight3
             filter.hieType = normeto.libs.HIESystem.HIE.MIPS_CQM_Reporting;
 
             System.Collections.Generic.List<HL7Service> resultsList = null;
-            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.MAIN, true, true, 1, filter, ref resultsList))
+            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, filter, out resultsList))
                 return;
 
             this.mipsHl7Service = resultsList[0];

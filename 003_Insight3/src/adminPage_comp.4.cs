@@ -18,7 +18,7 @@ namespace Insight3
             HL7Service hl7Service = new HL7Service();
             hl7Service.hieType = HIESystem.HIE.OtherMips;
             List<HL7Service> temp = null;
-            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Clinic, true, true, RensaFen.ClinicTypes.OpticalOUS.ToSDInt(), hl7Service, out temp);
+            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, RensaFen.ClinicTypes.OpticalOUS.ToSDInt(), hl7Service, out temp);
             HL7Service mipsHl7ServiceHold = null;
             bool createNewBool = false;
             // Only the first matching record is used.
@@ -79,11 +79,11 @@ namespace Insight3
             // A record with an id is updated; one without is inserted.
             if (mipsHl7Service.id.HasValue)
             {
-                admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Clinic, mipsHl7Service);
+                admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, mipsHl7Service);
             }
             else
             {
-                admin.hl7EntityInsert(RensaFen.DatabaseLocation.Clinic, mipsHl7Service);
+                admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, mipsHl7Service);
             }
             admin.saveHl7ServiceSettings();
         }

@@ -100,7 +100,7 @@ namespace Insight3
             }
             else if ("Gateway EDI".Equals(comp.ansireceiver))
             {   // Special case where Downloadable/Upgrade where comp.ehivender is null
-                normeto.libs.Company.setSelectedEHIVender(comboBoxReceiverName, normeto.libs.Company.EHI_venders.Gateway);
+                normeto.libs.Company.setSelectedEHIVender(comboBoxReceiverName, normeto.libs.Company.EHI_venders.GatewayEDI);
             }
             else
             {
@@ -299,27 +299,27 @@ namespace Insight3
             switch (comp.pastduetype)
             {
                 // SEPERATE
-                case normeto.libs.Company.pastdue_multiloc.seperate:
+                case normeto.libs.Company.pastdue_multiloc.separate:
                     comboBoxMultiLocPtRcRt.SelectedIndex = 3;
                     break;
                 // MERGE PLOC
-                case normeto.libs.Company.pastdue_multiloc.merge_ploc:
+                case normeto.libs.Company.pastdue_multiloc.merge_patient_loc:
                     comboBoxMultiLocPtRcRt.SelectedIndex = 1;
                     break;
                 // SEPERATE IGNORE PAY
-                case normeto.libs.Company.pastdue_multiloc.seperate_ignr_pay:
+                case normeto.libs.Company.pastdue_multiloc.seperate_ignore:
                     comboBoxMultiLocPtRcRt.SelectedIndex = 4;
                     break;
                 // MERGE ILOC
-                case normeto.libs.Company.pastdue_multiloc.merge_iloc:
+                case normeto.libs.Company.pastdue_multiloc.merge_last_invoice:
                     comboBoxMultiLocPtRcRt.SelectedIndex = 2;
                     break;
                 // MERGE PAY PLOC   
-                case normeto.libs.Company.pastdue_multiloc.merge_ploc_pay:
+                case normeto.libs.Company.pastdue_multiloc.merge_patient_loc_with_pay_locs:
                     comboBoxMultiLocPtRcRt.SelectedIndex = 5;
                     break;
                 // MERGE PAY ILOC
-                case normeto.libs.Company.pastdue_multiloc.merge_iloc_pay:
+                case normeto.libs.Company.pastdue_multiloc.merge_last_invoice_with_pay_loc:
                     comboBoxMultiLocPtRcRt.SelectedIndex = 6;
                     break;
 

@@ -110,7 +110,7 @@ namespace Insight3
 
 
             //////////////// Get DB stored settings
-            xml = admin.getINIData(NORMETOAdmin.INI_FID_Types.GATEWAY_CREDITCARD);
+            xml = admin.getINIData(NORMETOAdmin.INI_FID_Types.CreditCardInfo);
             USAePay_textBoxSourceKey.Text = CNIcomponent.getStrFromXML(xml,"USAePay_SourceKey");
             USAePay_textBoxPIN.Text = CNIcomponent.getStrFromXML(xml,"USAePay_PIN");
             USAePay_checkBoxEnable.Checked = CNIcomponent.getBoolFromXML(xml,"USAePay_Enabled");
@@ -1135,7 +1135,7 @@ namespace Insight3
             // the selection moved away from them.
             saveWorldPay(last_locid);
 
-            return admin.writeINIData(NORMETOAdmin.INI_FID_Types.GATEWAY_CREDITCARD,xml);
+            return admin.writeINIData(NORMETOAdmin.INI_FID_Types.CreditCardInfo,xml);
             }
 
         private void checkBoxEnable_CheckedChanged(object sender,EventArgs e)

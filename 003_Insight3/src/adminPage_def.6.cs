@@ -351,7 +351,7 @@ namespace Insight3
             bw.ReportProgress(0, "");
             // The version is written only after every file has been imported. If an import throws,
             // the old version stays, so the next check offers the update again.
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.FrameBillCatVersion, nversion.ToString());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.BillFrameCat, nversion.ToString());
         }
 
         private void importBillCodes(String filename, BackgroundWorker bw)

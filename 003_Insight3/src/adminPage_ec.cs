@@ -282,7 +282,7 @@ namespace Insight3
                 PURCHASE purchase = (PURCHASE)abbreq.Item;
 
                 if (abbset == null)
-                    abbset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.abbNetSettings), getLocationID());
+                    abbset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.ABBConciseSettings), getLocationID());
 
 				//POPULATES SETTINGS FROM REQUEST**************************
 				purchase.CustomerID = abbset.customerid;
@@ -358,13 +358,13 @@ namespace Insight3
                 {
                     string xml = NORMETOAdmin.Serialize(abbreqs[i]);
 
-					admin.createCLOrderLog(MedComp.CatalogTypes.ABB, "Req:" + xml);
+					admin.createCLOrderLog(MedComp.CatalogTypes.abb, "Req:" + xml);
 
 					resp = IniSettings.GetIniValue<bool>(IniSettings.Settings.UATMode)
 						? abbService.SubmitOrder("ABB_UAT_ORDER_KEY_PLACEHOLDER", "", xml) //UAT
 						: abbService.SubmitOrder("ABB_LIVE_ORDER_KEY_PLACEHOLDER", "", xml); //live
 
-                    admin.createCLOrderLog(MedComp.CatalogTypes.ABB, "Resp:" + resp);
+                    admin.createCLOrderLog(MedComp.CatalogTypes.abb, "Resp:" + resp);
 
                     ABBPORTAL response = NORMETOAdmin.Deserialize<ABBPORTAL>(resp);
                     RESPONSE response2 = (RESPONSE)response.Item;
@@ -398,7 +398,7 @@ namespace Insight3
                 catch (Exception e)
                 {
 					string message = "Error:" + e + Environment.NewLine + resp;
-					admin.createCLOrderLog(MedComp.CatalogTypes.ABB, message);
+					admin.createCLOrderLog(MedComp.CatalogTypes.abb, message);
                     MessageBox.Show(message);
                 }
             }
@@ -457,7 +457,7 @@ namespace Insight3
                 try
                 {
                     normeto.libs.CLRequest req = listreqs[j];
-                    admin.createCLOrderLog(MedComp.CatalogTypes.OOGP, listreqs[j].xml);
+                    admin.createCLOrderLog(MedComp.CatalogTypes.ogp, listreqs[j].xml);
 
 					// send an order
                     normeto.libs.OGPRESPONSE resp = normeto.libs.OGPMESSAGE.sendMessage(req,admin,false);
@@ -468,24 +468,24 @@ namespace Insight3
                         MessageBox.Show("CREATED " + resp.MESSAGE);
                         for (int i = 0; i < allreqids[j].Count; i++)
                         {
-                            admin.createCLresp(allreqids[j][i], req.ordernum, resp.OOGP_ORDER_ID, "SUCCESS", normeto.libs.NORMETOAdmin.XmlSerializeToString(resp), getLocationID(), CLProduct.ProductType.OOGP);
+                            admin.createCLresp(allreqids[j][i], req.ordernum, resp.OOGP_ORDER_ID, "SUCCESS", normeto.libs.NORMETOAdmin.XmlSerializeToString(resp), getLocationID(), CLProduct.ProductType.OGP);
 							// Every request id in the group is stored with the merged message of
 							// the group, then removed from the batch.
-							admin.updateCLBatch(allreqids[j][i], req.xml, CLProduct.ProductType.OOGP);
-                            admin.removeFromCLBatch(allreqids[j][i], normeto.libs.CLProduct.ProductType.OOGP);
+							admin.updateCLBatch(allreqids[j][i], req.xml, CLProduct.ProductType.OGP);
+                            admin.removeFromCLBatch(allreqids[j][i], normeto.libs.CLProduct.ProductType.OGP);
                         }
                     }
                     else
                     {
 
-                        admin.createCLOrderLog(MedComp.CatalogTypes.OOGP, "FAILED " + resp.MESSAGE);
+                        admin.createCLOrderLog(MedComp.CatalogTypes.ogp, "FAILED " + resp.MESSAGE);
                         MessageBox.Show("FAILED " + resp.MESSAGE);
                         new treeview(new string[][] { new string[] { req.xml, "MESSAGE" }, new string[] { normeto.libs.NORMETOAdmin.XmlSerializeToString(resp), "RESPONSE" } });
                     }
                 }
                 catch (Exception e)
                 {
-                    admin.createCLOrderLog(MedComp.CatalogTypes.OOGP, "Error: " + e);
+                    admin.createCLOrderLog(MedComp.CatalogTypes.ogp, "Error: " + e);
                     MessageBox.Show("Error:" + e);
                     continue;
                 }
@@ -599,18 +599,18 @@ namespace Insight3
 				try
 				{
 					normeto.libs.CLRequest req = listreqs[j];
-					admin.createCLOrderLog(MedComp.CatalogTypes.WIS, listreqs[j].xml);
+					admin.createCLOrderLog(MedComp.CatalogTypes.wis, listreqs[j].xml);
 
 					string address = NORMETOAdmin.currentSecurity == NORMETOAdmin.securityProtcol.Encrypted
 						? "https://ws2.wisvis.com/aws/crystal/order.php"
 						: "https://12.11.215.33/aws/crystal/order.php";
 
-					admin.createCLOrderLog(MedComp.CatalogTypes.WIS, listreqs[j].xml);
+					admin.createCLOrderLog(MedComp.CatalogTypes.wis, listreqs[j].xml);
 					Logger.Write("url:" + address);
 					// The order XML is posted as the urlencoded form field "order".
 					string resp = Utilities.sendWebData(address, "POST", Utilities.getPostData(new[] { new[] { "order" }, new[] { listreqs[j].xml } }), "application/x-www-form-urlencoded; charset=UTF-8");
 					Logger.Write("resp:" + resp);
-					admin.createCLOrderLog(MedComp.CatalogTypes.WIS, resp);
+					admin.createCLOrderLog(MedComp.CatalogTypes.wis, resp);
 
 					Response responses = NORMETOAdmin.Deserialize<Response>(resp);
 					// Anything other than a type of exactly "Error" counts as success, including a
@@ -674,9 +674,9 @@ namespace Insight3
                     Patient p = admin.getPatient(listreqs[i].acctid, out refTempWrapper);
 
                     string json = EDRBatch_static.ConvertXMLToJSON(ebatch,poNumber, p != null ? p.patient_first_name : "",p != null ? p.patient_last_name : "");
-					admin.createCLOrderLog(MedComp.CatalogTypes.EDr, "Req:" + json);
+					admin.createCLOrderLog(MedComp.CatalogTypes.edr, "Req:" + json);
 					string resp = EDRBatch_static.uploadAPI(json);
-					admin.createCLOrderLog(MedComp.CatalogTypes.EDr, "Resp:" + resp);
+					admin.createCLOrderLog(MedComp.CatalogTypes.edr, "Resp:" + resp);
 
                     if (!string.IsNullOrEmpty(resp))
                     {
@@ -689,13 +689,13 @@ namespace Insight3
                             if (eresp.isAccepted())
                             {
                                 string orderNum = eresp.getOrderNum();
-                                admin.createCLresp(listreqs[i].reqid, orderNum, "", "SUCCESS", resp, getLocationID(), CLProduct.ProductType.EDr);
-                                admin.removeFromCLBatch(listreqs[i].reqid, CLProduct.ProductType.EDr);
+                                admin.createCLresp(listreqs[i].reqid, orderNum, "", "SUCCESS", resp, getLocationID(), CLProduct.ProductType.EDR);
+                                admin.removeFromCLBatch(listreqs[i].reqid, CLProduct.ProductType.EDR);
                             }
                         }
                         catch (Exception)
                         {
-							admin.createCLOrderLog(MedComp.CatalogTypes.EDr, "Error:" + resp);
+							admin.createCLOrderLog(MedComp.CatalogTypes.edr, "Error:" + resp);
                         }
                     }
                     else
@@ -1217,27 +1217,27 @@ namespace Insight3
 			if (radioABB.Checked)
 			{
 				if (abbset == null || !(abbset.locid == locid))
-					abbset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.abbNetSettings), locid);
+					abbset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.ABBConciseSettings), locid);
 			}
             else if (radioOGP.Checked)
             {
                 if (ogpset == null || !(ogpset.locid == locid))
-                    ogpset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.ogpNetSettings), locid);
+                    ogpset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.OGPSettings), locid);
             }
             else if (useWIS.Checked)
             {
                 if (wisset == null || !(wisset.locid == locid))
-                    wisset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.wisvisNetSettings), locid);
+                    wisset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.WISSettings), locid);
             }
             else if (radioEdr.Checked)
             {
                 if (edrset == null || !(edrset.locid == locid))
-                    edrset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.eDrSetings), locid);
+                    edrset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.EDrSettings), locid);
             }
             else if (radioCLX.Checked)
             {
                 if (clxset == null || !(clxset.locid == locid))
-                    clxset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.clxSettings), locid);
+                    clxset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.ClxSettings), locid);
             }
 
 			RefreshCL(null, null);
@@ -1266,7 +1266,7 @@ namespace Insight3
 			{
 				AuditLog_RecordAction.AddWrapper refTempWrapper = null;
 				items[2] = admin.getPatientName(reqs[i].acctid, ref refTempWrapper);
-				AuditLog_RecordAction.convertAndAdd2(refTempWrapper, NORMETOAdmin.DataActionType.Read, "Displaying", "in list");
+				AuditLog_RecordAction.convertAndAdd2(refTempWrapper, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 			}
 			else items[2] = "STOCK";
 
@@ -2413,15 +2413,15 @@ namespace Insight3
 			}
 			else
 			{
-                CLProduct.ProductType type = CLProduct.ProductType.OOGP;
+                CLProduct.ProductType type = CLProduct.ProductType.OGP;
 				if (radioABB.Checked)
 					type = CLProduct.ProductType.ABB;
 				else if (radioOGP.Checked)
-					type = CLProduct.ProductType.OOGP;
+					type = CLProduct.ProductType.OGP;
 				else if (useWIS.Checked)
 					type = CLProduct.ProductType.WIS;
 				else if (radioEdr.Checked)
-					type = CLProduct.ProductType.EDr;
+					type = CLProduct.ProductType.EDR;
                 else if (radioCLX.Checked)
                     type = CLProduct.ProductType.CLX;
 				else return;
@@ -2433,7 +2433,7 @@ namespace Insight3
 				// getting all CL Order batched
 				AuditLog_RecordAction.AddWrapper wrap = null;
 				reqs = admin.getBatchCLOrders(getLocationID(), type, ref wrap);
-				AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Read, "Displaying list of Batch Contact Lens Orders");
+				AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.View, "Displaying list of Batch Contact Lens Orders");
 
 				for (int i = 0; i < reqs.Length; i++)
 				{
@@ -2461,7 +2461,7 @@ namespace Insight3
 				items[2] = NORMETOAdmin.displayDate(batches[i].day);
 				AuditLog_RecordAction.AddWrapper refTempWrapper = null;
 				items[3] = admin.getPatientName(batches[i].acctid, ref refTempWrapper);
-				AuditLog_RecordAction.convertAndAdd2(refTempWrapper, NORMETOAdmin.DataActionType.Read, "Displaying", "in list");
+				AuditLog_RecordAction.convertAndAdd2(refTempWrapper, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 				items[4] = loc.ToString();
 				items[5] = batches[i].getDayOfService();
 				items[6] = NORMETOAdmin.displayMoney(batches[i].getTotalCharges());
@@ -2481,7 +2481,7 @@ namespace Insight3
 				{
 					lvi.ForeColor = Color.Red;
 				}
-				else if (loading == normeto.libs.HCFA_data.readyStatus.OnHold)
+				else if (loading == normeto.libs.HCFA_data.readyStatus.Hold)
 				{
 					lvi.ForeColor = Color.Blue;
 					if (!checkBox1.Checked)
@@ -2509,7 +2509,7 @@ namespace Insight3
 				// getting all HCFA data batched
 				AuditLog_RecordAction.AddWrapper wrap = null;
 				normeto.libs.HCFA_data[] batches = admin.getBatchHCFA(ref wrap);
-				AuditLog_RecordAction.convertAndAdd2(wrap, normeto.libs.NORMETOAdmin.DataActionType.Read, "Displaying", "in list");
+				AuditLog_RecordAction.convertAndAdd2(wrap, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 				refreshHCFA(batches);
 
 				int locid = 1;
@@ -2522,19 +2522,19 @@ namespace Insight3
 				}
 
 				if (abbset == null)
-					abbset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.abbNetSettings), locid);
+					abbset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.ABBConciseSettings), locid);
 
 				if (ogpset == null)
-					ogpset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.ogpNetSettings), locid);
+					ogpset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.OGPSettings), locid);
 
 				if (wisset == null)
-					wisset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.wisvisNetSettings), locid);
+					wisset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.WISSettings), locid);
 
                 if (edrset == null)
-                    edrset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.eDrSetings), locid);
+                    edrset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.EDrSettings), locid);
 
                 if (clxset == null)
-                    clxset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.clxSettings), locid);
+                    clxset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.ClxSettings), locid);
 
 				radioABB.Visible = abbset.active;
 				radioOGP.Visible = ogpset.active;
@@ -2706,7 +2706,7 @@ namespace Insight3
 					{
 						// The same print records are saved again with the Uploaded type, then an
 						// upload note is added to each invoice.
-						wroteToBatch[i].ptype = HCFA_print.printType.Uploaded;
+						wroteToBatch[i].ptype = HCFA_print.printType.uploaded_claim;
 						admin.createHCFA_print(wroteToBatch[i]);
 					}
                     for (int i = 0; i < wroteToBatch.Count; i++)
@@ -2743,7 +2743,7 @@ namespace Insight3
 						{
 							for (int i = 0; i < wroteToBatch.Count; i++)
 							{
-								wroteToBatch[i].ptype = HCFA_print.printType.Uploaded;
+								wroteToBatch[i].ptype = HCFA_print.printType.uploaded_claim;
 								admin.createHCFA_print(wroteToBatch[i]);
 							}
 							for (int i = 0; i < wroteToBatch.Count; i++)
@@ -2854,7 +2854,7 @@ namespace Insight3
 					{
 						for (int i = 0; i < wroteToBatch.Count; i++)
 						{
-							wroteToBatch[i].ptype = HCFA_print.printType.Uploaded;
+							wroteToBatch[i].ptype = HCFA_print.printType.uploaded_claim;
 							admin.createHCFA_print(wroteToBatch[i]);
 						}
 						for (int i = 0; i < wroteToBatch.Count; i++)
@@ -2871,7 +2871,7 @@ namespace Insight3
 					{
 						for (int i = 0; i < wroteToBatch.Count; i++)
 						{
-							wroteToBatch[i].ptype = HCFA_print.printType.UploadFailed;
+							wroteToBatch[i].ptype = HCFA_print.printType.uploaded_claim_FAIL;
 							admin.createHCFA_print(wroteToBatch[i]);
 							// we should undo everything we have done if this fails
 							refTempWrapper = null;
@@ -2945,7 +2945,7 @@ namespace Insight3
 				CustomMessageBox.ShowBox("File Uploaded", "File Uploaded");
 				for (int j = 0; j < reqs.Length; j++)
 				{
-					admin.removeFromCLBatch(reqs[j].reqid, CLProduct.ProductType.EDr);
+					admin.removeFromCLBatch(reqs[j].reqid, CLProduct.ProductType.EDR);
 				}
 				RefreshCL(null, null);
 			}
@@ -3129,7 +3129,7 @@ namespace Insight3
                     // req is the same CLRequest instance held in reqs, so reassigning its xml
                     // below also changes the in-memory request until reqs is reloaded.
                     CLRequest req = list[k];
-                    admin.createCLOrderLog(MedComp.CatalogTypes.Divinity, list[k].xml);
+                    admin.createCLOrderLog(MedComp.CatalogTypes.div, list[k].xml);
                     SoftLensOrder service = new SoftLensOrder();
                     CreateOrderRequest order = NORMETOAdmin.Deserialize<CreateOrderRequest>(req.xml);
                     // The order number is cleared before sending so the stored value is not
@@ -3150,9 +3150,9 @@ namespace Insight3
                         req.xml = Utilities.Serialize(order);
                         for (int m = 0; m < list2[k].Count; m++)
                         {
-                            this.admin.createCLresp(list2[k][m], divid, "", "SUCCESS", response, this.getLocationID(), CLProduct.ProductType.DivinityOptical);
-                            this.admin.updateCLBatch(list2[k][m], req.xml, CLProduct.ProductType.DivinityOptical);
-                            this.admin.removeFromCLBatch(list2[k][m], CLProduct.ProductType.DivinityOptical);
+                            this.admin.createCLresp(list2[k][m], divid, "", "SUCCESS", response, this.getLocationID(), CLProduct.ProductType.DIV);
+                            this.admin.updateCLBatch(list2[k][m], req.xml, CLProduct.ProductType.DIV);
+                            this.admin.removeFromCLBatch(list2[k][m], CLProduct.ProductType.DIV);
                         }
                     }
                     else

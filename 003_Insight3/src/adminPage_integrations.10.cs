@@ -339,7 +339,7 @@ namespace Insight3
             // instance, even when it is empty or fails to parse.
             if (_glimpse_loaded) return;
             _glimpse_loaded = true;
-            string xml = admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.GLIMPSE);
+            string xml = admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.Glimpse);
             if (String.IsNullOrEmpty(xml)) return;
             try
             {
@@ -400,7 +400,7 @@ namespace Insight3
         private void button40_Click(object sender, EventArgs e)
         {
             // Stored under keys a to d: user, password, hide flag and biller id.
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.BILLFLASH_SETTINGS,
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.BillFlash,
                 normeto.libs.CNIcomponent.makexml(txtbillFlash_User.Text, "a") + 
                 normeto.libs.CNIcomponent.makexml(txtBillFlash_pass.Text, "b") +
                 normeto.libs.CNIcomponent.makexml(checkHideBlillFlash.Checked, "c") +
@@ -434,7 +434,7 @@ namespace Insight3
         {
             // Saves the fields first so the display opens with the current values.
             saveEyeCarrot();
-            new displayEyeCarrot(admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.EYECARROT, currentEmpEC),null);
+            new displayEyeCarrot(admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.eyecarrot, currentEmpEC),null);
         }
 
         private void eyecarrotEmp_SelectedIndexChanged(object sender, EventArgs e)
@@ -446,7 +446,7 @@ namespace Insight3
                 return;
 
             currentEmpEC = id;
-            EmpProfile ep = new EmpProfile(admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.EYECARROT, id));
+            EmpProfile ep = new EmpProfile(admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.eyecarrot, id));
             displayEyeCarrot(ep);
         }
 
@@ -463,7 +463,7 @@ namespace Insight3
             {
                 string un = eyecarrotUser.Text;
                 string pw = eyeCarrotPass.Text;
-                admin.saveThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.EYECARROT, currentEmpEC, new EmpProfile(un, pw).ToString());
+                admin.saveThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.eyecarrot, currentEmpEC, new EmpProfile(un, pw).ToString());
             }
         }
 
@@ -503,7 +503,7 @@ namespace Insight3
             if (locid < 1)
                 return;
             currentLocIDM2M = locid;
-            string xml = admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.MASS2MASS, locid);
+            string xml = admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.m2m, locid);
             displayM2M(xml);
         }
 
@@ -576,7 +576,7 @@ namespace Insight3
             {
                 string un = M2Muser.Text;
                 string pw = M2MPass.Text;
-                admin.saveThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.MASS2MASS, currentLocIDM2M, 
+                admin.saveThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.m2m, currentLocIDM2M, 
                     normeto.libs.CNIcomponent.makexml(un, "a") +
                     normeto.libs.CNIcomponent.makexml(pw, "b"));
             }
@@ -596,7 +596,7 @@ namespace Insight3
                 List<string> benefitsTyps = checkedListBox2.CheckedItems.Cast<string>().ToList();
                 
 
-                admin.saveThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.SIMPLYRFID, currentLocIDSRFID,
+                admin.saveThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.simplyrfid, currentLocIDSRFID,
                     normeto.libs.CNIcomponent.makexml(un, "a") +
                     normeto.libs.CNIcomponent.makexml(pw, "b") +
                     normeto.libs.CNIcomponent.makexml(z, "c") +
@@ -647,13 +647,13 @@ namespace Insight3
             string newJson = normeto.opti.utilities.Utilities.obj2json(kiosk2);
             // A null serialization leaves the stored settings as they were.
             if(newJson!=null)
-                admin.writeINIData(NORMETOAdmin.INI_FID_Types.KIOSK_v2SETTINGS, newJson);
+                admin.writeINIData(NORMETOAdmin.INI_FID_Types.Kiosk, newJson);
             
         }
         void loadKiosk_v2()
         {
             //1. get text from database
-            string json = admin.getINIData(NORMETOAdmin.INI_FID_Types.KIOSK_v2SETTINGS);
+            string json = admin.getINIData(NORMETOAdmin.INI_FID_Types.Kiosk);
             // kioskjson keeps the raw text even when parsing fails and kiosk2 ends up null.
             kioskjson = json;
             if(!String.IsNullOrEmpty(json))
@@ -906,7 +906,7 @@ namespace Insight3
         {
             // Each stored row becomes a list item with name, URL and serialized fields as its
             // columns.
-            claimsJSON = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLAIMSPORTAL);
+            claimsJSON = admin.getINIData(NORMETOAdmin.INI_FID_Types.ClaimPortal);
             string[][] res = normeto.opti.utilities.Utilities.json2obj<string[][]>(claimsJSON);
             if (res != null)
             {
@@ -945,7 +945,7 @@ namespace Insight3
             }
             string ser = normeto.opti.utilities.Utilities.obj2json(dat.ToArray());
             
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.CLAIMSPORTAL, ser);
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.ClaimPortal, ser);
             return ser;
 
             }

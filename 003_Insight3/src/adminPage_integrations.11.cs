@@ -582,7 +582,7 @@ namespace Insight3
             if (LocID < 1)
                 return;
             currentLocIDSRFID = LocID;
-            string info = admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.Simplyrfid, LocID);
+            string info = admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.simplyrfid, LocID);
             displaySRFID(info);
         }
 

@@ -25,7 +25,7 @@ namespace Insight3
             aoaMoreNpiTB.Text = !String.IsNullOrEmpty(npi) ? npi : String.Empty;
             string tin = company.getTaxID(NORMETOAdmin.Admin.locid);
             aoaMoreTinTB.Text = !String.IsNullOrEmpty(tin) ? tin : String.Empty;
-            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, tmpAoaMoreHl7Service, ref hl7ServiceList))
+            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Web, true, true, 1, tmpAoaMoreHl7Service, ref hl7ServiceList))
             {
                 return;
             }
@@ -39,7 +39,7 @@ namespace Insight3
             HL7Service selectParams = new HL7Service();
             selectParams.name = AoaMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> hl7ServiceList = null;
-            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, selectParams, ref hl7ServiceList);
+            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Web, true, true, 1, selectParams, ref hl7ServiceList);
             HL7Service source = null;
             bool insertEntity = false;
             if (ValneVo.NotNullOrEmpty(hl7ServiceList))
@@ -96,9 +96,9 @@ namespace Insight3
             aoaMoreHl7Service.lastModifiedComputerName = computerName;
             aoaMoreHl7Service.lastModifiedRalnedorEmpid = empid;
             if (aoaMoreHl7Service.id.HasValue)
-                admin.hl7EntityUpdate(RensaFen.DatabaseLocation.CentralD, aoaMoreHl7Service, false);
+                admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Web, aoaMoreHl7Service, false);
             else
-                admin.hl7EntityInsert(RensaFen.DatabaseLocation.CentralD, aoaMoreHl7Service, false);
+                admin.hl7EntityInsert(RensaFen.DatabaseLocation.Web, aoaMoreHl7Service, false);
             admin.saveHl7ServiceSettings();
         }
 
@@ -110,9 +110,9 @@ namespace Insight3
         /// </summary>
         private void ellkayProgenityLoad()
         {
-            this.ellkayProgenityEnableCB.Checked = CNIcomponent.getBoolFromXML( NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.ELLKAY_INTEGRATION ), "enabled" );
-            string acctNumStr = CNIcomponent.getStrFromXML( NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.FTP_ELLKAY ), "acctNum" );
-            string ftpUrlStr = CNIcomponent.getStrFromXML( NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.FTP_ELLKAY ), "checkInterval" );
+            this.ellkayProgenityEnableCB.Checked = CNIcomponent.getBoolFromXML( NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.EllkayProgenityEnabled ), "enabled" );
+            string acctNumStr = CNIcomponent.getStrFromXML( NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.EllkayProgenityData ), "acctNum" );
+            string ftpUrlStr = CNIcomponent.getStrFromXML( NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.EllkayProgenityData ), "checkInterval" );
             this.ellkayProgenityAcctNumTB.Text = ( acctNumStr != null ) ? acctNumStr : string.Empty;
 
             int ftpUrlInt = 0;
@@ -146,12 +146,12 @@ namespace Insight3
             }
             else
             {
-                NORMETOAdmin.Admin.writeINIData( NORMETOAdmin.INI_FID_Types.ELLKAY_INTEGRATION, CNIcomponent.updateXML( null, "enabled", this.ellkayProgenityEnableCB.Checked ) );
+                NORMETOAdmin.Admin.writeINIData( NORMETOAdmin.INI_FID_Types.EllkayProgenityEnabled, CNIcomponent.updateXML( null, "enabled", this.ellkayProgenityEnableCB.Checked ) );
 
                 string data = null;
                 data = CNIcomponent.updateXML( data, "acctNum", this.ellkayProgenityAcctNumTB.Text );
                 data = CNIcomponent.updateXML( data, "checkInterval", this.ellkayProgenityIntervalNud.Value.ToString() );
-                NORMETOAdmin.Admin.writeINIData( NORMETOAdmin.INI_FID_Types.FTP_ELLKAY, data );
+                NORMETOAdmin.Admin.writeINIData( NORMETOAdmin.INI_FID_Types.EllkayProgenityData, data );
 
                 // The lab handler is reinitialized so that the new settings take effect.
                 LabDataHandler.init();

@@ -23,7 +23,7 @@ namespace Insight3 {
         /// detection on save.
         /// </summary>
         public void displayZeissForumSettings() {
-            string strData = admin.getINIData(NORMETOAdmin.INI_FID_Types.ZEISS_FORUM_DATA);
+            string strData = admin.getINIData(NORMETOAdmin.INI_FID_Types.ZeissFORUM);
             if (string.IsNullOrEmpty(strData)) {
                 zfEnabled = false;
             } else {
@@ -141,9 +141,9 @@ namespace Insight3 {
         public void zfPopulateUIForSettings() {
             setVerificationStatus();
 
-            zfOldApiPath = IniSettings.GetIniValue<string>(IniSettings.Settings.ZEISS_FORUM_API_PATH, null, null);
+            zfOldApiPath = IniSettings.GetIniValue<string>(IniSettings.Settings.Zeiss_Api_Path, null, null);
             if (!string.IsNullOrEmpty(zfOldApiPath)) zfApiPathTB.Text = zfOldApiPath;
-            zfOldEmrPath = IniSettings.GetIniValue<string>(IniSettings.Settings.ZEISS_FORUM_EMR_PATH, null, null);
+            zfOldEmrPath = IniSettings.GetIniValue<string>(IniSettings.Settings.Zeiss_Emr_Path, null, null);
             if (!string.IsNullOrEmpty(zfOldEmrPath)) zfEmrPathTB.Text = zfOldEmrPath;
 
             zfPatIdMinNumofDigitsCB.Checked = forumSettings.patIdHasMinimumNumberOfDigits;
@@ -175,7 +175,7 @@ namespace Insight3 {
             if (zfEnabled != zfEnableCB.Checked) {
                 ZeissForumData zfd = new ZeissForumData(zfEnableCB.Checked);
                 string str = NORMETOAdmin.XmlSerializeToString(zfd);
-                admin.writeINIData(NORMETOAdmin.INI_FID_Types.ZEISS_FORUM_DATA, str);
+                admin.writeINIData(NORMETOAdmin.INI_FID_Types.ZeissFORUM, str);
             }
 
             #endregion
@@ -197,8 +197,8 @@ namespace Insight3 {
             if (forumUserWrapList == null) users = false;
             else if (forumUserWrapList.Count < 1) users = false;
 
-            IniSettings.SetIniValue(IniSettings.Settings.ZEISS_FORUM_API_PATH, zfApiPathTB.Text, null, null, true);
-            IniSettings.SetIniValue(IniSettings.Settings.ZEISS_FORUM_EMR_PATH, zfEmrPathTB.Text, null, null, true);
+            IniSettings.SetIniValue(IniSettings.Settings.Zeiss_Api_Path, zfApiPathTB.Text, null, null, true);
+            IniSettings.SetIniValue(IniSettings.Settings.Zeiss_Emr_Path, zfEmrPathTB.Text, null, null, true);
 
             #endregion
 
@@ -600,10 +600,10 @@ namespace Insight3 {
             string iniData = null;
             // Connection settings and retrieval settings are stored as separate entries, each
             // wrapped in its own XML element.
-            iniData = normeto.libs.NORMETOAdmin.Admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.KNO2_GLOBAL);
+            iniData = normeto.libs.NORMETOAdmin.Admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.Kno2Integration_Settings);
             string intString = CNIcomponent.getStrFromXML(iniData, "settings");
             
-            iniData = normeto.libs.NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.KNO2_MSG_RETRIEVAL);
+            iniData = normeto.libs.NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.Kno2Integration_MessageRetrieval_Settings);
             string intMrString = CNIcomponent.getStrFromXML(iniData, "settingsMr");
 
             Kno2_Settings intSetting = null;
@@ -633,7 +633,7 @@ namespace Insight3 {
             // The enabled flag is restored only when the stored connection settings pass ready().
             // Otherwise the box stays unchecked whatever the stored flag says.
             valid = intSetting != null && intSetting.ready();
-            if(valid) kno2_enable_cb.Checked = normeto.libs.CNIcomponent.getBoolFromXML(normeto.libs.NORMETOAdmin.Admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.KNO2_ENABLED), "enabled");
+            if(valid) kno2_enable_cb.Checked = normeto.libs.CNIcomponent.getBoolFromXML(normeto.libs.NORMETOAdmin.Admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.Kno2Integration_Enabled), "enabled");
 
             kno2_save_btn.Click += new EventHandler(kno2_saveBtn_Click);
         }
@@ -674,14 +674,14 @@ namespace Insight3 {
             string mrStr    = NORMETOAdmin.XmlSerializeToString(mrSetting);
             
             //enable flag
-            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.KNO2_ENABLED, CNIcomponent.updateXML(null, "enabled", kno2_enable_cb.Checked));
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.Kno2Integration_Enabled, CNIcomponent.updateXML(null, "enabled", kno2_enable_cb.Checked));
             //serialize connection settings
             string strToSave = null;
             strToSave = CNIcomponent.updateXML(strToSave, "settings", intStr);
-            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.KNO2_GLOBAL, strToSave);
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.Kno2Integration_Settings, strToSave);
             //serialize message retrieval settings
             strToSave = CNIcomponent.updateXML(strToSave, "settingsMr", mrStr);
-            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.KNO2_MSG_RETRIEVAL, strToSave);
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.Kno2Integration_MessageRetrieval_Settings, strToSave);
 
             // Re-initializes the data handler so the new settings take effect. The UI update
             // callback is passed only when the main page control is a MainPage.
@@ -707,7 +707,7 @@ namespace Insight3 {
 
         void eclLoad() {
             //grab db data
-            string iniData = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.ECL_GLOBAL);
+            string iniData = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.EyecareLeadersIntegrationData);
             bool valid = false;
 
             string intString = CNIcomponent.getStrFromXML(iniData, "settings");
@@ -729,7 +729,7 @@ namespace Insight3 {
             // Same rule as KNO2: the enabled flag is restored only when the stored listener
             // settings pass ready().
             valid = intSetting != null && intSetting.ready();
-            if (valid) eclEnableCb.Checked = CNIcomponent.getBoolFromXML(NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.ECL_ENABLED), "enabled");
+            if (valid) eclEnableCb.Checked = CNIcomponent.getBoolFromXML(NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.EyecareLeadersIntegrationEnabled), "enabled");
 
             eclSaveBtn.Click += new EventHandler(eclSaveBtn_Click);
         }
@@ -762,11 +762,11 @@ namespace Insight3 {
             string intStr = NORMETOAdmin.XmlSerializeToString(intSettings);
 
             //enable flag
-            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.ECL_ENABLED, CNIcomponent.updateXML(null, "enabled", eclEnableCb.Checked));
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.EyecareLeadersIntegrationEnabled, CNIcomponent.updateXML(null, "enabled", eclEnableCb.Checked));
             //serialize connection settings
             string strToSave = null;
             strToSave = CNIcomponent.updateXML(strToSave, "settings", intStr);
-            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.ECL_GLOBAL, strToSave);
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.EyecareLeadersIntegrationData, strToSave);
 
             // The table changes run only when the link is saved as enabled, and they run again on
             // every such save.

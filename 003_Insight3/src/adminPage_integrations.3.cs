@@ -15,7 +15,7 @@ namespace Insight3 {
         /// button.
         /// </summary>
         private void mi7Load() {
-            string str = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.MI7SystemSettings);
+            string str = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.MI7IntegrationData);
             bool flag = false;
             string strFromXML = normeto.libs.CNIcomponent.getStrFromXML(str, "settings");
             MI7System.Settings settings = null;
@@ -34,7 +34,7 @@ namespace Insight3 {
             // The enabled flag is read only when stored settings exist and report ready. Otherwise
             // the checkbox keeps its designer default.
             flag = settings != null && settings.ready();
-            if (flag) this.eCwMi7_enable_Cb.Checked = CNIcomponent.getBoolFromXML(NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.MI7Integration_Enabled), "enabled");
+            if (flag) this.eCwMi7_enable_Cb.Checked = CNIcomponent.getBoolFromXML(NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.MI7IntegrationEnabled), "enabled");
             // Each call adds another Click handler, so a second call would make one click save
             // twice.
             this.eCwMi7_save_Btn.Click += new System.EventHandler(this.eCwMi7_save_Btn_Click);
@@ -69,10 +69,10 @@ namespace Insight3 {
 
                 // Starting from a null string builds a fresh XML value, so whatever else was
                 // stored under these keys is replaced, not merged.
-                NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.MI7Integration_Enabled, CNIcomponent.updateXML((string) null, "enabled", this.eCwMi7_enable_Cb.Checked));
+                NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.MI7IntegrationEnabled, CNIcomponent.updateXML((string) null, "enabled", this.eCwMi7_enable_Cb.Checked));
                 string iniData_mi7_system_settings = (string) null;
                 iniData_mi7_system_settings = normeto.libs.CNIcomponent.updateXML(iniData_mi7_system_settings, "settings", mi7settingsSerial);
-                NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.MI7SystemSettings, iniData_mi7_system_settings);
+                NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.MI7IntegrationData, iniData_mi7_system_settings);
                 // Table changes run only when the integration is enabled. Disabling leaves them as
                 // they are.
                 if (this.eCwMi7_enable_Cb.Checked) {
@@ -109,7 +109,7 @@ namespace Insight3 {
             hl7Service.name = FhirServerMessageSystem.SystemProp.ServiceName; 
             System.Collections.Generic.List<HL7Service> services = null;
             // The lookup template carries only the service name.
-            if (this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services)) {
+            if (this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services)) {
                 // Assumes a successful select returns a non-empty list.
                 this.fhirServerHl7Service = services[0];
                 this.gartelixFhirServer_enable_cb.Checked = this.fhirServerHl7Service.Active;
@@ -159,13 +159,13 @@ namespace Insight3 {
 
                     services = null;
                     HL7Service newHl7Service = null;
-                    this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
+                    this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
                     if (ValneVo.NotNullOrEmpty(services)) {
                         newHl7Service = services[0];
                         // Changes the row returned by the lookup in place before writing it back
                         // as inactive.
                         newHl7Service.active = false;
-                        this.admin.hl7EntityUpdate(RensaFen.DatabaseLocation.LocalDatabase, newHl7Service, false);
+                        this.admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, newHl7Service, false);
                         admin.saveHl7ServiceSettings();
                     }
 
@@ -186,7 +186,7 @@ namespace Insight3 {
             }
 
             services = null;
-            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
+            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
             HL7Service existingService = null;
             bool existingServiceFound = false;
             if (ValneVo.NotNullOrEmpty(services)) {
@@ -229,8 +229,8 @@ namespace Insight3 {
             this.fhirServerHl7Service.lastModifiedRalnedorEmpid = currEmpid;
 
             // A row with an id is updated. A row without one is inserted.
-            if (this.fhirServerHl7Service.id.HasValue) admin.hl7EntityUpdate(RensaFen.DatabaseLocation.LocalDatabase, fhirServerHl7Service, false);
-            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.LocalDatabase, fhirServerHl7Service);
+            if (this.fhirServerHl7Service.id.HasValue) admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, fhirServerHl7Service, false);
+            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, fhirServerHl7Service);
             admin.saveHl7ServiceSettings();
             // Runs after the service row is saved, so it sees the new active state.
             FhirServer_DataHandler.MainDataHandler.IntegrationEnabled();
@@ -268,7 +268,7 @@ namespace Insight3 {
             if (!string.IsNullOrEmpty(npi)) this.khieNpiTB.Text = npi;
             else this.khieNpiTB.Text = string.Empty;
 
-            if (this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services)) {
+            if (this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services)) {
                 this.khieHl7Service = services[0];
 
                 bool flag2 = false;
@@ -341,7 +341,7 @@ namespace Insight3 {
             HL7Service hl7Service = new HL7Service();
             hl7Service.name = KhieMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> services = null;
-            this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
+            this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
             HL7Service existingService = null;
             bool existingServiceFound = false;
             if (ValneVo.NotNullOrEmpty(services)) {
@@ -393,8 +393,8 @@ namespace Insight3 {
             this.khieHl7Service.lastModifiedRalnedorEmpid = currEmpid;
 
             // A row with an id is updated, and one without is inserted.
-            if (this.khieHl7Service.id.HasValue) admin.hl7EntityUpdate(RensaFen.DatabaseLocation.LocalDatabase, khieHl7Service, false);
-            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.LocalDatabase, khieHl7Service);
+            if (this.khieHl7Service.id.HasValue) admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, khieHl7Service, false);
+            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, khieHl7Service);
             admin.saveHl7ServiceSettings();
         }
         private void khieSaveBtn_Click(object sender, EventArgs e) {
@@ -412,7 +412,7 @@ namespace Insight3 {
             Company comp = NORMETOAdmin.Admin.getComp();
             // If no row is found, the checkbox keeps its current state and the cached service
             // stays as it was.
-            if (this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services)) {
+            if (this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services)) {
                 this.myHealthHl7Service = services[0];
                 this.myHealthEnableCB.Checked = this.myHealthHl7Service.Active;
             }
@@ -425,7 +425,7 @@ namespace Insight3 {
             HL7Service hl7Service = new HL7Service();
             hl7Service.name = MyHealthMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> services = null;
-            this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
+            this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
             HL7Service existingService = null;
             bool existingServiceFound = false;
             if (ValneVo.NotNullOrEmpty(services)) {
@@ -463,8 +463,8 @@ namespace Insight3 {
             this.myHealthHl7Service.lastModifiedRalnedorEmpid = currEmpid;
 
             // Update when the row has an id, otherwise insert.
-            if (this.myHealthHl7Service.id.HasValue) admin.hl7EntityUpdate(RensaFen.DatabaseLocation.LocalDatabase, myHealthHl7Service, false);
-            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.LocalDatabase, myHealthHl7Service);
+            if (this.myHealthHl7Service.id.HasValue) admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, myHealthHl7Service, false);
+            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, myHealthHl7Service);
             admin.saveHl7ServiceSettings();
         }
         private void myHealthSaveBtn_Click(object sender, EventArgs e) {

@@ -187,7 +187,7 @@ namespace Insight3
         #region HealthCare Registries
             private void healthCareRegistriesLoad()
             {
-                healthCareRegistries_enable_cb.Checked = CNIcomponent.getBoolFromXML(NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HealthCareRegistriesSystem_Enabled), "enabled");
+                healthCareRegistries_enable_cb.Checked = CNIcomponent.getBoolFromXML(NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HealthcareRegistriesIntegrationEnabled), "enabled");
 
                 // The grid uses its own columns, bound by name. FieldType, FieldTypeString and
                 // MappedFID must match those columns and the names read back in
@@ -208,7 +208,7 @@ namespace Insight3
                 // stored. Stored entries for values outside the enum get no row.
                 List<HealthcareRegistriesSystem.MedRecField> medRecFieldEnums = MeldeVo.GetValues<HealthcareRegistriesSystem.MedRecField>();
 
-                string xml = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HealthCareRegistriesSystem_Settings);
+                string xml = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HealthcareRegistriesIntegrationSettings);
                 HealthcareRegistriesSystem.Settings settings = NORMETOAdmin.Deserialize<HealthcareRegistriesSystem.Settings>(xml, true);
 
                 List<HealthcareRegistriesSystem.MedRecFieldSettings> medRecSettingsList = null;
@@ -252,9 +252,9 @@ namespace Insight3
                 // The enabled flag is written first under its own key, so it is stored even if the
                 // mapping part below fails.
                 string iniData = CNIcomponent.makexml(healthCareRegistries_enable_cb.Checked, "enabled");
-                NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.HealthCareRegistriesSystem_Enabled, 0, iniData);
+                NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.HealthcareRegistriesIntegrationEnabled, 0, iniData);
 
-                iniData = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HealthCareRegistriesSystem_Settings);
+                iniData = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HealthcareRegistriesIntegrationSettings);
                 HealthcareRegistriesSystem.Settings settings = NORMETOAdmin.Deserialize<HealthcareRegistriesSystem.Settings>(iniData, true);
                 // With no stored settings, the mapping list starts from a new Settings object.
                 if (settings == null) settings = new HealthcareRegistriesSystem.Settings();
@@ -288,7 +288,7 @@ namespace Insight3
                     }
                 }
                 settings.MedRecFieldSettingsList = medRecSettingsList;
-                NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.HealthCareRegistriesSystem_Settings, 0, NORMETOAdmin.Serialize<HealthcareRegistriesSystem.Settings>(settings));
+                NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.HealthcareRegistriesIntegrationSettings, 0, NORMETOAdmin.Serialize<HealthcareRegistriesSystem.Settings>(settings));
             }
             private void healthCareRegistries_save_btn_Click(object sender, EventArgs e)
             {
@@ -417,9 +417,9 @@ namespace Insight3
                 List<serialDataGridViewColumn> serSettings = new List<serialDataGridViewColumn>();
                 // The column names Name, Read and Write must match the keys set on rows below.
                 // Write is the third column, which is index 2 in GridField1_CurrentCellChanged.
-                serSettings.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TextBox, 400, "Name", "3rd Party Company", null, false, false));
-                serSettings.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CheckBox, 190, "Read", "Allow Read-Access", null, false, false));
-                serSettings.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CheckBox, 200, "Write", "Allow Write-Access", null));
+                serSettings.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 400, "Name", "3rd Party Company", null, false, false));
+                serSettings.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CHECKBOX, 190, "Read", "Allow Read-Access", null, false, false));
+                serSettings.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CHECKBOX, 200, "Write", "Allow Write-Access", null));
                 string strItem = NORMETOAdmin.XmlSerializeToString(serSettings.ToArray());
                 this.gridField1.setData(strItem);
             }
@@ -472,7 +472,7 @@ namespace Insight3
 
         private void LensFerryLoad()
         {
-            string xml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.LENSFERRYENABLED);
+            string xml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.Lensferry);
             // This only ever checks the radio button; a false or missing flag leaves the designer
             // state.
             if (normeto.libs.CNIcomponent.getBoolFromXML(xml, "a")) this.radioEnableLensferry.Checked = true;
@@ -482,7 +482,7 @@ namespace Insight3
 
         private void OptikamLoad()
         {
-            string xml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.OPTIKAM);
+            string xml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.Optikam);
             if (normeto.libs.CNIcomponent.getBoolFromXML(xml, "a")) this.radioEnableOptikam.Checked = true;
             this.optikamUser.Text = normeto.libs.CNIcomponent.getStrFromXML(xml, "b");
             int days = normeto.libs.CNIcomponent.getIntFromXML(xml, "c");
@@ -505,7 +505,7 @@ namespace Insight3
 
         private void BillFlashLoad()
         {
-            var data = admin.readINIString(NORMETOAdmin.INI_FID_Types.BillFlashCredentials);
+            var data = admin.readINIString(NORMETOAdmin.INI_FID_Types.BillFlash);
             // With no stored credentials the fields stay empty.
             if (string.IsNullOrEmpty(data))
                 return;
@@ -530,7 +530,7 @@ namespace Insight3
                 this.csControls = new Control[]{csFirstName, csLastName, csEmail, csDrFirstName, csDrLastName, csDrEmail, csDrDegree, csDrSpecialty
                                                , csOfficeName, csOfficeAddress, csOfficeCity, csOfficeState, csOfficeZip, csOfficeZip4, csOfficePhone, csOfficeFax
                                                , csUsername, csPassword, csRegistryName, useCodeSafeActive, csNPI };
-                this.csxml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.CODESAFE);
+                this.csxml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.CodeSafe);
                 this.loadCodeSafeVars();
                 this.label65.Text = "We at GarteLix are very excited about our newest integration Partner, CodeSAFE®.  CodeSAFE is the leading provider of cloud-based, real-time CPT and ICD information that is specific for your practices zip code.  Enhancing your workflow is critical to you being able to compete in a turbulent fast paced health care environment.  With CodeSAFE integrated into your workflow your practice will be safe and profitable.  With healthcare reform and outcome based care looming in the future, here are some of the exciting highlighted features coming your way in the near future."
                     + "\r\n\r\n1.      Zip code specific CPT code rules and regulations, including requirements for Medical Necessity, Recording Requirements and Utilization Guidelines."

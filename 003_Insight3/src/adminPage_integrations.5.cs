@@ -91,8 +91,8 @@ namespace Insight3
             // The value 1 here matches the "1" suffix doWork adds to the catalog name when
             // chkAbbVS is checked. Keep the two in step.
             if (chkAbbVS.Checked) type_Of_Lab = 1;
-            string nVersion = cbean.checkForCatUpdate(CLProduct.ProductType.ABB_OPTICAL, type_Of_Lab);
-            string cVersion = admin.readINIString(NORMETOAdmin.INI_FID_Types.abbversion);
+            string nVersion = cbean.checkForCatUpdate(CLProduct.ProductType.ABB, type_Of_Lab);
+            string cVersion = admin.readINIString(NORMETOAdmin.INI_FID_Types.ABBConciseVersion);
             // A right-click treats the installed version as "0". The versions then differ, so a
             // download is offered even when already current.
             if (e != null && e.Button.Equals(MouseButtons.Right))
@@ -139,7 +139,7 @@ namespace Insight3
 
         private void button14_Click(object sender, EventArgs e)
         {
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.abb, getABBSettings());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.ABBConciseSettings, getABBSettings());
         }
 
         private void button15_Click(object sender, EventArgs e)
@@ -378,10 +378,10 @@ namespace Insight3
                 // update the old version stays, and the next check offers the download again.
                 if (cbean.updateCLCatalog(runCversion, runNversion, catName, bWork))
                 {
-                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.abbversion, runNversion);
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.ABBConciseVersion, runNversion);
                 }
                 // The link is re-read whether or not the update succeeded.
-                abblink = admin.getCLLink(CLProduct.ProductType.ABB_OPTICAL);
+                abblink = admin.getCLLink(CLProduct.ProductType.ABB);
             }
             else if (runtype == 4)
             {
@@ -398,7 +398,7 @@ namespace Insight3
                 // runCatalog 2 gives "ogpcat2".
                 if (admin.getCbean(false).updateCLCatalog(runCversion, runNversion, "ogpcat" + (runCatalog == 0 ? "" : runCatalog.ToString()), bWork))
                 {
-                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.ogpversion, runNversion);
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.OGPVersion, runNversion);
                 }
             }
             else if (runtype == 7)
@@ -406,7 +406,7 @@ namespace Insight3
                 admin.stopAutoLogOff();
                 if (admin.getCbean(false).updateCLCatalog(runCversion, runNversion, "wiscat" + (runCatalog == 0 ? "" : runCatalog.ToString()), bWork))
                 {
-                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.wisversion, runNversion);
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.WISVersion, runNversion);
                 }
             }
             else if (runtype == 8)
@@ -414,7 +414,7 @@ namespace Insight3
                 admin.stopAutoLogOff();
                 if (admin.getCbean(false).updateCLCatalog(runCversion, runNversion, "divcat", bWork))
                 {
-                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.divversion, runNversion);
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.DivOptVersion, runNversion);
                 }
             }
             else if (runtype == 9)
@@ -422,7 +422,7 @@ namespace Insight3
                 admin.stopAutoLogOff();
                 if (admin.getCbean(false).updateCLCatalog(runCversion, runNversion, "edrcat" + (runCatalog == 0 ? "" : runCatalog.ToString()), bWork))
                 {
-                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.edrversion, runNversion);
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.EDrVersion, runNversion);
                 }
                 
             }

@@ -74,15 +74,15 @@ namespace Insight3 {
       // changes even when nothing is selected. Any list view not named here maps to lockergnome.
       currentCLType = CLProduct.ProductType.lockergnome;
       if (lv == listView2)
-        currentCLType = CLProduct.ProductType.abb;
+        currentCLType = CLProduct.ProductType.ABB;
       else if (lv == listView5)
-        currentCLType = CLProduct.ProductType.edr;
+        currentCLType = CLProduct.ProductType.EDR;
       else if (lv == wisLV)
-        currentCLType = CLProduct.ProductType.wis;
+        currentCLType = CLProduct.ProductType.WIS;
       else if (lv == edrLV)
-        currentCLType = CLProduct.ProductType.edrcl;
+        currentCLType = CLProduct.ProductType.EDR;
       else if (lv == clxLV)
-        currentCLType = CLProduct.ProductType.clx;
+        currentCLType = CLProduct.ProductType.CLX;
 
       if (lv.SelectedItems.Count != 0) {
         new schedPage_ma_bc(admin, null, new EventHandler(addBillCodeCL));
@@ -92,15 +92,15 @@ namespace Insight3 {
       ListView lv = (ListView)sender;
       CLProduct.ProductType ptype = CLProduct.ProductType.lockergnome;
       if (lv == listView2)
-        ptype = CLProduct.ProductType.abb;
+        ptype = CLProduct.ProductType.ABB;
       else if (lv == listView5)
-        ptype = CLProduct.ProductType.edr;
+        ptype = CLProduct.ProductType.EDR;
       else if (lv == wisLV)
-        ptype = CLProduct.ProductType.wis;
+        ptype = CLProduct.ProductType.WIS;
       else if (lv == edrLV)
-        ptype = CLProduct.ProductType.edrcl;
+        ptype = CLProduct.ProductType.EDR;
       else if (lv == clxLV)
-        ptype = CLProduct.ProductType.clx;
+        ptype = CLProduct.ProductType.CLX;
 
       // Delete acts only on the first selected link. It clears the bill code but keeps the link,
       // then reloads the tab for that vendor. The lockergnome type has no reload here.
@@ -109,15 +109,15 @@ namespace Insight3 {
         cll.bc = "";
         admin.updateCLLinkBC(ptype, cll);
 
-        if (ptype == CLProduct.ProductType.abb)
+        if (ptype == CLProduct.ProductType.ABB)
           tabControl2_SelectedIndexChanged(null, null);
-        else if (ptype == CLProduct.ProductType.edr)
+        else if (ptype == CLProduct.ProductType.EDR)
           tabControl4_SelectedIndexChanged(null, null);
-        else if (ptype == CLProduct.ProductType.wis)
+        else if (ptype == CLProduct.ProductType.WIS)
           wisTC_SelectedIndexChanged(null, null);
-        else if (ptype == CLProduct.ProductType.edrcl)
+        else if (ptype == CLProduct.ProductType.EDR)
           edrTC_SelectedIndexChanged(null, null);
-        else if (ptype == CLProduct.ProductType.clx)
+        else if (ptype == CLProduct.ProductType.CLX)
           clxTC_SelectedIndexChanged(null, null);
       }
     }
@@ -341,10 +341,10 @@ namespace Insight3 {
             // replaced by the file.
             if (count == 0)
             {
-              admin.deleteDiagCodes(DiagCode.diagType.ICD10);
+              admin.deleteDiagCodes(DiagCode.diagType.icd10);
             }
             if (!admin.createDiagCode(new DiagCode(icd10, description, false, true, "",
-              DiagCode.diagType.ICD10)))
+              DiagCode.diagType.icd10)))
             {
               bw.ReportProgress(20, icd10 + " " + description);
             }
@@ -560,7 +560,7 @@ namespace Insight3 {
       abbInactive.Checked = !abbs.active;
       chkAbbVS.Checked = abbs.useCatalog2;
 
-      ogpdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLOrderSettings_OGP);
+      ogpdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.OGPSettings);
       ogpLocID = 1;
       CLOrderSettings ogps = new CLOrderSettings(ogpdata, ogpLocID);
       ogpCustomer.Text = ogps.customerid;
@@ -578,7 +578,7 @@ namespace Insight3 {
 
       chkOGPVS.Checked = ogps.useCatalog2;
 
-      wisdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLOrderSettings_WIS);
+      wisdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.WISSettings);
       wisLocID = 1;
       abbs = new CLOrderSettings(wisdata, wisLocID);
       wisAcct.Text = abbs.customerid;
@@ -596,7 +596,7 @@ namespace Insight3 {
 
       chkWisVS.Checked = abbs.useCatalog2;
 
-      edrdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLOrderSettings_EDR);
+      edrdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.EDrSettings);
       edrLocID = 1;
       CLOrderSettings edrs = new CLOrderSettings(edrdata, edrLocID);
       edr_customerid.Text = edrs.customerid;
@@ -684,7 +684,7 @@ namespace Insight3 {
 
             // One tab per manufacturer in the links. Calling the handler fills the list for the
             // first tab.
-            abblink = admin.getCLLink(CLProduct.ProductType.abb, null);
+            abblink = admin.getCLLink(CLProduct.ProductType.ABB, null);
             labs = CLLink.getMans(abblink);
             for (int i = 0; i < labs.Length; i++)
             {
@@ -692,7 +692,7 @@ namespace Insight3 {
             }
             tabControl2_SelectedIndexChanged(null, null);
 
-            ogplink = admin.getCLLink(CLProduct.ProductType.edr, null);
+            ogplink = admin.getCLLink(CLProduct.ProductType.EDR, null);
             labs = CLLink.getMans(ogplink);
             for (int i = 0; i < labs.Length; i++)
             {
@@ -700,7 +700,7 @@ namespace Insight3 {
             }
             tabControl4_SelectedIndexChanged(null, null);
 
-            wislink = admin.getCLLink(CLProduct.ProductType.wis, null);
+            wislink = admin.getCLLink(CLProduct.ProductType.WIS, null);
             labs = CLLink.getMans(wislink);
             for (int i = 0; i < labs.Length; i++)
             {
@@ -708,7 +708,7 @@ namespace Insight3 {
             }
             wisTC_SelectedIndexChanged(null, null);
 
-            edrlink = admin.getCLLink(CLProduct.ProductType.edrcl, null);
+            edrlink = admin.getCLLink(CLProduct.ProductType.EDR, null);
             labs = CLLink.getMans(edrlink);
             for (int i = 0; i < labs.Length; i++)
             {
@@ -716,7 +716,7 @@ namespace Insight3 {
             }
             edrTC_SelectedIndexChanged(null, null);
 
-            clxlink = admin.getCLLink(CLProduct.ProductType.clx, null);
+            clxlink = admin.getCLLink(CLProduct.ProductType.CLX, null);
             labs = CLLink.getMans(clxlink);
             for (int i = 0; i < labs.Length; i++)
             {
@@ -775,7 +775,7 @@ namespace Insight3 {
       // The run types that import a catalog add one tab per manufacturer, then call the tab
       // handler directly to fill the list for the selected tab. Run type 8 needs no refresh.
       if (runtype == 3) {
-        abblink = admin.getCLLink(CLProduct.ProductType.abb, null);
+        abblink = admin.getCLLink(CLProduct.ProductType.ABB, null);
         string[] labs = CLLink.getMans(abblink);
         for (int i = 0; i < labs.Length; i++) {
           tabControl2.TabPages.Add(new TabPage(labs[i]));
@@ -783,7 +783,7 @@ namespace Insight3 {
         tabControl2_SelectedIndexChanged(null, null);
       }
       else if (runtype == 6) {
-        ogplink = admin.getCLLink(CLProduct.ProductType.edr, null);
+        ogplink = admin.getCLLink(CLProduct.ProductType.EDR, null);
         string[] labs = CLLink.getMans(ogplink);
         for (int i = 0; i < labs.Length; i++) {
           tabControl4.TabPages.Add(new TabPage(labs[i]));
@@ -791,7 +791,7 @@ namespace Insight3 {
         tabControl4_SelectedIndexChanged(null, null);
       }
       else if (runtype == 7) {
-        wislink = admin.getCLLink(CLProduct.ProductType.wis, null);
+        wislink = admin.getCLLink(CLProduct.ProductType.WIS, null);
         string[] labs = CLLink.getMans(wislink);
         for (int i = 0; i < labs.Length; i++) {
           wisTC.TabPages.Add(new TabPage(labs[i]));
@@ -801,7 +801,7 @@ namespace Insight3 {
       else if (runtype == 8) {
       }
       else if (runtype == 9) {
-        edrlink = admin.getCLLink(CLProduct.ProductType.edrcl, null);
+        edrlink = admin.getCLLink(CLProduct.ProductType.EDR, null);
         string[] labs = CLLink.getMans(edrlink);
         for (int i = 0; i < labs.Length; i++) {
           edrTC.TabPages.Add(new TabPage(labs[i]));
@@ -813,7 +813,7 @@ namespace Insight3 {
         // before reloading, so only this run's manufacturers show.
         if (clxTC != null && !clxTC.IsDisposed) {
                     clxTC.TabPages.Clear();
-          clxlink = admin.getCLLink(CLProduct.ProductType.clx, null);
+          clxlink = admin.getCLLink(CLProduct.ProductType.CLX, null);
           if (clxlink.Length == 0)
             CustomMessageBox.ShowBox("No Catalog was downloaded.", "Please Verify your account information");
           else {

@@ -43,7 +43,7 @@ namespace Insight3
             FramePageData[] frameslist = admin.getFramePageData(frameStatus, ref wrapper);
             // Each read is followed by an audit entry built from the wrapper filled by that read;
             // the wrapper variable is reused for every call.
-            AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.Read, "Copying", "to CSV file");
+            AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.View, "Copying", "to CSV file");
             for (int num1 = 0; num1 < frameslist.Length; num1++)
             {
                 // Orders with an account id below 1 are skipped, as are accounts with no patient
@@ -53,7 +53,7 @@ namespace Insight3
                     Patient patient = admin.getPatient(frameslist[num1].acctid, out wrapper);
                     if (null != patient)
                     {
-                        AuditLog_RecordAction.convertAndAdd(wrapper, NORMETOAdmin.DataActionType.Read, "Copying Patient Demographics to CSV file", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Patient_Demographics }), null);
+                        AuditLog_RecordAction.convertAndAdd(wrapper, NORMETOAdmin.DataActionType.View, "Copying Patient Demographics to CSV file", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics }), null);
                         num2 = 0x15;
                         string[] linedata = new string[num2];
                         linedata[0] = patient.patient_first_name;
@@ -68,7 +68,7 @@ namespace Insight3
                         // LocationID is written as "1" for every row.
                         linedata[5] = "1";
                         linedata[6] = getFrameStatusChange(frameslist[num1], frameStatus, out wrapper);
-                        AuditLog_RecordAction.convertAndAdd(wrapper, NORMETOAdmin.DataActionType.Read, "Copying Frame status to CSV file", null, null);
+                        AuditLog_RecordAction.convertAndAdd(wrapper, NORMETOAdmin.DataActionType.View, "Copying Frame status to CSV file", null, null);
                         linedata[7] = "Frame";
                         linedata[8] = patient.ssn;
                         linedata[9] = NORMETOAdmin.displayDate(patient.birthday);
@@ -98,7 +98,7 @@ namespace Insight3
                     Patient patient2 = admin.getPatient(contlist[num3].acctid, out wrapper);
                     if (null != patient2)
                     {
-                        AuditLog_RecordAction.convertAndAdd(wrapper, NORMETOAdmin.DataActionType.Read, "Copying Patient Demographics to CSV file", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Patient_Demographics }), null);
+                        AuditLog_RecordAction.convertAndAdd(wrapper, NORMETOAdmin.DataActionType.View, "Copying Patient Demographics to CSV file", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics }), null);
                         num2 = 0x15;
                         string[] strArray2 = new string[num2];
                         strArray2[0] = patient2.patient_first_name;
@@ -155,10 +155,10 @@ namespace Insight3
                 ogInactive.Checked = true;
                 ogp = getOGPSettings();
             }
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.ogp, ogp);
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.wis, getWisSettings().ToString());
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.edr, getEDrSettings().ToString());
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.CLX, getCLXSettings().ToString());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.OGPSettings, ogp);
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.WISSettings, getWisSettings().ToString());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.EDrSettings, getEDrSettings().ToString());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.ClxSettings, getCLXSettings().ToString());
             StringBuilder ini = new StringBuilder();
             ini.Append(CNIcomponent.makexml(radioButton2.Checked, "a"));
             ini.Append(CNIcomponent.makexml(comboBox4.Text, "b"));
@@ -232,7 +232,7 @@ namespace Insight3
         private bool saveLensFerry()
         {
             string xml = CNIcomponent.makexml(radioEnableLensferry.Checked, "a");
-            return admin.writeINIData(NORMETOAdmin.INI_FID_Types.LensFerry_Enabled, xml);
+            return admin.writeINIData(NORMETOAdmin.INI_FID_Types.Lensferry, xml);
         }
 
         private bool saveOptikam()
@@ -498,8 +498,8 @@ namespace Insight3
             if (chkOGPVS.Checked)
                 productSubtype = 1;
 
-            string results = admin.getCbean(false).checkForCatUpdate(CLProduct.ProductType.Online_Glasses_Portal, productSubtype);
-            string result = admin.readINIString(NORMETOAdmin.INI_FID_Types.OGP);
+            string results = admin.getCbean(false).checkForCatUpdate(CLProduct.ProductType.OGP, productSubtype);
+            string result = admin.readINIString(NORMETOAdmin.INI_FID_Types.OGPSettings);
 
             // Right-click treats the installed version as "0", so any catalog version counts as
             // new and a download is forced.
@@ -546,8 +546,8 @@ namespace Insight3
             if (chkWisVS.Checked)
                 productSubtype = 1;
 
-            string results = admin.getCbean(false).checkForCatUpdate(CLProduct.ProductType.Wis_Renlato, productSubtype);
-            string result = admin.readINIString(NORMETOAdmin.INI_FID_Types.WIS);
+            string results = admin.getCbean(false).checkForCatUpdate(CLProduct.ProductType.WIS, productSubtype);
+            string result = admin.readINIString(NORMETOAdmin.INI_FID_Types.WISSettings);
 
             if (e != null && e.Button.Equals(MouseButtons.Right))
             {
@@ -578,7 +578,7 @@ namespace Insight3
             wischanged = true;
             // This toggles the group height on every change, expanding or collapsing it.
             label48_Click(null, null);
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.wis, getWisSettings().ToString());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.WISSettings, getWisSettings().ToString());
             if (wisActive.Checked)
             {
                 // Only Yes starts a check; Cancel acts the same as No.
@@ -682,8 +682,8 @@ namespace Insight3
             }
 
             CrystalBean bean = admin.getCbean(false);
-            string results = bean.checkForCatUpdate(CLProduct.ProductType.E_Dr, productSubtype);
-            string result = admin.readINIString(NORMETOAdmin.INI_FID_Types.EDr);
+            string results = bean.checkForCatUpdate(CLProduct.ProductType.EDR, productSubtype);
+            string result = admin.readINIString(NORMETOAdmin.INI_FID_Types.EDrSettings);
 
             if (e != null && e.Button.Equals(MouseButtons.Right))
             {
@@ -722,7 +722,7 @@ namespace Insight3
         {
             if (initialLoad)
                 return;
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.edr, getEDrSettings().ToString());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.EDrSettings, getEDrSettings().ToString());
             if (edrActive.Checked)
             {
                 if (MessageBox.Show("Check For Updates Now?", "E-Dr Check For Updates.", MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
@@ -773,7 +773,7 @@ namespace Insight3
         private void button18_MouseDown(object sender, MouseEventArgs e)
         {
             string results = admin.getCbean(false).checkForCatUpdate(CLProduct.ProductType.ABB, 0);
-            string result = admin.readINIString(NORMETOAdmin.INI_FID_Types.ABB);
+            string result = admin.readINIString(NORMETOAdmin.INI_FID_Types.ABBConciseSettings);
 
             if (e != null && e.Button.Equals(MouseButtons.Right))
             {

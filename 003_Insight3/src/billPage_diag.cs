@@ -535,7 +535,7 @@ namespace Insight3
                 Callaren.mainPage_win.current.uiSettings.diagCodeList != null)
                 dcs = Callaren.mainPage_win.current.uiSettings.diagCodeList.ToArray();
             else
-                dcs = admin.getAllDiagCodes(DiagCode.diagType.ICD10, NORMETOAdmin.diagsearch.all, false, null);
+                dcs = admin.getAllDiagCodes(DiagCode.diagType.icd10, NORMETOAdmin.diagsearch.all, false, null);
 
             foreach (var diagCode in dcs)
             {

@@ -1864,7 +1864,7 @@ namespace Insight3
 
                 AuditLog_RecordAction.AddWrapper al = null;
                 this.clbPatients.Items.Add(this._patList[i].getName(ref al));
-                AuditLog_RecordAction.convertAndAdd2(al, NORMETOAdmin.DataActionType.Viewed, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(al, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 // Checking the row here raises ItemCheck, so every patient in the list is marked
                 // active each time the list is rebuilt.
                 this.clbPatients.SetItemChecked(i, true);
@@ -2188,7 +2188,7 @@ namespace Insight3
             {
                 // Reading each patient's name adds an audit entry to alAddWrapListPatList.
                 AuditLog_RecordAction.AddWrapper _ad = null;
-                string name = NORMETOAdmin.Admin.getPatientName(acctid, ref _ad);
+                string name = NORMETOAdmin.Admin.getPatientName(acctid, out _ad);
                 ValneVo.Add(ref alAddWrapListPatList, _ad);
                 ptNames.Add(name);
 

@@ -195,7 +195,7 @@ namespace Insight3 {
             printPatInfo();
             AddWrapper alAddWrapCos = null;
             cos = admin.getContOrders(acctid, ref alAddWrapCos);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapCos, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in ComboBox");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapCos, NORMETOAdmin.DataActionType.View, "Displaying", "in ComboBox");
             // The placeholder string is not a ContactOrder. Code that saves later removes it
             // before inserting a real order.
             if (cos.Length == 0) {
@@ -493,9 +493,9 @@ namespace Insight3 {
 
         private void button17_Click(object sender, EventArgs e) {
             long blahOwed = admin.getPatBalance(acctid, ref this.alAddWrapPatBalance);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.View, "Displaying", null);
             long insowed = admin.getInsBalance(acctid, ref this.alAddWrapPatInsBalance);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.View, "Displaying", null);
             this.textBox20.Text = VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(blahOwed, false);
             this.textBox19.Text = VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(insowed, false);
             this.balances = true;
@@ -590,12 +590,12 @@ namespace Insight3 {
                 }
                 // Print audit entries are written only once a printer has been chosen. The contact
                 // log entry is included only while the log list is shown.
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
-                if (this.listView1.Visible) AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapMcrx, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                if (this.listView1.Visible) AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapMcrx, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                 pd.PrinterSettings = settings;
                 pd.DefaultPageSettings = settings.DefaultPageSettings;
                 if (this.admin.getPrintPreview()) {
@@ -841,7 +841,7 @@ namespace Insight3 {
                         this.emps = this.admin.getAllEmps();
                     }
                     Frame_Log[] logs = this.admin.getContactLog(frame.fpid, this.acctid, ref this.alAddWrapContLog);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                     for (int i = 0; i < logs.Length; i++) {
                         string emp = this.admin.getEmpName(logs[i].empid, this.emps);
 
@@ -900,9 +900,9 @@ namespace Insight3 {
                     insowed = this.pat.ins_balance;
                 } else {
                     blahOwed = admin.getPatBalance(acctid, ref this.alAddWrapPatBalance);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.View, "Displaying", null);
                     insowed = admin.getInsBalance(acctid, ref this.alAddWrapPatInsBalance);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.View, "Displaying", null);
                 }
                 this.textBox20.Text = VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(blahOwed, false);
                 this.textBox19.Text = VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(insowed, false);
@@ -968,7 +968,7 @@ namespace Insight3 {
                     }
                     Frame_Log[] logs = this.admin.getContactLog(frame.fpid, this.acctid, ref this.alAddWrapContLog);
 
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                     for (int i = 0; i < logs.Length; i++) {
                         string emp = this.admin.getEmpName(logs[i].empid, this.emps);
                         string msg = framesPage.getType(logs[i].type);
@@ -993,7 +993,7 @@ namespace Insight3 {
                 // Read once per process. Missing INI data means false.
                 if (!printCLorder._lensferry.HasValue)
                 {
-                    string xmlData = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.lensFerry);
+                    string xmlData = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.Lensferry);
                     printCLorder._lensferry = new bool?(xmlData != null && CNIcomponent.getBoolFromXML(xmlData, "a"));
                 }
                 return printCLorder._lensferry.Value;
@@ -1092,9 +1092,9 @@ namespace Insight3 {
             int acctid = co.acctid;
             bool flagName = false;
             long? inpk = new long?((long)co.fpid);
-            AuditLog_RecordAction AuditLog_RecordAction = new AuditLog_RecordAction(acctid, null, flagName, inpk, null, "contorders", (long)0, NORMETOAdmin.DataType.ContactsOrder);
+            AuditLog_RecordAction AuditLog_RecordAction = new AuditLog_RecordAction(acctid, null, flagName, inpk, null, "contorders", (long)0, NORMETOAdmin.DataType.ContactLensOrder);
             this.alAddWrapContOrder = new AddWrapper(AuditLog_RecordAction);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, NORMETOAdmin.DataActionType.View, "Displaying", null);
             this.tcCL.Visible = false;
             this.setLocationID(co.locid);
             string xml = co.xml;
@@ -1102,8 +1102,8 @@ namespace Insight3 {
             // nothing, so Stock stays selected when the stored location matches none of them.
             this.shipNone.Checked = true;
             ContactOrder.shipLocation loc = co.getShipLocation();
-            this.shipOffice.Checked = (loc == ContactOrder.shipLocation.Office);
-            this.shipPat.Checked = (loc == ContactOrder.shipLocation.Patient);
+            this.shipOffice.Checked = (loc == ContactOrder.shipLocation.shipOffice);
+            this.shipPat.Checked = (loc == ContactOrder.shipLocation.shipPatient);
             this.shipBill.Checked = (loc == ContactOrder.shipLocation.Other);
             this.dateTimePicker1.Value = co.orderDt.GetValueOrDefault();
             this.dateTimePicker2.Value = co.dueDt.GetValueOrDefault();
@@ -1438,7 +1438,7 @@ namespace Insight3 {
                 this.pat = this.admin.getPatient(this.acctid, out alAddWrap);
             } else {
                 if (AuditLog_Status.auditLogIsEnabled()) {
-                    AuditLog_RecordAction au = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patients, NORMETOAdmin.DataViewType.DemographicsDetail, NORMETOAdmin.DataActionType.Viewing);
+                    AuditLog_RecordAction au = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.DemographicsDetail, NORMETOAdmin.DataActionType.View);
                     alAddWrap = new AddWrapper(au);
                 } else alAddWrap = null;
             }
@@ -3463,7 +3463,7 @@ namespace Insight3 {
                 AddWrapper awf = null;
                 string type = pat.getPrefType(false);
                 this.patTB.Text = pat.getPatientInfo(false, this.admin.hideNickname, ref awf) + "\r\n" + (type == "" ? pat.getPrefInfo(true, true) : pat.getPrefInfo(false, true));
-                AuditLog_RecordAction.convertAndAdd2(awf, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+                AuditLog_RecordAction.convertAndAdd2(awf, NORMETOAdmin.DataActionType.View, "Displaying", null);
             }
         }
 
@@ -3474,8 +3474,8 @@ namespace Insight3 {
                 if (p == null) return;
                 AddWrapper awf = null;
                 string type = pat.getPrefType(false);
-                this.patTB.Text = p.getBillingInfo(ref awf) + "\r\n" + (type == "" ? p.getPrefInfo(true, true) : p.getPrefInfo(false, true));
-                AuditLog_RecordAction.convertAndAdd2(awf, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+                this.patTB.Text = p.getBillingInfo(out awf) + "\r\n" + (type == "" ? p.getPrefInfo(true, true) : p.getPrefInfo(false, true));
+                AuditLog_RecordAction.convertAndAdd2(awf, NORMETOAdmin.DataActionType.View, "Displaying", null);
             }
         }
 
@@ -3676,7 +3676,7 @@ namespace Insight3 {
             Patient pat = getPat(out alAddWrapPat);
             if (pat == null) return;
             AuditLog_RecordAction.AddWrapper.set(alAddWrapPat, "Patient Demographics");
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.View, "Displaying", null);
             StringBuilder sb = new StringBuilder();
             string[][] defs = admin.readCLOrderDefaults();
             bool show_demo_info = true;
@@ -3775,7 +3775,7 @@ namespace Insight3 {
             Patient p = getPat(out alAddWrapEmail);
             String email = p.getEmailAddress();
             if (string.IsNullOrEmpty(email)) {
-                CustomMessageBox.ShowBox("No Email", p.getName(ref alAddWrapEmail) + " does not have an Email Listed.");
+                CustomMessageBox.ShowBox("No Email", p.getName(out alAddWrapEmail) + " does not have an Email Listed.");
                 return;
             }
             try {

@@ -163,13 +163,13 @@ namespace Insight3 {
 
             //set up patient information
             normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            txtPatientName.Text = admin.getPatientName(acctid, admin.hideNickname, ref alAddWrap);
+            txtPatientName.Text = admin.getPatientName(acctid, admin.hideNickname, out alAddWrap);
             txtDOB.Text = normeto.libs.NORMETOAdmin.displayDate(_p.birthday);
 
             txtAddress1.Text = _p.getAddressLine1();
             txtAddress2.Text = _p.getAddressLine2();
             //HISTORY
-            normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapP, normeto.libs.NORMETOAdmin.DataActionType.DISPLAY, "Displaying Patient Demographics", new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.HIPPA }));
+            normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapP, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying Patient Demographics", new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.HIPPA }));
             //END HISTORY
 
             string pref = _p.getPrefType(false);
@@ -328,7 +328,7 @@ namespace Insight3 {
             // With none saved, writeNotes builds txtNotes from the preselected boxes.
             if (!string.IsNullOrEmpty(notes)) {
                 //HISTORY
-                normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrap, normeto.libs.NORMETOAdmin.DataActionType.DISPLAY, "Displaying Spectacle prescription notes");
+                normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrap, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying Spectacle prescription notes");
                 //END HISTORY
                 string doctorNotes = normeto.libs.CNIcomponent.getStrFromXML(notes, "n" + (tcSP.SelectedIndex != 0 ? tcSP.SelectedIndex.ToString() : ""));
                 if (!string.IsNullOrEmpty(doctorNotes))
@@ -565,11 +565,11 @@ namespace Insight3 {
                 }
                 Callaren.CNIPrinter.FixFPU();
                 //HISTORY
-                normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapP, normeto.libs.NORMETOAdmin.DataActionType.PRINT, "Printing Patient Demographics to page", new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.HIPPA }));
+                normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapP, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing Patient Demographics to page", new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.HIPPA }));
                 if (!isPDF)
-                    normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapMcrx, normeto.libs.NORMETOAdmin.DataActionType.PRINT, "Printing MedComp RX->Spectacle RX to page");
+                    normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapMcrx, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing MedComp RX->Spectacle RX to page");
                 else
-                    normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapMcrx, normeto.libs.NORMETOAdmin.DataActionType.PRINT, "Uploading MedComp RX->Spectacle RX to page");
+                    normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapMcrx, normeto.libs.NORMETOAdmin.DataActionType.Print, "Uploading MedComp RX->Spectacle RX to page");
                 //END HISTORY
                 try {
                     // Preview is offered only for paper prints when the preference is on; PDF
@@ -778,7 +778,7 @@ namespace Insight3 {
             pt2X = getDefault(defs[10], pt2X);
             pt2Y = getDefault(defs[11], pt2Y);
             if (normeto.libs.AuditLog_Status.auditLogIsEnabled()) {
-                normeto.libs.AuditLog_RecordAction ARA = new normeto.libs.AuditLog_RecordAction(_p.acctid, null, false, null, null, "patients", 0, null, normeto.libs.NORMETOAdmin.DataType.DEMOGRAPHIC, normeto.libs.NORMETOAdmin.DataViewType.ANY_VIEW, normeto.libs.NORMETOAdmin.DataActionType.PRINT, false, null, null, null);
+                normeto.libs.AuditLog_RecordAction ARA = new normeto.libs.AuditLog_RecordAction(_p.acctid, null, false, null, null, "patients", 0, null, normeto.libs.NORMETOAdmin.DataType.DEMOGRAPHIC, normeto.libs.NORMETOAdmin.DataViewType.ANY_VIEW, normeto.libs.NORMETOAdmin.DataActionType.Print, false, null, null, null);
                 ARA.subDataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.HIPPA });
                 ARA.description = "Printing Patient Demographics to page";
                 normeto.libs.AuditLog_RecordAction.add(ARA);

@@ -91,17 +91,17 @@ namespace Insight3 {
 						if (field.type == normeto.libs.Field.FieldType.Wound_Assessment && today) {
 							AuditLog_RecordAction.AddWrapper wrapper = null;
 							//status
-							diagStatusXML = CNIcomponent.updateXML(diagStatusXML, field.fid + "s", mc.getValue(field.fid + "s", true, field.fid, ref wrapper));
+							diagStatusXML = CNIcomponent.updateXML(diagStatusXML, field.fid + "s", mc.getValue(field.fid + "s", true, field.fid, out wrapper));
 							//details
-							diagStatusXML = CNIcomponent.updateXML(diagStatusXML, field.fid + "d", mc.getValue(field.fid + "d", true, field.fid, ref wrapper));
+							diagStatusXML = CNIcomponent.updateXML(diagStatusXML, field.fid + "d", mc.getValue(field.fid + "d", true, field.fid, out wrapper));
 							//diagnosis type
-							diagTypeXML = CNIcomponent.updateXML(diagTypeXML, field.fid + "DiagType", mc.getValue(field.fid + "DiagType", true, field.fid, ref wrapper));
+							diagTypeXML = CNIcomponent.updateXML(diagTypeXML, field.fid + "DiagType", mc.getValue(field.fid + "DiagType", true, field.fid, out wrapper));
 							//snomedDiagCode
-							diagSnomedXML = CNIcomponent.updateXML(diagSnomedXML, field.fid + "snomedCode", mc.getValue(field.fid + "snomedCode", true, field.fid, ref wrapper));
+							diagSnomedXML = CNIcomponent.updateXML(diagSnomedXML, field.fid + "snomedCode", mc.getValue(field.fid + "snomedCode", true, field.fid, out wrapper));
 							//snomedDiagDesc
-							diagSnomedXML = CNIcomponent.updateXML(diagSnomedXML, field.fid + "snomedDesc", mc.getValue(field.fid + "snomedDesc", true, field.fid, ref wrapper));
+							diagSnomedXML = CNIcomponent.updateXML(diagSnomedXML, field.fid + "snomedDesc", mc.getValue(field.fid + "snomedDesc", true, field.fid, out wrapper));
 							//ignoreSnomedDiag
-							diagSnomedXML = CNIcomponent.updateXML(diagSnomedXML, field.fid + "ignoreSnomedCode", mc.getValue(field.fid + "ignoreSnomedCode", true, field.fid, ref wrapper));
+							diagSnomedXML = CNIcomponent.updateXML(diagSnomedXML, field.fid + "ignoreSnomedCode", mc.getValue(field.fid + "ignoreSnomedCode", true, field.fid, out wrapper));
 
 						}
 						//for problems and newer components, always display as new
@@ -262,10 +262,10 @@ namespace Insight3 {
 				List<Field> mcg_fields = MedComp.getFieldsForFids(ia.ToList(false), ms.fieldListFidSorted);
 				// One Display audit entry covers all fields of this component.
 				normeto.libs.AuditLog_RecordAction arac_all = new normeto.libs.AuditLog_RecordAction(acctid, null, false, null, mc.startDateTime, "mcs", 0, normeto.libs.NORMETOAdmin.DataType.MedComp);
-				arac_all.subDataTypeList = MedComp.getSubDataTypeListForFids(!readOnly, mcg_fields, null, ref arac_all.dataTypeList);
+				arac_all.subDataTypeList = MedComp.getSubDataTypeListForFids(!readOnly, mcg_fields, null, out arac_all.dataTypeList);
 
 				var arg_wrapper_all = new normeto.libs.AuditLog_RecordAction.AddWrapper(arac_all);
-				normeto.libs.AuditLog_RecordAction.convertAndAdd2(arg_wrapper_all, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", null);
+				normeto.libs.AuditLog_RecordAction.convertAndAdd2(arg_wrapper_all, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", null);
 			}
 
 			bool auditLogIsEnabled = AuditLog_Status.auditLogIsEnabled();
@@ -376,13 +376,13 @@ namespace Insight3 {
 				} else if (c is ListView) {
 					Field field = getField(fields, fid);
 					if (field != null) {
-						if (field.type == Field.FieldType.Family_History) {
+						if (field.type == Field.FieldType.familyHistory) {
 							string famHistStr = xml.getStrFromXML(fid.ToString());
 							normeto.libs.AuditLog_RecordAction.AddWrapper wrapper = null;
 							//ADD AUDIT LOG ENTRY
 							if (auditLogIsEnabled) {
 								normeto.libs.AuditLog_RecordAction arac = new normeto.libs.AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0, null, normeto.libs.NORMETOAdmin.DataType.MedComp, normeto.libs.NORMETOAdmin.DataViewType.Chart, normeto.libs.NORMETOAdmin.DataActionType.None, false, null, null, null);
-								arac.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new[] { normeto.libs.NORMETOAdmin.SubDataType.FamilyHistory });
+								arac.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new[] { normeto.libs.NORMETOAdmin.SubDataType.FamilyHealthHistory });
 								wrapper = new AuditLog_RecordAction.AddWrapper(arac);
 							}
 							if (famHistStr != null) {

@@ -429,7 +429,7 @@ namespace Insight3
                         Criteria[] ceqs = cliDec.getCriteria();
                         foreach (Criteria ceq in ceqs)
                         {
-                            if (ceq != null && ceq.type == Criteria.alertCriteria.BillCode)
+                            if (ceq != null && ceq.type == Criteria.alertCriteria.Billing_Code)
                             {
                                 cdAlerts.Add(cliDec);
                                 break;
@@ -690,7 +690,7 @@ namespace Insight3
     {
     // The first checked option wins. When none are checked, ESSILOR is returned.
     if (useWIS.Checked)
-    return CLProduct.ProductType.WHEN_IN_SWITZERLAND;
+    return CLProduct.ProductType.WIS;
     else if (useOGP.Checked)
     return CLProduct.ProductType.OGP;
     else if (useDiv.Checked)
@@ -707,7 +707,7 @@ namespace Insight3
        private void btnSearchInven_Click(System.Object sender, System.EventArgs e)
 {
     CLProduct.ProductType catType = getCatalogType();
-    searchEventArgs.eyeType edit_Rt = searchEventArgs.eyeType.both;
+    searchEventArgs.eyeType edit_Rt = searchEventArgs.eyeType.BOTH;
     // Controls[0] seeds both references, so the group must hold at least one control.
     Control pcntCtrl = gbCLrx.Controls[0];
     Control rtCtrl = gbCLrx.Controls[0];
@@ -726,7 +726,7 @@ namespace Insight3
     }
     // The search is limited to R only when the lower box is empty and the upper one has text.
     // Otherwise both are searched.
-    if (String.IsNullOrEmpty(rtCtrl.Text) && !String.IsNullOrEmpty(pcntCtrl.Text)) edit_Rt = searchEventArgs.eyeType.R;
+    if (String.IsNullOrEmpty(rtCtrl.Text) && !String.IsNullOrEmpty(pcntCtrl.Text)) edit_Rt = searchEventArgs.eyeType.OD;
     new Callaren.searchCL(admin, fillContact, CNIcomponent.getStrFromXML(editCLxml, "CL" + currentCLtab),
                                     catType, edit_Rt, searchEventArgs.mode.search, previousfoundCL); 
     return;

@@ -395,8 +395,8 @@ namespace Insight3
                        AuditLog_RecordAction wrap = new AuditLog_RecordAction(acctid,null,false,null,compsRX[i].startDateTime, "mcrx", 0, NORMETOAdmin.DataType.MedRec);
                        wrap.description="MedComp RX->Contact Lens RX";
                        AuditLog_RecordAction.AddWrapper awrap = new AuditLog_RecordAction.AddWrapper(wrap);
-                       AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Copied, "Copying", "old Contact Lens RX to current MedComp");
-                       AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Displayed, "Displaying", null);
+                       AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Copy, "Copying", "old Contact Lens RX to current MedComp");
+                       AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.View, "Displaying", null);
                        lastclindex1 = -1;
                        lastclindex2 = -1;
                        displayCL(xmlstr, false);
@@ -698,7 +698,7 @@ namespace Insight3
                 AuditLog_RecordAction.AddWrapper awrap = null;
 				List<drugallergyWrapper> alarms = drugallergyWrapper.checkMedication(cnitb.getMed(), Utilities.current_acctid, admin,out awrap);
                 // The display is logged once before any allergy warning is shown.
-                AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Displayed, "in Allergy Warning Message Box");
+                AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.View, "in Allergy Warning Message Box");
                 for (int i = 0; i < alarms.Count; i++)
 				{
 					drugallergyWrapper wrap = alarms[i];
@@ -734,7 +734,7 @@ namespace Insight3
                             if (!hasCountedDisplay)
                             {
                                 hasCountedDisplay = true;
-                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.View, "Medication(s) in Drug Interaction Warning Message Box", null);
                             }
                             showDrugWarning(cnitb, inter);
                         }
@@ -745,7 +745,7 @@ namespace Insight3
                             if (!hasCountedDisplay)
                             {
                                 hasCountedDisplay = true;
-                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.View, "Medication(s) in Drug Interaction Warning Message Box", null);
                             }
                             showDrugWarning(cnitb, inter);
                         }
@@ -758,7 +758,7 @@ namespace Insight3
                             if (!hasCountedDisplay)
                             {
                                 hasCountedDisplay = true;
-                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.View, "Medication(s) in Drug Interaction Warning Message Box", null);
                             }
                             showDrugWarning(cnitb, inter);
                         }
@@ -767,7 +767,7 @@ namespace Insight3
                             if (!hasCountedDisplay)
                             {
                                 hasCountedDisplay = true;
-                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.View, "Medication(s) in Drug Interaction Warning Message Box", null);
                             }
                             showDrugWarning(cnitb, inter);
                         }
@@ -793,7 +793,7 @@ namespace Insight3
                                 if (!hasCountedDisplay)
                                 {
                                     hasCountedDisplay = true;
-                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.View, "Medication(s) in Drug Interaction Warning Message Box", null);
                                 }
                                 showDrugWarning(cnitb, inter);
                             }
@@ -802,7 +802,7 @@ namespace Insight3
                                 if (!hasCountedDisplay)
                                 {
                                     hasCountedDisplay = true;
-                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.View, "Medication(s) in Drug Interaction Warning Message Box", null);
                                 }
                                 showDrugWarning(cnitb, inter);
                             }
@@ -814,7 +814,7 @@ namespace Insight3
                                 if (!hasCountedDisplay)
                                 {
                                     hasCountedDisplay = true;
-                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.View, "Medication(s) in Drug Interaction Warning Message Box", null);
                                 }
                                 showDrugWarning(cnitb, inter);
                             }
@@ -823,7 +823,7 @@ namespace Insight3
                                 if (!hasCountedDisplay)
                                 {
                                     hasCountedDisplay = true;
-                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.View, "Medication(s) in Drug Interaction Warning Message Box", null);
                                 }
                                 showDrugWarning(cnitb, inter);
                             }
@@ -836,7 +836,7 @@ namespace Insight3
             if (!hasCountedDisplay)
             {
                 hasCountedDisplay = true;
-                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.View, "Medication(s) in Drug Interaction Warning Message Box", null);
             }
             // Conflicts with the patient's active medications are shown after the per-field
             // warnings.

@@ -92,7 +92,7 @@ namespace Insight3 {
 			AuditLog_RecordAction.AddWrapper aiwr = null;
 			top_name.Text = admin.getPatientName(acctid, ref aiwr);
 			if(!readOnly)
-				AuditLog_RecordAction.convertAndAdd2(aiwr, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+				AuditLog_RecordAction.convertAndAdd2(aiwr, NORMETOAdmin.DataActionType.View, "Displaying", null);
 
 			if(!editDate.HasValue) editDate = DateTime.Now;
 			mrStartDateTimeTB.Text = NORMETOAdmin.displayDate(editDate, "MM/dd/yyyy h:mm tt");
@@ -145,7 +145,7 @@ namespace Insight3 {
 				compsRX = admin.getMedCompRX(acctid, ref aiwr); // I am pulling the current MedrecRX
 
 			if(AuditLog_Status.auditLogIsEnabled() && !readOnly)
-				AuditLog_RecordAction.convertAndAdd(aiwr, NORMETOAdmin.DataActionType.Displaying,
+				AuditLog_RecordAction.convertAndAdd(aiwr, NORMETOAdmin.DataActionType.View,
 							       "Displaying MedCompRX Spectacle and Contact Lens prescription", null, null);
 
 			bool found = false;
@@ -422,9 +422,9 @@ namespace Insight3 {
 							if(rxauditlog) {
 								AuditLog_RecordAction tempAudAction =
 									new AuditLog_RecordAction(acctid, null, false, null, compsRX[x].startDateTime,
-												      "mcrx", 0, null, NORMETOAdmin.DataType.MedCompRX,
+												      "mcrx", 0, null, NORMETOAdmin.DataType.MedCompRx,
 												      NORMETOAdmin.DataViewType.Display,
-												      NORMETOAdmin.DataActionType.Edited, false, null, null, null);
+												      NORMETOAdmin.DataActionType.Update, false, null, null, null);
 								this.alAddWrapMcrx = new AuditLog_RecordAction.AddWrapper(tempAudAction);
 							}
 							//tabname verything

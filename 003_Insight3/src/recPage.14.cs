@@ -792,7 +792,7 @@ using Patient = normeto.libs.Patient;
 			{
 				// Buttons, pictures and labels carry no value, and text equal to what the control
 				// held on entry is no change, so neither is passed on.
-				if (!f.type.Equals(normeto.libs.Field.FieldType.Button) && !f.type.Equals(normeto.libs.Field.FieldType.Picture) && !f.type.Equals(normeto.libs.Field.FieldType.Label) && !text.Equals(field_data_enter))
+				if (!f.type.Equals(normeto.libs.Field.FieldType.button) && !f.type.Equals(normeto.libs.Field.FieldType.picture) && !f.type.Equals(normeto.libs.Field.FieldType.label) && !text.Equals(field_data_enter))
 				{
 					int linkFid = f.link;
 					int linkRow = f.link_row;

@@ -239,7 +239,7 @@ namespace Insight3
 
             FieldWrapper fw;
             // Billing grid rows are appended after the field codes, without removing duplicates.
-            if (MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.Billing_Grid, null, null, null, true, null, out fw))
+            if (MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.billingGridField, null, null, null, true, null, out fw))
             {
                 BillingGridControl bgc = (BillingGridControl)fw.ctrl;
                 List<BillingWrapper> bll;
@@ -313,7 +313,7 @@ namespace Insight3
 			}
 
             FieldWrapper fw;
-            if (MedComp.getFieldWrap(fields,tabControl1, Field.FieldType.Billing_Grid, null,null,null,true,null,out fw))
+            if (MedComp.getFieldWrap(fields,tabControl1, Field.FieldType.billingGridField, null,null,null,true,null,out fw))
             {
                 if (fw != null)
                 {

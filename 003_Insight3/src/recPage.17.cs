@@ -117,7 +117,7 @@ namespace Insight3 {
 
         private string getEyeCorExec() {
             if (eyeCorExec == null) {
-                string strIni = IniSettings.GetIniValue<string>(IniSettings.Settings.EyeCorExec);
+                string strIni = IniSettings.GetIniValue<string>(IniSettings.Settings.EyeCor_Exec);
                 if (strIni == null)
                     strIni = "eyecorstart.exe";
                 eyeCorExec = strIni;
@@ -127,7 +127,7 @@ namespace Insight3 {
 
         private string getEyeCorLocal() {
             if (eyeCorLocal == null) {
-                string strIni = IniSettings.GetIniValue<string>(IniSettings.Settings.EyeCorLocal);
+                string strIni = IniSettings.GetIniValue<string>(IniSettings.Settings.EyeCor_Local);
                 if (strIni == null)
                     strIni = @"c:\nteon\Contacts-Resource";
                 eyeCorLocal = strIni;

@@ -368,7 +368,7 @@ namespace Insight3
             alAddWrapList = null;
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             var p = getPat(out alAddWrap);
-            AuditLog_RecordAction.AddWrapper.set(alAddWrap, "Patient Demographics", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Patient_Demographics });
+            AuditLog_RecordAction.AddWrapper.set(alAddWrap, "Patient Demographics", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics });
             ValneVo.Add(ref alAddWrapList, alAddWrap);
 
             var defaults = admin.readPatientDefaults();
@@ -648,7 +648,7 @@ namespace Insight3
             // right eye then left eye, joined by a space.
             string oldxml = CNIcomponent.updateXML(curXML, "abb", false);
 
-            return MedComp.getCLSummary(oldxml, MedComp.eyeType.RIGHT) + " " + MedComp.getCLSummary(oldxml, MedComp.eyeType.LEFT);
+            return MedComp.getCLSummary(oldxml, MedComp.eyeType.OD) + " " + MedComp.getCLSummary(oldxml, MedComp.eyeType.OS);
         }
         #endregion
     }

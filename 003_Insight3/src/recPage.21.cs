@@ -232,7 +232,7 @@ namespace Insight3
 					menuItem14 = new MenuItem();
 					menuItem14.Shortcut = Shortcut.F12;
 					menuItem14.Text = "Auto-History";
-					menuItem14.Checked = !normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.noAutoHist);
+					menuItem14.Checked = !normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Hide_AutoHistory);
 					menuItem14.Click += new EventHandler(f12_click);
 					pageOptionMI.MenuItems.Add(menuItem14);
 					menuItem19 = new MenuItem();
@@ -243,13 +243,13 @@ namespace Insight3
 					selectAllMI = new MenuItem();
 					selectAllMI.Text = "Select All on Focus";
 					selectAllMI.Click += new EventHandler(selectAllFocus);
-					selectAllMI.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.selectAll) || normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.abeoVue;
+					selectAllMI.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Select_All_on_Focus) || normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.abeoVue;
 					normeto.opti.utilities.Utilities.recPage_selectAll = selectAllMI.Checked;
 					pageOptionMI.MenuItems.Add(selectAllMI);
 					scrollF9mouseMI = new MenuItem();
 					scrollF9mouseMI.Text = "Scroll F9 with Mouse";
 					scrollF9mouseMI.Click += new EventHandler(scrollF9mouse);
-					scrollF9mouseMI.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.scrollF9);
+					scrollF9mouseMI.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Scroll_F9_with_Mouse);
 					normeto.opti.utilities.Utilities.recPage_scrollF9 = scrollF9mouseMI.Checked;
 					if (!normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.noHideF9) && !getComp().rec_scroll_f9)
 						pageOptionMI.MenuItems.Add(scrollF9mouseMI);
@@ -257,7 +257,7 @@ namespace Insight3
 					displayToolTip = new MenuItem();
 					displayToolTip.Text = "Display Tool Tip on Mouse Hover for Fields with Scroll Bars";
 					displayToolTip.Click += new EventHandler(displayToolTipEh);
-					displayToolTip.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.displaytt);
+					displayToolTip.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Display_ToolTip);
 					normeto.opti.utilities.Utilities.recPage_displaytt = displayToolTip.Checked;
 					pageOptionMI.MenuItems.Add(displayToolTip);
 
@@ -283,32 +283,32 @@ namespace Insight3
 
 					menuItemRoundRX = new MenuItem();
 					menuItemRoundRX.Text = "Round RX values";
-					menuItemRoundRX.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.roundRX);
-					menuItemRoundRX.Tag = normeto.libs.IniSettings.Settings.roundRX;
+					menuItemRoundRX.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Records_RoundRX);
+					menuItemRoundRX.Tag = normeto.libs.IniSettings.Settings.Records_RoundRX;
 					menuItemRoundRX.Click += new EventHandler(menuItemSetInINI);
 					menuItemRoundRX.Enabled = menuItemFixRXFormat.Checked;
 					pageOptionMI.MenuItems.Add(menuItemRoundRX);
 
 					menuItemQuickRX = new MenuItem();
 					menuItemQuickRX.Text = "Quick RX [use direction pad]";
-					menuItemQuickRX.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.quickRX);
-					menuItemQuickRX.Tag = normeto.libs.IniSettings.Settings.quickRX;
+					menuItemQuickRX.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Records_QuickRX);
+					menuItemQuickRX.Tag = normeto.libs.IniSettings.Settings.Records_QuickRX;
 					menuItemQuickRX.Click += new EventHandler(menuItemSetInINI);
 					pageOptionMI.MenuItems.Add(menuItemQuickRX);
 
 					MenuItem menuItemLoadAllTabs = new MenuItem();
 					menuItemLoadAllTabs.Text = "Load All Tabs";
-					menuItemLoadAllTabs.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.loadAllTabs);
-					menuItemLoadAllTabs.Tag = normeto.libs.IniSettings.Settings.loadAllTabs;
+					menuItemLoadAllTabs.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Records_Load_AllTabs);
+					menuItemLoadAllTabs.Tag = normeto.libs.IniSettings.Settings.Records_Load_AllTabs;
 					menuItemLoadAllTabs.Click += new EventHandler(menuItemSetInINI);
 					pageOptionMI.MenuItems.Add(menuItemLoadAllTabs);
 					if (menuItemLoadAllTabs.Checked) LoadAllTabs = true;
-					loadonlyFilledFields = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.loadOnlyFilled);
+					loadonlyFilledFields = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Records_OldRecs_LoadFilledFields);
 
 					MenuItem loadonlyFilledMenu = new MenuItem();
 					loadonlyFilledMenu.Text = "Old Records - ONLY Display Previously Filled Fields";
 					loadonlyFilledMenu.Checked = loadonlyFilledFields;
-					loadonlyFilledMenu.Tag = normeto.libs.IniSettings.Settings.loadOnlyFilled;
+					loadonlyFilledMenu.Tag = normeto.libs.IniSettings.Settings.Records_OldRecs_LoadFilledFields;
 					loadonlyFilledMenu.Click += new EventHandler(menuItemSetInINI);
 					pageOptionMI.MenuItems.Add(loadonlyFilledMenu);
 
@@ -380,7 +380,7 @@ namespace Insight3
 						MenuItem F9insideMI = new MenuItem();
 						F9insideMI.Text = "F9 Button Inside Box";
 						F9insideMI.Click += new EventHandler(F9insideMI_Click);
-						F9insideMI.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.f9Inside);
+						F9insideMI.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.F9_Inside);
 						NORMETOListTextBox.alwaysInside = F9insideMI.Checked;
 						pageOptionMI.MenuItems.Add(F9insideMI);
 					}
@@ -446,7 +446,7 @@ namespace Insight3
 			var mi = (MenuItem)sender;
 			mi.Checked = !mi.Checked;
 			NORMETOListTextBox.alwaysInside = mi.Checked;
-			normeto.libs.IniSettings.SetIniValue(normeto.libs.IniSettings.Settings.f9Inside, NORMETOListTextBox.alwaysInside);
+			normeto.libs.IniSettings.SetIniValue(normeto.libs.IniSettings.Settings.F9_Inside, NORMETOListTextBox.alwaysInside);
 		}
 		void displayEditField(object sender, EventArgs e)
 		{

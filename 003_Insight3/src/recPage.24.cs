@@ -58,7 +58,7 @@ namespace Insight3
                 if (check == null)
                     return false;
 
-                if (check.type == Field.FieldType.CheckBox)
+                if (check.type == Field.FieldType.checkbox)
                 {
                     int page = check.default_page;
                     var checkIsTrue = (CheckBox)findControl(fid, page, null, null, null);
@@ -103,7 +103,7 @@ namespace Insight3
                         if (Int32.TryParse(vals[i], out val))
                         {
                             Field ufield = getField(fields, val);
-                            if (ufield != null && ufield.type == Field.FieldType.CheckBox)
+                            if (ufield != null && ufield.type == Field.FieldType.checkbox)
                                 setField(ufield.fid, 0, true, "");
                         }
                     }
@@ -802,8 +802,8 @@ namespace Insight3
                         if (AuditLog_Status.auditLogIsEnabled())
                         {
                             var oldmcrx = new AuditLog_RecordAction(acctid, null, false, null, mcrx.startDateTime,
-                                                                    "mcrx", 0, null, NORMETOAdmin.DataType.Rx,
-                                                                    NORMETOAdmin.DataViewType.Record,
+                                                                    "mcrx", 0, null, NORMETOAdmin.DataType.MedCompRx,
+                                                                    NORMETOAdmin.DataViewType.RecordsPage,
                                                                     NORMETOAdmin.DataActionType.Load, false, null, null, null);
                             alAddWrapMcrxOld = new AuditLog_RecordAction.AddWrapper(oldmcrx);
                         }

@@ -626,11 +626,11 @@ namespace Insight3
             bool clx = "1".Equals(CNIcomponent.getStrFromXML(xml, "clx"));
             // The first set flag wins, in the order abb, wis, ogp, div, edr, clx. With none set,
             // no product is passed and the type stays abb.
-            CLProduct.ProductType p = CLProduct.ProductType.abb;
+            CLProduct.ProductType p = CLProduct.ProductType.ABB;
             CLProduct c = new CLProduct();
             if (abb)
             {
-                p = CLProduct.ProductType.abb;
+                p = CLProduct.ProductType.ABB;
             }
             else if (wis)
             {
@@ -638,7 +638,7 @@ namespace Insight3
             }
             else if (ogp)
             {
-                p = CLProduct.ProductType.ogp;
+                p = CLProduct.ProductType.OGP;
             }
             else if (div)
             {
@@ -646,11 +646,11 @@ namespace Insight3
             }
             else if (edr)
             {
-                p = CLProduct.ProductType.edr;
+                p = CLProduct.ProductType.EDR;
             }
             else if (clx)
             {
-                p = CLProduct.ProductType.cloudx;
+                p = CLProduct.ProductType.CLX;
             }
             else
                 c = null;

@@ -450,7 +450,7 @@ namespace Insight3
                         ValneVo.InsertIntoSortedList(ref tabsFields, tabsField, Field.CompareFid());
                     }
                     List<DataType> dataTypeListLookup = null;
-                    List<SubDataType> subDataTypeListLookup = MedComp.getSubDataTypeListForFids(true, tabsFields, null, ref dataTypeListLookup);
+                    List<SubDataType> subDataTypeListLookup = MedComp.getSubDataTypeListForFids(true, tabsFields, null, out dataTypeListLookup);
                     ValneVo.AddValuesFromOther(ref dataTypeList, dataTypeListLookup);
                     ValneVo.AddValuesFromOther(ref subDataTypeList, subDataTypeListLookup);
                 }
@@ -463,7 +463,7 @@ namespace Insight3
             // that record.
             if (auditLogEnabled && hadMedComp && currMc != null && currMc.startDateTime.HasValue)
             {
-                AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, currMc.startDateTime, "mcs", 0, null, DataType.mcVisit, DataViewType.nameAndTab, DataActionType.none, false, null, null, null);
+                AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, currMc.startDateTime, "mcs", 0, null, DataType.MedComp, DataViewType.nameAndTab, DataActionType.None, false, null, null, null);
                 al.subDataTypeList = subDataTypeList;
                 if (ValneVo.NotNullOrEmpty(dataTypeList))
                 {
@@ -477,7 +477,7 @@ namespace Insight3
             }
             if (auditLogEnabled && hadMedCompRX && currMcrx != null && currMcrx.startDateTime.HasValue)
             {
-                AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, currMcrx.startDateTime, "mcrx", 0, null, DataType.mcVisitRX, DataViewType.nameAndTab, DataActionType.none, false, null, null, null);
+                AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, currMcrx.startDateTime, "mcrx", 0, null, DataType.MedCompRx, DataViewType.nameAndTab, DataActionType.None, false, null, null, null);
                 al.description = "MedComp RX->Spectacle and Contact Lens RX data";
                 ValneVo.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(al));
             }
@@ -653,11 +653,11 @@ namespace Insight3
                     string patName = getPatName(out alarw);
                     // alarw is passed by ref to getPatBday, so the print action is recorded again
                     // on whatever it holds after that call.
-                    AuditLog_RecordAction.convertAndAdd2(alarw, DataActionType.print, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(alarw, DataActionType.Print, "Printing", "to page");
                     if (onTop)
                     {
                         DateTime? dt = admin.getPatBday(acctid, ref alarw);
-                        AuditLog_RecordAction.convertAndAdd2(alarw, DataActionType.print, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alarw, DataActionType.Print, "Printing", "to page");
                         rp = new recPage_print(tabControl1, tabControl1.SelectedTab.Text, patName,
                             providerCmbBx.Text, mrStartDateTimeTB.Text, 0.8f, dt, iv, logo);
                     }
@@ -667,7 +667,7 @@ namespace Insight3
                         // still restores the flag.
                         if (tabControl2.SelectedTab == null) return; //make sure something is selected before printing
                         DateTime? dt = admin.getPatBday(acctid, ref alarw);
-                        AuditLog_RecordAction.convertAndAdd2(alarw, DataActionType.print, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alarw, DataActionType.Print, "Printing", "to page");
                         rp = new recPage_print(tabControl2, tabControl2.SelectedTab.Text, patName,
                             providerCmbBx.Text, mrStartDateTimeTB.Text, 0.8f, dt, iv, logo);
                     }
@@ -763,7 +763,7 @@ namespace Insight3
                 if (AuditLog_Status.auditLogIsEnabled())
                 {
                     AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null,
-                             false, null, editDate, "mcs", 0, null, DataType.mcVisit, DataViewType.nameAndTab, DataActionType.none,
+                             false, null, editDate, "mcs", 0, null, DataType.MedComp, DataViewType.nameAndTab, DataActionType.None,
                              false, null, null, null);
                     al.subDataTypeList = new List<SubDataType>(new SubDataType[] { SubDataType.mc_plan });
                     al.description = "Prescription";

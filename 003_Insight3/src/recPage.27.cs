@@ -1,5 +1,4 @@
 using NORMETO_Interface;
-using Kno2.KnoHelpers;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

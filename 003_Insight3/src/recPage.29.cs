@@ -52,7 +52,6 @@ using TextBox = System.Windows.Controls.TextBox;
 using TextReader = System.IO.TextReader;
 using CNI_WPF_UI;
 using IxdaVo;
-using Kno2.ApiTestClient.Core.Entities.MessageModel;
 using iD2.Extensions.Process;
 using Constants = Kno2.ApiTestClient.Core.Constants;
 using dialog_result=System.Windows.Forms.DialogResult;
@@ -187,7 +186,7 @@ namespace Insight3 {
 					AuditLog_RecordAction.AddWrapper awPgR = null;
 					pb.BackgroundImage = null;
 					pb.Image = Utilities.resizeImage(getImage(f.fid, out awPgR), pb.Size);
-					AuditLog_RecordAction.convertAndAdd2(awPgR, DataActionType.Displaying, "Displaying", null);
+					AuditLog_RecordAction.convertAndAdd2(awPgR, DataActionType.View, "Displaying", null);
 					pb.Text = fid.ToString();
 				}
 			}
@@ -323,11 +322,11 @@ namespace Insight3 {
 			if(noahTimer != null)
 				noahTimer.Dispose();
 			noahTimer = null;
-			bool debug = normeto.libs.IniSettings.GetIniValue<bool>(IniSettings.Settings.noahdebug);
+			bool debug = normeto.libs.IniSettings.GetIniValue<bool>(IniSettings.Settings.Debug_Noah);
 			if(debug)
 				CustomMessageBox.ShowBox("Debug Noah", "Noah Timer Hit " + ((noahcount + 1).ToString()));
 			if(noahDir == null) {
-				noahDir = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.noahloc);
+				noahDir = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Noah_Directory);
 				if(string.IsNullOrEmpty(noahDir))
 					noahDir = "C:/RALNEDORListener";
 			}
@@ -398,7 +397,7 @@ namespace Insight3 {
 			sb.AppendLine(makevalidxml(_pat.getEmailAddress(), "Email"));
 			if(_pat.getValue(Patient.pfields.na_1_authorized_to_pickup) == "1") {
 				AuditLog_RecordAction.AddWrapper aw = null;
-				sb.AppendLine(makevalidxml(_pat.getBillName(ref aw), "EmergencyContactName"));
+				sb.AppendLine(makevalidxml(_pat.getBillName(out aw), "EmergencyContactName"));
 				sb.AppendLine(makevalidxml(_pat.getBillPhoneNum(), "EmergencyContactPhone"));
 			}
 

@@ -7,9 +7,7 @@ using fin=Insight.Fin;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
-using Kno2.Client.Api;
 using normeto.opti.codesafe;
-using Kno2.Client.Message;
 using normeto.opti.cooldoc;
 
 namespace Insight3 {
@@ -366,7 +364,7 @@ namespace Insight3 {
 	                                        b.Click += new EventHandler(btnShowAllProblemList_Click);
 	                                }
 	                            }
-	                            else if (field.type.Equals(Field.FieldType.FAMHX)) {
+	                            else if (field.type.Equals(Field.FieldType.familyHistory)) {
 	                                if (!readOnly)
 	                                    c.DoubleClick += new EventHandler(familyLV_DoubleClick);
 	                            }

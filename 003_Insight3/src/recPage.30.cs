@@ -36,7 +36,7 @@ namespace Insight3
             try
             {
                 noahrunning = true;
-                bool debug = IniSettings.GetIniValue<bool>(IniSettings.Settings.DebugNoah, null, null);
+                bool debug = IniSettings.GetIniValue<bool>(IniSettings.Settings.Debug_Noah, null, null);
                 if (debug) CustomMessageBox.ShowBox("Debug Noah", "Noah File changed " + e.FullPath);
                 if (noahTimer != null)
                 {
@@ -351,7 +351,7 @@ namespace Insight3
             {
                 for (int i = 0; i < fields.Length; i++)
                 {
-                    if (fields[i].type != Field.FieldType.DiagCode) continue;
+                    if (fields[i].type != Field.FieldType.diagCode) continue;
                     for (int page = 0; page < tabControl1.TabPages.Count; page++)
                     {
                         Control control = findControl(fields[i].fid, page, null, null, null);
@@ -411,7 +411,7 @@ namespace Insight3
             {
                 // Only primary-row diagnosis fields are switched, and only those whose text equals
                 // the submenu's parent text. default_page -1 means the field has no page.
-                if (fields[i].type == Field.FieldType.DiagCode && fields[i].link_row == 0)
+                if (fields[i].type == Field.FieldType.diagCode && fields[i].link_row == 0)
                 {
                     int page = fields[i].default_page;
                     if (page != -1 && page < tabControl1.TabCount)

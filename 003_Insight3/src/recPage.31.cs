@@ -19,9 +19,7 @@ using System.Text;
 using System.Windows.Forms;
 using normeto.opti.printing;
 using normeto.opti.allscript;
-using Kno2.Emr.Rcopia;
 using normeto.opti.medlineplus;
-using Kno2.Providers.RpmsCventMo;
 using ICanHIS.Reminders_Desktop_Application.CNI_Code.api;
 using File = System.IO.File;
 
@@ -585,9 +583,9 @@ namespace Insight3
             bool eligibleForUpload =
                 mc != null && mc.startDateTime != null &&
                 NORMETOAdmin.Admin != null &&
-                !emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.DISABLED) &&
+                !emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.Disable) &&
                 (
-                    (emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.PROMPT) &&
+                    (emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.Prompt) &&
                         !emp.socCcdUploadOption_onlyWhenRecComplete) ||
                     (emp.socCcdUploadOption_onlyWhenRecComplete && mc.complete)
                 ) &&
@@ -599,7 +597,7 @@ namespace Insight3
                 // Defaults to 2, the "No" button, so without a prompt only the ALWAYS option
                 // uploads.
                 int res = 2;
-                if (emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.PROMPT))
+                if (emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.Prompt))
                 {
                     StringBuilder socCcdMessageBuilder = new StringBuilder();
                     socCcdMessageBuilder.Append("Would you like to upload an updated Summary of Care CCD to the Patient Portal for the " +
@@ -621,8 +619,8 @@ namespace Insight3
                         }, 2);
                 }
 
-                if (emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.ALWAYS) ||
-                    (emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.PROMPT) &&
+                if (emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.Automatically) ||
+                    (emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.Prompt) &&
                         res == 1))
                 {
                     Invoice_View view = NORMETOAdmin.Admin.getInvoiceView(mc.locid);

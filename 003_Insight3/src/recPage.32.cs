@@ -247,7 +247,7 @@ namespace Insight3
         {
             this.scrollF9mouseMI.Checked = !this.scrollF9mouseMI.Checked;
             Utilities.recPage_scrollF9 = scrollF9mouseMI.Checked;
-            IniSettings.SetIniValue(IniSettings.Settings.recPage_scrollF9, Utilities.recPage_scrollF9, null, null, true);
+            IniSettings.SetIniValue(IniSettings.Settings.Scroll_F9_with_Mouse, Utilities.recPage_scrollF9, null, null, true);
         }
 
         /// <summary>
@@ -272,7 +272,7 @@ namespace Insight3
         {
             this.selectAllMI.Checked = !this.selectAllMI.Checked;
             Utilities.recPage_selectAll = selectAllMI.Checked;
-            IniSettings.SetIniValue(IniSettings.Settings.recPage_selectAll, Utilities.recPage_selectAll, null, null, true);
+            IniSettings.SetIniValue(IniSettings.Settings.Select_All_on_Focus, Utilities.recPage_selectAll, null, null, true);
         }
 
         /// <summary>
@@ -437,12 +437,12 @@ namespace Insight3
             {
                 xmlVal = "";
             }
-            if (eye.Equals(searchEventArgs.eyeType.RIGHT) ||
+            if (eye.Equals(searchEventArgs.eyeType.OD) ||
                 eye.Equals(searchEventArgs.eyeType.BOTH))
             {
                 xmlVal = CNIcomponent.updateXML(xmlVal, "OD" + sa.type.ToString().ToLower(), cp.toXML());
             }
-            if (eye.Equals(searchEventArgs.eyeType.LEFT) ||
+            if (eye.Equals(searchEventArgs.eyeType.OS) ||
                 eye.Equals(searchEventArgs.eyeType.BOTH))
             {
                 xmlVal = CNIcomponent.updateXML(xmlVal, "OS" + sa.type.ToString().ToLower(), cp.toXML());

@@ -133,7 +133,7 @@ namespace Insight3
                                         picturebox.SizeMode = PictureBoxSizeMode.StretchImage;
                                         picturebox.BackgroundImage = null;
                                         picturebox.Image = normeto.opti.utilities.Utilities.resizeImage(getImage(f.fid, out addwrapper), picturebox.Size);
-                                        normeto.libs.AuditLog_RecordAction.convertAndAdd2(addwrapper, normeto.libs.NORMETOAdmin.DataActionType.DISPLAY, "Displaying", null);
+                                        normeto.libs.AuditLog_RecordAction.convertAndAdd2(addwrapper, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", null);
                                         picturebox.Text = f.fid.ToString();
                                         ((CNIPictureBox)c).Image = System.Drawing.Image.FromFile(data);
                                     }

@@ -31,14 +31,14 @@ namespace Insight3
                 Criteria[] cs = cds[i].getCriteria();
                 for (int j = 0; j < cs.Length; j++)
                 {
-                    if (cs[j].type == Criteria.alertCriteria.MEDCOMP_FIELD)
+                    if (cs[j].type == Criteria.alertCriteria.MedRecField)
                     {
                         int mcid = cs[j].getFieldNumeric();
                         if (!ClinicalHelpMC.ContainsKey(mcid))
                             ClinicalHelpMC.Add(mcid, new List<ClinicalDecision>());
                         ClinicalHelpMC[mcid].Add(cds[i]);
                     }
-                    else if (cs[j].type == Criteria.alertCriteria.SPECTACLE_FIELD)
+                    else if (cs[j].type == Criteria.alertCriteria.RX_Spec)
                     {
                         int fid = cs[j].getFieldNumeric();
                         //check control
@@ -50,7 +50,7 @@ namespace Insight3
                             cc[cc1].Add(cds[i]);
                         }
                     }
-                    else if (cs[j].type == Criteria.alertCriteria.CONTACTLENS_FIELD)
+                    else if (cs[j].type == Criteria.alertCriteria.RX_CL)
                     {
                         int field = getCLFieldFromLabel(cs[j].field);
                         //check control
@@ -231,7 +231,7 @@ namespace Insight3
                         continue;
                     Criteria[] ccs = cd.getCriteria();
                     foreach (Criteria cri in ccs)
-                        if (cri.type == Criteria.alertCriteria.DIAGNOSIS_CODE)
+                        if (cri.type == Criteria.alertCriteria.Diagnosis)
                         {
                             relevant_cd.Add(cd); break;
                         }
@@ -329,7 +329,7 @@ namespace Insight3
                     return;
                 }
                 runningCD = true;//24Sept2020
-                Notification.whenNot when = Notification.whenNot.NOW;
+                Notification.whenNot when = Notification.whenNot.now;
                 int fid = 0;
                 bool medImport = false, allergyImport = false, labImport = false, problemImport = false, sprxchanged = false, clrxchanged = false;
                 string diagObj = null;
@@ -348,10 +348,10 @@ namespace Insight3
                             {
                                 Notification[] ns = cd.getNotifications();
                                 foreach (Notification n in ns)
-                                    if ((n.init && when == Notification.whenNot.APP_INIT) ||
-                                        (n.close && when == Notification.whenNot.APP_CLOSE) ||
-                                        (n.ccd && when == Notification.whenNot.PATIENT_CCD_IMPORT) ||
-                                        (n.now && when == Notification.whenNot.NOW))
+                                    if ((n.init && when == Notification.whenNot.init) ||
+                                        (n.close && when == Notification.whenNot.close) ||
+                                        (n.ccd && when == Notification.whenNot.ccd) ||
+                                        (n.now && when == Notification.whenNot.now))
                                     {
                                         _cds1.Add(cd);
                                         break;
@@ -376,7 +376,7 @@ namespace Insight3
                                 // a combo box field carries a bill code.
                                 if (f != null && f.type == Field.FieldType.TEXTBOX)
                                     diagObj = c.Text;
-                                else if (f != null && f.type == Field.FieldType.COMBOBOX)
+                                else if (f != null && f.type == Field.FieldType.dropdownlist)
                                     billObj = c.Text;
                             }
                         }
@@ -406,13 +406,13 @@ namespace Insight3
                 Patient p = getPat(out alAddWrap);
 
                 //cinictical decison - allergy list
-                if ((_cds == null || ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.ALLERGY)) && (allergies == null || allergyImport))
+                if ((_cds == null || ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.Allergy)) && (allergies == null || allergyImport))
                     allergies = drugallergyWrapper.getAllAllergyCodes(acctid, ref alAddWrap);
                 //clincal decision - medication / rxnorm list
-                if ((_cds == null || ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.MEDICATION)) && (meds == null || medImport))
+                if ((_cds == null || ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.Medication)) && (meds == null || medImport))
                 {
                     string[] mdb = orderWrapper.getRxNorm(acctid, admin, ref alAddWrap);
-                    string[] mrx = mc.getRxNorms(ref alAddWrap);
+                    string[] mrx = mc.getRxNorms(out alAddWrap);
                     List<string> mrxlist1 = new List<string>();
                     mrxlist1.AddRange(mdb);
                     mrxlist1.AddRange(mrx);
@@ -429,7 +429,7 @@ namespace Insight3
                                 CustomMessageBox.ShowBox("WARNING DRUG ALLERGY INTERACTION", "This Patient has a DRUG-ALLERGY Interaction. [RXNORM : " + meds[i] + "]");
                 }
                 //clinical decision - problem list
-                if ((_cds == null || ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.PROBLEM)) && (probs == null || problemImport))
+                if ((_cds == null || ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.Problems)) && (probs == null || problemImport))
                     probs = getProblemsSnomed(out alAddWrap);
                 //clinical decision - diagnosis code list
                 string[] diagcodes = null;
@@ -437,7 +437,7 @@ namespace Insight3
                 // selected rule tests diagnosis codes, which skips loading the record's codes.
                 if (diagObj != null)
                     diagcodes = new string[] { diagObj };
-                else if (_cds != null && !ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.DIAGNOSIS_CODE))
+                else if (_cds != null && !ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.Diagnosis))
                     diagcodes = new string[0];
                 else
                     diagcodes = mc.getDiagCodes(fields, true, ref alAddWrap);
@@ -446,7 +446,7 @@ namespace Insight3
                 string[] billcodes = null;
                 if (billObj != null)
                     billcodes = new string[] { billObj };
-                else if (_cds != null && !ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.BILLING_CODE))
+                else if (_cds != null && !ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.Billing_Code))
                     billcodes = new string[0];
                 else
                     billcodes = mc.getBillCodes(fields);
@@ -469,7 +469,7 @@ namespace Insight3
                         runCodeSafe(diagObj, mc.getDiagCodes(fields, true, ref alAddWrap), billObj, mc.getBillCodes(fields));
                 }
                 //clinical decision - lab list
-                if ((_cds == null || ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.LAB)) && (labs == null || labImport))
+                if ((_cds == null || ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.LabResults)) && (labs == null || labImport))
                     labs = LabResult.GetLoincCodeVals(acctid, admin, true, true);
                 // Null runs every rule. An empty selection runs nothing.
                 if ((_cds == null || _cds.Count() > 0))
@@ -534,7 +534,7 @@ namespace Insight3
             allergies = null;
             probs = null;
             meds = null;
-            clinicalD_TextChanged(Notification.whenNot.PATIENT_CCD_IMPORT, null);
+            clinicalD_TextChanged(Notification.whenNot.ccd, null);
         }
         public void runClinicalDecisionImportLab(object sender, EventArgs e)
         {
@@ -559,18 +559,18 @@ namespace Insight3
                     // APP_INIT, APP_CLOSE and PATIENT_CCD_IMPORT make every allowed rule relevant.
                     // Otherwise at least one criterion must match the trigger. A NOW run with no
                     // field, import or code trigger matches no rule.
-                    if (when == Notification.whenNot.APP_INIT ||
-                        when == Notification.whenNot.APP_CLOSE
+                    if (when == Notification.whenNot.init ||
+                        when == Notification.whenNot.close
                         || (fid != 0 && cd1c[j].getFieldNumeric() == fid)
-                        || (medImported && cd1c[j].type == Criteria.alertCriteria.MEDICATION)
-                        || (allergyImported && cd1c[j].type == Criteria.alertCriteria.ALLERGY)
-                        || (diag != null && cd1c[j].type == Criteria.alertCriteria.DIAGNOSIS_CODE)
-                        || (sprxchanged && cd1c[j].type == Criteria.alertCriteria.SPECTACLE_FIELD)
-                        || (clrxchanged && cd1c[j].type == Criteria.alertCriteria.CONTACTLENS_FIELD)
-                        || (labImported && labs != null && cd1c[j].type == Criteria.alertCriteria.LAB)
-                        || (problemImported && probs != null && cd1c[j].type == Criteria.alertCriteria.PROBLEM)
-                        || (bcode != null && cd1c[j].type == Criteria.alertCriteria.BILLING_CODE)
-                        || when == Notification.whenNot.PATIENT_CCD_IMPORT
+                        || (medImported && cd1c[j].type == Criteria.alertCriteria.Medication)
+                        || (allergyImported && cd1c[j].type == Criteria.alertCriteria.Allergy)
+                        || (diag != null && cd1c[j].type == Criteria.alertCriteria.Diagnosis)
+                        || (sprxchanged && cd1c[j].type == Criteria.alertCriteria.RX_Spec)
+                        || (clrxchanged && cd1c[j].type == Criteria.alertCriteria.RX_CL)
+                        || (labImported && labs != null && cd1c[j].type == Criteria.alertCriteria.LabResults)
+                        || (problemImported && probs != null && cd1c[j].type == Criteria.alertCriteria.Problems)
+                        || (bcode != null && cd1c[j].type == Criteria.alertCriteria.Billing_Code)
+                        || when == Notification.whenNot.ccd
                         )
                     {
                         hasRelField = true;
@@ -603,7 +603,7 @@ namespace Insight3
             {
                 // Every row-0 combo box holding exactly this code is cleared.
                 for (int i = 0; i < fields.Length; i++)
-                    if (fields[i].type == Field.FieldType.COMBOBOX && fields[i].link_row == 0)
+                    if (fields[i].type == Field.FieldType.dropdownlist && fields[i].link_row == 0)
                     {
                         string val = getFieldVal(fields[i].fid);
                         if (string.Equals(val, (string)sender))
@@ -650,7 +650,7 @@ namespace Insight3
             saveEditCLRX(false);
 
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            Notification.whenNot when = Notification.whenNot.NOW;
+            Notification.whenNot when = Notification.whenNot.now;
             bool medImported = false, allergyImported = false, labImported = false, problemImported = false, sprxchanged = false, clrxchanged = false;
             string diag = null;
             string bcode = null;
@@ -663,7 +663,7 @@ namespace Insight3
             if (meds == null)
             {
                 string[] mdb = orderWrapper.getRxNorm(acctid, NORMETOAdmin.Admin, ref alAddWrap);
-                string[] mrx = mc.getRxNorms(ref alAddWrap);
+                string[] mrx = mc.getRxNorms(out alAddWrap);
                 List<string> mrxlist1 = new List<string>();
                 mrxlist1.AddRange(mdb);
                 mrxlist1.AddRange(mrx);
@@ -713,7 +713,7 @@ namespace Insight3
                                 Field f = getField(fields, fid);
                                 if (f != null && f.type == Field.FieldType.TEXTBOX)
                                     diag = c.Text;
-                                else if (f != null && f.type == Field.FieldType.COMBOBOX)
+                                else if (f != null && f.type == Field.FieldType.dropdownlist)
                                     bcode = c.Text;
                             }
                         }

@@ -13,7 +13,6 @@ using Microsoft.Win32;
 using normeto.libs;
 using ZenviBex;
 using NORMETO.VSP;
-using Kno2.ApiTestClient.Core.EDI.ClinicalExchange.Messages.Clinical;
 using Google.Authenticator;
 using normeto.opti.utilities;
 using VelteRix;

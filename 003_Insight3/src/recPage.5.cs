@@ -99,7 +99,7 @@ namespace Insight3
                 return groupBox;
 			}
 
-			if (f.type.Equals(Field.FieldType.CHECKBOX)) { // 5
+			if (f.type.Equals(Field.FieldType.checkbox)) { // 5
                 NORMETOCheckBox cbox = new NORMETOCheckBox();
 				cbox.Name = "mc_" + f.fid;
 				if (!readOnly2 && Utilities.recPage_edit_mode) {
@@ -294,7 +294,7 @@ namespace Insight3
 				return lv;
 			}
 
-			if (f.type.Equals(Field.FieldType.PROBLEM_LIST)) {  //20
+			if (f.type.Equals(Field.FieldType.problemlist)) {  //20
 				ListView lvpl = new NORMETOListView();
 				lvpl.Name = "lv_" + f.fid;
 
@@ -486,7 +486,7 @@ namespace Insight3
 				return lv;
 			}
 
-			if (f.type.Equals(Field.FieldType.PICTURE)) { // 6
+			if (f.type.Equals(Field.FieldType.picture)) { // 6
 				PictureBox pb;
 
 				if (!readOnly2 && Utilities.recPage_edit_mode) {
@@ -558,7 +558,7 @@ namespace Insight3
 				return pb;
 			}
 
-			if (f.type.Equals(Field.FieldType.BUTTON)) {    // 7
+			if (f.type.Equals(Field.FieldType.button)) {    // 7
 
                 Button btn;
 
@@ -621,7 +621,7 @@ namespace Insight3
 				return btn;
 			}
 
-			if (f.type.Equals(Field.FieldType.UPDOWN)) {     // 10
+			if (f.type.Equals(Field.FieldType.numeric)) {     // 10
 
 				if (!Utilities.recPage_edit_mode) {
                     NORMETONumericUpDown numupdown = new NORMETONumericUpDown(readOnly2);
@@ -947,7 +947,7 @@ namespace Insight3
 				return cuc;
 			}
 
-			if (f.type.Equals(Field.FieldType.PARTICIPANT_CTRL)) {  //27
+			if (f.type.Equals(Field.FieldType.participantGrid)) {  //27
                 Callaren.ParticipantCtrl pac = new Callaren.ParticipantCtrl(fw, true);
 				pac.Name = "mc_" + f.fid;
 
@@ -1039,7 +1039,7 @@ namespace Insight3
 				return cc;
 			}
 
-			if (f.type.Equals(Field.FieldType.PROCEDURE_CTRL)) {    //29
+			if (f.type.Equals(Field.FieldType.procedureGrid)) {    //29
                 if (readOnly2)
                     return null;
 
@@ -1087,7 +1087,7 @@ namespace Insight3
 				return procCtrl;
 			}
 
-			if (f.type.Equals(Field.FieldType.INTERVENTION_CTRL)) {    //33	
+			if (f.type.Equals(Field.FieldType.interventionGrid)) {    //33	
                 if (readOnly2)
                     return null;
 
@@ -1134,7 +1134,7 @@ namespace Insight3
 				return procCtrl;
 			}
 
-			if (f.type.Equals(Field.FieldType.DIAGNOSTIC_STUDY_CTRL)) {    //34	
+			if (f.type.Equals(Field.FieldType.diagnosticStudy)) {    //34	
                 if (readOnly2)
                     return null;
 
@@ -1181,7 +1181,7 @@ namespace Insight3
 				return dsCtrl;
 			}
 
-			if (f.type.Equals(Field.FieldType.VITAL_SIGN_CTRL)) {    //30
+			if (f.type.Equals(Field.FieldType.vitalSignGrid)) {    //30
                 Callaren.VitalSignCtrl vsCtrl = new Callaren.VitalSignCtrl(fw, 0, true);
 				vsCtrl.Name = "mc_" + f.fid;
 
@@ -1228,7 +1228,7 @@ namespace Insight3
 				return vsCtrl;
 			}
 
-			if (f.type.Equals(Field.FieldType.TOBACCO_USE_CTRL)) {  //31
+			if (f.type.Equals(Field.FieldType.smokingStatusGrid)) {  //31
                 if (readOnly2)
                     return null;
 
@@ -1275,7 +1275,7 @@ namespace Insight3
 				return ssCtrl;
 			}
 
-			if (f.type.Equals(Field.FieldType.IMPLANTABLE_DEVICE_CTRL)) {   // 32
+			if (f.type.Equals(Field.FieldType.implantableDeviceGrid)) {   // 32
                 if (readOnly2)
                     return null;
 
@@ -1321,7 +1321,7 @@ namespace Insight3
 				return idCtrl;
 			}
 
-			if (f.type.Equals(Field.FieldType.DEVICE_CTRL)) {   // 35
+			if (f.type.Equals(Field.FieldType.deviceGrid)) {   // 35
                 if (readOnly2)
                     return null;
 
@@ -1368,7 +1368,7 @@ namespace Insight3
 				return dCtrl;
 			}
 
-			if (f.type.Equals(Field.FieldType.CHIEF_COMPLAINT_GRDFLD)) { //21
+			if (f.type.Equals(Field.FieldType.chiefcomplaint)) { //21
                 Callaren.ChiefComplaintGridField ccgf = new Callaren.ChiefComplaintGridField(true);
 				ccgf.Name = "mc_" + f.fid;
 
@@ -1537,7 +1537,7 @@ namespace Insight3
 			}
 			
             // Pure labels get no tab index, since they take no input.
-            if (!fieldType.Equals(Field.FieldType.LABEL))
+            if (!fieldType.Equals(Field.FieldType.label))
 				label.TabIndex = tabOrder;
 			label.AutoSize = true;
 			label.Name = "lb_" + f.fid;
@@ -1560,7 +1560,7 @@ namespace Insight3
 
 
 			// A LABEL field ends here with only its label added and nothing returned.
-			if (fieldType.Equals(Field.FieldType.LABEL)) {
+			if (fieldType.Equals(Field.FieldType.label)) {
 				return null;
 			}
 

@@ -366,19 +366,19 @@ namespace Insight3
         {
             switch (defaultF9sLinking)
             {
-                case MedComp.defaultF9sLinking.clman: return clmans;
-                case MedComp.defaultF9sLinking.clmat: return clmats;
-                case MedComp.defaultF9sLinking.clnote: return clnotes;
-                case MedComp.defaultF9sLinking.clseries: return clseries;
+                case MedComp.defaultF9sLinking.CLRX_Manufacturer: return clmans;
+                case MedComp.defaultF9sLinking.CLRX_Material: return clmats;
+                case MedComp.defaultF9sLinking.CLRX_Notes: return clnotes;
+                case MedComp.defaultF9sLinking.CLRX_Series: return clseries;
                 // The contact lens prescription defaults are read on first use and kept. Each case
                 // wraps one row of them as a one-row list.
                 case MedComp.defaultF9sLinking.clrxusdl: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[1] };
                 case MedComp.defaultF9sLinking.clrxund: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[3] };
                 case MedComp.defaultF9sLinking.clrxhan: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[0] };
                 case MedComp.defaultF9sLinking.clrxuhr: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[2] };
-                case MedComp.defaultF9sLinking.patprorefs: return patProRef;
+                case MedComp.defaultF9sLinking.Professional_Care_Referral: return patProRef;
                 case MedComp.defaultF9sLinking.patreferallists: return patOtherRef;
-                case MedComp.defaultF9sLinking.patprimcares: return patPrimCare;
+                case MedComp.defaultF9sLinking.Primary_Care_Provider: return patPrimCare;
             }
             // Any linking without a case here returns null.
             return null;

@@ -327,7 +327,7 @@ namespace Insight3 {
             ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with CNINumeric
             myField = new Field();
-            myField.type = Field.FieldType.CNINumeric;
+            myField.type = Field.FieldType.numeric;
             myFieldWrapper = new FieldWrapper(myField);
             fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
             ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
@@ -389,10 +389,10 @@ namespace Insight3 {
             AuditLog_RecordAction ualog = new AuditLog_RecordAction(acctid, null, false, null, mc.startDateTime, "mcs", 0, NORMETOAdmin.DataType.mcs);
             // The subtypes come from the displayed fields, with the edit state passed as
             // !readOnly.
-            ualog.subDataTypeList = MedComp.getSubDataTypeListForFids(!readOnly, w, null, ref ualog.dataTypeList);
+            ualog.subDataTypeList = MedComp.getSubDataTypeListForFids(!readOnly, w, null, out ualog.dataTypeList);
             AuditLog_RecordAction.AddWrapper addWrapper = new AuditLog_RecordAction.AddWrapper(ualog);
             // Recorded as a display action, not an edit.
-            AuditLog_RecordAction.convertAndAdd2(addWrapper, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(addWrapper, NORMETOAdmin.DataActionType.View, "Displaying", null);
         }
         #endregion
     }

@@ -48,7 +48,7 @@ namespace Insight3
             if (fields != null)
             {
                 for (int j = 0; j < fields.Length; ++j)
-                    if (fields[j].type.Equals(Field.FieldType.DrugAllergyList) && fields[j].default_page != -1)
+                    if (fields[j].type.Equals(Field.FieldType.drugallergy) && fields[j].default_page != -1)
                     {
                         for (int i = 0; i < tabControl1.TabCount; ++i)
                         {
@@ -146,7 +146,7 @@ namespace Insight3
             if (fields != null)
             {
                 for (int j = 0; j < fields.Length; ++j)
-                    if (fields[j].type.Equals(Field.FieldType.FamilyHistoryList) && fields[j].default_page != -1)
+                    if (fields[j].type.Equals(Field.FieldType.familyHistory) && fields[j].default_page != -1)
                     {
                         for (int i = 0; i < tabControl1.TabCount; ++i)
                         {
@@ -311,7 +311,7 @@ namespace Insight3
             {
                 secondPatientID = patientId;
                 secondPatientName = NORMETOAdmin.Admin.getPatientName(secondPatientID.Value,
-                    ref auditWrapper);
+                    out auditWrapper);
             }
 
             normeto.libs.File.Task t = new normeto.libs.File.Task();
@@ -476,10 +476,10 @@ namespace Insight3
             if (!Directory.Exists(NORMETOAdmin.rootDir + "\\temp"))
                 Directory.CreateDirectory(NORMETOAdmin.rootDir + "\\temp");
             AuditLog_RecordAction.AddWrapper auditWrapper2 = null;
-            NORMETOAdmin.Serialize2(ccdw.getCCDClinicalSummary(ref auditWrapper2), xmlLocation);
+            NORMETOAdmin.Serialize2(ccdw.getCCDClinicalSummary(out auditWrapper2), xmlLocation);
 
             // The summary is built a second time to get the XML as a string for the stylesheet.
-            string xmlData = NORMETOAdmin.Serialize2<CCD_SDTC.POCD_MT000040ClinicalDocument>(ccdw.getCCDClinicalSummary(ref auditWrapper2));
+            string xmlData = NORMETOAdmin.Serialize2<CCD_SDTC.POCD_MT000040ClinicalDocument>(ccdw.getCCDClinicalSummary(out auditWrapper2));
             
             XmlTextReader xml = new XmlTextReader(new StringReader(EHR_Import_Export.Properties.Resources.cda));
             var myStyleSheet = new System.Xml.Xsl.XslCompiledTransform();
@@ -630,8 +630,8 @@ namespace Insight3
                 ini.Append("SSN=").Append(pat.ssn).AppendLine();
                 ini.Append("phone_primary=").Append(pat.getPrefInfo(false, true)).AppendLine();
                 ini.Append("phone_office=").Append(pat.patient_work_phone).AppendLine();
-                ini.Append("phone_cell=").Append(pat.getValue(Patient.pfields.cell)).AppendLine();
-                ini.Append("marital_status=").Append(pat.getValue(Patient.pfields.marriedsingle)).AppendLine();
+                ini.Append("phone_cell=").Append(pat.getValue(Patient.pfields.cellPhone)).AppendLine();
+                ini.Append("marital_status=").Append(pat.getValue(Patient.pfields.marital_status)).AppendLine();
                 int priIns = pat.getIntValue("aa");
                 ini.Append("insurance_primary_name=").Append(getInsName(priIns)).AppendLine();
                 ini.Append("insurance_primary_id=").Append(pat.getInsID(priIns)).AppendLine();

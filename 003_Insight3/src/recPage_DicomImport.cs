@@ -164,7 +164,7 @@ namespace Insight3
                             // file reference is what links a report to its image file.
                             if (string.IsNullOrEmpty(entry.patient_id) || string.IsNullOrEmpty(entry.file_reference)) continue;
                             int? acctid = null;
-                            ZeissForum.getAcctid(entry.patient_id, ref acctid);
+                            ZeissForum.getAcctid(entry.patient_id, out acctid);
                             fic.obj = entry;
                             fic.acctid = acctid.Value;
                             fic.dob = entry.patients_birth_date;

@@ -20,8 +20,6 @@ using DORSAREN;
 using Google.Authenticator;
 using Insight3;
 using Kno2.ApiTestClient.Core;
-using Kno2.ApiTestClient.Core.Model;
-using Kno2.ApiTestClient.Core.Service.Dto.Request;
 using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.Win32;
 using normeto.audio.himsa;
@@ -202,7 +200,7 @@ namespace Insight3
                         }
                         else
                         {
-                            if (fie != null && (fie.type == Field.FieldType.list_textbox || fie.type == Field.FieldType.numericUpDown || fie.type == Field.FieldType.comment))
+                            if (fie != null && (fie.type == Field.FieldType.list_textbox || fie.type == Field.FieldType.numeric || fie.type == Field.FieldType.comment))
                                 clearField(fid);//If it's a listtextbox, you must remove manually, 
                         }
 
@@ -397,7 +395,7 @@ namespace Insight3
                             LinkedFields.getProRefInfo(pat3.acctid, pat3.getValue(Patient.pfields.patient_ReferPCP), pdefaults, false, out addComp2), true, null, ref addComp2);
 
                     setField(fid, 0, isAppend, str);
-                    AuditLog_RecordAction.convertAndAdd2(addComp2, NORMETOAdmin.DataActionType.display, "Displaying", (string)null);
+                    AuditLog_RecordAction.convertAndAdd2(addComp2, NORMETOAdmin.DataActionType.View, "Displaying", (string)null);
                 }
                 else if (resultType.Equals("PRX") || resultType.Equals("*PRX"))
                 {
@@ -717,11 +715,11 @@ namespace Insight3
                             if (!(bool)useABBConcise.Tag)
                             {
                                 if ((bool)useOGP.Tag) type = CLProduct.ProductType.OGP;
-                                if ((bool)useEdr.Tag) type = CLProduct.ProductType.eDr;
+                                if ((bool)useEdr.Tag) type = CLProduct.ProductType.EDR;
                                 if ((bool)useWIS.Tag) type = CLProduct.ProductType.WIS;
                                 if ((bool)useCLX.Tag) type = CLProduct.ProductType.CLX;
                             }
-                        Callaren.searchCL searchCL = new Callaren.searchCL(admin, fillContactCP, null, type, searchEventArgs.eyeType.both, searchEventArgs.mode.single, previousfoundCL); searchCL.Tag = action;
+                        Callaren.searchCL searchCL = new Callaren.searchCL(admin, fillContactCP, null, type, searchEventArgs.eyeType.BOTH, searchEventArgs.mode.single, previousfoundCL); searchCL.Tag = action;
                     }
 
                     if (string.Equals(result, "RDX"))
@@ -1143,7 +1141,7 @@ namespace Insight3
                         AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Nidek utility command", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
 
-                        bool ex = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.debugNavis, null, null);
+                        bool ex = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Debug_Navis, null, null);
                         if (ex)
                         {
                             MessageBox.Show("Running navis");
@@ -1514,7 +1512,7 @@ namespace Insight3
                             sb.AppendLine("<SourceID>" + normeto.libs.CNIcomponent.getStrFromXML(action, "2") + "</SourceID>");
                             sb.AppendLine("<SourceDate>" + NORMETOAdmin.displayDate(DateTime.Today) + "</SourceDate>");
                             sb.AppendLine("<SourceTime>" + DateTime.Now.ToString("hh:MM:ss") + "</SourceTime>");
-                            sb.AppendLine("<PatientName>" + pat.getName(ref addWrapPat) + "</PatientName>");
+                            sb.AppendLine("<PatientName>" + pat.getName(out addWrapPat) + "</PatientName>");
                             AuditLog_RecordAction.convertAndAdd2(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying", "to Reichert data file");
                             sb.AppendLine("<PatientID>" + acctid + "</PatientID>");
                             sb.AppendLine("</Header>");
@@ -1724,7 +1722,7 @@ namespace Insight3
                                 Control c = findControl(this.fields[i].fid, this.fields[i].default_page);
                                 if (c != null)
                                 {
-                                    if (c is CLGridField && ((CLGridField)c).getGridType() == CLGridField.gridType.IOP)
+                                    if (c is CLGridField && ((CLGridField)c).getGridType() == CLGridField.gridType.iop)
                                     {
                                         gf = (CLGridField)c;
                                         break;
@@ -1787,7 +1785,7 @@ namespace Insight3
                                     if (fie != null && !fie.Equals(""))
                                     {
                                         AuditLog_RecordAction.AddWrapper addWrap = null;
-                                        string val = comp.getValue(fie, true, null, ref addWrap);
+                                        string val = comp.getValue(fie, true, null, out addWrap);
                                         AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref al, addWrap);
 
                                         if (val != null && !string.Equals("", val))
@@ -1814,7 +1812,7 @@ namespace Insight3
                                 }
                             }
                         }
-                        AuditLog_RecordAction.convertAndAdd2(al, NORMETOAdmin.DataActionType.display, "Displaying", "in grid");
+                        AuditLog_RecordAction.convertAndAdd2(al, NORMETOAdmin.DataActionType.View, "Displaying", "in grid");
                     }
                     else if (result.Equals("Load Custom Grid"))
                     {
@@ -2077,7 +2075,7 @@ namespace Insight3
                         Patient pat = getPat(out addWrapPat);
                         AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Zeiss Forum utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
                         bool enabled = false;
-                        string setting = admin.readINIString(NORMETOAdmin.INI_FID_Types.ZeissForum);
+                        string setting = admin.readINIString(NORMETOAdmin.INI_FID_Types.ZeissFORUM);
                         if (!string.IsNullOrEmpty(setting))
                         {
                             ZeissForumData zfd = NORMETOAdmin.XmlDeserializeFromString<ZeissForumData>(setting);
@@ -2215,9 +2213,9 @@ namespace Insight3
                         MedComp com = getMedComp("");
 
                         AuditLog_RecordAction.AddWrapper addWrap = null;
-                        string[] rxNorms = com.getRxNorms(ref addWrap);
+                        string[] rxNorms = com.getRxNorms(out addWrap);
 
-                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.display, "Displaying", "RxNorm Code in list");
+                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.View, "Displaying", "RxNorm Code in list");
 
                         string[] snoCodes = null;
                         string[] Icd10 = null;
@@ -2228,11 +2226,11 @@ namespace Insight3
                             snoCodes = com.getDiagCodes(fields, true, ref addWrap);
 
 
-                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.display, "Displaying", "in list");
+                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 
                         string[] allergyRx = drugallergyWrapper.getAllAllergyCodes(acctid, ref addWrap);
 
-                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.display, "Displaying", "RxNorm Code in list");
+                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.View, "Displaying", "RxNorm Code in list");
 
                         List<string> ar = new List<string>();
                         ar.AddRange(rxNorms);
@@ -2243,13 +2241,13 @@ namespace Insight3
 
                         //Lets Load Snomed Problems
                         string[] snomedProbs = this.getProblemsSnomed(out addWrap);
-                        AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.display, "Displaying SNOMED Problems in list", (List<NORMETOAdmin.SubDataType>)null, (List<NORMETOAdmin.DataType>)null);
+                        AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.View, "Displaying SNOMED Problems in list", (List<NORMETOAdmin.SubDataType>)null, (List<NORMETOAdmin.DataType>)null);
 
                         LOINC_Code[] loincCodes = LabResult.GetLoincCodes(this.acctid, admin, true, true, ref addWrap).ToArray();
-                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.display, "Displaying", "in list");
+                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 
                         Patient pat2 = getPat(out addWrap);
-                        AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.display, "Displaying Patient Demographics to MedLinePlus search window", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.View, "Displaying Patient Demographics to MedLinePlus search window", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
                         var infoWindow = new searchWindow(snoCodes, Icd10, getStrFromLionc(loincCodes), snomedProbs,
                             (MedLinePlus.language)normeto.libs.IniSettings.GetIniValue<int>(normeto.libs.IniSettings.Settings.MedLineIVlanguage, null, null),
@@ -2384,7 +2382,7 @@ namespace Insight3
                     }
                     else if (result.Equals("Import Dicom"))
                     {
-                        string loc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.dicomsaveloc, null, null);
+                        string loc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Dicom_Picture_Directory, null, null);
                         if (String.IsNullOrEmpty(loc))
                         {
                             OpenFileDialog sfd = new OpenFileDialog();
@@ -2398,7 +2396,7 @@ namespace Insight3
                                     return;
                                 loc = System.IO.Directory.GetParent(sfd.FileName).FullName;
 
-                                normeto.libs.IniSettings.SetIniValue(normeto.libs.IniSettings.Settings.dicomsaveloc, loc, null, null);
+                                normeto.libs.IniSettings.SetIniValue(normeto.libs.IniSettings.Settings.Dicom_Picture_Directory, loc, null, null);
                             }
                         }
 
@@ -2464,7 +2462,7 @@ namespace Insight3
                         Patient pat = getPat(out addWrapPat);
                         AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Optos command line utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
-                        string saveLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.dicomsaveloc, null, null);
+                        string saveLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Dicom_Picture_Directory, null, null);
                         if (String.IsNullOrEmpty(saveLoc))
                             saveLoc = NORMETOAdmin.rootDir + "\\compressed";
 
@@ -2847,11 +2845,11 @@ namespace Insight3
 
                         //THen Get It
                         List<BillingWrapper> bw = null;
-                        if (!BillingGridField.getBillWrapList(fieldWrap, medComp.xml, ref bw))
+                        if (!BillingGridField.getBillWrapList(fieldWrap, medComp.xml, out bw))
                             return;
                         if (AuditLog_Status.auditLogIsEnabled())
                         {
-                            AuditLog_RecordAction ral = new AuditLog_RecordAction(medComp.acctid, null, false, null, medComp.startDateTime, AuditLog_Base.classType.mcs.ToString(), 0, null, NORMETOAdmin.DataType.medcomp, NORMETOAdmin.DataViewType.display, NORMETOAdmin.DataActionType.import);
+                            AuditLog_RecordAction ral = new AuditLog_RecordAction(medComp.acctid, null, false, null, medComp.startDateTime, AuditLog_Base.classType.mcs.ToString(), 0, null, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataViewType.display, NORMETOAdmin.DataActionType.import);
                             ral.description = "Copying last MedComp's Billing Grid to currently viewed MedComp";
                             AuditLog_RecordAction.add(ral);
                         }
@@ -2909,7 +2907,7 @@ namespace Insight3
                         List<AuditLog_RecordAction.AddWrapper> addListCus = null;
 
                         AuditLog_RecordAction.convertAndAdd(addListCus, NORMETOAdmin.DataActionType.import, "Copying Patient Photo", (List<NORMETOAdmin.SubDataType>)null);
-                        AuditLog_RecordAction.convertAndAdd(addListCus, NORMETOAdmin.DataActionType.display, "Viewing Patient Photo", (List<NORMETOAdmin.SubDataType>)null);
+                        AuditLog_RecordAction.convertAndAdd(addListCus, NORMETOAdmin.DataActionType.View, "Viewing Patient Photo", (List<NORMETOAdmin.SubDataType>)null);
 
                         Image im = admin.getPatPhoto(this.acctid, ref addListCus);
                         setImageFid(im, i);
@@ -2950,7 +2948,7 @@ namespace Insight3
                     }
                     else if (result.Equals("Send To Noah"))
                     {
-                        bool debug = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.noahdebug, null, null);
+                        bool debug = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Debug_Noah, null, null);
                         if (debug)
                             normeto.opti.utilities.CustomMessageBox.ShowBox("Debug Noah", "Sending to Noah");
                         AudioPatient spat = new AudioPatient();
@@ -2972,7 +2970,7 @@ namespace Insight3
 
                         if (noahDir == null)
                         {
-                            noahDir = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.noahdir, null, null);
+                            noahDir = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Noah_Directory, null, null);
                             if (string.IsNullOrEmpty(noahDir))
                                 noahDir = "C:/RALNEDORListener";
                         }
@@ -2991,13 +2989,13 @@ namespace Insight3
                     }
                     else if (result.Equals("Import Noah"))
                     {
-                        bool debug = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.noahdebug, null, null);
+                        bool debug = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Debug_Noah, null, null);
                         if (debug)
                             normeto.opti.utilities.CustomMessageBox.ShowBox("Debug Noah", "Importing From NOAH");
 
                         if (noahDir == null)
                         {
-                            noahDir = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.noahdir, null, null);
+                            noahDir = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Noah_Directory, null, null);
                             if (string.IsNullOrEmpty(noahDir))
                                 noahDir = "C:/RALNEDORListener";
                         }
@@ -3065,7 +3063,7 @@ namespace Insight3
                         p.sex = pat.patient_sex == 'M' ? 1 : (pat.patient_sex == 'F' ? 2 : 0);
                         p.visible = true;
 
-                        displayEyeCarrot dec = new displayEyeCarrot(admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.EyeCarrot, admin.getCurrentEmpid()), p);
+                        displayEyeCarrot dec = new displayEyeCarrot(admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.eyecarrot, admin.getCurrentEmpid()), p);
                     }
 
                     else if (result.Equals("Import ESSILOR"))
@@ -3085,7 +3083,7 @@ namespace Insight3
                     }
                     else if (result.Equals("Topcon Harmony"))
                     {
-                        string fileLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.topconharmonyurl, null, null);
+                        string fileLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Harmony_URL, null, null);
                         if (string.IsNullOrEmpty(fileLoc))
                             fileLoc = "https://harmony.topcon.app/CCRR0000/#/web-link/encrypted/";
 

@@ -642,7 +642,7 @@ namespace Insight3
             else if (hasEdr)
             {
                 if (!useEdr.Checked) useEdr.Checked = true;
-                pt = CLProduct.ProductType.E_DR;
+                pt = CLProduct.ProductType.EDR;
             }
             else if (hasCLX)
             {

@@ -74,10 +74,10 @@ namespace Insight3 {
             var v = new EventHandler(calcVertex);
             ContextMenu CM = new ContextMenu();
             MenuItem MI = new MenuItem("Spherical", v);
-            MI.Tag = MedComp.vertType.Spherical;
+            MI.Tag = MedComp.vertType.spherical;
             CM.MenuItems.Add(MI);
             MI = new MenuItem("Toric", v);
-            MI.Tag = MedComp.vertType.Toric;
+            MI.Tag = MedComp.vertType.toric;
             CM.MenuItems.Add(MI);
             var tMI = new MenuItem("Vertex Distance: " + vertexdistance.ToString() + " mm");
             // Offers vertex distances from 10 to 33 mm and checks the current one.

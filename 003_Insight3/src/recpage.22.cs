@@ -28,13 +28,13 @@ namespace Insight3 {
 
 				AuditLog_RecordAction.AddWrapper wrapper = null;
 				string patientName = this.getPatName(out wrapper);
-      	normeto.libs.AuditLog_RecordAction.convertAndAdd2(wrapper, normeto.libs.NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+      	normeto.libs.AuditLog_RecordAction.convertAndAdd2(wrapper, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to page");
       	if(onTop) {
 					tabControl1.SelectedTab.AutoScrollPosition = new System.Drawing.Point(0, 0);
 					// The birthday lookup updates the wrapper by ref, so a second printing entry
 					// is logged after it.
 					DateTime? dt = admin.getPatBday(acctid, ref wrapper);
-					normeto.libs.AuditLog_RecordAction.convertAndAdd2(wrapper, normeto.libs.NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+					normeto.libs.AuditLog_RecordAction.convertAndAdd2(wrapper, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 					print = new Callaren.recPage_print(tabControl1, tabControl1.SelectedTab.Text, patientName, providerCmbBx.Text, mrStartDateTimeTB.Text, 1, dt, invoice, compLogoBytes);
       	}
       	else {
@@ -43,7 +43,7 @@ namespace Insight3 {
 					if(tabControl2.SelectedTab == null) return;
 					tabControl2.SelectedTab.AutoScrollPosition = new System.Drawing.Point(0, 0);
 					DateTime? dt = admin.getPatBday(acctid, ref wrapper);
-      		normeto.libs.AuditLog_RecordAction.convertAndAdd2(wrapper, normeto.libs.NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+      		normeto.libs.AuditLog_RecordAction.convertAndAdd2(wrapper, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to page");
       		print = new Callaren.recPage_print(tabControl2, tabControl2.SelectedTab.Text, patientName, providerCmbBx.Text, mrStartDateTimeTB.Text, 1f, dt, invoice, compLogoBytes);
       	}
 				List<AuditLog_RecordAction.AddWrapper> wrappers = null;
@@ -57,7 +57,7 @@ namespace Insight3 {
         if(tag.Tag is Enum) {
           // Unchecking round_rx also clears and disables menuItemRoundRX, so the linked option
           // cannot stay on by itself.
-          if((IniSettings.Settings)tag.Tag == IniSettings.Settings.round_rx) {
+          if((IniSettings.Settings)tag.Tag == IniSettings.Settings.Records_RoundRX) {
             if(!tag.Checked) this.menuItemRoundRX.Checked = false;
             this.menuItemRoundRX.Enabled = tag.Checked;
           }

@@ -225,7 +225,7 @@ namespace Insight3
                 cmbLocation.Visible = true;
                 ComboBox cb = new ComboBox();
 
-                admin.setLocs(cb, true, IniSettings.GetIniValue<bool>(Settings.TaskTab_DefaultViewAllLocations), -1, false, null, false);
+                admin.setLocs(cb, true, IniSettings.GetIniValue<bool>(Settings.rem_All_Locations), -1, false, null, false);
 
                 cmbLocation.ItemsSource = cb.Items;
                 cmbLocation.SelectedIndex = cb.SelectedIndex;
@@ -290,36 +290,36 @@ namespace Insight3
                     mi.Text = "Tasks";
                     MenuItem i1 = new MenuItem();
                     i1.Text = "Display Create Date";
-                    i1.Tag = Settings.TaskTab_DisplayCreateDate;
-                    i1.Checked = IniSettings.GetIniValue<bool>(Settings.TaskTab_DisplayCreateDate);
+                    i1.Tag = Settings.rem_Create;
+                    i1.Checked = IniSettings.GetIniValue<bool>(Settings.rem_Create);
                     i1.Click += new EventHandler(mi2_Click);
                     mi.MenuItems.Add(i1);
                     MenuItem i2 = new MenuItem();
                     i2.Text = "Display Last Modified Date";
-                    i2.Tag = Settings.TaskTab_DisplayLastModifiedDate;
-                    i2.Checked = IniSettings.GetIniValue<bool>(Settings.TaskTab_DisplayLastModifiedDate);
+                    i2.Tag = Settings.rem_Display_Column_Modify;
+                    i2.Checked = IniSettings.GetIniValue<bool>(Settings.rem_Display_Column_Modify);
                     i2.Click += new EventHandler(mi2_Click);
                     mi.MenuItems.Add(i2);
                     mh.AddMenuItem(mi);
 
                     MenuItem i5 = new MenuItem();
                     i5.Text = "Hide Signed Off Tasks";
-                    i5.Tag = Settings.TaskTab_HideSignedOffTasks;
-                    i5.Checked = IniSettings.GetIniValue<bool>(Settings.TaskTab_HideSignedOffTasks);
+                    i5.Tag = Settings.rem_Hide_Column_SignedOut;
+                    i5.Checked = IniSettings.GetIniValue<bool>(Settings.rem_Hide_Column_SignedOut);
                     i5.Click += new EventHandler(mi2_Click);
                     mi.MenuItems.Add(i5);
 
                     MenuItem i6 = new MenuItem();
                     i6.Text = "Display Patient Acctid";
-                    i6.Tag = Settings.TaskTab_DisplayPatientAcctid;
-                    i6.Checked = IniSettings.GetIniValue<bool>(Settings.TaskTab_DisplayPatientAcctid);
+                    i6.Tag = Settings.rem_Acctid;
+                    i6.Checked = IniSettings.GetIniValue<bool>(Settings.rem_Acctid);
                     i6.Click += new EventHandler(mi2_Click);
                     mi.MenuItems.Add(i6);
 
                     MenuItem i7 = new MenuItem();
                     i7.Text = "Ignore SignOff When Sorting";
-                    i7.Tag = Settings.TaskTab_IgnoreSignOff;
-                    i7.Checked = IniSettings.GetIniValue<bool>(Settings.TaskTab_IgnoreSignOff);
+                    i7.Tag = Settings.rem_IgnoreSorting_Column_SignOff;
+                    i7.Checked = IniSettings.GetIniValue<bool>(Settings.rem_IgnoreSorting_Column_SignOff);
                     i7.Click += new EventHandler(mi2_Click);
                     mi.MenuItems.Add(i7);
 
@@ -327,8 +327,8 @@ namespace Insight3
                     {
                         MenuItem i4 = new MenuItem();
                         i4.Text = "Default to All Locations";
-                        i4.Tag = Settings.TaskTab_DefaultViewAllLocations;
-                        i4.Checked = IniSettings.GetIniValue<bool>(Settings.TaskTab_DefaultViewAllLocations);
+                        i4.Tag = Settings.rem_All_Locations;
+                        i4.Checked = IniSettings.GetIniValue<bool>(Settings.rem_All_Locations);
                         i4.Click += new EventHandler(mi2_Click);
                         mi.MenuItems.Add(i4);
 
@@ -338,15 +338,15 @@ namespace Insight3
                     if (admin.currentEmp != null && admin.currentEmp.empid == -1) linkLabelAssignEmp.Visible = false;
                     MenuItem i3 = new MenuItem();
                     i3.Text = "Display Assigned From";
-                    i3.Tag = Settings.TaskTab_DisplayAssignedFrom;
-                    i3.Checked = IniSettings.GetIniValue<bool>(Settings.TaskTab_DisplayAssignedFrom);
+                    i3.Tag = Settings.rem_Display_Column_AssignedBy;
+                    i3.Checked = IniSettings.GetIniValue<bool>(Settings.rem_Display_Column_AssignedBy);
                     i3.Click += new EventHandler(mi2_Click);
                     mi.MenuItems.Add(i3);
 
                     MenuItem i8 = new MenuItem();
                     i8.Text = "Display Account ID instead of Patient Name";
-                    i8.Tag = Settings.TaskTab_DisplayAcctIDinsteadOfPatientName;
-                    i8.Checked = IniSettings.GetIniValue<bool>(Settings.TaskTab_DisplayAcctIDinsteadOfPatientName);
+                    i8.Tag = Settings.rem_Disable_DisplayName;
+                    i8.Checked = IniSettings.GetIniValue<bool>(Settings.rem_Disable_DisplayName);
                     i8.Click += new EventHandler(mi2_Click);
                     mi.MenuItems.Add(i8);
 
@@ -358,8 +358,8 @@ namespace Insight3
             if (Utilities.current_acctid != 0)
             {
                 AuditLog_RecordAction.AddWrapper wr = null;
-                currentPatient.Text = "Assign to " + admin.getPatientName(Utilities.current_acctid, ref wr);
-                AuditLog_RecordAction.convertAndAdd2(wr, NORMETOAdmin.DataActionType.displaying, "Displaying");
+                currentPatient.Text = "Assign to " + admin.getPatientName(Utilities.current_acctid, out wr);
+                AuditLog_RecordAction.convertAndAdd2(wr, NORMETOAdmin.DataActionType.View, "Displaying");
                 currentPatient.Tag = Utilities.current_acctid.ToString();
                 currentPatient.Visible = true;
             }
@@ -440,8 +440,8 @@ namespace Insight3
                 else
                 {
                     AuditLog_RecordAction.AddWrapper al = null;
-                    string szPatientName = admin.getPatientName(acctid, true, ref al);
-                    AuditLog_RecordAction.convertAndAdd(al, NORMETOAdmin.DataActionType.displaying, "Displaying Patient name");
+                    string szPatientName = admin.getPatientName(acctid, true, out al);
+                    AuditLog_RecordAction.convertAndAdd(al, NORMETOAdmin.DataActionType.View, "Displaying Patient name");
 
                     PatientName.Tag = acctid.ToString();
                     PatientName.Text = szPatientName;
@@ -529,12 +529,12 @@ namespace Insight3
             // Items is cleared directly only while nothing is bound; once bound, the list is
             // replaced by assigning a new ItemsSource below.
             if (listViewMain.ItemsSource == null && listViewMain.wpf_LV.Items != null) listViewMain.wpf_LV.Items.Clear();
-            bool dispcd = IniSettings.GetIniValue<bool>(Settings.TaskTab_DisplayCreateDate);
-            bool dispmd = IniSettings.GetIniValue<bool>(Settings.TaskTab_DisplayLastModifiedDate);
-            bool hidesign = IniSettings.GetIniValue<bool>(Settings.TaskTab_HideSignedOffTasks);
-            bool dispacctid = IniSettings.GetIniValue<bool>(Settings.TaskTab_DisplayPatientAcctid);
-            bool dispassignfrom = IniSettings.GetIniValue<bool>(Settings.TaskTab_DisplayAssignedFrom);
-            bool dispaidpatname = IniSettings.GetIniValue<bool>(Settings.TaskTab_DisplayAcctIDinsteadOfPatientName);
+            bool dispcd = IniSettings.GetIniValue<bool>(Settings.rem_Create);
+            bool dispmd = IniSettings.GetIniValue<bool>(Settings.rem_Display_Column_Modify);
+            bool hidesign = IniSettings.GetIniValue<bool>(Settings.rem_Hide_Column_SignedOut);
+            bool dispacctid = IniSettings.GetIniValue<bool>(Settings.rem_Acctid);
+            bool dispassignfrom = IniSettings.GetIniValue<bool>(Settings.rem_Display_Column_AssignedBy);
+            bool dispaidpatname = IniSettings.GetIniValue<bool>(Settings.rem_Disable_DisplayName);
 
             if (dispcd)
             {
@@ -646,7 +646,7 @@ namespace Insight3
                     alra.description = "Task details";
                 }
                 alAddWrapListView1Reminder = new AuditLog_RecordAction.AddWrapper(alra);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, NORMETOAdmin.DataActionType.displaying, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
 
             // Each source gets its own audit entry, so the id list is reset before contact orders
@@ -670,7 +670,7 @@ namespace Insight3
                         }
                         else
                         {
-                            szPatientName = admin.getPatientName(cos[i].acctid, ref al);
+                            szPatientName = admin.getPatientName(cos[i].acctid, out al);
                         }
                     }
 
@@ -701,7 +701,7 @@ namespace Insight3
                     alra.description = "Contact Lens Order details";
                 }
                 alAddWrapListView1ContactOrder = new AuditLog_RecordAction.AddWrapper(alra);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, NORMETOAdmin.DataActionType.displaying, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
 
             lacctids = null;
@@ -721,7 +721,7 @@ namespace Insight3
                         }
                         else
                         {
-                            szPatientName = admin.getPatientName(fos[i].acctid, ref al);
+                            szPatientName = admin.getPatientName(fos[i].acctid, out al);
                         }
                     }
 
@@ -740,17 +740,17 @@ namespace Insight3
                 if (!dispaidpatname)
                 {
                     alra.dataType = NORMETOAdmin.DataType.patdata;
-                    alra.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.patdata, NORMETOAdmin.DataType.framepagedata };
+                    alra.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.patdata, NORMETOAdmin.DataType.FramePageData };
                     alra.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.name };
                     alra.description = "Patient name and Frame Page Data details";
                 }
                 else
                 {
-                    alra.dataType = NORMETOAdmin.DataType.framepagedata;
+                    alra.dataType = NORMETOAdmin.DataType.FramePageData;
                     alra.description = "Frame Page Data details";
                 }
                 alAddWrapListView1FramePageData = new AuditLog_RecordAction.AddWrapper(alra);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, NORMETOAdmin.DataActionType.displaying, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
 
             if (la == null || la.Count == 0)
@@ -810,17 +810,17 @@ namespace Insight3
                         {
                             Enum enumval = null;
                             if (i == 0)
-                                enumval = Settings.TaskTab_Col0Width;
+                                enumval = Settings.rem_Column0_Width;
                             else if (i == 1)
-                                enumval = Settings.TaskTab_Col1Width;
+                                enumval = Settings.rem_Column1_Width;
                             else if (i == 2)
-                                enumval = Settings.TaskTab_Col2Width;
+                                enumval = Settings.rem_Column2_Width;
                             else if (i == 3)
-                                enumval = Settings.TaskTab_Col3Width;
+                                enumval = Settings.rem_Column3_Width;
                             else if (i == 4)
-                                enumval = Settings.TaskTab_Col4Width;
+                                enumval = Settings.rem_Column4_Width;
                             else if (i == 5)
-                                enumval = Settings.TaskTab_Col5Width;
+                                enumval = Settings.rem_Column5_Width;
                             IniSettings.SetIniValue(enumval, this.listViewMain.Columns[i].Width.ToString(), "remPageColWidth" + i);
                         }
                     }
@@ -1785,9 +1785,9 @@ namespace Insight3
             System.Drawing.Printing.PrinterSettings ps = admin.getPrinterSettings();
             if (ps != null)
             {
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, NORMETOAdmin.DataActionType.printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, NORMETOAdmin.DataActionType.printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, NORMETOAdmin.DataActionType.printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                 pd.PrinterSettings = ps;
                 pd.DefaultPageSettings = ps.DefaultPageSettings;
                 try
@@ -2120,7 +2120,7 @@ namespace Insight3
         public static void test() {
             System.Threading.Thread.Sleep(2000);
             UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate() {
-                NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.PATIENT, 648459));
+                NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.Patient, 648459));
             })
            );
         }

@@ -170,7 +170,7 @@ namespace Insight3
                 {
                     // The audit entry is written before printing, and only when printer settings
                     // exist. With none, nothing prints.
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.PRINT, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     doc.PrinterSettings = ps;
                     doc.DefaultPageSettings = ps.DefaultPageSettings;
                     CNIPrinter.FixFPU();
@@ -658,7 +658,7 @@ namespace Insight3
                             item.ForeColor = Color.Red;
                         else
                             item.ForeColor = Color.Blue;
-                        item.Tag = new LviTagWrapper(mc[i].acctid, NORMETOAdmin.DataType.medcomp, mc[i]);
+                        item.Tag = new LviTagWrapper(mc[i].acctid, NORMETOAdmin.DataType.MedComp, mc[i]);
                         listView2.Items.Add(item);
                     }
                 }
@@ -710,7 +710,7 @@ namespace Insight3
                         str[6] = mcrx[j].acctid.ToString();
                         ListViewItem item = new ListViewItem(str);
                         item.ForeColor = Color.Blue;
-                        item.Tag = new LviTagWrapper(mcrx[j].acctid, NORMETOAdmin.DataType.medcomp_rx, mcrx[j]);
+                        item.Tag = new LviTagWrapper(mcrx[j].acctid, NORMETOAdmin.DataType.MedCompRx, mcrx[j]);
                         listView2.Items.Add(item);
                     }
                 }
@@ -745,7 +745,7 @@ namespace Insight3
             cmbLocation.Enabled = true;
             setAlAddWrapListView2();
             // A VIEW audit entry is written on every run, once the list is final.
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.VIEW, "Displaying", "in list");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
         }
 
         private AuditLog_RecordAction.AddWrapper alAddWrapListView2;
@@ -767,9 +767,9 @@ namespace Insight3
                 if (tag.acctid < NORMETOAdmin.firstValid)
                     continue;
                 ValneVo.Add(ref acctids, tag.acctid);
-                if (tag.dataType.Equals(NORMETOAdmin.DataType.medcomp))
+                if (tag.dataType.Equals(NORMETOAdmin.DataType.MedComp))
                     mcFound = true;
-                else if (tag.dataType.Equals(NORMETOAdmin.DataType.medcomp_rx))
+                else if (tag.dataType.Equals(NORMETOAdmin.DataType.MedCompRx))
                     mcRXFound = true;
             }
             // With auditing off, or no valid accounts, the wrapper stays null.
@@ -783,7 +783,7 @@ namespace Insight3
                 // date, ...", and with RX only "Patient name and MedComp RX date, ...".
                 if (mcFound)
                 {
-                    ValneVo.Add<NORMETOAdmin.DataType>(ref aa.dataTypeList, NORMETOAdmin.DataType.medcomp);
+                    ValneVo.Add<NORMETOAdmin.DataType>(ref aa.dataTypeList, NORMETOAdmin.DataType.MedComp);
                     if (mcRXFound)
                         aa.description += ", ";
                     else
@@ -792,7 +792,7 @@ namespace Insight3
                 }
                 if (mcRXFound)
                 {
-                    ValneVo.Add<NORMETOAdmin.DataType>(ref aa.dataTypeList, NORMETOAdmin.DataType.medcomp_rx);
+                    ValneVo.Add<NORMETOAdmin.DataType>(ref aa.dataTypeList, NORMETOAdmin.DataType.MedCompRx);
                     if (mcFound)
                         aa.description += ",";
                     aa.description += " and MedComp RX date, Provider, and Spectacle/Contact Lens RX";

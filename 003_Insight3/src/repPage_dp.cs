@@ -317,9 +317,9 @@ namespace Insight3 {
                     // Audit entries are written only for the drill-down list, which shows patient
                     // names.
                     if (listView1.Visible) {
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     }
                     pd.PrinterSettings = ps;
                     pd.DefaultPageSettings = ps.DefaultPageSettings;
@@ -1515,26 +1515,26 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(pats)) {
 
                     alAddWrapPatient = new normeto.libs.AuditLog_RecordAction.AddWrapper(
-                        new AuditLog_RecordAction(0, pats, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.ProductionReport, NORMETOAdmin.DataActionType.NoAction, false, null, null, null) {
+                        new AuditLog_RecordAction(0, pats, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.ProductionReport, NORMETOAdmin.DataActionType.None, false, null, null, null) {
                             subDataTypeList = new List<NORMETOAdmin.SubDataType>
                             {
                                 NORMETOAdmin.SubDataType.Name
                             },
                             description = "Patient name"
                         });
-                    normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
                 if (alAddWrapPays != null && alAddWrapPays.auditLog != null && ValneVo.NotNullOrEmpty(pamt)) {
                     alAddWrapPays.auditLog.acctid = 0;
                     alAddWrapPays.auditLog.acctidList = pamt;
                     alAddWrapPays.auditLog.allPatients = false;
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
                 if (alAddWrapTrans != null && alAddWrapTrans.auditLog != null && ValneVo.NotNullOrEmpty(tramt)) {
                     alAddWrapTrans.auditLog.acctid = 0;
                     alAddWrapTrans.auditLog.acctidList = tramt;
                     alAddWrapTrans.auditLog.allPatients = false;
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
             }
         }
@@ -2517,14 +2517,14 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(pats)) {
 
                     alAddWrapPatient = new normeto.libs.AuditLog_RecordAction.AddWrapper(
-                        new AuditLog_RecordAction(0, pats, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.ProductionReport, NORMETOAdmin.DataActionType.NoAction, false, null, null, null) {
+                        new AuditLog_RecordAction(0, pats, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.ProductionReport, NORMETOAdmin.DataActionType.None, false, null, null, null) {
                             subDataTypeList = new List<NORMETOAdmin.SubDataType>
                             {
                                 NORMETOAdmin.SubDataType.Name
                             },
                             description = "Patient name"
                         });
-                    normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
                 if (alAddWrapPays != null && alAddWrapPays.auditLog != null && ValneVo.NotNullOrEmpty(pamt)) {
                     alAddWrapPays.auditLog.acctid = 0;
@@ -2534,7 +2534,7 @@ namespace Insight3 {
                     {
                         NORMETOAdmin.SubDataType.Appied
                     };
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
                 if (alAddWrapTrans != null && alAddWrapTrans.auditLog != null && ValneVo.NotNullOrEmpty(tramt)) {
                     alAddWrapTrans.auditLog.acctid = 0;
@@ -2544,7 +2544,7 @@ namespace Insight3 {
                     {
                         NORMETOAdmin.SubDataType.Appied
                     };
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
             }
         }

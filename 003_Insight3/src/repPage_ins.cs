@@ -281,7 +281,7 @@ namespace Insight3
                 if (settings == null) { return; }
 
                 // The audit entry is written before the document is shown or sent.
-                if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.PRINT, "Printing", "to page");
+                if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                 d.PrinterSettings = settings;
                 d.PrintPage += printer.print_PrintPage;
                 d.DefaultPageSettings = settings.DefaultPageSettings;
@@ -1333,14 +1333,14 @@ namespace Insight3
             if (pat == null) return;
             StringBuilder sb = new StringBuilder();
             AuditLog_RecordAction.AddWrapper alAddWrapList2 = null;
-            sb.Append(pat.getPatientInfo(false, ref alAddWrapList2)).AppendLine().Append(NORMETOAdmin.displayDate(pat.birthday)).AppendLine();
+            sb.Append(pat.getPatientInfo(false, out alAddWrapList2)).AppendLine().Append(NORMETOAdmin.displayDate(pat.birthday)).AppendLine();
             if (!string.IsNullOrEmpty(pat.getPrefType(false))) sb.Append(pat.getPrefType(false)).Append(':').Append(pat.getPrefInfo(true, false)).AppendLine();
             sb.AppendLine();
             String[] dets = Patient.getInsDetails(pat, admin.readPatientDefaults()[13], this.ins);
             // dets holds label/value pairs, hence the step of 2.
             for (int a = 0; a < dets.Length; a += 2) sb.Append(dets[a]).Append(':').AppendLine().Append(dets[a + 1]).AppendLine();
             // The audit record is written before the text is shown.
-            if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapList, NORMETOAdmin.DataActionType.COPY, "Copying Patient Demographics to new Comment", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.DATA_TEXT }, null);
+            if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapList, NORMETOAdmin.DataActionType.Copy, "Copying Patient Demographics to new Comment", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.DATA_TEXT }, null);
             Callaren.viewCom viewCom = new Callaren.viewCom(this.admin, "Patient Demographics and Insurance Details", sb.ToString(), "OK");
             viewCom.Height = 500;
         }
@@ -1560,7 +1560,7 @@ namespace Insight3
                     alAddWrap.auditLog.acctid = 0;
                     alAddWrap.auditLog.acctidList = list1;
                     alAddWrap.auditLog.allPatients = false;
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.READ, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                     ValneVo.Add(ref alAddWrapListListView1, alAddWrap);
                 }
             }
@@ -1650,7 +1650,7 @@ namespace Insight3
             }
             if (AuditLog_Status.auditLogIsEnabled())
             {
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, NORMETOAdmin.DataActionType.READ, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 ValneVo.Add(ref alAddWrapListListView1, alAddWrapAl);
             }
             for (int i = 0; i < al.Count; i++)
@@ -1692,7 +1692,7 @@ namespace Insight3
             }
             if (AuditLog_Status.auditLogIsEnabled())
             {
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, NORMETOAdmin.DataActionType.READ, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 ValneVo.Add(ref alAddWrapListListView1, alAddWrapAl);
             }
             for (int i = 0; i < al.Count; i++)

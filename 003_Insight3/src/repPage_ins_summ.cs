@@ -286,7 +286,7 @@ namespace Insight3
                 }
 
                 // The audit entry is written before the preview or print runs.
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.RecordPrinting, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 
                 document.PrinterSettings = printerSettings;
                 document.PrintPage += cniPrinter.print_PrintPage;
@@ -502,13 +502,13 @@ namespace Insight3
             {
                 var auditLogRecordAction = new AuditLog_RecordAction(0, acctids, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionAndTransactionPaymentData, NORMETOAdmin.DataViewType.List, default(NORMETOAdmin.DataActionType));
 
-                auditLogRecordAction.dataTypeList = new List<NORMETOAdmin.DataType>( new[] { NORMETOAdmin.DataType.TransactionAndTransactionPaymentData, NORMETOAdmin.DataType.Transaction } );
+                auditLogRecordAction.dataTypeList = new List<NORMETOAdmin.DataType>( new[] { NORMETOAdmin.DataType.TransactionAndTransactionPaymentData, NORMETOAdmin.DataType.TransactionData } );
                 auditLogRecordAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new[] { NORMETOAdmin.SubDataType.TransactionDetail});
 
                 auditLogRecordAction.description = "Transaction Data and Transaction Payment details";
 
                 alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(auditLogRecordAction);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.RecordDisplaying, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
         }
 
@@ -1318,7 +1318,7 @@ namespace Insight3
         {
             // Each refresh logs another display and appends the wrapper to the list that printing
             // uses.
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, NORMETOAdmin.DataActionType.RecordDisplaying, "Displaying", "in list");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 
             // al keeps the master rows, and a ListViewItem can belong to only one ListView at a
             // time. So the list is cleared first, and the same items are re-added on every

@@ -405,7 +405,7 @@ namespace Insight3 {
             s[0] = admin.getPatientName(fpd.acctid, ref alAddWrap);
             s[1] = NORMETOAdmin.displayDate(fpd.day);
             s[2] = NORMETOAdmin.displayDate(fpd.expectedDate);
-            s[3] = fpd.getValue(FramePageData.fpdfields.tray);
+            s[3] = fpd.getValue(FramePageData.fpdfields.TrayNum);
             s[4] = fpd.status;
             s[5] = NORMETOAdmin.displayDate(fpd.dispday);
             // Field "x" is the same lab/vendor field that getLab reads. "a" fills the Order Type
@@ -413,8 +413,8 @@ namespace Insight3 {
             s[6] = fpd.getValue("x");
             s[7] = fpd.getValue("a");
             s[8] = fpd.getValue("v");
-            s[9] = fpd.getValue(FramePageData.fpdfields.UPC);
-            s[10] = fpd.getValue(FramePageData.fpdfields.manufacturer);
+            s[9] = fpd.getValue(FramePageData.fpdfields.upc);
+            s[10] = fpd.getValue(FramePageData.fpdfields.man);
             s[11] = fpd.getValue(FramePageData.fpdfields.series);
             s[12] = fpd.getValue(FramePageData.fpdfields.frameName);
             s[13] = fpd.getValue(FramePageData.fpdfields.color);
@@ -678,11 +678,11 @@ namespace Insight3 {
                         }
                         newData[logColCount + 0] = p.patient_home_phone;
                         newData[logColCount + 1] = p.patient_work_phone;
-                        newData[logColCount + 2] = p.getValue(Patient.pfields.other_phone);
-                        newData[logColCount + 3] = p.getValue(Patient.pfields.cell_phone);
-                        newData[logColCount + 4] = p.getValue(Patient.pfields.e_mail);
+                        newData[logColCount + 2] = p.getValue(Patient.pfields.patient_other_phone);
+                        newData[logColCount + 3] = p.getValue(Patient.pfields.cellPhone);
+                        newData[logColCount + 4] = p.getValue(Patient.pfields.Email_Address);
                         AuditLog_RecordAction.AddWrapper alAddWrapFinBin = null;
-                        string[] finBinVals = p.getBillInfoVals(ref alAddWrapFinBin);
+                        string[] finBinVals = p.getBillInfoVals(out alAddWrapFinBin);
                         // getBillInfoVals returns six values, mapped in order to Billing Name,
                         // Address1, Address2, City, State and Zip.
                         newData[logColCount + 5] = finBinVals[0];
@@ -731,14 +731,14 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(listOfPatientIdsFromReport))
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, listOfPatientIdsFromReport, false, null, null, "patients", 0, null,
-                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
                         alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
                             NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.FramePageData});
                         alRecAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {
                             NORMETOAdmin.SubDataType.Demographics});
                         alRecAction.description = "Patient Demographics and Frame Page Data details";
                         AuditLog_RecordAction.AddWrapper alAddWrapTemp = new AuditLog_RecordAction.AddWrapper(alRecAction);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                         ValneVo.Add(ref alAddWrapListListView1, alAddWrapTemp);
                     }
             } else if ((listView4).Visible) {
@@ -831,14 +831,14 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(listOfPatientIdsFromReport))
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, listOfPatientIdsFromReport, false, null, null, "patients", 0, null,
-                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
                         alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
                             NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.FramePageData});
                         alRecAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {
                             NORMETOAdmin.SubDataType.Demographics});
                         alRecAction.description = "Patient name and Frame Page Data details";
                         alAddWrapListView4 = new AuditLog_RecordAction.AddWrapper(alRecAction);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView4, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView4, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                     }
             } else {
                 (listView4).Visible = false;
@@ -1970,12 +1970,12 @@ namespace Insight3 {
                     if(ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                         if (AuditLog_Status.auditLogIsEnabled()) {
                             AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
-                                NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                                NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
                             alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
-                                NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransData_Payment});
+                                NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionPayment});
                             alRecAction.description = "Transaction Data details and Transaction Payment details";
                             alAddWrapListView3 = new AuditLog_RecordAction.AddWrapper(alRecAction);
-                            AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+                            AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                         }
                     }
                 }
@@ -2053,14 +2053,14 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "patients", 0, null,
-                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
                         alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
                             NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.FramePageData});
                         alRecAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {
                             NORMETOAdmin.SubDataType.Demographics});
                         alRecAction.description = "Patient Demographics and Frame Page Data details";
                         AuditLog_RecordAction.AddWrapper alAddWrapTemp = new AuditLog_RecordAction.AddWrapper(alRecAction);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                         ValneVo.Add(ref alAddWrapListListView1, alAddWrapTemp);
                     }
                 }
@@ -2232,12 +2232,12 @@ namespace Insight3 {
             if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                 if (AuditLog_Status.auditLogIsEnabled()) {
                     AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
-                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
                     alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
-                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransData_Payment});
+                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionPayment});
                     alRecAction.description = "Transaction Data details and Transaction Payment details";
                     alAddWrapLvFrames = new AuditLog_RecordAction.AddWrapper(alRecAction);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapLvFrames, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapLvFrames, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
             }
         }
@@ -2330,7 +2330,7 @@ namespace Insight3 {
             // employee and insurance filters. It must run before displayLvBrandSales, which reads
             // that tree.
             if (manWrapList != null) manWrapList.Clear();
-            InvManWrapper.populateManWrapList(ref manWrapList, ref stats, InventoryItemType.frame, getLocationID(), manList, frames, t, admin, showDeleted, getEmpId(), getInsId());
+            InvManWrapper.populateManWrapList(ref manWrapList, ref stats, InventoryItemType.Frame, getLocationID(), manList, frames, t, admin, showDeleted, getEmpId(), getInsId());
             // Manufacturers are ordered by item count. The forced drill-down replays re-sort the
             // same list by name.
             ValneVo.Sort(ref manWrapList, InvManWrapper.CompareItemCountFrame());
@@ -2521,12 +2521,12 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
-                            NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
                         alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
-                            NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransData_Payment});
+                            NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionPayment});
                         alRecAction.description = "Transaction Data details and Transaction Payment details";
                         alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(alRecAction);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                     }
                 }
             } else if (repType == 5) {
@@ -2698,10 +2698,10 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "framepage", 0, null,
-                            NORMETOAdmin.DataType.FramePageData, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.FramePageData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
                         alRecAction.description = "Frame Page Data details";
                         alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(alRecAction);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                     }
                 }
             } else if (repType == 4) {
@@ -2715,10 +2715,10 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "fp_log", 0, null,
-                            NORMETOAdmin.DataType.FramePageData_Log, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.FramePageLog, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
                         alRecAction.description = "Frame Page Log details";
                         AuditLog_RecordAction.AddWrapper alAddWrapTemp = new AuditLog_RecordAction.AddWrapper(alRecAction);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                         ValneVo.Add(ref alAddWrapListListView1, alAddWrapTemp);
                     }
                 }
@@ -2751,14 +2751,14 @@ namespace Insight3 {
             if (admin.multiLocation) {
                 List<InvManWrapper> t = null;
                 InventoryStats stTemp = null;
-                InvManWrapper.populateManWrapList(ref t, ref stTemp, InventoryItemType.frame, 0, manList, frames, this.t, admin, deleted);
+                InvManWrapper.populateManWrapList(ref t, ref stTemp, InventoryItemType.Frame, 0, manList, frames, this.t, admin, deleted);
                 InvManWrapper imw = new InvManWrapper(t, 0);
                 imwList.Add(imw);
                 NORMETOLocation[] locs = admin.getLocs(true, false);
                 foreach (NORMETOLocation l in locs) {
                     List<InvManWrapper> v = null;
                     InventoryStats stLoc = null;
-                    InvManWrapper.populateManWrapList(ref v, ref stLoc, InventoryItemType.frame, l.locid, manList, frames, this.t, admin, deleted);
+                    InvManWrapper.populateManWrapList(ref v, ref stLoc, InventoryItemType.Frame, l.locid, manList, frames, this.t, admin, deleted);
                     InvManWrapper w = new InvManWrapper(v, l.locid);
                     imwList.Add(w);
                 }
@@ -2860,12 +2860,12 @@ namespace Insight3 {
             if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) { 
                 if (AuditLog_Status.auditLogIsEnabled()) {
                     AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
-                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
                     alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
-                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransData_Payment});
+                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionPayment});
                     alRecAction.description = "Transaction Data details and Transaction Payment details";
                     AuditLog_RecordAction.AddWrapper alAddWrapTemp = new AuditLog_RecordAction.AddWrapper(alRecAction);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                     ValneVo.Add(ref alAddWrapListListView1, alAddWrapTemp);
                 }
             }

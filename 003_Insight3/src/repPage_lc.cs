@@ -396,7 +396,7 @@ namespace Insight3
 												dataTableID: 0,//unused.
 												dataGroupType: NORMETOAdmin.DataType.PERSONAL_INFORMATION,
 												dataViewType: NORMETOAdmin.DataViewType.DEMOGRAPHICS,
-												dataActionType: NORMETOAdmin.DataActionType.NONE,
+												dataActionType: NORMETOAdmin.DataActionType.None,
 												isRemoteDataAccess: false,
 												dataBefore: null,
 												dataAfter: null,
@@ -408,23 +408,23 @@ namespace Insight3
 					alAddWrapPatient = new AuditLog_RecordAction.AddWrapper(instance);
 
 					AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient,
-						dataActionType: NORMETOAdmin.DataActionType.PATIENT_VIEW,
+						dataActionType: NORMETOAdmin.DataActionType.View,
 						action: "Displaying",
 						verb: "in list");
 				}
 
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapInv,
-					dataActionType: NORMETOAdmin.DataActionType.PATIENT_VIEW,
+					dataActionType: NORMETOAdmin.DataActionType.View,
 					action: "Displaying",
 					verb: "details in list");
 
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapInvTrans,
-					dataActionType: NORMETOAdmin.DataActionType.PATIENT_VIEW,
+					dataActionType: NORMETOAdmin.DataActionType.View,
 					action: "Displaying",
 					verb: "combined details in list");
 
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapInvTransP,
-				   dataActionType: NORMETOAdmin.DataActionType.PATIENT_VIEW,
+				   dataActionType: NORMETOAdmin.DataActionType.View,
 				   action: "Displaying",
 				   verb: "combined details in list");
 			}
@@ -602,7 +602,7 @@ namespace Insight3
 			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
 			BackgroundWorker worker = (BackgroundWorker)sender;
-			ins = admin.getAllInvoice(day, eday, false, worker, true, ref alAddWrapInv, ref alAddWrapInvTrans, ref alAddWrapInvTransP);
+			ins = admin.getAllInvoice(day, eday, false, worker, true, out alAddWrapInv, out alAddWrapInvTrans, out alAddWrapInvTransP);
 			bills = admin.getBills();
 			for (int i = 0; i < ins.Length; i++)
 			{
@@ -657,7 +657,7 @@ namespace Insight3
 					// Inserting or reordering an item on either side shifts every later column. A
 					// name that matches nothing falls through to "unknown".
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayDate(inv.date);
-					if (val.Equals(listView8.Items[j++].Text)) return admin.getPatientName(inv.acctid, ref alAddWrap);
+					if (val.Equals(listView8.Items[j++].Text)) return admin.getPatientName(inv.acctid, out alAddWrap);
 					if (val.Equals(listView8.Items[j++].Text)) return inv.getServiceCodes();
 					if (val.Equals(listView8.Items[j++].Text)) return inv.getBillingCodesStr();
 					if (val.Equals(listView8.Items[j++].Text)) return inv.getFeesStr();
@@ -672,7 +672,7 @@ namespace Insight3
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(inv.getAdj(), false);
 					if (val.Equals(listView8.Items[j++].Text)) return inv.invoice + "";
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(inv.pat_balance + inv.ins_balance, false);
-					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(admin.getPatBalance(inv.acctid, ref alAddWrap), false);
+					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(admin.getPatBalance(inv.acctid, out alAddWrap), false);
 					if (val.Equals(listView8.Items[j++].Text)) return inv.getPType();
 					if (val.Equals(listView8.Items[j++].Text)) return inv.getTotCash();
 					if (val.Equals(listView8.Items[j++].Text)) return inv.getTotCheck();
@@ -688,7 +688,7 @@ namespace Insight3
 					if (val.Equals(listView8.Items[j++].Text)) return getPurchasePrice(inv.getFrameItems(bills));
 					if (val.Equals(listView8.Items[j++].Text)) return Invoice.displayDiags(inv.Diags);
 					if (val.Equals(listView8.Items[j++].Text)) return inv.acctid + "";
-					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayDate(admin.getPatBday(inv.acctid, ref alAddWrap));
+					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayDate(admin.getPatBday(inv.acctid, out alAddWrap));
 					break;
 				case 2:
 					return inv.getCCType(val);
@@ -802,7 +802,7 @@ namespace Insight3
 					// later field shifts.
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayDate(t.day);
 					AuditLog_RecordAction.AddWrapper alAddWrap = null;
-					if (val.Equals(listView8.Items[j++].Text)) return admin.getPatientName(t.acctid, ref alAddWrap);
+					if (val.Equals(listView8.Items[j++].Text)) return admin.getPatientName(t.acctid, out alAddWrap);
 					if (val.Equals(listView8.Items[j++].Text)) return "";
 					if (val.Equals(listView8.Items[j++].Text)) return "";
 					if (val.Equals(listView8.Items[j++].Text)) return "";
@@ -817,7 +817,7 @@ namespace Insight3
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(!t.isMoney() ? -t.pat_bal - t.ins_bal : 0, false);
 					if (val.Equals(listView8.Items[j++].Text)) return t.invoiceid + "";
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(t.pat_bal + t.ins_bal, false);
-					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(admin.getPatBalance(t.acctid, ref alAddWrap), false);
+					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(admin.getPatBalance(t.acctid, out alAddWrap), false);
 					if (val.Equals(listView8.Items[j++].Text)) return ((TransP.TransPTypes)t.type).ToString();
 					if (val.Equals(listView8.Items[j++].Text)) return t.type == 0 ? NORMETOAdmin.displayMoney(-t.pat_bal - t.ins_bal, false) : "";
 					if (val.Equals(listView8.Items[j++].Text)) return t.type == 2 || t.type == 3 ? NORMETOAdmin.displayMoney(-t.pat_bal - t.ins_bal, false) : "";
@@ -833,7 +833,7 @@ namespace Insight3
 					if (val.Equals(listView8.Items[j++].Text)) return "";
 					if (val.Equals(listView8.Items[j++].Text)) return "";
 					if (val.Equals(listView8.Items[j++].Text)) return t.acctid + "";
-					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayDate(admin.getPatBday(t.acctid, ref alAddWrap));
+					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayDate(admin.getPatBday(t.acctid, out alAddWrap));
 					break;
 				case 2:
 					return t.getCreditCardType();
@@ -881,7 +881,7 @@ namespace Insight3
 					// slots aligned with the listView8 items.
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayDate(t.invoicedt);
 					AuditLog_RecordAction.AddWrapper alAddWrap = null;
-					if (val.Equals(listView8.Items[j++].Text)) return admin.getPatientName(t.acctid, ref alAddWrap);
+					if (val.Equals(listView8.Items[j++].Text)) return admin.getPatientName(t.acctid, out alAddWrap);
 					if (val.Equals(listView8.Items[j++].Text)) return t.HCFACPT;
 					if (val.Equals(listView8.Items[j++].Text)) return t.bc;
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(t.pat_bal + t.ins_bal, false);
@@ -896,7 +896,7 @@ namespace Insight3
 					if (val.Equals(listView8.Items[j++].Text)) return "";
 					if (val.Equals(listView8.Items[j++].Text)) return t.invoiceid + "";
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(t.pat_bal + t.ins_bal, false);
-					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(admin.getPatBalance(t.acctid, ref alAddWrap), false);
+					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(admin.getPatBalance(t.acctid, out alAddWrap), false);
 					if (val.Equals(listView8.Items[j++].Text)) return "";
 					if (val.Equals(listView8.Items[j++].Text)) return "";
 					if (val.Equals(listView8.Items[j++].Text)) return "";
@@ -912,7 +912,7 @@ namespace Insight3
 					if (val.Equals(listView8.Items[j++].Text)) return getPurchasePrice(new long[] { t.getUPC() });
 					if (val.Equals(listView8.Items[j++].Text)) return string.Join(",", t.getDiagCodes(inv));
 					if (val.Equals(listView8.Items[j++].Text)) return t.acctid + "";
-					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayDate(admin.getPatBday(t.acctid, ref alAddWrap));
+					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayDate(admin.getPatBday(t.acctid, out alAddWrap));
 					break;
 				case 2:
 					return "";
@@ -938,7 +938,7 @@ namespace Insight3
 			{
 				return new TransPDetail[0];
 			}
-			Invoice inv = admin.getInvoiceWithTrans(p.invoiceid, ref alAddWrapList);
+			Invoice inv = admin.getInvoiceWithTrans(p.invoiceid, out alAddWrapList);
 			if (inv == null)
 				return new TransPDetail[0];
 			if (inv.void_date != null)
@@ -2128,7 +2128,7 @@ namespace Insight3
 				int val = int.Parse(lvi.SubItems[listView3.Columns.Count].Text);
 				// This opens the account of the invoice behind the row in the patient view, at
 				// that invoice and date.
-				admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PATIENTS, ins[val].acctid, ins[val].invoice, ins[val].date));
+				admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Patient, ins[val].acctid, ins[val].invoice, ins[val].date));
 			}
 			catch (NORMETOException) { }
 		}

@@ -467,14 +467,14 @@ namespace Insight3
             if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty<int>(acctidList))
             {
                 AuditLog_RecordAction recordAction = new AuditLog_RecordAction(
-                    0, acctidList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patients, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
-                    dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patients, NORMETOAdmin.DataType.Miscellaneous },
+                    0, acctidList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
+                    dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Miscellaneous },
                     subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.DisplayRecords },
                     description = "Patient name and Transaction Data"
                 };
                 this.alAddWrapLvl2LV = new AuditLog_RecordAction.AddWrapper(recordAction);
                 // Logged only when at least one row has an account id above 0.
-                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLvl2LV, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLvl2LV, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
             this.button2.Visible = true;
             // Removing both handlers before adding one leaves exactly one handler attached,

@@ -644,7 +644,7 @@ namespace Insight3
             // invoice are collected.
             if (AuditLog_Status.auditLogIsEnabled())
             {
-                var al_RecordAction = new AuditLog_RecordAction(patient.acctid, null, false, null, null, AuditLog_RecordAction.TABLE_patients_STR, 0, null, NORMETOAdmin.DataType.PATIENTS, NORMETOAdmin.DataViewType.NotSpecified, NORMETOAdmin.DataActionType.Misc, false, null, null, null)
+                var al_RecordAction = new AuditLog_RecordAction(patient.acctid, null, false, null, null, AuditLog_RecordAction.TABLE_patients_STR, 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Misc, false, null, null, null)
                 {
                     subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Read },
                     description = "Patient Demographics and balances"
@@ -652,7 +652,7 @@ namespace Insight3
                 addWrap = new AuditLog_RecordAction.AddWrapper(al_RecordAction);
 
                 ValneVo.Add(ref alAddWrapList, addWrap);
-                al_RecordAction = new AuditLog_RecordAction(last_inv.acctid, null, false, last_inv.invoice, null, AuditLog_RecordAction.TABLE_invoice_STR, 0, null, NORMETOAdmin.DataType.INVOICE, NORMETOAdmin.DataViewType.NotSpecified, NORMETOAdmin.DataActionType.Misc, false, null, null, null)
+                al_RecordAction = new AuditLog_RecordAction(last_inv.acctid, null, false, last_inv.invoice, null, AuditLog_RecordAction.TABLE_invoice_STR, 0, null, NORMETOAdmin.DataType.Invoice, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Misc, false, null, null, null)
                 {
                     description = "Patient Invoice details"
                 };

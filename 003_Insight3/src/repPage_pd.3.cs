@@ -63,7 +63,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 		private void listView2_DoubleClick(object sender, System.EventArgs e)
 		{
 			try{
-				admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PATIENT, this.acctid));
+				admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Patient, this.acctid));
 			}
 			catch(NORMETOException) {
 			}
@@ -160,11 +160,11 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				if(iv.paddr_left)
 				{
 					g.DrawString("Date: "+NORMETOAdmin.displayDate(DateTime.Today), f, Brushes.Black, 600,200, sf);
-					g.DrawString(p.getBillingInfo(ref alAddWrapPat), f, Brushes.Black, 100,200, sf);
+					g.DrawString(p.getBillingInfo(out alAddWrapPat), f, Brushes.Black, 100,200, sf);
 					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Center;
-					g.DrawString("Patient: "+p.getName(true, admin.hideNickname, ref alAddWrapPat), f, Brushes.Black,400,170, sf);
+					g.DrawString("Patient: "+p.getName(true, admin.hideNickname, out alAddWrapPat), f, Brushes.Black,400,170, sf);
 					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Near;
@@ -172,11 +172,11 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				else
 				{
 					g.DrawString("Date: "+NORMETOAdmin.displayDate(DateTime.Today), f, Brushes.Black, 100,200, sf);
-					g.DrawString(p.getBillingInfo(ref alAddWrapPat), f, Brushes.Black, 520,200, sf);
+					g.DrawString(p.getBillingInfo(out alAddWrapPat), f, Brushes.Black, 520,200, sf);
 					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Center;
-					g.DrawString("Patient: "+p.getName(true, admin.hideNickname, ref alAddWrapPat), f, Brushes.Black,400,170, sf);
+					g.DrawString("Patient: "+p.getName(true, admin.hideNickname, out alAddWrapPat), f, Brushes.Black,400,170, sf);
 					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Near;
@@ -197,7 +197,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				g.DrawString("Date: "+NORMETOAdmin.displayDate(DateTime.Today), f, Brushes.Black, 600,200, sf);
 				g.DrawString("Page: "+(page + 1), f, Brushes.Black, 725,1030, sf);
 				sf.Alignment = StringAlignment.Center;
-				g.DrawString("Patient: "+p.getName(ref alAddWrapPat), f, Brushes.Black,400,170, sf);
+				g.DrawString("Patient: "+p.getName(out alAddWrapPat), f, Brushes.Black,400,170, sf);
 				sf.Alignment = StringAlignment.Near;
 			}
 			AuditLog_RecordAction.AddWrapper pat = null,inv = null,pay = null;
@@ -462,7 +462,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 					end = trans.Length;
 				if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing Patient name to page", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[]{NORMETOAdmin.SubDataType.patient_info}), null);
 				AuditLog_RecordAction.AddWrapper alAddWrapPat2 = null;
-				g.DrawString("Patient :"+patient.getName(true, admin.hideNickname, ref alAddWrapPat2)+"                                                                      Total Transactions: "+trans.Length+" on this page ["+curpage+" - "+end+"]", new Font(FontFamily.GenericSansSerif, 10), Brushes.Black, 30,1050);
+				g.DrawString("Patient :"+patient.getName(true, admin.hideNickname, out alAddWrapPat2)+"                                                                      Total Transactions: "+trans.Length+" on this page ["+curpage+" - "+end+"]", new Font(FontFamily.GenericSansSerif, 10), Brushes.Black, 30,1050);
 				// Continuation pages repeat the header without the logo.
 				Callaren.CNIPrinter.printHeader(g,iv,null);
 				

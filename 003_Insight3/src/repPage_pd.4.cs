@@ -5,7 +5,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using Tamir.Crystal.SharpSSH.jsch;
+using Tamir.SharpSsh.jsch;
 
 
 using normeto.libs;
@@ -231,7 +231,7 @@ namespace Insight3
                     {
                         try
                         {
-                            string billflashStr = admin.readINIString(NORMETOAdmin.INI_FID_Types.billflash);
+                            string billflashStr = admin.readINIString(NORMETOAdmin.INI_FID_Types.BillFlash);
                             // The BillFlash credentials are stored as XML in the INI entry, with
                             // the user under "a" and the password under "b".
                             if (billflashStr == null)
@@ -336,7 +336,7 @@ namespace Insight3
                 BalHelp bh = list[i];
                 // One line per patient in the form acctid, tab, name, tab, dollar sign and
                 // balance.
-                sb.Append(bh.patient.acctid.ToString() + "\t" + bh.patient.getName(ref temp) + "\t$" + NORMETOAdmin.displayMoney(bh.patient.balance, false));
+                sb.Append(bh.patient.acctid.ToString() + "\t" + bh.patient.getName(out temp) + "\t$" + NORMETOAdmin.displayMoney(bh.patient.balance, false));
             }
             return sb.ToString();
         }
@@ -490,7 +490,7 @@ namespace Insight3
 
         private void btnBillFlashLogin_Click(object sender, EventArgs e)
         {
-            string billflashStr = admin.readINIString(NORMETOAdmin.INI_FID_Types.billflash);
+            string billflashStr = admin.readINIString(NORMETOAdmin.INI_FID_Types.BillFlash);
             if (billflashStr == null)
                 billflashStr = "";
             string username = normeto.libs.CNIcomponent.getStrFromXML(billflashStr, "a");
@@ -509,7 +509,7 @@ namespace Insight3
 
         private void btnBillFlashAddress_Click(object sender, EventArgs e)
         {
-            string billflashStr = admin.readINIString(NORMETOAdmin.INI_FID_Types.billflash);
+            string billflashStr = admin.readINIString(NORMETOAdmin.INI_FID_Types.BillFlash);
             if (billflashStr == null)
                 billflashStr = "";
             string username = normeto.libs.CNIcomponent.getStrFromXML(billflashStr, "a");
@@ -587,7 +587,7 @@ namespace Insight3
                 if (bh == null)
                     continue;
                 DateTime? noticeDate = null;
-                int numSent = admin.getStatementsSent(bh.acctid, bh.date ,ref noticeDate);
+                int numSent = admin.getStatementsSent(bh.acctid, bh.date ,out noticeDate);
                 // Puts the count of statements sent, the last notice date in brackets when known,
                 // and a colon in front of the existing column text.
                 listView1.Items[i].SubItems[2].Text = numSent.ToString() + (noticeDate.HasValue? " [" + NORMETOAdmin.displayDate(noticeDate) + "]" : "") + ":" + listView1.Items[i].SubItems[2].Text;
@@ -637,7 +637,7 @@ namespace Insight3
                 // Progress is reported before the showthis check, so skipped patients still
                 // advance the bar. For example, 250 of 1000 gives 25 percent. An empty list never
                 // reaches the division.
-                bw.ReportProgress(progress * 100 / getList.Count, bh.patient.getName(ref temp));
+                bw.ReportProgress(progress * 100 / getList.Count, bh.patient.getName(out temp));
                 progress++;
                 if (!bh.showthis)
                     continue;
@@ -701,7 +701,7 @@ namespace Insight3
                     try
                     {
                         List<AuditLog_RecordAction.AddWrapper> list2 = null;
-                        Invoice inv = admin.getInvoiceWithTrans(p.invoiceid,ref list2);
+                        Invoice inv = admin.getInvoiceWithTrans(p.invoiceid,out list2);
                         if (inv == null)
                         {
                             Logger.MessageBoxShow("Web payment was made on invoice that is no longer found. [acctid:" + p.acctid.ToString() + " inv:" + p.invoiceid.ToString() + "]");
@@ -724,7 +724,7 @@ namespace Insight3
                             display = display.Append(inv.date.Value.ToShortDateString()).Append('\t');
                         // Amounts are shown negated, so a stored -50.00 reads as 50.00.
                         display = display.Append(NORMETOAdmin.displayMoney(-(p.pat_bal + p.ins_bal), false)).Append('\t');
-                        display = display.Append(admin.getPatientName(inv.acctid,ref temp));
+                        display = display.Append(admin.getPatientName(inv.acctid,out temp));
                         displayups.Add(display.ToString());
                         p.acctid = inv.acctid;
                         // The payment is created first, so it has a transid before it is applied.

@@ -46,7 +46,7 @@ namespace Insight3
 
         private void button11_Click_1(object sender, EventArgs e)
         {
-            string billflashsettings = admin.readINIString(NORMETOAdmin.INI_FID_Types.BILL_FLASH);
+            string billflashsettings = admin.readINIString(NORMETOAdmin.INI_FID_Types.BillFlash);
             // A missing setting becomes empty so the XML lookups below always receive a string.
             if (billflashsettings == null)
                 billflashsettings = "";
@@ -92,7 +92,7 @@ namespace Insight3
                 if (!Int32.TryParse(acctidIdx, out acctid))
                     acctidIdx = "Acct. Num: " + acctidIdx;
                 else
-                    acctidIdx = admin.getPatientName(acctid, true, true, ref opErr);
+                    acctidIdx = admin.getPatientName(acctid, true, true, out opErr);
 
                 DateTime? remitDate = CNIcomponent.getDateFromXML(remits[i], "Date");
 
@@ -132,7 +132,7 @@ namespace Insight3
                         // reported counts.
                         if (acctid != 0)
                         {
-                            Invoice invoice = admin.getLastInvoice(acctid, ref opErr);
+                            Invoice invoice = admin.getLastInvoice(acctid, out opErr);
                             if (invoice != null)
                             {
                                 // updateInvoice receives both the changed copy and the untouched

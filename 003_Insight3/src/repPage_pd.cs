@@ -338,7 +338,7 @@ namespace Insight3 {
 										if(p2 == null) {
 												return;
 										}
-										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddW, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddW, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 										PrintPreviewDialog pp = new PrintPreviewDialog();
 										pp.Document = p1;
 										pp.FormBorderStyle = FormBorderStyle.Fixed3D;
@@ -388,10 +388,10 @@ namespace Insight3 {
 																// the chosen ones (Separate modes skip this test),
 																// or when its pat_bal is zero or below, whatever the
 																// mode.
-																if(((compStatic.pastduetype != Company.pastdue_multiloc.Separate && compStatic.pastduetype != Company.pastdue_multiloc.SeparateNotCombined) && myLocationIDs.Contains(0) == false && myLocationIDs.Contains(bh_locid) == false) || bh.pat_bal <= 0) {
+																if(((compStatic.pastduetype != Company.pastdue_multiloc.separate && compStatic.pastduetype != Company.pastdue_multiloc.SeparateNotCombined) && myLocationIDs.Contains(0) == false && myLocationIDs.Contains(bh_locid) == false) || bh.pat_bal <= 0) {
 																		listView1.Items.Remove(lvi);
 																		AuditLog_RecordAction.AddWrapper alAddW = null;
-																		removeList.Add("location: " + bh.patient.getName(ref alAddW) + "\t$" + NORMETOAdmin.displayMoney(bh.pat_bal, false) + "\tat location " + getLocationName(bh_locid));
+																		removeList.Add("location: " + bh.patient.getName(out alAddW) + "\t$" + NORMETOAdmin.displayMoney(bh.pat_bal, false) + "\tat location " + getLocationName(bh_locid));
 																		// Step back after removing so the row that moved
 																		// into slot x is not skipped.
 																		x--;
@@ -403,7 +403,7 @@ namespace Insight3 {
 																																&& (myLocationIDs.Contains(0) == false) && bh.patient.balance <= 0) {
 																		listView1.Items.Remove(lvi);
 																		AuditLog_RecordAction.AddWrapper alAddW = null;
-																		removeList.Add("credit: " + bh.patient.getName(ref alAddW) + "\t$" + NORMETOAdmin.displayMoney(bh.patient.balance, false) + "\tat location " + getLocationName(bh_locid));
+																		removeList.Add("credit: " + bh.patient.getName(out alAddW) + "\t$" + NORMETOAdmin.displayMoney(bh.patient.balance, false) + "\tat location " + getLocationName(bh_locid));
 																		x--;
 																		continue;
 																} else {
@@ -461,7 +461,7 @@ namespace Insight3 {
 																string[] data = new string[size];
 																data[0] = getPastDueText(bh.dayspast);
 																data[1] = NORMETOAdmin.displayDate(bh.date);
-																data[2] = bh.patient.getName(ref osp);
+																data[2] = bh.patient.getName(out osp);
 																data[3] = NORMETOAdmin.displayMoney(bh.pat_bal, false);
 																data[4] = NORMETOAdmin.displayMoney(bh.patient.balance, false);
 
@@ -474,7 +474,7 @@ namespace Insight3 {
 								} else {		//!admin.multilocation
 										// A single-location setup cannot print all locations when
 										// the company mode is one of the Separate modes.
-										if((compStatic.pastduetype == Company.pastdue_multiloc.Separate) ||
+										if((compStatic.pastduetype == Company.pastdue_multiloc.separate) ||
 										(compStatic.pastduetype == Company.pastdue_multiloc.SeparateNotCombined)) {
 												CustomMessageBox.ShowBox("Company Setting for Multi-location is Set to Separate..  You cannot print all locations", "Can not Print All Locations");
 												return;
@@ -577,8 +577,8 @@ namespace Insight3 {
 										data[5] = p.patient.getPrefInfo(false, false);
 										data[6] = p.patient.patient_home_phone;
 										data[7] = p.patient.patient_work_phone;
-										data[8] = p.patient.getValue(Patient.pfields.cellphone);
-										data[9] = p.patient.getValue(Patient.pfields.other_phone);
+										data[8] = p.patient.getValue(Patient.pfields.cellPhone);
+										data[9] = p.patient.getValue(Patient.pfields.patient_other_phone);
 										printListOfStrings.Add(data);
 								}
 						}

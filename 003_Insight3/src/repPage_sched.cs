@@ -452,7 +452,7 @@ namespace Insight3 {
                         // written.
                         if (isok) {
                             if (AuditLog_Status.auditLogIsEnabled()) {
-                                AuditLog_RecordAction al = new AuditLog_RecordAction(s.acctid, null, false, s.schedid, null, "appts", 0L, null, AuditLog_Base.DataType.APPOINTMENTS, AuditLog_Base.DataViewType.NONE, AuditLog_Base.DataActionType.CREATE, false, null, null, null);
+                                AuditLog_RecordAction al = new AuditLog_RecordAction(s.acctid, null, false, s.schedid, null, "appts", 0L, null, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Insert, false, null, null, null);
                                 AuditLog_RecordAction.AddWrapper alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
                                 ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapApptList, alAddWrap);
                             }
@@ -617,7 +617,7 @@ namespace Insight3 {
                                 int status = (int)schedArr[i].getSchedStatus();
                                 // Only patient appointments (acctid above 1) that are cancelled or
                                 // missed go into the reschedule list.
-                                if (status == (int)Schedule.SchedStatus.cancelled || status == (int)Schedule.SchedStatus.missed) {
+                                if (status == (int)Schedule.SchedStatus.canceled || status == (int)Schedule.SchedStatus.missed) {
                                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
                                     Schedule[] rs = admin.getNextExams(schedArr[i].acctid, schedArr[i].date, ref alAddWrap);
                                     list.Add(new repPage_sched.SchedHelp(schedArr[i], rs));
@@ -853,11 +853,11 @@ namespace Insight3 {
                     }
                 }
                 if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(fieldsUsed)) {
-                    List<AuditLog_RecordAction.DataType> dataTypeList = null;
-                    List<AuditLog_RecordAction.SubDataType> list = MedComp.getSubDataTypeListForFids(false, fieldsUsed, null, ref dataTypeList);
+                    List<NORMETOAdmin.DataType> dataTypeList = null;
+                    List<NORMETOAdmin.SubDataType> list = MedComp.getSubDataTypeListForFids(false, fieldsUsed, null, out dataTypeList);
                     if (alAddWrap == null) {
-                        alAddWrap = new AuditLog_RecordAction.AddWrapper(new AuditLog_RecordAction(0, new List<int>() { medC.acctid }, false, AuditLog_Base.DataType.MEDCOMP, AuditLog_Base.DataActionType.PRINT));
-                        alAddWrap.auditLog.dataTypeList = new List<AuditLog_RecordAction.DataType>() { AuditLog_Base.DataType.MEDCOMP };
+                        alAddWrap = new AuditLog_RecordAction.AddWrapper(new AuditLog_RecordAction(0, new List<int>() { medC.acctid }, false, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataActionType.Print));
+                        alAddWrap.auditLog.dataTypeList = new List<NORMETOAdmin.DataType>() { NORMETOAdmin.DataType.MedComp };
                         alAddWrap.auditLog.description = "MedComp data";
                     }
                     if (alAddWrap.auditLog != null) {
@@ -916,8 +916,8 @@ namespace Insight3 {
 
                         if (includeMedRec) {
                             MedComp lastMedC = admin.getLastMedComp(p.acctid, eday, ref alAddWrapInner);
-                            List<AuditLog_RecordAction.DataType> dataTypeList = null;
-                            List<AuditLog_RecordAction.SubDataType> list = MedComp.getSubDataTypeListForFids(true, fieldList, fieldListTypeSorted, ref dataTypeList);
+                            List<NORMETOAdmin.DataType> dataTypeList = null;
+                            List<NORMETOAdmin.SubDataType> list = MedComp.getSubDataTypeListForFids(true, fieldList, fieldListTypeSorted, out dataTypeList);
                             AuditLog_RecordAction.AddWrapper alAddWrapMedC = null;
                             // progress advances only when a row is added here, so it always
                             // indexes the row just added.
@@ -1930,7 +1930,7 @@ namespace Insight3 {
                                     break;
                                 case 2:
                                     int istatval = (int)schedArr[i].getSchedStatus();
-                                    if (istatval == (int)Schedule.SchedStatus.unconfirmed || istatval == (int)Schedule.SchedStatus.left_message) {
+                                    if (istatval == (int)Schedule.SchedStatus.unconfirmed || istatval == (int)Schedule.SchedStatus.leftmessage) {
                                         addLV2(schedArr[i], i);
                                         if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
@@ -1942,7 +1942,7 @@ namespace Insight3 {
                                     }
                                     break;
                                 case 4:
-                                    if (Schedule.SchedStatus.cancelled == schedArr[i].getSchedStatus()) {
+                                    if (Schedule.SchedStatus.canceled == schedArr[i].getSchedStatus()) {
                                         addLV2(schedArr[i], i);
                                         if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
@@ -1977,11 +1977,11 @@ namespace Insight3 {
                 listView2.Visible = true;
                 // Displaying patients in the list is logged as a view, with the shown account ids.
                 if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(alAcctid)) {
-                    alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(new AuditLog_RecordAction(0, alAcctid, false, AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataActionType.PRINT));
-                    alAddWrapListView2.auditLog.dataTypeList = new List<AuditLog_RecordAction.DataType>() { AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataType.APPOINTMENTS };
-                    alAddWrapListView2.auditLog.subDataTypeList = new List<AuditLog_RecordAction.SubDataType>() { AuditLog_Base.SubDataType.DEMOG };
+                    alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(new AuditLog_RecordAction(0, alAcctid, false, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.Print));
+                    alAddWrapListView2.auditLog.dataTypeList = new List<NORMETOAdmin.DataType>() { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Appointment };
+                    alAddWrapListView2.auditLog.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
                     alAddWrapListView2.auditLog.description = "Patient Demographics and Appointment details";
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, AuditLog_Base.DataActionType.VIEW, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
             }
         }
@@ -2030,11 +2030,11 @@ namespace Insight3 {
             listView4.Visible = true;
 
             if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(alAcctid)) {
-                alAddWrapListView4 = new AuditLog_RecordAction.AddWrapper(new AuditLog_RecordAction(0, alAcctid, false, AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataActionType.PRINT));
-                alAddWrapListView4.auditLog.dataTypeList = new List<AuditLog_RecordAction.DataType>() { AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataType.APPOINTMENTS };
-                alAddWrapListView4.auditLog.subDataTypeList = new List<AuditLog_RecordAction.SubDataType>() { AuditLog_Base.SubDataType.DEMOG };
+                alAddWrapListView4 = new AuditLog_RecordAction.AddWrapper(new AuditLog_RecordAction(0, alAcctid, false, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.Print));
+                alAddWrapListView4.auditLog.dataTypeList = new List<NORMETOAdmin.DataType>() { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Appointment };
+                alAddWrapListView4.auditLog.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
                 alAddWrapListView4.auditLog.description = "Patient Demographics and Appointment details";
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView4, AuditLog_Base.DataActionType.VIEW, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView4, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
         }
 
@@ -2170,7 +2170,7 @@ namespace Insight3 {
                     listView1.Items.Add(new ListViewItem(cells));
                     cells = new string[3];
                     cells[0] = "Patients - Unconfirmed";
-                    cells[1] = (values2[(int)Schedule.SchedStatus.unconfirmed]+ values2[(int)Schedule.SchedStatus.left_message]).ToString();
+                    cells[1] = (values2[(int)Schedule.SchedStatus.unconfirmed]+ values2[(int)Schedule.SchedStatus.leftmessage]).ToString();
                     cells[2] = "2";
                     listView1.Items.Add(new ListViewItem(cells));
                     cells = new string[3];
@@ -2180,7 +2180,7 @@ namespace Insight3 {
                     listView1.Items.Add(new ListViewItem(cells));
                     cells = new string[3];
                     cells[0] = "Patients - Canceled Appointment";
-                    cells[1] = values2[(int)Schedule.SchedStatus.cancelled].ToString();
+                    cells[1] = values2[(int)Schedule.SchedStatus.canceled].ToString();
                     cells[2] = "4";
                     listView1.Items.Add(new ListViewItem(cells));
                     cells = new string[3];
@@ -2396,11 +2396,11 @@ namespace Insight3 {
                 listView2.Visible = true;
 
                 if (ValneVo.NotNullOrEmpty(alAcctid) && AuditLog_Status.auditLogIsEnabled()) {
-                    alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(new AuditLog_RecordAction(0, alAcctid, false, AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataActionType.PRINT));
-                    alAddWrapListView2.auditLog.dataTypeList = new List<AuditLog_RecordAction.DataType>() { AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataType.APPOINTMENTS };
-                    alAddWrapListView2.auditLog.subDataTypeList = new List<AuditLog_RecordAction.SubDataType>() { AuditLog_Base.SubDataType.DEMOG };
+                    alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(new AuditLog_RecordAction(0, alAcctid, false, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.Print));
+                    alAddWrapListView2.auditLog.dataTypeList = new List<NORMETOAdmin.DataType>() { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Appointment };
+                    alAddWrapListView2.auditLog.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
                     alAddWrapListView2.auditLog.description = "Patient Demographics and Appointment details";
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, AuditLog_Base.DataActionType.VIEW, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
             }
             normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
@@ -2473,7 +2473,7 @@ namespace Insight3 {
                 s = _s;
                 Schedule.SchedStatus status = s.getSchedStatus();
                 resched = _rs;
-                if (status.Equals(Schedule.SchedStatus.cancelled))
+                if (status.Equals(Schedule.SchedStatus.canceled))
                 {
                     this.status = repPage_sched.statusType.canceled_none;
                     for (int i = 0; i < resched.Length; i++)
@@ -3071,7 +3071,7 @@ namespace Insight3 {
                 foreach (SchedMarketing sm in schedMarketings) {
                     int x = 0;
                     switch (sm.type) {
-                        case SchedMarketing.MarketType.CHECKBOX:
+                        case SchedMarketing.MarketType.CheckBox:
                             CheckBox cb = new CheckBox();
                             cb.Text = sm.name;
                             cb.Name = "m" + sm.id;
@@ -3080,8 +3080,8 @@ namespace Insight3 {
                             cb.Location = new System.Drawing.Point(2, y);
                             marketPanel.Controls.Add(cb);
                             break;
-                        case SchedMarketing.MarketType.TEXTBOX:
-                        case SchedMarketing.MarketType.COMBOBOX:
+                        case SchedMarketing.MarketType.TextBox:
+                        case SchedMarketing.MarketType.Combobox:
                             if (!String.IsNullOrEmpty(sm.name)) {
                                 Label label = new Label();
                                 label.Text = sm.name + ":";
@@ -3091,7 +3091,7 @@ namespace Insight3 {
                                 x += label.Width;
                             }
                             
-                            if (sm.type == SchedMarketing.MarketType.COMBOBOX) {
+                            if (sm.type == SchedMarketing.MarketType.Combobox) {
                                 ComboBox comboB = new ComboBox();
                                 foreach (object o in sm.items.ToArray()) comboB.Items.Add(o);
                                 comboB.DropDownStyle = ComboBoxStyle.DropDownList;

@@ -74,7 +74,7 @@ namespace Insight3 {
             }//end if
 
             // ----- Rooms -----
-            if (roomXML == null) roomXML = admin.getINIData(NORMETOAdmin.INI_FID_Types.rooms);
+            if (roomXML == null) roomXML = admin.getINIData(NORMETOAdmin.INI_FID_Types.Sched_Rooms);
             foreach (NORMETOLocation loc in admin.getLocs(false, false)) {
                 allRooms.AddRange(RoomInfo.getRooms(roomXML, loc.locid));
             }//end foreach

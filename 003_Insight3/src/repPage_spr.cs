@@ -552,13 +552,13 @@ namespace Insight3 {
 
             bool auditIsOn = AuditLog_Status.auditLogIsEnabled();
             if (auditIsOn && ValneVo.NotNullOrEmpty<int>(trans)) {
-                AuditLog_RecordAction ardAddWrapListView3Trans = new AuditLog_RecordAction(0, trans, false, NORMETOAdmin.DataType.Trans, NORMETOAdmin.DataActionType.Return);
+                AuditLog_RecordAction ardAddWrapListView3Trans = new AuditLog_RecordAction(0, trans, false, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataActionType.Return);
                 ardAddWrapListView3Trans.description = "Transaction Data combined details";
                 alAddWrapListView3Trans = new AuditLog_RecordAction.AddWrapper(ardAddWrapListView3Trans);
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3Trans, NORMETOAdmin.DataActionType.View, "Displayed", "in list");
             }
             if (auditIsOn && ValneVo.NotNullOrEmpty<int>(transP)) {
-                AuditLog_RecordAction ardAddWrapListView3TransP = new AuditLog_RecordAction(0, transP, false, NORMETOAdmin.DataType.Payment, NORMETOAdmin.DataActionType.Return);
+                AuditLog_RecordAction ardAddWrapListView3TransP = new AuditLog_RecordAction(0, transP, false, NORMETOAdmin.DataType.TransactionPayment, NORMETOAdmin.DataActionType.Return);
                 ardAddWrapListView3TransP.description = "Transaction Payment combined details";
                 alAddWrapListView3TransP = new AuditLog_RecordAction.AddWrapper(ardAddWrapListView3TransP);
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3TransP, NORMETOAdmin.DataActionType.View, "Displayed", "in list");

@@ -250,7 +250,7 @@ namespace Insight3 {
 				if (printerSettings != null) {
 					// The print audit entry is written only when printer settings are available.
 					// alAddWrapList stays null when the whole form is printed.
-					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapList, normeto.libs.NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapList, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 
 					pd.PrinterSettings = printerSettings;
 					pd.DefaultPageSettings = printerSettings.DefaultPageSettings;
@@ -357,7 +357,7 @@ namespace Insight3 {
 				else if (listView == this.listView3) alAddWrapList = this.alAddWrapListView3;
 				else if (listView == this.cniListView2) alAddWrapList = this.alAddWrapCniListView2;
 
-				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapList, normeto.libs.NORMETOAdmin.DataActionType.Copying, "Copying", "to excel file");
+				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapList, normeto.libs.NORMETOAdmin.DataActionType.Copy, "Copying", "to excel file");
 			}
 		}
 
@@ -482,9 +482,9 @@ namespace Insight3 {
 				}
 
 				if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list)) {
-					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.NORMETOAdmin.DataType.Trans, normeto.libs.NORMETOAdmin.DataActionType.None) { description = "Transaction Data combined details" };
+					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.NORMETOAdmin.DataType.TransactionData, normeto.libs.NORMETOAdmin.DataActionType.None) { description = "Transaction Data combined details" };
 					this.alAddWrapListView3 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
-					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 				}
 			}
 			else {
@@ -583,9 +583,9 @@ namespace Insight3 {
 			this.listView2.Items.Clear();
 
 			if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list)) {
-				normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.NORMETOAdmin.DataType.Trans, normeto.libs.NORMETOAdmin.DataActionType.None) { description = "Transaction Data combined details" };
+				normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.NORMETOAdmin.DataType.TransactionData, normeto.libs.NORMETOAdmin.DataActionType.None) { description = "Transaction Data combined details" };
 				this.alAddWrapListView2 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
-				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 			}
 
 			// The "None" and "Sales Tax" rows appear only when their amount is nonzero. Named
@@ -771,9 +771,9 @@ namespace Insight3 {
 			this.listView1.DoubleClick += new EventHandler(this.displayLevel2);
 
 			if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list2)) {
-				normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list2, false, normeto.libs.NORMETOAdmin.DataType.Trans, normeto.libs.NORMETOAdmin.DataActionType.None) { subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.TransCreated }, description = "Transaction Data combined details" };
+				normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list2, false, normeto.libs.NORMETOAdmin.DataType.TransactionData, normeto.libs.NORMETOAdmin.DataActionType.None) { subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.TransCreated }, description = "Transaction Data combined details" };
 				this.alAddWrapListView1 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
-				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 			}
 		}
 
@@ -847,11 +847,11 @@ namespace Insight3 {
 
                 if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list)) {
 					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataActionType.None) {
-					dataTypeList = new List<normeto.libs.NORMETOAdmin.DataType> { normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataType.Trans },
+					dataTypeList = new List<normeto.libs.NORMETOAdmin.DataType> { normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataType.TransactionData },
 					subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.PatName, normeto.libs.NORMETOAdmin.SubDataType.TransCreated },
 					description = "Patient name and Transaction Data details" };
 					this.alAddWrapListView1 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
-					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 				}
 			}
 			catch (Exception ex) {
@@ -874,7 +874,7 @@ namespace Insight3 {
 				ListViewItem listViewItem = ((ListView)sender).SelectedItems[0];
 				int cObjectNumber = Convert.ToInt32(listViewItem.SubItems[0].Text);
 				int acctid = Convert.ToInt32(listViewItem.SubItems[11].Text);
-				this.admin.loadMainEH(null, new normeto.libs.loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.patient, acctid, cObjectNumber, null));
+				this.admin.loadMainEH(null, new normeto.libs.loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Patient, acctid, cObjectNumber, null));
 			}
 			catch (normeto.libs.NORMETOException) {
 			}
@@ -999,7 +999,7 @@ namespace Insight3 {
 		private long getMiscPurchasePrice(normeto.libs.Trans t) {
 			long upc = t.getUPC();
 			if (this.miscInventory == null) {
-				this.miscInventory = this.admin.getAllInventoryItems(normeto.libs.InventoryItemType.MiscItem);
+				this.miscInventory = this.admin.getAllInventoryItems(normeto.libs.InventoryItemType.Misc);
 			}
 			for (int i = 0; i < this.miscInventory.Length; i++) {
 				if (this.miscInventory[i].UpcNum == upc) {
@@ -1862,11 +1862,11 @@ namespace Insight3 {
 
 				if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list4)) {
 					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list4, false, normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataActionType.None) {
-					dataTypeList = new List<normeto.libs.NORMETOAdmin.DataType> { normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataType.Trans },
+					dataTypeList = new List<normeto.libs.NORMETOAdmin.DataType> { normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataType.TransactionData },
 					subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.PatName },
 					description = "Patient city, state, and zip and Transaction Data combined details" };
 					this.alAddWrapCniListView2 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
-					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapCniListView2, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapCniListView2, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 				}
 			}
 			else {
@@ -1912,7 +1912,7 @@ namespace Insight3 {
 							if ((num == 0 && patientObj.patient_sex == 'F') || (num == 1 && patientObj.patient_sex == 'M') || num == num2) {
 								this.cniListView1.Items.Add(new ListViewItem(new string[]
 								                                             {
-                                                                                 patientObj.getName(ref alAddWrap), 
+                                                                                 patientObj.getName(out alAddWrap), 
                                                                                  (patientObj.patient_sex == 'F') ? "F" : "M", 
                                                                                  normeto.libs.NORMETOAdmin.getAgeStr(patientObj.birthday, false), 
                                                                                  normeto.libs.NORMETOAdmin.displayMoney(this.trans[i].Total, false), 
@@ -1945,7 +1945,7 @@ namespace Insight3 {
 					// SubItems[Columns.Count]. Adding a column to cniListView1 would shift this
 					// lookup.
 					int patID = int.Parse(this.cniListView1.SelectedItems[0].SubItems[this.cniListView1.Columns.Count].Text);
-					if (patID > 0) this.admin.loadMainEH(null, new normeto.libs.loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.patient, patID, 0, null));
+					if (patID > 0) this.admin.loadMainEH(null, new normeto.libs.loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Patient, patID, 0, null));
 				}
 			}
 			catch (Exception ex) {

@@ -446,7 +446,7 @@ namespace Insight3 {
 
                 System.Drawing.Printing.PrinterSettings ps = admin.getPrinterSettings ();
                 if( ps != null ) {
-                    AuditLog_RecordAction.convertAndAdd2 ( alAddWrapList, NORMETOAdmin.DataActionType.Printed, "Printing", "to page" );
+                    AuditLog_RecordAction.convertAndAdd2 ( alAddWrapList, NORMETOAdmin.DataActionType.Print, "Printing", "to page" );
                     pd.PrinterSettings = ps;
                     pd.DefaultPageSettings = ps.DefaultPageSettings;
 
@@ -694,7 +694,7 @@ namespace Insight3 {
                                                 if( ins_pat == null ) {
                                                     //Patient is a dependent and ins_pat not found in database
                                                     AuditLog_RecordAction.AddWrapper addWrap = null;
-                                                    string fullname = pat.getInsuredName ( ix, ref addWrap );
+                                                    string fullname = pat.getInsuredName ( ix, out addWrap );
                                                     InsName insName = null;
                                                     if( fullname != null && fullname.ToCharArray().Contains(',') )
                                                        insName = NORMETOAdmin.parseName( fullname, NORMETOAdmin.NameSplitOption.CommaDelimited );
@@ -785,7 +785,7 @@ namespace Insight3 {
                 alRec.subDataTypeList = new List<NORMETOAdmin.SubDataType> () { NORMETOAdmin.SubDataType.Insurance };
                 alRec.description = "Patient demographics and VSP Eligibility details";
                 alAddWrapListView1 = new AuditLog_RecordAction.AddWrapper ( alRec );
-                AuditLog_RecordAction.convertAndAdd2 ( alAddWrapListView1, NORMETOAdmin.DataActionType.Displayed, "Displaying", "in list" );
+                AuditLog_RecordAction.convertAndAdd2 ( alAddWrapListView1, NORMETOAdmin.DataActionType.View, "Displaying", "in list" );
             }
 
             TempLog.addToList( new TempLog( NORMETOStackTrace.getTypeAndMethodStr( false ), "end" ) );
@@ -837,7 +837,7 @@ namespace Insight3 {
                     if ( string.IsNullOrEmpty( benefits ) ) continue;
                     string fullname = string.Empty;
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                    if ( primaryMember != null ) fullname = primaryMember.getName ( true, true, ref alAddWrap );
+                    if ( primaryMember != null ) fullname = primaryMember.getName ( true, true, out alAddWrap );
                     if (vsppatient.relationToSubscriber.Equals("MEMBER", StringComparison.InvariantCultureIgnoreCase) == false)
                         fullname = "* " + vsppatient.name.ToString();
                     var items = new string[] {packge.businessName,
@@ -875,9 +875,9 @@ namespace Insight3 {
                     if( primaryMember == null ) {
                         return addToListView( memberbenefits, patient, memberbenefits.membership );
                     } else {
-                        fullname = primaryMember.getName( true, true, ref alAddWrap );
+                        fullname = primaryMember.getName( true, true, out alAddWrap );
                         if( NORMETOAdmin.areEqual(primaryMember, patient) == false) 
-                            fullname = patient.getName( true, true, ref alAddWrap );
+                            fullname = patient.getName( true, true, out alAddWrap );
                         var items = new string[] {packge.businessName,
                                               benefits,
                                               fullname,
@@ -995,11 +995,11 @@ namespace Insight3 {
                 AuditLog_RecordAction.AddWrapper addWrap = null;
                 if( filename.EndsWith ( "odt", StringComparison.CurrentCultureIgnoreCase ) || filename.EndsWith ( "ott", StringComparison.CurrentCultureIgnoreCase ) ) {
                     string[][] portalLetterValues = getPatValues ( getPortal, out addWrap );
-                    AuditLog_RecordAction.convertAndAdd2 ( addWrap, NORMETOAdmin.DataActionType.Copied, "Copying", "to OpenOffice via Mail Merge" );
+                    AuditLog_RecordAction.convertAndAdd2 ( addWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to OpenOffice via Mail Merge" );
                     new ExportToOpenOffice ().sendToWord_mailMerge ( filename, LinkedFields.getPatCols (), portalLetterValues, NORMETOAdmin.rootDir );
                 } else {
                     string[][] portalLetterValues = getPatValues ( getPortal, out addWrap );
-                    AuditLog_RecordAction.convertAndAdd2 ( addWrap, NORMETOAdmin.DataActionType.Copied, "Copying", "to Word via Mail Merge" );
+                    AuditLog_RecordAction.convertAndAdd2 ( addWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to Word via Mail Merge" );
                     new ExportToWord ().sendToWord_mailMerge ( filename, LinkedFields.getPatCols (), portalLetterValues, NORMETOAdmin.rootDir );
                 }
             } catch( System.Exception ex ) {
@@ -1138,9 +1138,9 @@ namespace Insight3 {
                 if (mb.transactionDate > searchDate) { newSearch = false; break; }
             if (newSearch)
             {
-                AuditLog_RecordAction all = new AuditLog_RecordAction(p.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.NONE,
+                AuditLog_RecordAction all = new AuditLog_RecordAction(p.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None,
                     NORMETOAdmin.DataActionType.ELIGIBILITY_CHECK, false, null, null, null);
-                all.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.DEMO });
+                all.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                 all.description = "Patient Demographics";
                 ValneVo.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(all));
 

@@ -142,6 +142,11 @@ namespace normeto.libs
         {
         }
 
+        public AuditLog_RecordAction(int acctid, List<int> acctidList, bool allPatients, long? dataId, DateTime? dataDate, string tableName)
+            : this(acctid, acctidList, allPatients, dataId, dataDate, tableName, 0, NORMETOAdmin.DataType.None)
+        {
+        }
+
         public AuditLog_RecordAction(int acctid, List<int> acctidList, bool allPatients, long? dataId, DateTime? dataDate, string tableName, long tableNumber, NORMETOAdmin.DataType dataType)
             : this(acctid, acctidList, allPatients, dataId, dataDate, tableName, tableNumber, null, dataType, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None,
             false, null, null, null)

@@ -189,9 +189,9 @@ namespace normeto.libs
                     return false;
                 if (!output.success)
                     throw new Exception();
-                output = SqlHandler.runStatment(dbLoc: dbLoc, externalDb: eDb,
-                    actionType: SqlHandler.SqlActionType.Select, columnColl: colColl, queryCondColl: queryCondColl, 
-                    tableWrapList: output.tableWrapList, limit: limit);
+                output = SqlHandler.runStatment(auditLog: null, admin: NORMETOAdmin.Admin, dbLoc: dbLoc, externalDb: eDb,
+                    sqlActionType: SqlHandler.SqlActionType.Select, colColl: colColl, queryCondColl: queryCondColl, 
+                    sqlWrapList: output.tableWrapList, limit: limit, tablesDesc: false, bwWrap: null);
                 if (output != null)
                     HL7BaseEntity.getListFromRowValColl(output.rowValColl, out hl7EntityList);
             }
@@ -202,8 +202,8 @@ namespace normeto.libs
                     return false;
                 if (!output.success)
                     throw new Exception();
-                output = SqlHandler.runStatment(dbLoc: dbLoc, externalDb: eDb, actionType: SqlHandler.SqlActionType.Select,
-                    columnColl: colColl, queryCondColl: queryCondColl, tableWrapList: output.tableWrapList, limit: limit);
+                output = SqlHandler.runStatment(auditLog: null, admin: NORMETOAdmin.Admin, dbLoc: dbLoc, externalDb: eDb, sqlActionType: SqlHandler.SqlActionType.Select,
+                    colColl: colColl, queryCondColl: queryCondColl, sqlWrapList: output.tableWrapList, limit: limit, tablesDesc: false, bwWrap: null);
                 if (output != null)
                     HL7BaseEntity.getListFromRowValColl(output.rowValColl, out hl7EntityList);
             }
@@ -233,7 +233,7 @@ namespace normeto.libs
             SqlQueryOutput output = SqlHandler.tableWrapStatement("hl7_entity", null, NORMETOAdmin.INI_FID_Types.HL7Entity_Count, null, dbLoc, externalDb, null, statement);
             if (!output.success)
                 throw new Exception();
-            output = SqlHandler.runStatment(dbLoc: dbLoc, externalDb: externalDb, actionType: SqlHandler.SqlActionType.Select, columnColl: colColl, tableWrapList: output.tableWrapList);
+            output = SqlHandler.runStatment(auditLog: null, admin: NORMETOAdmin.Admin, dbLoc: dbLoc, externalDb: externalDb, sqlActionType: SqlHandler.SqlActionType.Select, colColl: colColl, sqlWrapList: output.tableWrapList, queryCondColl: null);
             if (output != null)
                 HL7BaseEntity.getListFromRowValColl(output.rowValColl, out hl7EntityList);
             if (ValneVo.NotNullOrEmpty(hl7EntityList))
@@ -288,8 +288,8 @@ namespace normeto.libs
 
                 try
                 {
-                    output = SqlHandler.runStatment(dbLoc: dbLoc, externalDb: getHieExternalDb(dbLoc), actionType: SqlHandler.SqlActionType.Insert, 
-                        columnColl: null, queryCondColl: valueSetColl, tableWrapList: output.tableWrapList);
+                    output = SqlHandler.runStatment(auditLog: null, admin: NORMETOAdmin.Admin, dbLoc: dbLoc, externalDb: getHieExternalDb(dbLoc), sqlActionType: SqlHandler.SqlActionType.Insert, 
+                        colColl: null, queryCondColl: valueSetColl, sqlWrapList: output.tableWrapList);
                 }
                 catch (Exception e)
                 {
@@ -387,8 +387,8 @@ namespace normeto.libs
                 throw new Exception();
             try
             {
-                output = SqlHandler.runStatment(dbLoc: dbLoc, externalDb: eDb, actionType: SqlHandler.SqlActionType.Update, 
-                    columnColl: null, queryCondColl: updateValueSetColl, tableWrapList: output.tableWrapList);
+                output = SqlHandler.runStatment(auditLog: null, admin: NORMETOAdmin.Admin, dbLoc: dbLoc, externalDb: eDb, sqlActionType: SqlHandler.SqlActionType.Update, 
+                    colColl: null, queryCondColl: updateValueSetColl, sqlWrapList: output.tableWrapList);
             }
             catch(Exception e)
             {
@@ -432,8 +432,8 @@ namespace normeto.libs
             output = SqlHandler.createUpdateStatement(tableName, null, getFidType(dbLoc), valueSetColl, queryCondColl);
             if (!output.success)
                 throw new Exception();
-            output = SqlHandler.runStatment(dbLoc: dbLoc, externalDb: getHieExternalDb(dbLoc), actionType: SqlHandler.SqlActionType.Update, 
-                columnColl: null, queryCondColl: valueSetColl, tableWrapList: output.tableWrapList, bwWrap: bwWrap);
+            output = SqlHandler.runStatment(auditLog: null, admin: NORMETOAdmin.Admin, dbLoc: dbLoc, externalDb: getHieExternalDb(dbLoc), sqlActionType: SqlHandler.SqlActionType.Update, 
+                colColl: null, queryCondColl: valueSetColl, sqlWrapList: output.tableWrapList, bwWrap: bwWrap);
             return output.success;
         }
 
@@ -455,8 +455,8 @@ namespace normeto.libs
             // A statement that cannot be built throws. Only a failed run returns false.
             if (!output.success)
                 throw new Exception();
-            output = SqlHandler.runStatment(dbLoc: dbLoc, externalDb: getHieExternalDb(dbLoc), actionType: SqlHandler.SqlActionType.Delete, 
-                columnColl: null, queryCondColl: null, tableWrapList: output.tableWrapList);
+            output = SqlHandler.runStatment(auditLog: null, admin: NORMETOAdmin.Admin, dbLoc: dbLoc, externalDb: getHieExternalDb(dbLoc), sqlActionType: SqlHandler.SqlActionType.Delete, 
+                colColl: null, queryCondColl: null, sqlWrapList: output.tableWrapList);
             if (!output.success)
                 return false;
             return true;

@@ -2,6 +2,7 @@ using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
 using System.Text;
+using ImportZenvedexUPCCD;
 
 namespace normeto.libs
 {

@@ -304,7 +304,7 @@ namespace normeto.libs
       {
         AuditLog_RecordAction addAction = new AuditLog_RecordAction(visitid, null, supressOccurrence, null, null, "ehr_file", 0L,
                                                                sb.ToString(), NORMETOAdmin.DataType.None, NORMETOAdmin.DataViewType.None,
-                                                               NORMETOAdmin.DataActionType.Query, false);
+                                                               NORMETOAdmin.DataActionType.Query, false, null, null, null);
         Wrapper.getDataTypeForFileNumber(type, out addAction.dataType, out addAction.subDataTypeList);
         alAddWrapFiles = AuditLog_RecordAction.add(addAction);
       }
@@ -352,7 +352,7 @@ namespace normeto.libs
         DatabaseReader.close(rs);
         addAction = new AuditLog_RecordAction(0, null, false, fid, null, "ehr_file", 0L,
                                                                qu, NORMETOAdmin.DataType.None, NORMETOAdmin.DataViewType.None,
-                                                               NORMETOAdmin.DataActionType.Query, false);
+                                                               NORMETOAdmin.DataActionType.Query, false, null, null, null);
         Wrapper.getEhrFileDataTypeList(out addAction.dataTypeList, out addAction.subDataTypeList);
         AuditLog_RecordAction.add(addAction);
         return null;
@@ -362,7 +362,7 @@ namespace normeto.libs
       DatabaseReader.close(rs);
       addAction = new AuditLog_RecordAction(file.acctid, null, false, fid, null, "ehr_file", 0L,
                                                              qu, NORMETOAdmin.DataType.None, NORMETOAdmin.DataViewType.None,
-                                                             NORMETOAdmin.DataActionType.Query, false);
+                                                             NORMETOAdmin.DataActionType.Query, false, null, null, null);
       // misc is used as the file type number for the data type lookup.
       Wrapper.getDataTypeForFileNumber(file.misc, out addAction.dataType, out addAction.subDataTypeList);
       alAddWrap = AuditLog_RecordAction.add(addAction);
@@ -405,7 +405,7 @@ namespace normeto.libs
       {
         AuditLog_RecordAction addAction = new AuditLog_RecordAction(acctid, null, false, null, null, "ehr_file", 0L,
                                                                sb.ToString(), NORMETOAdmin.DataType.None, NORMETOAdmin.DataViewType.None,
-                                                               NORMETOAdmin.DataActionType.Query, false);
+                                                               NORMETOAdmin.DataActionType.Query, false, null, null, null);
         Wrapper.getEhrFileDataTypeList(out addAction.dataTypeList, out addAction.subDataTypeList);
         alAddWrapFiles = AuditLog_RecordAction.add(addAction);
       }
@@ -429,7 +429,7 @@ namespace normeto.libs
         {
           AuditLog_RecordAction addAction = new AuditLog_RecordAction(acctid, null, false, null, null, "ehr_file", 0L,
                                                              sb.ToString(), NORMETOAdmin.DataType.None, NORMETOAdmin.DataViewType.None,
-                                                             NORMETOAdmin.DataActionType.Query, false);
+                                                             NORMETOAdmin.DataActionType.Query, false, null, null, null);
           addAction.dataTypeList = dataTypeList;
           addAction.subDataTypeList = subDataTypeList;
           alAddWrapFiles = AuditLog_RecordAction.add(addAction);

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 using normeto.opti.umls;
 using normeto.opti.utilities;
+using ImportZenvedexUPCCD;
 
 namespace normeto.libs
 {

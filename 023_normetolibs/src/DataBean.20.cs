@@ -12,6 +12,7 @@ using static normeto.libs.NORMETOAdmin;
 using normeto.opti.topconrdx;
 using normeto.opti.uts;
 using WelneVex;
+using ImportZenvedexUPCCD;
 
 namespace normeto.libs
 {

@@ -326,7 +326,7 @@ namespace normeto.libs
         {
             alAddWrap = null;
             string sql="select locid from patients where acctid="+acctid.ToString();
-            AuditLog_RecordAction.AddWrapper alAdd = AuditLog_RecordAction.add(acctid, null, "patients", 0, DataType.Patient, sql);
+            AuditLog_RecordAction.AddWrapper alAdd = AuditLog_RecordAction.add(acctid, null, "patients", 0, DataType.Patient, sql, DataActionType.Query);
             return getIntFromQuery(sql).GetValueOrDefault();
         }
 
@@ -334,7 +334,7 @@ namespace normeto.libs
         {
             alAddWrap = null;
             string sql = new StringBuilder().Append("select photo from pat_photos where acctid=").Append(acctid).ToString();
-            AuditLog_RecordAction.AddWrapper alAdd=AuditLog_RecordAction.add(acctid, null, "pat_photos", 0, DataType.PatientPhoto, sql);
+            AuditLog_RecordAction.AddWrapper alAdd=AuditLog_RecordAction.add(acctid, null, "pat_photos", 0, DataType.PatientPhoto, sql, DataActionType.Query);
             DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(sql);
             if (dr == null || !dr.Read())
             {
@@ -555,8 +555,8 @@ namespace normeto.libs
             alAddWrap = null;
             string sql =     new StringBuilder().Append("select sum(td.pat_bal) from trans_data as td, invoice as i where td.type<999 and i.invoiceid=td.invoiceid and i.acctid=").
                 Append(acctid).Append(" and i.day>=").Append(validateDate(startdate)).Append(" and i.void_day is null and i.quote=0").ToString();
-            AuditLog_RecordAction.AddWrapper alAdd= AuditLog_RecordAction.add(acctid, null, "trans_data", 0, DataType.TransactionData, sql);
-            AuditLog_RecordAction.add(acctid, null, "invoice", 0, DataType.Invoice, sql);
+            AuditLog_RecordAction.AddWrapper alAdd= AuditLog_RecordAction.add(acctid, null, "trans_data", 0, DataType.TransactionData, sql, DataActionType.Query);
+            AuditLog_RecordAction.add(acctid, null, "invoice", 0, DataType.Invoice, sql, DataActionType.Query);
             DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(sql);
             if (dr == null || !dr.Read())
             {

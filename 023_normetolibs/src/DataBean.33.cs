@@ -89,7 +89,7 @@ namespace normeto.libs
             if (AuditLog_Status.auditLogIsEnabled()) {
                 List<int> patientAcctids = acctids.ToList();
                 // The audit entry lists exactly the requested acctids rather than all patients.
-                alAction_P = new AuditLog_RecordAction(0, patientAcctids, false, null, null, "patients", 0, query.ToString(), DataType.Patient, DataViewType.None, DataActionType.Query, false);
+                alAction_P = new AuditLog_RecordAction(0, patientAcctids, false, null, null, "patients", 0, query.ToString(), DataType.Patient, DataViewType.None, DataActionType.Query, false, null, null, null);
                 auditLog_addWrap_P = AuditLog_RecordAction.add(alAction_P);
             }
             DatabaseReader DBR = SqlHandler.MainDatabaseHandler().runQuery(query.ToString());

@@ -245,7 +245,7 @@ namespace normeto.libs {
             if (AuditLog_Status.auditLogIsEnabled()) {
                 ala = new AuditLog_RecordAction(acctid, null, false, fpid, null, "fp_log");
                 ala.dataId2 = logId;
-                ala.query = sql;
+                ala.sqlCommand = sql;
                 ala.dataType = NORMETOAdmin.DataType.FramePageLog;
                 ala.actionType = NORMETOAdmin.DataActionType.Query;
                 alAddWrap = AuditLog_RecordAction.add(ala);
@@ -484,11 +484,11 @@ namespace normeto.libs {
                     req.day = orig.day;
                     ala = new AuditLog_RecordAction(orig.acctid, null, false, orig.reqid, null, cltype.ToString().ToLower() + "req");
                     ala.dataId = orig.reqid;
-                    ala.query = query1;
+                    ala.sqlCommand = query1;
                     ala.dataType = NORMETOAdmin.DataType.ContactLensRequest;
                     ala.actionType = NORMETOAdmin.DataActionType.Update;
-                    ala.origObj = orig;
-                    ala.updObj = req;
+                    ala.preDataObj = orig;
+                    ala.postDataObj = req;
                 }
                 DatabaseReader.close(dr);
             }
@@ -512,10 +512,10 @@ namespace normeto.libs {
                 if (AuditLog_Status.auditLogIsEnabled()) {
                     ala = new AuditLog_RecordAction(orig.acctid, null, false, orig.reqid, null, cltype.ToString().ToLower() + "req");
                     ala.dataId = orig.reqid;
-                    ala.query = sql;
+                    ala.sqlCommand = sql;
                     ala.dataType = NORMETOAdmin.DataType.ContactLensRequest;
                     ala.actionType = NORMETOAdmin.DataActionType.Delete;
-                    ala.origObj = orig;
+                    ala.preDataObj = orig;
                 }
             }
             DatabaseReader.close(dr);
@@ -538,10 +538,10 @@ namespace normeto.libs {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         var ala = new AuditLog_RecordAction(orig.acctid, null, false, orig.reqid, null, cltype.ToString().ToLower() + "req");
                         ala.dataId = orig.reqid;
-                        ala.query = sql;
+                        ala.sqlCommand = sql;
                         ala.dataType = NORMETOAdmin.DataType.ContactLensRequest;
                         ala.actionType = NORMETOAdmin.DataActionType.Delete;
-                        ala.origObj = orig;
+                        ala.preDataObj = orig;
                         ValneVo.Add(ref alas, ala);
                     }
                 } while (dr.Read());

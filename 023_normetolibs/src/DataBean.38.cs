@@ -6,6 +6,7 @@ using System.Linq;
 using System.Management;
 using System.Text;
 using System.Security.Cryptography;
+using ImportZenvedexUPCCD;
 
 namespace normeto.libs
 {

@@ -1,6 +1,7 @@
 #region Using Statements
 using System;
 using System.Data.SqlClient;
+using ImportZenvedexUPCCD;
 #endregion
 
 namespace normeto.libs

@@ -2,6 +2,7 @@
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
+using ImportZenvedexUPCCD;
 #endregion
 
 namespace normeto.libs

@@ -47,7 +47,7 @@ namespace normeto.libs
                 string memberId = getString(rs, 2);
                 // The response is parsed from the stored JSON. The account and the as-of date come
                 // from the row's own columns, not from the JSON.
-                VSP_Eligibility_Wrapper eligibleResponse = Utilities.json2obj<VSP_Eligibility_Wrapper>(getString(rs, 3));
+                VSP_Eligibility_Wrapper eligibleResponse = normeto.opti.utilities.Utilities.json2obj<VSP_Eligibility_Wrapper>(getString(rs, 3));
                 eligibleResponse.acctid = acctid;
                 eligibleResponse.asOfDate = date;
                 // Rows arrive grouped by acctid, so each change of value starts that account's

@@ -527,6 +527,10 @@ namespace normeto.libs
     {
       return runQuery(query, promptForErrors, null);
     }
+    public System.Data.DataTable runQuery_GetDataTable(string query)
+    {
+      return runQuery_GetDataTable(query, true);
+    }
     public System.Data.DataTable runQuery_GetDataTable(string query, bool promptForErrors)
     {
       return runQuery_GetDataTable(query, promptForErrors, null);

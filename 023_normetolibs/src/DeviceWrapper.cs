@@ -445,7 +445,7 @@ namespace normeto.libs
                     comparer.fid = fid;
 
                     int? index = null;
-                    deviceWrapper match = ValneVo.SearchList_GetFirstMatching(comparer, deviceWrapList, CompareFid(), false, ref index);
+                    deviceWrapper match = ValneVo.SearchList_GetFirstMatching(comparer, deviceWrapList, CompareFid(), false, out index);
                     
                     // An unknown fid leaves the list unchanged.
                     if (null != match && index != null)

@@ -141,9 +141,9 @@ namespace normeto.libs
                                 sqlColumnList.Sort(SqlColumn.CompareName());
                                 // remove unused columns
                                 int? index = null;
-                                ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName(), false, ref index);
+                                ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName(), false, out index);
                                 ValneVo.RemoveAt(sqlColumnList, index);
-                                ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName(), false, ref index);
+                                ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName(), false, out index);
                                 ValneVo.RemoveAt(sqlColumnList, index);
                                 //
                                 sqlColumnList_isInit = true;

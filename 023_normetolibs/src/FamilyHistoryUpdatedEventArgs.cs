@@ -52,7 +52,7 @@ namespace normeto.libs
 				if (AuditLog_Status.auditLogIsEnabled())
 				{
 					//Start audit log
-					AuditLog_RecordAction recordAction = new AuditLog_RecordAction(containingMc.acctid, null, false, null, containingMc.startDateTime, "mcs", 0, null, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false);
+					AuditLog_RecordAction recordAction = new AuditLog_RecordAction(containingMc.acctid, null, false, null, containingMc.startDateTime, "mcs", 0, null, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);
 
 					//Add sub data type
 					recordAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.FamilyHealthHistory });

@@ -56,7 +56,7 @@ namespace normeto.libs
                     List<PatientBasic> basBase = ValneVo.CastListToBase<PatientInsurancePatientBasic, PatientBasic>(patBasicList);
                     // This keeps at most one entry per acctid. When the search finds none, the new
                     // entry goes at the index it reports, or at the end when it reports no index.
-                    patBasic = (PatientInsurancePatientBasic)ValneVo.SearchList_GetFirstMatching(new PatientBasic(rec.acctid.Value), basBase, PatientBasic.CompareAcctid(),false,ref index);
+                    patBasic = (PatientInsurancePatientBasic)ValneVo.SearchList_GetFirstMatching(new PatientBasic(rec.acctid.Value), basBase, PatientBasic.CompareAcctid(),false,out index);
                 }
                 if (patBasic == null) {
                     patBasic = new PatientInsurancePatientBasic(rec.acctid.Value);

@@ -5,6 +5,7 @@ using NPOI.SS.UserModel;
 using Export;
 using normeto.libs;
 using normeto.opti.utilities;
+using ImportZenvedexUPCCD;
 
 namespace normeto.libs {
 	public class InvManWrapper {
@@ -427,7 +428,7 @@ namespace normeto.libs {
 			excelWb.addSheet(dt, sheetName, formattingList,null,null);
 
 			bool userWarn = false;
-			excelWb.outputFile("Frames Inventory Report", ref userWarn);
+			excelWb.outputFile("Frames Inventory Report", out userWarn);
 			// The audit entry is recorded only when outputFile reports back through userWarn.
 			if (userWarn)
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.Copy, "Copying", "to Excel file");
@@ -453,7 +454,7 @@ namespace normeto.libs {
 				}
 			}
 			bool userWarn = false;
-			excelWb.outputFile("Frames Inventory Report", ref userWarn);	
+			excelWb.outputFile("Frames Inventory Report", out userWarn);	
 			if (userWarn)
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.Copy, "Copying", "to Excel file");
 		}

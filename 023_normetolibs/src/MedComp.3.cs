@@ -55,7 +55,7 @@ namespace normeto.libs
                     // The stored code system may be a name. It replaces the coding system on diag
                     // only when the lookup reports it as a coding-scheme name; otherwise the value
                     // given to the constructor stays.
-                    codeSystem = Code.getCodeSystemForCodeSystemName(codeSystem, ref isCodingSchemaName);
+                    codeSystem = Code.getCodeSystemForCodeSystemName(codeSystem, out isCodingSchemaName);
                     if(isCodingSchemaName)
                     {
                         diag.CodingSystem = codeSystem;
@@ -428,7 +428,7 @@ namespace normeto.libs
                     // A grid vital replaces the first field vital of the same type, then is
                     // inserted in type order. Grid values therefore win over the single form
                     // fields.
-                    MedRecVitals fieldMRV = ValneVo.SearchList_GetFirstMatching(mrv, newMrvList, MedRecVitals.CompareType(), false, ref foundIndex);
+                    MedRecVitals fieldMRV = ValneVo.SearchList_GetFirstMatching(mrv, newMrvList, MedRecVitals.CompareType(), false, out foundIndex);
                     if (fieldMRV != null && foundIndex.HasValue)
                     {
                         ValneVo.RemoveAt(newMrvList, foundIndex.Value);

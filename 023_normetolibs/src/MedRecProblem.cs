@@ -470,7 +470,7 @@ namespace normeto.libs
 
                     int? foundIndex = null;
                     problemWrapper probWrap_found = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching
-                        (probWrapSearch, this.problemWrapList, CompareFid(), false, ref foundIndex);
+                        (probWrapSearch, this.problemWrapList, CompareFid(), false, out foundIndex);
 
                     //Remove item from list if found
                     if (probWrap_found == null || foundIndex.HasValue == false)

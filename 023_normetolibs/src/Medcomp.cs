@@ -398,7 +398,7 @@ namespace normeto.libs
             if (!String.IsNullOrEmpty(xml)) ignorePqrsPrompts = CNIcomponent.getBoolFromXML(xml, "ignorePqrsPrompts");
         }
 
-        public MedComp() : base(RensaFen.DatabaseLocation.VI) { }
+        public MedComp() : base(RensaFen.DatabaseLocation.VI, null) { }
 
         /// <summary>
         /// A record is identified by its id alone.

@@ -37,6 +37,7 @@ using NORMETO.VSP.API.AuditLog;
 using NHapi.Model.V231.Segment;
 using WelneVex;
 using System.Collections.Concurrent;
+using ImportZenvedexUPCCD;
 
 // ReSharper disable once CheckNamespace
 namespace normeto.libs
@@ -531,7 +532,7 @@ namespace normeto.libs
             {
                 bw.ReportProgress(0, "Sharing Letters 0%");
                 addUserLog(LogClass.Company, Company_LogAction.ShareLetters, null, 2);
-                LetterMod[] letternames = getLetterMod();
+                normeto.libs.LetterMod[] letternames = getLetterMod();
                 for (int i = 0; i < letternames.Length; i++)
                 {
                     // The percentage goes in the message text, and ReportProgress always gets 0.
@@ -648,8 +649,8 @@ namespace normeto.libs
         {
             // The static settings and the cached company change before the save, so they stay
             // changed even if the save fails.
-            Utilities.defaultRslip = !company.setNewRSlip;
-            Utilities.recPage_ignore_searchText = company.recPage_ignore_searchText;
+            normeto.opti.utilities.Utilities.defaultRslip = !company.setNewRSlip;
+            normeto.opti.utilities.Utilities.recPage_ignore_searchText = company.recPage_ignore_searchText;
             addUserLog(LogClass.Company, Company_LogAction.Updated, null, 3);
             this.company = company;
             return Data.updateComp(company);

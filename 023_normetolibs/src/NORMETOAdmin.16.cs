@@ -20,7 +20,7 @@ using static normeto.opti.utilities.CustomMessageBox;
 using ICSharpCode.SharpZipLib.Zip;
 using NORMETO;
 using System.Windows.Documents;
-using static NORMETO.DataBean;
+using static normeto.libs.DataBean;
 using NORMETO.VSP.IVSP;
 using NORMETO.VSP.EvritroUtil.Component_Utilities;
 using HL7Listener;

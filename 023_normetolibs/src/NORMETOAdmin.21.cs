@@ -589,6 +589,11 @@ namespace normeto.libs
 			return Data.getTableTypeAndSize(dataTableName, useCbean, externalDb, out type, out size);
 		}
 
+		public bool updateINIFile( int fid, int version, string data )
+		{
+			return Data.updateINIFile( fid, version, data );
+		}
+
 		public bool updateINIFile( int fid, int version, string data, bool useCbean, ExternalDB? externalDb )
 		{
 			return Data.updateINIFile( fid, version, data, useCbean, externalDb );

@@ -14,6 +14,7 @@ using normeto.opti.cooldoc;
 using normeto.opti.utilities;
 using static System.AppDomain;
 using static System.DateTime;
+using ImportZenvedexUPCCD;
 
 namespace normeto.libs
 {

@@ -484,6 +484,14 @@ namespace normeto.libs
         }
 
         /// <summary>
+        /// The given sub data types as a new list, for AuditLog_RecordAction.subDataTypeList.
+        /// </summary>
+        public static List<SubDataType> SubDataTypes(params SubDataType[] subDataTypes)
+        {
+            return new List<SubDataType>(subDataTypes);
+        }
+
+        /// <summary>
         /// Members are numbered purely by position, from None at 0 to Reason at 25. A member
         /// inserted anywhere but the end shifts every value after it.
         /// </summary>

@@ -10,6 +10,7 @@ using System.Management;
 using System.Security.Principal;
 using System.Text;
 using System.Windows.Forms;
+using ImportZenvedexUPCCD;
 
 namespace normeto.libs{
 	public partial class NORMETOAdmin : NORMETO.VSP.Interface.IAdmin
@@ -594,7 +595,7 @@ namespace normeto.libs{
 		
 		
 		
-		public LetterMod createLetterMod(){
+		public normeto.libs.LetterMod createLetterMod(){
 			addUserLog(30,6,null,1,0);
 			return Data.createLetterMod();
 		}

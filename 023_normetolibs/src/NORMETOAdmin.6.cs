@@ -21,6 +21,7 @@ using static normeto.libs.HL7Service;
 using static normeto.libs.cwBillingClaimLink;
 using static normeto.libs.NORMETOAdmin;
 using System.Xml.Serialization;
+using ImportZenvedexUPCCD;
 
 
 namespace normeto.libs
@@ -968,9 +969,9 @@ namespace normeto.libs
                 if (areEqual(fullName, box17name) || (npi != null && npi.Equals(cms)))
                 {
                     InsName insName = new InsName();
-                    // A comma after the first character selects the first_middle_last split. The
+                    // A comma after the first character selects the last-comma-first split. The
                     // result holds prefix, first, middle, last and suffix at 0 to 4.
-                    string[] name = splitName(fullName, fullName.IndexOf(',') > 0 ? NameSplitOption.first_middle_last : NameSplitOption.first_last);
+                    string[] name = splitName(fullName, fullName.IndexOf(',') > 0 ? NameSplitOption.LastCommaFirstMiddleCommaSuffix : NameSplitOption.FirstMiddleLastSuffix);
                     insName.Last = name[3];
                     insName.First = name[1];
                     insName.Middle = name[2];
@@ -992,7 +993,7 @@ namespace normeto.libs
             if (!found)
             {
                 InsName insName = new InsName();
-                string[] name = splitName(box17name, box17name.IndexOf(',') > 0 ? NameSplitOption.first_middle_last : NameSplitOption.first_last);
+                string[] name = splitName(box17name, box17name.IndexOf(',') > 0 ? NameSplitOption.LastCommaFirstMiddleCommaSuffix : NameSplitOption.FirstMiddleLastSuffix);
                 insName.Last = name[3];
                 insName.First = name[1];
                 insName.Middle = name[2];
@@ -1035,7 +1036,7 @@ namespace normeto.libs
                 if (string.IsNullOrEmpty(fullName))
                     fullName = ProfessionalReferral.getField(ProfessionalReferral.proRefFields.Name, full);
                 InsName insName = new InsName();
-                string[] name = splitName(fullName, fullName.IndexOf(',') > 0 ? NameSplitOption.first_middle_last : NameSplitOption.first_last);
+                string[] name = splitName(fullName, fullName.IndexOf(',') > 0 ? NameSplitOption.LastCommaFirstMiddleCommaSuffix : NameSplitOption.FirstMiddleLastSuffix);
                 insName.Last = name[3];
                 insName.First = name[1];
                 insName.Middle = name[2];

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Windows.Forms;
 using System.Net.Mail;
+using ImportZenvedexUPCCD;
 
 namespace normeto.libs
 {

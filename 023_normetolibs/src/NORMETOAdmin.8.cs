@@ -517,7 +517,7 @@ namespace normeto.libs
             public int lastmod;
         }
 
-        public LetterMod[] getLetterMod()
+        public normeto.libs.LetterMod[] getLetterMod()
         {
             return Data.getLetterMod();
         }

@@ -643,7 +643,7 @@ namespace normeto.libs
             alAddWrapList = null;
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             File[] files = this.Data.getFiles(acctid, File.splitTableType.patPhoto, out alAddWrap);
-            AuditLog_RecordAction.addToList(ref alAddWrapList, alAddWrap);
+            ValneVo.Add(ref alAddWrapList, alAddWrap);
             // A table of -1 means the photo bytes are read by account; any other value means they
             // are read from that file's split table.
             foreach (File f in files) if (f.table == -1) f.data = this.Data.getPatPhoto(f.acctid, out alAddWrap); else f.data = this.Data.getFileData(f, File.splitTableType.patPhoto, out alAddWrap);
@@ -655,13 +655,13 @@ namespace normeto.libs
             alAddWrapList = null;
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             File file = this.Data.getLastFile(acctid, File.splitTableType.patPhoto, type, out alAddWrap);
-            AuditLog_RecordAction.addToList(ref alAddWrapList, alAddWrap);
+            ValneVo.Add(ref alAddWrapList, alAddWrap);
             if (file == null) return null;
             // The same table rule as in getPatPhotoFiles decides where the bytes come from.
             // alAddWrap is reused, so the lookup's record must be added to the list before this
             // call overwrites it.
             if (file.table == -1) file.data = this.Data.getPatPhoto(file.acctid, out alAddWrap); else file.data = this.Data.getFileData(file, File.splitTableType.patPhoto, out alAddWrap);
-            AuditLog_RecordAction.addToList(ref alAddWrapList, alAddWrap);
+            ValneVo.Add(ref alAddWrapList, alAddWrap);
             return file;
         }
 

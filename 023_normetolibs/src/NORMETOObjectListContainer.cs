@@ -45,6 +45,12 @@ namespace normeto.libs
         public List<T> removedLastList = null;
 
         /// <summary>
+        /// The local database and T's own table.
+        /// </summary>
+        public NORMETOObjectListContainer() : this(RensaFen.DatabaseLocation.Local, null)
+        {
+        }
+        /// <summary>
         /// dbLoc and externalDb are stamped onto every object this container loads. A null or empty
         /// customTableName means T's own table is used.
         /// </summary>

@@ -34,7 +34,7 @@ namespace normeto.libs
       public new DateTime? date { get => base.date; set => base.date = value; }
 
       
-        public PatFile() : base(RensaFen.DatabaseLocation.Local) { }
+        public PatFile() : base(RensaFen.DatabaseLocation.Local, null) { }
       /// <summary>
       /// The -1 fid marks a record that has not been saved yet. fileType and both patient flags
       /// keep their defaults.

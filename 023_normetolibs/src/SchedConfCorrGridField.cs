@@ -601,7 +601,7 @@ namespace normeto.libs
         public void sort(string dcName)
         {
             dcName = getSortColumnName(dcName);
-            bool bleh = EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable, null);
+            bool bleh = EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, out myTable, null);
             if (!bleh)
                 return;
             reloadGridUi();
@@ -808,7 +808,7 @@ namespace normeto.libs
         {
             string dataPropertyName = this.Columns[e.ColumnIndex].DataPropertyName;
             dataPropertyName = getSortColumnName(dataPropertyName);
-            bool sortResult = EvvoNixTable.sort(myTable, dataPropertyName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable, null);
+            bool sortResult = EvvoNixTable.sort(myTable, dataPropertyName, ref myTable_lastSortType, ref myTable_lastSortColumnName, out myTable, null);
             if (!sortResult)
                 return;
             myTable.ColumnChanged -= new System.Data.DataColumnChangeEventHandler(myTable_ColumnChanged);

@@ -90,7 +90,7 @@ namespace normeto.libs
 					sched_taskData.direction = SchedConf_TaskData.Direction.None;
 
 					DateTimeStartEnd dayStartEnd = null;
-					if (!DateTimeStartEnd.getForDate(sched_taskData.currTargetScw.newAppt.date, ref dayStartEnd))
+					if (!DateTimeStartEnd.getForDate(sched_taskData.currTargetScw.newAppt.date, out dayStartEnd))
 						return;
 
 					sched_taskData.outsideSave = false;
@@ -508,7 +508,7 @@ namespace normeto.libs
 			// The search also returns the insertion point that keeps data.scwList in schedid
 			// order. That order comes from the sort in reloadUniversalData, and the Insert below
 			// depends on it.
-			schedConfWrap = ValneVo.SearchList_GetFirstMatching(searchScw, data.scwList, SchedConfWrap.CompareApptSchedid(), false, ref insertIndex);
+			schedConfWrap = ValneVo.SearchList_GetFirstMatching(searchScw, data.scwList, SchedConfWrap.CompareApptSchedid(), false, out insertIndex);
 			if (schedConfWrap == null)
 			{
 				schedConfWrap = new SchedConfWrap();
@@ -530,7 +530,7 @@ namespace normeto.libs
 			if (!ValneVo.ContainsReference(scwList, schedConfWrap) && containsAppt)
 			{
 				insertIndex = null;
-				ValneVo.SearchList_GetFirstMatching(schedConfWrap, scwList, SchedConfWrap.CompareApptDateTimeDuration(), false, ref insertIndex);
+				ValneVo.SearchList_GetFirstMatching(schedConfWrap, scwList, SchedConfWrap.CompareApptDateTimeDuration(), false, out insertIndex);
 				ValneVo.Insert(ref scwList, schedConfWrap, insertIndex, SchedConfWrap.CompareApptDateTimeDuration());
 			}
 
@@ -699,7 +699,7 @@ namespace normeto.libs
 			ValneVo.Sort(ref data.targetScwList, SchedConfWrap.CompareApptDateTimeDuration());
 			int? currTargetIndex = null;
 			if (data.currTargetScw != null)
-				ValneVo.ContainsReference(data.targetScwList, data.currTargetScw, ref currTargetIndex);
+				ValneVo.ContainsReference(data.targetScwList, data.currTargetScw, out currTargetIndex);
 
 			int newTargetIndex = 0;
 			if (currTargetIndex.HasValue)
@@ -725,7 +725,7 @@ namespace normeto.libs
 
 					List<SchedConfWrap> responseScwList = null;
 					DateTimeStartEnd dayStartEnd = null;
-					if (!DateTimeStartEnd.getForDate(newTargetScw.newAppt.date, ref dayStartEnd))
+					if (!DateTimeStartEnd.getForDate(newTargetScw.newAppt.date, out dayStartEnd))
 						break;
 
 					reloadDataForDateRange(data, newTargetScw, dayStartEnd, ref responseScwList);
@@ -872,7 +872,7 @@ namespace normeto.libs
 
 			DateTimeStartEnd dayStartEnd = null;
 			DateTimeStartEnd apptTime = scw.newAppt.getTime();
-			if (!DateTimeStartEnd.getForDate(scw.newAppt.date, ref dayStartEnd) || !DateTimeStartEnd.ready(apptTime))
+			if (!DateTimeStartEnd.getForDate(scw.newAppt.date, out dayStartEnd) || !DateTimeStartEnd.ready(apptTime))
 				return;
 
 			// grabs the updated appointments for any empid and locid of this apptDate

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO.Compression;
 using System.IO;
 using System.Text;
+using ImportZenvedexUPCCD;
 
 namespace normeto.libs
 {

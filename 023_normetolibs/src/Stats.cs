@@ -335,7 +335,7 @@ namespace normeto.libs {
 							List<PatientBasic> totalPatListConflicts = ValneVo.CastListToBase(totalList);
 						
 							int? patInsuranceConflictIndex = null;
-							PatientInsurancePatientBasic pibExists = (PatientInsurancePatientBasic) ValneVo.SearchList_GetFirstMatching(new PatientBasic(pibConflict.acctid), totalPatListConflicts, PatientBasic.CompareAcctid(), false, ref patInsuranceConflictIndex);
+							PatientInsurancePatientBasic pibExists = (PatientInsurancePatientBasic) ValneVo.SearchList_GetFirstMatching(new PatientBasic(pibConflict.acctid), totalPatListConflicts, PatientBasic.CompareAcctid(), false, out patInsuranceConflictIndex);
 					
 							if (pibExists != null || !patInsuranceConflictIndex.HasValue) continue;
 						

@@ -145,7 +145,7 @@ namespace normeto.libs {
                 ValneVo.SearchList_GetFirstMatching<SqlColumn>
                     ( new SqlColumn( "id" ),
                       sqlColumnList, SqlColumn.CompareName(), false,
-                      ref colIndex );
+                      out colIndex );
                 // colIndex is reused for the second search, and each result is removed right after
                 // it is found.
                 ValneVo.RemoveAt<SqlColumn>
@@ -154,7 +154,7 @@ namespace normeto.libs {
                 ValneVo.SearchList_GetFirstMatching<SqlColumn>
                     ( new SqlColumn( "xml" ),
                       sqlColumnList, SqlColumn.CompareName(), false,
-                      ref colIndex );
+                      out colIndex );
                 ValneVo.RemoveAt<SqlColumn>
                     ( sqlColumnList, colIndex );
                 

@@ -62,7 +62,7 @@ namespace normeto.libs
                     // Nothing is saved when no day range can be built from the target entry's
                     // date.
                     if (!DateTimeStartEnd.getForDate(
-                        taskData.currTargetTcaWrap.newEtc.date, ref dtStartEnd)) return;
+                        taskData.currTargetTcaWrap.newEtc.date, out dtStartEnd)) return;
 
                     //Data
                     taskData.outsideSave = false;
@@ -331,7 +331,7 @@ namespace normeto.libs
                     data.tcaWrapList,
                     EmpTimeClock.AuditWrapper.CompareEtcIdentifier(),
                     false,
-                    ref index);
+                    out index);
             
             #region Add New To Wrappers
             if (tcaWrap == null)
@@ -369,7 +369,7 @@ namespace normeto.libs
                 index = null;
                 ValneVo.SearchList_GetFirstMatching(
                     tcaWrap, tcaWrapList, EmpTimeClock.AuditWrapper.CompareEtcIdentifier(),
-                    false, ref index);
+                    false, out index);
 
                 ValneVo.Insert(ref tcaWrapList, tcaWrap, index,
                     EmpTimeClock.AuditWrapper.CompareEtcIdentifier());
@@ -638,7 +638,7 @@ namespace normeto.libs
             //Checkst
             DateTimeStartEnd dtStartEnd = null;
             if (!DateTimeStartEnd.getForDate(
-                etcAuditWrap.newEtc.date, ref dtStartEnd)) return;
+                etcAuditWrap.newEtc.date, out dtStartEnd)) return;
             #endregion
 
             #region TIME CLOCK STUFF

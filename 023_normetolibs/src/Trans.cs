@@ -6,6 +6,7 @@ using System.Text;
 using System.Xml.Serialization;
 
 using normeto.opti.utilities;
+using ImportZenvedexUPCCD;
 
 
 namespace normeto.libs

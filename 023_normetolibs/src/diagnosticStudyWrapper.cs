@@ -298,7 +298,7 @@ namespace normeto.libs
                     swTmp.fid = fid;
 
                     int? index = null;
-                    diagnosticStudyWrapper swMatch = ValneVo.SearchList_GetFirstMatching(swTmp, wrapList, diagnosticStudyWrapper.CompareFid(), false, ref index);
+                    diagnosticStudyWrapper swMatch = ValneVo.SearchList_GetFirstMatching(swTmp, wrapList, diagnosticStudyWrapper.CompareFid(), false, out index);
                     if (swMatch == null || index == null)
                         return;
 

@@ -402,7 +402,7 @@ namespace normeto.libs
                     wrap.fid = fid;
                     int? index = null;
                     implantableDeviceWrapper match = ValneVo.SearchList_GetFirstMatching(wrap, implantableDeviceWrapList,
-                        CompareFid(), false, ref index);
+                        CompareFid(), false, out index);
                     if (match != null && index.HasValue)
                     {
                         // Binary search gives us the index of the entry to remove. Remove so it will not have to be retrieved again.

@@ -271,7 +271,7 @@ namespace normeto.libs
                     tmpProcWrap.fid = fid;
 
                     int? index = null;
-                    procedureWrapper theRemovedProc = SearchList_GetFirstMatching(tmpProcWrap, procWrapList, CompareFid(), false, ref index);
+                    procedureWrapper theRemovedProc = SearchList_GetFirstMatching(tmpProcWrap, procWrapList, CompareFid(), false, out index);
                     if (theRemovedProc == null || index == null)
                         return;
 

@@ -267,7 +267,7 @@ namespace normeto.libs
                     tmpProcWrap.fid = fid;
 
                     int? index = null;
-                    smokingStatusWrapper theRemovedProc = SearchList_GetFirstMatching(tmpProcWrap, smokingStatusWrapList, CompareFid(), false, ref index);
+                    smokingStatusWrapper theRemovedProc = SearchList_GetFirstMatching(tmpProcWrap, smokingStatusWrapList, CompareFid(), false, out index);
                     // An fid that is not in the list is ignored without error.
                     if (theRemovedProc == null || index == null)
                         return;

@@ -65,7 +65,7 @@ namespace Insight3
                 {
                     // Only patient and medcomp records produce a page. Any other data type falls
                     // through to null.
-                    if (auditLog.dataType.Equals(NORMETOAdmin.DataType.patient))
+                    if (auditLog.dataType.Equals(NORMETOAdmin.DataType.Patient))
                     {
                         Patient patient = null;
                         if (dataObj != null && dataObj is Patient){
@@ -75,7 +75,7 @@ namespace Insight3
                         // returns null.
                         return new patPage(null, NORMETOAdmin.Admin, auditLog.acctid, patient, null, true, 0, ctrlWrap, (UISettings)ctrlWrap.parentColl.uiSettings);
                     }
-                    else if (auditLog.dataType.Equals(NORMETOAdmin.DataType.medcomp))
+                    else if (auditLog.dataType.Equals(NORMETOAdmin.DataType.MedComp))
                     {
                         MedComp medComp = null;
                         if (dataObj != null && dataObj is MedComp){
@@ -92,7 +92,7 @@ namespace Insight3
             }
             protected override bool initSub(){
                 // Only patient records get nested provider lists. A medcomp page has none.
-                if (auditLog.dataType.Equals(NORMETOAdmin.DataType.patient))
+                if (auditLog.dataType.Equals(NORMETOAdmin.DataType.Patient))
                 {
                     ContactInfo contactInfo = null;
                     Identification ident = null;
@@ -530,7 +530,7 @@ namespace Insight3
             private bool initCarePlan(IxdeLor.ObjectField.Group objFieldGroup)
             {
                 Field fieldComp = new Field();
-                fieldComp.type = Field.FieldType.CarePlan_GF;
+                fieldComp.type = Field.FieldType.planOfCare;
 
                 List<Field> fields = ValneVo.SearchList_GetAllMatching(fieldComp, ((UISettings)ctrlWrap.parentColl.uiSettings).fieldListTypeSorted, Field.CompareType());
 
@@ -557,7 +557,7 @@ namespace Insight3
 
                         recPage recPageForm = (recPage)ctrlWrap.originalCtrl;
                         FieldWrapper fieldWrap = null;
-                        MedComp.getFieldWrap(((UISettings)ctrlWrap.parentColl.uiSettings).fieldArr, recPageForm.TabControl1, Field.FieldType.CarePlan_GF, field.fid, null, null, true, null, out fieldWrap);
+                        MedComp.getFieldWrap(((UISettings)ctrlWrap.parentColl.uiSettings).fieldArr, recPageForm.TabControl1, Field.FieldType.planOfCare, field.fid, null, null, true, null, out fieldWrap);
                         // The form may not have a CarePlan control for this fid (for example, not
                         // on any tab). Such fields are skipped.
                         if (fieldWrap == null || fieldWrap.ctrl == null || !(fieldWrap.ctrl is Callaren.CarePlan)){
@@ -592,7 +592,7 @@ namespace Insight3
                         IxdeLor.ObjectField objFieldPost = new IxdeLor.ObjectField(null, null, null, carePlanDataPost, null, null);
                         // The group pairs the pre and post lists of CarePlanData into
                         // objReflGroupList. Entry i there becomes the i-th child under carePlanGF.
-                        IxdeLor.ObjectField.Group carePlanCollectionsGroup = new IxdeLor.ObjectField.Group(null, objFieldPre, objFieldPost, ref formChecked);
+                        IxdeLor.ObjectField.Group carePlanCollectionsGroup = new IxdeLor.ObjectField.Group(null, objFieldPre, objFieldPost, out formChecked);
 
                         // init carePlanData auditLogControls
                         if (carePlanCollectionsGroup.objReflGroupList.NotNullOrEmpty())
@@ -614,15 +614,15 @@ namespace Insight3
                                 if (carePlanData == null){ continue; }
 
                                 AuditLogControl auditLogControl = null;
-                                if (carePlanData.type.Equals(Utilities.CarePlanType.CarePlan_MedicalReason)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_ReasonUserCtrl_ALC(); }
-                                else if (carePlanData.type.Equals(Utilities.CarePlanType.CarePlan_HealthConcern)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_HealthConcernUserCtrl_ALC(); }
-                                else if (carePlanData.type.Equals(Utilities.CarePlanType.CarePlan_Goal)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_GoalsUserCtrl_ALC(); }
-                                else if (carePlanData.type.Equals(Utilities.CarePlanType.CarePlan_Imaging)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_ImagingUserCtrl_ALC(); }
-                                else if (carePlanData.type.Equals(Utilities.CarePlanType.CarePlan_Instructions)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_InstructionsUserCtrl_ALC(); }
-                                else if (carePlanData.type.Equals(Utilities.CarePlanType.CarePlan_Lab)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_LabUserCtrl_ALC(); }
-                                else if (carePlanData.type.Equals(Utilities.CarePlanType.CarePlan_Procedure)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_ProcedureUserCtrl_ALC(); }
-                                else if (carePlanData.type.Equals(Utilities.CarePlanType.CarePlan_Referral)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_ReferralUserCtrl_ALC(); }
-                                else if (carePlanData.type.Equals(Utilities.CarePlanType.CarePlan_Medication)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_MedicationUserCtrl_ALC(); }
+                                if (carePlanData.type.Equals(Utilities.CarePlanType.Reason)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_ReasonUserCtrl_ALC(); }
+                                else if (carePlanData.type.Equals(Utilities.CarePlanType.HealthConcern)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_HealthConcernUserCtrl_ALC(); }
+                                else if (carePlanData.type.Equals(Utilities.CarePlanType.Goal)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_GoalsUserCtrl_ALC(); }
+                                else if (carePlanData.type.Equals(Utilities.CarePlanType.Imaging)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_ImagingUserCtrl_ALC(); }
+                                else if (carePlanData.type.Equals(Utilities.CarePlanType.Instructions)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_InstructionsUserCtrl_ALC(); }
+                                else if (carePlanData.type.Equals(Utilities.CarePlanType.Lab)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_LabUserCtrl_ALC(); }
+                                else if (carePlanData.type.Equals(Utilities.CarePlanType.Procedure)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_ProcedureUserCtrl_ALC(); }
+                                else if (carePlanData.type.Equals(Utilities.CarePlanType.Referral)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_ReferralUserCtrl_ALC(); }
+                                else if (carePlanData.type.Equals(Utilities.CarePlanType.Medication)){ auditLogControl = new Callaren.AbeoLibsExtend.CarePlan_MedicationUserCtrl_ALC(); }
 
                                 // An entry whose type matches none of the listed care-plan kinds
                                 // returns false and stops the whole build. This differs from a
@@ -640,7 +640,7 @@ namespace Insight3
             {
                 // Get Data  Field
                 Field fieldComp = new Field();
-                fieldComp.type = Field.FieldType.FamHistory_GF;
+                fieldComp.type = Field.FieldType.familyHistory;
                 // Only the first field of type FamHistory_GF is used, while care plans loop over
                 // every CarePlan_GF field.
                 Field field = ValneVo.SearchList_GetFirstMatching(fieldComp, ((UISettings)ctrlWrap.parentColl.uiSettings).fieldListTypeSorted, Field.CompareType());
@@ -690,11 +690,11 @@ namespace Insight3
                 // Either side may be null, for example when a field was added or removed in the
                 // change. The reflection objects are still built so the group always has a pre and
                 // a post entry.
-                IxdeLor.ObjectReflection objReflPre = new IxdeLor.ObjectReflection(null, null, null, familyHistoryDataPre, null, ref formChecked);
+                IxdeLor.ObjectReflection objReflPre = new IxdeLor.ObjectReflection(null, null, null, familyHistoryDataPre, null, out formChecked);
                 // formChecked is passed by ref through both reflections and the group, so one flag
                 // collects the result for the pre and post sides together.
-                IxdeLor.ObjectReflection objReflPost = new IxdeLor.ObjectReflection(null, null, null, familyHistoryDataPost, null, ref formChecked);
-                IxdeLor.ObjectReflection.Group fhReflGroup = new IxdeLor.ObjectReflection.Group(objReflPre, objReflPost, ref formChecked);
+                IxdeLor.ObjectReflection objReflPost = new IxdeLor.ObjectReflection(null, null, null, familyHistoryDataPost, null, out formChecked);
+                IxdeLor.ObjectReflection.Group fhReflGroup = new IxdeLor.ObjectReflection.Group(objReflPre, objReflPost, out formChecked);
 
                 // Level 1 of a three-level nesting. This viewer wraps the whole family history and
                 // is attached to the edit button. Relatives (level 2) and their conditions (level
@@ -865,17 +865,17 @@ namespace Insight3
                 ItemizedGroup itemizedGroup = null;
                 string title = null;
                 // The order form type is the default. Only result groups switch to result.
-                Callaren.ItemizedGroupForm.Settings.DataType dataType = Callaren.ItemizedGroupForm.Settings.DataType.order;
-                if (auditLog.dataType.Equals(NORMETOAdmin.DataType.order_itemizedGroup))
+                Callaren.ItemizedGroupForm.Settings.DataType dataType = Callaren.ItemizedGroupForm.Settings.DataType.Order;
+                if (auditLog.dataType.Equals(NORMETOAdmin.DataType.OrderGroup))
                 {
                     title = "Order Group Edit";
                 }
-                else if (auditLog.dataType.Equals(NORMETOAdmin.DataType.result_itemizedGroup))
+                else if (auditLog.dataType.Equals(NORMETOAdmin.DataType.ResultGroup))
                 {
                     // Data types other than the two item groups get a null title and the order
                     // form.
                     title = "Result Group Edit";
-                    dataType = Callaren.ItemizedGroupForm.Settings.DataType.result;
+                    dataType = Callaren.ItemizedGroupForm.Settings.DataType.Result;
                 }
                 return new Callaren.ItemizedGroupForm(new Callaren.ItemizedGroupForm.Settings(
                     title, Callaren.ItemizedGroupForm.Settings.Mode.deconstruct, dataType), null, itemizedGroup, true, ctrlWrap);
@@ -917,8 +917,8 @@ namespace Insight3
                             AuditLogControl auditLogControl = null;
                             // Items of an order group open as orders and items of a result group
                             // as lab results. Other data types leave auditLogControl null.
-                            if (auditLog.dataType.Equals(NORMETOAdmin.DataType.order_itemizedGroup)){ auditLogControl = new OrdersWindow_ALC(); }
-                            else if (auditLog.dataType.Equals(NORMETOAdmin.DataType.result_itemizedGroup)){ auditLogControl = new LabResultDetail_ALC(); }
+                            if (auditLog.dataType.Equals(NORMETOAdmin.DataType.OrderGroup)){ auditLogControl = new OrdersWindow_ALC(); }
+                            else if (auditLog.dataType.Equals(NORMETOAdmin.DataType.ResultGroup)){ auditLogControl = new LabResultDetail_ALC(); }
                             if (!auditLogControl.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                 , ctrlWrapColl, ctrlWrap, ((Callaren.ItemizedGroupForm)ctrlWrap.originalCtrl).ItemListCtrl.ItemLV, objReflGroup_sub, null, i)){ return false; }
                         }

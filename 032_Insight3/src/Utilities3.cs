@@ -254,7 +254,7 @@ namespace Callaren
                         if (prev_xml != null)
                             for (int l = 0; l < prev_xml.Length; l++)
                             {
-                                String prescrip = prev_xml[l].getValue("CL" + displayTab, false, null, ref adder2);
+                                String prescrip = prev_xml[l].getValue("CL" + displayTab, false, null, out adder2);
                                 AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref adder, adder2);
                                 String prcrip = CNIcomponent.getStrFromXML(prescrip, "OD_" + xmlval2.ToUpper().Trim().Replace(' ', '_'));
                                 if (prcrip == null) prcrip = CNIcomponent.getStrFromXML(prescrip, "" + (controlCount - 1));
@@ -313,7 +313,7 @@ namespace Callaren
                         if (prev_xml != null)
                             for (int l = 0; l < prev_xml.Length; l++)
                             {
-                                String prescrip = prev_xml[l].getValue("CL" + displayTab, false, null, ref adder2);
+                                String prescrip = prev_xml[l].getValue("CL" + displayTab, false, null, out adder2);
                                 AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref adder, adder2);
                                 String prcrip = CNIcomponent.getStrFromXML(prescrip, "OS_" + xmlval2.ToUpper().Trim().Replace(' ', '_'));
                                 if (prcrip == null) prcrip = CNIcomponent.getStrFromXML(prescrip, "" + (controlCount - 1));
@@ -337,7 +337,7 @@ namespace Callaren
             if (prev_xml != null)
                 for (int l = 0; l < prev_xml.Length; l++)
                 {
-                    String prescrip = prev_xml[l].getValue("CL" + displayTab, false, null, ref adder2);
+                    String prescrip = prev_xml[l].getValue("CL" + displayTab, false, null, out adder2);
                     AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref adder, adder2);
                     String prcrip = CNIcomponent.getStrFromXML(prescrip, "0");
                     if (String.IsNullOrEmpty(prcrip)) prcrip = CNIcomponent.getStrFromXML(prescrip, "CL_NOTES");
@@ -353,7 +353,7 @@ namespace Callaren
 
             // A single VIEWED record covers everything displayed, including all earlier records
             // read for history.
-            AuditLog_RecordAction.convertAndAdd2(adder, NORMETOAdmin.DataActionType.VIEWED, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(adder, NORMETOAdmin.DataActionType.View, "Displaying", null);
         }
 
         /// <summary>
@@ -579,21 +579,21 @@ namespace Callaren
             // When the FixRXFormat setting is true, the text is left exactly as typed.
             if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
-            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.SPHERE, formatTB.Text);
+            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Sphere, formatTB.Text);
         }
 
         private static void ctb_Leave_Cylinder(Object sender, EventArgs e)
         {
             if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
-            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.CYLINDER, formatTB.Text);
+            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Cylinder, formatTB.Text);
         }
 
         private static void ctb_Leave_Axis(Object sender, EventArgs e)
         {
             if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
-            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.AXIS, formatTB.Text);
+            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Axis, formatTB.Text);
         }
 
         private static void ctb_Leave_Add(Object sender, EventArgs e)
@@ -604,14 +604,14 @@ namespace Callaren
             // Add is reformatted only when the text, with dots removed, parses as a whole number,
             // e.g. "+2.50" becomes "+250". Anything else is left as typed.
             if (int.TryParse(formatTB.Text.Replace(".", ""), out test))
-                formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.ADD, formatTB.Text);
+                formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Add, formatTB.Text);
         }
 
         private static void ctb_Leave_Decimal(Object sender, EventArgs e)
         {
             if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
-            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.DECIMAL, formatTB.Text);
+            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Decimal, formatTB.Text);
         }
         #endregion
         #region Displays
@@ -668,9 +668,9 @@ namespace Callaren
             if (type == null) type = String.Empty;
 
             AuditLog_RecordAction al = new AuditLog_RecordAction(0, new List<int> { pat.acctid }, false,
-                NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataActionType.VIEWED);
-            al.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataType.SCHEDULE };
-            al.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.SEE, NORMETOAdmin.SubDataType.APPT };
+                NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.View);
+            al.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Appointment };
+            al.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.SEE, NORMETOAdmin.SubDataType.Appointment };
             al.description = "Patient Demographics and Appointment details";
 
             alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
@@ -736,11 +736,11 @@ namespace Callaren
         public static void printLabel(int acctid, String name, String address1, String address2, String city, String state, String zip, String printer, bool preview)
         {
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            String text = Patient.getInfo(acctid, name, address1, address2, city, state, zip, ref alAddWrap);
+            String text = Patient.getInfo(acctid, name, address1, address2, city, state, zip, out alAddWrap);
             // Only real accounts (id above zero) get a PRINTED record. The text is still printed
             // either way.
             if (acctid > 0)
-                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.PRINTED, "Printing", "to label");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Print, "Printing", "to label");
             printLabel(text, printer, preview, null, false);
         }
 
@@ -920,8 +920,8 @@ namespace Callaren
                         // One PRINTED audit record is written per page. It lists only the account
                         // ids on that page that are greater than zero.
                         AuditLog_RecordAction a = new AuditLog_RecordAction(0, cts, false, null, null,
-                            "patients", 0, null, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.UNKNOWN,
-                            NORMETOAdmin.DataActionType.PRINTED, false, null, null, null);
+                            "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None,
+                            NORMETOAdmin.DataActionType.Print, false, null, null, null);
                         a.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.SEE };
                         a.description = "Printing Patient Demographics to label";
                         AuditLog_RecordAction.add(a);
@@ -933,8 +933,8 @@ namespace Callaren
                 // through the pages writes its own PRINTED records.
                 num = 0;
                 AuditLog_RecordAction a2 = new AuditLog_RecordAction(0, cts, false, null, null,
-                            "patients", 0, null, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.UNKNOWN,
-                            NORMETOAdmin.DataActionType.PRINTED, false, null, null, null);
+                            "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None,
+                            NORMETOAdmin.DataActionType.Print, false, null, null, null);
                 a2.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.SEE };
                 a2.description = "Printing Patient Demographics to label";
                 AuditLog_RecordAction.add(a2);
@@ -1128,8 +1128,8 @@ namespace Callaren
             out AuditLog_RecordAction.AddWrapper alAddWrap)
         {
             AuditLog_RecordAction al = new AuditLog_RecordAction(pat.acctid, null, false, null, null,
-                "patients", 0, 	null, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.UNKNOWN,
-                NORMETOAdmin.DataActionType.VIEWED, false, null, null, null);
+                "patients", 0, 	null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None,
+                NORMETOAdmin.DataActionType.View, false, null, null, null);
             al.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.SEE };
             al.description = "Patient Demographics";
 
@@ -1151,7 +1151,7 @@ namespace Callaren
             labels[10] = NORMETOAdmin.displayMoney(pat.balance);
             labels[11] = pdoctor;
             AuditLog_RecordAction.AddWrapper adder = null;
-            labels[12] = pat.getGuarantorName(ref adder);
+            labels[12] = pat.getGuarantorName(out adder);
             labels[13] = pat.getGuarantorAddress1();
             labels[14] = pat.getGuarantorAddress2();
             labels[15] = pat.getGuarantorCity();

@@ -91,7 +91,7 @@ namespace Insight3
             }
             // The settings are kept for btnCodeSAFE_Click. The button shows only when they enable
             // it for this location.
-            csxml = admin.getINIData(NORMETOAdmin.INI_FID_Types.CodeSAFE);
+            csxml = admin.getINIData(NORMETOAdmin.INI_FID_Types.CodeSafe);
             btnCodeSAFE.Visible = normeto.opti.codesafe.CSPanel.getUseCodeSafe(csxml, admin.locid);
 
 

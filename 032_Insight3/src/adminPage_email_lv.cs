@@ -57,7 +57,7 @@ namespace Insight3
 			}
 			if (temp == null)
             {
-				AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.Add, "Displaying", "in list");
+				AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.Insert, "Displaying", "in list");
 
 				List<string[]> temps = new List<string[]>();
 				int size = 2;

@@ -200,7 +200,7 @@ namespace Insight3
 
                 // A ref argument must be a variable, so a null local is passed.
                 AuditLog_RecordAction.AddWrapper dummy = null;
-                List<Pat> allPats = admin.getAllPats(false, ref dummy);
+                List<Pat> allPats = admin.getAllPats(false, out dummy);
 
                 // One step per patient, so the bar is full after the last one; with no patients
                 // Maximum is 0 and the loop is skipped.

@@ -445,19 +445,19 @@ public static string grabInsEnumAsString(Patient.ifields i)
 {
 	if(i == Patient.ifields.INS_NAME) return "Ins. Name";
 	else if(i == Patient.ifields.INS_PLAN) return "Ins. Plan";
-	else if(i == Patient.ifields.PATIENT_ID) return "Patient ID";
-	else if(i == Patient.ifields.POLICY_GROUP) return "Policy Group";
-	else if(i == Patient.ifields.CO_PAY) return "Copay";
-	else if(i == Patient.ifields.REL_P_NAME) return "Prim. Name";
-	else if(i == Patient.ifields.REL_P_ADDRESS) return "Prim. Address";
-	else if(i == Patient.ifields.REL_P_CITY) return "Prim. City";
-	else if(i == Patient.ifields.REL_P_STATE) return "Prim. State";
-	else if(i == Patient.ifields.REL_P_ZIP) return "Prim. ZIP";
-	else if(i == Patient.ifields.REL_P_PHONE) return "Prim. Phone";
-	else if(i == Patient.ifields.REL_P_BIRTHDAY) return "Prim. Birthday";
-	else if(i == Patient.ifields.REL_P_SEX) return "Prim. Sex";
-	else if(i == Patient.ifields.REL_P_EMPLOYER) return "Prim. Employer";
-	else if(i == Patient.ifields.REL_P_RELATION) return "Prim. Relation";
+	else if(i == Patient.ifields.patient_id) return "Patient ID";
+	else if(i == Patient.ifields.policy_group) return "Policy Group";
+	else if(i == Patient.ifields.copay) return "Copay";
+	else if(i == Patient.ifields.p_name) return "Prim. Name";
+	else if(i == Patient.ifields.p_address) return "Prim. Address";
+	else if(i == Patient.ifields.p_city) return "Prim. City";
+	else if(i == Patient.ifields.p_state) return "Prim. State";
+	else if(i == Patient.ifields.p_zip) return "Prim. ZIP";
+	else if(i == Patient.ifields.p_ph) return "Prim. Phone";
+	else if(i == Patient.ifields.p_bd) return "Prim. Birthday";
+	else if(i == Patient.ifields.p_sex) return "Prim. Sex";
+	else if(i == Patient.ifields.p_employer) return "Prim. Employer";
+	else if(i == Patient.ifields.p_InsRelation) return "Prim. Relation";
 	else if(i == Patient.ifields.INSURANCE_CARD_PICTURES) return "Card Pictures";
 	else return "ERROR";
 }

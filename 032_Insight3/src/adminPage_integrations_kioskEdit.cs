@@ -307,7 +307,7 @@ namespace Insight3
         {
             // "No Room" always takes index 0, so room i from getRooms sits at combo index i + 1.
             comboBoxModuleEditIdentifyRoom.Items.Add("No Room");
-            comboBoxModuleEditIdentifyRoom.Items.AddRange(RoomInfo.getRooms(admin.getINIData(NORMETOAdmin.INI_FID_Types.apptRoomCode), admin.locid));
+            comboBoxModuleEditIdentifyRoom.Items.AddRange(RoomInfo.getRooms(admin.getINIData(NORMETOAdmin.INI_FID_Types.Sched_Rooms), admin.locid));
         }
 
         private void addToolTips()

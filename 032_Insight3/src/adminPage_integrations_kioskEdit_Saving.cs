@@ -75,10 +75,10 @@ namespace Insight3
 
                 // A tag of any other subclass leaves type at KioskButtonLink's default.
                 KioskButtonLink addThis = new KioskButtonLink();
-                if (buttonInList is KioskPageSignInProcedure)   addThis.type = KioskButtonType.SIGNIN;
-                else if (buttonInList is KioskPageJustText)     addThis.type = KioskButtonType.JUSTTEXT;
-                else if (buttonInList is KioskPageJustImageAndText) addThis.type = KioskButtonType.JUSTIMAGEANDTEXT;
-                else if (buttonInList is KioskPageJustLinks)    addThis.type = KioskButtonType.JUSTLINKS;
+                if (buttonInList is KioskPageSignInProcedure)   addThis.type = KioskButtonType.SignIn;
+                else if (buttonInList is KioskPageJustText)     addThis.type = KioskButtonType.JustText;
+                else if (buttonInList is KioskPageJustImageAndText) addThis.type = KioskButtonType.JustImageAndText;
+                else if (buttonInList is KioskPageJustLinks)    addThis.type = KioskButtonType.JustLinks;
                 // The key takes the button's own index field, not its list position. The move and
                 // delete handlers must therefore keep index in step with the list order.
                 addThis.index = buttonInList.index;

@@ -41,7 +41,7 @@ namespace Insight3
             admin = _admin;
             c = admin.getComp();
             patDefaults = admin.readPatientDefaults();
-            rooms = RoomInfo.getRooms(admin.getINIData(NORMETOAdmin.INI_FID_Types.location_rooms), admin.locid).ToList();
+            rooms = RoomInfo.getRooms(admin.getINIData(NORMETOAdmin.INI_FID_Types.Sched_Rooms), admin.locid).ToList();
 
             result = null;
 

@@ -92,7 +92,7 @@ namespace Insight3
 
         private Panel panel8;
 
-        private EmpTimeClock.ControlMode timeClockMode = EmpTimeClock.ControlMode.NONE;
+        private EmpTimeClock.ControlMode timeClockMode = EmpTimeClock.ControlMode.None;
 
         private ContextMenuStrip timeClockContextMenu;
 
@@ -185,9 +185,9 @@ namespace Insight3
                     //If this employee is a master admin, start in Admin Mode unless this employee only has userTimeClock self access.
                     //If this employee is not a master admin, start in USER mode.
                     if (!employeeUserMode && (admin.currentEmp.master_admin || admin.currentEmp.editTimeClock))
-                        timeClockMode = EmpTimeClock.ControlMode.ADMIN;
+                        timeClockMode = EmpTimeClock.ControlMode.Admin;
                     else
-                        timeClockMode = EmpTimeClock.ControlMode.USER;
+                        timeClockMode = EmpTimeClock.ControlMode.User;
 
                     //get all employees to check if they have TimeClock user admin
                     emps = this.admin.getAllEmps();
@@ -318,14 +318,14 @@ namespace Insight3
 
             //Determine the state of the employee doing the clocking in/clocking out.
             //ie. Has this timeclock just clocked in? Has it just clocked out? Has it already clocked in without having also clocked out?
-            EmpTimeClock.setTimeClockLabelText2(ref inPopulated, ref outPopulated, now, clockInTimeLbl, timeClock, EmpTimeClockWrapper.TimeClockType.TIMECLOCK_IN);
+            EmpTimeClock.setTimeClockLabelText2(out inPopulated, out outPopulated, now, clockInTimeLbl, timeClock, EmpTimeClockWrapper.TimeClockType.ClockIn);
 
             // The clock-out label is only updated when the clock-in step did not just fill the in
             // time and reported an out state. This ensures one click records at most one of the
             // two times.
             if (!inPopulated && outPopulated)
             {
-                EmpTimeClock.setTimeClockLabelText2(ref justIn, ref justOut, now, clockOutTimeLbl, timeClock, EmpTimeClockWrapper.TimeClockType.TIMECLOCK_OUT);
+                EmpTimeClock.setTimeClockLabelText2(out justIn, out justOut, now, clockOutTimeLbl, timeClock, EmpTimeClockWrapper.TimeClockType.ClockOut);
             }
 
             if (outPopulated && justOut)
@@ -336,7 +336,7 @@ namespace Insight3
                 signInOutBtn.Text = "Clock-Out";
 
                 //only reclock-in can be visible when not in admin mode
-                if (timeClockMode.Equals(EmpTimeClock.ControlMode.USER))
+                if (timeClockMode.Equals(EmpTimeClock.ControlMode.User))
                     newTimeBtn.Visible = true;
             }
 
@@ -345,7 +345,7 @@ namespace Insight3
                 signInOutBtn.Text = "Clock-In";
 
                 //only reclock-in can be visible when not in admin mode
-                if (timeClockMode.Equals(EmpTimeClock.ControlMode.USER))
+                if (timeClockMode.Equals(EmpTimeClock.ControlMode.User))
                     newTimeBtn.Visible = false;
             }
 
@@ -406,7 +406,7 @@ namespace Insight3
 
                         bool inPopulated = false;
                         bool outPopulated = false;
-                        EmpTimeClock.setTimeClockLabelText2(ref inPopulated, ref outPopulated, now, clockInTimeLbl, timeClock, EmpTimeClockWrapper.TimeClockType.TIMECLOCK_IN);
+                        EmpTimeClock.setTimeClockLabelText2(out inPopulated, out outPopulated, now, clockInTimeLbl, timeClock, EmpTimeClockWrapper.TimeClockType.ClockIn);
 
                         etc.save();
 
@@ -1466,7 +1466,7 @@ namespace Insight3
 
             // In user time clock mode the calendar always shows the logged-in employee, whatever
             // the combo box holds.
-            if (this.mode.Equals(normeto.libs.EmpSched.Mode.ADMIN) && this.timeClockMode.Equals(EmpTimeClock.ControlMode.USER))
+            if (this.mode.Equals(normeto.libs.EmpSched.Mode.ADMIN) && this.timeClockMode.Equals(EmpTimeClock.ControlMode.User))
                 num = admin.currentEmp.empid;
             else
                 num = this.getEmpid();
@@ -1476,7 +1476,7 @@ namespace Insight3
 
             // The four lists are filled by reference for the whole month of new_day. Everything
             // after this reads them.
-            EmpTimeClockCollection.createCollection(admin, num, this.getLocationID(), new DateTime(new_day.Year, new_day.Month, 1), new DateTime(new_day.Year, new_day.Month, DateTime.DaysInMonth(new_day.Year, new_day.Month)), ref this.etcWrapList, ref this.etcWrapRecList, ref this.esdWrapList, ref this.esdWrapRecList);
+            EmpTimeClockCollection.createCollection(admin, num, this.getLocationID(), new DateTime(new_day.Year, new_day.Month, 1), new DateTime(new_day.Year, new_day.Month, DateTime.DaysInMonth(new_day.Year, new_day.Month)), ref this.etcWrapList, out this.etcWrapRecList, ref this.esdWrapList, out this.esdWrapRecList);
 
             bool thisIsToday = false;
 
@@ -1794,7 +1794,7 @@ namespace Insight3
             EmpTimeClock.reloadTimeClockListView(etc, timeClockListView);
 
             //! an EMPLOYEE admin (non MASTER not PC-MASTER) can only edit self with TimeClock access.
-            if (controlMode.Equals(EmpTimeClock.ControlMode.ADMIN))
+            if (controlMode.Equals(EmpTimeClock.ControlMode.Admin))
             {
                 signInHeaderLbl.Visible = true;
                 signOutHeaderLbl.Visible = true;
@@ -1810,7 +1810,7 @@ namespace Insight3
                     timeClockListView.Visible = true;
                 }
             }
-            else if (controlMode.Equals(EmpTimeClock.ControlMode.USER))
+            else if (controlMode.Equals(EmpTimeClock.ControlMode.User))
             {
                 signInHeaderLbl.Visible = true;
                 signOutHeaderLbl.Visible = true;
@@ -1899,7 +1899,7 @@ namespace Insight3
 
             //standard non-admin employees are either hidden or not visible... this is also important for restricting
             //standard employees from switching into admin mode.
-            if (controlMode.Equals(EmpTimeClock.ControlMode.USER) && enableUserMode)
+            if (controlMode.Equals(EmpTimeClock.ControlMode.User) && enableUserMode)
             {
                 timeClockModeBtn.Text = "Switch to Admin Mode";
 
@@ -1959,7 +1959,7 @@ namespace Insight3
                 locationComboBox.Enabled = false;
             }
             //Set to Admin Mode
-            else if (controlMode.Equals(EmpTimeClock.ControlMode.ADMIN))
+            else if (controlMode.Equals(EmpTimeClock.ControlMode.Admin))
             {
                 timeClockModeBtn.Text = "Switch to User Mode";
 
@@ -1995,7 +1995,7 @@ namespace Insight3
                 reload();
             }
             //Just Perform a Normal Initialize and setup
-            else if (controlMode.Equals(EmpTimeClock.ControlMode.NONE))
+            else if (controlMode.Equals(EmpTimeClock.ControlMode.None))
             {
                 timePicker.Enabled = true;
                 employeeComboBox.Enabled = true;
@@ -2108,17 +2108,17 @@ namespace Insight3
         public void timeClockModeBtn_Click(object sender, EventArgs e)
         {
             // Only ADMIN and USER toggle. NONE leaves the mode unchanged.
-            if (timeClockMode.Equals(EmpTimeClock.ControlMode.ADMIN))
+            if (timeClockMode.Equals(EmpTimeClock.ControlMode.Admin))
             {
                 timeClockModeBtn.Text = "Switch to Admin Mode";
-                timeClockMode = EmpTimeClock.ControlMode.USER;
-                setTimeClockLayout(EmpTimeClock.ControlMode.USER);
+                timeClockMode = EmpTimeClock.ControlMode.User;
+                setTimeClockLayout(EmpTimeClock.ControlMode.User);
             }
-            else if (timeClockMode.Equals(EmpTimeClock.ControlMode.USER))
+            else if (timeClockMode.Equals(EmpTimeClock.ControlMode.User))
             {
                 timeClockModeBtn.Text = "Switch to User Mode";
-                timeClockMode = EmpTimeClock.ControlMode.ADMIN;
-                setTimeClockLayout(EmpTimeClock.ControlMode.ADMIN);
+                timeClockMode = EmpTimeClock.ControlMode.Admin;
+                setTimeClockLayout(EmpTimeClock.ControlMode.Admin);
             }
         }
 
@@ -2177,7 +2177,7 @@ namespace Insight3
 
         private void timeClockListView_MouseUp(object sender, MouseEventArgs e)
         {
-            if (timeClockMode.Equals(EmpTimeClock.ControlMode.ADMIN))
+            if (timeClockMode.Equals(EmpTimeClock.ControlMode.Admin))
             { 
                 ListViewHitTestInfo info = timeClockListView.HitTest(e.Location);
                 if(info.Item != null)
@@ -2196,7 +2196,7 @@ namespace Insight3
                         timeClockShortContextMenu.Show(timeClockListView, e.Location);
                 }
             }
-            else if (timeClockMode.Equals(EmpTimeClock.ControlMode.USER))
+            else if (timeClockMode.Equals(EmpTimeClock.ControlMode.User))
             {
                 ListViewHitTestInfo info = timeClockListView.HitTest(e.Location);
                 // In USER mode, only Remove is offered, and only over an item.
@@ -2231,7 +2231,7 @@ namespace Insight3
             }
             else
             {
-                timeClockEdit edit = new timeClockEdit(EmpTimeClock.EditMode.EDIT, handler, wrap, false);
+                timeClockEdit edit = new timeClockEdit(EmpTimeClock.EditMode.Edit, handler, wrap, false);
                 edit.ShowDialog();
             }            
         }
@@ -2260,12 +2260,12 @@ namespace Insight3
 
             timeClockEdit add;
             if(wrap != null)
-                add = new timeClockEdit(EmpTimeClock.EditMode.ADD, handler, wrap, true);
+                add = new timeClockEdit(EmpTimeClock.EditMode.Add, handler, wrap, true);
             else
             {
                 EmpTimeClock etc = new EmpTimeClock(getEmpid(), day, string.Empty, this.getLocationID());
                 EmpTimeClockWrapper etcWrap = new EmpTimeClockWrapper(etc, 0);
-                add = new timeClockEdit(EmpTimeClock.EditMode.ADD, handler, etcWrap, false);
+                add = new timeClockEdit(EmpTimeClock.EditMode.Add, handler, etcWrap, false);
             }
 
             add.ShowDialog();

@@ -147,7 +147,7 @@ namespace Insight3
 				{
 					// The audit entry is written only when printer settings exist, which is also
 					// the only case that prints.
-					normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+					normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 					doc.PrinterSettings = ps;
 					doc.DefaultPageSettings = ps.DefaultPageSettings;
 					CNIPrinter.FixFPU();
@@ -191,7 +191,7 @@ namespace Insight3
 					logoPath = null;
 				}
 			}
-			normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Copying, "Copying", "to Word file");
+			normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Copy, "Copying", "to Word file");
 			ExportToWord etw = new ExportToWord();
 			etw.sendToWord_Build(this.panel2, logoPath);
 		}
@@ -232,7 +232,7 @@ namespace Insight3
 				catch (Exception) { }
 			}
 			string fileName = NORMETOAdmin.rootDir + "/temp/letter.rtf";
-			normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Copying, "Copying", "to RTF file");
+			normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Copy, "Copying", "to RTF file");
 			NORMETOAdmin.createRTF(this.panel2, fileName);
 			NORMETOAdmin.runThread(fileName, null);
 		}
@@ -240,7 +240,7 @@ namespace Insight3
 		private void button6_Click(object sender, EventArgs e) // save RTF
 		{
 			this.showValues();
-			normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Copying, "Copying", "to RTF file");
+			normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Copy, "Copying", "to RTF file");
 			if (!Directory.Exists(NORMETOAdmin.rootDir + "/temp"))
 			{
 				try
@@ -1034,7 +1034,7 @@ namespace Insight3
 				}
 
 				// Done after alAddWrapLetter is cleared so no extra useless types are added
-				normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+				normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.View, "Displaying", null);
 
 				for (int j = 0; j < this.panel2.Controls.Count; j++)
 				{
@@ -1204,7 +1204,7 @@ namespace Insight3
 
 			if (save.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
-				normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+				normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 				this.page = 0;
 				this.panel2.AutoScrollPosition = new Point(0, 0);
 				var doc = new System.Drawing.Printing.PrintDocument();

@@ -100,10 +100,10 @@ namespace Insight3 {
             List<serialDataGridViewColumn> serCollArr = new List<serialDataGridViewColumn>();
             // gridField1_CellClick depends on this order, so Insert must stay first and Remove
             // fourth.
-            serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.button, 75, "Insert", "Insert", (string)null));
-            serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.textbox, 200, "Pattern", "Pattern", (string)null));
+            serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.BUTTON, 75, "Insert", "Insert", (string)null));
+            serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 200, "Pattern", "Pattern", (string)null));
             serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.selectableItem, 200, "Field", "Field", FieldStr.getSelectableItemsFromField(fs), true));
-            serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.button, 75, "Remove", "Remove", (string)null));
+            serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.BUTTON, 75, "Remove", "Remove", (string)null));
             this.gridField1.setData(serCollArr.ToArray());
 
             // The form shows itself; callers only construct it.
@@ -1113,7 +1113,7 @@ namespace Insight3 {
                     WizField wf = this.fields[i];
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
                     string s = this.getPatValue(wf, this.medRecSettings, out alAddWrap);
-                    AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.VIEW);
+                    AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.View);
                     for (int j = 0; j < this.panel4.Controls.Count; j++) {
                         Control c = this.panel4.Controls[j];
                         string ss = c.Text.Replace("<" + wf.pattern + ">", s);

@@ -53,7 +53,7 @@ namespace Insight3
             {
                 if (!this.readOnly && alert.acctid > 0)
                 {
-                    AuditLog_RecordAction ara = new AuditLog_RecordAction(alert.acctid, null, false, (long?)alert.alertid, null, "alerts", 0, NORMETOAdmin.DataType.alert, NORMETOAdmin.DataActionType.view);
+                    AuditLog_RecordAction ara = new AuditLog_RecordAction(alert.acctid, null, false, (long?)alert.alertid, null, "alerts", 0, NORMETOAdmin.DataType.Alert, NORMETOAdmin.DataActionType.View);
                     ara.description = "Displaying Alert";
                     AuditLog_RecordAction.add(ara);
                 }

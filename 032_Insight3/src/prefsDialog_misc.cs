@@ -85,7 +85,7 @@ namespace Insight3 {
         }
 
         private void obtainDiags() {
-            gotInvoices = new List<Invoice>(admin.getInvs(sday, eday, ref alAddWrapGotInvoices));
+            gotInvoices = new List<Invoice>(admin.getInvs(sday, eday, out alAddWrapGotInvoices));
             diags = new DiagCollection();
             foreach (Invoice i in gotInvoices) {
                 // Index 0 means no employee filter. It is "All Employees" whenever docs is not
@@ -125,7 +125,7 @@ namespace Insight3 {
                 dataAccessed.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Diag_Description };
                 dataAccessed.description = "Diag Codes from Invoices";
                 alAddWrapMainTableListView = new AuditLog_RecordAction.AddWrapper(dataAccessed);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapMainTableListView, NORMETOAdmin.DataActionType.Read, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapMainTableListView, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
         }
 
@@ -142,7 +142,7 @@ namespace Insight3 {
             var row = new String[2];
             row[0] = NORMETOAdmin.displayDate(gotInvoices[index].date);
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            row[1] = admin.getPatientName(gotInvoices[index].acctid, ref alAddWrap);
+            row[1] = admin.getPatientName(gotInvoices[index].acctid, out alAddWrap);
             return row;
         }
 
@@ -166,7 +166,7 @@ namespace Insight3 {
                 dataAccessed.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Patient_FullName };
                 dataAccessed.description = "Patient name and Invoice date";
                 alAddWrapPatTableListView = new AuditLog_RecordAction.AddWrapper(dataAccessed);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatTableListView, NORMETOAdmin.DataActionType.Read, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatTableListView, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
         }
 

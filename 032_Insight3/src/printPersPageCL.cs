@@ -145,7 +145,7 @@ namespace Insight3
                AuditLog_RecordAction.AddWrapper alAddWrap = null;
                // alAddWrapPat is reused for every later audit entry about this patient.
                _pat = _admin.getPatient(acctid, out alAddWrapPat);
-               AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.display, "Displaying Patient Demographics", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.demographics}));
+               AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.View, "Displaying Patient Demographics", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.Demographics}));
                String pre = _pat.getPrefType();
                if (pre.Equals("Email"))
                {
@@ -163,7 +163,7 @@ namespace Insight3
                {
                     mtbContact.Text = _pat.getPrefInfo(false, false);
                }
-               txtPatientName.Text = _pat.getName(false, true, ref alAddWrap);
+               txtPatientName.Text = _pat.getName(false, true, out alAddWrap);
                txtDOB.Text = NORMETOAdmin.displayDate(_pat.birthday);
                txtAddress1.Text = _pat.getAddressLine1();
                txtAddress2.Text = _pat.getAddressLine2();
@@ -449,8 +449,8 @@ namespace Insight3
                     }
                     if (ps != null)
                     {
-                         AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.print, "Printing Patient Demographics to page", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.demographics}));
-                         AuditLog_RecordAction.convertAndAdd(alAddWrapMcXml, NORMETOAdmin.DataActionType.print, "Printing MedComp RX->Contact Lens RX to page", new List<NORMETOAdmin.SubDataType>());
+                         AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.Print, "Printing Patient Demographics to page", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.Demographics}));
+                         AuditLog_RecordAction.convertAndAdd(alAddWrapMcXml, NORMETOAdmin.DataActionType.Print, "Printing MedComp RX->Contact Lens RX to page", new List<NORMETOAdmin.SubDataType>());
                          p.PrinterSettings = ps;
                          p.DefaultPageSettings = ps.DefaultPageSettings;
                          CNIPrinter.FixFPU();
@@ -620,12 +620,12 @@ namespace Insight3
                agex = getDefault(spDefs[10], agex);
                agey = getDefault(spDefs[11], agey);
 
-               AuditLog_RecordAction alr = new AuditLog_RecordAction(_pat.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.patients, NORMETOAdmin.DataViewType.unknown, NORMETOAdmin.DataActionType.print, false, null, null, null);
-               alr.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.demographics});
+               AuditLog_RecordAction alr = new AuditLog_RecordAction(_pat.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Print, false, null, null, null);
+               alr.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.Demographics});
                alr.description = "Printing Patient Demographics to page";
                AuditLog_RecordAction.add(alr);
                AuditLog_RecordAction.AddWrapper alAddWrap = null;
-               g.DrawString(_pat.getName(true, true, ref alAddWrap), fnt, bs, namex, (top_margin + namey));
+               g.DrawString(_pat.getName(true, true, out alAddWrap), fnt, bs, namex, (top_margin + namey));
                g.DrawString(NORMETOAdmin.displayDate(_pat.birthday), fnt, bs, agex, (top_margin + agey));
                g.DrawString(_pat.getAddress1Line(), fntSmall, bs, 30, (top_margin + agey + 20));
                g.DrawString(persDateTimePicker.Text, fnt, bs, agex, (top_margin + agey + 20));
@@ -636,7 +636,7 @@ namespace Insight3
                // in the 400 x 40 OD/OS boxes is dropped.
                sf.FormatFlags = StringFormatFlags.LineLimit;
                int currentTab = getCLTab();
-               AuditLog_RecordAction.convertAndAdd(alAddWrapMcXml, NORMETOAdmin.DataActionType.print, "Printing MedComp RX->Contact Lens RX to page");
+               AuditLog_RecordAction.convertAndAdd(alAddWrapMcXml, NORMETOAdmin.DataActionType.Print, "Printing MedComp RX->Contact Lens RX to page");
                g.DrawString("OD: " + MedComp.getCLRX(_mcxml, currentTab, true), fnt, bs, new RectangleF(20, top_margin + 280, 400, 40), sf);
                g.DrawString("OS: " + MedComp.getCLRX(_mcxml, currentTab, false), fnt, bs, new RectangleF(20, top_margin + 320, 400, 40), sf);
                Control c = MedComp.findItem("cl_0", _c);
@@ -850,7 +850,7 @@ namespace Insight3
                     // written by then.
                     System.Threading.Thread.Sleep(5000);
                     int wfeoid = -1;
-                    if (_admin.uploadWebFiles(null, _acctid, fileName, NORMETOAdmin.displayDate(persDateTimePicker.Value) + " Contacts RX " + _tc.SelectedTab.Text, DateTime.Now, _empid, _admin.locid, ref wfeoid))
+                    if (_admin.uploadWebFiles(null, _acctid, fileName, NORMETOAdmin.displayDate(persDateTimePicker.Value) + " Contacts RX " + _tc.SelectedTab.Text, DateTime.Now, _empid, _admin.locid, out wfeoid))
                     {
                          CustomMessageBox.ShowBox("RX uploaded", "RX uploaded");
                     }

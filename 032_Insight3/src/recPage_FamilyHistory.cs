@@ -93,7 +93,7 @@ public class recPage_FamilyHistory : System.Windows.Forms.Form, I_AuditLog_Contr
         Patient pat = admin.getPatient(acctid,out alWrap);
         // getMedComp may set alAddWrapMcs, which is later handed to PopulateListView and the
         // Updated event.
-        mcs = admin.getMedComp(acctid,ref alAddWrapMcs);
+        mcs = admin.getMedComp(acctid,out alAddWrapMcs);
         _familyHistory = new FamilyHistory(pat, mcs);
 
         // The account constructor passes 0 and no preselected item. The other constructor passes 1

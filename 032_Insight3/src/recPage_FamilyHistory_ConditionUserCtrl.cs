@@ -251,7 +251,7 @@ namespace Insight3
 
         private void button1_Click(object sender, EventArgs e)
         {
-            CodeFinderPage ch = new CodeFinderPage(codeSet_Target, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.SNOMEDCT_US });
+            CodeFinderPage ch = new CodeFinderPage(codeSet_Target, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.SNOMED_CT });
             ch.ShowDialog();
         }
 

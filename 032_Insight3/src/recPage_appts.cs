@@ -47,7 +47,7 @@ public class recPage_appts : Form
     this.InitializeComponent();
     this.admin = _admin;
     // getScheds fills the audit wrapper. Draw logs it again on every redraw.
-    this.appts = this.admin.getScheds(acctid, ref this.alAddWrapGetScheds);
+    this.appts = this.admin.getScheds(acctid, out this.alAddWrapGetScheds);
     // Column sorting reorders rows, which is why each row stores its appts index instead of
     // relying on row position.
     this.listView1.ColumnClick += new ColumnClickEventHandler(Utilities.columnClick);
@@ -92,7 +92,7 @@ public class recPage_appts : Form
         }
         stringBuilder.Append(")");
       }
-      AuditLog_RecordAction.convertAndAdd(this.alAddWrapGetScheds, NORMETOAdmin.DataActionType.DISPLAY, stringBuilder.ToString());
+      AuditLog_RecordAction.convertAndAdd(this.alAddWrapGetScheds, NORMETOAdmin.DataActionType.View, stringBuilder.ToString());
       for (int index = 0; index < this.appts.Length; ++index)
       {
         // Compare returns 1 only when the appointment date is before today. An appointment dated

@@ -113,8 +113,8 @@ namespace Insight3 {
 
       System.Collections.Generic.List<normeto.libs.AuditLog_RecordAction.AddWrapper> awr = null;
       // Loading the list is logged as a read of the patient's images before the form is built.
-      normeto.libs.File[] pics = admin.getMedRecImage(acctid, ref awr);
-      normeto.libs.AuditLog_RecordAction.convertAndAdd2(awr, NORMETOAdmin.DataActionType.READ, "Displaying", null);
+      normeto.libs.File[] pics = admin.getMedRecImage(acctid, out awr);
+      normeto.libs.AuditLog_RecordAction.convertAndAdd2(awr, NORMETOAdmin.DataActionType.View, "Displaying", null);
       this.num = num;
       this.num2 = num2;
       this.num3 = num3;
@@ -1166,9 +1166,9 @@ namespace Insight3 {
       Graphics g = e.Graphics;
       printHeader(g, admin.getInvoiceView(admin.locid), admin.getCompLogo(admin.locid));
       AuditLog_RecordAction.AddWrapper mylog = null;
-      String name = admin.getPatientName(acctid, ref mylog);
+      String name = admin.getPatientName(acctid, out mylog);
       // Reading the name is logged as a print action on the patient's record.
-      AuditLog_RecordAction.convertAndAdd2(mylog, NORMETOAdmin.DataActionType.PRINT, "Printing", "to page");
+      AuditLog_RecordAction.convertAndAdd2(mylog, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 
       g.DrawString(name + "        Image: " + comboBox1.Text, new Font(FontFamily.GenericSansSerif, 12), Brushes.Black, (float)40, 145);
 
@@ -1582,13 +1582,13 @@ namespace Insight3 {
     bool displayDicom(string filePathAndName, string fileName) {
       bool bBool = false;
       StringBuilder sERRORMESSAGE = null;
-      normeto.libs.NORMETODicom cniDicom = new normeto.libs.NORMETODicom(ref bBool, ref sERRORMESSAGE);
+      normeto.libs.NORMETODicom cniDicom = new normeto.libs.NORMETODicom(out bBool, out sERRORMESSAGE);
       // bBool reports whether the DICOM reader could be created; on false the caller clears the
       // DICOM state.
       if (!bBool) return false;
 
       normeto.libs.NORMETODicomFile cniDicomFile = null;
-      if (!cniDicom.getDicom(filePathAndName, fileName, ref sERRORMESSAGE, ref cniDicomFile)) {
+      if (!cniDicom.getDicom(filePathAndName, fileName, out sERRORMESSAGE, out cniDicomFile)) {
         MessageBox.Show(sERRORMESSAGE.ToString(), "DICOM Import Error");
         return false;
       }

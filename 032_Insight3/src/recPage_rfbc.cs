@@ -1288,7 +1288,7 @@ namespace Insight3
 						// Labels are left out, and page entries whose fid has no Field are
 						// skipped.
 						if (field != null && 
-							field.type != Field.FieldType.Label) // don't include labels as an option
+							field.type != Field.FieldType.label) // don't include labels as an option
 						{
 							string[] results = new string[4];
 							results[0] = field.fid.ToString();

@@ -92,9 +92,9 @@ public class recall_pu : Form
       {
       }
       AuditLog_RecordAction.AddWrapper wrapper1 = (AuditLog_RecordAction.AddWrapper) null;
-      PatRecall[] recalls = this.admin.getRecalls(acctid, ref wrapper1);
+      PatRecall[] recalls = this.admin.getRecalls(acctid, out wrapper1);
       // The read is logged as a display of the patient's recalls.
-      AuditLog_RecordAction.convertAndAdd(wrapper1, NORMETOAdmin.DataActionType.DISPLAY, "Displaying Patient Recalls in list");
+      AuditLog_RecordAction.convertAndAdd(wrapper1, NORMETOAdmin.DataActionType.View, "Displaying Patient Recalls in list");
       this.listView6.Items.Clear();
       for (int index = 0; index < recalls.Length; ++index)
       {
@@ -304,7 +304,7 @@ public class recall_pu : Form
     // must be non-null, because the lines below dereference it.
     if (!this.readOnly && pr != null && pr.acctid > 0 && pr.recid > 0)
     {
-      AuditLog_RecordAction log = new AuditLog_RecordAction(pr.acctid, (List<int>) null, false, new long?((long) pr.recid), new DateTime?(), "recall", 0L, NORMETOAdmin.DataType.RECALL, NORMETOAdmin.DataActionType.DISPLAY);
+      AuditLog_RecordAction log = new AuditLog_RecordAction(pr.acctid, (List<int>) null, false, new long?((long) pr.recid), new DateTime?(), "recall", 0L, NORMETOAdmin.DataType.PatRecall, NORMETOAdmin.DataActionType.View);
       log.description = "Patient Recall";
       AuditLog_RecordAction.add(log);
     }

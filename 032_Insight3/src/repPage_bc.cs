@@ -211,7 +211,7 @@ namespace Insight3
         {
             if (this.start)
             {
-                this.trans = this.admin.getTrans(this.sday, this.eday, ref this.alAddWrapTrans);
+                this.trans = this.admin.getTrans(this.sday, this.eday, out this.alAddWrapTrans);
                 AuditLog_RecordAction.AddWrapper.set(this.alAddWrapTrans, null, new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Query }));
                 this.bills = this.admin.getBills();
             }
@@ -637,7 +637,7 @@ namespace Insight3
                     // SubItems[5].
                     string[] items = new string[] { NORMETOAdmin.displayDate(this.trans[i].invoicedt), text, this.trans[i].getDesc(), this.getEmpName(this.trans[i].in_empid), null, null, null, null };
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                    items[4] = this.admin.getPatientName(this.trans[i].acctid, ref alAddWrap);
+                    items[4] = this.admin.getPatientName(this.trans[i].acctid, out alAddWrap);
                     items[5] = this.trans[i].invoiceid.ToString();
                     items[6] = NORMETOAdmin.displayMoney(this.trans[i].pat_bal + this.trans[i].ins_bal);
                     items[7] = this.trans[i].acctid.ToString();
@@ -661,7 +661,7 @@ namespace Insight3
                 if (normeto.opti.utilities.ValneVo.NotNullOrEmpty<int>(list3))
                 {
                     AuditLog_RecordAction action = new AuditLog_RecordAction(0, list3, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
-                        dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Transaction }),
+                        dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.TransactionData }),
                         subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Name, NORMETOAdmin.SubDataType.Query }),
                         description = "Patient name and Transaction Data"
                     };
@@ -810,7 +810,7 @@ namespace Insight3
                 }
                 if (normeto.opti.utilities.ValneVo.NotNullOrEmpty<int>(list2))
                 {
-                    AuditLog_RecordAction action = new AuditLog_RecordAction(0, list2, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.Transaction, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
+                    AuditLog_RecordAction action = new AuditLog_RecordAction(0, list2, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
                         subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Query }),
                         description = "Transaction Data"
                     };

@@ -127,7 +127,7 @@ namespace Insight3
 
 			worker.ReportProgress(20, "Gathering Invoices");
 			this.invs = NORMETOAdmin.Admin.getAllInvoice(this.sdate, this.edate, false, worker, true,
-				ref alAddWrapInv, ref alAddWrapInvTrans, ref alAddWrapInvTransP);
+				out alAddWrapInv, out alAddWrapInvTrans, out alAddWrapInvTransP);
 		}
 
 		public virtual void workCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -659,7 +659,7 @@ namespace Insight3
 					string[] subItems = new string[this.listView1.Columns.Count + 3];
 					subItems[0] = NORMETOAdmin.displayDate(ei.list[j][0].date);
 					normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapPatName = null;
-					subItems[1] = NORMETOAdmin.Admin.getPatientName(ei.list[j][0].acctid, ref alAddWrapPatName);
+					subItems[1] = NORMETOAdmin.Admin.getPatientName(ei.list[j][0].acctid, out alAddWrapPatName);
 					subItems[2] = this.getEmpInitials(ei.empid);
 
 					for (int k = 1; k < this.listView1.Columns.Count; k++)
@@ -719,7 +719,7 @@ namespace Insight3
 				ar.description = "Patient name and Transaction Data";
 				this.alAddWrapListView2 = new normeto.libs.AuditLog_RecordAction.AddWrapper(ar);
 				normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2,
-					normeto.libs.NORMETOAdmin.DataActionType.Viewed, "Displaying", "in list");
+					normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 			}
 
 			// Print Collector Totals
@@ -812,7 +812,7 @@ namespace Insight3
 						// Records the print against the patients currently listed before the page
 						// is built.
 						normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2,
-							normeto.libs.NORMETOAdmin.DataActionType.Printed, "Printing", "to page");
+							normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 						cninpr.ct.Add(this.listView2);
 					}
 
@@ -877,7 +877,7 @@ namespace Insight3
 
 			normeto.libs.Invoice inv = ((List<normeto.libs.Invoice>)this.listView2.SelectedItems[0].Tag)[0];
 
-			NORMETOAdmin.Admin.loadMainEH.Invoke(null, new loadMainEventArgs(Utilities.mwtype.patient, inv.acctid,
+			NORMETOAdmin.Admin.loadMainEH.Invoke(null, new loadMainEventArgs(Utilities.mwtype.Patient, inv.acctid,
 				inv.invoice, null));
 		}
 

@@ -189,7 +189,7 @@ namespace Insight3
                         t.Text = "Contact Lens Status Report";
                         pdoc.ct.Add(this.listView4);
                         ps1.Landscape = true;
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView4, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView4, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     }
                     else if (listView1.Visible)
                     {
@@ -197,12 +197,12 @@ namespace Insight3
                         ps1.Landscape = true;
                         pdoc.ratio = 0.90f;
                         listView1.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSerif, 9);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     }
                     else if (listView2.Visible)
                     {
                         pdoc.ct.Add(this.listView2);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     }
                     else if (listView3.Visible)
                     {
@@ -210,7 +210,7 @@ namespace Insight3
                         ps1.Landscape = true;
                         pdoc.ratio = 0.90f;
                         listView3.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSerif, 6);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     }
 
                     t.Location = new Point(450, 20);
@@ -870,7 +870,7 @@ namespace Insight3
                             ary[0] = NORMETOAdmin.displayDate(t[i].invoicedt);
                             ary[1] = t[i].invoiceid.ToString();
                             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                            ary[2] = admin.getPatientName(t[i].acctid,ref alAddWrap);
+                            ary[2] = admin.getPatientName(t[i].acctid,out alAddWrap);
                             ary[3] = NORMETOAdmin.displayMoney(t[i].pat_bal);
                             ary[4] = NORMETOAdmin.displayMoney(t[i].ins_bal);
                             ary[5] = t[i].acctid.ToString();
@@ -884,7 +884,7 @@ namespace Insight3
                             ary[0] = NORMETOAdmin.displayDate(t[i].invoicedt);
                             ary[1] = t[i].invoiceid.ToString();
                             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                            ary[2] = admin.getPatientName(t[i].acctid,ref alAddWrap);
+                            ary[2] = admin.getPatientName(t[i].acctid,out alAddWrap);
                             ary[3] = NORMETOAdmin.displayMoney(t[i].pat_bal);
                             ary[4] = NORMETOAdmin.displayMoney(t[i].ins_bal);
                             ary[5] = t[i].acctid.ToString();
@@ -899,11 +899,11 @@ namespace Insight3
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
                     AuditLog_RecordAction alAddWrap = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
-                    alAddWrap.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.Trans_Data });
+                    alAddWrap.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.TransactionData });
                     alAddWrap.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.ViewPatient });
                     alAddWrap.description = "Patient name and Transaction Data details";
                     alAddWrapListView3 = new AuditLog_RecordAction.AddWrapper(alAddWrap);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
                 #endregion
 
@@ -951,7 +951,7 @@ namespace Insight3
                         string[] ary = new string[13];
                         ary[0] = NORMETOAdmin.displayDate(cos[i].createDT);
                         AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                        ary[1] = admin.getPatientName(cos[i].acctid,ref alAddWrap);
+                        ary[1] = admin.getPatientName(cos[i].acctid,out alAddWrap);
                         ary[2] = NORMETOAdmin.displayDate(cos[i].orderDt);
                         ary[3] = NORMETOAdmin.displayDate(cos[i].dueDt);
                         ary[4] = "OD:" + od_str_spectType + " OS:" + os_str_spectType;
@@ -978,11 +978,11 @@ namespace Insight3
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
                     AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
-                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.Contact_Orders });
+                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.ContactLensOrder });
                     al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.ViewPatient });
                     al.description = "Patient name and Contact Lens Order";
                     alAddWrapListView1 = new AuditLog_RecordAction.AddWrapper(al);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
                 #endregion
             }
@@ -1085,10 +1085,10 @@ namespace Insight3
                 #region Audit log
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
-                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.Trans_Data, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
+                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
                     al.description = "Transaction Data";
                     alAddWrapListView1 = new AuditLog_RecordAction.AddWrapper(al);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
                 #endregion
             }
@@ -1177,7 +1177,7 @@ namespace Insight3
                 // Orders are fetched once per window and cached. Location, lab and view changes
                 // filter this list in memory, and Refresh does not clear it.
                 if (cos == null)
-                    cos = normeto.opti.utilities.NORMETOArray.ToList<ContactOrder>(admin.getContOrders(sdate, edate, ref alAddWrapCos), true);
+                    cos = normeto.opti.utilities.NORMETOArray.ToList<ContactOrder>(admin.getContOrders(sdate, edate, out alAddWrapCos), true);
 
                 List<string> names = new List<string>();
                 List<int> counts = new List<int>();
@@ -1233,10 +1233,10 @@ namespace Insight3
                 #region Audit log
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
-                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "contorders", 0L, null, NORMETOAdmin.DataType.Contact_Orders, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
+                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "contorders", 0L, null, NORMETOAdmin.DataType.ContactLensOrder, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
                     al.description = "Contact Lens Order status";
                     alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(al);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
                 #endregion
             }
@@ -1251,7 +1251,7 @@ namespace Insight3
                 {
                     if (repType == typeCLReport.ContactReOrders)
                     {
-                        cos = normeto.opti.utilities.NORMETOArray.ToList<ContactOrder>(admin.getContOrdersByReOrder(sdate, edate, ref alAddWrapCos), true);
+                        cos = normeto.opti.utilities.NORMETOArray.ToList<ContactOrder>(admin.getContOrdersByReOrder(sdate, edate, out alAddWrapCos), true);
 
                         if (ValneVo.NotNullOrEmpty<ContactOrder>(cos))
                         {
@@ -1267,7 +1267,7 @@ namespace Insight3
                     }
                     else
                     {
-                        cos = normeto.opti.utilities.NORMETOArray.ToList<ContactOrder>(admin.getContOrders(-4, ref alAddWrapCos), true);
+                        cos = normeto.opti.utilities.NORMETOArray.ToList<ContactOrder>(admin.getContOrders(-4, out alAddWrapCos), true);
                         if (ValneVo.NotNullOrEmpty<ContactOrder>(cos))
                         {
                             DateTime? sdateWMinTime = null, edateWMaxTime = null; //The contact orders go to the minute, this goes to the second too...
@@ -1314,7 +1314,7 @@ namespace Insight3
                         string[] ary = new string[13];
                         ary[0] = NORMETOAdmin.displayDate(cos[i].createDT);
                         AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                        ary[1] = admin.getPatientName(cos[i].acctid,ref alAddWrap);
+                        ary[1] = admin.getPatientName(cos[i].acctid,out alAddWrap);
                         ary[2] = NORMETOAdmin.displayDate(cos[i].orderDt);
                         ary[3] = NORMETOAdmin.displayDate(cos[i].dueDt);
                         ary[4] = "OD:" + od_str_spectType + " OS:" + os_str_spectType;
@@ -1345,11 +1345,11 @@ namespace Insight3
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
                     AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
-                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.Contact_Orders });
+                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.ContactLensOrder });
                     al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.ViewPatient });
                     al.description = "Patient name and Contact Lens Order";
                     alAddWrapListView1 = new AuditLog_RecordAction.AddWrapper(al);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
                 #endregion
             }
@@ -1364,13 +1364,13 @@ namespace Insight3
 
                 ArrayList man = new ArrayList();
 
-                conts = admin.getAllInventoryItems(InventoryItemType.Contacts_Lense);
+                conts = admin.getAllInventoryItems(InventoryItemType.Contact);
 
                 // Transactions are fetched once and cached, unlike the inventory list just above,
                 // which is reloaded on every pass.
                 if (t == null)
                 {
-                    t = admin.getContactTrans(sdate, edate, ref alAddWrapT);
+                    t = admin.getContactTrans(sdate, edate, out alAddWrapT);
                 }
 
                 this.listView2.Columns.Clear();
@@ -1447,7 +1447,7 @@ namespace Insight3
                             ||
                             (
                             kiosk == repPage_cl.salesOptions.Misc && 
-                            inv.itemType == InventoryItemType.Frames
+                            inv.itemType == InventoryItemType.Frame
                             )
                             )
                     { continue; }
@@ -1512,10 +1512,10 @@ namespace Insight3
                 #region Audit log
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
-                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.Trans_Data, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
+                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
                     al.description = "Transaction Data";
                     alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(al);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
                 #endregion
             }
@@ -1566,7 +1566,7 @@ namespace Insight3
             alAddWrapListView4 = null;
             if (this.radioButton1.Checked)
             {
-                if (flog == null) flog = admin.getContactLog(sdate, edate, ref alAddWrapFlog);
+                if (flog == null) flog = admin.getContactLog(sdate, edate, out alAddWrapFlog);
                 this.listView4.Items.Clear();
 
                 int locid = getLocationID();
@@ -1583,7 +1583,7 @@ namespace Insight3
                         // end.
                         string[] ary = new string[statusDefs.Length + 3];
                         AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                        ary[0] = admin.getPatientName(cos[j].acctid,ref alAddWrap); //Patient name
+                        ary[0] = admin.getPatientName(cos[j].acctid,out alAddWrap); //Patient name
                         ary[1] = cos[j].status; //current status
                         ary[statusDefs.Length + 2] = cos[j].acctid.ToString();
 
@@ -1618,11 +1618,11 @@ namespace Insight3
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
                     AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
-                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.Trans_Data });
+                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.TransactionData });
                     al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.ViewPatient });
                     al.description = "Patient name and Transaction Data";
                     alAddWrapListView4 = new AuditLog_RecordAction.AddWrapper(al);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView4, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView4, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
                 #endregion
 

@@ -38,7 +38,7 @@ namespace Insight3 {
 
             AuditLog_RecordAction.AddWrapper alAddWrapper = null;
             // Only batched claims are kept; every level of the report starts from this list.
-            totalBatchedClaims = new List<HCFA_data>(admin.getHCFA_data(sday, eday, ref alAddWrapper));
+            totalBatchedClaims = new List<HCFA_data>(admin.getHCFA_data(sday, eday, out alAddWrapper));
             for (int k = 0; k < totalBatchedClaims.Count; k++) {
                 if (!totalBatchedClaims[k].batch) {
                     totalBatchedClaims.RemoveAt(k);
@@ -225,7 +225,7 @@ namespace Insight3 {
         }
         void setupInvoicesLevel() {
             AuditLog_RecordAction.AddWrapper alAddWrapper = null;
-            string patientName = admin.getPatientName((int)currentFilter, ref alAddWrapper);
+            string patientName = admin.getPatientName((int)currentFilter, out alAddWrapper);
             labelCurrent.Text = "Patient: " + patientName;
 
             this.listViewMain.Columns.Clear();
@@ -345,10 +345,10 @@ namespace Insight3 {
                     itemName = this.admin.getInsurance(itemIndexes[i]).Name;
                 } else if (repLevel == CBDReportLevel.Pats) {
                     AuditLog_RecordAction.AddWrapper alAddWrapper = null;
-                    itemName = this.admin.getPatientName(itemIndexes[i], ref alAddWrapper);
+                    itemName = this.admin.getPatientName(itemIndexes[i], out alAddWrapper);
                 } else if (repLevel == CBDReportLevel.Invoices) {
                     AuditLog_RecordAction.AddWrapper alAddWrapper = null;
-                    itemName = NORMETOAdmin.displayDate(this.admin.getInvoice(itemIndexes[i], ref alAddWrapper).date);
+                    itemName = NORMETOAdmin.displayDate(this.admin.getInvoice(itemIndexes[i], out alAddWrapper).date);
                 }
                 ListViewItem lvi = new ListViewItem(
                         new string[] { itemName, countList[i].ToString(), NORMETOAdmin.displayMoney(feesList[i]) });
@@ -490,7 +490,7 @@ namespace Insight3 {
                 // With no printer settings nothing is printed and no message is shown. The audit
                 // entry is written only when printing goes ahead.
                 if (ps != null) {
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapMainListView, NORMETOAdmin.DataActionType.INFO_VIEWED, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapMainListView, NORMETOAdmin.DataActionType.View, "Printing", "to page");
                     pd.PrinterSettings = ps;
                     pd.DefaultPageSettings = ps.DefaultPageSettings;
                     if (admin.getPrintPreview()) {

@@ -175,7 +175,7 @@ namespace Insight3
                 PrinterSettings printerSettings = admin.getPrinterSettings();
                 if (printerSettings != null)
                 {
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.PRINT, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     doc.PrinterSettings = printerSettings;
                     doc.DefaultPageSettings = printerSettings.DefaultPageSettings;
                     CNIPrinter.FixFPU();
@@ -333,7 +333,7 @@ namespace Insight3
         {
             // Runs on the worker thread; the worker is passed so loading can report progress, and
             // the audit wrappers are filled by reference.
-            ins = admin.getAllInvoice(sday, eday, true, (BackgroundWorker)sender, true, ref alAddWrapInv, ref alAddWrapInvTrans, ref alAddWrapInvTransP);
+            ins = admin.getAllInvoice(sday, eday, true, (BackgroundWorker)sender, true, out alAddWrapInv, out alAddWrapInvTrans, out alAddWrapInvTransP);
         }
 
         /// <summary>
@@ -425,19 +425,19 @@ namespace Insight3
                 else
                 {
                     AuditLog_RecordAction.AddWrapper alAddWrapTemp = null;
-                    HCFA_data[] datas = admin.getHCFA_data(inv.invoice, ref alAddWrapTemp);
+                    HCFA_data[] datas = admin.getHCFA_data(inv.invoice, out alAddWrapTemp);
                     if (datas == null || datas.Length == 0) return "No Form";
                     else if (datas.Length > 1) return "Multiple Claims";
                     else
                     {
                         AuditLog_RecordAction da = null;
-                        HCFA_print[] prints = admin.getHCFA_print(inv.invoice, datas[0].insid, ref alAddWrapTemp);
+                        HCFA_print[] prints = admin.getHCFA_print(inv.invoice, datas[0].insid, out alAddWrapTemp);
 
                         // A print record takes precedence over the form data; the audit record
                         // describes whichever row supplied the status.
                         if (prints.Length != 0)
                         {
-                            da = new AuditLog_RecordAction(prints[0].acctid, null, false, prints[0].invoiceid, null, "hcfa_print", 0L, null, NORMETOAdmin.DataType.hcfa_print, NORMETOAdmin.DataViewType.READ, NORMETOAdmin.DataActionType.SELECT, false, null, null, null);
+                            da = new AuditLog_RecordAction(prints[0].acctid, null, false, prints[0].invoiceid, null, "hcfa_print", 0L, null, NORMETOAdmin.DataType.HcfaPrint, NORMETOAdmin.DataViewType.READ, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                             da.dataId2 = prints[0].insid;
                             da.dataId3 = prints[0].print_num;
                             da.description = "HCFA Print status";
@@ -446,7 +446,7 @@ namespace Insight3
                         }
                         else
                         {
-                            da = new AuditLog_RecordAction(datas[0].acctid, null, false, datas[0].invoiceid, null, "hcfa_data", 0L, null, NORMETOAdmin.DataType.hcfa_data, NORMETOAdmin.DataViewType.READ, NORMETOAdmin.DataActionType.SELECT, false, null, null, null);
+                            da = new AuditLog_RecordAction(datas[0].acctid, null, false, datas[0].invoiceid, null, "hcfa_data", 0L, null, NORMETOAdmin.DataType.HcfaData, NORMETOAdmin.DataViewType.READ, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                             da.dataId2 = datas[0].insid;
                             da.description = "HCFA Data status";
 
@@ -459,17 +459,17 @@ namespace Insight3
                             }
 
                             HCFA_data.readyStatus ready = datas[0].getReady();
-                            if (ready == HCFA_data.readyStatus.READY)
+                            if (ready == HCFA_data.readyStatus.Ready)
                             {
                                 alAddWrap = new AuditLog_RecordAction.AddWrapper(da);
                                 return "Created (Ready)";
                             }
-                            else if (ready == HCFA_data.readyStatus.NOT_READY)
+                            else if (ready == HCFA_data.readyStatus.NotReady)
                             {
                                 alAddWrap = new AuditLog_RecordAction.AddWrapper(da);
                                 return "Created (Not Ready)";
                             }
-                            else if (ready == HCFA_data.readyStatus.ON_HOLD)
+                            else if (ready == HCFA_data.readyStatus.Hold)
                             {
                                 alAddWrap = new AuditLog_RecordAction.AddWrapper(da);
                                 return "HOLD";
@@ -500,14 +500,14 @@ namespace Insight3
                 else
                 {
                     AuditLog_RecordAction.AddWrapper alAddWrapTemp = null;
-                    HCFA_data[] datas = admin.getHCFA_data(inv.invoice, ref alAddWrapTemp);
+                    HCFA_data[] datas = admin.getHCFA_data(inv.invoice, out alAddWrapTemp);
                     // Returns the same empty or "Multiple" results as getClaimStatus so both
                     // columns agree row by row.
                     if (datas == null || datas.Length == 0) return "";
                     else if (datas.Length > 1) return "Multiple Dates";
                     else
                     {
-                        AuditLog_RecordAction da = new AuditLog_RecordAction(datas[0].acctid, null, false, datas[0].invoiceid, null, "hcfa_data", 0L, null, NORMETOAdmin.DataType.hcfa_data, NORMETOAdmin.DataViewType.READ, NORMETOAdmin.DataActionType.SELECT, false, null, null, null);
+                        AuditLog_RecordAction da = new AuditLog_RecordAction(datas[0].acctid, null, false, datas[0].invoiceid, null, "hcfa_data", 0L, null, NORMETOAdmin.DataType.HcfaData, NORMETOAdmin.DataViewType.READ, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                         da.dataId2 = datas[0].insid;
                         da.description = "HCFA Data status date";
                         alAddWrap = new AuditLog_RecordAction.AddWrapper(da);

@@ -279,7 +279,7 @@ namespace Insight3
 		{
 			// Each display logs one read audit entry for the records gathered by the report task.
 			if (repProcWrap != null) AuditLog_RecordAction.convertAndAdd(repProcWrap.alAddWrapList
-				, NORMETOAdmin.DataActionType.Read, null);
+				, NORMETOAdmin.DataActionType.View, null);
 
 			NORMETOListView lv = null;
 
@@ -956,12 +956,12 @@ namespace Insight3
 				// object is one of the six types below.
 				if (rec.obj == null || !rec.acctid.HasValue || rec.acctid.Value < 1) continue;
 				NORMETOAdmin.DataType? recType = null;
-				if (rec.obj is ContactOrder) recType = NORMETOAdmin.DataType.ContactOrder;
+				if (rec.obj is ContactOrder) recType = NORMETOAdmin.DataType.ContactLensOrder;
 				else if (rec.obj is FramePageData) recType = NORMETOAdmin.DataType.FramePageData;
 				else if (rec.obj is Invoice) recType = NORMETOAdmin.DataType.Invoice;
 				else if (rec.obj is MedComp) recType = NORMETOAdmin.DataType.MedComp;
-				else if (rec.obj is Schedule) recType = NORMETOAdmin.DataType.Schedule;
-				else if (rec.obj is Trans) recType = NORMETOAdmin.DataType.Trans;
+				else if (rec.obj is Schedule) recType = NORMETOAdmin.DataType.Appointment;
+				else if (rec.obj is Trans) recType = NORMETOAdmin.DataType.TransactionData;
 				if (!recType.HasValue) continue;
 
 				ValneVo.Add(ref acctidList, rec.acctid.Value);
@@ -990,7 +990,7 @@ namespace Insight3
 			alToRead.subDataTypeList = null;
 			alToRead.description = sb.ToString();
 			AuditLog_RecordAction.AddWrapper alAddWrapList = new AuditLog_RecordAction.AddWrapper(alToRead);
-			AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.Read, "Displaying", "in list");
+			AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 
 			// The stored wrapper is the one handed to CSV and spreadsheet export for this list.
 			if (lv == mainLV) alAddWrapMainLV = alAddWrapList;

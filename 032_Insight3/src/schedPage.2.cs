@@ -78,7 +78,7 @@ namespace Insight3
 
             searchDisp.Items.Clear();
             AuditLog_RecordAction.AddWrapper alAddWrapApptSearch = null;
-            Schedule[] ss = admin.getSearchSched(emp, theDate, dur, days, increment_value, getLocationID(), spans.ToArray(), ref alAddWrapApptSearch);
+            Schedule[] ss = admin.getSearchSched(emp, theDate, dur, days, increment_value, getLocationID(), spans.ToArray(), out alAddWrapApptSearch);
             
             List<int> acctsList = null;
             searchDisp.Items.Clear();
@@ -97,7 +97,7 @@ namespace Insight3
             
             if (ValneVo.NotNullOrEmpty(acctsList))
             {
-                AuditLog_RecordAction alar = new AuditLog_RecordAction(0, acctsList, false, NORMETOAdmin.DataType.Appointments, NORMETOAdmin.DataActionType.View);
+                AuditLog_RecordAction alar = new AuditLog_RecordAction(0, acctsList, false, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataActionType.View);
                 alar.description = "Appointment details";
                 alAddWrapSearchListView = new AuditLog_RecordAction.AddWrapper(alar);
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapSearchListView, NORMETOAdmin.DataActionType.List, "Displaying", "in list");
@@ -651,7 +651,7 @@ namespace Insight3
             Employee emp = (Employee)empMonthlyComboBox.SelectedItem;
             int empnum = ((Employee)empMonthlyComboBox.SelectedItem).empid;
             
-            Schedule[] ss = admin.getMonthlySchedule(NORMETOAdmin.convertDTtoSQL(theMonth), empnum, getLocationID(), ref alAddWrapApptMonth);
+            Schedule[] ss = admin.getMonthlySchedule(NORMETOAdmin.convertDTtoSQL(theMonth), empnum, getLocationID(), out alAddWrapApptMonth);
             int[] appts = new int[daysInMonth];
 
             List<int> acctsList = null;
@@ -672,7 +672,7 @@ namespace Insight3
 
             if (ValneVo.NotNullOrEmpty(acctsList))
             {
-                AuditLog_RecordAction alar = new AuditLog_RecordAction(0, acctsList, false, NORMETOAdmin.DataType.Appointments, NORMETOAdmin.DataActionType.View);
+                AuditLog_RecordAction alar = new AuditLog_RecordAction(0, acctsList, false, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataActionType.View);
                 alar.description = "Appointment";
                 alAddWrapMonthlyDataGrid = new AuditLog_RecordAction.AddWrapper(alar);
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapMonthlyDataGrid, NORMETOAdmin.DataActionType.List, "Displaying", "in grid");
@@ -796,11 +796,11 @@ namespace Insight3
                 if (employeeId == 0)
                 {
                     //if no employee selected, changed to displaying Missing schedules-- ERROR#AUG# 2009-08-05
-                    wkScheds = admin.getWeeklyMissingScheds(NORMETOAdmin.convertDTtoSQL(wk_sunday), getLocationID(), ref alAddWrapApptWeek);
+                    wkScheds = admin.getWeeklyMissingScheds(NORMETOAdmin.convertDTtoSQL(wk_sunday), getLocationID(), out alAddWrapApptWeek);
                 }
                 else
                 {
-                    wkScheds = admin.getWeeklySchedule(NORMETOAdmin.convertDTtoSQL(wk_sunday), employeeId, getLocationID(), ref alAddWrapApptWeek);
+                    wkScheds = admin.getWeeklySchedule(NORMETOAdmin.convertDTtoSQL(wk_sunday), employeeId, getLocationID(), out alAddWrapApptWeek);
                 }
 
                 List<int> acctsList = null;
@@ -870,14 +870,14 @@ namespace Insight3
                     // appointment.
                     if (!hideDescriptions)
                     {
-                        alar.dataType = NORMETOAdmin.DataType.Patients;
-                        alar.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patients, NORMETOAdmin.DataType.Appointments });
+                        alar.dataType = NORMETOAdmin.DataType.Patient;
+                        alar.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Appointment });
                         alar.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.GeneralInfo });
                         alar.description = "Patient name and Appointment details";
                     }
                     else
                     {
-                        alar.dataType = NORMETOAdmin.DataType.Appointments;
+                        alar.dataType = NORMETOAdmin.DataType.Appointment;
                         alar.description = "Appointment";
                     }
                     alAddWrapWeeklyDataGrid = new AuditLog_RecordAction.AddWrapper(alar);

@@ -233,7 +233,7 @@ namespace Insight3 {
                     logDisplayDate.description = "Appointment";
                 }
                 alAddWrapDailyDataGrid = new AuditLog_RecordAction.AddWrapper(logDisplayDate);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapDailyDataGrid, NORMETOAdmin.DataActionType.READ, "Displaying", "in grid");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapDailyDataGrid, NORMETOAdmin.DataActionType.View, "Displaying", "in grid");
             }
 
             // The count is taken before the two time columns are added. That way cols and the
@@ -588,7 +588,7 @@ namespace Insight3 {
             if (eppointmentInstalled) item.Checked = sched.yearOut;
             List<AuditLog_RecordAction.AddWrapper> alAddWrap_AddList_getName = null;
             string nameStr = getName(sched, customString, activeApptTypes, employees, flagText, flagText2, out alAddWrap_AddList_getName);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrap_AddList_getName, NORMETOAdmin.DataActionType.READ, "Displaying", "in Menu Item");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrap_AddList_getName, NORMETOAdmin.DataActionType.View, "Displaying", "in Menu Item");
             if (string.IsNullOrEmpty(nameStr)) item.Text = "No Patient";
             else item.Text = nameStr;
             if (!string.IsNullOrEmpty(sched.notes))
@@ -639,7 +639,7 @@ namespace Insight3 {
                 Schedule[] scheds = admin.getLastExams(sched.acctid, out aw);
                 if (NORMETOArray.NotNullOrEmpty(scheds))
                 {
-                    AuditLog_RecordAction.convertAndAdd(aw, NORMETOAdmin.DataActionType.READ, "Displaying last exam Appointment for Patient in Menu Item");
+                    AuditLog_RecordAction.convertAndAdd(aw, NORMETOAdmin.DataActionType.View, "Displaying last exam Appointment for Patient in Menu Item");
                     EventHandler eh = new EventHandler(displayOldApptEH);
                     item.MenuItems.Add("-");
                     // At most five earlier exams are listed.

@@ -506,7 +506,7 @@ namespace Insight3
                                         int leftInsY = y;
                                         AuditLog_RecordAction.AddWrapper g_arw = null;
                                         Patient p = getPatient(sc[i].acctid, out g_arw);
-                                        g.DrawString(p.getName(ref g_arw), f, b, 80, y);
+                                        g.DrawString(p.getName(out g_arw), f, b, 80, y);
                                         ArrayList phones = new ArrayList();
                                         addPhones(phones, p.getCellPhone(), "C", p.getPrefType().Equals("Cell Phone"));
                                         addPhones(phones, p.patient_home_phone, "H", p.getPrefType().Equals("Home Phone"));
@@ -638,8 +638,8 @@ namespace Insight3
                 // pass.
                 if (ValneVo.NotNullOrEmpty(acctidList))
                 {
-                    AuditLog_RecordAction.add(new AuditLog_RecordAction(0, acctidList, false, NORMETOAdmin.DataType.Schedule, NORMETOAdmin.DataActionType.PrintedGrid) { 
-                        dataTypeList = new List<NORMETOAdmin.DataType>() { NORMETOAdmin.DataType.Schedule, NORMETOAdmin.DataType.Patient }, 
+                    AuditLog_RecordAction.add(new AuditLog_RecordAction(0, acctidList, false, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataActionType.Print) { 
+                        dataTypeList = new List<NORMETOAdmin.DataType>() { NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataType.Patient }, 
                         subDataTypeList = new List<NORMETOAdmin.SubDataType>(){NORMETOAdmin.SubDataType.None}, description = "Printing Patient Demographics and Appointment details to page" });
                 }
                 page = 1;
@@ -725,7 +725,7 @@ namespace Insight3
                     CNIPrinter.FixFPU();
                     // The print is logged before the preview opens or printing starts, so it is
                     // logged even if the preview is closed without printing.
-                    AuditLog_RecordAction.convertAndAdd2(awDG, NORMETOAdmin.DataActionType.PrintedGrid, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(awDG, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     if (admin.getPrintPreview())
                     {
                         printPreviewDialog1.ShowDialog();

@@ -262,7 +262,7 @@ namespace Insight3
         {
             int empid = ((Employee) empMonthlyComboBox.SelectedItem).empid;
             AuditLog_RecordAction.AddWrapper da = null;
-            Schedule[] myLog = admin.getMonthlySchedule(monthPicker.Value, empid, getLocationID(), ref da);
+            Schedule[] myLog = admin.getMonthlySchedule(monthPicker.Value, empid, getLocationID(), out da);
 
             StringBuilder sb = new StringBuilder();
             // Header and footer wrap all events. Deleted and cancelled appointments are left out

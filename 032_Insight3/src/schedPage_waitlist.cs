@@ -148,7 +148,7 @@ namespace Insight3
             if (ValneVo.NotNullOrEmpty(wlEntryList)) oldEntryList = VelteRix.BasicUtilities.cloneList(wlEntryList, true, false, true, null);
 
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            wlEntryList = admin.selectWaitlistEntry(null, null, null, null, ref alAddWrap);
+            wlEntryList = admin.selectWaitlistEntry(null, null, null, null, out alAddWrap);
 
             List<int> acctidList = null;
             if (ValneVo.NotNullOrEmpty(oldEntryList) && ValneVo.NotNullOrEmpty(wlEntryList))
@@ -166,13 +166,13 @@ namespace Insight3
             ValneVo.Sort(ref patList, Patient.CompareAcctid());
             if (ValneVo.NotNullOrEmpty(newEntryList))
             {
-                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.DISPLAYING, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 acctidList = WaitlistEntry.getAcctidsForList(newEntryList);
                 if (ValneVo.NotNullOrEmpty(acctidList))
                 {
                     List<Patient> newPatList = null;
                     List<AuditLog_RecordAction.AddWrapper> alAddWrapList = null;
-                    bool ok = admin.patientSelectName(ref newPatList, acctidList, ref alAddWrapList);
+                    bool ok = admin.patientSelectName(out newPatList, acctidList, out alAddWrapList);
                     if (ok)
                     {
                         foreach (Patient newPat in newPatList)
@@ -182,7 +182,7 @@ namespace Insight3
                             if (patList.Count > 0)
                             {
                                 int? index = null;
-                                Patient searchPat = ValneVo.SearchList_GetFirstMatching(newPat, patList, Patient.CompareAcctid(), false, ref index);
+                                Patient searchPat = ValneVo.SearchList_GetFirstMatching(newPat, patList, Patient.CompareAcctid(), false, out index);
                                 if (searchPat == null && index != null)
                                 {
                                     patList.Insert(index.Value, newPat);
@@ -317,7 +317,7 @@ namespace Insight3
             {
                 if (wlEntryList.Contains(wlEntry)) return;
                 int? index = null;
-                ValneVo.SearchList_GetFirstMatching(wlEntry, wlEntryList, WaitlistEntry.CompareId(), false, ref index);
+                ValneVo.SearchList_GetFirstMatching(wlEntry, wlEntryList, WaitlistEntry.CompareId(), false, out index);
                 // The entry is inserted at its id position, which assumes wlEntryList is in id
                 // order.
                 wlEntryList.Insert(index.Value, wlEntry);
@@ -396,7 +396,7 @@ namespace Insight3
                 viewItem.SubItems[0].Text = wlEntry.id.Value.ToString();
                 viewItem.SubItems[1].Text = wlEntry.date != null ? wlEntry.date.Value.ToString("MM/dd hh:mmtt") : "BLANK";
                 viewItem.SubItems[2].Text = loc != null ? loc.ToString() : wlEntry.locid.ToString();
-                viewItem.SubItems[3].Text = (pat != null) ? pat.getName(ref alAddWrap) : wlEntry.acctid.ToString();
+                viewItem.SubItems[3].Text = (pat != null) ? pat.getName(out alAddWrap) : wlEntry.acctid.ToString();
                 viewItem.SubItems[4].Text = wlEntry.notes;
                 viewItem.SubItems[5].Text = getApptType(wlEntry.appType);
                 viewItem.SubItems[6].Text = getEmpInitials(wlEntry.empid);
@@ -443,12 +443,12 @@ namespace Insight3
                 if (ValneVo.NotNullOrEmpty(wlID))
                 {
                     // A single audit record covers every patient shown in the list.
-                    AuditLog_RecordAction alAddRecAct = new AuditLog_RecordAction(0, wlID, false, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataActionType.VIEW);
-                    alAddRecAct.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataType.APPOINTMENT });
+                    AuditLog_RecordAction alAddRecAct = new AuditLog_RecordAction(0, wlID, false, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.View);
+                    alAddRecAct.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Appointment });
                     alAddRecAct.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.VIEW_INFORMATION });
                     alAddRecAct.description = "Patient name and Appointment Waitlist";
                     alAddWrapWaitlistLV = new AuditLog_RecordAction.AddWrapper(alAddRecAct);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWaitlistLV, NORMETOAdmin.DataActionType.DISPLAYING, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWaitlistLV, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
             }
         }
@@ -475,7 +475,7 @@ namespace Insight3
                                     wlEntry.id.Value.ToString(),
                                     wlEntry.date != null ? wlEntry.date.Value.ToString("MM/dd hh:mmtt") : "BLANK",
                                     loc != null ? loc.ToString() : wlEntry.locid.ToString(),
-                                    (pat != null) ? pat.getName(ref alAddWrap) :    wlEntry.acctid.ToString(),
+                                    (pat != null) ? pat.getName(out alAddWrap) :    wlEntry.acctid.ToString(),
                                     (!String.IsNullOrEmpty(wlEntry.primaryContact) ? wlEntry.primaryContact + " " : "") + wlEntry.notes,
                                     getApptType(wlEntry.appType),
                                     getEmpInitials(wlEntry.empid),
@@ -484,8 +484,8 @@ namespace Insight3
                                 });
 
             // Row colour marks priority: pink for high, light blue for low, default for normal.
-            if (wlEntry.priority == WaitlistEntry.Priority.HIGH) item.BackColor = Color.LightPink;
-            else if (wlEntry.priority == WaitlistEntry.Priority.LOW) item.BackColor = Color.LightBlue;
+            if (wlEntry.priority == WaitlistEntry.Priority.High) item.BackColor = Color.LightPink;
+            else if (wlEntry.priority == WaitlistEntry.Priority.Low) item.BackColor = Color.LightBlue;
 
             item.Tag = wlEntry;
             waitlistLV.Items.Add(item);
@@ -577,7 +577,7 @@ namespace Insight3
                 {
                     if (ValneVo.NotNullOrEmpty(patList)) // there's already some pat that has been loaded
                     {
-                        pat = ValneVo.SearchList_GetFirstMatching(new Patient(wlEntry.acctid), patList, Patient.CompareAcctid(), false, ref index);
+                        pat = ValneVo.SearchList_GetFirstMatching(new Patient(wlEntry.acctid), patList, Patient.CompareAcctid(), false, out index);
                         if (pat != null) inList = true;
                     }
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
@@ -591,10 +591,10 @@ namespace Insight3
                             else patList.Add(pat);
                         }
                         patientNameTB.Tag = pat;
-                        patientNameTB.Text = pat.getName(ref alAddWrap);
+                        patientNameTB.Text = pat.getName(out alAddWrap);
                         wlEntry.primaryContact = pat.getPrefInfo(false, true);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.DISPLAYING, "Displaying", null);
-                        wlEntry.priority = WaitlistEntry.Priority.NORMAL;
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying", null);
+                        wlEntry.priority = WaitlistEntry.Priority.Normal;
                     }
                     else populateEntryGB(null);
                 }
@@ -616,18 +616,18 @@ namespace Insight3
 
                 // Time and day options are stored only as short markers inside the notes text. The
                 // checkboxes are rebuilt by searching the notes for each marker.
-                anyTimeCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.ANY_TIME));
-                morningsCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.MORNING));
-                afternoonsCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.AFTERNOON));
+                anyTimeCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.AnyTime));
+                morningsCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.Mornings));
+                afternoonsCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.Afternoons));
 
-                anyDayCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.ANY_DAY));
-                mondaysCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.MONDAY));
-                tuesdaysCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.TUESDAY));
-                wednesdaysCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.WEDNESDAY));
-                thursdaysCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.THURSDAY));
-                fridaysCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.FRIDAY));
-                saturdayCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.SATURDAY));
-                sundayCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.SUNDAY));
+                anyDayCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.AnyDay));
+                mondaysCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.Mondays));
+                tuesdaysCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.Tuesdays));
+                wednesdaysCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.Wednesdays));
+                thursdaysCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.Thursdays));
+                fridaysCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.Fridays));
+                saturdayCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.Saturdays));
+                sundayCB.Checked = selWlEntry.notes.Contains(WaitlistEntry.getShortNameForOption(WaitlistEntry.NotesOptions.Sundays));
 
                 if (selWlEntry.appType != null)
                     for (int i = 0; i < comboApptTypes.Items.Count; i++)
@@ -832,18 +832,18 @@ namespace Insight3
 
             List<WaitlistEntry.NotesOptions> options = new List<WaitlistEntry.NotesOptions>();
 
-            if (anyTimeCB.Checked) options.Add(WaitlistEntry.NotesOptions.ANY_TIME);
-            if (morningsCB.Checked) options.Add(WaitlistEntry.NotesOptions.MORNING);
-            if (afternoonsCB.Checked) options.Add(WaitlistEntry.NotesOptions.AFTERNOON);
+            if (anyTimeCB.Checked) options.Add(WaitlistEntry.NotesOptions.AnyTime);
+            if (morningsCB.Checked) options.Add(WaitlistEntry.NotesOptions.Mornings);
+            if (afternoonsCB.Checked) options.Add(WaitlistEntry.NotesOptions.Afternoons);
 
-            if (anyDayCB.Checked) options.Add(WaitlistEntry.NotesOptions.ANY_DAY);
-            if (mondaysCB.Checked) options.Add(WaitlistEntry.NotesOptions.MONDAY);
-            if (tuesdaysCB.Checked) options.Add(WaitlistEntry.NotesOptions.TUESDAY);
-            if (wednesdaysCB.Checked) options.Add(WaitlistEntry.NotesOptions.WEDNESDAY);
-            if (thursdaysCB.Checked) options.Add(WaitlistEntry.NotesOptions.THURSDAY);
-            if (fridaysCB.Checked) options.Add(WaitlistEntry.NotesOptions.FRIDAY);
-            if (saturdayCB.Checked) options.Add(WaitlistEntry.NotesOptions.SATURDAY);
-            if (sundayCB.Checked) options.Add(WaitlistEntry.NotesOptions.SUNDAY);
+            if (anyDayCB.Checked) options.Add(WaitlistEntry.NotesOptions.AnyDay);
+            if (mondaysCB.Checked) options.Add(WaitlistEntry.NotesOptions.Mondays);
+            if (tuesdaysCB.Checked) options.Add(WaitlistEntry.NotesOptions.Tuesdays);
+            if (wednesdaysCB.Checked) options.Add(WaitlistEntry.NotesOptions.Wednesdays);
+            if (thursdaysCB.Checked) options.Add(WaitlistEntry.NotesOptions.Thursdays);
+            if (fridaysCB.Checked) options.Add(WaitlistEntry.NotesOptions.Fridays);
+            if (saturdayCB.Checked) options.Add(WaitlistEntry.NotesOptions.Saturdays);
+            if (sundayCB.Checked) options.Add(WaitlistEntry.NotesOptions.Sundays);
 
             // The notes text is rewritten from the checked options every time any option box
             // changes.
@@ -904,7 +904,7 @@ namespace Insight3
             bool inList = false;
             if (ValneVo.NotNullOrEmpty(patList))
             {
-                pat = ValneVo.SearchList_GetFirstMatching(new Patient(acctid), patList, Patient.CompareAcctid(), false, ref index);
+                pat = ValneVo.SearchList_GetFirstMatching(new Patient(acctid), patList, Patient.CompareAcctid(), false, out index);
                 if (pat != null) inList = true;
             }
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
@@ -929,13 +929,13 @@ namespace Insight3
             // log the display.
             if (alAddWrap == null)
             {
-                AuditLog_RecordAction alAddRecAct = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.NONE, NORMETOAdmin.DataActionType.SELECTING, false, null, null, null);
+                AuditLog_RecordAction alAddRecAct = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                 alAddRecAct.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.VIEW_INFORMATION });
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(alAddRecAct);
             }
-            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.DISPLAYING, "Displaying Patient name and preferred contact info");
+            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying Patient name and preferred contact info");
             patientNameTB.Tag = pat;
-            patientNameTB.Text = pat.getName(ref alAddWrap);
+            patientNameTB.Text = pat.getName(out alAddWrap);
             primContact.Text = pat.getPrefInfo(false, true);
         }
 
@@ -1039,7 +1039,7 @@ namespace Insight3
                 {
                     // Printing is logged against the patients recorded when the list was last
                     // displayed.
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWaitlistLV, NORMETOAdmin.DataActionType.PRINTING, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWaitlistLV, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     printdocument.PrintPage += new PrintPageEventHandler(printer.print_PrintPage);
                     printdocument.DefaultPageSettings = printerSettings.DefaultPageSettings;
 
@@ -1114,9 +1114,9 @@ namespace Insight3
                 else if (index == 1) admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.billingdata, wlEntry.acctid));
                 else if (index == 2) admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.records, wlEntry.acctid));
                 else if (index == 3) admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.scheduledata, wlEntry.acctid));
-                else if (index == 5) wlEntry.priority = WaitlistEntry.Priority.HIGH;
-                else if (index == 6) wlEntry.priority = WaitlistEntry.Priority.NORMAL;
-                else if (index == 7) wlEntry.priority = WaitlistEntry.Priority.LOW;
+                else if (index == 5) wlEntry.priority = WaitlistEntry.Priority.High;
+                else if (index == 6) wlEntry.priority = WaitlistEntry.Priority.Normal;
+                else if (index == 7) wlEntry.priority = WaitlistEntry.Priority.Low;
 
                 // Priority changes are saved right away and the list is reloaded so the row
                 // colours update.

@@ -4,11 +4,6 @@ using System.Linq;
 using System.Data.OleDb;
 using VelteRix;
 using System.Windows.Forms;
-using EntityCollection = System.Collections.Generic.Dictionary<string, NORMETO_ValueSet.EntityBase>;
-using EntityCollectionList = System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, NORMETO_ValueSet.EntityBase>>;
-using EntityCollectionArray = System.Collections.Generic.Dictionary<string, NORMETO_ValueSet.EntityBase>[];
-using EntityList = System.Collections.Generic.List<NORMETO_ValueSet.EntityBase>;
-using EntityArray = NORMETO_ValueSet.EntityBase[];
 
 /* CLASSES PROVIDED IN THIS LIBRARY
 //

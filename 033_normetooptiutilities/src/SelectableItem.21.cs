@@ -1324,48 +1324,12 @@ namespace normeto.opti.utilities
         private static bool ccdSectionsCodeSortedList_isInit = false;
         private static readonly object ccdSectionsCodeSortedList_lockObj = new object();
         private static List<SelectableItem> ccdSectionsCodeSortedList = null;
-        private static bool allergyreactionCodeSortedList_isInit = false;
-        private static readonly object allergyreactionCodeSortedList_lockObj = new object();
-        private static List<SelectableItem> allergyreactionCodeSortedList = null;
-
-        private static bool problemseverityCodeSortedList_isInit = false;
-        private static readonly object problemseverityCodeSortedList_lockObj = new object();
-        private static List<SelectableItem> problemseverityCodeSortedList = null;
-
-        private static bool problemseverityTextSortedList_isInit = false;
-        private static readonly object problemseverityTextSortedList_lockObj = new object();
-        private static List<SelectableItem> problemseverityTextSortedList = null;
-
-        private static bool problemStatusCodeSortedList_isInit = false;
-        private static readonly object problemStatusCodeSortedList_lockObj = new object();
-        private static List<SelectableItem> problemStatusCodeSortedList = null;
-
-        private static bool problemStatusTextSortedList_isInit = false;
-        private static readonly object problemStatusTextSortedList_lockObj = new object();
-        private static List<SelectableItem> problemStatusTextSortedList = null;
-
-        private static bool problemTypeCodeSortedList_isInit = false;
-        private static readonly object problemTypeCodeSortedList_lockObj = new object();
-        private static List<SelectableItem> problemTypeCodeSortedList = null;
-
         /// <summary>
         /// This choice set is kept in five forms (array, list, description-sorted list, code-sorted
         /// list, DataTable), each with its own flag and lock. If one form is built from another,
         /// the second lock is taken while the first is held. Every such nesting must then take the
         /// locks in the same order, or two threads building in opposite directions can deadlock.
         /// </summary>
-        private static bool nullflavorArr_isInit = false;
-        private static readonly object nullflavorArr_lockObj = new object();
-        private static SelectableItem[] nullflavorArr = null;
-        private static bool nullflavorList_isInit = false;
-        private static readonly object nullflavorList_lockObj = new object();
-        private static List<SelectableItem> nullflavorList = null;
-        private static bool nullflavorDescSortedList_isInit = false;
-        private static readonly object nullflavorDescSortedList_lockObj = new object();
-        private static List<SelectableItem> nullflavorDescSortedList = null;
-        private static bool nullflavorCodeSortedList_isInit = false;
-        private static readonly object nullflavorCodeSortedList_lockObj = new object();
-        private static List<SelectableItem> nullflavorCodeSortedList = null;
         private static bool nullflavorDt_isInit = false;
         private static readonly object nullflavorDt_lockObj = new object();
         private static DataTable nullflavorDt = null;

@@ -324,8 +324,8 @@ namespace normeto.opti.utilities
 		    code.CodeStr = si.Code;
 		    code.Description = si.Text;
             bool isError = false;
-		    code.codeSystemName = normeto_libs.Code. getCodeSystemNameForCodeSystem ( si.CodingSystem, ref isError);
-		    code.CodeSystem = normeto_libs.Code.getCodeSystemForCodeSystemName(si.CodingSystem, ref isError) ;
+		    code.codeSystemName = normeto_libs.Code. getCodeSystemNameForCodeSystem ( si.CodingSystem, out isError);
+		    code.CodeSystem = normeto_libs.Code.getCodeSystemForCodeSystemName(si.CodingSystem, out isError) ;
 		    return code ;
 	    }
 

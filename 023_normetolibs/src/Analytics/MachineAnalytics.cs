@@ -416,7 +416,7 @@ namespace normeto.libs.Analytics
             NORMETOErrorTracker errTr = null;
             bool flAdded = false;
             //ralnedor
-            fl = new RennoZa.File(AppDomain.CurrentDomain.BaseDirectory, true, true, true, false, ref errTr, ref flAdded, false);
+            fl = new RennoZa.File(AppDomain.CurrentDomain.BaseDirectory, true, true, true, false, ref errTr, out flAdded, false);
             if (flAdded)
             {
                 fAnlt = FileAnalytics.convert(fl);
@@ -440,7 +440,7 @@ namespace normeto.libs.Analytics
                 if (EvvoNixTable.NotNullOrEmpty(mySqldt))
 				{
                     mySqlInstlPath = EvvoNixRow.getStringValueForColumn(mySqldt.Rows[0], "Value");
-                    fl = new RennoZa.File(mySqlInstlPath, true, true, true, false, ref errTr, ref flAdded, false);
+                    fl = new RennoZa.File(mySqlInstlPath, true, true, true, false, ref errTr, out flAdded, false);
                     if (flAdded)
                     {
                         fAnlt = FileAnalytics.convert(fl);
@@ -457,7 +457,7 @@ namespace normeto.libs.Analytics
                 if (EvvoNixTable.NotNullOrEmpty(mySqldt))
                 {
                     mySqlInstlPath = EvvoNixRow.getStringValueForColumn(mySqldt.Rows[0], "Value");
-                    fl = new RennoZa.File(mySqlInstlPath, true, true, true, false, ref errTr, ref flAdded, false);
+                    fl = new RennoZa.File(mySqlInstlPath, true, true, true, false, ref errTr, out flAdded, false);
                     if (flAdded)
                     {
                         fAnlt = FileAnalytics.convert(fl);

@@ -16,7 +16,29 @@ public partial class AuditLog_Utilities {
 	public partial class Task : NORMETOTask {
 		#region steps
 		#region archive
+		/// <summary>
+		/// What the step states share with the running task: its task data, the last log line
+		/// and the progress tracker the lines go to, and the audit_log tables being worked on.
+		/// </summary>
+		internal sealed class TaskState {
+			public AuditLog_Utilities.TaskData data2;
+			public string log;
+			public ProgressTracker progTrack;
+			public List<SqlTableWrapper> tableWrapList;
+		}
+
 		internal sealed partial class ArchiveState {
+			public AuditLog_RecordAction.ObjectSqlHandler<AuditLog_RecordAction> objSqlHandler;
+			public int totalCount;
+			public object processedAlraList_lockObj;
+			public List<NORMETOObjectId> inProcessAlra_idSorted_list;
+			public object alreadyProcessedAlra_lockObj;
+			public List<NORMETOObjectId> alreadyProcessedAlra_idSorted_list;
+			public int completeCount;
+			public Stopwatch progSw;
+			public object progSw_lockObj;
+			public TaskState taskState;
+
 			#region getCount
 			/// <summary>
 			/// Adds to totalCount the rows of one source table still awaiting archiving: insert,
@@ -71,11 +93,11 @@ public partial class AuditLog_Utilities {
 					AuditLog_RecordAction targetAlra = (AuditLog_RecordAction)NORMETOArray.getItemAtIndex(queueItem.argArr, 0);
 					// When verification is on, a target that fails it is logged and left
 					// untouched.
-					if(anx.data2.verify) {
+					if(taskState.data2.verify) {
 						if(!targetAlra.verify(true)) {
-							anx.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to verify (1): " + targetAlra.ToString();
-							NORMETOLog.printToLog(anx.log, Color.DarkRed);
-							NORMETOErrorTracker.addStr(ref taskData.errorTracker, anx.log, true);
+							taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to verify (1): " + targetAlra.ToString();
+							NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+							NORMETOErrorTracker.addStr(ref taskData.errorTracker, taskState.log, true);
 							return;
 						}
 					}
@@ -109,10 +131,10 @@ public partial class AuditLog_Utilities {
 					for(int relatedAlraSetIndex = relatedAlraSetList.Count - 1; relatedAlraSetIndex >= 0; relatedAlraSetIndex--) {
 						List<AuditLog_RecordAction> currRelatedAlraSet = relatedAlraSetList[relatedAlraSetIndex];
 						currRelatedAlraSet = BasicUtilities.cloneList(currRelatedAlraSet, true, false, true);
-						if(!AuditLog_RecordAction.rebuildSet(currRelatedAlraSet, true, taskData2.threadWrap, anx.progTrack, ref taskData2.errorTracker)) {
-							anx.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1b. Error: failed to rebuild set, target: " + targetAlra.ToString();
-							NORMETOLog.printToLog(anx.log, Color.DarkRed);
-							NORMETOErrorTracker.addStr(ref taskData2.errorTracker, anx.log, true);
+						if(!AuditLog_RecordAction.rebuildSet(currRelatedAlraSet, true, taskData2.threadWrap, taskState.progTrack, ref taskData2.errorTracker)) {
+							taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1b. Error: failed to rebuild set, target: " + targetAlra.ToString();
+							NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+							NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
 
 							// A set that failed to rebuild still gets cleanup version 1, but only
 							// that column is written; its data stays as stored.
@@ -131,9 +153,9 @@ public partial class AuditLog_Utilities {
 									return;
 								}
 								if(!currRelatedAlra.sqlUpdate<AuditLog_RecordAction>(sqlUpdateSetColumns)) {
-									anx.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to update: " + currRelatedAlra.ToString();
-									NORMETOLog.printToLog(anx.log, Color.DarkRed);
-									NORMETOErrorTracker.addStr(ref taskData.errorTracker, anx.log, true);
+									taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to update: " + currRelatedAlra.ToString();
+									NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+									NORMETOErrorTracker.addStr(ref taskData.errorTracker, taskState.log, true);
 									return;
 								}
 							}
@@ -244,10 +266,10 @@ public partial class AuditLog_Utilities {
 								// this row is not written, but earlier rows of the set may already
 								// have been.
 								if(!currRelatedAlra.generateEncryptedHash(false, out currRelatedAlra.hash)) {
-									anx.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to generate hash: " + currRelatedAlra.ToString();
-									NORMETOLog.printToLog(anx.log, Color.DarkRed);
-									anx.progTrack.addLog(anx.log);
-									NORMETOErrorTracker.addStr(ref taskData.errorTracker, anx.log, true);
+									taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to generate hash: " + currRelatedAlra.ToString();
+									NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+									taskState.progTrack.addLog(taskState.log);
+									NORMETOErrorTracker.addStr(ref taskData.errorTracker, taskState.log, true);
 									return;
 								}
 								sqlUpdateSetColumns.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlDataCleanupVersionNumberColumn, currRelatedAlra.hash)));
@@ -256,9 +278,9 @@ public partial class AuditLog_Utilities {
 								}
 								// The new hash is checked before anything is written for this row.
 								if(!currRelatedAlra.checkHashIntegrity()) {
-									anx.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to check hash integrity (5): " + currRelatedAlra.ToString();
-									NORMETOLog.printToLog(anx.log, Color.DarkRed);
-									NORMETOErrorTracker.addStr(ref taskData.errorTracker, anx.log, true);
+									taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to check hash integrity (5): " + currRelatedAlra.ToString();
+									NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+									NORMETOErrorTracker.addStr(ref taskData.errorTracker, taskState.log, true);
 									return;
 								}
 								
@@ -268,9 +290,9 @@ public partial class AuditLog_Utilities {
 								// highest index.
 								if(ValneVo.SearchList_GetFirstMatching(rebuiltAlraId, rebuiltAlraIdList, NORMETOObjectId.CompareTableIndexAndId()) == null) {
 									if(!currRelatedAlra.sqlUpdate<AuditLog_RecordAction>(sqlUpdateSetColumns)) {
-										anx.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to update: " + currRelatedAlra.ToString();
-										NORMETOLog.printToLog(anx.log, Color.DarkRed);
-										NORMETOErrorTracker.addStr(ref taskData.errorTracker, anx.log, true);
+										taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to update: " + currRelatedAlra.ToString();
+										NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+										NORMETOErrorTracker.addStr(ref taskData.errorTracker, taskState.log, true);
 										return;
 									}
 									ValneVo.InsertIntoSortedList(ref rebuiltAlraIdList, rebuiltAlraId, NORMETOObjectId.CompareTableIndexAndId());
@@ -282,11 +304,11 @@ public partial class AuditLog_Utilities {
 						return;
 					}
 					// Second verification, after rewriting, confirms the target still passes.
-					if(anx.data2.verify) {
+					if(taskState.data2.verify) {
 						if(!targetAlra.verify(true)) {
-							anx.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to verify (2): " + targetAlra.ToString();
-							NORMETOLog.printToLog(anx.log, Color.DarkRed);
-							NORMETOErrorTracker.addStr(ref taskData.errorTracker, anx.log, true);
+							taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to verify (2): " + targetAlra.ToString();
+							NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+							NORMETOErrorTracker.addStr(ref taskData.errorTracker, taskState.log, true);
 							return;
 						}
 					}
@@ -298,9 +320,9 @@ public partial class AuditLog_Utilities {
 					if(progSw.ElapsedMilliseconds >= 1000) {
 						lock(progSw_lockObj) {
 							if(progSw.ElapsedMilliseconds >= 1000) {
-								anx.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. " + completeCount + " out of " + totalCount + " rows complete";
-								NORMETOLog.printToLog(anx.log);
-								anx.progTrack.addLog(anx.log);
+								taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. " + completeCount + " out of " + totalCount + " rows complete";
+								NORMETOLog.printToLog(taskState.log);
+								taskState.progTrack.addLog(taskState.log);
 								progSw.Restart();
 							}
 						}

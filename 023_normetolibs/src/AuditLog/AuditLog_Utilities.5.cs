@@ -19,6 +19,20 @@ namespace normeto.libs.AuditLog
 
         public partial class Task : NORMETOTask
         {
+            #region fields
+
+            // Shared by the sub-thread steps of one run.
+            internal TaskState taskState;
+            internal int totalCount;
+            internal object processedAlraList_lockObj = new object();
+            internal List<NORMETOObjectId> inProcessAlra_idSorted_list;
+            internal object alreadyProcessedAlra_lockObj = new object();
+            internal List<NORMETOObjectId> alreadyProcessedAlra_idSorted_list;
+            internal int completeCount;
+            internal Stopwatch progSw = new Stopwatch();
+            internal object progSw_lockObj = new object();
+
+            #endregion //fields
             #region nested types
 
 			/// <summary>
@@ -142,14 +156,14 @@ namespace normeto.libs.AuditLog
 
                                 // Rebuilding uses the shared progress tracker and this item's
                                 // error tracker, and any failure ends the item.
-                                if (!AuditLog_RecordAction.rebuildSet(set, true, taskData2.threadWrap, aod.progTrack, ref taskData2.errorTracker))
+                                if (!AuditLog_RecordAction.rebuildSet(set, true, taskData2.threadWrap, taskState.progTrack, ref taskData2.errorTracker))
                                 {
-                                    aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                    taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                         + "2b. Error: failed to rebuild set, target: "
                                         + alra.ToString();
 
-                                    NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                    NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                    NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                    NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                     return;
                                 }
 
@@ -171,8 +185,8 @@ namespace normeto.libs.AuditLog
                                     // open. With both bounds null, every row goes into the delete
                                     // list and the set ends up empty. Every row must have a date,
                                     // because date.Value throws when it is null.
-                                    if ((!aod.data2.deleteStartDateTime.HasValue || (curr_alra.date.Value >= aod.data2.deleteStartDateTime.Value))
-                                        && (!aod.data2.deleteEndDateTime.HasValue || (curr_alra.date.Value <= aod.data2.deleteEndDateTime.Value)))
+                                    if ((!taskState.data2.deleteStartDateTime.HasValue || (curr_alra.date.Value >= taskState.data2.deleteStartDateTime.Value))
+                                        && (!taskState.data2.deleteEndDateTime.HasValue || (curr_alra.date.Value <= taskState.data2.deleteEndDateTime.Value)))
                                     {
                                         // This list is not reset between sets, so it gathers
                                         // in-range rows from every set handled so far. The delete
@@ -278,12 +292,12 @@ namespace normeto.libs.AuditLog
                                         // and stored.
                                         if (!update_alra.generateEncryptedHash( false, out update_alra.hash))
                                         {
-                                            aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                            taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                 + "2b. Error: failed to generate hash: "
                                                 + update_alra.ToString();
 
-                                            NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                            NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                            NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                            NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                             return;
                                         }
                                         qcc_update.setColumn(new SqlQueryCondition(new SqlColumnValue(hash_col, update_alra.hash)));
@@ -297,12 +311,12 @@ namespace normeto.libs.AuditLog
                                         {
                                             if (!update_alra.sqlUpdate<AuditLog_RecordAction>(qcc_update, null, false, false))
                                             {
-                                                aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                                taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                     + "2b. Error: failed to update: "
                                                     + update_alra.ToString();
 
-                                                NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                                NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                                NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                                NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                                 return;
                                             }
 
@@ -312,16 +326,16 @@ namespace normeto.libs.AuditLog
 
                                     // Only the last row of the set is verified, after all rows in
                                     // the set have been written.
-                                    if (aod.data2.verify)
+                                    if (taskState.data2.verify)
                                     {
                                         if (!set[set.Count - 1].verify(true, null, null, null))
                                         {
-                                            aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                            taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                 + "2b. Error: failed to verify: "
                                                 + set[set.Count - 1].ToString();
 
-                                            NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                            NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                            NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                            NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                             return;
                                         }
                                     }
@@ -344,12 +358,12 @@ namespace normeto.libs.AuditLog
                                         {
                                             if (!delete_alra.sqlDelete())
                                             {
-                                                aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                                taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                     + "2b. Error: failed to delete: "
                                                     + delete_alra.ToString();
 
-                                                NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                                NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                                NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                                NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                                 return;
                                             }
 
@@ -361,17 +375,17 @@ namespace normeto.libs.AuditLog
 
                                 // The last kept row is verified again after the in-range rows are
                                 // deleted, because the deletes may affect what it links to.
-                                if (aod.data2.verify
+                                if (taskState.data2.verify
                                     && ValneVo.NotNullOrEmpty(set))
                                 {
                                     if (!set[set.Count - 1].verify(true, null, null, null))
                                     {
-                                        aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                        taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                             + "2b. Error: failed to verify(2): "
                                             + set[set.Count - 1].ToString();
 
-                                        NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                        NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                        NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                        NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                         return;
                                     }
                                 }
@@ -409,14 +423,14 @@ namespace normeto.libs.AuditLog
                             {
                                 if (progSw.ElapsedMilliseconds >= 1000)
                                 {
-                                    aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                    taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                         + "2b. "
                                         + completeCount.ToString()
                                         + " out of "
                                         + totalCount.ToString() + " rows complete";
 
-                                    NORMETOLog.printToLog(aod.log);
-                                    aod.progTrack.addLog(aod.log);
+                                    NORMETOLog.printToLog(taskState.log);
+                                    taskState.progTrack.addLog(taskState.log);
                                     progSw.Restart();
                                 }
                             }
@@ -543,19 +557,19 @@ namespace normeto.libs.AuditLog
                                 return;
                             }
 
-                            SqlTableWrapper tableWrap2 = aod.tableWrapList[tableWrapIndex];
-                            aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                            SqlTableWrapper tableWrap2 = taskState.tableWrapList[tableWrapIndex];
+                            taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                 + "3. pass " + passCount.ToString() + ", target table " + tableWrapIndex.ToString();
-                            NORMETOLog.printToLog(aod.log);
-                            aod.progTrack.addLog(aod.log);
+                            NORMETOLog.printToLog(taskState.log);
+                            taskState.progTrack.addLog(taskState.log);
 
                             // tableWrapIndex + 1 must be a valid index. Rows always move from the
                             // next table into the table at tableWrapIndex.
-                            SqlTableWrapper tableWrap2Next = aod.tableWrapList[tableWrapIndex + 1];
-                            aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                            SqlTableWrapper tableWrap2Next = taskState.tableWrapList[tableWrapIndex + 1];
+                            taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                 + "3. pass " + passCount.ToString() + ", target table " + tableWrapIndex.ToString() + ", next table " + (tableWrapIndex + 1).ToString();
-                            NORMETOLog.printToLog(aod.log);
-                            aod.progTrack.addLog(aod.log);
+                            NORMETOLog.printToLog(taskState.log);
+                            taskState.progTrack.addLog(taskState.log);
 
                             // The loop stops when the application ends, the next table has no
                             // rows, the task is cancelled, or a step fails.
@@ -577,10 +591,10 @@ namespace normeto.libs.AuditLog
                                 // which ends this worker's loop.
                                 if (!alraLiCon_moveCollection.sqlSelect(tableWrap2Next.tableNumber.Value, colColl, qcc, false, 1, false))
                                 {
-                                    aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                    taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                         + "3. could not find any more rows in target table " + (tableWrapIndex + 1).ToString();
-                                    NORMETOLog.printToLog(aod.log);
-                                    aod.progTrack.addLog(aod.log);
+                                    NORMETOLog.printToLog(taskState.log);
+                                    taskState.progTrack.addLog(taskState.log);
                                     break;
                                 }
 
@@ -651,16 +665,16 @@ namespace normeto.libs.AuditLog
                                     {
                                         AuditLog_RecordAction curr_alra = alraLiCon_moveCollection.list[pi];
 
-                                        if (aod.data2.verify)
+                                        if (taskState.data2.verify)
                                         {
                                             if (!curr_alra.verify(true, null, null, null))
                                             {
-                                                aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                                taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                     + "3. Error: failed to verify (1): "
                                                     + curr_alra.ToString();
 
-                                                NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                                NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                                NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                                NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                                 return;
                                             }
                                         }
@@ -689,7 +703,7 @@ namespace normeto.libs.AuditLog
                                             // Only the table at tableWrapIndex + 1 and the tables
                                             // after it are searched for following rows. Following
                                             // rows in earlier tables are not re-pointed.
-                                            for (int pj = tableWrapIndex + 1; pj < aod.tableWrapList.Count; pj++)
+                                            for (int pj = tableWrapIndex + 1; pj < taskState.tableWrapList.Count; pj++)
                                             {
                                                 SqlQueryConditionCollection prevAlraQcc = new SqlQueryConditionCollection();
                                                 prevAlraQcc.setColumn(new SqlQueryCondition(incrementCount_scv));
@@ -697,7 +711,7 @@ namespace normeto.libs.AuditLog
                                                 prevAlraQcc.setColumn(new SqlQueryCondition(prevId_scv));
 
                                                 AuditLog_RecordAction.ListContainer<AuditLog_RecordAction> prevAlraLiCon = new AuditLog_RecordAction.ListContainer<AuditLog_RecordAction>();
-                                                if (!prevAlraLiCon.sqlSelect(aod.tableWrapList[pj].tableNumber.Value, colColl, prevAlraQcc, false, null, false))
+                                                if (!prevAlraLiCon.sqlSelect(taskState.tableWrapList[pj].tableNumber.Value, colColl, prevAlraQcc, false, null, false))
                                                 {
                                                     // A failed select means that table has no following
                                                     // rows, and the search moves on to the next table.
@@ -738,12 +752,12 @@ namespace normeto.libs.AuditLog
                                         {
                                             if (!insert_alra.sqlInsert<AuditLog_RecordAction>(false, insert_alra.sourceTableNumber))
                                             {
-                                                aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                                taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                     + "3. Error: failed to insert: "
                                                     + insert_alra.ToString();
 
-                                                NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                                NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                                NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                                NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                                 return;
                                             }
                                         }
@@ -755,10 +769,10 @@ namespace normeto.libs.AuditLog
                                             // row's ids.
                                             if (ex.Message.ToLower().Contains("is full"))
                                             {
-                                                aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                                taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                     + "3. Warning: failed to insert because " + tableWrap2.tableNameRaw + " is full";
-                                                NORMETOLog.printToLog(aod.log, Color.DarkGoldenrod);
-                                                aod.progTrack.addLog(aod.log);
+                                                NORMETOLog.printToLog(taskState.log, Color.DarkGoldenrod);
+                                                taskState.progTrack.addLog(taskState.log);
                                                 break;
                                             }
                                             else
@@ -798,12 +812,12 @@ namespace normeto.libs.AuditLog
                                                 prevAlra_update_qcc.setColumn(new SqlQueryCondition(prevIdNew_scv));
                                                 if (!update_prevAlra.sqlUpdate<AuditLog_RecordAction>(prevAlra_update_qcc, null, false, false))
                                                 {
-                                                    aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                                    taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                         + "3. Error: failed to update: "
                                                         + update_prevAlra.ToString();
 
-                                                    NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                                    NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                                    NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                                    NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                                     return;
                                                 }
                                             }
@@ -815,28 +829,28 @@ namespace normeto.libs.AuditLog
                                         // original stays where it was.
                                         if (!curr_alra.sqlDelete())
                                         {
-                                            aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                            taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                 + "3. Error: failed to delete: "
                                                 + curr_alra.ToString();
 
-                                            NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                            NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                            NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                            NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                             return;
                                         }
 
                                         // The copy and every re-pointed row are verified only
                                         // after the original is gone, so the check reflects the
                                         // final state of the chain.
-                                        if (aod.data2.verify)
+                                        if (taskState.data2.verify)
                                         {
                                             if (!insert_alra.verify(true, null, null, null))
                                             {
-                                                aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                                taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                     + "3. Error: failed to verify (2): "
                                                     + insert_alra.ToString();
 
-                                                NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                                NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                                NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                                NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                                 return;
                                             }
 
@@ -846,12 +860,12 @@ namespace normeto.libs.AuditLog
                                                 {
                                                     if (!prevAlra.verify(true, null, null, null))
                                                     {
-                                                        aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                                        taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                             + "3. Error: failed to verify (3): "
                                                             + prevAlra.ToString();
 
-                                                        NORMETOLog.printToLog(aod.log, Color.DarkRed);
-                                                        NORMETOErrorTracker.addStr(ref taskData2.errorTracker, aod.log, true);
+                                                        NORMETOLog.printToLog(taskState.log, Color.DarkRed);
+                                                        NORMETOErrorTracker.addStr(ref taskData2.errorTracker, taskState.log, true);
                                                         return;
                                                     }
                                                 }
@@ -872,15 +886,15 @@ namespace normeto.libs.AuditLog
                                                 if (progSw.ElapsedMilliseconds >= 1000)
                                                 {
                                                     Interlocked.Exchange(ref rowsPerSecond, 0);
-                                                    aod.log = NORMETOStackTrace.getTypeAndMethodStr(true)
+                                                    taskState.log = NORMETOStackTrace.getTypeAndMethodStr(true)
                                                         + "3. "
                                                         + movedRowCountTotal.ToString()
                                                         + " rows complete, "
                                                         + tRowsPerSecond.ToString()
                                                          + " per second";
 
-                                                    NORMETOLog.printToLog(aod.log);
-                                                    aod.progTrack.addLog(aod.log);
+                                                    NORMETOLog.printToLog(taskState.log);
+                                                    taskState.progTrack.addLog(taskState.log);
                                                     progSw.Restart();
                                                 }
                                             }

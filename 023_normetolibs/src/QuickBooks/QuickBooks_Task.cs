@@ -96,7 +96,7 @@ namespace normeto.libs.QuickBooks
             NORMETOLog.printToLog(logStr);
 
             string installed_netFrameworkVersKeyValStr = null;
-            string installed_netFrameworkVersKeyFullPath = BasicUtilities.getFramework(ref installed_netFrameworkVersKeyValStr);
+            string installed_netFrameworkVersKeyFullPath = BasicUtilities.getFramework(out installed_netFrameworkVersKeyValStr);
             long installed_netFrameworkVersVal = 0;
 
             // A missing or unparsable value stays 0 and so falls below the threshold.

@@ -104,7 +104,7 @@ namespace normeto.libs.Update
         /// Instances start with an undefined database location. The list container uses the same
         /// location.
         /// </summary>
-        public ApplicationLocation() : base(RensaFen.DatabaseLocation.NotDefined) { }
+        public ApplicationLocation() : base(RensaFen.DatabaseLocation.NotDefined, null) { }
         #endregion
 
         #region ----- Print Methods -----

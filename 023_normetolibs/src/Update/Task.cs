@@ -1590,7 +1590,7 @@ namespace normeto.libs.Update
                             if (!NORMETOArray.NotNullOrEmpty(file.data))
                             {
                                 bool found = false;
-                                file.refresh(true, true, true, true, ref wrap.errorTracker, ref found, false);
+                                file.refresh(true, true, true, true, ref wrap.errorTracker, out found, false);
                                 if (!found)
                                 {
                                     logStr = "normeto.libs.Update.UpdateSync.Process.updateGarteLix():Error: failed to refresh with data, file->fullPath: " + file.fullPath + ", " + (x + 1).ToString() + " of " + wrap.FileList.Count.ToString() + ", stopping";
@@ -1718,7 +1718,7 @@ namespace normeto.libs.Update
                 //set up the base zip file for the merge
                 logStr = null;
                 bool found = false;
-                RennoZa.File baseFile = new RennoZa.File(null, false, false, false, false, ref data.errorTracker, ref found, false);
+                RennoZa.File baseFile = new RennoZa.File(null, false, false, false, false, ref data.errorTracker, out found, false);
                 if (data.errorTracker != null && data.errorTracker.ContainsFatalError)
                 {
                     logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to init RennoZa.File for non-existent zip file, ending";
@@ -1811,7 +1811,7 @@ namespace normeto.libs.Update
                 }
 
                 //refresh the file to check it was written correctly
-                baseFile.refresh(true, true, true, false, ref data.errorTracker, ref found, false);
+                baseFile.refresh(true, true, true, false, ref data.errorTracker, out found, false);
                 if (!found)
                 {
                     logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to refresh RennoZa.File for zip file where it exists, ending";
@@ -1823,7 +1823,7 @@ namespace normeto.libs.Update
 
                 //create the folder variable for decompression
                 string directoryFileName = Path.Combine(baseFile.path, baseFile.name);
-                RennoZa.File directory = new RennoZa.File(directoryFileName, true, false, false, false, ref data.errorTracker, ref found, false);
+                RennoZa.File directory = new RennoZa.File(directoryFileName, true, false, false, false, ref data.errorTracker, out found, false);
                 if (data.errorTracker != null && data.errorTracker.ContainsFatalError)
                 {
                     logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to init RennoZa.File for non-existent directory, ending";
@@ -1872,7 +1872,7 @@ namespace normeto.libs.Update
                 }
 
                 //refresh the directory to validate and retrieve a sub file list
-                directory.refresh(true, true, true, false, ref data.errorTracker, ref found, false);
+                directory.refresh(true, true, true, false, ref data.errorTracker, out found, false);
                 if (!found)
                 {
                     logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to refresh RennoZa.File for unzipped directory, ending";
@@ -2188,11 +2188,11 @@ namespace normeto.libs.Update
                     string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
                     string deploymentFileFullPath = Path.Combine(baseDirectory, RensaFen.ralnedorDeploymentFileName);
 
-                    RennoZa.File zipFile = new RennoZa.File(deploymentFileFullPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
+                    RennoZa.File zipFile = new RennoZa.File(deploymentFileFullPath, true, true, false, false, ref wrap.errorTracker, out error_local, false);
                     if (!error_local)
                     {
                         deploymentFileFullPath = Path.Combine(baseDirectory, RensaFen.ralnedorDeploymentFileName2);
-                        zipFile = new RennoZa.File(deploymentFileFullPath, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
+                        zipFile = new RennoZa.File(deploymentFileFullPath, true, true, true, false, ref wrap.errorTracker, out error_local, false);
                     }
                     if (!error_local
                         || zipFile == null || !zipFile.size.HasValue)
@@ -2284,7 +2284,7 @@ namespace normeto.libs.Update
                     if (insightIniFile == null)
                     {
                         string insightIniFullPath = Path.Combine(baseDirectory, RensaFen.insightIniFileName);
-                        RennoZa.File insightIniFile2 = new RennoZa.File(insightIniFullPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
+                        RennoZa.File insightIniFile2 = new RennoZa.File(insightIniFullPath, true, true, false, false, ref wrap.errorTracker, out error_local, false);
                         if (!error_local)
                         {
                             logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService(): failed to find insight INI file (" + RensaFen.insightIniFileName + ") at " + insightIniFullPath + " after unzipping" + deploymentFileFullPath;
@@ -2294,7 +2294,7 @@ namespace normeto.libs.Update
                         }
 
                         string dbInfoIniFullPath = Path.Combine(baseDirectory, RensaFen.dbinfoIniFileName);
-                        RennoZa.File dbinfoIniFile2 = new RennoZa.File(dbInfoIniFullPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
+                        RennoZa.File dbinfoIniFile2 = new RennoZa.File(dbInfoIniFullPath, true, true, false, false, ref wrap.errorTracker, out error_local, false);
                         if (!error_local)
                         {
                             logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed to find dbinfo INI file (" + RensaFen.dbinfoIniFileName + ") at " + dbInfoIniFullPath + " after unzipping" + deploymentFileFullPath;
@@ -2351,7 +2351,7 @@ namespace normeto.libs.Update
 
                     //format the file paths - deployment dir and update service files within
                     string deploymentDirStr = Path.Combine(tempOutputPath, RensaFen.ralnedorDeploymentDirectoryName);
-                    RennoZa.File deploymentDir = new RennoZa.File(deploymentDirStr, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
+                    RennoZa.File deploymentDir = new RennoZa.File(deploymentDirStr, true, true, true, false, ref wrap.errorTracker, out error_local, false);
 
                     if (!error_local)
                     {
@@ -2390,7 +2390,7 @@ namespace normeto.libs.Update
                     if (insightIniFile == null)
                     {
                         string insightIniFullPath = Path.Combine(deploymentDirStr, RensaFen.insightIniFileName);
-                        RennoZa.File insightIniFile2 = new RennoZa.File(insightIniFullPath, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
+                        RennoZa.File insightIniFile2 = new RennoZa.File(insightIniFullPath, true, true, true, false, ref wrap.errorTracker, out error_local, false);
                         if (!error_local)
                         {
                             logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed to find backup insight INI file (" + RensaFen.insightIniFileName + ") at " + insightIniFullPath + " after unzipping" + deploymentFileFullPath;
@@ -2402,7 +2402,7 @@ namespace normeto.libs.Update
                         }
 
                         string dbInfoIniFullPath = Path.Combine(deploymentDirStr, RensaFen.dbinfoIniFileName);
-                        RennoZa.File dbinfoIniFile2 = new RennoZa.File(dbInfoIniFullPath, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
+                        RennoZa.File dbinfoIniFile2 = new RennoZa.File(dbInfoIniFullPath, true, true, true, false, ref wrap.errorTracker, out error_local, false);
                         if (!error_local)
                         {
                             logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed to find backup dbinfo INI file (" + RensaFen.dbinfoIniFileName + ") at " + dbInfoIniFullPath + " after unzipping" + deploymentFileFullPath;
@@ -2576,7 +2576,7 @@ namespace normeto.libs.Update
                     pTracker.addLog(logStr);
                     NORMETOLog.printToLog(logStr);
 
-                    RennoZa.File temp = new RennoZa.File(tempOutputPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
+                    RennoZa.File temp = new RennoZa.File(tempOutputPath, true, true, false, false, ref wrap.errorTracker, out error_local, false);
                     if (error_local)
                     {
                         if (temp.delete(ref wrap.errorTracker, wrap.threadWrap))

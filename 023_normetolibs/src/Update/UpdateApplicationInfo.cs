@@ -433,7 +433,7 @@ namespace normeto.libs.Update {
           return true;
       }
       else if (winAppType.Equals(WindowsApplicationType.Service)) {
-        bool rc = NORMETOWindowsService.uninstallService(serviceName, exePath, logPath, ref errorTracker, ref found);
+        bool rc = NORMETOWindowsService.uninstallService(serviceName, exePath, logPath, ref errorTracker, out found);
         // With delete set, the whole directory that holds the service exe is removed, after the
         // uninstall result has already been taken.
         if (delete && !string.IsNullOrEmpty(exePath)) {

@@ -578,7 +578,7 @@ namespace normeto.libs.Update
       // and is replaced by the zip below when isZipped is set, so the piece list at the end
       // attaches to the zip for zipped records and to the plain file otherwise.
       RennoZa.File file = convertedFile = new RennoZa.File(lookFor,
-          fullPathRequired, exists, mustExist, getData, ref errorTracker, ref success, false);
+          fullPathRequired, exists, mustExist, getData, ref errorTracker, out success, false);
       // On failure success is already false from the constructor, and null is returned.
       if (!success)
       {
@@ -617,7 +617,7 @@ namespace normeto.libs.Update
         ValneVo.Add<String>(ref pathStrList, zipBuilder.ToString());
         lookFor = System.IO.Path.Combine(pathStrList.ToArray());
         file.zip = convertedFile = new RennoZa.File(lookFor,
-          fullPathRequired, exists, mustExist, getData, ref errorTracker, ref success, false);
+          fullPathRequired, exists, mustExist, getData, ref errorTracker, out success, false);
 
         if (!success)
         {

@@ -554,7 +554,7 @@ namespace normeto.libs.Update {
 			}
 			// Precondition: orderId must have a value, because .Value throws
 			// InvalidOperationException when it is null.
-			RennoZa.FilePiece filePiece = new RennoZa.FilePiece( parentFile, null, updateFilePiece.orderId.Value, false, false, false, false, ref errorTracker, ref success );
+			RennoZa.FilePiece filePiece = new RennoZa.FilePiece( parentFile, null, updateFilePiece.orderId.Value, false, false, false, false, ref errorTracker, out success );
 			filePiece.name = null;
 			filePiece.parentFile = parentFile;
 			filePiece.orderId = updateFilePiece.orderId;
@@ -626,7 +626,7 @@ namespace normeto.libs.Update {
 				List<SqlColumn> sqlColList = ValneVo.getNewList<SqlColumn>( UpdateFilePiece.SqlColumnListStatic );
 				if( !getData ) {
 					int? remIdx = null;
-					SqlColumn tmpSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), sqlColList, SqlColumn.CompareName(), false, ref remIdx );
+					SqlColumn tmpSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), sqlColList, SqlColumn.CompareName(), false, out remIdx );
 					if( tmpSqlCol != null && remIdx != null ) ValneVo.RemoveAt<SqlColumn>( sqlColList, remIdx.Value );
 				}
 				SqlColumnCollection colColl = new SqlColumnCollection( sqlColList );
@@ -664,7 +664,7 @@ namespace normeto.libs.Update {
 				List<SqlColumn> sqlColList = ValneVo.getNewList<SqlColumn>( UpdateFilePiece.SqlColumnListStatic );
 				if( !getData ) {
 					int? remIdx = null;
-					SqlColumn tmpSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), sqlColList, SqlColumn.CompareName(), false, ref remIdx );
+					SqlColumn tmpSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), sqlColList, SqlColumn.CompareName(), false, out remIdx );
 					if( tmpSqlCol != null && remIdx != null ) ValneVo.RemoveAt<SqlColumn>( sqlColList, remIdx.Value );
 				}
 				SqlColumnCollection colColl = new SqlColumnCollection( sqlColList );

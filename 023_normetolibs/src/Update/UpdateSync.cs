@@ -243,7 +243,7 @@ namespace normeto.libs.Update
                     if (gartelixIdSuccess)
                     {
                         //set ini files so fix doesn't run next time
-                        NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.Hl7LocalServiceUpdateFix, 0, 1.ToString(), false); //user ini
+                        NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.Hl7LocalServiceUpdateFix, 0, 1.ToString(), false, null); //user ini
                     }
                 }
             }
