@@ -451,11 +451,11 @@ namespace normeto.libs
             {
                 String xml = CNIcomponent.getStrFromXML(this.feexml, "alerts");
                 if (String.IsNullOrEmpty(xml)) return new String[] { };
-                return normeto.opti.utilities.NORMETOAdmin.Deserialize<String[]>(xml, true);
+                return normeto.libs.NORMETOAdmin.Deserialize<String[]>(xml, true);
             }
             set
             {
-                this.feexml = CNIcomponent.updateXML(this.feexml, "alerts", normeto.opti.utilities.NORMETOAdmin.XmlSerializeToString(value));
+                this.feexml = CNIcomponent.updateXML(this.feexml, "alerts", normeto.libs.NORMETOAdmin.XmlSerializeToString(value));
             }
         }
 
@@ -469,11 +469,11 @@ namespace normeto.libs
             {
                 String xml = CNIcomponent.getStrFromXML(this.feexml, "disc");
                 if (String.IsNullOrEmpty(xml)) return new BillDisc[] { };
-                return normeto.opti.utilities.NORMETOAdmin.Deserialize<BillDisc[]>(xml, true);
+                return normeto.libs.NORMETOAdmin.Deserialize<BillDisc[]>(xml, true);
             }
             set
             {
-                this.feexml = CNIcomponent.updateXML(this.feexml, "disc", normeto.opti.utilities.NORMETOAdmin.XmlSerializeToString(value));
+                this.feexml = CNIcomponent.updateXML(this.feexml, "disc", normeto.libs.NORMETOAdmin.XmlSerializeToString(value));
             }
         }
 

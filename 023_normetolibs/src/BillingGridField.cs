@@ -209,7 +209,7 @@ namespace normeto.libs
                         // the with-inactive collections, each under its own lock, so both the
                         // ID-sorted and the code-sorted lists stay ordered. If the add fails, the
                         // row keeps what was entered.
-                        match = normeto.opti.utilities.NORMETOAdmin.Admin.addExternalBill(new Code(billid, procid, desc), out success);
+                        match = normeto.libs.NORMETOAdmin.Admin.addExternalBill(new Code(billid, procid, desc), out success);
                         if (success)
                         {
                             lock (BillingCollection.BillColl.instLockObj)

@@ -116,7 +116,7 @@ namespace normeto.libs
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
             // Transactions are attached to all invoices in one call. Both out parameters write to
             // the same local, which is not read afterward.
-            addTransToInvoices(invoicesIn, false, null, out auditWrapper, out auditWrapper);
+            addTransToInvoices(invoicesIn, false, null, out auditWrapper, out auditWrapper, null);
 
             return invoicesIn;
         }

@@ -478,7 +478,7 @@ namespace normeto.libs {
             if (AuditLog_Status.auditLogIsEnabled()) {
                 List<int> acctids = new List<int>();
                 acctids.AddRange(list.Select(o => o.acctid));
-                var audit = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.VspClaim, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View);
+                var audit = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.VspClaim, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
                 audit.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new[] { NORMETOAdmin.SubDataType.Demographics });
                 alAddwrap = new AuditLog_RecordAction.AddWrapper(audit);
             }

@@ -662,7 +662,7 @@ namespace normeto.libs
             {
                 array_entry = new AuditLog_RecordAction(0, null, true, null, null, "mcs",
                     0L, query, NORMETOAdmin.DataType.MedComp,
-                    NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query);
+                    NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                 array_entry.subDataTypeList = MedComp.getSubDataTypeList(); 
                 AuditLog_RecordAction.add(array_entry);
                 AuditLog_RecordAction.add2(0, true, null, "patients",
@@ -681,7 +681,7 @@ namespace normeto.libs
             {
                 string fiCollText = getString(dr, 6);
                 MedComp_FieldInfo_Collection fiColl =
-                        normeto.opti.utilities.NORMETOAdmin.Deserialize<MedComp_FieldInfo_Collection>(fiCollText, true);
+                        normeto.libs.NORMETOAdmin.Deserialize<MedComp_FieldInfo_Collection>(fiCollText, true);
                 MedComp mc = new MedComp(dr.GetInt32(0), getDate(dr, 1), dr.GetInt32(3), getString(dr, 2), fiColl);
 
                 DateTime? dt = mc.startDateTime;

@@ -6,7 +6,7 @@ using Limilabs.Mail;
 using normeto.opti.utilities;
 using VelteRix;
 using static normeto.opti.utilities.ValneVo;
-using HIE_ORDER_STATUS = normeto.opti.utilities.NORMETOAdmin.HIE_ORDER_STATUS;
+using HIE_ORDER_STATUS = normeto.libs.NORMETOAdmin.HIE_ORDER_STATUS;
 using static normeto.opti.utilities.NORMETOArray;
 using System.Data;
 using System.Text;

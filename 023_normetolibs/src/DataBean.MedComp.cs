@@ -7,7 +7,7 @@ using normeto.opti.cooldoc;
 using normeto.opti.topconrdx;
 using normeto.opti.umls.restful;
 using normeto.opti.utilities;
-using NORMETOAdmin = normeto.opti.utilities.NORMETOAdmin;
+using NORMETOAdmin = normeto.libs.NORMETOAdmin;
 
 namespace normeto.libs {
     public partial class DataBean {

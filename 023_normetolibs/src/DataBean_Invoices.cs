@@ -229,7 +229,7 @@ namespace normeto.libs
                 // Transactions and payments are attached after the sort, so they load into the
                 // final array.
                 if(add_trans)
-                    addTransToInvoices(invArr, ignoreAuditLog, bw, out alAddWrapInvTrans, out alAddWrapInvTransP);
+                    addTransToInvoices(invArr, ignoreAuditLog, bw, out alAddWrapInvTrans, out alAddWrapInvTransP, null);
                 if(bw != null && bw.CancellationPending)
                     goto Error;
                 return invArr;

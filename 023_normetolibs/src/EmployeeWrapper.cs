@@ -925,7 +925,7 @@ namespace normeto.libs
         /// one worked day; worked days replace blank ones. A null locid means every location from
         /// admin. Returns null when there are no schedules or no locations.
         /// </summary>
-        public static List<EmpSchedDayWrapper> getEmpSchedDaysForPeriod(normeto.opti.allscript.NORMETOAdmin admin ,
+        public static List<EmpSchedDayWrapper> getEmpSchedDaysForPeriod(normeto.libs.NORMETOAdmin admin ,
             List<EmpSchedWrapper> empSchedWraps, DateTime startDateCreate, DateTime endDateCreate, 
             int empid, int? locid)
         {

@@ -167,10 +167,10 @@ namespace normeto.libs
                     Data.updatePat(pm);
                     // Balances are summed onto the target. For example, target 40 and source 25
                     // give 65, and insurance balances add the same way.
-                    Data.updatePatBalance(pm.acctid, pm.balance + p.balance, pm.ins_balance + p.ins_balance);
+                    Data.updatePatBalance(pm.acctid, pm.balance + p.balance, pm.ins_balance + p.ins_balance, false);
                     // The source is zeroed after the transfer so the amount is not counted on both
                     // accounts.
-                    Data.updatePatBalance(p.acctid, 0, 0);
+                    Data.updatePatBalance(p.acctid, 0, 0, false);
                     sb.Append("Merged Patient Demographics\r\n");
 
                     #region Comments

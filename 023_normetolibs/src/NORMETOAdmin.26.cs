@@ -143,7 +143,7 @@ namespace normeto.libs
         /// <param name="condColl"> The SqlConditions collection</param>
         /// <param name="patList"> The list of patients that match the search condition</param>
         /// <param name="alAddWrapList"> the collection any auditlog information</param>
-        public bool patientSelect(SqlColumnCollection colColl, SqlQueryConditionCollection condColl, out List<Patient> patList, out List<ProcessManager.AuditLog_RecordAction.AddWrapper> alAddWrapList)
+        public bool patientSelect(SqlColumnCollection colColl, SqlQueryConditionCollection condColl, out List<Patient> patList, out List<AuditLog_RecordAction.AddWrapper> alAddWrapList)
         {
             // The literal true passed before the audit-log output is fixed for every patient
             // lookup in this class, and callers cannot change it.
@@ -154,7 +154,7 @@ namespace normeto.libs
         /// passing in the firstname,lastname, and middlename, will return an account number of one patient that matches this condition
         /// if there are multiple patients that have that first,middle, and lastname you will only get the first one
         /// </summary>
-        public bool patientSelectMatchingAcctid(string firstName, string lastName, string middleName, out int? patAcctid, out List<ProcessManager.AuditLog_RecordAction.AddWrapper> alAddWrapList)
+        public bool patientSelectMatchingAcctid(string firstName, string lastName, string middleName, out int? patAcctid, out List<AuditLog_RecordAction.AddWrapper> alAddWrapList)
         {
             return Data.patientSelectMatchingAcctid(firstName, lastName, middleName, out patAcctid, true, out alAddWrapList);
         }
@@ -163,7 +163,7 @@ namespace normeto.libs
         /// passing in the firstname,lastname, middlename, DOB, and gender will return an account number of one patient that matches this condition
         /// if there are multiple patients that have the passed in data you will only get the first one
         /// </summary>
-        public bool patientSelectMatchingAcctid(string firstName, string lastName, string middleName, string gender, DateTime? dateOfBirth, out int? patAcctid, out List<ProcessManager.AuditLog_RecordAction.AddWrapper> alAddWrapList)
+        public bool patientSelectMatchingAcctid(string firstName, string lastName, string middleName, string gender, DateTime? dateOfBirth, out int? patAcctid, out List<AuditLog_RecordAction.AddWrapper> alAddWrapList)
         {
             return Data.patientSelectMatchingAcctid(firstName, lastName, middleName, gender, dateOfBirth, out patAcctid, true, out alAddWrapList);
         }
@@ -172,7 +172,7 @@ namespace normeto.libs
         /// Unlike the overloads above, this lookup takes date of birth and street address instead
         /// of middle name and gender. It passes through the same fixed true.
         /// </summary>
-        public bool patientSelectNameMisspellMatchingAcctid(string firstName, string lastName,DateTime? dateOfBirth, string streetAddress, out int? patAcctid, out List<ProcessManager.AuditLog_RecordAction.AddWrapper> alAddWrapList)
+        public bool patientSelectNameMisspellMatchingAcctid(string firstName, string lastName,DateTime? dateOfBirth, string streetAddress, out int? patAcctid, out List<AuditLog_RecordAction.AddWrapper> alAddWrapList)
         {
             return Data.patientSelectNameMisspellMatchingAcctid(firstName, lastName,dateOfBirth, streetAddress, out patAcctid, true, out alAddWrapList);
         }

@@ -778,7 +778,7 @@ namespace normeto.libs
 
         #endregion
         private readonly object current_EHRFiles_lockObj = new object();
-        Dictionary<int, List<NORMETO_Ehr_GFE.File>> current_EHRFiles = new Dictionary<int, List<NORMETO_Ehr_GFE.File>>();
+        Dictionary<int, List<File>> current_EHRFiles = new Dictionary<int, List<File>>();
 
         private readonly Object patActiveAcctidSortedList_lockObj = new Object();
         private readonly Object patInactiveAcctidSortedList_lockObj = new Object();

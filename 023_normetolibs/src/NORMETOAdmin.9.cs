@@ -208,7 +208,7 @@ namespace normeto.libs
 
         public bool patFileDelete(int fid, bool deletePatFileData)
         {
-            return this.Data.patFileDelete(fid, deletePatFileData);
+            return this.Data.patFileDelete(File.splitTableType.patFile, fid, deletePatFileData);
         }
 
         public bool patFileDataSelect(File.splitTableType type, int tableNumber, int acctid, int? fid, bool getData,

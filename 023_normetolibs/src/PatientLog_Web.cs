@@ -283,7 +283,7 @@ namespace normeto.libs
                 return sqlSelect(null, colColl, queryCondColl, false, bwWrap);
             }
         }
-        public class ObjSqlHandler : CNIObjectSqlHandler<PatientLog_Web>
+        public class ObjSqlHandler : NORMETOObjectSqlHandler<PatientLog_Web>
         {
             public ObjSqlHandler() : base(RensaFen.DatabaseLocation.OPTIChart_shared, NORMETO_SSH_DB.ExternalDB.PatientPortal, null) { }
 

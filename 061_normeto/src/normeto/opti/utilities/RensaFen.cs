@@ -422,7 +422,9 @@ namespace normeto.opti.utilities
             [Description("EppointmentService")]
             EppointmentService,
             [Description("Hl7Listener_RemoteTester")]
-            Hl7Listener_RemoteTester
+            Hl7Listener_RemoteTester,
+            [Description("IDE")]
+            IDE
         }
         public enum WebDatabaseConfig
         {
