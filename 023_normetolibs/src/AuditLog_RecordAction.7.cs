@@ -11,8 +11,6 @@ using normeto.opti.utilities;
 
 namespace normeto.libs
 {
-  [Serializable()]
-  [XmlRoot("AuditLog")]
   public partial class AuditLog_RecordAction : AuditLog_Base
   {
     /// <summary>

@@ -6,8 +6,6 @@ using opti = normeto.opti.utilities;
 
 namespace normeto.libs
 {
-	[Serializable()]
-	[System.Xml.Serialization.XmlRootAttribute("AuditLog")]
 	public partial class AuditLog_RecordAction : AuditLog_Base
 	{
 		public partial class ListContainer<T> : NORMETOObjectListContainer<T> where T : AuditLog_RecordAction, new()
@@ -22,7 +20,7 @@ namespace normeto.libs
 				NORMETOAdmin.DataType dataType,
 				DateTime? endDate, SqlQueryCondition.Operator endDateOperator, bool? containsData,
 				bool orderByIdDesc, int? limit,
-				opti.ThreadWrapper bwWrap)
+				normeto.opti.utilities.ThreadWrapper bwWrap)
 			{
 				SqlColumnCollection colColl;
 				int conjunctionIndex;
@@ -229,7 +227,7 @@ namespace normeto.libs
 				DateTime? startDate, DateTime? endDate, SqlQueryCondition.Operator endDateOperator,
 				bool? containsData, int? dataCleanupVersionNumber_lessThan,
 				bool orderByIdDesc, int? limit,
-				opti.ThreadWrapper bwWrap)
+				normeto.opti.utilities.ThreadWrapper bwWrap)
 			{
 				SqlQueryConditionCollection queryCondColl;
 				int conjunctionIndex;
@@ -399,7 +397,7 @@ namespace normeto.libs
 
 				// Checked only once, before the query is sent. Once sqlSelect starts, any
 				// cancellation is left to sqlSelect.
-				if (opti.ThreadWrapper.cancelled(bwWrap))
+				if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap))
 					return false;
 				retVal = sqlSelect(tableNumber, colColl, queryCondColl, orderByIdDesc, limit, false, bwWrap);
 				return retVal;

@@ -269,7 +269,7 @@ namespace normeto.libs
                 if (orderByDateDesc)
                 {
                     col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
-                    colCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn>(new SqlColumn[] { col }), "desc"));
+                    colCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn>(new SqlColumn[] { col }), "desc", null));
                 }
 
                 // On cancellation, returns false without querying.

@@ -400,6 +400,11 @@ namespace normeto.libs {
 	}
 
 	/// <summary>
+	/// Receives the product a search found.
+	/// </summary>
+	public delegate void searchEventHandler(object sender, searchEventArgs e);
+
+	/// <summary>
 	/// tag is passed through untouched for the handler.
 	/// </summary>
 	public class searchEventArgs : EventArgs {

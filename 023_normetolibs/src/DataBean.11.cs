@@ -183,7 +183,7 @@ namespace normeto.libs
                 long tableIndex = 0;
                 if (hl7Entity.tableIndex.HasValue)
                     tableIndex = hl7Entity.tableIndex.Value;
-                SqlQueryOutput output = SqlHandler.createSelectStatement(tableName, tableIndex.ToLong(), getFidType(dbLoc), orderTablesDesc, dbLoc, 
+                SqlQueryOutput output = SqlHandler.createSelectStatement(tableName, tableIndex, getFidType(dbLoc), orderTablesDesc, dbLoc, 
                     eDb, colColl, queryCondColl);
                 if (output.ignoreTables)
                     return false;
@@ -381,7 +381,7 @@ namespace normeto.libs
                 }
             }
             // The update targets only the table recorded on the entity.
-            SqlQueryOutput output = SqlHandler.createUpdateStatement(tableName, tableIndex.ToLong(), getFidType(dbLoc), updateValueSetColl, updateWhereCondColl);
+            SqlQueryOutput output = SqlHandler.createUpdateStatement(tableName, tableIndex, getFidType(dbLoc), updateValueSetColl, updateWhereCondColl);
 
             if (!output.success)
                 throw new Exception();
@@ -451,7 +451,7 @@ namespace normeto.libs
             hl7Entity.getSubColumnNamesAndValues(SqlHandler.SqlActionType.Select, dbLoc, ref queryCondColl, uniqueValue);
             string tableName = hl7EntityGetTableName(dbLoc);
             long tableIndex = hl7Entity.tableIndex.Value;
-            SqlQueryOutput output = SqlHandler.createDeleteStatement(tableName, tableIndex.ToLong(), getFidType(dbLoc), queryCondColl);
+            SqlQueryOutput output = SqlHandler.createDeleteStatement(tableName, tableIndex, getFidType(dbLoc), queryCondColl);
             // A statement that cannot be built throws. Only a failed run returns false.
             if (!output.success)
                 throw new Exception();

@@ -626,7 +626,7 @@ namespace normeto.libs
             }
 
 
-            File file = fw[0].file.MakeCopy(true, true, (object[])null);
+            File file = fw[0].file.MakeCopy<File>(true, true);
             file.data = null;
 
             AuditLog_RecordAction.add(fw[0].file.acctid, fw[0].file.fid, SPLIT, 0, sqlIn,

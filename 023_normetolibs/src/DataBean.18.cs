@@ -100,7 +100,7 @@ namespace normeto.libs
                             // they are kept while the xml bytes are released.
                             Invoice inv = getInvoice(databaseReader, row);
                             string notes = inv.getNotes();
-                            inv.xml = (byte[])null;
+                            inv.xml = null;
                             inv.setNotes(notes);
                             invBag.Add(inv);
 
@@ -584,12 +584,12 @@ namespace normeto.libs
                     // With t set, only patients updated after t are loaded, active or not. Column
                     // 12 then flags whether the patient's day is before t. active_and_inactive
                     // applies only when t is null.
-                    stringBuilder.Append("select acctid, family_id, patient_title,patient_last_name,patient_first_name,patient_middle_name,patient_suffix,birthday,ssn,patient_nickname,patient_home_phone,active,day<").Append(EvvoNixTable.validateDate(t.Value)).Append(",patient_address1,eppointid,balance,ins_balance,last_exam,locid");
+                    stringBuilder.Append("select acctid, family_id, patient_title,patient_last_name,patient_first_name,patient_middle_name,patient_suffix,birthday,ssn,patient_nickname,patient_home_phone,active,day<").Append(validateDate(t.Value)).Append(",patient_address1,eppointid,balance,ins_balance,last_exam,locid");
                     // This optional column shifts the positions of the trailing last and first
                     // columns whenever the integration is active.
                     if (normeto.libs.EyecareLeadersSystem.SystemProp.IntegrationActive)
                         stringBuilder.Append(",eyecare_leaders_hl7_patient_id");
-                    stringBuilder.Append(", replace(patient_last_name, ' ', '') as last, replace(patient_first_name, ' ', '') as first from patients where last_update > ").Append(EvvoNixTable.validateDateTime(t));
+                    stringBuilder.Append(", replace(patient_last_name, ' ', '') as last, replace(patient_first_name, ' ', '') as first from patients where last_update > ").Append(validateDateTime(t));
                 }
                 else
                 {

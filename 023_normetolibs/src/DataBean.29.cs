@@ -10,7 +10,7 @@ using static normeto.libs.NORMETOAdmin;
 using System.Linq;
 using static normeto.opti.utilities.RensaFen;
 using static normeto.opti.utilities.NORMETOTaskData;
-using static NORMETO_SSH_DB.SqlHandler;
+using static normeto.libs.SqlHandler;
 namespace normeto.libs
 {
     public partial class DataBean

@@ -15,7 +15,7 @@ using NORMETO.VSP.EvritroUtil;
 using static normeto.opti.utilities.Utilities;
 using normeto.opti.umls.restful;
 using WelneVex;
-using static PrineVex.AuditLog.AuditLog_RecordAction;
+using static normeto.libs.AuditLog_RecordAction;
 using static normeto.opti.utilities.CustomMessageBox;
 using ICSharpCode.SharpZipLib.Zip;
 using NORMETO;

@@ -239,7 +239,7 @@ namespace normeto.libs
         /// <summary>
         /// Each name removes at most one column. Names with no match are skipped.
         /// </summary>
-        public void removeColumns(string[] nameArr)
+        public void removeColumns(params string[] nameArr)
         {
             lock (lockObj)
             {

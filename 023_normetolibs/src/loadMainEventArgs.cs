@@ -4,6 +4,11 @@ using normeto.opti.utilities;
 namespace normeto.libs
 {
     /// <summary>
+    /// Opens the record screen e describes; returns whether it was opened.
+    /// </summary>
+    public delegate bool loadMainEventHandler(object sender, loadMainEventArgs e);
+
+    /// <summary>
     /// Parameters for opening a record screen. The shorter constructors chain down with invoiceid
     /// 0, date null and no handler.
     /// </summary>
