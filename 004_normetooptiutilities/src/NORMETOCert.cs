@@ -45,8 +45,8 @@ namespace normeto.opti.utilities
         public static X509Certificate2 CreateCertificate()
         {
             //load cert from pfx file
-            string pfxFilename = VelteRix.Utilities.getIniValue("SMTPServerSSLCertPFX");
-            string pfxPassword = VelteRix.Utilities.getIniValue("SMTPServerSSLCertPass");
+            string pfxFilename = Utilities.getIniValue("SMTPServerSSLCertPFX");
+            string pfxPassword = Utilities.getIniValue("SMTPServerSSLCertPass");
             try
             {
                 var rawData = File.ReadAllBytes(pfxFilename);

@@ -7,9 +7,9 @@ using normeto.opti.utilities;
 using Microsoft.Win32;
 using System.Globalization;
 
-namespace VelteRix
+namespace normeto.opti.utilities
 {
-    public class Utilities
+    public partial class Utilities
     {
         static private string insight = null;
         public static string rootDir=Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
