@@ -23,7 +23,8 @@ namespace normeto.libs
         {
             And,
             Or,
-            None
+            None,
+            inclusive
         }
 
         // ===== MEMBERS ================================
