@@ -70,7 +70,7 @@ namespace Insight3
                 // and the mode set on creation, or a saved row is not found on the next load. On a
                 // false result the checkbox keeps its designer state and oneHealthPortHl7Service
                 // stays unset.
-                if (admin.hl7ServiceSelect(searchDBLocation: RensaFen.DatabaseLocation.Opticat, importSettings: true, showDeleted: null, transmissionType: ((int)HL7BaseEntity.HIETransmissionMode.Skype_nonblocking), searchEntity: tmp, importedList: out importedSrv) == false)
+                if (admin.hl7ServiceSelect(searchDBLocation: RensaFen.DatabaseLocation.Local, importSettings: true, showDeleted: null, transmissionType: ((int)HL7BaseEntity.HIETransmissionMode.Skype_nonblocking), searchEntity: tmp, importedList: out importedSrv) == false)
                 {
                     return;
                 }
@@ -86,7 +86,7 @@ namespace Insight3
                 List<HL7Service> importedList = null;
                 // This uses the same name and mode filter as oneHealthPortLoad, so save and load
                 // address the same row.
-                admin.hl7ServiceSelect(searchDBLocation: RensaFen.DatabaseLocation.Opticat, importSettings: true, showDeleted: null, transmissionType: ((int)HL7BaseEntity.HIETransmissionMode.Skype_nonblocking), searchEntity: importedHl7Settings, importedList: out importedList);
+                admin.hl7ServiceSelect(searchDBLocation: RensaFen.DatabaseLocation.Local, importSettings: true, showDeleted: null, transmissionType: ((int)HL7BaseEntity.HIETransmissionMode.Skype_nonblocking), searchEntity: importedHl7Settings, importedList: out importedList);
 
                 HL7Service importedFromList = null;
 
@@ -163,9 +163,9 @@ namespace Insight3
                 // A null id means the row was never written, so it is inserted; any other id is
                 // updated.
                 if (oneHealthPortHl7Service.id != null) 
-                    admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Opticat, oneHealthPortHl7Service, false);
+                    admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, oneHealthPortHl7Service, false);
                 else
-                    admin.hl7EntityInsert(RensaFen.DatabaseLocation.Opticat, oneHealthPortHl7Service, false);
+                    admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, oneHealthPortHl7Service, false);
 
                 admin.saveHl7ServiceSettings();
 

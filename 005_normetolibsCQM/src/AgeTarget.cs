@@ -103,15 +103,15 @@ namespace normeto.libs.CQM {
                     // monthValue plays no part here.
                     int diff = DateTimeHelpers.GetDifferenceInYears(patientDataContainer.birthday.Value, date.Value);
                     // Any operator not matched below falls through to the Equal comparison.
-                    if (equalityOperator.Equals(EqualityOperator.GreaterThanEqual)) 
+                    if (equalityOperator.Equals(EqualityOperator.GreaterThanOrEqualTo)) 
 						satifiesConjunction = (diff >= yearValue.Value);
                     else if (equalityOperator.Equals(EqualityOperator.GreaterThan)) 
 						satifiesConjunction = (diff > yearValue.Value);
-                    else if (equalityOperator.Equals(EqualityOperator.LessThanEqual)) 
+                    else if (equalityOperator.Equals(EqualityOperator.LessThanOrEqualTo)) 
 						satifiesConjunction = (diff <= yearValue.Value);
                     else if (equalityOperator.Equals(EqualityOperator.LessThan)) 
 						satifiesConjunction = (diff < yearValue.Value);
-                    else if (equalityOperator.Equals(EqualityOperator.NotEqual)) 
+                    else if (equalityOperator.Equals(EqualityOperator.NotEqualTo)) 
 						satifiesConjunction = (diff != yearValue.Value);
                     else 
 						satifiesConjunction = (diff == yearValue.Value); //EqualityOperator.Equal

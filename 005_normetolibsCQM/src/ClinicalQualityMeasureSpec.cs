@@ -276,10 +276,15 @@ namespace normeto.libs.CQM
 		/**********************************************************************************/
 
 
+		/// <summary>
+		/// Each measure gives its own version number.
+		/// </summary>
+		protected virtual int getVersion() { throw new NotImplementedException(); }
+
 		protected virtual ValueSet.Version getValueSetVersion()
 		{
 			// Derived classes override this to read codes from another value set version.
-			return ValueSet.Version._20150901;
+			return ValueSet.Version.v2017;
 		}
 
 
@@ -557,44 +562,44 @@ namespace normeto.libs.CQM
 			if(denomDataCond == null) throw new Exception("Denominator DataCondition is null.");
 			// Each portion that is found is combined with And, overriding whatever operator it was
 			// loaded with.
-			denomDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+			denomDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
 			DataCondition numerDataCond = new DataCondition();
 			numerDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.Numerator;
 			numerDataCond = ValneVo.SearchList_GetFirstMatching(numerDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 			if(numerDataCond == null) throw new Exception("Numerator DataCondition is null.");
-			numerDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+			numerDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
 
 			DataCondition numerExDataCond = new DataCondition();
 			numerExDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.NumeratorExclusion;
 			numerExDataCond = ValneVo.SearchList_GetFirstMatching(numerExDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
-			if(numerExDataCond != null) numerExDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+			if(numerExDataCond != null) numerExDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
 			DataCondition denomExDataCond = new DataCondition();
 			denomExDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.DenominatorException;
 			denomExDataCond = ValneVo.SearchList_GetFirstMatching(denomExDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
-			if(denomExDataCond != null) denomExDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+			if(denomExDataCond != null) denomExDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
 			DataCondition denomExclDataCond = new DataCondition();
 			denomExclDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.DenominatorExclusion;
 			denomExclDataCond = ValneVo.SearchList_GetFirstMatching(denomExclDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
-			if(denomExclDataCond != null) denomExclDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+			if(denomExclDataCond != null) denomExclDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
 			DataCondition encntrDataCond = new DataCondition();
 			encntrDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.EyeCareEncounters;
 			encntrDataCond = ValneVo.SearchList_GetFirstMatching(encntrDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
-			if(encntrDataCond != null) encntrDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+			if(encntrDataCond != null) encntrDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
             DataCondition stratCond = new DataCondition();
             stratCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.Stratification;
             stratCond = ValneVo.SearchList_GetFirstMatching(stratCond, dataConditionList, DataCondition.CompareCqmPortionType());
-            if (stratCond != null) stratCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            if (stratCond != null) stratCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
             DataCondition payerDataCond = new DataCondition();
             payerDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer;
             payerDataCond = ValneVo.SearchList_GetFirstMatching(payerDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
-            if (payerDataCond != null) payerDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            if (payerDataCond != null) payerDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
 
 			if(numerDataCond == null || denomDataCond == null) throw new Exception("Numerator or denominator DataCondition is null.");

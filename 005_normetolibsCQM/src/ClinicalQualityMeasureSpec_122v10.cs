@@ -73,42 +73,42 @@ namespace normeto.libs.CQM
             //----------------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
-            dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
+            dataCond.logicalOperator = EnumTypes.LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
 
             //----------------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
-            dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
+            dataCond.logicalOperator = EnumTypes.LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
 
             //----------------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
-            dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
+            dataCond.logicalOperator = EnumTypes.LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
 
             //----------------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
-            dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
+            dataCond.logicalOperator = EnumTypes.LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
 
             //----------------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
-            dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
+            dataCond.logicalOperator = EnumTypes.LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
 
             //----------------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
-            dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
+            dataCond.logicalOperator = EnumTypes.LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
         }
@@ -136,7 +136,7 @@ namespace normeto.libs.CQM
             ValneVo.InsertIntoSortedList(ref dataConditionList, trunk, DataCondition.CompareCqmPortionType());
             // The trunk is Or, so a patient is excluded when any one of its three branches
             // matches.
-            trunk.logicalOperator = EnumTypes.LogicalOperator.Or;
+            trunk.logicalOperator = EnumTypes.LogicalOperator.OR;
             trunk.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             // Registers a separate value set to use for this portion under the MIPS standard.
             trunk.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -144,33 +144,33 @@ namespace normeto.libs.CQM
             //---------------------------------------------------------------
             branch = new DataCondition(trunk, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref trunk.subColl.list, branch);
-            branch.logicalOperator = EnumTypes.LogicalOperator.Or;
+            branch.logicalOperator = EnumTypes.LogicalOperator.OR;
             branch.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             branch.ageTarget = new AgeTarget(branch, ref lastId);
-            branch.ageTarget.logicalOperator = EnumTypes.LogicalOperator.And;
+            branch.ageTarget.logicalOperator = EnumTypes.LogicalOperator.AND;
             // Lower age bound for this branch is 65 with no upper bound, unlike the second branch,
             // which caps at 80.
-            branch.ageTarget.equalityOperator = EnumTypes.EqualityOperator.GreaterThanEqualTo;
+            branch.ageTarget.equalityOperator = EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
             branch.ageTarget.yearValue = 65;
 
             branch.ageTarget.timePeriod = new TimePeriod(branch.ageTarget, ref lastId);
-            branch.ageTarget.timePeriod.logicalOperator = EnumTypes.LogicalOperator.And;
+            branch.ageTarget.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
 
             // The age test is anchored to the measurement period start. These two sibling periods
             // are Or, so either form of that anchor satisfies it.
             timePeriod = new TimePeriod(branch.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref branch.ageTarget.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = EnumTypes.LogicalOperator.Or;
-            timePeriod.pivotRange = EnumTypes.PivotRange.Start;
+            timePeriod.logicalOperator = EnumTypes.LogicalOperator.OR;
+            timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.After;
-            timePeriod.equalityOperator = EnumTypes.EqualityOperator.Equal;
+            timePeriod.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
             timePeriod.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
             timePeriod.type = EnumTypes.Type.UseOperator;
 
             timePeriod = new TimePeriod(branch.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref branch.ageTarget.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = EnumTypes.LogicalOperator.Or;
-            timePeriod.pivotRange = EnumTypes.PivotRange.Start;
+            timePeriod.logicalOperator = EnumTypes.LogicalOperator.OR;
+            timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.Near;
             timePeriod.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
             timePeriod.type = EnumTypes.Type.UseOperator;
@@ -180,13 +180,13 @@ namespace normeto.libs.CQM
             leaf = new DataCondition(branch, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
 
-            leaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+            leaf.logicalOperator = EnumTypes.LogicalOperator.OR;
             leaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
 
             // Only pivot range End and direction Before are set. Target pivot and offset keep
             // their defaults.
             leaf.timePeriod = new TimePeriod(leaf, ref lastId);
-            leaf.timePeriod.pivotRange = EnumTypes.PivotRange.End;
+            leaf.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
             leaf.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             leaf.timePeriod.type = EnumTypes.Type.UseOperator;
             // Besides the time window, these encounters are held to a cumulative duration of 90
@@ -197,27 +197,27 @@ namespace normeto.libs.CQM
             // leaf.
             subLeaf = new DataCondition(leaf, null, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
-            subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+            subLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
             subLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
             subLeaf = new DataCondition(leaf, null, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
-            subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+            subLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
             subLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
             //----------------
             leaf = new DataCondition(branch, null, ref lastId);
             ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
-            leaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+            leaf.logicalOperator = EnumTypes.LogicalOperator.OR;
 
             leaf.timePeriod = new TimePeriod(leaf, ref lastId);
-            leaf.timePeriod.pivotRange = EnumTypes.PivotRange.End;
+            leaf.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
             leaf.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             leaf.timePeriod.type = EnumTypes.Type.UseOperator;
 
             subLeaf = new DataCondition(leaf, EnumTypes_CQM.DataType.AssessmentPerformed, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
-            subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+            subLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
             subLeaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.AssessmentPerformed;
 
             // A single LOINC code is built inline rather than loaded from SQLite, so changing it
@@ -229,47 +229,47 @@ namespace normeto.libs.CQM
             //--------------------------------------------------------------------
             subLeaf = new DataCondition(leaf, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
-            subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+            subLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
             subLeaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             subLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1090");
 
             subLeaf = new DataCondition(leaf, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
-            subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+            subLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
             subLeaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
             subLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.198.12.1135");
 
             //---------------------------------------------------------------
             branch = new DataCondition(trunk, null, ref lastId);
             ValneVo.Add<Logic>(ref trunk.subColl.list, branch);
-            branch.logicalOperator = EnumTypes.LogicalOperator.Or;
+            branch.logicalOperator = EnumTypes.LogicalOperator.OR;
             branch.ageTarget = new AgeTarget(branch, ref lastId);
-            branch.ageTarget.logicalOperator = EnumTypes.LogicalOperator.And;
+            branch.ageTarget.logicalOperator = EnumTypes.LogicalOperator.AND;
 
             // The two age children are both And, so the patient must be at least 65 and at most
             // 80. For example, 65 and 80 pass and 81 fails.
             ageTarget = new AgeTarget(branch.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref branch.ageTarget.subColl.list, ageTarget);
-            ageTarget.logicalOperator = EnumTypes.LogicalOperator.And;
-            ageTarget.equalityOperator = EnumTypes.EqualityOperator.GreaterThanEqualTo;
+            ageTarget.logicalOperator = EnumTypes.LogicalOperator.AND;
+            ageTarget.equalityOperator = EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
             ageTarget.yearValue = 65;
 
             ageTarget.timePeriod = new TimePeriod(ageTarget, ref lastId);
-            ageTarget.timePeriod.logicalOperator = EnumTypes.LogicalOperator.And;
+            ageTarget.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
 
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = EnumTypes.LogicalOperator.Or;
-            timePeriod.pivotRange = EnumTypes.PivotRange.Start;
+            timePeriod.logicalOperator = EnumTypes.LogicalOperator.OR;
+            timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.After;
-            timePeriod.equalityOperator = EnumTypes.EqualityOperator.Equal;
+            timePeriod.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
             timePeriod.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
             timePeriod.type = EnumTypes.Type.UseOperator;
 
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = EnumTypes.LogicalOperator.Or;
-            timePeriod.pivotRange = EnumTypes.PivotRange.Start;
+            timePeriod.logicalOperator = EnumTypes.LogicalOperator.OR;
+            timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.Near;
             timePeriod.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
             timePeriod.type = EnumTypes.Type.UseOperator;
@@ -277,15 +277,15 @@ namespace normeto.libs.CQM
 
             ageTarget = new AgeTarget(branch.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref branch.ageTarget.subColl.list, ageTarget);
-            ageTarget.logicalOperator = EnumTypes.LogicalOperator.And;
-            ageTarget.equalityOperator = EnumTypes.EqualityOperator.LessThanEqualTo;
+            ageTarget.logicalOperator = EnumTypes.LogicalOperator.AND;
+            ageTarget.equalityOperator = EnumTypes.EqualityOperator.LessThanOrEqualTo;
             ageTarget.yearValue = 80;
 
             // The upper age bound has a single period rather than the two alternatives used for
             // the lower bound.
             ageTarget.timePeriod = new TimePeriod(ageTarget, ref lastId);
-            ageTarget.timePeriod.logicalOperator = EnumTypes.LogicalOperator.And;
-            ageTarget.timePeriod.pivotRange = EnumTypes.PivotRange.Start;
+            ageTarget.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
+            ageTarget.timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
             ageTarget.timePeriod.pivotDirection = EnumTypes.PivotDirection.Near;
             ageTarget.timePeriod.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
             ageTarget.timePeriod.type = EnumTypes.Type.UseOperator;
@@ -294,13 +294,13 @@ namespace normeto.libs.CQM
             //--------------------------------------------------------------------
             leaf = new DataCondition(branch, null, ref lastId);
             ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
-            leaf.logicalOperator = EnumTypes.LogicalOperator.And;
+            leaf.logicalOperator = EnumTypes.LogicalOperator.AND;
 
             // Device orders fix only the direction Before, with no pivot range, unlike the other
             // children here, which use End.
             DataCondition deviceOrder = new DataCondition(leaf, EnumTypes_CQM.DataType.DeviceOrder, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, deviceOrder);
-            deviceOrder.logicalOperator = EnumTypes.LogicalOperator.Or;
+            deviceOrder.logicalOperator = EnumTypes.LogicalOperator.OR;
             deviceOrder.entryType = EnumTypes_CQM.QrdaCat1EntryType.DeviceOrder;
             deviceOrder.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1300");
             deviceOrder.timePeriod = new TimePeriod(deviceOrder, ref lastId);
@@ -309,43 +309,43 @@ namespace normeto.libs.CQM
 
             DataCondition deviceApplied = new DataCondition(leaf, EnumTypes_CQM.DataType.DeviceApplied, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, deviceApplied);
-            deviceApplied.logicalOperator = EnumTypes.LogicalOperator.Or;
+            deviceApplied.logicalOperator = EnumTypes.LogicalOperator.OR;
             deviceApplied.entryType = EnumTypes_CQM.QrdaCat1EntryType.DeviceApplied;
             deviceApplied.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1300");
             deviceApplied.timePeriod = new TimePeriod(deviceApplied, ref lastId);
-            deviceApplied.timePeriod.pivotRange = EnumTypes.PivotRange.End;
+            deviceApplied.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
             deviceApplied.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             deviceApplied.timePeriod.type = EnumTypes.Type.UseOperator;
 
             DataCondition diagnosis = new DataCondition(leaf, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, diagnosis);
-            diagnosis.logicalOperator = EnumTypes.LogicalOperator.Or;
+            diagnosis.logicalOperator = EnumTypes.LogicalOperator.OR;
             diagnosis.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
             diagnosis.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
             diagnosis.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.113.12.1074");
             diagnosis.timePeriod = new TimePeriod(diagnosis, ref lastId);
-            diagnosis.timePeriod.pivotRange = EnumTypes.PivotRange.End;
+            diagnosis.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
             diagnosis.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             diagnosis.timePeriod.type = EnumTypes.Type.UseOperator;
 
             DataCondition encounterPerformed = new DataCondition(leaf, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, encounterPerformed);
-            encounterPerformed.logicalOperator = EnumTypes.LogicalOperator.Or;
+            encounterPerformed.logicalOperator = EnumTypes.LogicalOperator.OR;
             encounterPerformed.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             encounterPerformed.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1088");
             encounterPerformed.timePeriod = new TimePeriod(encounterPerformed, ref lastId);
-            encounterPerformed.timePeriod.pivotRange = EnumTypes.PivotRange.End;
+            encounterPerformed.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
             encounterPerformed.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             encounterPerformed.timePeriod.type = EnumTypes.Type.UseOperator;
 
             DataCondition symptom = new DataCondition(leaf, EnumTypes_CQM.DataType.Symptom, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, symptom);
-            symptom.logicalOperator = EnumTypes.LogicalOperator.Or;
+            symptom.logicalOperator = EnumTypes.LogicalOperator.OR;
             symptom.entryType = EnumTypes_CQM.QrdaCat1EntryType.Symptom;
             symptom.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
             symptom.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.113.12.1075");
             symptom.timePeriod = new TimePeriod(symptom, ref lastId);
-            symptom.timePeriod.pivotRange = EnumTypes.PivotRange.End;
+            symptom.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
             symptom.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             symptom.timePeriod.type = EnumTypes.Type.UseOperator;
 
@@ -353,24 +353,24 @@ namespace normeto.libs.CQM
 
             leaf = new DataCondition(branch, null, ref lastId);
             ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
-            leaf.logicalOperator = EnumTypes.LogicalOperator.And;
+            leaf.logicalOperator = EnumTypes.LogicalOperator.AND;
 
             subLeaf = new DataCondition(leaf, null, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
-            subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+            subLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
 
             fromEncounter = new DataCondition(subLeaf, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref subLeaf.subColl.list, fromEncounter);
-            fromEncounter.logicalOperator = EnumTypes.LogicalOperator.And;
+            fromEncounter.logicalOperator = EnumTypes.LogicalOperator.AND;
             fromEncounter.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             // At least two encounters must match this group, each through one of the code leaves
             // below with its diagnosis trigger.
             fromEncounter.requiredMatchingCount = 2;
 
             fromEncounter.timePeriod = new TimePeriod(fromEncounter, ref lastId);
-            fromEncounter.timePeriod.logicalOperator = EnumTypes.LogicalOperator.And;
-            fromEncounter.timePeriod.pivotRange = EnumTypes.PivotRange.Start;
-            fromEncounter.timePeriod.equalityOperator = EnumTypes.EqualityOperator.Equal;
+            fromEncounter.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
+            fromEncounter.timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
+            fromEncounter.timePeriod.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
             // The encounter start is compared with Equal against a pivot 24 days after the related
             // encounter. The unit comes from timeType, so changing it to another unit changes the
             // window without touching this number.
@@ -382,16 +382,16 @@ namespace normeto.libs.CQM
 
             //////////////////////
             dataMatch = new DataMatch(fromEncounter, ref lastId);
-            dataMatch.logicalOperator = EnumTypes.LogicalOperator.And;
+            dataMatch.logicalOperator = EnumTypes.LogicalOperator.AND;
             dataMatch.addMatchingToTargetDataWrap = true; // add matching stuff to the targetDataWrapColl
             dataMatch.codeTrigger = new DataCondition(fromEncounter.codeMatch, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            dataMatch.codeTrigger.logicalOperator = EnumTypes.LogicalOperator.And;
+            dataMatch.codeTrigger.logicalOperator = EnumTypes.LogicalOperator.AND;
             dataMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             dataMatch.codeTrigger.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
             dataMatch.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.110.12.1082");
             dataMatch.codeTrigger.timePeriod = new TimePeriod(fromEncounter, ref lastId);
-            dataMatch.codeTrigger.timePeriod.logicalOperator = EnumTypes.LogicalOperator.And;
-            dataMatch.codeTrigger.timePeriod.pivotRange = EnumTypes.PivotRange.End;
+            dataMatch.codeTrigger.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
+            dataMatch.codeTrigger.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
             dataMatch.codeTrigger.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             // UseRangeOperator, unlike the UseOperator used elsewhere, applies the operator to a
             // range. Its reference condition is filled in per code leaf below.
@@ -400,7 +400,7 @@ namespace normeto.libs.CQM
             {
                 codeLeaf = new DataCondition(fromEncounter, EnumTypes_CQM.DataType.Encounter, ref lastId);
                 ValneVo.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
-                codeLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+                codeLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
                 codeLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1087");
 
                 // This detached clone is taken before codeMatch is assigned on the next line, so
@@ -421,7 +421,7 @@ namespace normeto.libs.CQM
             {
                 codeLeaf = new DataCondition(fromEncounter, EnumTypes_CQM.DataType.Encounter, ref lastId);
                 ValneVo.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
-                codeLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+                codeLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
                 codeLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1086");
 
                 // Same clone, attach, reparent and copy sequence as the first code leaf. Keep
@@ -436,7 +436,7 @@ namespace normeto.libs.CQM
             {
                 codeLeaf = new DataCondition(fromEncounter, EnumTypes_CQM.DataType.Encounter, ref lastId);
                 ValneVo.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
-                codeLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+                codeLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
                 codeLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1010");
 
                 DataCondition leafDataCond = (DataCondition)codeLeaf.TemplateClone(null, ref lastId);
@@ -449,7 +449,7 @@ namespace normeto.libs.CQM
             {
                 codeLeaf = new DataCondition(fromEncounter, EnumTypes_CQM.DataType.Encounter, ref lastId);
                 ValneVo.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
-                codeLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+                codeLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
                 codeLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1084");
 
                 DataCondition leafDataCond = (DataCondition)codeLeaf.TemplateClone(null, ref lastId);
@@ -461,20 +461,20 @@ namespace normeto.libs.CQM
             //-----------------------
             subLeaf = new DataCondition(leaf, null, ref lastId);
             ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
-            subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+            subLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
 
             // The second encounter group is built the same way as the first, with one code leaf.
             fromEncounter = new DataCondition(subLeaf, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref subLeaf.subColl.list, fromEncounter);
-            fromEncounter.logicalOperator = EnumTypes.LogicalOperator.And;
+            fromEncounter.logicalOperator = EnumTypes.LogicalOperator.AND;
             // No requiredMatchingCount is set here, unlike the first group, so this group keeps
             // the default count.
             fromEncounter.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
 
             fromEncounter.timePeriod = new TimePeriod(fromEncounter, ref lastId);
-            fromEncounter.timePeriod.logicalOperator = EnumTypes.LogicalOperator.And;
-            fromEncounter.timePeriod.pivotRange = EnumTypes.PivotRange.Start;
-            fromEncounter.timePeriod.equalityOperator = EnumTypes.EqualityOperator.Equal;
+            fromEncounter.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
+            fromEncounter.timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
+            fromEncounter.timePeriod.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
             fromEncounter.timePeriod.offset = 24;
             fromEncounter.timePeriod.timeType = EnumTypes.TimeType.Days;
             fromEncounter.timePeriod.pivotDirection = EnumTypes.PivotDirection.After;
@@ -484,23 +484,23 @@ namespace normeto.libs.CQM
             dataMatch = new DataMatch(fromEncounter, ref lastId);
             // The same template settings as the first group are repeated because dataMatch was
             // replaced, not reset.
-            dataMatch.logicalOperator = EnumTypes.LogicalOperator.And;
+            dataMatch.logicalOperator = EnumTypes.LogicalOperator.AND;
             dataMatch.addMatchingToTargetDataWrap = true; // add matching stuff to the targetDataWrapColl
             dataMatch.codeTrigger = new DataCondition(fromEncounter.codeMatch, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            dataMatch.codeTrigger.logicalOperator = EnumTypes.LogicalOperator.And;
+            dataMatch.codeTrigger.logicalOperator = EnumTypes.LogicalOperator.AND;
             dataMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             dataMatch.codeTrigger.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
             dataMatch.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.110.12.1082");
             dataMatch.codeTrigger.timePeriod = new TimePeriod(fromEncounter, ref lastId);
-            dataMatch.codeTrigger.timePeriod.logicalOperator = EnumTypes.LogicalOperator.And;
-            dataMatch.codeTrigger.timePeriod.pivotRange = EnumTypes.PivotRange.End;
+            dataMatch.codeTrigger.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
+            dataMatch.codeTrigger.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
             dataMatch.codeTrigger.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             dataMatch.codeTrigger.timePeriod.type = EnumTypes.Type.UseRangeOperator;
 
             {
                 codeLeaf = new DataCondition(fromEncounter, EnumTypes_CQM.DataType.Encounter, ref lastId);
                 ValneVo.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
-                codeLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+                codeLeaf.logicalOperator = EnumTypes.LogicalOperator.OR;
                 codeLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1083");
 
                 DataCondition leafDataCond = (DataCondition)codeLeaf.TemplateClone(null, ref lastId);
@@ -518,7 +518,7 @@ namespace normeto.libs.CQM
             // entryType names only MedicationActive for the output entry.
             medications.dataTypeArr = new EnumTypes_CQM.DataType[2] { EnumTypes_CQM.DataType.MedicationActive, EnumTypes_CQM.DataType.MedicationOrder };
             ValneVo.Add<Logic>(ref leaf.subColl.list, medications);
-            medications.logicalOperator = EnumTypes.LogicalOperator.Or;
+            medications.logicalOperator = EnumTypes.LogicalOperator.OR;
             medications.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationActive;
             medications.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1510");
             medications.timePeriod = new TimePeriod(medications, ref lastId);
@@ -526,10 +526,10 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref medications.timePeriod.subColl.list, arg12p);
             // The two child periods are joined by Or, so a medication passes if it fits either
             // window.
-            arg12p.logicalOperator = EnumTypes.LogicalOperator.Or; //First TimePeriod
-            arg12p.pivotRange = EnumTypes.PivotRange.End;
+            arg12p.logicalOperator = EnumTypes.LogicalOperator.OR; //First TimePeriod
+            arg12p.pivotRange = EnumTypes.PivotRange.Ends;
             arg12p.pivotDirection = EnumTypes.PivotDirection.Before;
-            arg12p.equalityOperator = EnumTypes.EqualityOperator.Equal;
+            arg12p.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
             // With timeType Days, this window is 12 days measured back from the measurement period
             // start.
             arg12p.offset = 12;
@@ -538,19 +538,19 @@ namespace normeto.libs.CQM
             arg12p.type = EnumTypes.Type.UseOperator;
             TimePeriod timePeriodLasttwelveMonths = new TimePeriod(medications.timePeriod, ref lastId); //Second TimePeriod
             ValneVo.Add<Logic>(ref medications.timePeriod.subColl.list, timePeriodLasttwelveMonths);
-            timePeriodLasttwelveMonths.logicalOperator = EnumTypes.LogicalOperator.Or;
-            timePeriodLasttwelveMonths.pivotRange = EnumTypes.PivotRange.End;
+            timePeriodLasttwelveMonths.logicalOperator = EnumTypes.LogicalOperator.OR;
+            timePeriodLasttwelveMonths.pivotRange = EnumTypes.PivotRange.Ends;
             timePeriodLasttwelveMonths.pivotDirection = EnumTypes.PivotDirection.Before;
             timePeriodLasttwelveMonths.type = EnumTypes.Type.UseOperator;
 
             //---------------------------------------------------------------
             branch = new DataCondition(trunk, null, ref lastId);
             ValneVo.Add<Logic>(ref trunk.subColl.list, branch);
-            branch.logicalOperator = EnumTypes.LogicalOperator.Or;
+            branch.logicalOperator = EnumTypes.LogicalOperator.OR;
             // This branch has no age condition. Its time period sits on the branch, and the leaves
             // below set none of their own.
             branch.timePeriod = new TimePeriod(branch, ref lastId);
-            branch.timePeriod.pivotRange = EnumTypes.PivotRange.End;
+            branch.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
             branch.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             branch.timePeriod.type = EnumTypes.Type.UseOperator;
 
@@ -558,13 +558,13 @@ namespace normeto.libs.CQM
             // enough to exclude.
             leaf = new DataCondition(branch, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
-            leaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+            leaf.logicalOperator = EnumTypes.LogicalOperator.OR;
             leaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             leaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 
             leaf = new DataCondition(branch, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
             ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
-            leaf.logicalOperator = EnumTypes.LogicalOperator.Or;
+            leaf.logicalOperator = EnumTypes.LogicalOperator.OR;
             leaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
             leaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");
 

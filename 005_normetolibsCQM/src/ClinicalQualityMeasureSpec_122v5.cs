@@ -78,7 +78,7 @@ namespace normeto.libs.CQM
             ValneVo.InsertIntoSortedList(ref dataConditionList, payerCond, DataCondition.CompareCqmPortionType());
 
             payerCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
-            payerCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            payerCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             payerCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             payerCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             payerCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.114222.4.11.3591");
@@ -103,24 +103,24 @@ namespace normeto.libs.CQM
 
             condCopy = new DataCondition(cond, EnumTypes_CQM.DataType.BirthdayAtAge, ref lastId);
             ValneVo.Add(ref cond.subColl.list, condCopy);
-            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             condCopy.ageTarget = new AgeTarget(this, ref lastId);
 
             // The two age targets are ANDed, GreaterThanOrEqual 18 and LessThan 75, so ages 18
             // through 74 pass and 75 fails. The upper bound is taken against the start of the
             // period.
             condNew = new AgeTarget(condCopy.ageTarget,ref lastId); 
-            condNew.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqual;
-            condNew.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            condNew.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
+            condNew.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             condNew.yearValue = 18;
             condNew.timePeriod = new TimePeriod(condNew,ref lastId);
-            condNew.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Prior;
+            condNew.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             condNew.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
             ValneVo.Add(ref condCopy.ageTarget.subColl.list, condNew);
 
             condNew = new AgeTarget(condCopy.ageTarget, ref lastId); 
 
-            condNew.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            condNew.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             condNew.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
             condNew.yearValue = 75;
             condNew.timePeriod = new TimePeriod(condNew,ref lastId);
@@ -135,11 +135,11 @@ namespace normeto.libs.CQM
             // the StandardMeasure pivot range.
             condCopy = new DataCondition(this, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
             ValneVo.Add(ref cond.subColl.list, condCopy );
-            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
             condCopy.timePeriod = new TimePeriod(condCopy,ref lastId);
             condCopy.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.StandardMeasure;
-            condCopy.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Prior;
+            condCopy.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             condCopy.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
 
             condCopy.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.103.12.1001");
@@ -152,9 +152,9 @@ namespace normeto.libs.CQM
             //procedure performed code
             condCopy = new DataCondition(this, EnumTypes_CQM.DataType.Procedure, ref lastId);
             ValneVo.Add(ref cond.subColl.list, condCopy);
-            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             condCopy.timePeriod = new TimePeriod(condCopy,ref lastId);
-            condCopy.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Prior;
+            condCopy.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             condCopy.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
 
 
@@ -182,7 +182,7 @@ namespace normeto.libs.CQM
 
             cond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
             ValneVo.InsertIntoSortedList(ref dataConditionList, cond, DataCondition.CompareCqmPortionType());
-            cond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            cond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
             // Used only as a search key for the lookup below and never added to any list.
             condCopy = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
@@ -209,7 +209,7 @@ namespace normeto.libs.CQM
 
             cond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId);
             ValneVo.InsertIntoSortedList(ref dataConditionList, cond, DataCondition.CompareCqmPortionType());
-            cond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            cond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             cond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             cond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
@@ -218,19 +218,19 @@ namespace normeto.libs.CQM
             vs = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.198.12.1013");
             condCopy = new DataCondition(cond,  null, ref lastId);
             ValneVo.Add(ref cond.subColl.list, condCopy);
-            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 
             //glucose lab test performed
             condCopy2 = new DataCondition(condCopy, EnumTypes_CQM.DataType.LabTest, ref lastId);
             ValneVo.Add(ref condCopy.subColl.list, condCopy2);
             condCopy2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestPerformed;
-            condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condCopy2.occurrance = PrineVex.EnumTypes.Occurrance.First;            
             condCopy2.CodeRangeColl = vs;
 
             //high glucose blood
             condCopy2.codeMatch = new DataMatch(condCopy2,ref lastId); 
-            condCopy2.codeMatch.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;            
+            condCopy2.codeMatch.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;            
             condCopy2.codeMatch.matchDataWrapId = true;
             condCopy2.codeMatch.addMatchingToTargetDataWrap = true;
 
@@ -242,12 +242,12 @@ namespace normeto.libs.CQM
             codeTrigger.CodeRangeColl = vs;
 
             codeTrigger.valueCondition = new ValueCondition(codeTrigger,ref lastId);
-            codeTrigger.valueCondition.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            codeTrigger.valueCondition.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             codeTrigger.valueCondition.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThan;
             codeTrigger.valueCondition.targetValue = target;
 
             codeTrigger.timePeriod = new TimePeriod(codeTrigger,ref lastId);
-            codeTrigger.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Prior;
+            codeTrigger.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             codeTrigger.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
 
 
@@ -259,17 +259,17 @@ namespace normeto.libs.CQM
             condCopy2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestPerformed;
             condCopy2.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             condCopy2.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condCopy2.occurrance = PrineVex.EnumTypes.Occurrance.First;
             condCopy2.CodeRangeColl = vs;
 
             condCopy2.valueCondition = new ValueCondition(condCopy2, ref lastId);
-            condCopy2.valueCondition.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            condCopy2.valueCondition.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             condCopy2.valueCondition.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThan;
             condCopy2.valueCondition.targetValue = target;
 
             condCopy2.timePeriod = new TimePeriod(condCopy2,ref lastId);
-            condCopy2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Prior;
+            condCopy2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             condCopy2.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
 
 
@@ -277,15 +277,15 @@ namespace normeto.libs.CQM
 
             condCopy = new DataCondition(cond,  null, ref lastId);
             ValneVo.Add(ref cond.subColl.list, condCopy);
-            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 
             condCopy2 = new DataCondition(condCopy, EnumTypes_CQM.DataType.LabTest, ref lastId);
             ValneVo.Add(ref condCopy.subColl.list, condCopy2);
             condCopy2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestPerformed;
-            condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condCopy2.occurrance = PrineVex.EnumTypes.Occurrance.First;
             condCopy2.timePeriod = new TimePeriod(condCopy2,ref lastId);
-            condCopy2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Prior;
+            condCopy2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             condCopy2.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
             condCopy2.CodeRangeColl = vs;
             
@@ -308,14 +308,14 @@ namespace normeto.libs.CQM
             // occurrence, match or value condition.
             condCopy = new DataCondition(cond, null, ref lastId);
             ValneVo.Add(ref cond.subColl.list, condCopy);
-            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 
             condCopy2 = new DataCondition(condCopy, EnumTypes_CQM.DataType.LabTest, ref lastId);
             ValneVo.Add(ref condCopy.subColl.list, condCopy2);
             condCopy2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestPerformed;
             condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.LeftOnly;
             condCopy2.timePeriod = new TimePeriod(condCopy2,ref lastId);
-            condCopy2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Prior;
+            condCopy2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             condCopy2.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
             condCopy2.CodeRangeColl = vs;
 
@@ -328,7 +328,7 @@ namespace normeto.libs.CQM
             condCopy2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestPerformed;
             condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.LeftOnly;
             condCopy2.timePeriod = new TimePeriod(condCopy2, ref lastId);
-            condCopy2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Prior;
+            condCopy2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             condCopy2.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
             condCopy2.CodeRangeColl = vs;
 
@@ -351,42 +351,42 @@ namespace normeto.libs.CQM
             DataCondition child;
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             child = new DataCondition(parentDataCond,null, ref lastId);
-            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             child.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref parentDataCond.subColl.list, child);
 
             //Emergency Department Visit Using ICD9
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
             child = new DataCondition(parentDataCond, null, ref lastId);
-            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             child.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref parentDataCond.subColl.list, child);
 
             //Encounter Inpatient
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             child = new DataCondition(parentDataCond, null, ref lastId);
-            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             child.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref parentDataCond.subColl.list, child);
 
             //Encounter Inpatient using ICD9
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             child = new DataCondition(parentDataCond, null, ref lastId);
-            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             child.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref parentDataCond.subColl.list, child);
 
             //Office Visit
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             child = new DataCondition(parentDataCond, null, ref lastId);
-            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             child.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref parentDataCond.subColl.list, child);
 
             //CDC using ICD9
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             child = new DataCondition(parentDataCond, null, ref lastId);
-            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             child.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref parentDataCond.subColl.list, child);
 

@@ -63,27 +63,27 @@ namespace normeto.libs.CQM
             DataCondition cond, condChild1,condChild2;
             cond = new DataCondition( this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
             ValneVo.InsertIntoSortedList(ref dataConditionList, cond, DataCondition.CompareCqmPortionType());
-            cond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or ;
+            cond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR ;
             cond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             cond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
             condChild1 = new DataCondition(cond,  null, ref lastId);            
             ValneVo.Add(ref cond.subColl.list, condChild1);
-            condChild1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or ;
+            condChild1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR ;
             condChild1.timePeriod = new TimePeriod(condChild1,ref lastId);
             condChild1.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.StandardMeasure;
-            condChild1.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Prior;
+            condChild1.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             condChild1.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
 
             condChild2 = new DataCondition(condChild1, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             ValneVo.Add(ref condChild1.subColl.list, condChild2);
-            condChild2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condChild2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condChild2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             condChild2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 
             condChild2 = new DataCondition(condChild1, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
             ValneVo.Add(ref condChild1.subColl.list, condChild2);
-            condChild2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condChild2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condChild2.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;            
             condChild2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");
 

@@ -103,28 +103,28 @@ namespace normeto.libs.CQM
 			// order given by CompareCqmPortionType.
 			logic = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, lastId: ref lastId);
 			ValneVo.InsertIntoSortedList(ref dataConditionList, logic, DataCondition.CompareCqmPortionType());
-			logic.logicalOperator = LogicalOperator.And;
+			logic.logicalOperator = LogicalOperator.AND;
 			logic.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			// Under the MIPS standard, this value set stands in for the whole exclusion.
-			logic.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
+			logic.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
 			// First branch: a performed encounter with an age target of 65 or more and a
 			// cumulative time of 90 days (TimeSpan(90,0,0,0,0), i.e. 2160 hours).
 			dataCond = new DataCondition(logic, EnumTypes_CQM.DataType.Encounter, lastId: ref lastId);
 			ValneVo.Add(ref logic.subColl.list, dataCond);
-			dataCond.logicalOperator = LogicalOperator.And;
+			dataCond.logicalOperator = LogicalOperator.AND;
 			dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
 			dataCond.ageTarget = new AgeTarget(dataCond, ref lastId);
-			dataCond.ageTarget.logicalOperator = LogicalOperator.Or;
+			dataCond.ageTarget.logicalOperator = LogicalOperator.OR;
 			dataCond.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
 			dataCond.ageTarget.yearValue = 65;
 			dataCond.ageTarget.timePeriod = new TimePeriod(dataCond.ageTarget, ref lastId);
-			dataCond.ageTarget.timePeriod.logicalOperator = LogicalOperator.Or;
+			dataCond.ageTarget.timePeriod.logicalOperator = LogicalOperator.OR;
 			timePeriod = new TimePeriod(dataCond.ageTarget.timePeriod, ref lastId);
 			// The age target's time period holds two sub-periods, both at the start of the range.
 			// Only the first one carries a direction and an equality operator.
 			ValneVo.Add(ref dataCond.ageTarget.timePeriod.subColl.list, timePeriod);
-			timePeriod.logicalOperator = LogicalOperator.And;
+			timePeriod.logicalOperator = LogicalOperator.AND;
 			timePeriod.pivotRange = PivotRange.StartOfTo;
 			timePeriod.pivotDirection = PivotDirection.AtOrAfter;
 			timePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
@@ -132,7 +132,7 @@ namespace normeto.libs.CQM
 			timePeriod.type = Type.Default;
 			timePeriod = new TimePeriod(dataCond.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond.ageTarget.timePeriod.subColl.list, timePeriod);
-			timePeriod.logicalOperator = LogicalOperator.And;
+			timePeriod.logicalOperator = LogicalOperator.AND;
 			timePeriod.pivotRange = PivotRange.StartOfTo;
 			timePeriod.pivotDirection = PivotDirection.Default;
 			timePeriod.targetPivot = TargetPivot.Default;
@@ -146,32 +146,32 @@ namespace normeto.libs.CQM
 			// Two encounter value sets under the first branch, each its own child node.
 			dataCond_sub = new DataCondition(dataCond, lastId: ref lastId);
 			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
-			dataCond_sub.logicalOperator = LogicalOperator.And;
+			dataCond_sub.logicalOperator = LogicalOperator.AND;
 			dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
 			dataCond_sub = new DataCondition(dataCond, lastId: ref lastId);
 			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
-			dataCond_sub.logicalOperator = LogicalOperator.And;
+			dataCond_sub.logicalOperator = LogicalOperator.AND;
 			dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
 			// Second branch: an age test combined with frailty evidence and advanced-illness
 			// evidence.
 			dataCond = new DataCondition(logic, lastId: ref lastId);
 			ValneVo.Add(ref logic.subColl.list, dataCond);
-			dataCond.logicalOperator = LogicalOperator.And;
+			dataCond.logicalOperator = LogicalOperator.AND;
 			dataCond.ageTarget = new AgeTarget(dataCond, ref lastId);
-			dataCond.ageTarget.logicalOperator = LogicalOperator.Or;
+			dataCond.ageTarget.logicalOperator = LogicalOperator.OR;
 			// The outer age target combines two alternatives with Or: 65 or more, or more than 80.
 			ageTarget = new AgeTarget(dataCond.ageTarget, ref lastId);
 			ValneVo.Add(ref dataCond.ageTarget.subColl.list, ageTarget);
-			ageTarget.logicalOperator = LogicalOperator.Or;
+			ageTarget.logicalOperator = LogicalOperator.OR;
 			ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
 			ageTarget.yearValue = 65;
 			ageTarget.timePeriod = new TimePeriod(ageTarget, ref lastId);
-			ageTarget.timePeriod.logicalOperator = LogicalOperator.Or;
+			ageTarget.timePeriod.logicalOperator = LogicalOperator.OR;
 			timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref ageTarget.timePeriod.subColl.list, timePeriod);
-			timePeriod.logicalOperator = LogicalOperator.And;
+			timePeriod.logicalOperator = LogicalOperator.AND;
 			timePeriod.pivotRange = PivotRange.StartOfTo;
 			timePeriod.pivotDirection = PivotDirection.AtOrAfter;
 			timePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
@@ -179,19 +179,19 @@ namespace normeto.libs.CQM
 			timePeriod.type = Type.Default;
 			timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref ageTarget.timePeriod.subColl.list, timePeriod);
-			timePeriod.logicalOperator = LogicalOperator.And;
+			timePeriod.logicalOperator = LogicalOperator.AND;
 			timePeriod.pivotRange = PivotRange.StartOfTo;
 			timePeriod.pivotDirection = PivotDirection.Default;
 			timePeriod.targetPivot = TargetPivot.Default;
 			timePeriod.type = Type.Default;
 			ageTarget = new AgeTarget(dataCond.ageTarget, ref lastId);
 			ValneVo.Add(ref dataCond.ageTarget.subColl.list, ageTarget);
-			ageTarget.logicalOperator = LogicalOperator.Or;
+			ageTarget.logicalOperator = LogicalOperator.OR;
 			// A strict comparison, so an age of exactly 80 does not meet this alternative.
 			ageTarget.equalityOperator = EqualityOperator.GreaterThan;
 			ageTarget.yearValue = 80;
 			ageTarget.timePeriod = new TimePeriod(ageTarget, ref lastId);
-			ageTarget.timePeriod.logicalOperator = LogicalOperator.Or;
+			ageTarget.timePeriod.logicalOperator = LogicalOperator.OR;
 			ageTarget.timePeriod.pivotRange = PivotRange.StartOfTo;
 			ageTarget.timePeriod.pivotDirection = PivotDirection.Default;
 			ageTarget.timePeriod.targetPivot = TargetPivot.Default;
@@ -202,11 +202,11 @@ namespace normeto.libs.CQM
 			// or a symptom.
 			dataCond_sub = new DataCondition(dataCond, lastId: ref lastId);
 			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
-			dataCond_sub.logicalOperator = LogicalOperator.Or;
+			dataCond_sub.logicalOperator = LogicalOperator.OR;
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, DataType.DeviceOrder, ref lastId);
 			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
-			dataCond_sub2.logicalOperator = LogicalOperator.And;
+			dataCond_sub2.logicalOperator = LogicalOperator.AND;
 			dataCond_sub2.entryType = QrdaCat1EntryType.DeviceOrder;
 			dataCond_sub2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1300");
 			dataCond_sub2.timePeriod = new TimePeriod(dataCond_sub2, ref lastId);
@@ -215,7 +215,7 @@ namespace normeto.libs.CQM
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, DataType.DeviceApplied, ref lastId);
 			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
-			dataCond_sub2.logicalOperator = LogicalOperator.And;
+			dataCond_sub2.logicalOperator = LogicalOperator.AND;
 			dataCond_sub2.entryType = QrdaCat1EntryType.DeviceApplied;
 			dataCond_sub2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1300");
 			dataCond_sub2.timePeriod = new TimePeriod(dataCond_sub2, ref lastId);
@@ -225,7 +225,7 @@ namespace normeto.libs.CQM
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, DataType.Diagnosis, ref lastId);
 			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
-			dataCond_sub2.logicalOperator = LogicalOperator.And;
+			dataCond_sub2.logicalOperator = LogicalOperator.AND;
 			dataCond_sub2.entryType = QrdaCat1EntryType.DiagnosisActive;
 			dataCond_sub2.entrySubType = QrdaCat1SubEntryType.Value;
 			dataCond_sub2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.113.12.1074");
@@ -236,7 +236,7 @@ namespace normeto.libs.CQM
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, DataType.Encounter, ref lastId);
 			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
-			dataCond_sub2.logicalOperator = LogicalOperator.And;
+			dataCond_sub2.logicalOperator = LogicalOperator.AND;
 			dataCond_sub2.entryType = QrdaCat1EntryType.EncounterPerformed;
 			dataCond_sub2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1088");
 			dataCond_sub2.timePeriod = new TimePeriod(dataCond_sub2, ref lastId);
@@ -246,7 +246,7 @@ namespace normeto.libs.CQM
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, DataType.Symptom, ref lastId);
 			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
-			dataCond_sub2.logicalOperator = LogicalOperator.And;
+			dataCond_sub2.logicalOperator = LogicalOperator.AND;
 			dataCond_sub2.entryType = QrdaCat1EntryType.Symptom;
 			dataCond_sub2.entrySubType = QrdaCat1SubEntryType.Value;
 			dataCond_sub2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.113.12.1075");
@@ -260,51 +260,51 @@ namespace normeto.libs.CQM
 			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
 			// The advanced-illness group. It has three alternatives: a two-encounter path, a
 			// one-encounter path, or dementia medication.
-			dataCond_sub.logicalOperator = LogicalOperator.Or;
+			dataCond_sub.logicalOperator = LogicalOperator.OR;
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, lastId: ref lastId);
 			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
-			dataCond_sub2.logicalOperator = LogicalOperator.And;
+			dataCond_sub2.logicalOperator = LogicalOperator.AND;
 
 			// EncounterPerformed
 			dataCond_sub3 = new DataCondition(dataCond_sub2, DataType.Encounter, ref lastId);
 			ValneVo.Add(ref dataCond_sub2.subColl.list, dataCond_sub3);
-			dataCond_sub3.logicalOperator = LogicalOperator.Or;
+			dataCond_sub3.logicalOperator = LogicalOperator.OR;
 			dataCond_sub3.entryType = QrdaCat1EntryType.EncounterPerformed;
 			// This path needs at least two matching encounters. The one-encounter path further
 			// down sets no count.
 			dataCond_sub3.requiredMatchingCount = 2;
 			dataCond_sub3.timePeriod = new TimePeriod(dataCond_sub3, ref lastId);
-			dataCond_sub3.timePeriod.logicalOperator = LogicalOperator.Or;
+			dataCond_sub3.timePeriod.logicalOperator = LogicalOperator.OR;
 			dataCond_sub3.timePeriod.pivotRange = PivotRange.StartOfTo;
 			dataCond_sub3.timePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
 			// An offset of 24 with TimeType.Hour makes a 24-hour window, measured from the start
 			// pivot of the target.
 			dataCond_sub3.timePeriod.offset = 24;
-			dataCond_sub3.timePeriod.timeType = TimeType.Hour;
+			dataCond_sub3.timePeriod.timeType = TimeType.Hours;
 			dataCond_sub3.timePeriod.pivotDirection = PivotDirection.AtOrAfter;
 			dataCond_sub3.timePeriod.targetPivot = TargetPivot.Start;
 			dataCond_sub3.timePeriod.type = Type.Default;
 
 			// add codeMatch for EncounterPerformed
 			codeMatch = new DataMatch(dataCond_sub3, ref lastId);
-			codeMatch.logicalOperator = LogicalOperator.Or;
+			codeMatch.logicalOperator = LogicalOperator.OR;
 			codeMatch.addMatchingToTargetDataWrap = true;
 
 			codeMatch.codeTrigger = new DataCondition(dataCond_sub3.codeMatch, DataType.Diagnosis, ref lastId);
-			codeMatch.codeTrigger.logicalOperator = LogicalOperator.Or;
+			codeMatch.codeTrigger.logicalOperator = LogicalOperator.OR;
 			codeMatch.codeTrigger.entryType = QrdaCat1EntryType.None;
 			codeMatch.codeTrigger.entrySubType = QrdaCat1SubEntryType.Value;
 			codeMatch.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.110.12.1082");
 			codeMatch.codeTrigger.timePeriod = new TimePeriod(dataCond_sub3, ref lastId);
-			codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.Or;
+			codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.OR;
 			codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.EndOfTo;
 			codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.Before;
 			codeMatch.codeTrigger.timePeriod.type = Type.Or;
 
 			dataCond_sub4 = new DataCondition(dataCond_sub3, DataType.Encounter, ref lastId);
 			ValneVo.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
-			dataCond_sub4.logicalOperator = LogicalOperator.And;
+			dataCond_sub4.logicalOperator = LogicalOperator.AND;
 			dataCond_sub4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1087");
 			// Order matters here. This copy is taken before codeMatch is assigned on the next
 			// line, so it carries the encounter value set but no codeMatch of its own. Taking it
@@ -323,7 +323,7 @@ namespace normeto.libs.CQM
 			// set. A change to one block must be made to all four.
 			dataCond_sub4 = new DataCondition(dataCond_sub3, DataType.Encounter, ref lastId);
 			ValneVo.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
-			dataCond_sub4.logicalOperator = LogicalOperator.And;
+			dataCond_sub4.logicalOperator = LogicalOperator.AND;
 			dataCond_sub4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1086");
 			dataCond_sub5 = (DataCondition)dataCond_sub4.TemplateClone((Logic)null, ref lastId);
 			dataCond_sub4.codeMatch = (DataMatch)codeMatch.TemplateClone(dataCond_sub4, ref lastId);
@@ -333,7 +333,7 @@ namespace normeto.libs.CQM
 
 			dataCond_sub4 = new DataCondition(dataCond_sub3, DataType.Encounter, ref lastId);
 			ValneVo.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
-			dataCond_sub4.logicalOperator = LogicalOperator.And;
+			dataCond_sub4.logicalOperator = LogicalOperator.AND;
 			dataCond_sub4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1085");
 			dataCond_sub5 = (DataCondition)dataCond_sub4.TemplateClone((Logic)null, ref lastId);
 			dataCond_sub4.codeMatch = (DataMatch)codeMatch.TemplateClone(dataCond_sub4, ref lastId);
@@ -343,7 +343,7 @@ namespace normeto.libs.CQM
 
 			dataCond_sub4 = new DataCondition(dataCond_sub3, DataType.Encounter, ref lastId);
 			ValneVo.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
-			dataCond_sub4.logicalOperator = LogicalOperator.And;
+			dataCond_sub4.logicalOperator = LogicalOperator.AND;
 			dataCond_sub4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1084");
 			dataCond_sub5 = (DataCondition)dataCond_sub4.TemplateClone((Logic)null, ref lastId);
 			dataCond_sub4.codeMatch = (DataMatch)codeMatch.TemplateClone(dataCond_sub4, ref lastId);
@@ -355,40 +355,40 @@ namespace normeto.libs.CQM
 			// two-encounter path, with a single encounter value set.
 			dataCond_sub2 = new DataCondition(dataCond_sub, lastId: ref lastId);
 			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
-			dataCond_sub2.logicalOperator = LogicalOperator.And;
+			dataCond_sub2.logicalOperator = LogicalOperator.AND;
 
 			dataCond_sub3 = new DataCondition(dataCond_sub2, DataType.Encounter, ref lastId);
 			ValneVo.Add(ref dataCond_sub2.subColl.list, dataCond_sub3);
-			dataCond_sub3.logicalOperator = LogicalOperator.Or;
+			dataCond_sub3.logicalOperator = LogicalOperator.OR;
 			dataCond_sub3.entryType = QrdaCat1EntryType.EncounterPerformed;
 			dataCond_sub3.timePeriod = new TimePeriod(dataCond_sub3, ref lastId);
-			dataCond_sub3.timePeriod.logicalOperator = LogicalOperator.Or;
+			dataCond_sub3.timePeriod.logicalOperator = LogicalOperator.OR;
 			dataCond_sub3.timePeriod.pivotRange = PivotRange.StartOfTo;
 			dataCond_sub3.timePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
 			dataCond_sub3.timePeriod.offset = 24;
-			dataCond_sub3.timePeriod.timeType = TimeType.Hour;
+			dataCond_sub3.timePeriod.timeType = TimeType.Hours;
 			dataCond_sub3.timePeriod.pivotDirection = PivotDirection.AtOrAfter;
 			dataCond_sub3.timePeriod.targetPivot = TargetPivot.Start;
 			dataCond_sub3.timePeriod.type = Type.Default;
 
 			// add codeMatch for EncounterPerformed
 			codeMatch = new DataMatch(dataCond_sub3, ref lastId);
-			codeMatch.logicalOperator = LogicalOperator.Or;
+			codeMatch.logicalOperator = LogicalOperator.OR;
 			codeMatch.addMatchingToTargetDataWrap = true;
 			codeMatch.codeTrigger = new DataCondition(dataCond_sub3.codeMatch, DataType.Diagnosis, ref lastId);
-			codeMatch.codeTrigger.logicalOperator = LogicalOperator.Or;
+			codeMatch.codeTrigger.logicalOperator = LogicalOperator.OR;
 			codeMatch.codeTrigger.entryType = QrdaCat1EntryType.None;
 			codeMatch.codeTrigger.entrySubType = QrdaCat1SubEntryType.Value;
 			codeMatch.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.110.12.1082");
 			codeMatch.codeTrigger.timePeriod = new TimePeriod(dataCond_sub3, ref lastId);
-			codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.Or;
+			codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.OR;
 			codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.EndOfTo;
 			codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.Before;
 			codeMatch.codeTrigger.timePeriod.type = Type.Or;
 
 			dataCond_sub4 = new DataCondition(dataCond_sub3, DataType.Encounter, ref lastId);
 			ValneVo.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
-			dataCond_sub4.logicalOperator = LogicalOperator.And;
+			dataCond_sub4.logicalOperator = LogicalOperator.AND;
 			dataCond_sub4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1083");
 			dataCond_sub5 = (DataCondition)dataCond_sub4.TemplateClone((Logic)null, ref lastId);
 			dataCond_sub4.codeMatch = (DataMatch)codeMatch.TemplateClone(dataCond_sub4, ref lastId);
@@ -400,7 +400,7 @@ namespace normeto.libs.CQM
 			// a medication order match, while entryType stays MedicationActive.
 			dataCond_sub2 = new DataCondition(dataCond_sub, lastId: ref lastId);
 			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
-			dataCond_sub2.logicalOperator = LogicalOperator.And;
+			dataCond_sub2.logicalOperator = LogicalOperator.AND;
 			dataCond_sub2.dataTypeArr = new DataType[] { DataType.MedicationActive, DataType.MedicationOrder };
 			dataCond_sub2.entryType = QrdaCat1EntryType.MedicationActive;
 			dataCond_sub2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1510");
@@ -409,17 +409,17 @@ namespace normeto.libs.CQM
 			// offset and the equality operator.
 			timePeriod = new TimePeriod(dataCond_sub2.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond_sub2.timePeriod.subColl.list, timePeriod);
-			timePeriod.logicalOperator = LogicalOperator.And;
+			timePeriod.logicalOperator = LogicalOperator.AND;
 			timePeriod.pivotRange = PivotRange.EndOfTo;
 			timePeriod.pivotDirection = PivotDirection.Before;
 			timePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
 			timePeriod.offset = 12;
-			timePeriod.timeType = TimeType.Hour;
+			timePeriod.timeType = TimeType.Hours;
 			timePeriod.targetPivot = TargetPivot.Default;
 			timePeriod.type = Type.Default;
 			timePeriod = new TimePeriod(dataCond_sub2.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond_sub2.timePeriod.subColl.list, timePeriod);
-			timePeriod.logicalOperator = LogicalOperator.And;
+			timePeriod.logicalOperator = LogicalOperator.AND;
 			timePeriod.pivotRange = PivotRange.EndOfTo;
 			timePeriod.pivotDirection = PivotDirection.Before;
 			timePeriod.type = Type.Default;
@@ -428,7 +428,7 @@ namespace normeto.libs.CQM
 			// target.
 			dataCond = new DataCondition(logic, lastId: ref lastId);
 			ValneVo.Add(ref logic.subColl.list, dataCond);
-			dataCond.logicalOperator = LogicalOperator.And;
+			dataCond.logicalOperator = LogicalOperator.AND;
 			dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
 			dataCond.timePeriod.pivotRange = PivotRange.EndOfTo;
 			dataCond.timePeriod.pivotDirection = PivotDirection.Before;
@@ -438,13 +438,13 @@ namespace normeto.libs.CQM
 			// sets.
 			dataCond_sub = new DataCondition(dataCond, DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
-			dataCond_sub.logicalOperator = LogicalOperator.And;
+			dataCond_sub.logicalOperator = LogicalOperator.AND;
 			dataCond_sub.entryType = QrdaCat1EntryType.InterventionOrder;
 			dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 
 			dataCond_sub = new DataCondition(dataCond, DataType.InterventionPerformed, ref lastId);
 			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
-			dataCond_sub.logicalOperator = LogicalOperator.And;
+			dataCond_sub.logicalOperator = LogicalOperator.AND;
 			// The data type is InterventionPerformed, but it is recorded under the
 			// ProcedurePerformed entry type.
 			dataCond_sub.entryType = QrdaCat1EntryType.ProcedurePerformed;

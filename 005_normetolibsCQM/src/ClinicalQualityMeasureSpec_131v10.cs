@@ -173,7 +173,7 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(addDataCond.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref addDataCond.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
             timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
@@ -182,7 +182,7 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(addDataCond.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref addDataCond.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Overlap;
             timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
@@ -252,7 +252,7 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
             timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
@@ -261,7 +261,7 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Overlap;
             timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
@@ -272,7 +272,7 @@ namespace normeto.libs.CQM
             ageTarget = new AgeTarget(lvl1.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref lvl1.ageTarget.subColl.list, ageTarget);
             ageTarget.logicalOperator = LogicalOperator.Intersection;
-            ageTarget.equalityOperator = EqualityOperator.Equal;
+            ageTarget.equalityOperator = EqualityOperator.EqualTo;
             ageTarget.yearValue = 80;
 
             ageTarget.timePeriod = new TimePeriod(ageTarget, ref lastId);
@@ -280,7 +280,7 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
             timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.None;
             timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
@@ -328,7 +328,7 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
             timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
@@ -337,7 +337,7 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Overlap;
             timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
@@ -367,7 +367,7 @@ namespace normeto.libs.CQM
             timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
             timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
             timePeriod.offset = 1;
-            timePeriod.timeType = PrineVex.EnumTypes.TimeType.Day;
+            timePeriod.timeType = PrineVex.EnumTypes.TimeType.Days;
             timePeriod.targetPivot_dayOf = true;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
             timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
@@ -386,7 +386,7 @@ namespace normeto.libs.CQM
             DataMatch codeTrigger = null;
 
             // outpatientEncountersWithAdvancedIllness
-            topLevel = new DataCondition(parent, EnumTypes_CQM.DataType.Encounter, null, ref lastId);
+            topLevel = new DataCondition(parent, EnumTypes_CQM.DataType.Encounter, true, ref lastId);
             topLevel.description = "Outpatient Encounters with Advanced Illness";
             topLevel.logicalOperator = LogicalOperator.Union;
             topLevel.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
@@ -395,10 +395,10 @@ namespace normeto.libs.CQM
             // a 12-month period, this reaches back through the period and the 12 months before it.
             topLevel.timePeriod = new TimePeriod(topLevel, ref lastId);
             topLevel.timePeriod.logicalOperator = LogicalOperator.Intersection;
-            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
+            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
             topLevel.timePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             topLevel.timePeriod.offset = 24;
-            topLevel.timePeriod.timeType = TimeType.Month;
+            topLevel.timePeriod.timeType = TimeType.Months;
             topLevel.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             topLevel.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
             topLevel.timePeriod.type = PrineVex.EnumTypes.Type.CQM;
@@ -414,7 +414,7 @@ namespace normeto.libs.CQM
             codeTrigger.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.110.12.1082");
             codeTrigger.codeTrigger.timePeriod = new TimePeriod(codeTrigger.codeTrigger, ref lastId);
             codeTrigger.codeTrigger.timePeriod.logicalOperator = LogicalOperator.Intersection;
-            codeTrigger.codeTrigger.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.End;
+            codeTrigger.codeTrigger.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Ends;
             codeTrigger.codeTrigger.timePeriod.pivotDirection = PivotDirection.Inside;
             codeTrigger.codeTrigger.timePeriod.type = PrineVex.EnumTypes.Type.Qdm;
             // The advanced-illness diagnosis counts only when it falls inside an outpatient
@@ -475,10 +475,10 @@ namespace normeto.libs.CQM
 
             topLevel.timePeriod = new TimePeriod(topLevel, ref lastId);
             topLevel.timePeriod.logicalOperator = LogicalOperator.Intersection;
-            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
+            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
             topLevel.timePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             topLevel.timePeriod.offset = 24;
-            topLevel.timePeriod.timeType = TimeType.Month;
+            topLevel.timePeriod.timeType = TimeType.Months;
             topLevel.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             topLevel.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
             topLevel.timePeriod.type = PrineVex.EnumTypes.Type.CQM;
@@ -525,7 +525,7 @@ namespace normeto.libs.CQM
             // The window covers the end pivot lying inside the measurement period. It sits on the
             // parent, so it applies to all three alternatives below.
             topLevel.timePeriod = new TimePeriod(topLevel, ref lastId);
-            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.End;
+            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Ends;
             topLevel.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Inside;
             topLevel.timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 

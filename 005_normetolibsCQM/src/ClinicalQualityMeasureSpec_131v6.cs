@@ -69,7 +69,7 @@ namespace normeto.libs.CQM {
 			// measure portion.
 			normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref dataConditionList, den_parent, DataCondition.CompareCqmPortionType());
 
-			den_parent.logicalOperator = LogicalOperator.and;
+			den_parent.logicalOperator = LogicalOperator.AND;
 			den_parent.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			// Under MIPS this portion is reported against this value set instead of the default
 			// one.
@@ -80,7 +80,7 @@ namespace normeto.libs.CQM {
 
 			den_e2 = hasHospice(den_parent, ref lastId);
 			ValneVo.Add(ref den_parent.subColl.list, den_e2);
-			den_e2.logicalOperator = LogicalOperator.and;
+			den_e2.logicalOperator = LogicalOperator.AND;
 			#endregion
 			
 			return den_parent;
@@ -97,12 +97,12 @@ namespace normeto.libs.CQM {
 
 			den_e1 = new DataCondition(parent, null, ref lastId);
 			den_e1.description = "Has Hospice";
-			den_e1.logicalOperator = LogicalOperator.and;
+			den_e1.logicalOperator = LogicalOperator.AND;
 
 			den_e1e1 = new DataCondition(den_e1, EnumTypes_CQM.DataType.Procedure, ref lastId);
 			ValneVo.Add(ref den_e1.subColl.list, den_e1e1);
 			den_e1e1.description = "Encounter Inpatient - Encounter Performed";
-			den_e1e1.logicalOperator = LogicalOperator.and;
+			den_e1e1.logicalOperator = LogicalOperator.AND;
 			den_e1e1.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
 			den_e1e1.timePeriod = new TimePeriod(den_e1e1, ref lastId);
 			den_e1e1.timePeriod.logicalOperator = LogicalOperator.concurrent;
@@ -123,14 +123,14 @@ namespace normeto.libs.CQM {
 			// encounter's code trigger.
 			den_e1e1_2 = new DataCondition(den_e1e1.codeMatch.codeTrigger, EnumTypes_CQM.DataType.DischargeDisposition, ref lastId);
 			ValneVo.Add(ref den_e1e1.codeMatch.codeTrigger.subColl.list, den_e1e1_2);
-			den_e1e1_2.logicalOperator = LogicalOperator.and;
+			den_e1e1_2.logicalOperator = LogicalOperator.AND;
 			den_e1e1_2.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>() {
 				new CodeRange(new Code("428371000124100", "Discharge to healthcare facility for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT"))
 			});
 
 			den_e1e1_2 = new DataCondition(den_e1e1.codeMatch.codeTrigger, EnumTypes_CQM.DataType.DischargeDisposition, ref lastId);
 			ValneVo.Add(ref den_e1e1.codeMatch.codeTrigger.subColl.list, den_e1e1_2);
-			den_e1e1_2.logicalOperator = LogicalOperator.and;
+			den_e1e1_2.logicalOperator = LogicalOperator.AND;
 			den_e1e1_2.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>() {
 				new CodeRange(new Code("428361000124107", "Discharge to home for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT"))
 			});
@@ -140,7 +140,7 @@ namespace normeto.libs.CQM {
 			den_e1e1 = new DataCondition(den_e1, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref den_e1.subColl.list, den_e1e1);
 			den_e1e1.description = "Hospice care ambulatory - Intervention Order";
-			den_e1e1.logicalOperator = LogicalOperator.and;
+			den_e1e1.logicalOperator = LogicalOperator.AND;
 			den_e1e1.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			den_e1e1.timePeriod = new TimePeriod(den_e1e1, ref lastId);
 			den_e1e1.timePeriod.logicalOperator = LogicalOperator.concurrent;
@@ -153,7 +153,7 @@ namespace normeto.libs.CQM {
 			den_e1e1 = new DataCondition(den_e1, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
 			ValneVo.Add(ref den_e1.subColl.list, den_e1e1);
 			den_e1e1.description = "Hospice care ambulatory - Intervention Performed";
-			den_e1e1.logicalOperator = LogicalOperator.and;
+			den_e1e1.logicalOperator = LogicalOperator.AND;
 			den_e1e1.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
 			den_e1e1.timePeriod = new TimePeriod(den_e1e1, ref lastId);
 			den_e1e1.timePeriod.logicalOperator = LogicalOperator.concurrent;

@@ -64,24 +64,24 @@ namespace normeto.libs.CQM {
 			ipLogic = new DataCondition(parentDataCond, null, ref lastId);
 			ValneVo.Add(ref parentDataCond.subColl.list, ipLogic);
 			ipLogic.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
-			ipLogic.logicalOperator = LogicalOperator.and;
+			ipLogic.logicalOperator = LogicalOperator.AND;
 
 			/// Begin from previous
 			crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
-			ipOp.logicalOperator = LogicalOperator.and;
+			ipOp.logicalOperator = LogicalOperator.AND;
 			ipOp.CodeRangeColl = crc;
 			ValneVo.Add(ref ipLogic.subColl.list, ipOp);
 
 			crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
-			ipOp.logicalOperator = LogicalOperator.and;
+			ipOp.logicalOperator = LogicalOperator.AND;
 			ipOp.CodeRangeColl = crc;
 			ValneVo.Add(ref ipLogic.subColl.list, ipOp);
 
 			crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
-			ipOp.logicalOperator = LogicalOperator.and;
+			ipOp.logicalOperator = LogicalOperator.AND;
 			ipOp.CodeRangeColl = crc;
 			// Only this value set and the next one also require age 18 or over.
 			ipOp.ageTarget = new AgeTarget(ipLogic, ref lastId);
@@ -92,7 +92,7 @@ namespace normeto.libs.CQM {
 			/// Keep from previous
 			crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
-			ipOp.logicalOperator = LogicalOperator.and;
+			ipOp.logicalOperator = LogicalOperator.AND;
 			ipOp.CodeRangeColl = crc;
 			ipOp.ageTarget = new AgeTarget(ipLogic, ref lastId);
 			ipOp.ageTarget.logicalOperator = LogicalOperator.concurrent;
@@ -104,13 +104,13 @@ namespace normeto.libs.CQM {
 			/// Begin new
 			crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
-			ipOp.logicalOperator = LogicalOperator.and;
+			ipOp.logicalOperator = LogicalOperator.AND;
 			ipOp.CodeRangeColl = crc;
 			ValneVo.Add(ref ipLogic.subColl.list, ipOp);
 
 			crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
-			ipOp.logicalOperator = LogicalOperator.and;
+			ipOp.logicalOperator = LogicalOperator.AND;
 			ipOp.CodeRangeColl = crc;
 			ValneVo.Add(ref ipLogic.subColl.list, ipOp);
 
@@ -119,7 +119,7 @@ namespace normeto.libs.CQM {
 			ipLogic = new DataCondition(parentDataCond, null, ref lastId);
 			ValneVo.Add(ref parentDataCond.subColl.list, ipLogic);
 			ipLogic.standard = EnumTypes_CQM.CqmStandard.MIPS;
-			ipLogic.logicalOperator = LogicalOperator.and;
+			ipLogic.logicalOperator = LogicalOperator.AND;
 			// The MIPS branch puts one code list on the branch itself, with no child conditions
 			// and no age limit.
 			crc = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.EyeExamEncounter);

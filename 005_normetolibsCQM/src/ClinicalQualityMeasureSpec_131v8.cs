@@ -98,7 +98,7 @@ namespace normeto.libs.CQM
             dataCond_Patient.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             // The override is registered for CqmStandard.MIPS only. Other standards get no entry
             // in this collection.
-            dataCond_Patient.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
+            dataCond_Patient.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
             //Initial Patient Population
             dataCond_Encounter_0 = new DataCondition(dataCond_Patient, lastId: ref lastId);
@@ -170,11 +170,11 @@ namespace normeto.libs.CQM
             ValneVo.Add(ref dataCond_RetinalOrDilatedEyeExam_2.timePeriod.subColl.list, dataCond_sameYear_1);
             dataCond_sameYear_1.logicalOperator = LogicalOperator.OR;
             dataCond_sameYear_1.pivotRange = PivotRange.ANY;
-            dataCond_sameYear_1.equalityOperator = EqualityOperator.GREATER_THAN_OR_EQUAL;
+            dataCond_sameYear_1.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // An offset of 12 with TimeType.MONTH measures a 12-month span from the start pivot,
             // in the After direction.
             dataCond_sameYear_1.offset = 12;
-            dataCond_sameYear_1.timeType = global::PrineVex.EnumTypes.TimeType.MONTH;
+            dataCond_sameYear_1.timeType = global::PrineVex.EnumTypes.TimeType.Months;
             dataCond_sameYear_1.pivotDirection = PivotDirection.After;
             dataCond_sameYear_1.targetPivot = TargetPivot.Start;
             dataCond_sameYear_1.type = global::PrineVex.EnumTypes.Type.Logic;
@@ -209,7 +209,7 @@ namespace normeto.libs.CQM
             //Use value set: 2.16.840.1.113883.3.6167.1.4.99
             dataCond_Patient.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             // Same MIPS-only value-set override as the numerator root.
-            dataCond_Patient.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
+            dataCond_Patient.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
             //Initial Patient Population
             dataCond_Encounter_0 = new DataCondition(dataCond_Patient, lastId: ref lastId);
@@ -225,7 +225,7 @@ namespace normeto.libs.CQM
             dataCond_AgeTarget_AND_8 = new AgeTarget(dataCond_AgeTarget_AND_7, lastId: ref lastId);
             dataCond_AgeTarget_AND_7.ageTarget = dataCond_AgeTarget_AND_8;
             dataCond_AgeTarget_AND_8.logicalOperator = LogicalOperator.AND;
-            dataCond_AgeTarget_AND_8.equalityOperator = EqualityOperator.GREATER_THAN;
+            dataCond_AgeTarget_AND_8.equalityOperator = EqualityOperator.GreaterThan;
             // Strict greater-than: with whole years, a patient aged 65 does not meet this target
             // and a patient aged 66 does.
             dataCond_AgeTarget_AND_8.yearValue = 65;
@@ -243,7 +243,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_AND_11.logicalOperator = LogicalOperator.OR;
             dataCond_TimePeriod_AND_11.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_AND_11.pivotDirection = PivotDirection.After;
-            dataCond_TimePeriod_AND_11.equalityOperator = EqualityOperator.GREATER_THAN_OR_EQUAL;
+            dataCond_TimePeriod_AND_11.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             dataCond_TimePeriod_AND_11.targetPivot = TargetPivot.Start;
             dataCond_TimePeriod_AND_11.type = global::PrineVex.EnumTypes.Type.Logic;
 
@@ -455,7 +455,7 @@ namespace normeto.libs.CQM
             AgeTarget dataCond_AgeTarget_AND_1 = new AgeTarget(dataCond_AgeTarget_AND_0, lastId: ref lastId);
             ValneVo.Add(ref dataCond_AgeTarget_AND_0.subColl.list, dataCond_AgeTarget_AND_1);
             dataCond_AgeTarget_AND_1.logicalOperator = LogicalOperator.AND;
-            dataCond_AgeTarget_AND_1.equalityOperator = EqualityOperator.GREATER_THAN;
+            dataCond_AgeTarget_AND_1.equalityOperator = EqualityOperator.GreaterThan;
             // Together with the LESS_THAN 81 target below, this branch covers ages strictly
             // between 66 and 81. With whole years that is 67 through 80. It ends where the
             // "GREATER_THAN 80" branch (81 and up) begins, so the two branches do not overlap.
@@ -472,7 +472,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_9.logicalOperator = LogicalOperator.OR;
             dataCond_TimePeriod_9.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_9.pivotDirection = PivotDirection.After;
-            dataCond_TimePeriod_9.equalityOperator = EqualityOperator.GREATER_THAN_OR_EQUAL;
+            dataCond_TimePeriod_9.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             dataCond_TimePeriod_9.targetPivot = TargetPivot.Start;
             dataCond_TimePeriod_9.type = global::PrineVex.EnumTypes.Type.Logic;
 
@@ -488,7 +488,7 @@ namespace normeto.libs.CQM
             AgeTarget dataCond_AgeTarget_AND_2_0 = new AgeTarget(dataCond_AgeTarget_AND_0, lastId: ref lastId);
             ValneVo.Add(ref dataCond_AgeTarget_AND_0.subColl.list, dataCond_AgeTarget_AND_2_0);
             dataCond_AgeTarget_AND_2_0.logicalOperator = LogicalOperator.AND;
-            dataCond_AgeTarget_AND_2_0.equalityOperator = EqualityOperator.LESS_THAN;
+            dataCond_AgeTarget_AND_2_0.equalityOperator = EqualityOperator.LessThan;
             // The upper bound of the first age band. 81 is excluded here and picked up by the
             // second branch's "GREATER_THAN 80".
             dataCond_AgeTarget_AND_2_0.yearValue = 81;
@@ -504,7 +504,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_10_0.logicalOperator = LogicalOperator.OR;
             dataCond_TimePeriod_10_0.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_10_0.pivotDirection = PivotDirection.Concurrent;
-            dataCond_TimePeriod_10_0.equalityOperator = EqualityOperator.EQUAL;
+            dataCond_TimePeriod_10_0.equalityOperator = EqualityOperator.EqualTo;
             dataCond_TimePeriod_10_0.targetPivot = TargetPivot.Start;
             dataCond_TimePeriod_10_0.type = global::PrineVex.EnumTypes.Type.Logic;
 
@@ -551,7 +551,7 @@ namespace normeto.libs.CQM
             AgeTarget dataCond_AgeTarget_AND_3 = new AgeTarget(dataCond_AgeTarget_AND_0, lastId: ref lastId);
             ValneVo.Add(ref dataCond_AgeTarget_AND_0.subColl.list, dataCond_AgeTarget_AND_3);
             dataCond_AgeTarget_AND_3.logicalOperator = LogicalOperator.AND;
-            dataCond_AgeTarget_AND_3.equalityOperator = EqualityOperator.GREATER_THAN;
+            dataCond_AgeTarget_AND_3.equalityOperator = EqualityOperator.GreaterThan;
             // Second branch: over 80 needs only the frailty criteria. The first branch (67 to 80)
             // also needs the advanced-illness or dementia-medication group.
             dataCond_AgeTarget_AND_3.yearValue = 80;
@@ -567,7 +567,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_9_0.logicalOperator = LogicalOperator.OR;
             dataCond_TimePeriod_9_0.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_9_0.pivotDirection = PivotDirection.After;
-            dataCond_TimePeriod_9_0.equalityOperator = EqualityOperator.GREATER_THAN_OR_EQUAL;
+            dataCond_TimePeriod_9_0.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             dataCond_TimePeriod_9_0.targetPivot = TargetPivot.Start;
             dataCond_TimePeriod_9_0.type = global::PrineVex.EnumTypes.Type.Logic;
 
@@ -612,12 +612,12 @@ namespace normeto.libs.CQM
             dataCond_Encounter_1.timePeriod = new TimePeriod(dataCond_Encounter_1, lastId: ref lastId);
             dataCond_Encounter_1.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond_Encounter_1.timePeriod.pivotRange = PivotRange.LATEST;
-            dataCond_Encounter_1.timePeriod.equalityOperator = EqualityOperator.GREATER_THAN_OR_EQUAL;
+            dataCond_Encounter_1.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // An offset of 24 with TimeType.MONTH counts 24 months back from the end pivot. Every
             // clone made below copies this window, so a change here also changes the time window
             // of the trigger matched for every encounter type.
             dataCond_Encounter_1.timePeriod.offset = 24;
-            dataCond_Encounter_1.timePeriod.timeType = global::PrineVex.EnumTypes.TimeType.MONTH;
+            dataCond_Encounter_1.timePeriod.timeType = global::PrineVex.EnumTypes.TimeType.Months;
             dataCond_Encounter_1.timePeriod.pivotDirection = PivotDirection.After;
             dataCond_Encounter_1.timePeriod.targetPivot = TargetPivot.End;
             dataCond_Encounter_1.timePeriod.type = global::PrineVex.EnumTypes.Type.Logic;
@@ -731,9 +731,9 @@ namespace normeto.libs.CQM
             dataCond_Encounter_1.timePeriod = new TimePeriod(dataCond_Encounter_1, lastId: ref lastId);
             dataCond_Encounter_1.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond_Encounter_1.timePeriod.pivotRange = PivotRange.LATEST;
-            dataCond_Encounter_1.timePeriod.equalityOperator = EqualityOperator.GREATER_THAN_OR_EQUAL;
+            dataCond_Encounter_1.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             dataCond_Encounter_1.timePeriod.offset = 24;
-            dataCond_Encounter_1.timePeriod.timeType = global::PrineVex.EnumTypes.TimeType.MONTH;
+            dataCond_Encounter_1.timePeriod.timeType = global::PrineVex.EnumTypes.TimeType.Months;
             dataCond_Encounter_1.timePeriod.pivotDirection = PivotDirection.After;
             dataCond_Encounter_1.timePeriod.targetPivot = TargetPivot.End;
             dataCond_Encounter_1.timePeriod.type = global::PrineVex.EnumTypes.Type.Logic;
@@ -792,12 +792,12 @@ namespace normeto.libs.CQM
             timePeriod.logicalOperator = LogicalOperator.OR;
             timePeriod.pivotRange = PivotRange.EARLIEST;
             timePeriod.pivotDirection = PivotDirection.Before;
-            timePeriod.equalityOperator = EqualityOperator.GREATER_THAN_OR_EQUAL;
+            timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // This sub-period reaches 12 months before the start pivot. When the measurement
             // period is a calendar year, that is the whole prior year. The second sub-period below
             // is ORed with it, so a dispense in either window counts.
             timePeriod.offset = 12;
-            timePeriod.timeType = global::PrineVex.EnumTypes.TimeType.MONTH;
+            timePeriod.timeType = global::PrineVex.EnumTypes.TimeType.Months;
             timePeriod.targetPivot = TargetPivot.Start;
             timePeriod.type = global::PrineVex.EnumTypes.Type.Logic;
             timePeriod = new TimePeriod(dataCond_Encounter_0.timePeriod, lastId: ref lastId);

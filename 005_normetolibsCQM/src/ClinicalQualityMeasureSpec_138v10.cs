@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using GaldeRel;
 using normeto.libs;
-using EnumTypes_CQM = normeto.libs.CQM.EnumTypes;
+using EnumTypes_CQM = normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM {
     using static PrineVex.EnumTypes;
@@ -71,7 +71,7 @@ namespace normeto.libs.CQM {
             // Each condition is constructed with its parent and then added to that parent's
             // subColl. Both steps are needed.
             dataCond_select_and = new DataCondition(parentDataCond, null, ref lastId);
-            dataCond_select_and.logicalOperator = LogicalOperator.And;
+            dataCond_select_and.logicalOperator = LogicalOperator.AND;
             dataCond_select_and.requiredMatchingCount = 2;
             ValneVo.Add(ref parentDataCond.subColl.list, dataCond_select_and);
 
@@ -82,7 +82,7 @@ namespace normeto.libs.CQM {
                 }
             );
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
@@ -91,74 +91,74 @@ namespace normeto.libs.CQM {
                 }
             );
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             // Value-set codes are looked up by OID from the SQLite store.
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1011");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1022");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1492");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1496");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1141");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1530");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1089");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
@@ -166,43 +166,43 @@ namespace normeto.libs.CQM {
             // dataCond_select_and now points to the second group. Everything below is added to
             // this group, not to the first one.
             dataCond_select_and = new DataCondition(parentDataCond, null, ref lastId);
-            dataCond_select_and.logicalOperator = LogicalOperator.And;
+            dataCond_select_and.logicalOperator = LogicalOperator.AND;
             dataCond_select_and.requiredMatchingCount = 1;
             ValneVo.Add(ref parentDataCond.subColl.list, dataCond_select_and);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1027");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1030");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.CodeRangeColl = codeRangeColl;
             ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
         }

@@ -82,7 +82,7 @@ namespace normeto.libs.CQM
             dataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             dataCond1.ageTarget = new AgeTarget(this, ref lastId);
             dataCond1.ageTarget.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
-            dataCond1.ageTarget.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEquals;
+            dataCond1.ageTarget.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
             // An age of exactly 18 qualifies, because the comparison is GreaterThanOrEquals.
             dataCond1.ageTarget.yearValue = 18;
             dataCond1.ageTarget.timePeriod = new TimePeriod(dataCond, ref lastId);
@@ -308,12 +308,12 @@ namespace normeto.libs.CQM
             ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
             dataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
-            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEquals;
+            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
             // Offset 24 with TimeType.Hour, measured from the high end of the whole range, is
             // repeated in every timed numerator condition and in the screening-not-done exception.
             // Change them together so they stay in step.
             dataCond2.timePeriod.offset=24;
-            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hour;
+            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
             dataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromTarget;
             dataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             dataCond2.timePeriod.type = PrineVex.EnumTypes.Type.Before;
@@ -336,9 +336,9 @@ namespace normeto.libs.CQM
             dataCond3=dataCond2;
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
             dataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
-            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEquals;
+            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
             dataCond2.timePeriod.offset=24;
-            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hour;
+            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
             dataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromTarget;
             dataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             dataCond2.timePeriod.type = PrineVex.EnumTypes.Type.Before;
@@ -354,7 +354,7 @@ namespace normeto.libs.CQM
                 //GENERAL - TOBACCO USER                
 
             dataCond2 = new DataCondition(dataCond1, EnumTypes_CQM.DataType.TobaccoUse, ref lastId);
-            dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.ANDNOT;
+            dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND_NOT;
             dataCond2.CodeRangeColl=codeRangeColl;
             // Unlike the AND non-user and user conditions, which set
             // PatientCharacteristicObservationAssertion, this ANDNOT condition leaves the entry
@@ -365,9 +365,9 @@ namespace normeto.libs.CQM
             tp1 = new TimePeriod(dataCond2, ref lastId);
             tp1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tp1.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
-            tp1.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEquals;
+            tp1.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
             tp1.offset=24;
-            tp1.timeType = PrineVex.EnumTypes.TimeType.Hour;
+            tp1.timeType = PrineVex.EnumTypes.TimeType.Hours;
             tp1.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromTarget;
             tp1.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             tp1.type = PrineVex.EnumTypes.Type.Before;
@@ -377,7 +377,7 @@ namespace normeto.libs.CQM
             tp1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tp1.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
             tp1.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromRangeLow;
-            tp1.equalityOperator = PrineVex.EnumTypes.EqualityOperator.Equals;
+            tp1.equalityOperator = PrineVex.EnumTypes.EqualityOperator.EqualTo;
             tp1.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             tp1.type = PrineVex.EnumTypes.Type.SameAs;
             // This period points at the TobaccoNonUser condition of this same OR group, not at
@@ -403,9 +403,9 @@ namespace normeto.libs.CQM
             dataCond2.CodeRangeColl=codeRangeColl;
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
             dataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
-            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEquals;
+            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
             dataCond2.timePeriod.offset = 24;
-            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hour;
+            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
             dataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromTarget;
             dataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             dataCond2.timePeriod.type = PrineVex.EnumTypes.Type.Before;
@@ -425,9 +425,9 @@ namespace normeto.libs.CQM
             dataCond3=dataCond2;
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
             dataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
-            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEquals;
+            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
             dataCond2.timePeriod.offset=24;
-            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hour;
+            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
             dataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromTarget;
             dataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             dataCond2.timePeriod.type = PrineVex.EnumTypes.Type.Before;
@@ -442,7 +442,7 @@ namespace normeto.libs.CQM
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1189");
                 //GENERAL Patient Reason:NOT indicated for tobacco use assessment medical reason AND 0001F code
             dataCond2 = new DataCondition(dataCond1, EnumTypes_CQM.DataType.TobaccoNonUser, ref lastId);
-            dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.ANDNOT;
+            dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND_NOT;
             dataCond2.CodeRangeColl=codeRangeColl;
             // Entry type None here as well, mirroring the ANDNOT condition in the first group.
             dataCond2.entryType=EnumTypes_CQM.QrdaCat1EntryType.None;
@@ -452,9 +452,9 @@ namespace normeto.libs.CQM
             tp1 = new TimePeriod(dataCond2.timePeriod, ref lastId);
             tp1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tp1.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
-            tp1.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEquals;
+            tp1.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
             tp1.offset=24;
-            tp1.timeType = PrineVex.EnumTypes.TimeType.Hour;
+            tp1.timeType = PrineVex.EnumTypes.TimeType.Hours;
             tp1.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromTarget;
             tp1.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             tp1.type = PrineVex.EnumTypes.Type.Before;
@@ -463,7 +463,7 @@ namespace normeto.libs.CQM
             tp1 = new TimePeriod(dataCond2.timePeriod, ref lastId);
             tp1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tp1.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
-            tp1.equalityOperator = PrineVex.EnumTypes.EqualityOperator.Equals;
+            tp1.equalityOperator = PrineVex.EnumTypes.EqualityOperator.EqualTo;
             tp1.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromRangeLow;
             tp1.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             tp1.type = PrineVex.EnumTypes.Type.SameAs;
@@ -479,9 +479,9 @@ namespace normeto.libs.CQM
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
             dataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
-            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEquals;
+            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
             dataCond2.timePeriod.offset=24;
-            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hour;
+            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
             dataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromTarget;
             dataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             dataCond2.timePeriod.type = PrineVex.EnumTypes.Type.Before;
@@ -587,7 +587,7 @@ namespace normeto.libs.CQM
             // dataCond2's subColl.
             dataCond3 = new DataCondition(dataCond2, null, ref lastId);
             ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
-            dataCond3.logicalOperator = PrineVex.EnumTypes.LogicalOperator.ANDNOT;
+            dataCond3.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND_NOT;
             dataCond3.timePeriod = new TimePeriod(dataCond3, ref lastId);
             // This ANDNOT child repeats the previous child's codes and timing, except that it uses
             // PossibleRange instead of WholeRange.
@@ -609,9 +609,9 @@ namespace normeto.libs.CQM
             dataCond2.boolValueTarget=false;//this is used to trigger SNOMED CT(R) codes for No tobacco use screening
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
             dataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
-            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEquals;
+            dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
             dataCond2.timePeriod.offset=24;
-            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hour;
+            dataCond2.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
             dataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromTarget;
             dataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             dataCond2.timePeriod.type = PrineVex.EnumTypes.Type.Before;

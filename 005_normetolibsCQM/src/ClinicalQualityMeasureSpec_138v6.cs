@@ -74,12 +74,12 @@ namespace normeto.libs.CQM
                 dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
 
                 dataCond.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
-                dataCond.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanEqualTo;
+                dataCond.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
                 // 24 with timeType Hour gives a 24-hour offset from the End pivot. LessThanEqualTo
                 // keeps exactly 24 hours inside the window.
                 dataCond.timePeriod.offset = 24;
-                dataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hour;
-                dataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.PivotAfter;
+                dataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
+                dataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
                 dataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
                 dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
             }
@@ -347,10 +347,10 @@ namespace normeto.libs.CQM
                 childDataCond.timePeriod = new TimePeriod(childDataCond, ref lastId);
 
                 childDataCond.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
-                childDataCond.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanEqualTo;
+                childDataCond.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
                 childDataCond.timePeriod.offset = 24;
-                childDataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hour;
-                childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.PivotAfter;
+                childDataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
+                childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
                 childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
                 childDataCond.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
             }
@@ -470,7 +470,7 @@ namespace normeto.libs.CQM
                         // period.
                         childTimePeriod2.equalityOperator = PrineVex.EnumTypes.EqualityOperator.Between;
                         childTimePeriod2.pivotDirection = PrineVex.EnumTypes.PivotDirection.PivotAround;
-                        childTimePeriod2.targetPivot = PrineVex.EnumTypes.TargetPivot.Beginning;
+                        childTimePeriod2.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
                         childTimePeriod2.type = PrineVex.EnumTypes.Type.Absolute;
                         // Each anchored period gets its own clone, parented to that period, so the
                         // two periods never share one condition object.
@@ -481,8 +481,8 @@ namespace normeto.libs.CQM
                         childTimePeriod2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                         childTimePeriod2.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                         childTimePeriod2.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThan;
-                        childTimePeriod2.pivotDirection = PrineVex.EnumTypes.PivotDirection.PivotBefore;
-                        childTimePeriod2.targetPivot = PrineVex.EnumTypes.TargetPivot.Beginning;
+                        childTimePeriod2.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
+                        childTimePeriod2.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
                         childTimePeriod2.type = PrineVex.EnumTypes.Type.Absolute;
                         childTimePeriod2.dataCond = (DataCondition)childTobaccoUseScreeningUser.TemplateClone(childTimePeriod2, ref lastId);
                     }
@@ -493,7 +493,7 @@ namespace normeto.libs.CQM
                     childTimePeriod.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
                     childTimePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                     childTimePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
-                    childTimePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.PivotAfter;
+                    childTimePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
                     childTimePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
                     childTimePeriod.type = PrineVex.EnumTypes.Type.Relative;
                 }
@@ -552,7 +552,7 @@ namespace normeto.libs.CQM
                 childDataCond.timePeriod = new TimePeriod(childDataCond, ref lastId);
                 childDataCond.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                 childDataCond.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
-                childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.PivotAfter;
+                childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
                 childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
                 childDataCond.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
             }
@@ -573,7 +573,7 @@ namespace normeto.libs.CQM
                 childDataCond.timePeriod = new TimePeriod(childDataCond, ref lastId);
                 childDataCond.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                 childDataCond.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
-                childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.PivotAfter;
+                childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
                 childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
                 childDataCond.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
             }
@@ -604,7 +604,7 @@ namespace normeto.libs.CQM
                 childDataCond2.timePeriod = new TimePeriod(childDataCond2, ref lastId);
                 childDataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                 childDataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
-                childDataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.PivotAfter;
+                childDataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
                 childDataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
                 childDataCond2.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
                 childDataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1259");
@@ -616,7 +616,7 @@ namespace normeto.libs.CQM
                 childDataCond2.timePeriod = new TimePeriod(childDataCond2, ref lastId);
                 childDataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Interval;
                 childDataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
-                childDataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.PivotAfter;
+                childDataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
                 childDataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
                 childDataCond2.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
                 childDataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1259");
@@ -631,10 +631,10 @@ namespace normeto.libs.CQM
             {
                 childDataCond.timePeriod = new TimePeriod(childDataCond, ref lastId);
                 childDataCond.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
-                childDataCond.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanEqualTo;
+                childDataCond.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
                 childDataCond.timePeriod.offset = 24;
-                childDataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hour;
-                childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.PivotAfter;
+                childDataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
+                childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
                 childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
                 childDataCond.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
             }

@@ -62,7 +62,7 @@ namespace normeto.libs.CQM
             // First group, the qualifying visits. requiredMatchingCount of 2 asks for at least two
             // of them.
             subDataCond = new DataCondition(parentDataCond, null, ref lastId);                                             //******** 1st sub data cond start
-            subDataCond.logicalOperator = LogicalOperator.And;
+            subDataCond.logicalOperator = LogicalOperator.AND;
             subDataCond.requiredMatchingCount = 2;
             ValneVo.Add(ref parentDataCond.subColl.list, subDataCond);
             // Every leaf repeats three steps: fetch its code set into CodeRangeColl, construct it
@@ -70,96 +70,96 @@ namespace normeto.libs.CQM
             // adding a code set.
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1020");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             // CodeRangeColl is reassigned before each leaf, so a leaf takes whatever was fetched
             // just above it. A fetch moved below this assignment would attach the previous set.
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1245");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1529");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1011");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1492");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1496");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1141");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1530");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);                                                       //******** 1st sub data cond end
 
             // Second group, the preventive care visits. It is appended to the same parent after
             // the first, and requiredMatchingCount of 1 asks for at least one.
             subDataCond = new DataCondition(parentDataCond, null, ref lastId);                                             //******** 2nd sub data cond start
-            subDataCond.logicalOperator = LogicalOperator.And;
+            subDataCond.logicalOperator = LogicalOperator.AND;
             subDataCond.requiredMatchingCount = 1;
             ValneVo.Add(ref parentDataCond.subColl.list, subDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1027");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1030");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);                                                       //******** 2nd sub data cond end
         }

@@ -48,7 +48,7 @@ namespace normeto.libs.CQM
             DataCondition leafDataCond = null;
             CodeRangeCollection CodeRangeColl = null;
             subDataCond = new DataCondition(parentDataCond, null, ref lastId);                                             //******** 1st sub data cond start
-            subDataCond.logicalOperator = LogicalOperator.And;
+            subDataCond.logicalOperator = LogicalOperator.AND;
             // At least two qualifying visits are needed from the leaves below.
             subDataCond.requiredMatchingCount = 2;
             ValneVo.Add(ref parentDataCond.subColl.list, subDataCond);
@@ -61,7 +61,7 @@ namespace normeto.libs.CQM
                                            null, "2.16.840.1.113883.6.12", "CPT")) }));
             //Health and Behavioral Assessment or Reassessment
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             // Second inline CPT leaf, shaped like the first: one CodeRange in a fresh list,
@@ -71,92 +71,92 @@ namespace normeto.libs.CQM
                                            "Health behavior intervention, individual, face-to-face; initial 30 minutes",
                                            null, "2.16.840.1.113883.6.12", "CPT")) }));
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             // From here on the leaves come from sqlite lookups. In 138v7's first group, looked-up
             // value sets stand where these two CPT leaves are.
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1011");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             // This lookup has no counterpart in 138v7's first group.
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1022");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1492");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1496");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1141");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1530");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);                                                       //******** 1st sub data cond end
 
             // Preventive care group, with at least one match required. Its six value set ids and
             // their order are the same as in 138v7.
             subDataCond = new DataCondition(parentDataCond, null, ref lastId);                                             //******** 2nd sub data cond start
-            subDataCond.logicalOperator = LogicalOperator.And;
+            subDataCond.logicalOperator = LogicalOperator.AND;
             subDataCond.requiredMatchingCount = 1;
             ValneVo.Add(ref parentDataCond.subColl.list, subDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1027");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1030");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
-            leafDataCond.logicalOperator = LogicalOperator.And;
+            leafDataCond.logicalOperator = LogicalOperator.AND;
             leafDataCond.CodeRangeColl = CodeRangeColl;
             ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);                                                       //******** 2nd sub data cond end
         }

@@ -87,29 +87,29 @@ namespace normeto.libs.CQM
             condition_L17286.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,
             "2.16.840.1.113883.3.6167.1.4.99"));
             #region And
-            condition_L17286.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            condition_L17286.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             #region Patient - age - >= 65 years and 
             condition_L17287 = new DataCondition(condition_L17286, null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L17286.subColl.list, condition_L17287);
-            condition_L17287.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            condition_L17287.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
 
             // The patient's age must be 65 or more, meaning yearValue 65 with
             // GreaterThanOrEqualTo. A patient aged 64 fails and one aged 65 passes.
             condition_L17287.ageTarget = new AgeTarget(condition_L17287, ref lastId);
-            condition_L17287.ageTarget.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            condition_L17287.ageTarget.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             condition_L17287.ageTarget.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
             condition_L17287.ageTarget.yearValue = 65;
 
             condition_L17287.ageTarget.timePeriod = new TimePeriod(condition_L17287.ageTarget, ref lastId);
-            condition_L17287.ageTarget.timePeriod.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            condition_L17287.ageTarget.timePeriod.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             #region → During → 'Measurement Period'
             // Two sub-periods, both pivoting on the period start with an inclusive boundary, are
             // joined by Or. One looks after the start and the other before it, so meeting either
             // one is enough.
             timePeriod1 = new TimePeriod(condition_L17287.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref condition_L17287.ageTarget.timePeriod.subColl.list, timePeriod1);
-            timePeriod1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            timePeriod1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             timePeriod1.pivotRange = PrineVex.EnumTypes.PivotRange.Inclusive;
             timePeriod1.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
             // Only this first sub-period sets its equality operator explicitly. The second keeps
@@ -122,7 +122,7 @@ namespace normeto.libs.CQM
             // reassigning the variable does not drop it.
             timePeriod1 = new TimePeriod(condition_L17287.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref condition_L17287.ageTarget.timePeriod.subColl.list, timePeriod1);
-            timePeriod1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            timePeriod1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             timePeriod1.pivotRange = PrineVex.EnumTypes.PivotRange.Inclusive;
             timePeriod1.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             timePeriod1.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
@@ -133,7 +133,7 @@ namespace normeto.libs.CQM
             #region Encounter, Performed: Encounter during 'Measurement Period'
             condition_L16977 = new DataCondition(condition_L17286, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref condition_L17286.subColl.list, condition_L16977);
-            condition_L16977.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            condition_L16977.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             condition_L16977.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             condition_L16977.timePeriod = new TimePeriod(condition_L16977, ref lastId);
             // Only the start boundary of the period is inclusive for this encounter test.
@@ -146,69 +146,69 @@ namespace normeto.libs.CQM
             // its code falls in any one of them, and an empty set simply matches nothing.
             var condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
 
             // condition_L17156 is reused. Each earlier node was added to the parent's list before
             // the variable was reassigned, so none is lost.
             condition_L17156 = new DataCondition(condition_L16977,null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
 
             condition_L17156 = new DataCondition(condition_L16977,null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1013");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
             condition_L17156 = new DataCondition(condition_L16977,null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1066");
 
             condition_L17156 = new DataCondition(condition_L16977,null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");
 
             condition_L17156 = new DataCondition(condition_L16977,null, ref lastId);
             ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
-            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1089");
 
             #endregion

@@ -7,7 +7,6 @@ using Itenso.TimePeriod;
 using System.Windows.Forms;
 using static normeto.libs.MU.Data;
 using System.Collections.Concurrent;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace normeto.libs.CQM
 {
@@ -117,7 +116,7 @@ namespace normeto.libs.CQM
             m3_65_dc.ageTarget.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.AND);
             // GT makes the test strict. A patient aged exactly 65 fails and a patient aged 66
             // passes.
-            m3_65_dc.ageTarget.equalityOperator = new Nullable<EqualityOperator>(EqualityOperator.GT);
+            m3_65_dc.ageTarget.equalityOperator = new Nullable<EqualityOperator>(EqualityOperator.GreaterThan);
             m3_65_dc.ageTarget.yearValue = new Nullable<int>(65);
             m3_65_dc.ageTarget.timePeriod = new TimePeriod(m3_65_dc.ageTarget, ref lastId);
             m3_65_dc.ageTarget.timePeriod.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.AND);
@@ -126,16 +125,16 @@ namespace normeto.libs.CQM
             // to the future with EQ. The second has no direction and no equality operator.
             m3_ip_patientPivot = new TimePeriod(m3_65_dc.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref m3_65_dc.ageTarget.timePeriod.subColl.list, m3_ip_patientPivot);
-            m3_ip_patientPivot.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            m3_ip_patientPivot.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             m3_ip_patientPivot.pivotRange = new Nullable<PivotRange>(PivotRange.Years);
             m3_ip_patientPivot.pivotDirection = new Nullable<PivotDirection>(PivotDirection.Future);
-            m3_ip_patientPivot.equalityOperator = new Nullable<EqualityOperator>(EqualityOperator.EQ);
+            m3_ip_patientPivot.equalityOperator = new Nullable<EqualityOperator>(EqualityOperator.EqualTo);
             m3_ip_patientPivot.targetPivot = new Nullable<TargetPivot>(TargetPivot.Start);
             m3_ip_patientPivot.type = new Nullable<PeriodType>(PeriodType.NONE);
 
             m3_ip_patientPivot2 = new TimePeriod(m3_65_dc.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref m3_65_dc.ageTarget.timePeriod.subColl.list, m3_ip_patientPivot2);
-            m3_ip_patientPivot2.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            m3_ip_patientPivot2.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             m3_ip_patientPivot2.pivotRange = new Nullable<PivotRange>(PivotRange.Years);
             m3_ip_patientPivot2.pivotDirection = new Nullable<PivotDirection>(PivotDirection.NONE);
             m3_ip_patientPivot2.targetPivot = new Nullable<TargetPivot>(TargetPivot.Start);
@@ -158,57 +157,57 @@ namespace normeto.libs.CQM
             // value set, copy or remove one whole block.
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
             ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
-            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
             ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
-            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
             ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
-            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
             ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
-            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
             ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
-            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
             ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
-            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
             ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
-            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
             ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
-            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1013");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
             ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
-            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
             ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
-            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
             ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
-            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1066");
 
             return ip;
@@ -270,14 +269,14 @@ namespace normeto.libs.CQM
 
             deExc = deExc = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
             ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, deExc, DataCondition.CompareCqmPortionType());
-            deExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            deExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             deExc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             deExc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
             // definExc carries the time period, so both children below it are judged against it.
             definExc = new DataCondition(deExc, null, ref lastId);
             ValneVo.Add<Logic>(ref deExc.subColl.list, definExc);
-            definExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            definExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             definExc.timePeriod = new TimePeriod(definExc, ref lastId);
             definExc.timePeriod.pivotRange = new Nullable<PivotRange>(PivotRange.Days);
             definExc.timePeriod.pivotDirection = new Nullable<PivotDirection>(PivotDirection.Past);
@@ -287,13 +286,13 @@ namespace normeto.libs.CQM
             // as an intervention performed.
             defExc = new DataCondition(definExc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             ValneVo.Add<Logic>(ref definExc.subColl.list, defExc);
-            defExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            defExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             defExc.entryType = new Nullable<EnumTypes_CQM.QrdaCat1EntryType>(EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder);
             defExc.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113762.1.4.1108.15");
 
             defExc = new DataCondition(definExc, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
             ValneVo.Add<Logic>(ref definExc.subColl.list, defExc);
-            defExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
+            defExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             // The data type is InterventionPerformed, but the QRDA entry type is
             // ProcedurePerformed. Both values come from this line.
             defExc.entryType = new Nullable<EnumTypes_CQM.QrdaCat1EntryType>(EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed);

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml.XPath;
-using static normeto.libs.CQM.DataCheck;
 
 namespace normeto.libs.CQM
 {
@@ -81,18 +80,18 @@ namespace normeto.libs.CQM
 
             dataCond = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, ref lastId);
             ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             // Every MIPS override in this spec uses the same value set OID; change them together.
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             {
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.BirthdayAtAge, ref lastId);
                 ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
-                dataCond1.logicalOperator = LogicalOperator.And;
+                dataCond1.logicalOperator = LogicalOperator.AND;
                 dataCond1.ageTarget = new AgeTarget(this, ref lastId);
                 {
-                    dataCond1.ageTarget.logicalOperator = LogicalOperator.And;
-                    dataCond1.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqual;
+                    dataCond1.ageTarget.logicalOperator = LogicalOperator.AND;
+                    dataCond1.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
                     // Age must be 18 or more. For example, a patient of 17 is left out and one of
                     // 18 is kept.
                     dataCond1.ageTarget.yearValue = 18;
@@ -112,7 +111,7 @@ namespace normeto.libs.CQM
                 // MeaningfulUse branch from the sqlite value set and a MIPS branch from a CSV
                 // resource; keep one child per standard.
                 dataCond1.standardSplit = true;
-                dataCond1.logicalOperator = LogicalOperator.And;
+                dataCond1.logicalOperator = LogicalOperator.AND;
                 // The diagnosis is timed against the eye-care encounter in dataCond3 (ToEnd,
                 // Backward), not against a fixed date.
                 dataCond1.timePeriod = new TimePeriod(dataCond1, ref lastId);
@@ -126,13 +125,13 @@ namespace normeto.libs.CQM
                     dataCond2 = new DataCondition(dataCond1, null, ref lastId);
                     ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
                     dataCond2.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
-                    dataCond2.logicalOperator = LogicalOperator.Or;
+                    dataCond2.logicalOperator = LogicalOperator.OR;
                     coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.327");
                     dataCond2.CodeRangeColl = coderangecoll;
                     dataCond2 = new DataCondition(dataCond1, null, ref lastId);
                     ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
                     dataCond2.standard = EnumTypes_CQM.CqmStandard.MIPS;
-                    dataCond2.logicalOperator = LogicalOperator.Or;
+                    dataCond2.logicalOperator = LogicalOperator.OR;
                     coderangecoll = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.DiagnosisDiabeticRetinopathy);
                     dataCond2.CodeRangeColl = coderangecoll;
                    
@@ -142,7 +141,7 @@ namespace normeto.libs.CQM
 
             dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
             ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             {
@@ -159,7 +158,7 @@ namespace normeto.libs.CQM
                 ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond6);
                 dataCond1 = new DataCondition(dataCond, null, ref lastId);
                 ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
-                dataCond1.logicalOperator = LogicalOperator.And;
+                dataCond1.logicalOperator = LogicalOperator.AND;
                 dataCond1.standardSplit = true;
                 dataCond1.timePeriod = new TimePeriod(dataCond1, ref lastId);
                 dataCond1.timePeriod.pivotDirection = PivotDirection.Backward;
@@ -169,12 +168,12 @@ namespace normeto.libs.CQM
                 {
                     dataCond2 = new DataCondition(dataCond1, EnumTypes_CQM.DataType.MaculaExamPerformed, ref lastId);
                     ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
-                    dataCond2.logicalOperator = LogicalOperator.Or;
+                    dataCond2.logicalOperator = LogicalOperator.OR;
                     dataCond2.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
                     dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1251");
                     dataCond2.codeMatch = new DataMatch(dataCond2, ref lastId);
                     {
-                        dataCond2.codeMatch.logicalOperator = LogicalOperator.And;
+                        dataCond2.codeMatch.logicalOperator = LogicalOperator.AND;
                         dataCond2.codeMatch.matchDataWrapId = true;
                         dataCond2.codeMatch.addMatchingToTargetDataWrap = true;
                         dataCond2.codeMatch.oneToOneByDate = true;
@@ -195,14 +194,14 @@ namespace normeto.libs.CQM
                             ValneVo.InsertIntoSortedList<int>(ref reasonCond.ignoreFidList, -188, NORMETOInt.CompareNormal());
                             ValneVo.InsertIntoSortedList<int>(ref reasonCond.ignoreFidList, -189, NORMETOInt.CompareNormal());
                             ValneVo.InsertIntoSortedList<int>(ref reasonCond.ignoreFidList, -190, NORMETOInt.CompareNormal());
-                            reasonCond.logicalOperator = LogicalOperator.Or;
+                            reasonCond.logicalOperator = LogicalOperator.OR;
                             reasonCond2 = new DataCondition(reasonCond, EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType, ref lastId);
                             ValneVo.Add<Logic>(ref reasonCond.subColl.list, reasonCond2);
-                            reasonCond2.logicalOperator = LogicalOperator.Or;
+                            reasonCond2.logicalOperator = LogicalOperator.OR;
                             reasonCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1283");
                             reasonCond2 = new DataCondition(reasonCond, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType, ref lastId);
                             ValneVo.Add<Logic>(ref reasonCond.subColl.list, reasonCond2);
-                            reasonCond2.logicalOperator = LogicalOperator.Or;
+                            reasonCond2.logicalOperator = LogicalOperator.OR;
                             // This value set is one SNOMED-CT code built inline. The same code is
                             // built again for the numerator trigger, so a change here must be made
                             // there too.
@@ -212,7 +211,7 @@ namespace normeto.libs.CQM
                             });
                             reasonCond2 = new DataCondition(reasonCond, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType, ref lastId);
                             ValneVo.Add<Logic>(ref reasonCond.subColl.list, reasonCond2);
-                            reasonCond2.logicalOperator = LogicalOperator.Or;
+                            reasonCond2.logicalOperator = LogicalOperator.OR;
                             reasonCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1320");
                         }
                     }
@@ -220,15 +219,15 @@ namespace normeto.libs.CQM
                     // with no code match, unlike the MeaningfulUse branch above.
                     dataCond2 = new DataCondition(dataCond1, null, ref lastId);
                     ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
-                    dataCond2.logicalOperator = LogicalOperator.Or;
+                    dataCond2.logicalOperator = LogicalOperator.OR;
                     dataCond2.standard = EnumTypes_CQM.CqmStandard.MIPS;
                     reasonCond = new DataCondition(dataCond2, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType, ref lastId);
                     ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                    reasonCond.logicalOperator = LogicalOperator.Or;
+                    reasonCond.logicalOperator = LogicalOperator.OR;
                     reasonCond.CodeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.DilatedExamPerformed);
                     reasonCond = new DataCondition(dataCond2, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType, ref lastId);
                     ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                    reasonCond.logicalOperator = LogicalOperator.Or;
+                    reasonCond.logicalOperator = LogicalOperator.OR;
                     reasonCond.CodeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.DilatedExamNotPerformed);
                 }
             }
@@ -239,7 +238,7 @@ namespace normeto.libs.CQM
             dataCond = dataCond3;
             ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             dataCond.standardSplit = true;
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.dataTypeArr = new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.Procedure };
             dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
             dataCond.timePeriod.pivotDirection = PivotDirection.Backward;
@@ -260,9 +259,9 @@ namespace normeto.libs.CQM
             // The exception below uses the same anchor with GreaterThanOrEqual.
             dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
             dataCond.timePeriod.pivotRange = PivotRange.Entire;
-            dataCond.timePeriod.equalityOperator = EqualityOperator.Equal;
+            dataCond.timePeriod.equalityOperator = EqualityOperator.EqualTo;
             dataCond.timePeriod.pivotDirection = PivotDirection.NotSpecified;
-            dataCond.timePeriod.targetPivot = TargetPivot.StartPivot;
+            dataCond.timePeriod.targetPivot = TargetPivot.PivotStart;
             dataCond.timePeriod.type = Type.DataCond;
             dataCond.timePeriod.dataCond = dataCond3;
             {
@@ -270,12 +269,12 @@ namespace normeto.libs.CQM
                 // communication are both needed.
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsCommunicated, ref lastId);
                 ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
-                dataCond1.logicalOperator = LogicalOperator.And;
+                dataCond1.logicalOperator = LogicalOperator.AND;
                 dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.CommunicationFromProviderToProvider;
                 dataCond1.boolValueTarget = true;
                 dataCond1.codeMatch = new DataMatch(dataCond1, ref lastId);
                 {
-                    dataCond1.codeMatch.logicalOperator = LogicalOperator.And;
+                    dataCond1.codeMatch.logicalOperator = LogicalOperator.AND;
                     dataCond1.codeMatch.matchDataWrapId = true;
                     dataCond1.codeMatch.addMatchingToTargetDataWrap = true;
                     // Numerator matches remove the target wrap that has the code and copy the sub
@@ -287,7 +286,7 @@ namespace normeto.libs.CQM
                     dataCond1.codeMatch.copySubCodeToTargetCode = true;
                     dataCond1.codeMatch.codeTrigger = new DataCondition(dataCond1.codeMatch, EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType, ref lastId);
                     {
-                        dataCond1.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+                        dataCond1.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
                         dataCond1.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
                         dataCond1.codeMatch.codeTrigger.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                         dataCond1.codeMatch.codeTrigger.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -301,23 +300,23 @@ namespace normeto.libs.CQM
                 }
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaCommunicated, ref lastId);
                 ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
-                dataCond1.logicalOperator = LogicalOperator.And;
+                dataCond1.logicalOperator = LogicalOperator.AND;
                 dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.CommunicationFromProviderToProvider;
                 dataCond1.standardSplit = true;
                 dataCond2 = new DataCondition(dataCond1, null, ref lastId);
                 ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
                 dataCond2.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
-                dataCond2.logicalOperator = LogicalOperator.And;
+                dataCond2.logicalOperator = LogicalOperator.AND;
                 {
                     // In the MeaningfulUse branch the present and absent macula matches are OR'd,
                     // so one communicated macula finding of either kind is enough.
                     reasonCond = new DataCondition(dataCond2, null, ref lastId);
                     ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                    reasonCond.logicalOperator = LogicalOperator.Or;
+                    reasonCond.logicalOperator = LogicalOperator.OR;
                     reasonCond.boolValueTarget = true;
                     reasonCond.codeMatch = new DataMatch(reasonCond, ref lastId);
                     {
-                        reasonCond.codeMatch.logicalOperator = LogicalOperator.And;                    
+                        reasonCond.codeMatch.logicalOperator = LogicalOperator.AND;                    
                         reasonCond.codeMatch.matchDataWrapId = true;
                         reasonCond.codeMatch.addMatchingToTargetDataWrap = true;
                         reasonCond.codeMatch.removeTargetDataWrapWithCode = true;
@@ -326,7 +325,7 @@ namespace normeto.libs.CQM
                         reasonCond.codeMatch.copySubCodeToTargetCode = true;
                         reasonCond.codeMatch.codeTrigger = new DataCondition(reasonCond.codeMatch, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType, ref lastId);
                         {
-                            reasonCond.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+                            reasonCond.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
                             reasonCond.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
                             reasonCond.codeMatch.codeTrigger.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                             reasonCond.codeMatch.codeTrigger.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));                            
@@ -337,11 +336,11 @@ namespace normeto.libs.CQM
                     }
                     reasonCond = new DataCondition(dataCond2, null, ref lastId);
                     ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                    reasonCond.logicalOperator = LogicalOperator.Or;
+                    reasonCond.logicalOperator = LogicalOperator.OR;
                     reasonCond.boolValueTarget = true;
                     reasonCond.codeMatch = new DataMatch(reasonCond, ref lastId);
                     {
-                        reasonCond.codeMatch.logicalOperator = LogicalOperator.And;
+                        reasonCond.codeMatch.logicalOperator = LogicalOperator.AND;
                         reasonCond.codeMatch.matchDataWrapId = true;
                         reasonCond.codeMatch.addMatchingToTargetDataWrap = true;
                         reasonCond.codeMatch.removeTargetDataWrapWithCode = true;
@@ -350,7 +349,7 @@ namespace normeto.libs.CQM
                         reasonCond.codeMatch.copySubCodeToTargetCode = true;
                         reasonCond.codeMatch.codeTrigger = new DataCondition(reasonCond.codeMatch, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType, ref lastId);
                         {
-                            reasonCond.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+                            reasonCond.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
                             reasonCond.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
                             reasonCond.codeMatch.codeTrigger.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                             reasonCond.codeMatch.codeTrigger.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));                            
@@ -372,16 +371,16 @@ namespace normeto.libs.CQM
                     dataCond2 = new DataCondition(dataCond1, null, ref lastId);
                     ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
                     dataCond2.standard = EnumTypes_CQM.CqmStandard.MIPS;
-                    dataCond2.logicalOperator = LogicalOperator.And;
+                    dataCond2.logicalOperator = LogicalOperator.AND;
                     {
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
                         ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                        reasonCond.logicalOperator = LogicalOperator.Or;
+                        reasonCond.logicalOperator = LogicalOperator.OR;
                         reasonCond.boolValueTarget = true;
                         reasonCond.CodeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.FindingsCommunicated);
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
                         ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                        reasonCond.logicalOperator = LogicalOperator.Or;
+                        reasonCond.logicalOperator = LogicalOperator.OR;
                         reasonCond.boolValueTarget = false;
                         reasonCond.CodeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.FindingsNotCommunicated);
                     }
@@ -393,29 +392,29 @@ namespace normeto.libs.CQM
             // the two reason value sets loaded below.
             dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorException, null, ref lastId);
             ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
-            dataCond.logicalOperator = LogicalOperator.Or;
+            dataCond.logicalOperator = LogicalOperator.OR;
             dataCond.boolValueTarget = false;
             {
                 dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
                 dataCond.timePeriod.pivotRange = PivotRange.Entire;
                 // GreaterThanOrEqual here, where the numerator uses Equal, is the only difference
                 // between the two time periods.
-                dataCond.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqual;
+                dataCond.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
                 dataCond.timePeriod.pivotDirection = PivotDirection.NotSpecified;
-                dataCond.timePeriod.targetPivot = TargetPivot.StartPivot;
+                dataCond.timePeriod.targetPivot = TargetPivot.PivotStart;
                 dataCond.timePeriod.type = Type.DataCond;
                 dataCond.timePeriod.dataCond = dataCond3;
                 dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.CommunicationFromProviderToProvider;
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType, ref lastId);
                 ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
-                dataCond1.logicalOperator = LogicalOperator.Or;
+                dataCond1.logicalOperator = LogicalOperator.OR;
                 // requiredValueSet must stay the same OID as missingValueCode in this branch's
                 // match.
                 dataCond1.requireNullflavor = true;
                 dataCond1.requiredValueSet = "2.16.840.1.113883.3.526.3.1284";
                 dataCond1.codeMatch = new DataMatch(dataCond1, ref lastId);
                 {
-                    dataCond1.codeMatch.logicalOperator = LogicalOperator.And;
+                    dataCond1.codeMatch.logicalOperator = LogicalOperator.AND;
                     dataCond1.codeMatch.matchDataWrapId = true;
                     dataCond1.codeMatch.addMatchingToTargetDataWrap = true;
                     dataCond2 = new DataCondition(dataCond1.codeMatch, EnumTypes_CQM.DataType.ReasonMacularEdemaFindingsAbsentNotCommunicated, ref lastId);
@@ -423,27 +422,27 @@ namespace normeto.libs.CQM
                     dataCond1.codeMatch.missingValueDataType = EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType;
                     dataCond1.codeMatch.missingValueCode = new Code(null, null, null, null, null, "2.16.840.1.113883.3.526.3.1284", "NA");
                     {
-                        dataCond2.logicalOperator = LogicalOperator.And;
+                        dataCond2.logicalOperator = LogicalOperator.AND;
                         dataCond2.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
                         ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                        reasonCond.logicalOperator = LogicalOperator.Or;
+                        reasonCond.logicalOperator = LogicalOperator.OR;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
                         ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                        reasonCond.logicalOperator = LogicalOperator.Or;
+                        reasonCond.logicalOperator = LogicalOperator.OR;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1008");
                     }
                 }
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType, ref lastId);
                 ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
-                dataCond1.logicalOperator = LogicalOperator.Or;
+                dataCond1.logicalOperator = LogicalOperator.OR;
                 dataCond1.requireNullflavor = true;
                 // As above, requiredValueSet and missingValueCode share one OID for this branch.
                 dataCond1.requiredValueSet = "2.16.840.1.113883.3.526.3.1320";
                 dataCond1.codeMatch = new DataMatch(dataCond1, ref lastId);
                 {
-                    dataCond1.codeMatch.logicalOperator = LogicalOperator.And;                    
+                    dataCond1.codeMatch.logicalOperator = LogicalOperator.AND;                    
                     dataCond1.codeMatch.matchDataWrapId = true;
                     dataCond1.codeMatch.addMatchingToTargetDataWrap = true;
                     dataCond2 = new DataCondition(dataCond1.codeMatch, EnumTypes_CQM.DataType.ReasonMacularEdemaFindingsPresentNotCommunicated, ref lastId);
@@ -451,27 +450,27 @@ namespace normeto.libs.CQM
                     dataCond1.codeMatch.missingValueDataType = EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType;
                     dataCond1.codeMatch.missingValueCode = new Code(null, null, null, null, null, "2.16.840.1.113883.3.526.3.1320", "NA");
                     {
-                        dataCond2.logicalOperator = LogicalOperator.And;
+                        dataCond2.logicalOperator = LogicalOperator.AND;
                         dataCond2.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
                         ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                        reasonCond.logicalOperator = LogicalOperator.Or;
+                        reasonCond.logicalOperator = LogicalOperator.OR;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
                         ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                        reasonCond.logicalOperator = LogicalOperator.Or;
+                        reasonCond.logicalOperator = LogicalOperator.OR;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1008");
                     }
                 }
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType, ref lastId);
                 ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
-                dataCond1.logicalOperator = LogicalOperator.Or;
+                dataCond1.logicalOperator = LogicalOperator.OR;
                 dataCond1.requireNullflavor = true;
                 // As above, requiredValueSet and missingValueCode share one OID for this branch.
                 dataCond1.requiredValueSet = "2.16.840.1.113883.3.526.3.1283";
                 dataCond1.codeMatch = new DataMatch(dataCond1, ref lastId);
                 {
-                    dataCond1.codeMatch.logicalOperator = LogicalOperator.And;
+                    dataCond1.codeMatch.logicalOperator = LogicalOperator.AND;
                     dataCond1.codeMatch.matchDataWrapId = true;
                     dataCond1.codeMatch.addMatchingToTargetDataWrap = true;
                     dataCond2 = new DataCondition(dataCond1.codeMatch, EnumTypes_CQM.DataType.ReasonLevelOfSeverityOfRetinopathyFindingsNotCommunicated, ref lastId);
@@ -479,15 +478,15 @@ namespace normeto.libs.CQM
                     dataCond1.codeMatch.missingValueDataType = EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType;
                     dataCond1.codeMatch.missingValueCode = new Code(null, null, null, null, null, "2.16.840.1.113883.3.526.3.1283", "NA");
                     {
-                        dataCond2.logicalOperator = LogicalOperator.And;
+                        dataCond2.logicalOperator = LogicalOperator.AND;
                         dataCond2.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
                         ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                        reasonCond.logicalOperator = LogicalOperator.Or;
+                        reasonCond.logicalOperator = LogicalOperator.OR;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
                         ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
-                        reasonCond.logicalOperator = LogicalOperator.Or;
+                        reasonCond.logicalOperator = LogicalOperator.OR;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1008");
                     }
                 }
@@ -496,7 +495,7 @@ namespace normeto.libs.CQM
             dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer, EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
             ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             // Payer codes come from a single sqlite value set, with only the MIPS override above.
@@ -523,54 +522,54 @@ namespace normeto.libs.CQM
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
             dataCond.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
-            dataCond.logicalOperator = LogicalOperator.Or;
+            dataCond.logicalOperator = LogicalOperator.OR;
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
 
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
-            dataCond1.logicalOperator = LogicalOperator.Or;
+            dataCond1.logicalOperator = LogicalOperator.OR;
             ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
-            dataCond1.logicalOperator = LogicalOperator.Or;
+            dataCond1.logicalOperator = LogicalOperator.OR;
             ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
-            dataCond1.logicalOperator = LogicalOperator.Or;
+            dataCond1.logicalOperator = LogicalOperator.OR;
             ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
 
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
-            dataCond1.logicalOperator = LogicalOperator.Or;
+            dataCond1.logicalOperator = LogicalOperator.OR;
             ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1008");
 
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
-            dataCond1.logicalOperator = LogicalOperator.Or;
+            dataCond1.logicalOperator = LogicalOperator.OR;
             ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
 
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
-            dataCond1.logicalOperator = LogicalOperator.Or;
+            dataCond1.logicalOperator = LogicalOperator.OR;
             ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
 
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
             dataCond.standard = EnumTypes_CQM.CqmStandard.MIPS;
-            dataCond.logicalOperator = LogicalOperator.Or;
+            dataCond.logicalOperator = LogicalOperator.OR;
             coderangecoll = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.DilatedExamEncounter);
             dataCond.CodeRangeColl = coderangecoll;
 

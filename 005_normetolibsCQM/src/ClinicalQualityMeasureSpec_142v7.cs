@@ -73,7 +73,7 @@ namespace normeto.libs.CQM
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
             dataCond.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
 
             // Each value set gets its own child condition, with dataCond as its parent and joined
             // by And.
@@ -83,28 +83,28 @@ namespace normeto.libs.CQM
             // given to later conditions.
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             dataCond2.CodeRangeColl = codeRangeColl;
-            dataCond2.logicalOperator = LogicalOperator.And;
+            dataCond2.logicalOperator = LogicalOperator.AND;
             ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond2);
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             dataCond2.CodeRangeColl = codeRangeColl;
-            dataCond2.logicalOperator = LogicalOperator.And;
+            dataCond2.logicalOperator = LogicalOperator.AND;
             ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond2);
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1008");
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             dataCond2.CodeRangeColl = codeRangeColl;
-            dataCond2.logicalOperator = LogicalOperator.And;
+            dataCond2.logicalOperator = LogicalOperator.AND;
             ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond2);
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             dataCond2.CodeRangeColl = codeRangeColl;
-            dataCond2.logicalOperator = LogicalOperator.And;
+            dataCond2.logicalOperator = LogicalOperator.AND;
             ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             dataCond2.CodeRangeColl = codeRangeColl;
-            dataCond2.logicalOperator = LogicalOperator.And;
+            dataCond2.logicalOperator = LogicalOperator.AND;
             ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond2);
 
             // Start: Encounter, Performed: Dilated Eye Exam (parent)
@@ -113,7 +113,7 @@ namespace normeto.libs.CQM
             // This is a new sibling under the same parent, not a child of the Meaningful Use
             // branch, even though it reuses the dataCond variable.
             dataCond.standard = EnumTypes_CQM.CqmStandard.MIPS;
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
 
             // Unlike the Meaningful Use branch, these codes come from a CSV resource rather than
             // SQLite. They are set on the branch itself, which has no child conditions.

@@ -81,7 +81,7 @@ namespace normeto.libs.CQM
 
             dc1.ageTarget = new AgeTarget(dc1, ref lastId);
             dc1.ageTarget.logicalOperator = LogicalOperator.AND;
-            dc1.ageTarget.equalityOperator = EqualityOperator.GreaterThanEqualTo;
+            dc1.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // With GreaterThanEqualTo, a patient exactly 6 months old qualifies.
             dc1.ageTarget.monthValue = 6;
             dc1.ageTarget.timePeriod = new TimePeriod(dc1.ageTarget, ref lastId);
@@ -270,14 +270,14 @@ namespace normeto.libs.CQM
             dc_bf.timePeriod.subColl.list.Add(tp);
             tp.logicalOperator = LogicalOperator.OR;
             tp.pivotRange = PivotRange.RELATIVE;
-            tp.equalityOperator = EqualityOperator.GreaterThanEqualTo;
+            tp.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // Procedure bounds: 5 months from the measurement period start in the OFFSET direction
             // and, in the next sub-period, 3 months in the OFFSET_REVERSED direction, so the
             // window spans both sides of that start. The immunization branch repeats these
             // numbers; change both together or the two numerator paths will accept different
             // dates.
             tp.offset = 5;
-            tp.timeType = PrineVex.EnumTypes.TimeType.Month;
+            tp.timeType = PrineVex.EnumTypes.TimeType.Months;
             tp.pivotDirection = PivotDirection.OFFSET;
             tp.targetPivot = TargetPivot.MEASUREMENT_PERIOD_START;
             tp.type = PrineVex.EnumTypes.Type.Target;
@@ -286,9 +286,9 @@ namespace normeto.libs.CQM
             dc_bf.timePeriod.subColl.list.Add(tp);
             tp.logicalOperator = LogicalOperator.OR;
             tp.pivotRange = PivotRange.RELATIVE;
-            tp.equalityOperator = EqualityOperator.LessThanEqualTo;
+            tp.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             tp.offset = 3;
-            tp.timeType = PrineVex.EnumTypes.TimeType.Month;
+            tp.timeType = PrineVex.EnumTypes.TimeType.Months;
             tp.pivotDirection = PivotDirection.OFFSET_REVERSED;
             tp.targetPivot = TargetPivot.MEASUREMENT_PERIOD_START;
             tp.type = PrineVex.EnumTypes.Type.Target;
@@ -308,9 +308,9 @@ namespace normeto.libs.CQM
             dc_immun.timePeriod.subColl.list.Add(tp);
             tp.logicalOperator = LogicalOperator.OR;
             tp.pivotRange = PivotRange.RELATIVE;
-            tp.equalityOperator = EqualityOperator.GreaterThanEqualTo;
+            tp.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             tp.offset = 5;
-            tp.timeType = PrineVex.EnumTypes.TimeType.Month;
+            tp.timeType = PrineVex.EnumTypes.TimeType.Months;
             tp.pivotDirection = PivotDirection.OFFSET;
             tp.targetPivot = TargetPivot.MEASUREMENT_PERIOD_START;
             tp.type = PrineVex.EnumTypes.Type.Target;
@@ -319,9 +319,9 @@ namespace normeto.libs.CQM
             dc_immun.timePeriod.subColl.list.Add(tp);
             tp.logicalOperator = LogicalOperator.OR;
             tp.pivotRange = PivotRange.RELATIVE;
-            tp.equalityOperator = EqualityOperator.LessThanEqualTo;
+            tp.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             tp.offset = 3;
-            tp.timeType = PrineVex.EnumTypes.TimeType.Month;
+            tp.timeType = PrineVex.EnumTypes.TimeType.Months;
             tp.pivotDirection = PivotDirection.OFFSET_REVERSED;
             tp.targetPivot = TargetPivot.MEASUREMENT_PERIOD_START;
             tp.type = PrineVex.EnumTypes.Type.Target;

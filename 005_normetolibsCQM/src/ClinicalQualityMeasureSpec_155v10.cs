@@ -70,50 +70,50 @@ namespace normeto.libs.CQM
             DataCondition dataCond2 = null;
 
             dataCond = new DataCondition(parent, DataType.Procedure, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.entryType = QrdaCat1EntryType.EncounterPerformed;
 
             dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
-            dataCond.timePeriod.logicalOperator = LogicalOperator.And;
+            dataCond.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond.timePeriod.pivotRange = PivotRange.BeforeOrStartsDuring;
-            dataCond.timePeriod.pivotDirection = PivotDirection.AfterPivot;
+            dataCond.timePeriod.pivotDirection = PivotDirection.After;
             dataCond.timePeriod.type = TimePeriod_Type.OverlappingTimePeriod;
 
             // Each value set child is Or'd, so an encounter from any one of the seven sets
             // satisfies the And on the parent together with its time period.
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");//Office Visit
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");//Preventative Care Services - Established Office Visit, 18 and Up
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1024");//Preventative Care Services - Established Office Visit, 12 to 17
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1022");//Preventative Care Services - Individual Counseling
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1027");//Home Healthcare Services Evaluation and Management
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");//Nursing Facility Evaluation and Management
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");//Psychiatric Collaborative Care Management
 
             return dataCond;
@@ -129,7 +129,7 @@ namespace normeto.libs.CQM
             // The sorted insert places this node by portion type, so its place in
             // dataConditionList doesn't depend on the order in which the initLogic steps run.
             ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
-            dataCond.logicalOperator = LogicalOperator.And;
+            dataCond.logicalOperator = LogicalOperator.AND;
             // With the split set, the three children below are told apart by
             // populationCriteriaIndex 0, 1 and 2 rather than read as one Or group. Each index must
             // stay on its own check if the children are moved.
@@ -138,64 +138,64 @@ namespace normeto.libs.CQM
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.populationCriteriaIndex = 0;
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.entryType = QrdaCat1EntryType.PhysicalExamPerformed;
 
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
-            dataCond2.timePeriod.logicalOperator = LogicalOperator.And;
+            dataCond2.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond2.timePeriod.pivotRange = PivotRange.BeforeOrStartsDuring;
-            dataCond2.timePeriod.pivotDirection = PivotDirection.AfterPivot;
+            dataCond2.timePeriod.pivotDirection = PivotDirection.After;
             dataCond2.timePeriod.type = TimePeriod_Type.OverlappingTimePeriod;
 
             dataCond3 = new DataCondition(dataCond2, DataType.BmiPercentile, ref lastId);
             ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
             // The three And children require a BMI percentile, a height and a weight, all under
             // the same physical exam entry. Any one missing fails index 0.
-            dataCond3.logicalOperator = LogicalOperator.And;
+            dataCond3.logicalOperator = LogicalOperator.AND;
             dataCond3.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.121.12.1012");//Body Mass Index (BMI) Percentile
 
             dataCond3 = new DataCondition(dataCond2, DataType.Height, ref lastId);
             ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
-            dataCond3.logicalOperator = LogicalOperator.And;
+            dataCond3.logicalOperator = LogicalOperator.AND;
             dataCond3.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.121.12.1014");//Body Height
 
             dataCond3 = new DataCondition(dataCond2, DataType.Weight, ref lastId);
             ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
-            dataCond3.logicalOperator = LogicalOperator.And;
+            dataCond3.logicalOperator = LogicalOperator.AND;
             dataCond3.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.121.12.1015");//Body Weight
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.populationCriteriaIndex = 1;
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.entryType = QrdaCat1EntryType.InterventionPerformed;
 
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
-            dataCond2.timePeriod.logicalOperator = LogicalOperator.And;
+            dataCond2.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond2.timePeriod.pivotRange = PivotRange.BeforeOrStartsDuring;
-            dataCond2.timePeriod.pivotDirection = PivotDirection.AfterPivot;
+            dataCond2.timePeriod.pivotDirection = PivotDirection.After;
             dataCond2.timePeriod.type = TimePeriod_Type.OverlappingTimePeriod;
 
             dataCond3 = new DataCondition(dataCond2, DataType.InterventionPerformed, ref lastId);
             ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
-            dataCond3.logicalOperator = LogicalOperator.And;
+            dataCond3.logicalOperator = LogicalOperator.AND;
             dataCond3.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.195.12.1003");//Regular Exercise
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.populationCriteriaIndex = 2;
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.entryType = QrdaCat1EntryType.InterventionPerformed;
 
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
-            dataCond2.timePeriod.logicalOperator = LogicalOperator.And;
+            dataCond2.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond2.timePeriod.pivotRange = PivotRange.BeforeOrStartsDuring;
-            dataCond2.timePeriod.pivotDirection = PivotDirection.AfterPivot;
+            dataCond2.timePeriod.pivotDirection = PivotDirection.After;
             dataCond2.timePeriod.type = TimePeriod_Type.OverlappingTimePeriod;
 
             dataCond3 = new DataCondition(dataCond2, DataType.InterventionPerformed, ref lastId);
             ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
-            dataCond3.logicalOperator = LogicalOperator.And;
+            dataCond3.logicalOperator = LogicalOperator.AND;
             dataCond3.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1035");//Nutrition Education or Counseling
 
             return dataCond;
@@ -210,15 +210,15 @@ namespace normeto.libs.CQM
             ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             // A patient is excluded when either the hospice group or the active pregnancy
             // diagnosis matches.
-            dataCond.logicalOperator = LogicalOperator.Or;
+            dataCond.logicalOperator = LogicalOperator.OR;
 
             dataCond2 = hasHospice(dataCond, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
 
             dataCond2 = pregnancyDiagnosisWhichOverlapsMeasurementPeriod(dataCond, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
 
             return dataCond;
         }
@@ -238,17 +238,17 @@ namespace normeto.libs.CQM
             // performed.
             dataCond = new DataCondition(parent, null, ref lastId);
             dataCond.description = "Has Hospice";
-            dataCond.logicalOperator = LogicalOperator.Or;
+            dataCond.logicalOperator = LogicalOperator.OR;
 
             dataCond2 = new DataCondition(dataCond, DataType.Procedure, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.description = "Encounter Inpatient - Encounter Performed";
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.entryType = QrdaCat1EntryType.EncounterPerformed;
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
-            dataCond2.timePeriod.logicalOperator = LogicalOperator.And;
+            dataCond2.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond2.timePeriod.pivotRange = PivotRange.BeforeOrStartsDuring;
-            dataCond2.timePeriod.pivotDirection = PivotDirection.AfterPivot;
+            dataCond2.timePeriod.pivotDirection = PivotDirection.After;
             dataCond2.timePeriod.type = TimePeriod_Type.OverlappingTimePeriod;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.666.5.307");//Encounter Inpatient
 
@@ -256,24 +256,24 @@ namespace normeto.libs.CQM
             // the two discharge dispositions below on the same data wrap. An inpatient stay alone
             // doesn't exclude the patient.
             dataCond2.codeMatch = new DataMatch(dataCond2, ref lastId);
-            dataCond2.codeMatch.logicalOperator = LogicalOperator.And;
+            dataCond2.codeMatch.logicalOperator = LogicalOperator.AND;
             dataCond2.codeMatch.addMatchingToTargetDataWrap = true;
             dataCond2.codeMatch.matchDataWrapId = true;
 
             dataCond2.codeMatch.codeTrigger = new DataCondition(dataCond2.codeMatch, null, ref lastId);
-            dataCond2.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dataCond2.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             dataCond3 = new DataCondition(dataCond2.codeMatch.codeTrigger, DataType.DischargeDisposition, ref lastId);
             ValneVo.Add(ref dataCond2.codeMatch.codeTrigger.subColl.list, dataCond3);
             // These two discharge codes are built inline as single SNOMEDCT codes rather than
             // loaded by value set OID from SQLite. They are Or'd, so either one satisfies the
             // trigger.
-            dataCond3.logicalOperator = LogicalOperator.Or;
+            dataCond3.logicalOperator = LogicalOperator.OR;
             dataCond3.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>(new CodeRange[] { new CodeRange(new Code("428371000124100", "Discharge to healthcare facility for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT")) }));
 
             dataCond3 = new DataCondition(dataCond2.codeMatch.codeTrigger, DataType.DischargeDisposition, ref lastId);
             ValneVo.Add(ref dataCond2.codeMatch.codeTrigger.subColl.list, dataCond3);
-            dataCond3.logicalOperator = LogicalOperator.Or;
+            dataCond3.logicalOperator = LogicalOperator.OR;
             dataCond3.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>(new CodeRange[] { new CodeRange(new Code("428361000124107", "Discharge to home for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT")) }));
 
             // The order and the performed intervention below share one value set. Each node
@@ -282,24 +282,24 @@ namespace normeto.libs.CQM
             dataCond2 = new DataCondition(dataCond, DataType.InterventionOrder, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.description = "Hospice care ambulatory - Intervention Order";
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.entryType = QrdaCat1EntryType.InterventionOrder;
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
-            dataCond2.timePeriod.logicalOperator = LogicalOperator.And;
+            dataCond2.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond2.timePeriod.pivotRange = PivotRange.BeforeOrStartsDuring;
-            dataCond2.timePeriod.pivotDirection = PivotDirection.AfterPivot;
+            dataCond2.timePeriod.pivotDirection = PivotDirection.After;
             dataCond2.timePeriod.type = TimePeriod_Type.OverlappingTimePeriod;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113762.1.4.1108.15");//Hospice care ambulatory
 
             dataCond2 = new DataCondition(dataCond, DataType.InterventionPerformed, ref lastId);
             ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.description = "Hospice care ambulatory - Intervention Performed";
-            dataCond2.logicalOperator = LogicalOperator.Or;
+            dataCond2.logicalOperator = LogicalOperator.OR;
             dataCond2.entryType = QrdaCat1EntryType.InterventionPerformed;
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
-            dataCond2.timePeriod.logicalOperator = LogicalOperator.And;
+            dataCond2.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond2.timePeriod.pivotRange = PivotRange.BeforeOrStartsDuring;
-            dataCond2.timePeriod.pivotDirection = PivotDirection.AfterPivot;
+            dataCond2.timePeriod.pivotDirection = PivotDirection.After;
             dataCond2.timePeriod.type = TimePeriod_Type.OverlappingTimePeriod;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113762.1.4.1108.15");//Hospice care ambulatory
 
@@ -315,13 +315,13 @@ namespace normeto.libs.CQM
             DataCondition dataCond = null;
 
             dataCond = new DataCondition(parent, DataType.Diagnosis, ref lastId);
-            dataCond.logicalOperator = LogicalOperator.Or;
+            dataCond.logicalOperator = LogicalOperator.OR;
             dataCond.entryType = QrdaCat1EntryType.DiagnosisActive;
 
             dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
-            dataCond.timePeriod.logicalOperator = LogicalOperator.And;
+            dataCond.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond.timePeriod.pivotRange = PivotRange.BeforeOrStartsDuring;
-            dataCond.timePeriod.pivotDirection = PivotDirection.AfterPivot;
+            dataCond.timePeriod.pivotDirection = PivotDirection.After;
             dataCond.timePeriod.type = TimePeriod_Type.OverlappingTimePeriod;
             dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.378");//Pregnancy
             return dataCond;

@@ -101,7 +101,7 @@ namespace normeto.libs.CQM
             ageGroup = new AgeTarget(basePopCriteria.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref basePopCriteria.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
-            ageGroup.equalityOperator = EqualityOperator.GreaterThanEqualTo;
+            ageGroup.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // The lower bound is inclusive. A patient aged 3 passes.
             ageGroup.yearValue = 3;
             ageGroup.timePeriod = new TimePeriod(ageGroup, ref lastId);
@@ -112,7 +112,7 @@ namespace normeto.libs.CQM
             ageGroup = new AgeTarget(basePopCriteria.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref basePopCriteria.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
-            ageGroup.equalityOperator = EqualityOperator.LesserThan;
+            ageGroup.equalityOperator = EqualityOperator.LessThan;
             // The upper bound is strict. A patient aged 16 passes and one aged 17 does not. The
             // strata below end at the same limit.
             ageGroup.yearValue = 17;
@@ -345,7 +345,7 @@ namespace normeto.libs.CQM
             ageGroup = new AgeTarget(stratification1.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
-            ageGroup.equalityOperator = EqualityOperator.GreaterThanEqualTo;
+            ageGroup.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             ageGroup.yearValue = 3;
             ageGroup.timePeriod = new TimePeriod(ageGroup, ref lastId);
             ageGroup.timePeriod.logicalOperator = LogicalOperator.AND;
@@ -371,7 +371,7 @@ namespace normeto.libs.CQM
             ageGroup = new AgeTarget(stratification1.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
-            ageGroup.equalityOperator = EqualityOperator.LesserThan;
+            ageGroup.equalityOperator = EqualityOperator.LessThan;
             // The value 11 is exclusive here and inclusive in stratum 1. An age of 10 falls in
             // stratum 0 and 11 falls in stratum 1, so no age in range is counted twice.
             ageGroup.yearValue = 11;
@@ -393,7 +393,7 @@ namespace normeto.libs.CQM
             ageGroup = new AgeTarget(stratification1.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
-            ageGroup.equalityOperator = EqualityOperator.GreaterThanEqualTo;
+            ageGroup.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // This must stay equal to the upper bound of stratum 0. Otherwise an age would be
             // either lost or counted in both strata.
             ageGroup.yearValue = 11;
@@ -420,7 +420,7 @@ namespace normeto.libs.CQM
             ageGroup = new AgeTarget(stratification1.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
-            ageGroup.equalityOperator = EqualityOperator.LesserThan;
+            ageGroup.equalityOperator = EqualityOperator.LessThan;
             // This matches the upper bound of the initial population, so every included patient
             // lands in exactly one stratum.
             ageGroup.yearValue = 17;
@@ -447,7 +447,7 @@ namespace normeto.libs.CQM
             // The default payer codes come from the value set set on CodeRangeColl below. A
             // separate value set is registered for the MIPS standard only.
             payerListDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-            payerListDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
+            payerListDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             payerListDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.114222.4.11.3591");
 
             return payerListDataCond;

@@ -78,28 +78,28 @@ namespace normeto.libs.CQM
             // Adds the MIPS value set override. Every portion and population criterion in this
             // class gets the same one.
             measPortion.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            measPortion.logicalOperator = LogicalOperator.And;
+            measPortion.logicalOperator = LogicalOperator.AND;
             measPortion.ageTarget = new AgeTarget(measPortion, ref lastId);
-            measPortion.ageTarget.logicalOperator = LogicalOperator.And;
-            measPortion.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqual;
+            measPortion.ageTarget.logicalOperator = LogicalOperator.AND;
+            measPortion.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // The age must be at least 65 (GreaterThanOrEqual, yearValue 65).
             measPortion.ageTarget.yearValue = 65;
             measPortion.ageTarget.timePeriod = new TimePeriod(measPortion.ageTarget, ref lastId);
-            measPortion.ageTarget.timePeriod.logicalOperator = LogicalOperator.And;
+            measPortion.ageTarget.timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod = new TimePeriod(measPortion.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref measPortion.ageTarget.timePeriod.subColl.list, timePeriod);
             // The two timing alternatives under the age target are joined with Or. The first uses
             // EqualTo toward TargetEnd; the second has no pivot direction.
-            timePeriod.logicalOperator = LogicalOperator.Or;
-            timePeriod.pivotRange = PivotRange.Start;
+            timePeriod.logicalOperator = LogicalOperator.OR;
+            timePeriod.pivotRange = PivotRange.Starts;
             timePeriod.pivotDirection = PivotDirection.TargetEnd;
             timePeriod.equalityOperator = EqualityOperator.EqualTo;
             timePeriod.targetPivot = TargetPivot.LocationStart;
             timePeriod.type = Type.During;
             timePeriod = new TimePeriod(measPortion.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref measPortion.ageTarget.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = LogicalOperator.Or;
-            timePeriod.pivotRange = PivotRange.Start;
+            timePeriod.logicalOperator = LogicalOperator.OR;
+            timePeriod.pivotRange = PivotRange.Starts;
             timePeriod.pivotDirection = PivotDirection.NotApplicable;
             timePeriod.targetPivot = TargetPivot.LocationStart;
             timePeriod.type = Type.During;
@@ -113,53 +113,53 @@ namespace normeto.libs.CQM
             measPortion.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             // Each encounter value set is its own Or child, so an encounter with a code from any
             // of them qualifies.
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.11.1206");
             ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1013");
             ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
             ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
             ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");
             ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1089");
             ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             // The last encounter child is the single CPT code 99211, given inline with its code
             // system OID instead of a value set from SQLite.
             childDataCond.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>() {
@@ -180,7 +180,7 @@ namespace normeto.libs.CQM
             ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
             measPortion.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             measPortion.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            measPortion.logicalOperator = LogicalOperator.And;
+            measPortion.logicalOperator = LogicalOperator.AND;
             // Initial Population
             dataCond_initialPopulation = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
             // The condition built above is only a search key for CompareCqmPortionType and is
@@ -205,7 +205,7 @@ namespace normeto.libs.CQM
             ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
             measPortion.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             measPortion.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            measPortion.logicalOperator = LogicalOperator.And;
+            measPortion.logicalOperator = LogicalOperator.AND;
             // Marks the numerator as split into population criteria. Indices 0, 1 and 2 below
             // follow the order in which the builders append their nodes to measPortion.subColl.
             // Keep calls and indices in step when adding or reordering criteria.
@@ -231,7 +231,7 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tempDataCond);
             tempDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             tempDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            tempDataCond.logicalOperator = LogicalOperator.Or;
+            tempDataCond.logicalOperator = LogicalOperator.OR;
 
             initLogic_sameHighRiskMedicationsOrderedOnDifferentDays(tempDataCond, ref lastId);
             initLogic_twoHighRiskMedicationsWithProlongedDuration(tempDataCond, ref lastId);
@@ -247,72 +247,72 @@ namespace normeto.libs.CQM
             // new value set means one more call here.
             childDataCond = new DataCondition(parentDataCondition, null, ref lastId);
             ValneVo.Add<Logic>(ref parentDataCondition.subColl.list, childDataCond);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             // Only this first value set gets true for the boolean argument. Reordering these calls
             // changes which value set carries that flag.
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1272", true, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1373", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1273", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1302", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1274", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1361", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1427", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1402", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1514", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1306", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1369", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1352", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1303", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1362", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1308", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1336", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1357", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1372", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1277", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1354", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1278", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1375", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1300", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1279", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1500", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1293", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1349", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1311", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1515", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1419", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1365", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1319", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1368", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1341", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1374", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1501", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1359", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1366", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1422", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1364", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1506", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1342", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1351", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1284", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1358", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1370", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1331", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1353", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1507", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1508", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1518", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1348", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1367", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1509", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1519", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1520", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1521", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1334", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1285", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1408", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1480", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1525", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1524", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1272", true, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1373", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1273", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1302", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1274", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1361", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1427", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1402", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1514", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1306", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1369", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1352", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1303", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1362", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1308", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1336", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1357", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1372", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1277", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1354", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1278", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1375", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1300", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1279", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1500", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1293", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1349", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1311", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1515", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1419", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1365", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1319", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1368", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1341", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1374", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1501", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1359", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1366", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1422", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1364", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1506", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1342", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1351", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1284", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1358", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1370", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1331", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1353", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1507", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1508", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1518", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1348", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1367", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1509", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1519", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1520", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1521", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1334", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1285", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1408", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1480", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1525", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(childDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1524", false, ref lastId);
             
             return childDataCond;
         }
@@ -326,15 +326,15 @@ namespace normeto.libs.CQM
 
             childDataCond = new DataCondition(parentDataCondition, null, ref lastId);
             ValneVo.Add<Logic>(ref parentDataCondition.subColl.list, childDataCond);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             subDataCond = new DataCondition(childDataCond, null, ref lastId);
             ValneVo.Add<Logic>(ref childDataCond.subColl.list, subDataCond);
-            subDataCond.logicalOperator = LogicalOperator.Or;
+            subDataCond.logicalOperator = LogicalOperator.OR;
             durationDataCond = new DataCondition(subDataCond, null, ref lastId);
             ValneVo.Add<Logic>(ref subDataCond.subColl.list, durationDataCond);
             // Joined with And, like the order rule added below, so both the duration rule and the
             // order rule must hold.
-            durationDataCond.logicalOperator = LogicalOperator.And;
+            durationDataCond.logicalOperator = LogicalOperator.AND;
             // The value set is read once. The same CodeRangeCollection goes to both the duration
             // condition and the order rule, so both test identical codes.
             vsOid = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1481");
@@ -344,7 +344,7 @@ namespace normeto.libs.CQM
             durationDataCond.cumulativeTime = new TimeSpan(90, 0, 0, 0);
             // This overload takes the collection already loaded above together with the OID
             // instead of reading the value set again.
-            initLogic_SameHighRiskMedicationsOrdered(subDataCond, LogicalOperator.And, "2.16.840.1.113883.3.464.1003.196.12.1481", vsOid, false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(subDataCond, LogicalOperator.AND, "2.16.840.1.113883.3.464.1003.196.12.1481", vsOid, false, ref lastId);
             return childDataCond;
         }
 
@@ -359,10 +359,10 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tempDataCond);
             tempDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             tempDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            tempDataCond.logicalOperator = LogicalOperator.Or;
+            tempDataCond.logicalOperator = LogicalOperator.OR;
 
-            initLogic_SameHighRiskMedicationsOrdered(tempDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1523", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(tempDataCond, LogicalOperator.Or, "2.16.840.1.113883.3.464.1003.196.12.1522", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(tempDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1523", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(tempDataCond, LogicalOperator.OR, "2.16.840.1.113883.3.464.1003.196.12.1522", false, ref lastId);
 
             return tempDataCond;
         }
@@ -381,24 +381,24 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tempDataCond);
             tempDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             tempDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            tempDataCond.logicalOperator = LogicalOperator.Or;
+            tempDataCond.logicalOperator = LogicalOperator.OR;
 
             groupDataCond = new DataCondition(tempDataCond, null, ref lastId);
             ValneVo.Add<Logic>(ref tempDataCond.subColl.list, groupDataCond);
-            groupDataCond.logicalOperator = LogicalOperator.Or;
+            groupDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond = initLogic_numerator_populationCriteria2(groupDataCond, ref lastId);
             // The builder leaves its node at Or. Here it is overwritten so that, inside this
             // group, this criterion is joined with And and the next one with And_Is. Nodes built
             // for these groups get no populationCriteriaIndex.
-            childDataCond.logicalOperator = LogicalOperator.And;
+            childDataCond.logicalOperator = LogicalOperator.AND;
             childDataCond = initLogic_numeratorExclusion_populationCriteria2(groupDataCond, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.And_Is;
 
             groupDataCond = new DataCondition(tempDataCond, null, ref lastId);
             ValneVo.Add<Logic>(ref tempDataCond.subColl.list, groupDataCond);
-            groupDataCond.logicalOperator = LogicalOperator.Or;
+            groupDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond = initLogic_numerator_populationCriteria1(groupDataCond, ref lastId);
-            childDataCond.logicalOperator = LogicalOperator.And;
+            childDataCond.logicalOperator = LogicalOperator.AND;
             childDataCond = initLogic_numerator_populationCriteria2(groupDataCond, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.And_Is;
             return tempDataCond;
@@ -416,31 +416,31 @@ namespace normeto.libs.CQM
             // Either exclusion group is enough on its own. The first holds intervention order and
             // performed codes. The second holds an assessment, encounters and interventions. Both
             // groups use PivotRange.Entire with During from the target start.
-            measPortion.logicalOperator = LogicalOperator.Or;
+            measPortion.logicalOperator = LogicalOperator.OR;
             measPortion.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             measPortion.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
             parentDataCond = new DataCondition(measPortion, null, ref lastId);
             ValneVo.Add<Logic>(ref measPortion.subColl.list, parentDataCond);
-            parentDataCond.logicalOperator = LogicalOperator.Or;
+            parentDataCond.logicalOperator = LogicalOperator.OR;
             parentDataCond.timePeriod = new TimePeriod(parentDataCond, ref lastId);
             parentDataCond.timePeriod.pivotRange = PivotRange.Entire;
             parentDataCond.timePeriod.pivotDirection = PivotDirection.TargetStart;
             parentDataCond.timePeriod.type = Type.During;
             childDataCond = new DataCondition(parentDataCond, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
             childDataCond = new DataCondition(parentDataCond, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");
 
             parentDataCond = new DataCondition(measPortion, null, ref lastId);
             ValneVo.Add<Logic>(ref measPortion.subColl.list, parentDataCond);
-            parentDataCond.logicalOperator = LogicalOperator.Or;
+            parentDataCond.logicalOperator = LogicalOperator.OR;
             parentDataCond.timePeriod = new TimePeriod(parentDataCond, ref lastId);
             parentDataCond.timePeriod.pivotRange = PivotRange.Entire;
             parentDataCond.timePeriod.pivotDirection = PivotDirection.TargetStart;
@@ -450,7 +450,7 @@ namespace normeto.libs.CQM
             parentDataCond.cumulativeTime = new TimeSpan(90, 0, 0, 0);
             childDataCond = new DataCondition(parentDataCond, EnumTypes_CQM.DataType.AssessmentPerformed, ref lastId);
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.AssessmentPerformed;
             // One LOINC assessment code is given inline, not read from SQLite.
             childDataCond.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>() {
@@ -458,12 +458,12 @@ namespace normeto.libs.CQM
 
             childDataCond = new DataCondition(parentDataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1090");
             childDataCond = new DataCondition(parentDataCond, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
             ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
-            childDataCond.logicalOperator = LogicalOperator.Or;
+            childDataCond.logicalOperator = LogicalOperator.OR;
             childDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.198.12.1135");
             return measPortion;
@@ -492,7 +492,7 @@ namespace normeto.libs.CQM
             if (parent != null && parent is DataCondition) { ValneVo.Add<Logic>(ref ((DataCondition)parent).subColl.list, measPortion); }
 
             measPortion.populationCriteriaSplit = true;
-            measPortion.logicalOperator = LogicalOperator.Or;
+            measPortion.logicalOperator = LogicalOperator.OR;
             measPortion.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             measPortion.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             // Only index 1 gets an exclusion. It matches numerator criterion 2, which uses the
@@ -520,7 +520,7 @@ namespace normeto.libs.CQM
 
             measIndex1 = new DataCondition(parent, null, ref lastId);
             ValneVo.Add<Logic>(ref parent.subColl.list, measIndex1);
-            measIndex1.logicalOperator = LogicalOperator.Or;
+            measIndex1.logicalOperator = LogicalOperator.OR;
             measIndex1.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             measIndex1.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
@@ -529,18 +529,18 @@ namespace normeto.libs.CQM
             // First group. The order rule for 196.12.1523 is joined with And and the one for
             // 196.12.1522 with And_Is. The diagnosis below is timed against 196.12.1523 records.
             ValneVo.Add<Logic>(ref measIndex1.subColl.list, measIndex2);
-            measIndex2.logicalOperator = LogicalOperator.Or;
-            initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And, "2.16.840.1.113883.3.464.1003.196.12.1523", false, ref lastId);
+            measIndex2.logicalOperator = LogicalOperator.OR;
+            initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.AND, "2.16.840.1.113883.3.464.1003.196.12.1523", false, ref lastId);
             initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And_Is, "2.16.840.1.113883.3.464.1003.196.12.1522", false, ref lastId);
             measIndex3 = new DataCondition(measIndex2, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
             ValneVo.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
             measIndex3.entryType = EnumTypes_CQM.QrdaCat1EntryType.Diagnosis;
-            measIndex3.logicalOperator = LogicalOperator.And;
+            measIndex3.logicalOperator = LogicalOperator.AND;
             measIndex3.timePeriod = new TimePeriod(measIndex3, ref lastId);
-            measIndex3.timePeriod.logicalOperator = LogicalOperator.And;
+            measIndex3.timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = LogicalOperator.And;
+            timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.equalityOperator = EqualityOperator.EqualTo;
             // An offset of 1 with TimeType.Days means one day. Both timing rules under
@@ -553,7 +553,7 @@ namespace normeto.libs.CQM
             timePeriod.type = Type.During;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = LogicalOperator.And;
+            timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.pivotDirection = PivotDirection.TargetEnd;
             timePeriod.targetPivot = TargetPivot.LocationStart;
@@ -569,8 +569,8 @@ namespace normeto.libs.CQM
             // This timing rule goes into dataCond.logicList, not into a subColl. logicList holds
             // mixed objects, hence Add<object>.
             subjectTimePeriod = new TimePeriod(timePeriod.dataCond, ref lastId);
-            subjectTimePeriod.logicalOperator = LogicalOperator.And;
-            subjectTimePeriod.pivotRange = PivotRange.Start;
+            subjectTimePeriod.logicalOperator = LogicalOperator.AND;
+            subjectTimePeriod.pivotRange = PivotRange.Starts;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
@@ -579,15 +579,15 @@ namespace normeto.libs.CQM
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1205");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1157");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1204");
 
             // Second group
@@ -595,18 +595,18 @@ namespace normeto.libs.CQM
             // Second group. It mirrors the first with the two sets swapped, so the diagnosis is
             // timed against 196.12.1522 records.
             ValneVo.Add<Logic>(ref measIndex1.subColl.list, measIndex2);
-            measIndex2.logicalOperator = LogicalOperator.Or;
-            initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And, "2.16.840.1.113883.3.464.1003.196.12.1522", false, ref lastId);
+            measIndex2.logicalOperator = LogicalOperator.OR;
+            initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.AND, "2.16.840.1.113883.3.464.1003.196.12.1522", false, ref lastId);
             initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And_Is, "2.16.840.1.113883.3.464.1003.196.12.1523", false, ref lastId);
             measIndex3 = new DataCondition(measIndex2, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
             ValneVo.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
             measIndex3.entryType = EnumTypes_CQM.QrdaCat1EntryType.Diagnosis;
-            measIndex3.logicalOperator = LogicalOperator.And;
+            measIndex3.logicalOperator = LogicalOperator.AND;
             measIndex3.timePeriod = new TimePeriod(measIndex3, ref lastId);
-            measIndex3.timePeriod.logicalOperator = LogicalOperator.And;
+            measIndex3.timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = LogicalOperator.And;
+            timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.equalityOperator = EqualityOperator.EqualTo;
             timePeriod.offset = 1;
@@ -616,7 +616,7 @@ namespace normeto.libs.CQM
             timePeriod.type = Type.During;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = LogicalOperator.And;
+            timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.pivotDirection = PivotDirection.TargetEnd;
             timePeriod.targetPivot = TargetPivot.LocationStart;
@@ -626,31 +626,31 @@ namespace normeto.libs.CQM
             timePeriod.dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             timePeriod.dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1522");
             subjectTimePeriod = new TimePeriod(timePeriod.dataCond, ref lastId);
-            subjectTimePeriod.logicalOperator = LogicalOperator.And;
-            subjectTimePeriod.pivotRange = PivotRange.Start;
+            subjectTimePeriod.logicalOperator = LogicalOperator.AND;
+            subjectTimePeriod.pivotRange = PivotRange.Starts;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1206");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1207");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1208");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1209");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1210");
 
             // Third group
@@ -658,18 +658,18 @@ namespace normeto.libs.CQM
             // Third group. Both order rules are joined with And, and it holds two diagnosis
             // conditions, one timed against each medication set.
             ValneVo.Add<Logic>(ref measIndex1.subColl.list, measIndex2);
-            measIndex2.logicalOperator = LogicalOperator.Or;
-            initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And, "2.16.840.1.113883.3.464.1003.196.12.1522", false, ref lastId);
-            initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And, "2.16.840.1.113883.3.464.1003.196.12.1523", false, ref lastId);
+            measIndex2.logicalOperator = LogicalOperator.OR;
+            initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.AND, "2.16.840.1.113883.3.464.1003.196.12.1522", false, ref lastId);
+            initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.AND, "2.16.840.1.113883.3.464.1003.196.12.1523", false, ref lastId);
             measIndex3 = new DataCondition(measIndex2, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
             ValneVo.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
             measIndex3.entryType = EnumTypes_CQM.QrdaCat1EntryType.Diagnosis;
-            measIndex3.logicalOperator = LogicalOperator.And;
+            measIndex3.logicalOperator = LogicalOperator.AND;
             measIndex3.timePeriod = new TimePeriod(measIndex3, ref lastId);
-            measIndex3.timePeriod.logicalOperator = LogicalOperator.And;
+            measIndex3.timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = LogicalOperator.And;
+            timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.equalityOperator = EqualityOperator.EqualTo;
             timePeriod.offset = 1;
@@ -679,7 +679,7 @@ namespace normeto.libs.CQM
             timePeriod.type = Type.During;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = LogicalOperator.And;
+            timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.pivotDirection = PivotDirection.TargetEnd;
             timePeriod.targetPivot = TargetPivot.LocationStart;
@@ -689,43 +689,43 @@ namespace normeto.libs.CQM
             timePeriod.dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             timePeriod.dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1522");
             subjectTimePeriod = new TimePeriod(timePeriod.dataCond, ref lastId);
-            subjectTimePeriod.logicalOperator = LogicalOperator.And;
-            subjectTimePeriod.pivotRange = PivotRange.Start;
+            subjectTimePeriod.logicalOperator = LogicalOperator.AND;
+            subjectTimePeriod.pivotRange = PivotRange.Starts;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1206");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1207");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1208");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1209");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1210");
             // This is the second diagnosis condition of the third group. It is timed against
             // 196.12.1523 and uses the diagnosis sets paired with it.
             measIndex3 = new DataCondition(measIndex2, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
             ValneVo.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
             measIndex3.entryType = EnumTypes_CQM.QrdaCat1EntryType.Diagnosis;
-            measIndex3.logicalOperator = LogicalOperator.And;
+            measIndex3.logicalOperator = LogicalOperator.AND;
             measIndex3.timePeriod = new TimePeriod(measIndex3, ref lastId);
-            measIndex3.timePeriod.logicalOperator = LogicalOperator.And;
+            measIndex3.timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = LogicalOperator.And;
+            timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.equalityOperator = EqualityOperator.EqualTo;
             timePeriod.offset = 1;
@@ -735,7 +735,7 @@ namespace normeto.libs.CQM
             timePeriod.type = Type.During;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
-            timePeriod.logicalOperator = LogicalOperator.And;
+            timePeriod.logicalOperator = LogicalOperator.AND;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.pivotDirection = PivotDirection.TargetEnd;
             timePeriod.targetPivot = TargetPivot.LocationStart;
@@ -745,23 +745,23 @@ namespace normeto.libs.CQM
             timePeriod.dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             timePeriod.dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1523");
             subjectTimePeriod = new TimePeriod(timePeriod.dataCond, ref lastId);
-            subjectTimePeriod.logicalOperator = LogicalOperator.And;
-            subjectTimePeriod.pivotRange = PivotRange.Start;
+            subjectTimePeriod.logicalOperator = LogicalOperator.AND;
+            subjectTimePeriod.pivotRange = PivotRange.Starts;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1205");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1157");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
             ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
-            measIndex4.logicalOperator = LogicalOperator.Or;
+            measIndex4.logicalOperator = LogicalOperator.OR;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1204");
             return measIndex1;
         }

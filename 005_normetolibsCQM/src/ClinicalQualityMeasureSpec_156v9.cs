@@ -125,7 +125,7 @@ namespace normeto.libs.CQM
 			dataCondition.ageTarget = new AgeTarget(dataCondition, ref lastId);
 			//e
 			dataCondition.ageTarget.logicalOperator = EnumTypes.LogicalOperator.AND;
-			dataCondition.ageTarget.equalityOperator = EnumTypes.EqualityOperator.EQUAL;
+			dataCondition.ageTarget.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
 			// Threshold of 65 years. The age target itself uses EQUAL, while the
 			// LESS_THAN_OR_EQUAL_TO comparison with a right pivot sits on the first sub-period.
 			dataCondition.ageTarget.yearValue = new int?(65);
@@ -139,17 +139,17 @@ namespace normeto.libs.CQM
 			// sets every field to NONE.
 			ValneVo.Add(ref dataCondition.ageTarget.timePeriod.subColl.list, timePeriod);
 			//e
-			timePeriod.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			timePeriod.logicalOperator = EnumTypes.LogicalOperator.None;
 			timePeriod.pivotRange = EnumTypes.PivotRange.NONE;
 			timePeriod.pivotDirection = EnumTypes.PivotDirection.RIGHT_PIVOT;
-			timePeriod.equalityOperator = EnumTypes.EqualityOperator.LESS_THAN_OR_EQUAL_TO;
+			timePeriod.equalityOperator = EnumTypes.EqualityOperator.LessThanOrEqualTo;
 			timePeriod.targetPivot = EnumTypes.TargetPivot.NONE;
 			timePeriod.type = EnumTypes.Type.NONE;
 			//tp
 			timePeriod = new TimePeriod(dataCondition.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCondition.ageTarget.timePeriod.subColl.list, timePeriod);
 			//p
-			timePeriod.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			timePeriod.logicalOperator = EnumTypes.LogicalOperator.None;
 			timePeriod.pivotRange = EnumTypes.PivotRange.NONE;
 			timePeriod.pivotDirection = EnumTypes.PivotDirection.NONE;
 			timePeriod.targetPivot = EnumTypes.TargetPivot.NONE;
@@ -165,39 +165,39 @@ namespace normeto.libs.CQM
 			// Each child below is one alternative encounter value set with NONE as its operator.
 			// Adding a value set means adding another child with the same three steps.
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
 			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.11.1206");
 			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
 			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1013");
 			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
 			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
 			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
 			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 
@@ -271,73 +271,73 @@ namespace normeto.libs.CQM
 
 			dataCondition = new DataCondition(parentDataCondition, null, ref lastId);
 			ValneVo.Add(ref parentDataCondition.subColl.list, dataCondition);
-			dataCondition.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition.logicalOperator = EnumTypes.LogicalOperator.None;
 			// Only this first value set passes identicalCode true, so only its two orders are
 			// compared with Identical code equality. Every later entry leaves code equality at the
 			// DataMatch default.
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1272", true, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1512", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1373", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1273", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1302", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1274", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1361", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1427", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1402", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1514", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1306", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1369", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1352", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1303", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1362", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1308", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1336", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1357", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1372", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1277", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1354", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1278", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1375", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1300", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1279", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1500", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1293", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1371", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1349", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1311", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1515", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1516", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1419", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1365", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1319", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1368", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1341", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1374", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1501", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1359", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1366", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1422", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1364", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1506", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1342", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1351", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1284", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1358", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1370", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1331", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1353", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1507", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1508", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1518", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1348", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1367", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1509", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1519", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1520", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1521", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1334", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1285", false, ref lastId);
-			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.NONE, "2.16.840.1.113883.3.464.1003.196.12.1408", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1272", true, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1512", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1373", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1273", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1302", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1274", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1361", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1427", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1402", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1514", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1306", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1369", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1352", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1303", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1362", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1308", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1336", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1357", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1372", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1277", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1354", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1278", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1375", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1300", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1279", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1500", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1293", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1371", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1349", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1311", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1515", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1516", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1419", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1365", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1319", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1368", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1341", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1374", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1501", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1359", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1366", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1422", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1364", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1506", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1342", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1351", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1284", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1358", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1370", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1331", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1353", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1507", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1508", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1518", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1348", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1367", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1509", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1519", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1520", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1521", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1334", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1285", false, ref lastId);
+			initLogic_SameHighRiskMedicationsOrdered(dataCondition, EnumTypes.LogicalOperator.None, "2.16.840.1.113883.3.464.1003.196.12.1408", false, ref lastId);
 
 			return dataCondition;
 		}
@@ -354,10 +354,10 @@ namespace normeto.libs.CQM
 
 			dataCondition1 = new DataCondition(parentDataCondition, null, ref lastId);
 			ValneVo.Add(ref parentDataCondition.subColl.list, dataCondition1);
-			dataCondition1.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition1.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2 = new DataCondition(dataCondition1, null, ref lastId);
 			ValneVo.Add(ref dataCondition1.subColl.list, dataCondition2);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition3 = new DataCondition(dataCondition2, null, ref lastId);
 			ValneVo.Add(ref dataCondition2.subColl.list, dataCondition3);
 			dataCondition3.logicalOperator = EnumTypes.LogicalOperator.AND;
@@ -373,7 +373,7 @@ namespace normeto.libs.CQM
 			// step when changing either.
 			dataCondition2 = new DataCondition(dataCondition1, null, ref lastId);
 			ValneVo.Add(ref dataCondition1.subColl.list, dataCondition2);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition3 = new DataCondition(dataCondition2, null, ref lastId);
 			ValneVo.Add(ref dataCondition2.subColl.list, dataCondition3);
 			dataCondition3.logicalOperator = EnumTypes.LogicalOperator.AND;
@@ -436,7 +436,7 @@ namespace normeto.libs.CQM
 			ValneVo.Add(ref dataCondition.codeMatch.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
 			timePeriod.pivotRange = EnumTypes.PivotRange.NONE;
-			timePeriod.equalityOperator = EnumTypes.EqualityOperator.EQUAL;
+			timePeriod.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
 			timePeriod.offset = 1;
 			timePeriod.timeType = EnumTypes.TimeType.Hours;
 			timePeriod.pivotDirection = EnumTypes.PivotDirection.MATCH_PIVOT_ON_TARGET_PIVOT;
@@ -474,7 +474,7 @@ namespace normeto.libs.CQM
 			dataCondition = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
 			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCondition, DataCondition.CompareCqmPortionType());
 			//e
-			dataCondition.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			dataCondition.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 			dataCondition.timePeriod = new TimePeriod(dataCondition, ref lastId);
@@ -484,12 +484,12 @@ namespace normeto.libs.CQM
 			dataCondition.timePeriod.type = EnumTypes.Type.NONE;
 			dataCondition2 = new DataCondition(dataCondition, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 			dataCondition2 = new DataCondition(dataCondition, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
 			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
-			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
+			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.None;
 			dataCondition2.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");
 

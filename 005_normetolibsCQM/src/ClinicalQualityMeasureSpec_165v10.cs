@@ -129,21 +129,21 @@ namespace normeto.libs.CQM
             // The MIPS override is set separately on the portion, on encounterData and on each
             // reading. A level without it keeps the default value set.
             cqmPortionDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-            cqmPortionDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
+            cqmPortionDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
             // Built with no parent and never added to the tree itself. It acts only as a template,
             // cloned into the NOT periods of both readings, so each reading gets its own copy and
             // its own ids.
             encounterData = new DataCondition(null, DataType.Encounter, ref lastId);
             encounterData.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-            encounterData.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
+            encounterData.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             encounterData.logicalOperator = LogicalOperator.AND;
             encounterData.timePeriod = new TimePeriod(encounterData, ref lastId);
             encounterData.timePeriod.logicalOperator = LogicalOperator.AND;
             // Qualifying encounters must start during the pivot range, the same rule applied to
             // both readings.
             encounterData.timePeriod.pivotRange = PivotRange.EQ_Range;
-            encounterData.timePeriod.pivotDirection = PivotDirection.DURING;
+            encounterData.timePeriod.pivotDirection = PivotDirection.During;
             encounterData.timePeriod.type = Type.Start;
 
             // 1 or 2
@@ -166,16 +166,16 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond);
             // Set dataCond
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-            dataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
+            dataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.entryType = QrdaCat1EntryType.PhysicalExamPerformed;
             // LAST means only the most recent qualifying diastolic reading is tested. An earlier
             // reading of 85 does not help if the latest is 92.
-            dataCond.occurrance = Occurrance.LAST;
+            dataCond.occurrance = Occurrance.MostRecent;
             dataCond.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("8462-4", "Diastolic blood pressure", null, "2.16.840.1.113883.6.1", "LOINC", "2.16.840.1.113883.3.526.3.1033")) });
             dataCond.valueCondition = new ValueCondition(dataCond, ref lastId);
             dataCond.valueCondition.logicalOperator = LogicalOperator.AND;
-            dataCond.valueCondition.equalityOperator = EqualityOperator.LT;
+            dataCond.valueCondition.equalityOperator = EqualityOperator.LessThan;
             dataCond.valueCondition.targetValue = diastolicV;
 
             dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
@@ -184,14 +184,14 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.AND;
             tmpTimePeriod.pivotRange = PivotRange.EQ_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.DURING;
+            tmpTimePeriod.pivotDirection = PivotDirection.During;
             tmpTimePeriod.type = Type.Start;
 
             tmpTimePeriod = new TimePeriod(dataCond.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.NOT;
             tmpTimePeriod.pivotRange = PivotRange.EQ_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.DURING;
+            tmpTimePeriod.pivotDirection = PivotDirection.During;
             tmpTimePeriod.type = Type.End;
             // With NOT on this period, a diastolic reading is dropped when its end falls during
             // any encounter that matches encounterData.
@@ -208,16 +208,16 @@ namespace normeto.libs.CQM
 
             // Set dataCond
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-            dataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
+            dataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.entryType = QrdaCat1EntryType.PhysicalExamPerformed;
             // As with diastolic, only the latest systolic reading is compared against systolicV.
-            dataCond.occurrance = Occurrance.LAST;
+            dataCond.occurrance = Occurrance.MostRecent;
             dataCond.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("8480-6", "Systolic blood pressure", null, "2.16.840.1.113883.6.1", "LOINC", "2.16.840.1.113883.3.526.3.1032")) });
             dataCond.valueCondition = new ValueCondition(dataCond, ref lastId);
             dataCond.logicalOperator = LogicalOperator.AND;
             dataCond.valueCondition.logicalOperator = LogicalOperator.AND;
-            dataCond.valueCondition.equalityOperator = EqualityOperator.LT;
+            dataCond.valueCondition.equalityOperator = EqualityOperator.LessThan;
             dataCond.valueCondition.targetValue = systolicV;
 
             dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
@@ -226,14 +226,14 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.AND;
             tmpTimePeriod.pivotRange = PivotRange.EQ_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.DURING;
+            tmpTimePeriod.pivotDirection = PivotDirection.During;
             tmpTimePeriod.type = Type.Start;
 
             tmpTimePeriod = new TimePeriod(dataCond.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.AND;
             tmpTimePeriod.pivotRange = PivotRange.EQ_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.DURING;
+            tmpTimePeriod.pivotDirection = PivotDirection.During;
             tmpTimePeriod.type = Type.End;
             // The systolic reading must also end during a copy of the finished diastolic
             // condition. This ties both limits to the same reading event, so a low systolic from
@@ -244,7 +244,7 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.NOT;
             tmpTimePeriod.pivotRange = PivotRange.EQ_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.DURING;
+            tmpTimePeriod.pivotDirection = PivotDirection.During;
             tmpTimePeriod.type = Type.End;
             // The same exclusion as on the diastolic side: a systolic reading ending during an
             // encounterData match does not count.
@@ -267,7 +267,7 @@ namespace normeto.libs.CQM
             // OR makes any single branch below enough to exclude a patient.
             cqmPortionDataCond.logicalOperator = LogicalOperator.OR;
             cqmPortionDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-            cqmPortionDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
+            cqmPortionDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
 
             dataCond_sub = hasHospice(cqmPortionDataCond, ref lastId);
@@ -301,7 +301,7 @@ namespace normeto.libs.CQM
             dataCond_sub.logicalOperator = LogicalOperator.AND;
             dataCond_sub.ageTarget = new AgeTarget(dataCond_sub, ref lastId);
             dataCond_sub.ageTarget.logicalOperator = LogicalOperator.AND;
-            dataCond_sub.ageTarget.equalityOperator = EqualityOperator.GE;
+            dataCond_sub.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // GE 65 includes patients who are exactly 65.
             dataCond_sub.ageTarget.yearValue = 65;
             dataCond_sub.ageTarget.timePeriod = new TimePeriod(dataCond_sub.ageTarget, ref lastId);
@@ -312,8 +312,8 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref dataCond_sub.ageTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.BEFORE;
-            tmpTimePeriod.equalityOperator = EqualityOperator.LE;
+            tmpTimePeriod.pivotDirection = PivotDirection.Before;
+            tmpTimePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             tmpTimePeriod.targetPivot = TargetPivot.Start;
             tmpTimePeriod.type = Type.Start;
 
@@ -321,7 +321,7 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref dataCond_sub.ageTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.AT;
+            tmpTimePeriod.pivotDirection = PivotDirection.At;
             tmpTimePeriod.targetPivot = TargetPivot.Start;
             tmpTimePeriod.type = Type.Start;
 
@@ -372,7 +372,7 @@ namespace normeto.libs.CQM
             tmpAgeTarget = new AgeTarget(dataCond_sub.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref dataCond_sub.ageTarget.subColl.list, tmpAgeTarget);
             tmpAgeTarget.logicalOperator = LogicalOperator.AND;
-            tmpAgeTarget.equalityOperator = EqualityOperator.GE;
+            tmpAgeTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             tmpAgeTarget.yearValue = 65;
             tmpAgeTarget.timePeriod = new TimePeriod(tmpAgeTarget, ref lastId);
             tmpAgeTarget.timePeriod.logicalOperator = LogicalOperator.AND;
@@ -380,8 +380,8 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.BEFORE;
-            tmpTimePeriod.equalityOperator = EqualityOperator.LE;
+            tmpTimePeriod.pivotDirection = PivotDirection.Before;
+            tmpTimePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             tmpTimePeriod.targetPivot = TargetPivot.Start;
             tmpTimePeriod.type = Type.Start;
 
@@ -389,7 +389,7 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.AT;
+            tmpTimePeriod.pivotDirection = PivotDirection.At;
             tmpTimePeriod.targetPivot = TargetPivot.Start;
             tmpTimePeriod.type = Type.Start;
 
@@ -398,7 +398,7 @@ namespace normeto.libs.CQM
             tmpAgeTarget.logicalOperator = LogicalOperator.AND;
             // The upper bound is a strict LT 80, so a patient aged exactly 80 falls only into the
             // second branch.
-            tmpAgeTarget.equalityOperator = EqualityOperator.LT;
+            tmpAgeTarget.equalityOperator = EqualityOperator.LessThan;
             tmpAgeTarget.yearValue = 80;
             tmpAgeTarget.timePeriod = new TimePeriod(tmpAgeTarget, ref lastId);
             tmpAgeTarget.timePeriod.logicalOperator = LogicalOperator.AND;
@@ -406,8 +406,8 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.AFTER;
-            tmpTimePeriod.equalityOperator = EqualityOperator.EQ;
+            tmpTimePeriod.pivotDirection = PivotDirection.After;
+            tmpTimePeriod.equalityOperator = EqualityOperator.EqualTo;
             tmpTimePeriod.targetPivot = TargetPivot.Start;
             tmpTimePeriod.type = Type.Start;
 
@@ -443,7 +443,7 @@ namespace normeto.libs.CQM
             tmpAgeTarget = new AgeTarget(dataCond_sub.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref dataCond_sub.ageTarget.subColl.list, tmpAgeTarget);
             tmpAgeTarget.logicalOperator = LogicalOperator.AND;
-            tmpAgeTarget.equalityOperator = EqualityOperator.GE;
+            tmpAgeTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             tmpAgeTarget.yearValue = 80;
             tmpAgeTarget.timePeriod = new TimePeriod(tmpAgeTarget, ref lastId);
             tmpAgeTarget.timePeriod.logicalOperator = LogicalOperator.AND;
@@ -451,8 +451,8 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.BEFORE;
-            tmpTimePeriod.equalityOperator = EqualityOperator.LE;
+            tmpTimePeriod.pivotDirection = PivotDirection.Before;
+            tmpTimePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             tmpTimePeriod.targetPivot = TargetPivot.Start;
             tmpTimePeriod.type = Type.Start;
 
@@ -460,7 +460,7 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
-            tmpTimePeriod.pivotDirection = PivotDirection.AT;
+            tmpTimePeriod.pivotDirection = PivotDirection.At;
             tmpTimePeriod.targetPivot = TargetPivot.Start;
             tmpTimePeriod.type = Type.Start;
 
@@ -492,11 +492,11 @@ namespace normeto.libs.CQM
             // against the second one rather than adding an OR child.
             ValneVo.Add<object>(ref dataCond.logicList, tmpTimePeriod);
             tmpTimePeriod.pivotRange = PivotRange.GE_Range;
-            tmpTimePeriod.equalityOperator = EqualityOperator.GE;
+            tmpTimePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             tmpTimePeriod.offset = 1;
-            tmpTimePeriod.timeType = TimeType.DAY;
+            tmpTimePeriod.timeType = TimeType.Days;
             tmpTimePeriod.targetPivot_dayOf = true;
-            tmpTimePeriod.pivotDirection = PivotDirection.AFTER;
+            tmpTimePeriod.pivotDirection = PivotDirection.After;
             tmpTimePeriod.targetPivot = TargetPivot.End;
             tmpTimePeriod.type = Type.End;
             // The second encounter comes from a fresh call, not a clone, so it has its own ids and
@@ -522,10 +522,10 @@ namespace normeto.libs.CQM
             // Encounters count if they start up to 24 MONTH before the end pivot (LE, BEFORE,
             // End). Something starting 25 months before the end is left out.
             dataCond.timePeriod.pivotRange = PivotRange.LE_Range;
-            dataCond.timePeriod.equalityOperator = EqualityOperator.LE;
+            dataCond.timePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             dataCond.timePeriod.offset = 24;
-            dataCond.timePeriod.timeType = TimeType.MONTH;
-            dataCond.timePeriod.pivotDirection = PivotDirection.BEFORE;
+            dataCond.timePeriod.timeType = TimeType.Months;
+            dataCond.timePeriod.pivotDirection = PivotDirection.Before;
             dataCond.timePeriod.targetPivot = TargetPivot.End;
             dataCond.timePeriod.type = Type.Start;
 
@@ -547,7 +547,7 @@ namespace normeto.libs.CQM
             codeMatch.codeTrigger.timePeriod = new TimePeriod(codeMatch.codeTrigger, ref lastId);
             codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
             codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.EQ_Range;
-            codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.DURING;
+            codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.During;
             codeMatch.codeTrigger.timePeriod.type = Type.End;
             codeMatch.codeTrigger.timePeriod.dataCond = outpatientEncounters(codeMatch.codeTrigger.timePeriod, ref lastId);
 
@@ -601,10 +601,10 @@ namespace normeto.libs.CQM
             dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
             dataCond.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond.timePeriod.pivotRange = PivotRange.LE_Range;
-            dataCond.timePeriod.equalityOperator = EqualityOperator.LE;
+            dataCond.timePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             dataCond.timePeriod.offset = 24;
-            dataCond.timePeriod.timeType = TimeType.MONTH;
-            dataCond.timePeriod.pivotDirection = PivotDirection.BEFORE;
+            dataCond.timePeriod.timeType = TimeType.Months;
+            dataCond.timePeriod.pivotDirection = PivotDirection.Before;
             dataCond.timePeriod.targetPivot = TargetPivot.End;
             dataCond.timePeriod.type = Type.Start;
 
@@ -651,8 +651,8 @@ namespace normeto.libs.CQM
             // The procedure must start strictly before the end pivot (LT). No offset is set, so
             // any earlier start qualifies.
             dataCond.timePeriod.pivotRange = PivotRange.LE_Range;
-            dataCond.timePeriod.pivotDirection = PivotDirection.BEFORE;
-            dataCond.timePeriod.equalityOperator = EqualityOperator.LT;
+            dataCond.timePeriod.pivotDirection = PivotDirection.Before;
+            dataCond.timePeriod.equalityOperator = EqualityOperator.LessThan;
             dataCond.timePeriod.targetPivot = TargetPivot.End;
             dataCond.timePeriod.type = Type.Start;
 
@@ -689,7 +689,7 @@ namespace normeto.libs.CQM
             dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
             dataCond.timePeriod.logicalOperator = LogicalOperator.AND;
             dataCond.timePeriod.pivotRange = PivotRange.EQ_Range;
-            dataCond.timePeriod.pivotDirection = PivotDirection.DURING;
+            dataCond.timePeriod.pivotDirection = PivotDirection.During;
             dataCond.timePeriod.type = Type.Start;
 
 

@@ -76,12 +76,12 @@ namespace normeto.libs.CQM
             // method does not set the list order.
             ValneVo.InsertIntoSortedList(ref dataConditionList, newPortion,
                 DataCondition.CompareCqmPortionType());
-            newPortion.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            newPortion.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             // Search key only: its parent is null and addToDataCondList is false, so it never
             // enters dataConditionList. CompareCqmPortionType matches on portion type, so the
             // first InitialPopulation node is returned.
             tmpPatCharacDataCond = new DataCondition(null,
-                EnumTypes_CQM.MeasurePortion.InitialPopulation, lastId: ref lastId, addToDataCondList: false);
+                EnumTypes_CQM.MeasurePortion.InitialPopulation, lastId: ref lastId);
             patientCharPayerPop = ValneVo.SearchList_GetFirstMatching(tmpPatCharacDataCond, dataConditionList,
              DataCondition.CompareCqmPortionType());
             // The initial-population node is re-parented under the denominator but stays in
@@ -104,7 +104,7 @@ namespace normeto.libs.CQM
 
             newPortion.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
 
-            newPortion.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            newPortion.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             newPortion.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             // The same MIPS override value set is attached to every portion that carries one in
             // this measure.
@@ -140,11 +140,11 @@ namespace normeto.libs.CQM
             // fails the first and 85 fails the second.
             tmpDataCond1 = new DataCondition(output, DataType.BirthdayAtAge, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond1);
-            tmpDataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            tmpDataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tmpDataCond1.ageTarget = new AgeTarget(this, ref lastId);
             tmpAgeTargetAgeTarget = new AgeTarget(tmpDataCond1.ageTarget, ref lastId);
             ValneVo.Add(ref tmpDataCond1.ageTarget.subColl.list, tmpAgeTargetAgeTarget);
-            tmpAgeTargetAgeTarget.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            tmpAgeTargetAgeTarget.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             // Lower bound, measured forward from the low effective time.
             tmpAgeTargetAgeTarget.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
             tmpAgeTargetAgeTarget.yearValue = 18;
@@ -154,7 +154,7 @@ namespace normeto.libs.CQM
 
             tmpAgeTargetAgeTarget = new AgeTarget(tmpDataCond1.ageTarget, ref lastId);
             ValneVo.Add(ref tmpDataCond1.ageTarget.subColl.list, tmpAgeTargetAgeTarget);
-            tmpAgeTargetAgeTarget.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            tmpAgeTargetAgeTarget.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             // Upper bound, LessThan, taken at the Start pivot.
             tmpAgeTargetAgeTarget.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
             tmpAgeTargetAgeTarget.yearValue = 85;
@@ -170,7 +170,7 @@ namespace normeto.libs.CQM
             tmpDataCond1 = diag =
                 new DataCondition(output, DataType.Diagnosis, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond1);
-            tmpDataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            tmpDataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tmpDataCond1.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.104.12.1011");
             tmpDataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
             tmpDataCond1.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
@@ -183,10 +183,10 @@ namespace normeto.libs.CQM
             // Second alternative to the cloned template: an Or group whose two And-ed children
             // require the diagnosis to start before the Start pivot and to fall in the year range.
             tmpTimePeriod = new TimePeriod(tmpDataCond1.timePeriod, ref lastId);
-            tmpTimePeriod.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpTimePeriod.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             var tmpOrTPforEssntialHyperTension = tmpTimePeriod;
             var tmpTP = new TimePeriod(tmpOrTPforEssntialHyperTension, ref lastId);
-            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tmpTP.pivotRange = PrineVex.EnumTypes.PivotRange.NotSpecified;
             tmpTP.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
             tmpTP.pivotDirection = PrineVex.EnumTypes.PivotDirection.Past;
@@ -194,7 +194,7 @@ namespace normeto.libs.CQM
             tmpTP.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
             ValneVo.Add(ref tmpOrTPforEssntialHyperTension.subColl.list, tmpTP);
             tmpTP = new TimePeriod(tmpOrTPforEssntialHyperTension, ref lastId);
-            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tmpTP.pivotRange = PrineVex.EnumTypes.PivotRange.YearRange;
             tmpTP.pivotDirection = PrineVex.EnumTypes.PivotDirection.Future;
             tmpTP.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
@@ -205,7 +205,7 @@ namespace normeto.libs.CQM
             // helper, so a subclass can swap them.
             tmpDataCond1 = new DataCondition(output, DataType.Procedure, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond1);
-            tmpDataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            tmpDataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tmpDataCond1.timePeriod = new TimePeriod(tmpDataCond1, ref lastId);
             tmpDataCond1.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.YearRange;
             tmpDataCond1.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Future;
@@ -229,32 +229,32 @@ namespace normeto.libs.CQM
             DataCondition tmpDataCond = null;
 
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
             ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
         }
@@ -267,11 +267,11 @@ namespace normeto.libs.CQM
         {
             TimePeriod output = null;
             output = new TimePeriod(null, ref lastId);
-            output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             output.pivotRange = PrineVex.EnumTypes.PivotRange.NotSpecified;
             output.equalityOperator = PrineVex.EnumTypes.EqualityOperator.NotSpecified;
             output.offset = 6;
-            output.timeType = PrineVex.EnumTypes.TimeType.Year;
+            output.timeType = PrineVex.EnumTypes.TimeType.Years;
             output.pivotDirection = PrineVex.EnumTypes.PivotDirection.Span;
             output.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
             output.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
@@ -290,7 +290,7 @@ namespace normeto.libs.CQM
             output = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, lastId: ref lastId);
             ValneVo.InsertIntoSortedList(ref dataConditionList, output,
               DataCondition.CompareCqmPortionType());
-            output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
             output.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             output.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -306,7 +306,7 @@ namespace normeto.libs.CQM
             // Encounter condition that anchors the readings. Its four And-ed time periods place it
             // in the year range and relate it to diag and to each BP node through dataCond.
             var vitalsIndex3U = new DataCondition(output, DataType.Procedure, lastId: ref lastId);
-            vitalsIndex3U.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            vitalsIndex3U.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             vitalsIndex3U.occurrance = PrineVex.EnumTypes.Occurrance.Present;
             vitalsIndex3U.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1065");
             vitalsIndex3U.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
@@ -314,7 +314,7 @@ namespace normeto.libs.CQM
             ValneVo.Add(ref output.subColl.list, vitalsIndex3U);
             vitalsIndex3U.timePeriod = new TimePeriod(vitalsIndex3U, ref lastId);
             TimePeriod tmpTP = new TimePeriod(vitalsIndex3U.timePeriod, ref lastId);
-            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tmpTP.pivotRange = PrineVex.EnumTypes.PivotRange.YearRange;
             tmpTP.pivotDirection = PrineVex.EnumTypes.PivotDirection.Future;
             tmpTP.type = PrineVex.EnumTypes.Type.ActEffectiveTimehigh;
@@ -324,14 +324,14 @@ namespace normeto.libs.CQM
             ValneVo.Add(ref vitalsIndex3U.timePeriod.subColl.list, tmpTP);
 
             tmpTP = new TimePeriod(vitalsIndex3U.timePeriod, ref lastId);
-            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tmpTP.pivotRange = PrineVex.EnumTypes.PivotRange.YearRange;
             tmpTP.pivotDirection = PrineVex.EnumTypes.PivotDirection.Future;
             tmpTP.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
             ValneVo.Add(ref vitalsIndex3U.timePeriod.subColl.list, tmpTP);
 
             tmpTP = new TimePeriod(vitalsIndex3U.timePeriod, ref lastId);
-            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tmpTP.pivotRange = PrineVex.EnumTypes.PivotRange.YearRange;
             tmpTP.pivotDirection = PrineVex.EnumTypes.PivotDirection.Future;
             tmpTP.type = PrineVex.EnumTypes.Type.ActEffectiveTimehigh;
@@ -341,7 +341,7 @@ namespace normeto.libs.CQM
             ValneVo.Add(ref vitalsIndex3U.timePeriod.subColl.list, tmpTP);
 
             tmpTP = new TimePeriod(vitalsIndex3U.timePeriod, ref lastId);
-            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             tmpTP.pivotRange = PrineVex.EnumTypes.PivotRange.YearRange;
             tmpTP.pivotDirection = PrineVex.EnumTypes.PivotDirection.Future;
             tmpTP.type = PrineVex.EnumTypes.Type.ActEffectiveTimehigh;
@@ -351,7 +351,7 @@ namespace normeto.libs.CQM
             //diastolic BP
             diastolicBPindex1U.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             diastolicBPindex1U.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            diastolicBPindex1U.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            diastolicBPindex1U.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             // LOINC code given inline, not loaded from SQLite, so it does not depend on the
             // value-set tables.
             diastolicBPindex1U.CodeRangeColl = new CodeRangeCollection(new List<normeto.libs.CodeRange>()
@@ -359,7 +359,7 @@ namespace normeto.libs.CQM
                 new CodeRange(new normeto.libs.Code("8462-4" , "Diastolic blood pressure",
                     null, "2.16.840.1.113883.6.1", "LOINC",  "2.16.840.1.113883.3.526.3.1033"))});
             diastolicBPindex1U.valueCondition = new ValueCondition(diastolicBPindex1U, ref lastId);
-            diastolicBPindex1U.valueCondition.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            diastolicBPindex1U.valueCondition.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             // Strictly less than: a reading of exactly 90 does not meet the target.
             diastolicBPindex1U.valueCondition.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
             diastolicBPindex1U.valueCondition.targetValue = targetDiast;
@@ -368,14 +368,14 @@ namespace normeto.libs.CQM
             //sysolic BP
             sysBPindex2U.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             sysBPindex2U.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            sysBPindex2U.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            sysBPindex2U.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             sysBPindex2U.CodeRangeColl = new CodeRangeCollection(new List<normeto.libs.CodeRange>()
             {
                 new CodeRange(new normeto.libs.Code("8480-6" , "Systolic blood pressure",
                     null, "2.16.840.1.113883.6.1", "LOINC",  "2.16.840.1.113883.3.526.3.1032"))});
             sysBPindex2U.valueCondition = new ValueCondition(sysBPindex2U, ref lastId);
-            sysBPindex2U.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
-            sysBPindex2U.valueCondition.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
+            sysBPindex2U.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
+            sysBPindex2U.valueCondition.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             // Strictly less than: a reading of exactly 140 does not meet the target.
             sysBPindex2U.valueCondition.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
             sysBPindex2U.valueCondition.targetValue = targetSysto;
@@ -395,7 +395,7 @@ namespace normeto.libs.CQM
             output = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, lastId: ref lastId);
             ValneVo.InsertIntoSortedList(ref dataConditionList, output,
               DataCondition.CompareCqmPortionType());
-            output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 
             output.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             output.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -414,12 +414,12 @@ namespace normeto.libs.CQM
                           TemplateClone(output, ref lastId);
             ValneVo.Add(ref output.subColl.list, pregnancyOrRenalCond);
             // Set on the clone after it is added, so each branch is Or-ed with its sibling.
-            pregnancyOrRenalCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            pregnancyOrRenalCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 
             pregnancyOrRenalCond = (DataCondition)kidneyDialysis_dataCondition(ref lastId).
                           TemplateClone(output, ref lastId);
             ValneVo.Add(ref output.subColl.list, pregnancyOrRenalCond);
-            pregnancyOrRenalCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            pregnancyOrRenalCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 
             return output;
         }
@@ -435,7 +435,7 @@ namespace normeto.libs.CQM
             // The data type is given through dataTypeArr, not the constructor, and the child
             // conditions carry only code ranges.
             output = new DataCondition(null, lastId: ref lastId);
-            output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             output.dataTypeArr = new DataType[] { DataType.Diagnosis };
             output.timePeriod = new TimePeriod(output, ref lastId);
             output.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.YearRange;
@@ -446,17 +446,17 @@ namespace normeto.libs.CQM
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.378");
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");
 
             return output;
@@ -471,7 +471,7 @@ namespace normeto.libs.CQM
             DataCondition tmpDataCond;
 
             output = new DataCondition(null, DataType.Procedure, lastId: ref lastId);
-            output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             output.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             output.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             output.timePeriod = new TimePeriod(output, ref lastId);
@@ -487,35 +487,35 @@ namespace normeto.libs.CQM
             // on their entryType.
             tmpDataCond = new DataCondition(output, DataType.Procedure, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1011");
             tmpDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
             tmpDataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1014");
             tmpDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             tmpDataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1012");
             tmpDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
             tmpDataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1013");
             tmpDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
             tmpDataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1015");
             // The last two value sets are reported as interventions, not procedures or encounters.
             tmpDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
@@ -523,7 +523,7 @@ namespace normeto.libs.CQM
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
             ValneVo.Add(ref output.subColl.list, tmpDataCond);
-            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
+            tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1016");
             tmpDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
             tmpDataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;

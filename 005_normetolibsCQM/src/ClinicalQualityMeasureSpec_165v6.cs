@@ -1,10 +1,7 @@
 using System;
 using opti = normeto.opti.utilities;
-using prim = normeto.primitives.utilities;
-using cqm_enums = EnumTypes_CQM;
+using cqm_enums = normeto.libs.CQM.EnumTypes_CQM;
 using static normeto.libs.CQM.EnumTypes_CQM;
-using cat = normeto.code.category.utilities;
-using val = normeto.primitives.logic.Value;
 using logic = PrineVex;
 using cqm = normeto.libs.CQM;
 using csi = normeto.libs.CQM.ClinicalQualityMeasureSpec;
@@ -70,15 +67,15 @@ namespace normeto.libs.CQM
         protected override TimePeriod essentialHypertension_timePeriod1(ref long lastId)
         {
             TimePeriod a = new TimePeriod(null, ref lastId);
-            a.logicalOperator = logic.EnumTypes.LogicalOperator.And;
+            a.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
 
             TimePeriod b = new TimePeriod(a, ref lastId);
-            opti.ValneVo.Add<Logic>(ref a.subColl.list, b);
-            b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
-            b.pivotRange = logic.EnumTypes.PivotRange.Start;
+            opti.utilities.ValneVo.Add<Logic>(ref a.subColl.list, b);
+            b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
+            b.pivotRange = logic.EnumTypes.PivotRange.Starts;
             b.equalityOperator = logic.EnumTypes.EqualityOperator.Before;
             b.offset = 6;
-            b.timeType = logic.EnumTypes.TimeType.Year;
+            b.timeType = logic.EnumTypes.TimeType.Years;
             b.pivotDirection = logic.EnumTypes.PivotDirection.Before;
             b.targetPivot = logic.EnumTypes.TargetPivot.Start;
             b.type = logic.EnumTypes.Type.Logic;
@@ -86,9 +83,9 @@ namespace normeto.libs.CQM
             // The variable is reused for the second child. The first child is already in the list,
             // so it stays attached.
             b = new TimePeriod(a, ref lastId);
-            opti.ValneVo.Add<Logic>(ref a.subColl.list, b);
-            b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
-            b.pivotRange = logic.EnumTypes.PivotRange.Start;
+            opti.utilities.ValneVo.Add<Logic>(ref a.subColl.list, b);
+            b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
+            b.pivotRange = logic.EnumTypes.PivotRange.Starts;
             b.equalityOperator = logic.EnumTypes.EqualityOperator.OnOrBefore;
             b.pivotDirection = logic.EnumTypes.PivotDirection.OnOrBefore;
             b.targetPivot = logic.EnumTypes.TargetPivot.Start;
@@ -109,8 +106,8 @@ namespace normeto.libs.CQM
             DataCondition result_base = base.initLogic_numerator(ref lastId);
 
             result = new DataCondition(result_base, DataType.Diagnosis, ref lastId);
-            opti.ValneVo.Add<Logic>(ref result_base.subColl.list, result);
-            result.logicalOperator = logic.EnumTypes.LogicalOperator.Or;
+            opti.utilities.ValneVo.Add<Logic>(ref result_base.subColl.list, result);
+            result.logicalOperator = logic.EnumTypes.LogicalOperator.OR;
             // Each condition gets its own override collection, even where the entries are
             // identical.
             result.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -121,30 +118,30 @@ namespace normeto.libs.CQM
             // The two children under this Or group are alternatives, and either one satisfies the
             // timing. Both point to encounters from the same value set.
             result.timePeriod = new TimePeriod(result, ref lastId);
-            result.timePeriod.logicalOperator = logic.EnumTypes.LogicalOperator.Or;
+            result.timePeriod.logicalOperator = logic.EnumTypes.LogicalOperator.OR;
             tp = new TimePeriod(result.timePeriod, ref lastId);
-            opti.ValneVo.Add<Logic>(ref result.timePeriod.subColl.list, tp);
-            tp.logicalOperator = logic.EnumTypes.LogicalOperator.Or;
-            tp.pivotRange = logic.EnumTypes.PivotRange.Start;
+            opti.utilities.ValneVo.Add<Logic>(ref result.timePeriod.subColl.list, tp);
+            tp.logicalOperator = logic.EnumTypes.LogicalOperator.OR;
+            tp.pivotRange = logic.EnumTypes.PivotRange.Starts;
             tp.equalityOperator = logic.EnumTypes.EqualityOperator.On;
             tp.pivotDirection = logic.EnumTypes.PivotDirection.On;
             tp.targetPivot = logic.EnumTypes.TargetPivot.Start;
             tp.type = logic.EnumTypes.Type.Var;
             tp.dataCond = b = new DataCondition(tp, DataType.Encounter, ref lastId);
-            b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
+            b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
             b.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             b.standOverrideValueSetColl.add(new StandardOverrideValueSet(cqm_enums.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             b.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1065");
             // This child sets no equalityOperator and no targetPivot, unlike the first. Whatever
             // TimePeriod defaults to applies here.
             tp = new TimePeriod(result.timePeriod, ref lastId);
-            opti.ValneVo.Add<Logic>(ref result.timePeriod.subColl.list, tp);
-            tp.logicalOperator = logic.EnumTypes.LogicalOperator.Or;
-            tp.pivotRange = logic.EnumTypes.PivotRange.End;
+            opti.utilities.ValneVo.Add<Logic>(ref result.timePeriod.subColl.list, tp);
+            tp.logicalOperator = logic.EnumTypes.LogicalOperator.OR;
+            tp.pivotRange = logic.EnumTypes.PivotRange.Ends;
             tp.pivotDirection = logic.EnumTypes.PivotDirection.After;
             tp.type = logic.EnumTypes.Type.Var;
             tp.dataCond = b = new DataCondition(tp, DataType.Encounter, ref lastId);
-            b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
+            b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
             b.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             b.standOverrideValueSetColl.add(new StandardOverrideValueSet(cqm_enums.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             b.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1065");
@@ -164,26 +161,26 @@ namespace normeto.libs.CQM
             // This node has no data type. It only groups the two And'ed intervention children
             // below and carries their shared timing.
             b = new DataCondition(result, null, ref lastId);
-            opti.ValneVo.Add<Logic>(ref result.subColl.list, b);
+            opti.utilities.ValneVo.Add<Logic>(ref result.subColl.list, b);
             b.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             b.standOverrideValueSetColl.add(new StandardOverrideValueSet(cqm_enums.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
+            b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
             b.timePeriod = new TimePeriod(b, ref lastId);
-            b.timePeriod.pivotRange = logic.EnumTypes.PivotRange.End;
+            b.timePeriod.pivotRange = logic.EnumTypes.PivotRange.Ends;
             b.timePeriod.pivotDirection = logic.EnumTypes.PivotDirection.After;
             b.timePeriod.type = logic.EnumTypes.Type.Logic;
 
             // The order and the performed intervention are both And'ed under the same grouping
             // node.
             c = new DataCondition(b, cqm_enums.DataType.InterventionOrder, ref lastId);
-            opti.ValneVo.Add<Logic>(ref b.subColl.list, c);
-            c.logicalOperator = logic.EnumTypes.LogicalOperator.And;
+            opti.utilities.ValneVo.Add<Logic>(ref b.subColl.list, c);
+            c.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
             c.entryType = cqm_enums.QrdaCat1EntryType.InterventionOrder;
             c.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 
             c = new DataCondition(b, DataType.InterventionPerformed, ref lastId);
-            opti.ValneVo.Add<Logic>(ref b.subColl.list, c);
-            c.logicalOperator = logic.EnumTypes.LogicalOperator.And;
+            opti.utilities.ValneVo.Add<Logic>(ref b.subColl.list, c);
+            c.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
             c.entryType = cqm_enums.QrdaCat1EntryType.ProcedurePerformed;
             c.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");
             return result_base;
@@ -198,11 +195,11 @@ namespace normeto.libs.CQM
             DataCondition result = null;
             DataCondition b = null;
             result = new DataCondition(null, DataType.Procedure, ref lastId);
-            result.logicalOperator = logic.EnumTypes.LogicalOperator.And;
+            result.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
             result.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             result.standOverrideValueSetColl.add(new StandardOverrideValueSet(cqm_enums.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             result.timePeriod = new TimePeriod(result, ref lastId);
-            result.timePeriod.pivotRange = logic.EnumTypes.PivotRange.Start;
+            result.timePeriod.pivotRange = logic.EnumTypes.PivotRange.Starts;
             result.timePeriod.pivotDirection = logic.EnumTypes.PivotDirection.On;
             result.timePeriod.equalityOperator = logic.EnumTypes.EqualityOperator.On;
             result.timePeriod.targetPivot = logic.EnumTypes.TargetPivot.End;
@@ -210,34 +207,34 @@ namespace normeto.libs.CQM
 
             // Only this first child has a data type. The other three are created with null.
             b = new DataCondition(result, DataType.Procedure, ref lastId);
-            b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
+            b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
             b.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1011");
             b.entryType = QrdaCat1EntryType.ProcedurePerformed;
             b.entrySubType = QrdaCat1SubEntryType.Code;
             // Added to the list after it is configured, unlike the other methods. It still ends up
             // in the same list order as the others.
-            opti.ValneVo.Add<Logic>(ref result.subColl.list, b);
+            opti.utilities.ValneVo.Add<Logic>(ref result.subColl.list, b);
 
             b = new DataCondition(result, null, ref lastId);
-            b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
+            b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
             b.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1014");
             b.entryType = QrdaCat1EntryType.EncounterPerformed;
             b.entrySubType = QrdaCat1SubEntryType.Code;
-            opti.ValneVo.Add<Logic>(ref result.subColl.list, b);
+            opti.utilities.ValneVo.Add<Logic>(ref result.subColl.list, b);
 
             b = new DataCondition(result, null, ref lastId);
-            b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
+            b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
             b.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1012");
             b.entryType = QrdaCat1EntryType.ProcedurePerformed;
             b.entrySubType = QrdaCat1SubEntryType.Code;
-            opti.ValneVo.Add<Logic>(ref result.subColl.list, b);
+            opti.utilities.ValneVo.Add<Logic>(ref result.subColl.list, b);
 
             b = new DataCondition(result, null, ref lastId);
-            b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
+            b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
             b.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1013");
             b.entryType = QrdaCat1EntryType.ProcedurePerformed;
             b.entrySubType = QrdaCat1SubEntryType.Code;
-            opti.ValneVo.Add<Logic>(ref result.subColl.list, b);
+            opti.utilities.ValneVo.Add<Logic>(ref result.subColl.list, b);
 
             return result;
         }

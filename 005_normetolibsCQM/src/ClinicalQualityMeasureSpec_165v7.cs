@@ -2,7 +2,6 @@ using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
 using static normeto.libs.CQM.ValueSet;
-using static normeto.util.CalendarUtilities.UtilDate;
 
 namespace normeto.libs.CQM
 {
@@ -76,28 +75,28 @@ namespace normeto.libs.CQM
       DataCondition dataCond_serviceProcedures = null;
 
       dataCond_serviceProcedures = new DataCondition(parentDataCond, null, ref lastId);
-      dataCond_serviceProcedures.logicalOperator = LogicalOperator.And;
+      dataCond_serviceProcedures.logicalOperator = LogicalOperator.AND;
       dataCond_serviceProcedures.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
       // The list is passed by ref, so Add may replace the list reference held by subColl.
       ValneVo.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
 
       dataCond_serviceProcedures = new DataCondition(parentDataCond, null, ref lastId);
-      dataCond_serviceProcedures.logicalOperator = LogicalOperator.And;
+      dataCond_serviceProcedures.logicalOperator = LogicalOperator.AND;
       dataCond_serviceProcedures.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
       ValneVo.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
 
       dataCond_serviceProcedures = new DataCondition(parentDataCond, null, ref lastId);
-      dataCond_serviceProcedures.logicalOperator = LogicalOperator.And;
+      dataCond_serviceProcedures.logicalOperator = LogicalOperator.AND;
       dataCond_serviceProcedures.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
       ValneVo.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
 
       dataCond_serviceProcedures = new DataCondition(parentDataCond, null, ref lastId);
-      dataCond_serviceProcedures.logicalOperator = LogicalOperator.And;
+      dataCond_serviceProcedures.logicalOperator = LogicalOperator.AND;
       dataCond_serviceProcedures.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
       ValneVo.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
 
       dataCond_serviceProcedures = new DataCondition(parentDataCond, null, ref lastId);
-      dataCond_serviceProcedures.logicalOperator = LogicalOperator.And;
+      dataCond_serviceProcedures.logicalOperator = LogicalOperator.AND;
       dataCond_serviceProcedures.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
       ValneVo.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
     }
@@ -120,11 +119,11 @@ namespace normeto.libs.CQM
       // which the measure portions are initialised.
       ValneVo.InsertIntoSortedList(ref dataConditionList, parentDataCond, DataCondition.CompareCqmPortionType());
 
-      parentDataCond.logicalOperator = LogicalOperator.And;
+      parentDataCond.logicalOperator = LogicalOperator.AND;
       parentDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
       // Adds a value set OID for the MIPS standard to this exclusion, next to the code sets built
       // below.
-      parentDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
+      parentDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
       //**Hospice care ambulatory 
       //  (SNOMED = 428371000124100: Discharge to healthcare facility for hospice care (procedure) 
@@ -133,7 +132,7 @@ namespace normeto.libs.CQM
       ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       // subCond is already in the list, so setting the operator after Add still changes the stored
       // node; for hospice this repeats the And that hasHospice sets.
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
 
       //**Pregnancy or renal diagnosis exclusion
       subCond = (DataCondition)pregnancyOrRenalDiagnosis_dataCondition(ref lastId).TemplateClone(parentDataCond, ref lastId);
@@ -141,17 +140,17 @@ namespace normeto.libs.CQM
       // attached here through TemplateClone under the exclusion node; the other three helpers
       // receive the parent directly.
       ValneVo.Add(ref parentDataCond.subColl.list, subCond);
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
 
       //**End stage renal disease procedures
       subCond = endStageRenalDiseaseProcedures(parentDataCond, ref lastId);
       ValneVo.Add(ref parentDataCond.subColl.list, subCond);
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
 
       //**End stage renal disease encounter
       subCond = endStageRenalDiseaseEncounter(parentDataCond, ref lastId);
       ValneVo.Add(ref parentDataCond.subColl.list, subCond);
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
 
 
       return dataCond_denomenatorExclusions;
@@ -165,13 +164,13 @@ namespace normeto.libs.CQM
 
       dataCond_hospice = new DataCondition(parent, null, ref lastId);
       dataCond_hospice.description = "Has Hospice";
-      dataCond_hospice.logicalOperator = LogicalOperator.And;
+      dataCond_hospice.logicalOperator = LogicalOperator.AND;
 
       //**Discharge Disposition in DataStore
       encounterPerformed_dataCond = new DataCondition(dataCond_hospice, DataType.Procedure, ref lastId);
       ValneVo.Add(ref dataCond_hospice.subColl.list, encounterPerformed_dataCond);
       encounterPerformed_dataCond.description = "Encounter Inpatient - Encounter Performed";
-      encounterPerformed_dataCond.logicalOperator = LogicalOperator.And;
+      encounterPerformed_dataCond.logicalOperator = LogicalOperator.AND;
       // Tagged as an EncounterPerformed entry though built with DataType.Procedure; the hospice
       // discharge-disposition codes are not on this node but under codeMatch.codeTrigger below.
       encounterPerformed_dataCond.entryType = QrdaCat1EntryType.EncounterPerformed;
@@ -196,7 +195,7 @@ namespace normeto.libs.CQM
 
       procedurePerformed_dataCond = new DataCondition(encounterPerformed_dataCond.codeMatch.codeTrigger, DataType.DischargeDisposition, ref lastId);
       ValneVo.Add(ref encounterPerformed_dataCond.codeMatch.codeTrigger.subColl.list, procedurePerformed_dataCond);
-      procedurePerformed_dataCond.logicalOperator = LogicalOperator.And;
+      procedurePerformed_dataCond.logicalOperator = LogicalOperator.AND;
       procedurePerformed_dataCond.CodeRangeColl = new CodeRangeCollection(new List<CodeRange> {
           new CodeRange(new Code("428371000124100", "Discharge to healthcare facility for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null))
       });
@@ -205,7 +204,7 @@ namespace normeto.libs.CQM
       // inside the first one.
       procedurePerformed_dataCond = new DataCondition(encounterPerformed_dataCond.codeMatch.codeTrigger, DataType.DischargeDisposition, ref lastId);
       ValneVo.Add(ref encounterPerformed_dataCond.codeMatch.codeTrigger.subColl.list, procedurePerformed_dataCond);
-      procedurePerformed_dataCond.logicalOperator = LogicalOperator.And;
+      procedurePerformed_dataCond.logicalOperator = LogicalOperator.AND;
       procedurePerformed_dataCond.CodeRangeColl = new CodeRangeCollection(new List<CodeRange> {
           new CodeRange(new Code("428361000124107", "Discharge to home for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null))
       });
@@ -216,7 +215,7 @@ namespace normeto.libs.CQM
       // not of the encounter above.
       ValneVo.Add(ref dataCond_hospice.subColl.list, encounterPerformed_dataCond);
       encounterPerformed_dataCond.description = "Hospice care ambulatory - Intervention Order";
-      encounterPerformed_dataCond.logicalOperator = LogicalOperator.And;
+      encounterPerformed_dataCond.logicalOperator = LogicalOperator.AND;
       encounterPerformed_dataCond.entryType = QrdaCat1EntryType.InterventionOrder;
       encounterPerformed_dataCond.timePeriod = new TimePeriod(encounterPerformed_dataCond, ref lastId);
       encounterPerformed_dataCond.timePeriod.logicalOperator = LogicalOperator.None;
@@ -229,7 +228,7 @@ namespace normeto.libs.CQM
       encounterPerformed_dataCond = new DataCondition(dataCond_hospice, DataType.InterventionPerformed, ref lastId);
       ValneVo.Add(ref dataCond_hospice.subColl.list, encounterPerformed_dataCond);
       encounterPerformed_dataCond.description = "Hospice care ambulatory - Intervention Performed";
-      encounterPerformed_dataCond.logicalOperator = LogicalOperator.And;
+      encounterPerformed_dataCond.logicalOperator = LogicalOperator.AND;
       encounterPerformed_dataCond.entryType = QrdaCat1EntryType.InterventionPerformed;
       encounterPerformed_dataCond.timePeriod = new TimePeriod(encounterPerformed_dataCond, ref lastId);
       encounterPerformed_dataCond.timePeriod.logicalOperator = LogicalOperator.None;
@@ -248,7 +247,7 @@ namespace normeto.libs.CQM
       DataCondition subCond = null;
       parentDataCond = new DataCondition(null, null, ref lastId);
       parentDataCond.description = "Pregnancy Or Renal Diagnosis Exclusions";
-      parentDataCond.logicalOperator = LogicalOperator.And;
+      parentDataCond.logicalOperator = LogicalOperator.AND;
       // Only this parent carries data type, time period and entry type; the four children below
       // each set just a code set.
       parentDataCond.dataTypeArr = new DataType[] { DataType.Diagnosis };
@@ -265,28 +264,28 @@ namespace normeto.libs.CQM
       subCond = new DataCondition(parentDataCond, null, ref lastId);
       ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       subCond.description = "Pregnancy";
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.378");
 
       //**ESRD
       subCond = new DataCondition(parentDataCond, null, ref lastId);
       ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       subCond.description = "End Stage Renal Disease";
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 
       //**Has Transplant
       subCond = new DataCondition(parentDataCond, null, ref lastId);
       ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       subCond.description = "Kidney Transplant Recipient";
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1029");
 
       //**Has chronic kidney disease
       subCond = new DataCondition(parentDataCond, null, ref lastId);
       ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       subCond.description = "Chronic Kidney Disease, Stage 5";
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");
 
       return parentDataCond;
@@ -298,15 +297,15 @@ namespace normeto.libs.CQM
       DataCondition subCond = null;
       dataCond_esrd = new DataCondition(parent, DataType.Procedure, ref lastId);
       dataCond_esrd.entryType = QrdaCat1EntryType.ProcedurePerformed;
-      dataCond_esrd.logicalOperator = LogicalOperator.And;
+      dataCond_esrd.logicalOperator = LogicalOperator.AND;
 
       dataCond_esrd.timePeriod = new TimePeriod(dataCond_esrd, ref lastId);
       dataCond_esrd.timePeriod.logicalOperator = LogicalOperator.None;
       // Unlike the other exclusions, timing pivots from the start toward the target's stop;
       // equalityOperator is left as TimePeriod sets it, unlike the encounter variant below.
-      dataCond_esrd.timePeriod.pivotRange = PivotRange.Start;
+      dataCond_esrd.timePeriod.pivotRange = PivotRange.Starts;
       dataCond_esrd.timePeriod.pivotDirection = PivotDirection.To;
-      dataCond_esrd.timePeriod.targetPivot = TargetPivot.Stop;
+      dataCond_esrd.timePeriod.targetPivot = TargetPivot.End;
       dataCond_esrd.timePeriod.type = Type.Overlaps;
 
       //*Procedure setup
@@ -314,19 +313,19 @@ namespace normeto.libs.CQM
       // Three sibling code sets follow: dialysis, kidney transplant and kidney transplant
       // recipient, as their comments label them.
       ValneVo.Add(ref dataCond_esrd.subColl.list, subCond);
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
       ////*** 	Procedure, Performed: Dialysis
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1011");
 
       subCond = new DataCondition(dataCond_esrd, null, ref lastId);
       ValneVo.Add(ref dataCond_esrd.subColl.list, subCond);
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
       ////*** 	Procedure, Performed: Kidney Transplant
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1012");
 
       subCond = new DataCondition(dataCond_esrd, null, ref lastId);
       ValneVo.Add(ref dataCond_esrd.subColl.list, subCond);
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
       ////*** 	Procedure, Performed: Kidney Transplant Recipient
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1013");
 
@@ -343,22 +342,22 @@ namespace normeto.libs.CQM
       dataCond_esrd = new DataCondition(parent, DataType.Procedure, ref lastId);
       dataCond_esrd.description = "End Stage Renal Disease Encounter";
       dataCond_esrd.entryType = QrdaCat1EntryType.EncounterPerformed;
-      dataCond_esrd.logicalOperator = LogicalOperator.And;
+      dataCond_esrd.logicalOperator = LogicalOperator.AND;
 
       dataCond_esrd.timePeriod = new TimePeriod(dataCond_esrd, ref lastId);
       dataCond_esrd.timePeriod.logicalOperator = LogicalOperator.None;
-      dataCond_esrd.timePeriod.pivotRange = PivotRange.Start;
+      dataCond_esrd.timePeriod.pivotRange = PivotRange.Starts;
       // The one timing difference from endStageRenalDiseaseProcedures is this explicit
       // GreaterThanOrEqualsTo comparison.
-      dataCond_esrd.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualsTo;
+      dataCond_esrd.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
       dataCond_esrd.timePeriod.pivotDirection = PivotDirection.To;
-      dataCond_esrd.timePeriod.targetPivot = TargetPivot.Stop;
+      dataCond_esrd.timePeriod.targetPivot = TargetPivot.End;
       dataCond_esrd.timePeriod.type = Type.Overlaps;
 
       subCond = new DataCondition(dataCond_esrd, null, ref lastId);
       ValneVo.Add(ref dataCond_esrd.subColl.list, subCond);
       subCond.description = "ESRD Monthly Outpatient Services - Encounter Performed";
-      subCond.logicalOperator = LogicalOperator.And;
+      subCond.logicalOperator = LogicalOperator.AND;
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1014");
 
       return dataCond_esrd;

@@ -76,7 +76,7 @@ namespace normeto.libs.CQM
             // Top-level conditions go into dataConditionList, sorted by measure portion. Child
             // conditions below are appended with Add in the order they are built.
             ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, parent, DataCondition.CompareCqmPortionType());
-            parent.logicalOperator = LogicalOperator.or;
+            parent.logicalOperator = LogicalOperator.OR;
 
             parent.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             // This registers an alternate value set for the MIPS standard. The same identifier is
@@ -89,21 +89,21 @@ namespace normeto.libs.CQM
             DataCondition denominator = new DataCondition(null, EnumTypes_CQM.DataType.Encounter, ref lastId);
             denominator.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             denominator.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            denominator.logicalOperator = LogicalOperator.or;
+            denominator.logicalOperator = LogicalOperator.OR;
             denominator.timePeriod = new TimePeriod(denominator, ref lastId);
-            denominator.timePeriod.logicalOperator = LogicalOperator.or;
+            denominator.timePeriod.logicalOperator = LogicalOperator.OR;
             denominator.timePeriod.pivotRange = PivotRange.startAndEnd;
             denominator.timePeriod.pivotDirection = PivotDirection.ignore;
             denominator.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_dataCond = new DataCondition(denominator, null, ref lastId);
             ValneVo.Add<Logic>(ref denominator.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
             sub_dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.666.5.307");
 
             sub_dataCond = new DataCondition(denominator, null, ref lastId);
             ValneVo.Add<Logic>(ref denominator.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
             sub_dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1085");
 
 
@@ -112,7 +112,7 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref parent.subColl.list, pressureDiastolic);
             pressureDiastolic.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             pressureDiastolic.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            pressureDiastolic.logicalOperator = LogicalOperator.or;
+            pressureDiastolic.logicalOperator = LogicalOperator.OR;
             pressureDiastolic.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             pressureDiastolic.occurrance = Occurrance.A;
 
@@ -125,7 +125,7 @@ namespace normeto.libs.CQM
             }));
 
             pressureDiastolic.valueCondition = new ValueCondition(pressureDiastolic, ref lastId);
-            pressureDiastolic.valueCondition.logicalOperator = LogicalOperator.or;
+            pressureDiastolic.valueCondition.logicalOperator = LogicalOperator.OR;
             pressureDiastolic.valueCondition.equalityOperator = EqualityOperator.LessThan;
             // LessThan makes the limit exclusive: a diastolic of 89 passes and 90 fails.
             pressureDiastolic.valueCondition.targetValue = diastolicMax;
@@ -134,14 +134,14 @@ namespace normeto.libs.CQM
 
             sub_timePeriod = new TimePeriod(pressureDiastolic.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref pressureDiastolic.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.or;
+            sub_timePeriod.logicalOperator = LogicalOperator.OR;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_timePeriod = new TimePeriod(pressureDiastolic.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref pressureDiastolic.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.andNot;
+            sub_timePeriod.logicalOperator = LogicalOperator.AND_NOT;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Relative;
@@ -154,7 +154,7 @@ namespace normeto.libs.CQM
             ValneVo.Add<Logic>(ref parent.subColl.list, pressureSystolic);
             pressureSystolic.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             pressureSystolic.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            pressureSystolic.logicalOperator = LogicalOperator.or;
+            pressureSystolic.logicalOperator = LogicalOperator.OR;
             pressureSystolic.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             pressureSystolic.occurrance = Occurrance.A;
 
@@ -164,9 +164,9 @@ namespace normeto.libs.CQM
                     )
             }));
 
-            pressureSystolic.logicalOperator = LogicalOperator.or;
+            pressureSystolic.logicalOperator = LogicalOperator.OR;
             pressureSystolic.valueCondition = new ValueCondition(pressureSystolic, ref lastId);
-            pressureSystolic.valueCondition.logicalOperator = LogicalOperator.or;
+            pressureSystolic.valueCondition.logicalOperator = LogicalOperator.OR;
             pressureSystolic.valueCondition.equalityOperator = EqualityOperator.LessThan;
             // This limit is also exclusive: 139 passes and 140 fails. So 139/89 is the highest
             // pair that meets both limits.
@@ -176,7 +176,7 @@ namespace normeto.libs.CQM
 
             sub_timePeriod = new TimePeriod(pressureSystolic.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref pressureSystolic.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.or;
+            sub_timePeriod.logicalOperator = LogicalOperator.OR;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
@@ -185,7 +185,7 @@ namespace normeto.libs.CQM
             // itself meets its own limit and exclusion.
             sub_timePeriod = new TimePeriod(pressureSystolic.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref pressureSystolic.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.or;
+            sub_timePeriod.logicalOperator = LogicalOperator.OR;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Relative;
@@ -197,7 +197,7 @@ namespace normeto.libs.CQM
 
             sub_timePeriod = new TimePeriod(pressureSystolic.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref pressureSystolic.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.andNot;
+            sub_timePeriod.logicalOperator = LogicalOperator.AND_NOT;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Relative;
@@ -223,7 +223,7 @@ namespace normeto.libs.CQM
 
             parent = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
             ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, parent, DataCondition.CompareCqmPortionType());
-            parent.logicalOperator = LogicalOperator.and;
+            parent.logicalOperator = LogicalOperator.AND;
 
             parent.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             parent.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -234,67 +234,67 @@ namespace normeto.libs.CQM
             sub_dataCond = hasHospice(parent, ref lastId);
 
             ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
 
             // The condition from pregnancyOrRenalDiagnosis_dataCondition is cloned with parent as
             // its parent before it joins the list.
             sub_dataCond = (DataCondition)pregnancyOrRenalDiagnosis_dataCondition(ref lastId).TemplateClone(parent, ref lastId);
             ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
 
 
 
             sub_dataCond = endStageRenalDiseaseProcedures(parent, ref lastId);
             ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
 
             sub_dataCond = endStageRenalDiseaseEncounter(parent, ref lastId);
             ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
 
             // This groups two alternatives with or: age 65 or above, or 90 days of long-term care.
             sub_dataCond2 = new DataCondition(parent, null, ref lastId);
             ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond2);
-            sub_dataCond2.logicalOperator = LogicalOperator.and;
+            sub_dataCond2.logicalOperator = LogicalOperator.AND;
 
             sub_dataCond3 = new DataCondition(sub_dataCond2, null, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond2.subColl.list, sub_dataCond3);
-            sub_dataCond3.logicalOperator = LogicalOperator.or;
+            sub_dataCond3.logicalOperator = LogicalOperator.OR;
             sub_dataCond3.ageTarget = new AgeTarget(sub_dataCond3, ref lastId);
-            sub_dataCond3.ageTarget.logicalOperator = LogicalOperator.or;
+            sub_dataCond3.ageTarget.logicalOperator = LogicalOperator.OR;
             sub_dataCond3.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // GreaterThanOrEqualTo makes 65 inclusive: a patient aged 65 qualifies and one aged 64
             // does not.
             sub_dataCond3.ageTarget.yearValue = 65;
             sub_dataCond3.ageTarget.timePeriod = new TimePeriod(sub_dataCond3.ageTarget, ref lastId);
-            sub_dataCond3.ageTarget.timePeriod.logicalOperator = LogicalOperator.or;
+            sub_dataCond3.ageTarget.timePeriod.logicalOperator = LogicalOperator.OR;
 
             sub_timePeriod = new TimePeriod(sub_dataCond3.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond3.ageTarget.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.and;
+            sub_timePeriod.logicalOperator = LogicalOperator.AND;
             // Both sub-periods tie the age to the end of the measurement period. The same pair is
             // repeated for the 66 and 80 thresholds further down.
-            sub_timePeriod.pivotRange = PivotRange.end;
-            sub_timePeriod.pivotDirection = PivotDirection.before;
+            sub_timePeriod.pivotRange = PivotRange.Ends;
+            sub_timePeriod.pivotDirection = PivotDirection.Before;
             sub_timePeriod.equalityOperator = EqualityOperator.EqualTo;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_timePeriod = new TimePeriod(sub_dataCond3.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond3.ageTarget.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.and;
-            sub_timePeriod.pivotRange = PivotRange.end;
+            sub_timePeriod.logicalOperator = LogicalOperator.AND;
+            sub_timePeriod.pivotRange = PivotRange.Ends;
             sub_timePeriod.pivotDirection = PivotDirection.none;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_dataCond3 = spentInLongTermCareDuringMeasurementPeriod(sub_dataCond2, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond2.subColl.list, sub_dataCond3);
-            sub_dataCond3.logicalOperator = LogicalOperator.or;
+            sub_dataCond3.logicalOperator = LogicalOperator.OR;
 
             sub_dataCond = advancedIllnessAndFrailtyExclusionIncludingOverAge80(parent, ref lastId);
             ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
 
             return parent;
         }
@@ -329,7 +329,7 @@ namespace normeto.libs.CQM
             answer.description = "Long Term Care Periods During Measurement Period";
             answer.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             answer.timePeriod = new TimePeriod(answer, ref lastId);
-            answer.timePeriod.logicalOperator = LogicalOperator.or;
+            answer.timePeriod.logicalOperator = LogicalOperator.OR;
             answer.timePeriod.pivotRange = PivotRange.startAndEnd;
             answer.timePeriod.pivotDirection = PivotDirection.ignore;
             answer.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
@@ -337,13 +337,13 @@ namespace normeto.libs.CQM
             subDataCond = new DataCondition(answer, null, ref lastId);
             ValneVo.Add<Logic>(ref answer.subColl.list, subDataCond);
             subDataCond.description = "Care Services in Long-Term Residential Facility - Encounter Performed";
-            subDataCond.logicalOperator = LogicalOperator.and;
+            subDataCond.logicalOperator = LogicalOperator.AND;
             subDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
             subDataCond = new DataCondition(answer, null, ref lastId);
             ValneVo.Add<Logic>(ref answer.subColl.list, subDataCond);
             subDataCond.description = "Nursing Facility Visit - Encounter Performed";
-            subDataCond.logicalOperator = LogicalOperator.and;
+            subDataCond.logicalOperator = LogicalOperator.AND;
             subDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
             return answer;
@@ -361,29 +361,29 @@ namespace normeto.libs.CQM
 
             answer = new DataCondition(parent, null, ref lastId);
             answer.description = "Has Criteria Indicating Frailty";
-            answer.logicalOperator = LogicalOperator.or;
+            answer.logicalOperator = LogicalOperator.OR;
 
             // Device order and device applied share one value set and differ only in data type and
             // entry type.
             sub_dataCond = new DataCondition(answer, EnumTypes_CQM.DataType.DeviceOrder, ref lastId);
             ValneVo.Add<Logic>(ref answer.subColl.list, sub_dataCond);
             sub_dataCond.description = "Frailty Device - Device Order";
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.DeviceOrder;
             sub_dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1300");
             sub_dataCond.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
-            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.or;
+            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.OR;
             sub_dataCond.timePeriod.pivotDirection = PivotDirection.ignore;
             sub_dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_dataCond = new DataCondition(answer, EnumTypes_CQM.DataType.DeviceApplied, ref lastId);
             ValneVo.Add<Logic>(ref answer.subColl.list, sub_dataCond);
             sub_dataCond.description = "Frailty Device - Device Applied";
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.DeviceApplied;
             sub_dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1300");
             sub_dataCond.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
-            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.or;
+            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.OR;
             sub_dataCond.timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_dataCond.timePeriod.pivotDirection = PivotDirection.ignore;
             sub_dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
@@ -391,12 +391,12 @@ namespace normeto.libs.CQM
             sub_dataCond = new DataCondition(answer, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
             ValneVo.Add<Logic>(ref answer.subColl.list, sub_dataCond);
             sub_dataCond.description = "Frailty Diagnosis - Diagnosis";
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
             sub_dataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
             sub_dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.113.12.1074");
             sub_dataCond.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
-            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.or;
+            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.OR;
             sub_dataCond.timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_dataCond.timePeriod.pivotDirection = PivotDirection.ignore;
             sub_dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
@@ -405,11 +405,11 @@ namespace normeto.libs.CQM
             sub_dataCond = new DataCondition(answer, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref answer.subColl.list, sub_dataCond);
             sub_dataCond.description = "Frailty Encounter - Encounter Performed";
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             sub_dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1088");
             sub_dataCond.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
-            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.or;
+            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.OR;
             sub_dataCond.timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_dataCond.timePeriod.pivotDirection = PivotDirection.ignore;
             sub_dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
@@ -417,12 +417,12 @@ namespace normeto.libs.CQM
             sub_dataCond = new DataCondition(answer, EnumTypes_CQM.DataType.Symptom, ref lastId);
             ValneVo.Add<Logic>(ref answer.subColl.list, sub_dataCond);
             sub_dataCond.description = "Frailty Symptom - Symptom";
-            sub_dataCond.logicalOperator = LogicalOperator.and;
+            sub_dataCond.logicalOperator = LogicalOperator.AND;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.Symptom;
             sub_dataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
             sub_dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.113.12.1075");
             sub_dataCond.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
-            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.or;
+            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.OR;
             sub_dataCond.timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_dataCond.timePeriod.pivotDirection = PivotDirection.ignore;
             sub_dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
@@ -446,38 +446,38 @@ namespace normeto.libs.CQM
 
             answer_dataCond = new DataCondition(parent, null, ref lastId);
             answer_dataCond.description = "Advanced Illness and Frailty Exclusion Including Over Age 80";
-            answer_dataCond.logicalOperator = LogicalOperator.and;
+            answer_dataCond.logicalOperator = LogicalOperator.AND;
 
             sub_answer_dataCond = new DataCondition(answer_dataCond, null, ref lastId);
             ValneVo.Add<Logic>(ref answer_dataCond.subColl.list, sub_answer_dataCond);
-            sub_answer_dataCond.logicalOperator = LogicalOperator.and;
+            sub_answer_dataCond.logicalOperator = LogicalOperator.AND;
 
             sub_answer_dataCond.ageTarget = new AgeTarget(sub_answer_dataCond, ref lastId);
-            sub_answer_dataCond.ageTarget.logicalOperator = LogicalOperator.or;
+            sub_answer_dataCond.ageTarget.logicalOperator = LogicalOperator.OR;
 
             sub_ageTarget = new AgeTarget(sub_answer_dataCond.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref sub_answer_dataCond.ageTarget.subColl.list, sub_ageTarget);
-            sub_ageTarget.logicalOperator = LogicalOperator.or;
+            sub_ageTarget.logicalOperator = LogicalOperator.OR;
             sub_ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // The first band runs from 66 inclusive to 81 exclusive, so 80 is its highest age. The
             // second branch below starts at 80.
             sub_ageTarget.yearValue = 66;
             sub_ageTarget.timePeriod = new TimePeriod(sub_ageTarget, ref lastId);
-            sub_ageTarget.timePeriod.logicalOperator = LogicalOperator.or;
+            sub_ageTarget.timePeriod.logicalOperator = LogicalOperator.OR;
 
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.and;
-            sub_timePeriod.pivotRange = PivotRange.end;
-            sub_timePeriod.pivotDirection = PivotDirection.before;
+            sub_timePeriod.logicalOperator = LogicalOperator.AND;
+            sub_timePeriod.pivotRange = PivotRange.Ends;
+            sub_timePeriod.pivotDirection = PivotDirection.Before;
             sub_timePeriod.equalityOperator = EqualityOperator.EqualTo;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.and;
-            sub_timePeriod.pivotRange = PivotRange.end;
+            sub_timePeriod.logicalOperator = LogicalOperator.AND;
+            sub_timePeriod.pivotRange = PivotRange.Ends;
             sub_timePeriod.pivotDirection = PivotDirection.none;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
@@ -485,16 +485,16 @@ namespace normeto.libs.CQM
 
             sub_ageTarget = new AgeTarget(sub_answer_dataCond.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref sub_answer_dataCond.ageTarget.subColl.list, sub_ageTarget);
-            sub_ageTarget.logicalOperator = LogicalOperator.or;
+            sub_ageTarget.logicalOperator = LogicalOperator.OR;
             sub_ageTarget.equalityOperator = EqualityOperator.LessThan;
             sub_ageTarget.yearValue = 81;
             sub_ageTarget.timePeriod = new TimePeriod(sub_ageTarget, ref lastId);
-            sub_ageTarget.timePeriod.logicalOperator = LogicalOperator.or;
+            sub_ageTarget.timePeriod.logicalOperator = LogicalOperator.OR;
 
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.and;
-            sub_timePeriod.pivotRange = PivotRange.end;
+            sub_timePeriod.logicalOperator = LogicalOperator.AND;
+            sub_timePeriod.pivotRange = PivotRange.Ends;
             // Unlike the end-anchored pair used for the lower bound, the upper bound uses
             // startsOrOccursWithin and ignores equality.
             sub_timePeriod.pivotDirection = PivotDirection.startsOrOccursWithin;
@@ -508,15 +508,15 @@ namespace normeto.libs.CQM
             // outpatient encounters, an inpatient encounter, or dementia medication.
             sub_dataCond = hasCriteriaIndicatingFrailty(sub_answer_dataCond, ref lastId);
             ValneVo.Add<Logic>(ref sub_answer_dataCond.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.or;
+            sub_dataCond.logicalOperator = LogicalOperator.OR;
 
             sub_dataCond = new DataCondition(sub_answer_dataCond, null, ref lastId);
             ValneVo.Add<Logic>(ref sub_answer_dataCond.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.or;
+            sub_dataCond.logicalOperator = LogicalOperator.OR;
 
             subsub_dataCond = outpatientEncountersWithAdvancedIllness(sub_dataCond, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, subsub_dataCond);
-            subsub_dataCond.logicalOperator = LogicalOperator.and;
+            subsub_dataCond.logicalOperator = LogicalOperator.AND;
             // Two matching outpatient encounters are required. One outpatient, observation, ED or
             // nonacute inpatient visit with an advanced illness diagnosis is not enough; two are.
             subsub_dataCond.requiredMatchingCount = 2;
@@ -524,11 +524,11 @@ namespace normeto.libs.CQM
             subsub_dataCond = inpatientEncountersWithAdvancedIllness(sub_dataCond, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, subsub_dataCond);
             // Unlike the outpatient group, no requiredMatchingCount is set here.
-            subsub_dataCond.logicalOperator = LogicalOperator.and;
+            subsub_dataCond.logicalOperator = LogicalOperator.AND;
 
             subsub_dataCond = dementiaMedicationsInYearBeforeOrDuringMeasurementPeriod(sub_dataCond, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, subsub_dataCond);
-            subsub_dataCond.logicalOperator = LogicalOperator.and;
+            subsub_dataCond.logicalOperator = LogicalOperator.AND;
 
 
 
@@ -537,31 +537,31 @@ namespace normeto.libs.CQM
             // criterion.
             sub_answer_dataCond = new DataCondition(answer_dataCond, null, ref lastId);
             ValneVo.Add<Logic>(ref answer_dataCond.subColl.list, sub_answer_dataCond);
-            sub_answer_dataCond.logicalOperator = LogicalOperator.and;
+            sub_answer_dataCond.logicalOperator = LogicalOperator.AND;
             sub_answer_dataCond.ageTarget = new AgeTarget(sub_answer_dataCond, ref lastId);
-            sub_answer_dataCond.ageTarget.logicalOperator = LogicalOperator.or;
+            sub_answer_dataCond.ageTarget.logicalOperator = LogicalOperator.OR;
 
             sub_ageTarget = new AgeTarget(sub_answer_dataCond.ageTarget, ref lastId);
             ValneVo.Add<Logic>(ref sub_answer_dataCond.ageTarget.subColl.list, sub_ageTarget);
-            sub_ageTarget.logicalOperator = LogicalOperator.or;
+            sub_ageTarget.logicalOperator = LogicalOperator.OR;
             sub_ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             sub_ageTarget.yearValue = 80;
             sub_ageTarget.timePeriod = new TimePeriod(sub_ageTarget, ref lastId);
-            sub_ageTarget.timePeriod.logicalOperator = LogicalOperator.or;
+            sub_ageTarget.timePeriod.logicalOperator = LogicalOperator.OR;
 
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.and;
-            sub_timePeriod.pivotRange = PivotRange.end;
-            sub_timePeriod.pivotDirection = PivotDirection.before;
+            sub_timePeriod.logicalOperator = LogicalOperator.AND;
+            sub_timePeriod.pivotRange = PivotRange.Ends;
+            sub_timePeriod.pivotDirection = PivotDirection.Before;
             sub_timePeriod.equalityOperator = EqualityOperator.EqualTo;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.and;
-            sub_timePeriod.pivotRange = PivotRange.end;
+            sub_timePeriod.logicalOperator = LogicalOperator.AND;
+            sub_timePeriod.pivotRange = PivotRange.Ends;
             sub_timePeriod.pivotDirection = PivotDirection.none;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
@@ -571,7 +571,7 @@ namespace normeto.libs.CQM
             // its own condition tree under its own parent.
             sub_dataCond = hasCriteriaIndicatingFrailty(sub_answer_dataCond, ref lastId);
             ValneVo.Add<Logic>(ref sub_answer_dataCond.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.or;
+            sub_dataCond.logicalOperator = LogicalOperator.OR;
 
             return answer_dataCond;
         }
@@ -591,38 +591,38 @@ namespace normeto.libs.CQM
 
             answer_dataCond = new DataCondition(parent, null, ref lastId);
             answer_dataCond.description = "Outpatient Encounters with Advanced Illness";
-            answer_dataCond.logicalOperator = LogicalOperator.and;
+            answer_dataCond.logicalOperator = LogicalOperator.AND;
 
             sub_dataCond = new DataCondition(answer_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref answer_dataCond.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.or;
+            sub_dataCond.logicalOperator = LogicalOperator.OR;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             sub_dataCond.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
-            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.or;
-            sub_dataCond.timePeriod.pivotRange = PivotRange.end;
+            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.OR;
+            sub_dataCond.timePeriod.pivotRange = PivotRange.Ends;
             sub_dataCond.timePeriod.equalityOperator = EqualityOperator.EqualTo;
             // The window is anchored at the measurement period end and reaches 24 months back. For
             // a 12-month measurement period, that covers the period plus the year before it.
             sub_dataCond.timePeriod.offset = 24;
-            sub_dataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.months;
-            sub_dataCond.timePeriod.pivotDirection = PivotDirection.before;
+            sub_dataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Months;
+            sub_dataCond.timePeriod.pivotDirection = PivotDirection.Before;
             sub_dataCond.timePeriod.targetPivot = TargetPivot.measurementPeriodEnd;
             sub_dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             // This match is built only as a template. The blocks below clone it once per encounter
             // kind and fill in the trigger each time.
             sub_dataMatch = new DataMatch(sub_dataCond, ref lastId);
-            sub_dataMatch.logicalOperator = LogicalOperator.or;
+            sub_dataMatch.logicalOperator = LogicalOperator.OR;
             sub_dataMatch.addMatchingToTargetDataWrap = true;
 
             sub_dataMatch.codeTrigger = new DataCondition(sub_dataCond.codeMatch, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
             sub_dataMatch.codeTrigger.description = "Advanced Illness - Diagnosis";
-            sub_dataMatch.codeTrigger.logicalOperator = LogicalOperator.or;
+            sub_dataMatch.codeTrigger.logicalOperator = LogicalOperator.OR;
             sub_dataMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             sub_dataMatch.codeTrigger.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
             sub_dataMatch.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.110.12.1082");
             sub_dataMatch.codeTrigger.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
-            sub_dataMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.or;
+            sub_dataMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.OR;
             sub_dataMatch.codeTrigger.timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_dataMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.ignore;
             sub_dataMatch.codeTrigger.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
@@ -630,7 +630,7 @@ namespace normeto.libs.CQM
             sub_dataCond0 = new DataCondition(sub_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
             sub_dataCond0.description = "Outpatient - Encounter Performed";
-            sub_dataCond0.logicalOperator = LogicalOperator.and;
+            sub_dataCond0.logicalOperator = LogicalOperator.AND;
             sub_dataCond0.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1087");
 
             // The copy is taken before codeMatch is assigned on the next line, so it holds only
@@ -658,7 +658,7 @@ namespace normeto.libs.CQM
             sub_dataCond0 = new DataCondition(sub_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
             sub_dataCond0.description = "Observation - Encounter Performed";
-            sub_dataCond0.logicalOperator = LogicalOperator.and;
+            sub_dataCond0.logicalOperator = LogicalOperator.AND;
             sub_dataCond0.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1086");
 
             subsub_dataCond = (DataCondition)sub_dataCond0.TemplateClone(null, ref lastId);
@@ -671,7 +671,7 @@ namespace normeto.libs.CQM
             sub_dataCond0 = new DataCondition(sub_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
             sub_dataCond0.description = "ED - Encounter Performed";
-            sub_dataCond0.logicalOperator = LogicalOperator.and;
+            sub_dataCond0.logicalOperator = LogicalOperator.AND;
             sub_dataCond0.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1085");
 
             subsub_dataCond = (DataCondition)sub_dataCond0.TemplateClone(null, ref lastId);
@@ -684,7 +684,7 @@ namespace normeto.libs.CQM
             sub_dataCond0 = new DataCondition(sub_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
             sub_dataCond0.description = "Nonacute Inpatient - Encounter Performed";
-            sub_dataCond0.logicalOperator = LogicalOperator.and;
+            sub_dataCond0.logicalOperator = LogicalOperator.AND;
             sub_dataCond0.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1084");
 
             subsub_dataCond = (DataCondition)sub_dataCond0.TemplateClone(null, ref lastId);
@@ -711,34 +711,34 @@ namespace normeto.libs.CQM
 
             answer_dataCond = new DataCondition(parent, null, ref lastId);
             answer_dataCond.description = "Inpatient Encounter with Advanced Illness";
-            answer_dataCond.logicalOperator = LogicalOperator.and;
+            answer_dataCond.logicalOperator = LogicalOperator.AND;
 
             sub_dataCond = new DataCondition(answer_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref answer_dataCond.subColl.list, sub_dataCond);
-            sub_dataCond.logicalOperator = LogicalOperator.or;
+            sub_dataCond.logicalOperator = LogicalOperator.OR;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             sub_dataCond.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
-            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.or;
-            sub_dataCond.timePeriod.pivotRange = PivotRange.end;
+            sub_dataCond.timePeriod.logicalOperator = LogicalOperator.OR;
+            sub_dataCond.timePeriod.pivotRange = PivotRange.Ends;
             sub_dataCond.timePeriod.equalityOperator = EqualityOperator.EqualTo;
             sub_dataCond.timePeriod.offset = 24;
-            sub_dataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.months;
-            sub_dataCond.timePeriod.pivotDirection = PivotDirection.before;
+            sub_dataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Months;
+            sub_dataCond.timePeriod.pivotDirection = PivotDirection.Before;
             sub_dataCond.timePeriod.targetPivot = TargetPivot.measurementPeriodEnd;
             sub_dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_dataMatch = new DataMatch(sub_dataCond, ref lastId);
-            sub_dataMatch.logicalOperator = LogicalOperator.or;
+            sub_dataMatch.logicalOperator = LogicalOperator.OR;
             sub_dataMatch.addMatchingToTargetDataWrap = true;
 
             sub_dataMatch.codeTrigger = new DataCondition(sub_dataCond.codeMatch, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
             sub_dataMatch.codeTrigger.description = "Advanced Illness - Diagnosis";
-            sub_dataMatch.codeTrigger.logicalOperator = LogicalOperator.or;
+            sub_dataMatch.codeTrigger.logicalOperator = LogicalOperator.OR;
             sub_dataMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             sub_dataMatch.codeTrigger.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
             sub_dataMatch.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.110.12.1082");
             sub_dataMatch.codeTrigger.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
-            sub_dataMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.or;
+            sub_dataMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.OR;
             sub_dataMatch.codeTrigger.timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_dataMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.ignore;
             sub_dataMatch.codeTrigger.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
@@ -746,7 +746,7 @@ namespace normeto.libs.CQM
             sub_dataCond0 = new DataCondition(sub_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
             sub_dataCond0.description = "Acute Inpatient - Encounter Performed";
-            sub_dataCond0.logicalOperator = LogicalOperator.and;
+            sub_dataCond0.logicalOperator = LogicalOperator.AND;
             sub_dataCond0.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1083");
 
             subsub_dataCond = (DataCondition)sub_dataCond0.TemplateClone(null, ref lastId);
@@ -772,19 +772,19 @@ namespace normeto.libs.CQM
                 EnumTypes_CQM.DataType.MedicationActive,
                 EnumTypes_CQM.DataType.MedicationOrder
             };
-            answer_dataCond.logicalOperator = LogicalOperator.and;
+            answer_dataCond.logicalOperator = LogicalOperator.AND;
             answer_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationActive;
             answer_dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1510");
             answer_dataCond.timePeriod = new TimePeriod(answer_dataCond, ref lastId);
 
             sub_timePeriod = new TimePeriod(answer_dataCond.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref answer_dataCond.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.and;
+            sub_timePeriod.logicalOperator = LogicalOperator.AND;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
             sub_timePeriod.equalityOperator = EqualityOperator.EqualTo;
             sub_timePeriod.offset = 12;  //12 months
-            sub_timePeriod.timeType = PrineVex.EnumTypes.TimeType.months;
+            sub_timePeriod.timeType = PrineVex.EnumTypes.TimeType.Months;
             // Following the method name, this offset is set against the measurement period to take
             // in the year before it as well.
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
@@ -792,7 +792,7 @@ namespace normeto.libs.CQM
 
             sub_timePeriod = new TimePeriod(answer_dataCond.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref answer_dataCond.timePeriod.subColl.list, sub_timePeriod);
-            sub_timePeriod.logicalOperator = LogicalOperator.and;
+            sub_timePeriod.logicalOperator = LogicalOperator.AND;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;

@@ -73,15 +73,15 @@ namespace normeto.libs.CQM
             DataCondition               value_dataCondition;
             CodeRangeCollection         crc;
 
-            measureType = normeto.opti.EnumTypes_CQM.MeasureType.eCqm;
-            measure     = normeto.opti.EnumTypes_CQM.ClinicalQualityMeasureType.Cqm167;
+            measureType = EnumTypes_CQM.MeasureType.eCqm;
+            measure     = EnumTypes_CQM.ClinicalQualityMeasureType.Cqm167;
             // Virtual call: on a 167v6 instance this stores 6.0, not 5.0.
             version     = (double)getVersion();
 
             //-----------------------------------
             #region InitialPopulation
             ip = new DataCondition(null,
-                                   normeto.opti.EnumTypes_CQM.MeasurePortion.InitialPopulation,
+                                   EnumTypes_CQM.MeasurePortion.InitialPopulation,
                                    null,
                                    ref lastId);
             // The list is kept sorted by CompareCqmPortionType, and the denominator lookup further
@@ -93,12 +93,12 @@ namespace normeto.libs.CQM
             // encounter, numerator, its code trigger and the payer, so changing it means changing
             // each copy.
             ip.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-            ip.standOverrideValueSetColl.add(new StandardOverrideValueSet(normeto.opti.EnumTypes_CQM.CqmStandard.MIPS,
+            ip.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,
                                                                           "2.16.840.1.113883.3.6167.1.4.99"));
             #region Age Condition
             // Age is subCondition of InitialPopulation
             dataCondInPop = new DataCondition(ip,
-                                   normeto.opti.EnumTypes_CQM.DataType.BirthdayAtAge,
+                                   EnumTypes_CQM.DataType.BirthdayAtAge,
                                    ref lastId);
 
 			ValneVo.Add<Logic>(ref ip.subColl.list,
@@ -110,7 +110,7 @@ namespace normeto.libs.CQM
             dataCondInPop.ageTarget = new AgeTarget(this,
                                                     ref lastId);
             dataCondInPop.ageTarget.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
-            dataCondInPop.ageTarget.equalityOperator = PrineVex.EnumTypes.EqualityOperator.Greater_OR_Equal;
+            dataCondInPop.ageTarget.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
             // With Greater_OR_Equal and 18, an age of 18 passes and 17 fails.
             dataCondInPop.ageTarget.yearValue = 18;
 			dataCondInPop.ageTarget.timePeriod = new TimePeriod(dataCondInPop.ageTarget,
@@ -124,8 +124,8 @@ namespace normeto.libs.CQM
             // Eye care encounter, completed further below and linked to by the diagnosis,
             //   the numerator and the denominator exception
             eyeCareEncounter = new DataCondition(this,
-                                                 normeto.opti.EnumTypes_CQM.MeasurePortion.EyeCareEncounters,
-                                                 normeto.opti.EnumTypes_CQM.DataType.Procedure,
+                                                 EnumTypes_CQM.MeasurePortion.EyeCareEncounters,
+                                                 EnumTypes_CQM.DataType.Procedure,
                                                  ref lastId);
 
             // Diagnosis, timed against the eye care encounter
@@ -134,13 +134,13 @@ namespace normeto.libs.CQM
             // Uses AND like the age condition, so the initial population needs both the age and
             // this diagnosis.
             diagnosis = new DataCondition(ip,
-                                          normeto.opti.EnumTypes_CQM.DataType.Diagnosis,
+                                          EnumTypes_CQM.DataType.Diagnosis,
                                           ref lastId);
             ValneVo.Add<Logic>(ref ip.subColl.list,
                                diagnosis);
             diagnosis.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             diagnosis.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-            diagnosis.standOverrideValueSetColl.add(new StandardOverrideValueSet(normeto.opti.EnumTypes_CQM.CqmStandard.MIPS,
+            diagnosis.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,
                                                                                  "2.16.840.1.113883.3.6167.1.4.99"));
             diagnosis.timePeriod = new TimePeriod(diagnosis,
                                                   ref lastId);
@@ -151,23 +151,23 @@ namespace normeto.libs.CQM
             diagnosis.timePeriod.type = PrineVex.EnumTypes.Type.StartDateOfParentEvent;
             diagnosis.timePeriod.dataCond = eyeCareEncounter;
             diagnosis.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.327");
-            diagnosis.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
+            diagnosis.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
             // The sub-type here is Value, while the encounter and numerator use Code.
-            diagnosis.entrySubType = normeto.opti.EnumTypes_CQM.QrdaCat1SubEntryType.Value;
+            diagnosis.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
             #endregion
 
 			#endregion
 			//-----------------------------------
 			#region Denominator
 			denominatorException = new DataCondition(this,
-													   normeto.opti.EnumTypes_CQM.MeasurePortion.Denominator,
+													   EnumTypes_CQM.MeasurePortion.Denominator,
 													   null,
 													   ref lastId);
 			ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList,
 														denominatorException,
 														DataCondition.CompareCqmPortionType());
             denominatorException.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-            denominatorException.standOverrideValueSetColl.add(new StandardOverrideValueSet(normeto.opti.EnumTypes_CQM.CqmStandard.MIPS,
+            denominatorException.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,
                                                                           "2.16.840.1.113883.3.6167.1.4.99"));
             denominatorException.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
@@ -181,7 +181,7 @@ namespace normeto.libs.CQM
 			// First look up the initial population condition, which remains passive
 			//   and is only linked to by the denominator
 			ip_searchKey           = new DataCondition((object)null,
-                                                         normeto.opti.EnumTypes_CQM.MeasurePortion.InitialPopulation,
+                                                         EnumTypes_CQM.MeasurePortion.InitialPopulation,
                                                          null,
                                                          false,
                                                          ref lastId);
@@ -204,15 +204,15 @@ namespace normeto.libs.CQM
                                                         eyeCareEncounter,
                                                         DataCondition.CompareCqmPortionType());
             eyeCareEncounter.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-            eyeCareEncounter.standOverrideValueSetColl.add(new StandardOverrideValueSet(normeto.opti.EnumTypes_CQM.CqmStandard.MIPS,
+            eyeCareEncounter.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,
                                                                                         "2.16.840.1.113883.3.6167.1.4.99"));
-            eyeCareEncounter.dataTypeArr = new normeto.opti.EnumTypes_CQM.DataType[] { normeto.opti.EnumTypes_CQM.DataType.Procedure };
+            eyeCareEncounter.dataTypeArr = new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.Procedure };
             eyeCareEncounter.timePeriod = new TimePeriod(eyeCareEncounter,
                                                          ref lastId);
             eyeCareEncounter.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
             eyeCareEncounter.timePeriod.type = PrineVex.EnumTypes.Type.Year;
-            eyeCareEncounter.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
-            eyeCareEncounter.entrySubType = normeto.opti.EnumTypes_CQM.QrdaCat1SubEntryType.Code;
+            eyeCareEncounter.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
+            eyeCareEncounter.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
             // Any one of the encounter code sets qualifies
             crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
@@ -220,7 +220,7 @@ namespace normeto.libs.CQM
             // each block, so each child must take its set before the next load. A further value
             // set needs another block with OR.
             encounterCode = new DataCondition(eyeCareEncounter,
-                                              (normeto.opti.EnumTypes_CQM.DataType?)null,
+                                              (EnumTypes_CQM.DataType?)null,
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
@@ -229,7 +229,7 @@ namespace normeto.libs.CQM
 
             crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
             encounterCode = new DataCondition(eyeCareEncounter,
-                                              (normeto.opti.EnumTypes_CQM.DataType?)null,
+                                              (EnumTypes_CQM.DataType?)null,
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
@@ -238,7 +238,7 @@ namespace normeto.libs.CQM
 
             crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
             encounterCode = new DataCondition(eyeCareEncounter,
-                                              (normeto.opti.EnumTypes_CQM.DataType?)null,
+                                              (EnumTypes_CQM.DataType?)null,
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
@@ -247,7 +247,7 @@ namespace normeto.libs.CQM
 
             crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             encounterCode = new DataCondition(eyeCareEncounter,
-                                              (normeto.opti.EnumTypes_CQM.DataType?)null,
+                                              (EnumTypes_CQM.DataType?)null,
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
@@ -256,7 +256,7 @@ namespace normeto.libs.CQM
 
             crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1008");
             encounterCode = new DataCondition(eyeCareEncounter,
-                                              (normeto.opti.EnumTypes_CQM.DataType?)null,
+                                              (EnumTypes_CQM.DataType?)null,
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
@@ -265,7 +265,7 @@ namespace normeto.libs.CQM
 
             crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
             encounterCode = new DataCondition(eyeCareEncounter,
-                                              (normeto.opti.EnumTypes_CQM.DataType?)null,
+                                              (EnumTypes_CQM.DataType?)null,
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
@@ -285,8 +285,8 @@ namespace normeto.libs.CQM
             // below, timed from the start of the eye care encounter. The code trigger further down
             // holds the severity and macular-findings conditions.
             numerator_DataCondition = new DataCondition(this,
-                                                        normeto.opti.EnumTypes_CQM.MeasurePortion.Numerator,
-                                                        normeto.opti.EnumTypes_CQM.DataType.MaculaExamPerformed,
+                                                        EnumTypes_CQM.MeasurePortion.Numerator,
+                                                        EnumTypes_CQM.DataType.MaculaExamPerformed,
                                                          ref lastId);
             ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList,
                                                         numerator_DataCondition,
@@ -295,14 +295,14 @@ namespace normeto.libs.CQM
             
             numerator_DataCondition.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             numerator_DataCondition.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-            numerator_DataCondition.standOverrideValueSetColl.add(new StandardOverrideValueSet(normeto.opti.EnumTypes_CQM.CqmStandard.MIPS,
+            numerator_DataCondition.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,
                                                                           "2.16.840.1.113883.3.6167.1.4.99"));
 
 			crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1251");
             numerator_DataCondition.CodeRangeColl = crc;
 
-            numerator_DataCondition.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed;
-            numerator_DataCondition.entrySubType = normeto.opti.EnumTypes_CQM.QrdaCat1SubEntryType.Code;
+            numerator_DataCondition.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed;
+            numerator_DataCondition.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
 			numerator_DataCondition.timePeriod = new TimePeriod(numerator_DataCondition,
 																ref lastId);
@@ -325,10 +325,10 @@ namespace normeto.libs.CQM
 
             //--
             numerator_DataCondition.codeMatch.codeTrigger = new DataCondition(numerator_DataCondition.codeMatch,
-                                                                                (normeto.opti.EnumTypes_CQM.DataType?)null,
+                                                                                (EnumTypes_CQM.DataType?)null,
                                                                                 ref lastId);
 			numerator_DataCondition.codeMatch.codeTrigger.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-			numerator_DataCondition.codeMatch.codeTrigger.standOverrideValueSetColl.add(new StandardOverrideValueSet(normeto.opti.EnumTypes_CQM.CqmStandard.MIPS,
+			numerator_DataCondition.codeMatch.codeTrigger.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,
 																		  "2.16.840.1.113883.3.6167.1.4.99"));
 
 			// Each field id goes in through a sorted insert with CompareNormal, so the list stays
@@ -349,17 +349,17 @@ namespace normeto.libs.CQM
 			// The trigger has two children, both joined with AND: a severity code from this set
 			// and the absent-or-present group below.
 			DataCondition subCode = new DataCondition(numerator_DataCondition.codeMatch.codeTrigger,
-														normeto.opti.EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType,
+														EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType,
 														ref lastId);
 			subCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
-			subCode.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.None;
+			subCode.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
 			subCode.CodeRangeColl = crc;
 			ValneVo.Add<Logic>(ref numerator_DataCondition.codeMatch.codeTrigger.subColl.list,
 			                   subCode);
 
 			// Physical exam findings: absent or present macular edema
 			value_dataCondition = new DataCondition(numerator_DataCondition.codeMatch.codeTrigger,
-													(normeto.opti.EnumTypes_CQM.DataType?)null,
+													(EnumTypes_CQM.DataType?)null,
 													ref lastId);
 			ValneVo.Add<Logic>(ref numerator_DataCondition.codeMatch.codeTrigger.subColl.list,
 							   value_dataCondition);
@@ -371,22 +371,22 @@ namespace normeto.libs.CQM
 			// Macular Absent
             physFindAbsent = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1284");
 			subCode = new DataCondition(value_dataCondition,
-										normeto.opti.EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType,
+										EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType,
 										ref lastId);
 			subCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 			subCode.CodeRangeColl = physFindAbsent;
-			subCode.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.None;
+			subCode.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
 			ValneVo.Add<Logic>(ref value_dataCondition.subColl.list,
 							   subCode);
 
 			// Macular Present
             physFindPresent = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1320");
 			subCode = new DataCondition(value_dataCondition,
-										normeto.opti.EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType,
+										EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType,
 										ref lastId);
 			subCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 			subCode.CodeRangeColl = physFindPresent;
-			subCode.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.None;
+			subCode.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
 			ValneVo.Add<Logic>(ref value_dataCondition.subColl.list,
 							   subCode);
 
@@ -397,8 +397,8 @@ namespace normeto.libs.CQM
             #region Denominator Exection
 
 			denominatorException = new DataCondition(this,
-                                                     normeto.opti.EnumTypes_CQM.MeasurePortion.DenominatorException,
-                                                     normeto.opti.EnumTypes_CQM.DataType.MaculaExamPerformed,
+                                                     EnumTypes_CQM.MeasurePortion.DenominatorException,
+                                                     EnumTypes_CQM.DataType.MaculaExamPerformed,
                                                      ref lastId);
 			ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList,
                                                         denominatorException,
@@ -409,7 +409,7 @@ namespace normeto.libs.CQM
 			denominatorException.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 
             #region EyeExamMissingDueToPatientDeath
-			denominatorException.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed;
+			denominatorException.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed;
 			// requiredValueSet repeats the numerator's code set identifier. Changing one without
 			// the other would point the exception at a different exam code set.
 			denominatorException.boolValueTarget = false;
@@ -433,14 +433,14 @@ namespace normeto.libs.CQM
             // Is Reason Macular Exam/Dilated Eye Exam Not Done present?yes
             //--
             denominatorException.codeMatch.codeTrigger = new DataCondition(denominatorException.codeMatch,
-                                                   normeto.opti.EnumTypes_CQM.DataType.ReasonMacularExamNotDone,
+                                                   EnumTypes_CQM.DataType.ReasonMacularExamNotDone,
                                                    ref lastId);
             denominatorException.codeMatch.codeTrigger.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
-            denominatorException.codeMatch.codeTrigger.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.None;
+            denominatorException.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
 
             // Does the Reason Macular Exam/Dilated Eye Exam Not Done equal Patient expired (finding)?yes
             PCcondition = new DataCondition(denominatorException.codeMatch.codeTrigger,
-                                            (normeto.opti.EnumTypes_CQM.DataType?)null,
+                                            (EnumTypes_CQM.DataType?)null,
                                             ref lastId);
             ValneVo.Add<Logic>(ref denominatorException.codeMatch.codeTrigger.subColl.list,
                                PCcondition);
@@ -451,7 +451,7 @@ namespace normeto.libs.CQM
             PCcondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
 
             PCcondition = new DataCondition(denominatorException.codeMatch.codeTrigger,
-                                            (normeto.opti.EnumTypes_CQM.DataType?)null,
+                                            (EnumTypes_CQM.DataType?)null,
                                             ref lastId);
             ValneVo.Add<Logic>(ref denominatorException.codeMatch.codeTrigger.subColl.list,
                                PCcondition);
@@ -465,18 +465,18 @@ namespace normeto.libs.CQM
             #region Patient Demographics
 
 			insOrPayment = new DataCondition(this,
-											 normeto.opti.EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer,
-											 normeto.opti.EnumTypes_CQM.DataType.PatientCharacteristicPayer,
+											 EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer,
+											 EnumTypes_CQM.DataType.PatientCharacteristicPayer,
 											 ref lastId);
 			// Payer is its own top-level portion, not a child of the population. Its codes come
 			// from a single value set.
 			ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList,
 														insOrPayment,
 														DataCondition.CompareCqmPortionType());
-			insOrPayment.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
+			insOrPayment.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
 			insOrPayment.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 			insOrPayment.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
-			insOrPayment.standOverrideValueSetColl.add(new StandardOverrideValueSet(normeto.opti.EnumTypes_CQM.CqmStandard.MIPS,
+			insOrPayment.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,
 																					"2.16.840.1.113883.3.6167.1.4.99"));
 			insOrPayment.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.114222.4.11.3591");
 

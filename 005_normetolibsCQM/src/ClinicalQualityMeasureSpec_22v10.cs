@@ -84,34 +84,34 @@ namespace normeto.libs.CQM
 			numeratorDc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 			// The five branches below are each marked Or, so they read as alternatives: one
 			// matching band with its follow-up is enough.
-			numeratorDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+			numeratorDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 
 			// 1.1. Encounter with First Normal Blood Pressure Reading
 			tmpDc									= encounterWithNormalBloodPressureReading(numeratorDc, ref lastId);
 			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 
 			// 1.2. Encounter with Elevated Blood Pressure Reading: SBP between 120-129 and DBP less than 80 and intervention
 			tmpDc									= encounterWithElevatedBloodPressureReadingSbp120To129AndDbpLessThan80AndIntervention(numeratorDc, ref lastId);
             ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-            tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+            tmpDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 
 			// 1.3. Encounter with First Hypertensive Reading: SBP greater than or equal to 130 OR DBP greater than or equal to 80 and intervention
 			tmpDc									= encounterWithFirstHypertensiveReadingSbpGreaterThanOrEqualTo130OrDbpGreaterThanOrEqualTo80AndIntervention(numeratorDc, ref lastId);
             ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-            tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+            tmpDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 
 			// 1.4 Encounter with Second Hypertensive Reading: SBP between 130-139 or DBP between 80-89 with
 			// first reading of OrderForHypertensionFollowUp and second reading Laboratory test ordered or diagnostic study,
 			// PLUS first reading of OrderForHypertensionFollowUp and second reading Intervention Order for non-pharmacological.
 			tmpDc									= encounterWithSecondHypertensiveReadingSbp130To139OrDbp80To89AndIntervention(numeratorDc, ref lastId);
             ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-            tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+            tmpDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 			
 			// 1.5 Encounter with Second Hypertensive Reading: SBP greater than or equal to 140 OR DBP greater than or equal to 90
 			tmpDc									= encounterWithSecondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90AndIntervention(numeratorDc, ref lastId);
             ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-            tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+            tmpDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 
 			return numeratorDc;
 		}
@@ -126,14 +126,14 @@ namespace normeto.libs.CQM
 		protected virtual DataCondition encounterWithElevatedBloodPressureReadingSbp120To129AndDbpLessThan80AndIntervention(object parent, ref long lastId)
 		{
 			DataCondition		numeratorDc				= new DataCondition(parent, null, ref lastId);
-			numeratorDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+			numeratorDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 			numeratorDc.standOverrideValueSetColl		= new StandardOverrideCollection<StandardOverrideValueSet>();
 			numeratorDc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
 			//			Reading is associated with target Order for Intervention with intervention order
 			DataCondition	tmpDc						= new DataCondition(numeratorDc, null, ref lastId);
 			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
 
 			//				First Follow-up High Blood Pressure Reading
 			DataCondition	tmpDc2						= null;
@@ -144,23 +144,23 @@ namespace normeto.libs.CQM
 			// time window below, since a node cannot be shared between two parents.
 			tmpDc2										= encounterWithElevatedBloodPressureReadingSbp120To129AndDbpLessThan80(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.And;
+			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.AND;
 
 			//				Follow-up with rescreen in 2-6 months
 			tmpDc2.codeMatch							= new DataMatch(tmpDc2, ref lastId);
-			tmpDc2.codeMatch.logicalOperator			= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.logicalOperator			= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.addMatchingToTargetDataWrap= true;
 			// The rescreen order is the trigger of the reading's code match, so the reading only
 			// counts when such an order is matched to it.
 			tmpDc2.codeMatch.codeTrigger				= followUpWithRescreenIn2To6Months(tmpDc2.codeMatch, ref lastId);
 			tmpDc3										= tmpDc2.codeMatch.codeTrigger;
-			tmpDc3.logicalOperator						= EnumTypes.LogicalOperator.And;
+			tmpDc3.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			// The window is pinned to a second, independently built copy of the elevated-reading
 			// tree rather than to tmpDc2. Reusing tmpDc2 would give it two parents. The same
 			// Before, EndsAt, dayOf and Diag settings recur on every trigger window in this file;
 			// keep them uniform when adding a link.
 			tmpDc3.timePeriod							= new TimePeriod(tmpDc3, ref lastId);
-			tmpDc3.timePeriod.logicalOperator			= EnumTypes.LogicalOperator.And;
+			tmpDc3.timePeriod.logicalOperator			= EnumTypes.LogicalOperator.AND;
 			tmpDc3.timePeriod.pivotRange				= EnumTypes.PivotRange.Before;
 			tmpDc3.timePeriod.pivotDirection			= EnumTypes.PivotDirection.EndsAt;
 			tmpDc3.timePeriod.targetPivot_dayOf			= true;
@@ -174,13 +174,13 @@ namespace normeto.libs.CQM
 
 			//					Non-pharmacological interventions
 			tmpDc4.codeMatch							= new DataMatch(tmpDc4, ref lastId);
-			tmpDc4.codeMatch.logicalOperator			= EnumTypes.LogicalOperator.And;
+			tmpDc4.codeMatch.logicalOperator			= EnumTypes.LogicalOperator.AND;
 			tmpDc4.codeMatch.addMatchingToTargetDataWrap= true;
 			tmpDc4.codeMatch.codeTrigger				= nonPharmacologicalInterventions(tmpDc4.codeMatch, ref lastId);
 			tmpDc5										= tmpDc4.codeMatch.codeTrigger;
-			tmpDc5.logicalOperator						= EnumTypes.LogicalOperator.And;
+			tmpDc5.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			tmpDc5.timePeriod							= new TimePeriod(tmpDc4, ref lastId);
-			tmpDc5.timePeriod.logicalOperator			= EnumTypes.LogicalOperator.And;
+			tmpDc5.timePeriod.logicalOperator			= EnumTypes.LogicalOperator.AND;
 			tmpDc5.timePeriod.pivotRange				= EnumTypes.PivotRange.Before;
 			tmpDc5.timePeriod.pivotDirection			= EnumTypes.PivotDirection.EndsAt;
 			tmpDc5.timePeriod.targetPivot_dayOf			= true;
@@ -194,24 +194,24 @@ namespace normeto.libs.CQM
 			//			Encounter occurs with an OrderForHypertensionFollowUp and result indicating repeat need in 2-6 months
 			tmpDc										= new DataCondition(numeratorDc, null, ref lastId);
 			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
 
 			//				First Follow-up High Blood Pressure Reading
 			tmpDc2										= encounterWithElevatedBloodPressureReadingSbp120To129AndDbpLessThan80(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.And;
+			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.AND;
 
 			//				Follow-up Encounter with a referral for two consecutive elevated BPs.
 			tmpDc2.codeMatch							= new DataMatch(tmpDc2, ref lastId);
-			tmpDc2.codeMatch.logicalOperator			= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.logicalOperator			= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.addMatchingToTargetDataWrap= true;
 			// The referral helper already requires a matching hypertension Reason entry. This
 			// alternative therefore needs the referral order and its reason together, and nothing
 			// else.
 			tmpDc2.codeMatch.codeTrigger				= referralToAlternateOrPrimaryHealthcareProfessionalForHypertensiveReading(tmpDc2.codeMatch, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod		= new TimePeriod(tmpDc2.codeMatch.codeTrigger, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf= true;
@@ -231,30 +231,30 @@ namespace normeto.libs.CQM
 		protected virtual DataCondition encounterWithFirstHypertensiveReadingSbpGreaterThanOrEqualTo130OrDbpGreaterThanOrEqualTo80AndIntervention(object parent, ref long lastId)
 		{
 			DataCondition		numeratorDc				= new DataCondition(parent, null, ref lastId);
-			numeratorDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+			numeratorDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 			numeratorDc.standOverrideValueSetColl		= new StandardOverrideCollection<StandardOverrideValueSet>();
 			numeratorDc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
 			//			Reading is associated with target Intervention Order with a plan
 			DataCondition	tmpDc					= new DataCondition(numeratorDc, null, ref lastId);
 			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 
 			//				First SBP GTE 130 and first DBP GTE 80 reading
 			DataCondition	tmpDc2					= encounterWithFirstHypertensiveReadingSbpGreaterThanOrEqualTo130OrDbpGreaterThanOrEqualTo80(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.And;
+			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.AND;
 
 			//				Follow-up for two hypertensive readings
 			tmpDc2.codeMatch						= new DataMatch(tmpDc2, ref lastId);
-			tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.addMatchingToTargetDataWrap= true;
 			// This bare group node has no data type of its own. It exists to hold the time window
 			// and the intervention subtree, so both must hold for the reading's match to succeed.
 			tmpDc2.codeMatch.codeTrigger			= new DataCondition(tmpDc2.codeMatch, null, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod		= new TimePeriod(tmpDc2.codeMatch.codeTrigger, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf= true;
@@ -268,7 +268,7 @@ namespace normeto.libs.CQM
 			//			but before clinician intervention.
 			DataCondition	tmpDc3					= firstHypertensiveReadingInterventionsOrReferralToAlternateProfessional(tmpDc2.codeMatch.codeTrigger, ref lastId);
 			ValneVo.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
-			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.And;
+			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.AND;
 
 			return numeratorDc;
 		}
@@ -281,28 +281,28 @@ namespace normeto.libs.CQM
 		protected virtual DataCondition encounterWithSecondHypertensiveReadingSbp130To139OrDbp80To89AndIntervention(object parent, ref long lastId)
 		{
 			DataCondition		numeratorDc				= new DataCondition(parent, null, ref lastId);
-			numeratorDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+			numeratorDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 			numeratorDc.standOverrideValueSetColl		= new StandardOverrideCollection<StandardOverrideValueSet>();
 			numeratorDc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
 			//			Reading is associated with target Intervention Order with a plan
 			DataCondition	tmpDc					= new DataCondition(numeratorDc, null, ref lastId);
 			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 
 			//				Second SBP between 130 and 139 and second DBP between 80-89
 			DataCondition	tmpDc2					= encounterWithSecondHypertensiveReadingSbp130To139OrDbp80To89(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.And;
+			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.AND;
 
 			//				Followed by two hypertensive readings and subsequent laboratory and diagnostic intervention
 			tmpDc2.codeMatch						= new DataMatch(tmpDc2, ref lastId);
-			tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.addMatchingToTargetDataWrap= true;
 			tmpDc2.codeMatch.codeTrigger			= new DataCondition(tmpDc2.codeMatch, null, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod		= new TimePeriod(tmpDc2.codeMatch.codeTrigger, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf= true;
@@ -313,28 +313,28 @@ namespace normeto.libs.CQM
 			//			Encounter with OrderForHypertensionFollowUp, Intervention: lab test, diagnostic study ordered
 			DataCondition	tmpDc3					= encounterWithSecondHypertensiveReadingSbp130To139OrDbp80To89Interventions(tmpDc2.codeMatch.codeTrigger, ref lastId);
 			ValneVo.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
-			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.And;
+			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.AND;
 
 			//		Encounter with OrderForHypertensionFollowUp and 
 			//		SBP between 130 and 139 or a DBP between 80-89.
 			//		Second SBP between 130 and 139 and second DBP between 80-89
 			tmpDc									= new DataCondition(numeratorDc, null, ref lastId);
 			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 
 			//				Second SBP between 130 and 139 and second DBP between 80-89
 			tmpDc2									= encounterWithSecondHypertensiveReadingSbp130To139OrDbp80To89(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.And;
+			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.AND;
 
 			//				Followed by two hypertensive readings and Intervention Order for lifestyle change document/referral to alt healthcare
 			tmpDc2.codeMatch						= new DataMatch(tmpDc2, ref lastId);
-			tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.addMatchingToTargetDataWrap= true;
 			tmpDc2.codeMatch.codeTrigger			= new DataCondition(tmpDc2.codeMatch, null, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod		= new TimePeriod(tmpDc2.codeMatch.codeTrigger, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf= true;
@@ -345,7 +345,7 @@ namespace normeto.libs.CQM
 			//			Encounter with OrderForHypertensionFollowUp, Intervention Order for referral to alt healthcare and is associated with second reading
 			tmpDc3									= referralToAlternateOrPrimaryHealthcareProfessionalForHypertensiveReading(tmpDc2.codeMatch.codeTrigger, ref lastId);
 			ValneVo.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
-			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.And;
+			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.AND;
 
 			return numeratorDc;
 		}
@@ -358,26 +358,26 @@ namespace normeto.libs.CQM
 		protected virtual DataCondition encounterWithSecondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90AndIntervention(object parent, ref long lastId)
 		{
 			DataCondition		numeratorDc				= new DataCondition(parent, null, ref lastId);
-			numeratorDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+			numeratorDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 			numeratorDc.standOverrideValueSetColl		= new StandardOverrideCollection<StandardOverrideValueSet>();
 			numeratorDc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
 			//			Encounter with OrderForHypertensionFollowUp, lab test, diagnostic study ordered for Second SBP GTE 140 or Second DBP GTE 90
 			DataCondition	tmpDc					= new DataCondition(numeratorDc, null, ref lastId);
 			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 
 			DataCondition	tmpDc2					= encounterWithSecondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.And;
+			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.AND;
 
 			tmpDc2.codeMatch						= new DataMatch(tmpDc2, ref lastId);
-			tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.addMatchingToTargetDataWrap= true;
 			tmpDc2.codeMatch.codeTrigger			= new DataCondition(tmpDc2.codeMatch, null, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod		= new TimePeriod(tmpDc2.codeMatch.codeTrigger, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf= true;
@@ -389,24 +389,24 @@ namespace normeto.libs.CQM
 			// must match for this alternative to count.
 			DataCondition	tmpDc3					= secondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90Interventions(tmpDc2.codeMatch.codeTrigger, ref lastId);
 			ValneVo.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
-			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.And;
+			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.AND;
 
 			//		Encounter with OrderForHypertensionFollowUp, Intervention: Referral to other clinician
 			tmpDc									= new DataCondition(numeratorDc, null, ref lastId);
 			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.OR;
 
 			tmpDc2									= encounterWithSecondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.And;
+			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.AND;
 
 			tmpDc2.codeMatch						= new DataMatch(tmpDc2, ref lastId);
-			tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.addMatchingToTargetDataWrap= true;
 			tmpDc2.codeMatch.codeTrigger			= new DataCondition(tmpDc2.codeMatch, null, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod		= new TimePeriod(tmpDc2.codeMatch.codeTrigger, ref lastId);
-			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 			tmpDc2.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
@@ -416,7 +416,7 @@ namespace normeto.libs.CQM
 
 			tmpDc3									= referralToAlternateOrPrimaryHealthcareProfessionalForHypertensiveReading(tmpDc2.codeMatch.codeTrigger, ref lastId);
 			ValneVo.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
-			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.And;
+			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.AND;
 
 			return numeratorDc;
 		}
@@ -443,22 +443,22 @@ namespace normeto.libs.CQM
 			//			Qualifying Encounter During
 			{
 				tmpDc													= qualifyingEncounterDuringMeasurementPeriod(parent, ref lastId);
-				tmpDc.logicalOperator									= EnumTypes.LogicalOperator.Or;
+				tmpDc.logicalOperator									= EnumTypes.LogicalOperator.OR;
 
 				// Both readings hang under one And group in the encounter's code match. A systolic
 				// reading and a diastolic reading must each be found for the same qualifying
 				// encounter.
 				tmpDc.codeMatch											= new DataMatch(tmpDc, ref lastId);
-				tmpDc.codeMatch.logicalOperator							= EnumTypes.LogicalOperator.And;
+				tmpDc.codeMatch.logicalOperator							= EnumTypes.LogicalOperator.AND;
 				tmpDc.codeMatch.addMatchingToTargetDataWrap				= true;
 				tmpDc.codeMatch.codeTrigger								= new DataCondition(tmpDc.codeMatch, null, ref lastId);
-				tmpDc.codeMatch.codeTrigger.logicalOperator				= EnumTypes.LogicalOperator.And;
+				tmpDc.codeMatch.codeTrigger.logicalOperator				= EnumTypes.LogicalOperator.AND;
 
 				//1.					SBP GTE 120
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
 					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
-					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.And;
+					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.AND;
 					tmpDc2.entryType									= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 					//		Prior to the Qualifying Encounter During end date
@@ -468,7 +468,7 @@ namespace normeto.libs.CQM
 						// tmpDc, because each node has exactly one parent.
 						tmpTimePeriodDc									= new TimePeriod(tmpDc2, ref lastId);
 						ValneVo.Add(ref tmpDc2.logicList, tmpTimePeriodDc);
-						tmpTimePeriodDc.logicalOperator					= EnumTypes.LogicalOperator.And;
+						tmpTimePeriodDc.logicalOperator					= EnumTypes.LogicalOperator.AND;
 						tmpTimePeriodDc.pivotRange						= EnumTypes.PivotRange.Before;
 						tmpTimePeriodDc.pivotDirection					= EnumTypes.PivotDirection.EndsAt;
 						tmpTimePeriodDc.type							= EnumTypes.Type.BothTypes;
@@ -484,20 +484,20 @@ namespace normeto.libs.CQM
 					{
 						tmpValueCondition								= new ValueCondition(tmpDc2, ref lastId);
 						ValneVo.Add(ref tmpDc2.logicList, tmpValueCondition);
-						tmpValueCondition.logicalOperator				= EnumTypes.LogicalOperator.And;
+						tmpValueCondition.logicalOperator				= EnumTypes.LogicalOperator.AND;
 
 						//				Lower bound
 						tmpValueCondition2								= new ValueCondition(tmpValueCondition, ref lastId);
 						ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.And;
-						tmpValueCondition2.equalityOperator				= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.AND;
+						tmpValueCondition2.equalityOperator				= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 						tmpValueCondition2.targetValue					= systolicBpGte;
 
 						//				Upper bound
 						tmpValueCondition2								= new ValueCondition(tmpValueCondition, ref lastId);
 						ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.And;
-						tmpValueCondition2.equalityOperator				= EnumTypes.EqualityOperator.LessThanOrEqual;
+						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.AND;
+						tmpValueCondition2.equalityOperator				= EnumTypes.EqualityOperator.LessThanOrEqualTo;
 						tmpValueCondition2.targetValue					= systolicBpLte;
 					}
 				}
@@ -508,14 +508,14 @@ namespace normeto.libs.CQM
 					// type and the bounds.
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
 					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
-					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.And;
+					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.AND;
 					tmpDc2.entryType									= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 					//		Prior to the Qualifying Encounter During end date
 					{
 						tmpTimePeriodDc									= new TimePeriod(tmpDc2, ref lastId);
 						ValneVo.Add(ref tmpDc2.logicList, tmpTimePeriodDc);
-						tmpTimePeriodDc.logicalOperator					= EnumTypes.LogicalOperator.And;
+						tmpTimePeriodDc.logicalOperator					= EnumTypes.LogicalOperator.AND;
 						tmpTimePeriodDc.pivotRange						= EnumTypes.PivotRange.Before;
 						tmpTimePeriodDc.pivotDirection					= EnumTypes.PivotDirection.EndsAt;
 						tmpTimePeriodDc.type							= EnumTypes.Type.BothTypes;
@@ -528,19 +528,19 @@ namespace normeto.libs.CQM
 					{
 						tmpValueCondition								= new ValueCondition(tmpDc2, ref lastId);
 						ValneVo.Add(ref tmpDc2.logicList, tmpValueCondition);
-						tmpValueCondition.logicalOperator				= EnumTypes.LogicalOperator.And;
+						tmpValueCondition.logicalOperator				= EnumTypes.LogicalOperator.AND;
 
 						//				Lower bound
 						tmpValueCondition2								= new ValueCondition(tmpValueCondition, ref lastId);
 						ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.And;
-						tmpValueCondition2.equalityOperator				= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.AND;
+						tmpValueCondition2.equalityOperator				= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 						tmpValueCondition2.targetValue					= diastolicBpGte;
 
 						//				Upper bound
 						tmpValueCondition2								= new ValueCondition(tmpValueCondition, ref lastId);
 						ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.And;
+						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.AND;
 						tmpValueCondition2.equalityOperator				= EnumTypes.EqualityOperator.LessThan;
 						tmpValueCondition2.targetValue					= diastolicBpLt;
 					}
@@ -562,16 +562,16 @@ namespace normeto.libs.CQM
 
 			rescreenDcDc								= new DataCondition(parent, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			rescreenDcDc.entryType						= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
-			rescreenDcDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+			rescreenDcDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 
 			tmpDc										= new DataCondition(rescreenDcDc, null, ref lastId);
 			ValneVo.Add(ref rescreenDcDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("183624006", "Follow-up 2-3 months (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null)) });
 
 			tmpDc										= new DataCondition(rescreenDcDc, null, ref lastId);
 			ValneVo.Add(ref rescreenDcDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("183625007", "Follow-up 4-6 months (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null)) });
 
 			return rescreenDcDc;
@@ -590,36 +590,36 @@ namespace normeto.libs.CQM
 
 			interventionOrderDc							= new DataCondition(parent, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			interventionOrderDc.entryType				= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
-			interventionOrderDc.logicalOperator			= EnumTypes.LogicalOperator.And;
+			interventionOrderDc.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 			//	Intervention, Order: Brief Behavioral intervention to promote lifestyle supporting BP control
 			tmpDc										= new DataCondition(interventionOrderDc, null, ref lastId);
             ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
-            tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+            tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1581");
 
 			//	Intervention, Order: Intensive Behavioral therapy for cardiovascular disease
 			tmpDc										= new DataCondition(interventionOrderDc, null, ref lastId);
 			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1510");
 
 			//	Intervention, Order: Dyslipidemia referral for lifestyle change
 			tmpDc										= new DataCondition(interventionOrderDc, null, ref lastId);
 			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1515");
 
 			//	Intervention, Order Individual smoking behavior and exposure reduction
 			tmpDc										= new DataCondition(interventionOrderDc, null, ref lastId);
 			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1518");
 
 			//	Intervention, Order: Lifestyle change management
 			tmpDc										= new DataCondition(interventionOrderDc, null, ref lastId);
 			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1583");
 
 			return interventionOrderDc;
@@ -641,25 +641,25 @@ namespace normeto.libs.CQM
 			//Intervention, Order: Referral to another healthcare professional for management of hypertension
 			interventionOrderDc							= new DataCondition(parent, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			interventionOrderDc.entryType				= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
-			interventionOrderDc.logicalOperator			= EnumTypes.LogicalOperator.And;
+			interventionOrderDc.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 			tmpDc1										= new DataCondition(interventionOrderDc, null, ref lastId);
 			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc1);
-			tmpDc1.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc1.logicalOperator						= EnumTypes.LogicalOperator.OR;
             tmpDc1.CodeRangeColl						= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1580");
 
 			//Reason with Hypertension is associated with Intervention Order for Referral for comanagement with primary care physician
 			//	or Intervention Order: Referral to another healthcare professional for management of hypertension
 			tmpDataMatch								= new DataMatch(tmpDc1, ref lastId);
 			ValneVo.Add(ref tmpDc1.logicList, tmpDataMatch);
-			tmpDataMatch.logicalOperator				= EnumTypes.LogicalOperator.And;
+			tmpDataMatch.logicalOperator				= EnumTypes.LogicalOperator.AND;
 			tmpDataMatch.matchDataWrapId				= true;
 			tmpDataMatch.addMatchingToTargetDataWrap	= true;
 			tmpDataMatch.codeTrigger					= new DataCondition(tmpDataMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-			tmpDataMatch.codeTrigger.logicalOperator	= EnumTypes.LogicalOperator.And;
+			tmpDataMatch.codeTrigger.logicalOperator	= EnumTypes.LogicalOperator.AND;
 			tmpDc2										= new DataCondition(tmpDataMatch.codeTrigger, null, ref lastId);
 			ValneVo.Add(ref tmpDataMatch.codeTrigger.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.OR;
             tmpDc2.CodeRangeColl						= getCodeRangeCollFromSqlite("2.16.840.1.113762.1.4.1047.514");
 
 			return interventionOrderDc;
@@ -687,7 +687,7 @@ namespace normeto.libs.CQM
 			//			Qualifying Encounter During 
 			{
 				tmpDc													= qualifyingEncounterDuringMeasurementPeriod(parent, ref lastId);
-				tmpDc.logicalOperator									= EnumTypes.LogicalOperator.Or;
+				tmpDc.logicalOperator									= EnumTypes.LogicalOperator.OR;
 
 				//			Without Hypertensive Reading in the year prior
 				{
@@ -697,29 +697,29 @@ namespace normeto.libs.CQM
 				}
 
 				tmpDc.codeMatch											= new DataMatch(tmpDc, ref lastId);
-				tmpDc.codeMatch.logicalOperator							= EnumTypes.LogicalOperator.And;
+				tmpDc.codeMatch.logicalOperator							= EnumTypes.LogicalOperator.AND;
 				tmpDc.codeMatch.addMatchingToTargetDataWrap				= true;
 				tmpDc.codeMatch.codeTrigger								= new DataCondition(tmpDc.codeMatch, null, ref lastId);
-				tmpDc.codeMatch.codeTrigger.logicalOperator				= EnumTypes.LogicalOperator.And;
+				tmpDc.codeMatch.codeTrigger.logicalOperator				= EnumTypes.LogicalOperator.AND;
 
 				//1.					SBP GTE 130
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
 					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
-					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
+					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.OR;
 
 					//			AND Systolic blood pressure GTE 130
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -732,13 +732,13 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 							tmpValueCondition2.targetValue				= systolicBpGte;
 						}
 					}
@@ -750,14 +750,14 @@ namespace normeto.libs.CQM
 						// reading was recorded.
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -772,7 +772,7 @@ namespace normeto.libs.CQM
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
 					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
-					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
+					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.OR;
 
 					//			AND Systolic blood pressure reading
 					{
@@ -780,14 +780,14 @@ namespace normeto.libs.CQM
 						// group 1. The DBP bound alone decides group 2.
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -801,14 +801,14 @@ namespace normeto.libs.CQM
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -821,13 +821,13 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 							tmpValueCondition2.targetValue				= diastolicBpGte;
 						}
 					}
@@ -858,32 +858,32 @@ namespace normeto.libs.CQM
 			//			Qualifying Encounter During 
 			{
 				tmpDc													= qualifyingEncounterDuringMeasurementPeriod(parent, ref lastId);
-				tmpDc.logicalOperator									= EnumTypes.LogicalOperator.Or;
+				tmpDc.logicalOperator									= EnumTypes.LogicalOperator.OR;
 
 				tmpDc.codeMatch											= new DataMatch(tmpDc, ref lastId);
-				tmpDc.codeMatch.logicalOperator							= EnumTypes.LogicalOperator.And;
+				tmpDc.codeMatch.logicalOperator							= EnumTypes.LogicalOperator.AND;
 				tmpDc.codeMatch.addMatchingToTargetDataWrap				= true;
 				tmpDc.codeMatch.codeTrigger								= new DataCondition(tmpDc.codeMatch, null, ref lastId);
-				tmpDc.codeMatch.codeTrigger.logicalOperator				= EnumTypes.LogicalOperator.And;
+				tmpDc.codeMatch.codeTrigger.logicalOperator				= EnumTypes.LogicalOperator.AND;
 
 				//1.					DBP GTE 80
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
 					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
-					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
+					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.OR;
 
 					//				AND	Systolic blood pressure
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -895,13 +895,13 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Equal to 0
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.Equal;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.EqualTo;
 							tmpValueCondition2.targetValue				= 0;
 						}
 					}
@@ -910,14 +910,14 @@ namespace normeto.libs.CQM
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -930,13 +930,13 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 							tmpValueCondition2.targetValue				= diastolicBpGte;
 						}
 					}
@@ -946,20 +946,20 @@ namespace normeto.libs.CQM
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
 					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
-					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
+					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.OR;
 
 					//				AND	Systolic blood pressure GTE 130
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -972,13 +972,13 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 							tmpValueCondition2.targetValue				= systolicBpGte;
 						}
 					}
@@ -987,14 +987,14 @@ namespace normeto.libs.CQM
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -1006,13 +1006,13 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Equal to 0
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.Equal;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.EqualTo;
 							tmpValueCondition2.targetValue				= 0;
 						}
 					}
@@ -1042,7 +1042,7 @@ namespace normeto.libs.CQM
 			tmpDc2										= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType							= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
-			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.OR;
 			tmpDc2.CodeRangeColl						= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1578");
 
 			//				Intervention Order for Non-Pharmacological is associated with reading
@@ -1050,12 +1050,12 @@ namespace normeto.libs.CQM
 				// The ...1578 order counts only when a lifestyle order is matched to it. That
 				// lifestyle order is timed against another ...1578 order built inside the window.
 				tmpDc2.codeMatch						= new DataMatch(tmpDc2, ref lastId);
-				tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.And;
+				tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.AND;
 				tmpDc2.codeMatch.addMatchingToTargetDataWrap= true;
 				tmpDc2.codeMatch.codeTrigger			= nonPharmacologicalInterventions(tmpDc2.codeMatch, ref lastId);
-				tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+				tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 				tmpDc2.codeMatch.codeTrigger.timePeriod		= new TimePeriod(tmpDc2.codeMatch.codeTrigger, ref lastId);
-				tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+				tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 				tmpDc2.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 				tmpDc2.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 				tmpDc2.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf= true;
@@ -1070,7 +1070,7 @@ namespace normeto.libs.CQM
 			//			OR Intervention Order for comanagement with primary care physician is associated with reading
 			tmpDc2										= referralToAlternateOrPrimaryHealthcareProfessionalForHypertensiveReading(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.OR;
 
 			return tmpDc;
 		}
@@ -1101,40 +1101,40 @@ namespace normeto.libs.CQM
 			//			Qualifying Encounter During 
 			{
 				tmpDc													= qualifyingEncounterDuringMeasurementPeriod(parent, ref lastId);
-				tmpDc.logicalOperator									= EnumTypes.LogicalOperator.Or;
+				tmpDc.logicalOperator									= EnumTypes.LogicalOperator.OR;
 
 				//			AND At least one prior hypertensive reading
 				tmpTimePeriodDc											= new TimePeriod(tmpDc, ref lastId);
 				ValneVo.Add(ref tmpDc.logicList, tmpTimePeriodDc);
-				tmpTimePeriodDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+				tmpTimePeriodDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
 				tmpTimePeriodDc.pivotRange								= EnumTypes.PivotRange.Any;
 				tmpTimePeriodDc.dataCond								= encounterWithHypertensiveReadingWithinYearPrior(parent, ref lastId);
-				tmpTimePeriodDc.dataCond.logicalOperator				= EnumTypes.LogicalOperator.And;
+				tmpTimePeriodDc.dataCond.logicalOperator				= EnumTypes.LogicalOperator.AND;
 
 				tmpDc.codeMatch											= new DataMatch(tmpDc, ref lastId);
-				tmpDc.codeMatch.logicalOperator							= EnumTypes.LogicalOperator.And;
+				tmpDc.codeMatch.logicalOperator							= EnumTypes.LogicalOperator.AND;
 				tmpDc.codeMatch.addMatchingToTargetDataWrap				= true;
 				tmpDc.codeMatch.codeTrigger								= new DataCondition(tmpDc.codeMatch, null, ref lastId);
-				tmpDc.codeMatch.codeTrigger.logicalOperator				= EnumTypes.LogicalOperator.And;
+				tmpDc.codeMatch.codeTrigger.logicalOperator				= EnumTypes.LogicalOperator.AND;
 
 				//1.					SBP between 130 and 139 and not DBP GTE 90
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
 					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
-					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
+					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.OR;
 
 					//				AND	Systolic blood pressure GTE 130		AND			Systolic blood pressure LTE 139
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -1147,20 +1147,20 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 							tmpValueCondition2.targetValue				= systolicBpGte;
 
 							//				Upper bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.LessThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.LessThanOrEqualTo;
 							tmpValueCondition2.targetValue				= systolicBpLte;
 						}
 					}
@@ -1179,7 +1179,7 @@ namespace normeto.libs.CQM
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -1192,13 +1192,13 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 							tmpValueCondition2.targetValue				= diastolicBpGte;
 						}
 					}
@@ -1208,7 +1208,7 @@ namespace normeto.libs.CQM
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
 					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
-					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
+					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.OR;
 
 					//				NOT	Systolic blood pressure GTE 140
 					{
@@ -1224,7 +1224,7 @@ namespace normeto.libs.CQM
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -1237,13 +1237,13 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 							tmpValueCondition2.targetValue				= systolicBpGte2;
 						}
 					}
@@ -1252,14 +1252,14 @@ namespace normeto.libs.CQM
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -1272,20 +1272,20 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 							tmpValueCondition2.targetValue				= diastolicBpGte2;
 
 							//				Upper bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.LessThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.LessThanOrEqualTo;
 							tmpValueCondition2.targetValue				= diastolicBpLte2;
 						}
 					}
@@ -1308,17 +1308,17 @@ namespace normeto.libs.CQM
 
 			//					Follow-up with rescreen in 2-6 months
 			tmpDc5										= followUpWithRescreenIn2To6Months(parent, ref lastId);
-			tmpDc5.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc5.logicalOperator						= EnumTypes.LogicalOperator.OR;
 			tmpDc5.standOverrideValueSetColl			= new StandardOverrideCollection<StandardOverrideValueSet>();
 			tmpDc5.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 			
 			tmpDc5.codeMatch							= new DataMatch(tmpDc5, ref lastId);
-			tmpDc5.codeMatch.logicalOperator			= EnumTypes.LogicalOperator.And;
+			tmpDc5.codeMatch.logicalOperator			= EnumTypes.LogicalOperator.AND;
 			tmpDc5.codeMatch.addMatchingToTargetDataWrap= true;
 			tmpDc5.codeMatch.codeTrigger				= laboratoryTestOrEcgForHypertension(tmpDc5.codeMatch, ref lastId);
-			tmpDc5.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc5.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc5.codeMatch.codeTrigger.timePeriod		= new TimePeriod(tmpDc5.codeMatch.codeTrigger, ref lastId);
-			tmpDc5.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc5.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc5.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 			tmpDc5.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 			tmpDc5.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf= true;
@@ -1330,12 +1330,12 @@ namespace normeto.libs.CQM
 			tmpDc6						= tmpDc5.codeMatch.codeTrigger.timePeriod.dataCond;	
 
 			tmpDc6.codeMatch							= new DataMatch(tmpDc6, ref lastId);
-			tmpDc6.codeMatch.logicalOperator			= EnumTypes.LogicalOperator.And;
+			tmpDc6.codeMatch.logicalOperator			= EnumTypes.LogicalOperator.AND;
 			tmpDc6.codeMatch.addMatchingToTargetDataWrap= true;
 			tmpDc6.codeMatch.codeTrigger				= nonPharmacologicalInterventions(tmpDc6.codeMatch, ref lastId);
-			tmpDc6.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc6.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc6.codeMatch.codeTrigger.timePeriod		= new TimePeriod(tmpDc6.codeMatch.codeTrigger, ref lastId);
-			tmpDc6.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			tmpDc6.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			tmpDc6.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 			tmpDc6.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 			tmpDc6.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
@@ -1372,11 +1372,11 @@ namespace normeto.libs.CQM
 			ecgDc										= new DataCondition(parent, null, ref lastId);
 			ecgDc.standOverrideValueSetColl				= new StandardOverrideCollection<StandardOverrideValueSet>();
 			ecgDc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-			ecgDc.logicalOperator						= EnumTypes.LogicalOperator.And;
+			ecgDc.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			tmpDc										= new DataCondition(ecgDc, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId);
 			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType								= EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
-			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
             // Each of the two ECG codes is matched only as a DiagnosticStudyOrder entry, and each
             // carries the code-system OID that is paired with "LOINC".
             tmpDc.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("34534-8", "EKG 12 channel panel", null, "2.16.840.1.113883.6.1", "LOINC", null)) });
@@ -1384,13 +1384,13 @@ namespace normeto.libs.CQM
 			tmpDc										= new DataCondition(ecgDc, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId);
 			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType								= EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
-			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("11524-6", "EKG study", null, "2.16.840.1.113883.6.1", "LOINC", null)) });
 
 			tmpDc										= new DataCondition(ecgDc, EnumTypes_CQM.DataType.LabTest, ref lastId);
 			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType								= EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestOrder;
-			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1482");
 
 			return ecgDc;
@@ -1417,40 +1417,40 @@ namespace normeto.libs.CQM
 			//			Qualifying Encounter During 
 			{
 				tmpDc													= qualifyingEncounterDuringMeasurementPeriod(parent, ref lastId);
-				tmpDc.logicalOperator									= EnumTypes.LogicalOperator.Or;
+				tmpDc.logicalOperator									= EnumTypes.LogicalOperator.OR;
 
 				//			AND At least one prior hypertensive reading
 				tmpTimePeriodDc											= new TimePeriod(tmpDc, ref lastId);
 				ValneVo.Add(ref tmpDc.logicList, tmpTimePeriodDc);
-				tmpTimePeriodDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+				tmpTimePeriodDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
 				tmpTimePeriodDc.pivotRange								= EnumTypes.PivotRange.Any;
 				tmpTimePeriodDc.dataCond								= encounterWithHypertensiveReadingWithinYearPrior(parent, ref lastId);
-				tmpTimePeriodDc.dataCond.logicalOperator				= EnumTypes.LogicalOperator.And;
+				tmpTimePeriodDc.dataCond.logicalOperator				= EnumTypes.LogicalOperator.AND;
 
 				tmpDc.codeMatch											= new DataMatch(tmpDc, ref lastId);
-				tmpDc.codeMatch.logicalOperator							= EnumTypes.LogicalOperator.And;
+				tmpDc.codeMatch.logicalOperator							= EnumTypes.LogicalOperator.AND;
 				tmpDc.codeMatch.addMatchingToTargetDataWrap				= true;
 				tmpDc.codeMatch.codeTrigger								= new DataCondition(tmpDc.codeMatch, null, ref lastId);
-				tmpDc.codeMatch.codeTrigger.logicalOperator				= EnumTypes.LogicalOperator.And;
+				tmpDc.codeMatch.codeTrigger.logicalOperator				= EnumTypes.LogicalOperator.AND;
 
 				//1.					SBP GTE 140
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
 					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
-					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
+					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.OR;
 
 					//			AND Systolic blood pressure GTE 140
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -1463,13 +1463,13 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 							tmpValueCondition2.targetValue				= systolicBpGte;
 						}
 					}
@@ -1485,7 +1485,7 @@ namespace normeto.libs.CQM
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -1500,7 +1500,7 @@ namespace normeto.libs.CQM
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
 					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
-					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
+					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.OR;
 
 					//			NOT Systolic blood pressure reading
 					{
@@ -1513,7 +1513,7 @@ namespace normeto.libs.CQM
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -1527,14 +1527,14 @@ namespace normeto.libs.CQM
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
 						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
-						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
+						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.AND;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
-							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
 							tmpTimePeriodDc.type						= EnumTypes.Type.BothTypes;
@@ -1547,13 +1547,13 @@ namespace normeto.libs.CQM
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
 							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
-							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
+							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
 							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
-							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
-							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
+							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.AND;
+							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
 							tmpValueCondition2.targetValue				= diastolicBpGte;
 						}
 					}
@@ -1580,7 +1580,7 @@ namespace normeto.libs.CQM
 			DataCondition		tmpDc5					= null;
 
 			tmpDc2										= new DataCondition(parent, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.And;
+			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			tmpDc2.standOverrideValueSetColl			= new StandardOverrideCollection<StandardOverrideValueSet>();
 			tmpDc2.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
@@ -1590,12 +1590,12 @@ namespace normeto.libs.CQM
 			{
 				{
 					tmpDc2.codeMatch						= new DataMatch(tmpDc2, ref lastId);
-					tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.And;
+					tmpDc2.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.AND;
 					tmpDc2.codeMatch.addMatchingToTargetDataWrap= true;
 					tmpDc2.codeMatch.codeTrigger			= laboratoryTestOrEcgForHypertension(tmpDc2.codeMatch, ref lastId);
-					tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+					tmpDc2.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 					tmpDc2.codeMatch.codeTrigger.timePeriod		= new TimePeriod(tmpDc2.codeMatch.codeTrigger, ref lastId);
-					tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+					tmpDc2.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 					tmpDc2.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 					tmpDc2.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 					tmpDc2.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf= true;
@@ -1605,7 +1605,7 @@ namespace normeto.libs.CQM
 					// a parent. It also carries the MIPS override.
 					tmpDc3								= new DataCondition(tmpDc2.codeMatch.codeTrigger.timePeriod, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 					tmpDc2.codeMatch.codeTrigger.timePeriod.dataCond = tmpDc3;
-					tmpDc3.logicalOperator				= EnumTypes.LogicalOperator.And;
+					tmpDc3.logicalOperator				= EnumTypes.LogicalOperator.AND;
 					tmpDc3.standOverrideValueSetColl	= new StandardOverrideCollection<StandardOverrideValueSet>();
 					tmpDc3.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 					tmpDc3.entryType					= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
@@ -1613,12 +1613,12 @@ namespace normeto.libs.CQM
 
 					{
 						tmpDc3.codeMatch						= new DataMatch(tmpDc3, ref lastId);
-						tmpDc3.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.And;
+						tmpDc3.codeMatch.logicalOperator		= EnumTypes.LogicalOperator.AND;
 						tmpDc3.codeMatch.addMatchingToTargetDataWrap= true;
 						tmpDc3.codeMatch.codeTrigger			= nonPharmacologicalInterventions(tmpDc3.codeMatch, ref lastId);
-						tmpDc3.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+						tmpDc3.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 						tmpDc3.codeMatch.codeTrigger.timePeriod		= new TimePeriod(tmpDc3.codeMatch.codeTrigger, ref lastId);
-						tmpDc3.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+						tmpDc3.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 						tmpDc3.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 						tmpDc3.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 						tmpDc3.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf= true;
@@ -1626,18 +1626,18 @@ namespace normeto.libs.CQM
 						tmpDc3.codeMatch.codeTrigger.timePeriod.type			= EnumTypes.Type.BothTypes;																	
 						tmpDc4							= laboratoryTestOrEcgForHypertension(tmpDc3.codeMatch.codeTrigger.timePeriod, ref lastId);
 						tmpDc3.codeMatch.codeTrigger.timePeriod.dataCond = tmpDc4;
-						tmpDc4.logicalOperator			= EnumTypes.LogicalOperator.And;
+						tmpDc4.logicalOperator			= EnumTypes.LogicalOperator.AND;
 						tmpDc4.codeMatch				= new DataMatch(tmpDc4, ref lastId);
-						tmpDc4.codeMatch.logicalOperator= EnumTypes.LogicalOperator.And;
+						tmpDc4.codeMatch.logicalOperator= EnumTypes.LogicalOperator.AND;
 						tmpDc4.codeMatch.addMatchingToTargetDataWrap= true;
 						// The medication order is the last link. Without it, the chain rooted at
 						// tmpDc2 does not match.
 						tmpDc4.codeMatch.codeTrigger	= new DataCondition(tmpDc4.codeMatch, EnumTypes_CQM.DataType.MedicationOrder, ref lastId);
-						tmpDc4.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.And;
+						tmpDc4.codeMatch.codeTrigger.logicalOperator= EnumTypes.LogicalOperator.AND;
 						tmpDc4.codeMatch.codeTrigger.entryType	= EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
 						tmpDc4.codeMatch.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.1577");
 						tmpDc4.codeMatch.codeTrigger.timePeriod	= new TimePeriod(tmpDc4.codeMatch.codeTrigger, ref lastId);
-						tmpDc4.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+						tmpDc4.codeMatch.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 						tmpDc4.codeMatch.codeTrigger.timePeriod.pivotRange		= EnumTypes.PivotRange.Before;
 						tmpDc4.codeMatch.codeTrigger.timePeriod.pivotDirection	= EnumTypes.PivotDirection.EndsAt;
 						tmpDc4.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf= true;
@@ -1645,7 +1645,7 @@ namespace normeto.libs.CQM
 						tmpDc4.codeMatch.codeTrigger.timePeriod.type			= EnumTypes.Type.BothTypes;																	
 						tmpDc5							= new DataCondition(tmpDc4.codeMatch.codeTrigger.timePeriod, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 						tmpDc4.codeMatch.codeTrigger.timePeriod.dataCond = tmpDc5;
-						tmpDc5.logicalOperator			= EnumTypes.LogicalOperator.And;
+						tmpDc5.logicalOperator			= EnumTypes.LogicalOperator.AND;
 						tmpDc5.standOverrideValueSetColl= new StandardOverrideCollection<StandardOverrideValueSet>();
 						tmpDc5.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 						tmpDc5.entryType				= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
@@ -1675,40 +1675,40 @@ namespace normeto.libs.CQM
 
 			// The root has no data type. It only groups the four bands.
 			orderForDeclDiagOrRefusedBp						= new DataCondition(parent, null, ref lastId);
-			orderForDeclDiagOrRefusedBp.logicalOperator		= EnumTypes.LogicalOperator.And;
+			orderForDeclDiagOrRefusedBp.logicalOperator		= EnumTypes.LogicalOperator.AND;
 
 			//An order for further diagnostic or repeat blood pressure measurement indicates that patient declined to seek these services.
 			tmpDc											= encounterWithElevatedBloodPressureReadingSbp120To129AndDbpLessThan80(orderForDeclDiagOrRefusedBp, ref lastId);
 			ValneVo.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
 
 			// This match is added to the reading's logicList rather than set as codeMatch, because
 			// codeMatch on this encounter node already carries the readings.
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
-			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
+			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
 
 			dataMatch1.codeTrigger							= new DataCondition(dataMatch1, null, ref lastId);
-			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.And;
+			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 			// This is the same Before/EndsAt window used for the numerator triggers. A refusal is
 			// therefore tied to the reading encounter in the same way that an order is.
 			dataMatch1.codeTrigger.timePeriod				= new TimePeriod(dataMatch1.codeTrigger, ref lastId);
-			dataMatch1.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			dataMatch1.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			dataMatch1.codeTrigger.timePeriod.pivotRange	= EnumTypes.PivotRange.Before;
 			dataMatch1.codeTrigger.timePeriod.pivotDirection= EnumTypes.PivotDirection.EndsAt;
 			dataMatch1.codeTrigger.timePeriod.targetPivot_dayOf	= true;
 			dataMatch1.codeTrigger.timePeriod.targetPivot	= EnumTypes.TargetPivot.Diag;
 			dataMatch1.codeTrigger.timePeriod.type			= EnumTypes.Type.BothTypes;
 			dataMatch1.codeTrigger.timePeriod.dataCond						= encounterWithElevatedBloodPressureReadingSbp120To129AndDbpLessThan80(dataMatch1.codeTrigger.timePeriod, ref lastId);
-			dataMatch1.codeTrigger.timePeriod.dataCond.logicalOperator		= EnumTypes.LogicalOperator.And;
+			dataMatch1.codeTrigger.timePeriod.dataCond.logicalOperator		= EnumTypes.LogicalOperator.AND;
 
 			// The ReasonNotOrdered match sits on the trigger group rather than on each alternative
 			// below.
 			dataMatch2										= new DataMatch(dataMatch1.codeTrigger, ref lastId);
 			ValneVo.Add(ref dataMatch1.codeTrigger.logicList, dataMatch2);
-			dataMatch2.logicalOperator						= EnumTypes.LogicalOperator.And;
+			dataMatch2.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			dataMatch2.matchDataWrapId						= true;
 			dataMatch2.addMatchingToTargetDataWrap			= true;
 
@@ -1717,11 +1717,11 @@ namespace normeto.libs.CQM
 			dataMatch2.codeTrigger.CodeRangeColl			= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1582");
 			tmpDc2											= nonPharmacologicalInterventionNotOrdered(dataMatch1.codeTrigger, ref lastId);
 			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			//			10d Intervention_Not_Done_2.16.840.1.113883.3.600.1.1501
 			tmpDc2											= new DataCondition(dataMatch1.codeTrigger, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			// boolValueTarget is set to false on each inline alternative, in line with the "not
 			// done" headings. The two follow-up codes that follow repeat those in
@@ -1731,14 +1731,14 @@ namespace normeto.libs.CQM
 			//			10e Intervention_Not_Done_2.16.840.1.113883.3.600.1.1501
 			tmpDc2											= new DataCondition(dataMatch1.codeTrigger, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.boolValueTarget							= false;
 			tmpDc2.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("183624006", "Follow-up 2-3 months (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null)) });
 			//			10f Intervention_Not_Done_2.16.840.1.113883.3.600.1.1501
 			tmpDc2											= new DataCondition(dataMatch1.codeTrigger, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.boolValueTarget							= false;
 			tmpDc2.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("183625007", "Follow-up 4-6 months (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null)) });
@@ -1748,18 +1748,18 @@ namespace normeto.libs.CQM
 			// codes.
 			tmpDc											= encounterWithFirstHypertensiveReadingSbpGreaterThanOrEqualTo130OrDbpGreaterThanOrEqualTo80(orderForDeclDiagOrRefusedBp, ref lastId);
 			ValneVo.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
 
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
-			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
+			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
 
 			dataMatch1.codeTrigger							= new DataCondition(dataMatch1, null, ref lastId);
-			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.And;
+			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 			dataMatch1.codeTrigger.timePeriod				= new TimePeriod(dataMatch1.codeTrigger, ref lastId);
-			dataMatch1.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			dataMatch1.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			dataMatch1.codeTrigger.timePeriod.pivotRange	= EnumTypes.PivotRange.Before;
 			dataMatch1.codeTrigger.timePeriod.pivotDirection= EnumTypes.PivotDirection.EndsAt;
 			dataMatch1.codeTrigger.timePeriod.targetPivot_dayOf	= true;
@@ -1769,7 +1769,7 @@ namespace normeto.libs.CQM
 
 			dataMatch2										= new DataMatch(dataMatch1.codeTrigger, ref lastId);
 			ValneVo.Add(ref dataMatch1.codeTrigger.logicList, dataMatch2);
-			dataMatch2.logicalOperator						= EnumTypes.LogicalOperator.And;
+			dataMatch2.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			dataMatch2.matchDataWrapId						= true;
 			dataMatch2.addMatchingToTargetDataWrap			= true;
 
@@ -1778,18 +1778,18 @@ namespace normeto.libs.CQM
 			dataMatch2.codeTrigger.CodeRangeColl			= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1582");
 			tmpDc2											= nonPharmacologicalInterventionNotOrdered(dataMatch1.codeTrigger, ref lastId);
 			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			//			10d Intervention_Not_Done_2.16.840.1.113883.3.600.1.1501
 			tmpDc2											= new DataCondition(dataMatch1.codeTrigger, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.boolValueTarget							= false;
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1578");
 			//			10e Intervention_Not_Done_2.16.840.1.113883.3.600.1.1501
 			tmpDc2											= new DataCondition(dataMatch1.codeTrigger, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.boolValueTarget							= false;
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1580");
@@ -1798,18 +1798,18 @@ namespace normeto.libs.CQM
 			// ReasonNotOrdered match come from the helper, so no dataMatch2 is built here.
 			tmpDc											= encounterWithSecondHypertensiveReadingSbp130To139OrDbp80To89(orderForDeclDiagOrRefusedBp, ref lastId);
 			ValneVo.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
 
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
-			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
+			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
 
 			dataMatch1.codeTrigger							= new DataCondition(dataMatch1, null, ref lastId);
-			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.And;
+			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 			dataMatch1.codeTrigger.timePeriod				= new TimePeriod(dataMatch1.codeTrigger, ref lastId);
-			dataMatch1.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			dataMatch1.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			dataMatch1.codeTrigger.timePeriod.pivotRange	= EnumTypes.PivotRange.Before;
 			dataMatch1.codeTrigger.timePeriod.pivotDirection= EnumTypes.PivotDirection.EndsAt;
 			dataMatch1.codeTrigger.timePeriod.targetPivot_dayOf	= true;
@@ -1822,25 +1822,25 @@ namespace normeto.libs.CQM
 			{
 				tmpDc2										= secondHypertensiveReadingSbp130To139OrDBbp80To89InterventionsDeclined(dataMatch1.codeTrigger, ref lastId);
 				ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
-				tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.Or;
+				tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.OR;
 			}
 
 			// Band for 140/90 and above, built the same way as the band above but using its own
 			// declined helper.
 			tmpDc											= encounterWithSecondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90(orderForDeclDiagOrRefusedBp, ref lastId);
 			ValneVo.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
 
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
-			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
+			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
 
 			dataMatch1.codeTrigger							= new DataCondition(dataMatch1, null, ref lastId);
-			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.And;
+			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.AND;
 
 			dataMatch1.codeTrigger.timePeriod				= new TimePeriod(dataMatch1.codeTrigger, ref lastId);
-			dataMatch1.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.And;
+			dataMatch1.codeTrigger.timePeriod.logicalOperator= EnumTypes.LogicalOperator.AND;
 			dataMatch1.codeTrigger.timePeriod.pivotRange	= EnumTypes.PivotRange.Before;
 			dataMatch1.codeTrigger.timePeriod.pivotDirection= EnumTypes.PivotDirection.EndsAt;
 			dataMatch1.codeTrigger.timePeriod.targetPivot_dayOf= true;
@@ -1853,7 +1853,7 @@ namespace normeto.libs.CQM
 			{
 				tmpDc2										= secondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90InterventionsDeclined(dataMatch1.codeTrigger, ref lastId);
 				ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
-				tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.Or;
+				tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.OR;
 			}
 			return orderForDeclDiagOrRefusedBp;
 		}
@@ -1870,41 +1870,41 @@ namespace normeto.libs.CQM
 			DataMatch			dataMatch1						= null;
 
 			tmpDc											= new DataCondition(parent, null, ref lastId);
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.And;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.AND;
 			// Here boolValueTarget is set on the group node, while the inline declined branches
 			// set it on each child. Keep this placement when adding an alternative.
 			tmpDc.boolValueTarget							= false;
 
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
-			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
+			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			dataMatch1.matchDataWrapId						= true;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
 
 			//			10c ReasonForNotDoing_2.16.840.1.113883.3.600.1.1501
 			dataMatch1.codeTrigger							= new DataCondition(dataMatch1, EnumTypes_CQM.DataType.ReasonNotOrdered, ref lastId);
-			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.And;
+			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.AND;
 			dataMatch1.codeTrigger.CodeRangeColl			= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1582");
 			tmpDc2											= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1580");
 
 			tmpDc2											= laboratoryTestOrEcgForHypertensionNotOrdered(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 
 			tmpDc2											= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			tmpDc2.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("183624006", "Follow-up 2-3 months (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null)) });
 
 			tmpDc2											= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			tmpDc2.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("183625007", "Follow-up 4-6 months (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null)) });
 
 			//			Non-pharmacological interventions: Brief Behavioral intervention, Intensive Behavioral, Dyslipidemia referral diet encouraged, Individual smoking behavior OR Lifestyle change
@@ -1913,7 +1913,7 @@ namespace normeto.libs.CQM
 			//			OR Intervention, Order: Lifestyle change management					2.16.840.1.113883.3.526.3.1583 | Lifestyle change management | [Value Set Name RightCare: Purchasing Decisions Support]
 			tmpDc2											= nonPharmacologicalInterventionNotOrdered(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 
 			return tmpDc;
 		}
@@ -1930,23 +1930,23 @@ namespace normeto.libs.CQM
 			DataMatch			dataMatch1						= null;
 
 			tmpDc											= new DataCondition(parent, null, ref lastId);
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.And;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.AND;
 			tmpDc.boolValueTarget							= false;
 
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
-			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
+			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.AND;
 			dataMatch1.matchDataWrapId						= true;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
 
 			//			10c ReasonForNotDoing_2.16.840.1.113883.3.600.1.1501
 			dataMatch1.codeTrigger							= new DataCondition(dataMatch1, EnumTypes_CQM.DataType.ReasonNotOrdered, ref lastId);
-			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.And;
+			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.AND;
 			dataMatch1.codeTrigger.CodeRangeColl			= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1582");
 			tmpDc2											= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1580");
 
 
@@ -1957,17 +1957,17 @@ namespace normeto.libs.CQM
 			tmpDc2.dataTypeArr								= new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.MedicationOrder, EnumTypes_CQM.DataType.MedicationActive };
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.1577");
 
 			tmpDc2											= laboratoryTestOrEcgForHypertensionNotOrdered(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 
 			tmpDc2											= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1578");
 
 			//			Non-pharmacological interventions: Brief Behavioral intervention, Intensive Behavioral, Dyslipidemia referral diet encouraged, Individual smoking behavior OR Lifestyle change
@@ -1976,7 +1976,7 @@ namespace normeto.libs.CQM
 			//			OR Intervention, Order: Lifestyle change management					2.16.840.1.113883.3.526.3.1583 | Lifestyle change management | [Value Set Name RightCare: Purchasing Decisions Support]
 			tmpDc2											= nonPharmacologicalInterventionNotOrdered(tmpDc, ref lastId);
 			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
-			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.OR;
 
 			return tmpDc;
 		}
@@ -2004,25 +2004,25 @@ namespace normeto.libs.CQM
 			DataCondition		tmpDc							= null;
 
 			ecgDc											= new DataCondition(parent, null, ref lastId);
-			ecgDc.logicalOperator							= EnumTypes.LogicalOperator.And;
+			ecgDc.logicalOperator							= EnumTypes.LogicalOperator.AND;
 			ecgDc.boolValueTarget							= false;
 
 			tmpDc											= new DataCondition(ecgDc, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId);
 			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType									= EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl								= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("34534-8", "EKG 12 channel panel", null, "2.16.840.1.113883.6.1", "LOINC", null)) });
 
 			tmpDc											= new DataCondition(ecgDc, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId);
 			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType									= EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl								= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("11524-6", "EKG study", null, "2.16.840.1.113883.6.1", "LOINC", null)) });
 
 			tmpDc											= new DataCondition(ecgDc, EnumTypes_CQM.DataType.LabTest, ref lastId);
 			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType									= EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestOrder;
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1482");
 
 			return ecgDc;
@@ -2043,7 +2043,7 @@ namespace normeto.libs.CQM
 
 			interventionOrderDc								= new DataCondition(parent, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
 			interventionOrderDc.entryType					= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
-			interventionOrderDc.logicalOperator				= EnumTypes.LogicalOperator.And;
+			interventionOrderDc.logicalOperator				= EnumTypes.LogicalOperator.AND;
 			// The negation flag sits on the parent, so the five children below carry only codes
 			// and their Or operator.
 			interventionOrderDc.boolValueTarget				= false;
@@ -2054,27 +2054,27 @@ namespace normeto.libs.CQM
 			//			OR Intervention, Order: Lifestyle change management					2.16.840.1.113883.3.526.3.1583 | Lifestyle change management | [Value Set Name RightCare: Purchasing Decisions Support]
 			tmpDc											= new DataCondition(interventionOrderDc, null, ref lastId);
 			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1581");
 
 			tmpDc											= new DataCondition(interventionOrderDc, null, ref lastId);
 			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1510");
 
 			tmpDc											= new DataCondition(interventionOrderDc, null, ref lastId);
 			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1515");
 
 			tmpDc											= new DataCondition(interventionOrderDc, null, ref lastId);
 			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1518");
 
 			tmpDc											= new DataCondition(interventionOrderDc, null, ref lastId);
 			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
-			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
+			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.OR;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1583");
 
 			return interventionOrderDc;

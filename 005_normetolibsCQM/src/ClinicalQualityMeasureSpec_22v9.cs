@@ -93,7 +93,7 @@ namespace normeto.libs.CQM
             dc = new DataCondition( this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer, EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId );
             ValneVo.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
             dc.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             // Every portion and every qualifying encounter in this file registers this same MIPS
             // override OID. Keep all copies identical.
@@ -116,21 +116,21 @@ namespace normeto.libs.CQM
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dc.standOverrideValueSetColl.add( new StandardOverrideValueSet( EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99" ) );
 
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             // Adult rule: age must be at least 18, and 18 itself passes. Both sub-periods below
             // pivot on the start of the measurement period, one just before that point and one at
             // the point itself, joined by Or. Example: a patient who is 17 at the start does not
             // meet the age test through these pivots, even if they turn 18 later in the period.
             dc.ageTarget = new AgeTarget( dc, ref lastId );
-            dc.ageTarget.logicalOperator = LogicalOperator.And;
+            dc.ageTarget.logicalOperator = LogicalOperator.AND;
             dc.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             dc.ageTarget.yearValue = 18;
 
             dc.ageTarget.timePeriod = new TimePeriod( dc.ageTarget, ref lastId );
-            dc.ageTarget.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.ageTarget.timePeriod.logicalOperator = LogicalOperator.AND;
             tp = new TimePeriod( dc.ageTarget.timePeriod, ref lastId );
             ValneVo.Add( ref dc.ageTarget.timePeriod.subColl.list, tp );
-            tp.logicalOperator = LogicalOperator.Or;
+            tp.logicalOperator = LogicalOperator.OR;
             tp.pivotRange = PivotRange.Point;
             tp.pivotDirection = PivotDirection.Before;
             tp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
@@ -139,7 +139,7 @@ namespace normeto.libs.CQM
 
             tp = new TimePeriod( dc.ageTarget.timePeriod, ref lastId );
             ValneVo.Add( ref dc.ageTarget.timePeriod.subColl.list, tp );
-            tp.logicalOperator = LogicalOperator.Or;
+            tp.logicalOperator = LogicalOperator.OR;
             tp.pivotRange = PivotRange.Point;
             tp.pivotDirection = PivotDirection.None;
             tp.targetPivot = TargetPivot.Start;
@@ -147,7 +147,7 @@ namespace normeto.libs.CQM
 
             // The encounter itself must fall within the measurement period (TimeRange, After).
             dc.timePeriod = new TimePeriod( dc, ref lastId );
-            dc.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.timePeriod.pivotRange = PivotRange.TimeRange;
             dc.timePeriod.pivotDirection = PivotDirection.After;
             dc.timePeriod.type = Type.MeasurePeriod;
@@ -171,7 +171,7 @@ namespace normeto.libs.CQM
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dc.standOverrideValueSetColl.add( new StandardOverrideValueSet( EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99" ) );
 
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
 
             // This probe is only a search key for CompareCqmPortionType. It has no parent and is
             // never added to any list.
@@ -201,7 +201,7 @@ namespace normeto.libs.CQM
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dc.standOverrideValueSetColl.add( new StandardOverrideValueSet( EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99" ) );
 
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
 
             // The numerator gets four children, each with LogicalOperator.Or. They are: a normal
             // reading; an elevated reading with an intervention plus a follow-up within a year, or
@@ -210,83 +210,83 @@ namespace normeto.libs.CQM
             // test, ECG or medication order, or a referral.
             dc2 = encounterWithNormalBloodPressureReading( dc, ref lastId );
             ValneVo.Add( ref dc.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
 
             dc2 = encounterWithPrehypertensiveBloodPressureReading( dc, ref lastId );
             ValneVo.Add( ref dc.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             // The follow-up requirement hangs under this reading branch through a Relative time
             // period rather than sitting beside it. It therefore applies only to patients matched
             // by the elevated reading, not to the other branches.
             dc2.timePeriod = new TimePeriod( dc2, ref lastId );
-            dc2.timePeriod.logicalOperator = LogicalOperator.And;
+            dc2.timePeriod.logicalOperator = LogicalOperator.AND;
             dc2.timePeriod.pivotRange = PivotRange.Relative;
 
             // This grouping node has no data type. It only holds the intervention and referral
             // alternatives as Or children.
             dc2.timePeriod.dataCond = new DataCondition( dc2.timePeriod, null, ref lastId );
-            dc2.timePeriod.dataCond.logicalOperator = LogicalOperator.And;
+            dc2.timePeriod.dataCond.logicalOperator = LogicalOperator.AND;
 
             // dc3 is reused below. The intervention is already in the container's list, so
             // pointing dc3 at the referral afterwards does not detach it.
             dc3 = encounterWithOrderForInterventionForHypertension( dc2.timePeriod.dataCond, ref lastId );
             ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
 
             dc3.timePeriod = new TimePeriod( dc3, ref lastId );
-            dc3.timePeriod.logicalOperator = LogicalOperator.And;
+            dc3.timePeriod.logicalOperator = LogicalOperator.AND;
             dc3.timePeriod.pivotRange = PivotRange.Relative;
             // The elevated branch requires the one-year follow-up order. The first high reading
             // uses encounterWithOrderForFollowUpWithin4Weeks at the same place instead.
             dc3.timePeriod.dataCond = encounterWithOrderForFollowUpWithinOneYear( dc3.timePeriod, ref lastId );
-            dc3.timePeriod.dataCond.logicalOperator = LogicalOperator.And;
+            dc3.timePeriod.dataCond.logicalOperator = LogicalOperator.AND;
 
             dc3 = encounterWithReferralToAlternateProviderForHighBloodPressureReading( dc2.timePeriod.dataCond, ref lastId );
             ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
 
             dc2 = encounterWithFirstHypertensiveReading( dc, ref lastId );
             ValneVo.Add( ref dc.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.timePeriod = new TimePeriod( dc2, ref lastId );
-            dc2.timePeriod.logicalOperator = LogicalOperator.And;
+            dc2.timePeriod.logicalOperator = LogicalOperator.AND;
             dc2.timePeriod.pivotRange = PivotRange.Relative;
 
             dc2.timePeriod.dataCond = new DataCondition( dc2.timePeriod, null, ref lastId );
-            dc2.timePeriod.dataCond.logicalOperator = LogicalOperator.And;
+            dc2.timePeriod.dataCond.logicalOperator = LogicalOperator.AND;
 
             dc3 = encounterWithOrderForInterventionForHypertension( dc2.timePeriod.dataCond, ref lastId );
             ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
 
             dc3.timePeriod = new TimePeriod( dc3, ref lastId );
-            dc3.timePeriod.logicalOperator = LogicalOperator.And;
+            dc3.timePeriod.logicalOperator = LogicalOperator.AND;
             dc3.timePeriod.pivotRange = PivotRange.Relative;
 
             // The first high reading requires the 4-week follow-up order. Everything else in this
             // branch repeats the elevated branch.
             dc3.timePeriod.dataCond = encounterWithOrderForFollowUpWithin4Weeks( dc3.timePeriod, ref lastId );
-            dc3.timePeriod.dataCond.logicalOperator = LogicalOperator.And;
+            dc3.timePeriod.dataCond.logicalOperator = LogicalOperator.AND;
 
             dc3 = encounterWithReferralToAlternateProviderForHighBloodPressureReading( dc2.timePeriod.dataCond, ref lastId );
             ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
 
             dc2 = encounterWithSecondHypertensiveReading( dc, ref lastId );
             ValneVo.Add( ref dc.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.timePeriod = new TimePeriod( dc2, ref lastId );
-            dc2.timePeriod.logicalOperator = LogicalOperator.And;
+            dc2.timePeriod.logicalOperator = LogicalOperator.AND;
             dc2.timePeriod.pivotRange = PivotRange.Relative;
             dc2.timePeriod.dataCond = new DataCondition( dc2.timePeriod, null, ref lastId );
-            dc2.timePeriod.dataCond.logicalOperator = LogicalOperator.And;
+            dc2.timePeriod.dataCond.logicalOperator = LogicalOperator.AND;
 
             dc3 = encounterWithOrderForInterventionForHypertension( dc2.timePeriod.dataCond, ref lastId );
             ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
 
             dc3.timePeriod = new TimePeriod( dc3, ref lastId );
-            dc3.timePeriod.logicalOperator = LogicalOperator.And;
+            dc3.timePeriod.logicalOperator = LogicalOperator.AND;
             dc3.timePeriod.pivotRange = PivotRange.Relative;
 
             // In this branch the intervention is tied to three sibling sub-periods, each holding
@@ -295,21 +295,21 @@ namespace normeto.libs.CQM
             tp = new TimePeriod( dc3.timePeriod, ref lastId );
             ValneVo.Add( ref dc3.timePeriod.subColl.list, tp );
             tp.dataCond = encounterWithOrderForLaboratoryTestForHypertension( tp, ref lastId );
-            tp.logicalOperator = LogicalOperator.Or;
+            tp.logicalOperator = LogicalOperator.OR;
 
             tp = new TimePeriod( dc3.timePeriod, ref lastId );
             ValneVo.Add( ref dc3.timePeriod.subColl.list, tp );
             tp.dataCond = encounterWithOrderForElectrocardiogramForHypertension( tp, ref lastId );
-            tp.logicalOperator = LogicalOperator.Or;
+            tp.logicalOperator = LogicalOperator.OR;
 
             tp = new TimePeriod( dc3.timePeriod, ref lastId );
             ValneVo.Add( ref dc3.timePeriod.subColl.list, tp );
             tp.dataCond = encounterWithOrderForHypertensionMedication( tp, ref lastId );
-            tp.logicalOperator = LogicalOperator.Or;
+            tp.logicalOperator = LogicalOperator.OR;
 
             dc3 = encounterWithReferralToAlternateProviderForHighBloodPressureReading( dc2.timePeriod.dataCond, ref lastId );
             ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
 
             return dc;
         }
@@ -334,25 +334,25 @@ namespace normeto.libs.CQM
             ValueCondition vc2 = null;
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent, ref lastId );
-            dc.logicalOperator = LogicalOperator.Or;
+            dc.logicalOperator = LogicalOperator.OR;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             // Each reading is tied to its own fresh qualifying-encounter condition. Every
             // condition takes its parent in the constructor, so one instance cannot be shared.
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
@@ -364,28 +364,28 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
             ValneVo.Add( ref vc.subColl.list, vc2 );
-            vc2.logicalOperator = LogicalOperator.And;
+            vc2.logicalOperator = LogicalOperator.AND;
             vc2.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc2.targetValue = normalBPSystolic_lowerBound;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
             ValneVo.Add( ref vc.subColl.list, vc2 );
-            vc2.logicalOperator = LogicalOperator.And;
+            vc2.logicalOperator = LogicalOperator.AND;
             vc2.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             vc2.targetValue = normalBPSystolic_upperBound;
             
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
@@ -394,17 +394,17 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
             ValneVo.Add( ref vc.subColl.list, vc2 );
-            vc2.logicalOperator = LogicalOperator.And;
+            vc2.logicalOperator = LogicalOperator.AND;
             vc2.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc2.targetValue = normalBPSystolic_lowerBound;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
             ValneVo.Add( ref vc.subColl.list, vc2 );
-            vc2.logicalOperator = LogicalOperator.And;
+            vc2.logicalOperator = LogicalOperator.AND;
             vc2.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             // 80 itself still counts as normal.
             vc2.targetValue = normalBPDiastolic_lowerBound;
@@ -426,11 +426,11 @@ namespace normeto.libs.CQM
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dc.standOverrideValueSetColl.add( new StandardOverrideValueSet( EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99" ) );
 
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             dc.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1920" );
             dc.timePeriod = new TimePeriod( dc, ref lastId );
-            dc.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.timePeriod.pivotRange = PivotRange.TimeRange;
             dc.timePeriod.pivotDirection = PivotDirection.After;
             dc.timePeriod.type = Type.MeasurePeriod;
@@ -465,23 +465,23 @@ namespace normeto.libs.CQM
             ValueCondition vc2 = null;
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent: parent, lastId: ref lastId );
-            dc.logicalOperator = LogicalOperator.Or;
+            dc.logicalOperator = LogicalOperator.OR;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
@@ -490,28 +490,28 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
             ValneVo.Add( ref vc.subColl.list, vc2 );
-            vc2.logicalOperator = LogicalOperator.And;
+            vc2.logicalOperator = LogicalOperator.AND;
             vc2.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc2.targetValue = preHypertensiveBPSystolic_lowerBound;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
             ValneVo.Add( ref vc.subColl.list, vc2 );
-            vc2.logicalOperator = LogicalOperator.And;
+            vc2.logicalOperator = LogicalOperator.AND;
             vc2.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             vc2.targetValue = preHypertensiveBPSystolic_upperBound;
             
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
@@ -520,17 +520,17 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
             ValneVo.Add( ref vc.subColl.list, vc2 );
-            vc2.logicalOperator = LogicalOperator.And;
+            vc2.logicalOperator = LogicalOperator.AND;
             vc2.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc2.targetValue = preHypertensiveBPSystolic_lowerBound;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
             ValneVo.Add( ref vc.subColl.list, vc2 );
-            vc2.logicalOperator = LogicalOperator.And;
+            vc2.logicalOperator = LogicalOperator.AND;
             vc2.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             vc2.targetValue = preHypertensiveBPDiastolic_lowerBound;
 
@@ -540,16 +540,16 @@ namespace normeto.libs.CQM
             // alone satisfies it.
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, null, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
@@ -558,19 +558,19 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList , vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // Inclusive, so a systolic of exactly 120 satisfies this test.
             vc.targetValue = normalBPSystolic_upperBound;
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
@@ -579,7 +579,7 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc.targetValue = normalBPDiastolic_lowerBound;
 
@@ -598,19 +598,19 @@ namespace normeto.libs.CQM
             DataCondition dc2 = null;
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent: parent, lastId: ref lastId );
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             // Every order and exception helper in this file sets up this same time period: Point,
             // After, targetPivot Start with targetPivot_dayOf, against a qualifying encounter.
             // Change them together.
             dc.codeMatch.codeTrigger.timePeriod = new TimePeriod( dc.codeMatch.codeTrigger, ref lastId );
-            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
@@ -624,31 +624,31 @@ namespace normeto.libs.CQM
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1581" );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1510" );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1515" );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1518" );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1583" );
 
@@ -665,16 +665,16 @@ namespace normeto.libs.CQM
             DataCondition dc2 = null;
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent: parent, lastId: ref lastId );
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             dc.codeMatch.codeTrigger.timePeriod = new TimePeriod( dc.codeMatch.codeTrigger, ref lastId );
-            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
@@ -685,7 +685,7 @@ namespace normeto.libs.CQM
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1579" );
 
@@ -703,16 +703,16 @@ namespace normeto.libs.CQM
             DataCondition dc2 = null;
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent, ref lastId );
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             dc.codeMatch.codeTrigger.timePeriod = new TimePeriod( dc.codeMatch.codeTrigger, ref lastId );
-            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
@@ -723,20 +723,20 @@ namespace normeto.libs.CQM
 
             dc2 = new DataCondition( dc, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1580" );
 
 
             dc2.codeMatch = new DataMatch( dc2, ref lastId );
-            dc2.codeMatch.logicalOperator = LogicalOperator.And;
+            dc2.codeMatch.logicalOperator = LogicalOperator.AND;
             // matchDataWrapId is set here and on the not-taken readings in the medical-reason
             // exception, the two places where a reason code goes with the entry it qualifies.
             dc2.codeMatch.matchDataWrapId = true;
             dc2.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc2.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId );
-            dc2.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc2.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             dc2.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             dc2.codeMatch.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113762.1.4.1047.514" );
 
@@ -754,7 +754,7 @@ namespace normeto.libs.CQM
             DataCondition dc = null;
 
             dc = encounterWithHighBloodPressureReading( parent, ref lastId );
-            dc.logicalOperator = LogicalOperator.And; 
+            dc.logicalOperator = LogicalOperator.AND; 
 
             // The excluded reading is built with its own qualifying-encounter pivots, one year
             // back from the start of an encounter.
@@ -783,22 +783,22 @@ namespace normeto.libs.CQM
 
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent, ref lastId );
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
@@ -807,7 +807,7 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
             // No bound is set on this value. This block only requires a systolic reading on the
             // encounter, and the threshold test lives in the Or group further down.
             vc.equalityOperator = EqualityOperator.None;
@@ -816,12 +816,12 @@ namespace normeto.libs.CQM
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
@@ -830,7 +830,7 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
             vc.equalityOperator = EqualityOperator.None;
             vc.targetValue = 0;
 
@@ -838,16 +838,16 @@ namespace normeto.libs.CQM
             // systolic or exactly 90 diastolic counts.
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, null, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
@@ -855,17 +855,17 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc.targetValue = highBPSystolic_lowerBound;
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
@@ -873,7 +873,7 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc.targetValue = highBPDiastolic_lowerBound;
 
@@ -900,28 +900,28 @@ namespace normeto.libs.CQM
             ValueCondition vc = null;
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent, ref lastId );
-            dc.logicalOperator = LogicalOperator.Or;
+            dc.logicalOperator = LogicalOperator.OR;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
             // offset and timeType together set the width of the look-back window. All four
             // readings in this method use the same values; keep them equal.
             mpTp.offset = 1;
-            mpTp.timeType = TimeType.Year;
+            mpTp.timeType = TimeType.Years;
             mpTp.pivotDirection = PivotDirection.Before;
             mpTp.targetPivot = TargetPivot.Start;
             mpTp.type = Type.PhysicalExam;
@@ -930,22 +930,22 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
             vc.equalityOperator = EqualityOperator.None;
             vc.targetValue = 0;
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
             mpTp.offset = 1;
-            mpTp.timeType = TimeType.Year;
+            mpTp.timeType = TimeType.Years;
             mpTp.pivotDirection = PivotDirection.Before;
             mpTp.targetPivot = TargetPivot.Start;
             mpTp.type = Type.PhysicalExam;
@@ -954,7 +954,7 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
             ValneVo.Add( ref dc2.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
             vc.equalityOperator = EqualityOperator.None;
             vc.targetValue = 0;
 
@@ -962,21 +962,21 @@ namespace normeto.libs.CQM
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, null, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
             mpTp.offset = 1;
-            mpTp.timeType = TimeType.Year;
+            mpTp.timeType = TimeType.Years;
             mpTp.pivotDirection = PivotDirection.Before;
             mpTp.targetPivot = TargetPivot.Start;
             mpTp.type = Type.PhysicalExam;
@@ -985,21 +985,21 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc.targetValue = highBPSystolic_lowerBound;
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList, mpTp );
-            mpTp.logicalOperator = LogicalOperator.And;
+            mpTp.logicalOperator = LogicalOperator.AND;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
             mpTp.offset = 1;
-            mpTp.timeType = TimeType.Year;
+            mpTp.timeType = TimeType.Years;
             mpTp.pivotDirection = PivotDirection.Before;
             mpTp.targetPivot = TargetPivot.Start;
             mpTp.type = Type.PhysicalExam;
@@ -1008,7 +1008,7 @@ namespace normeto.libs.CQM
             ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
             ValneVo.Add( ref dc3.logicList, vc );
-            vc.logicalOperator = LogicalOperator.And;
+            vc.logicalOperator = LogicalOperator.AND;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc.targetValue = highBPDiastolic_lowerBound;
 
@@ -1026,16 +1026,16 @@ namespace normeto.libs.CQM
 
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent: parent, lastId: ref lastId );
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             dc.codeMatch.codeTrigger.timePeriod = new TimePeriod( dc.codeMatch.codeTrigger, ref lastId );
-            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
@@ -1046,7 +1046,7 @@ namespace normeto.libs.CQM
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1578" );
 
@@ -1063,12 +1063,12 @@ namespace normeto.libs.CQM
             DataCondition dc = null;
 
             dc = encounterWithHighBloodPressureReading( parent, ref lastId );
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.timePeriod = new TimePeriod( dc, ref lastId );
-            dc.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.timePeriod.pivotRange = PivotRange.Relative;
             dc.timePeriod.dataCond = encounterWithHighBloodPressureReadingWithinYearPrior( dc.timePeriod, ref lastId );
-            dc.timePeriod.dataCond.logicalOperator = LogicalOperator.And;
+            dc.timePeriod.dataCond.logicalOperator = LogicalOperator.AND;
 
             return dc;
         }
@@ -1082,16 +1082,16 @@ namespace normeto.libs.CQM
             DataCondition dc2 = null;
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent: parent, lastId: ref lastId );
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             dc.codeMatch.codeTrigger.timePeriod = new TimePeriod( dc.codeMatch.codeTrigger, ref lastId );
-            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
@@ -1102,7 +1102,7 @@ namespace normeto.libs.CQM
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.LabTest, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1482" );
 
@@ -1121,16 +1121,16 @@ namespace normeto.libs.CQM
             DataCondition dc2 = null;
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent: parent, lastId: ref lastId );
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             dc.codeMatch.codeTrigger.timePeriod = new TimePeriod( dc.codeMatch.codeTrigger, ref lastId );
-            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
@@ -1141,7 +1141,7 @@ namespace normeto.libs.CQM
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.DiagnosticStudyPerformed, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed;
             dc2.CodeRangeColl = new normeto.libs.CodeRangeCollection( new List<normeto.libs.CodeRange>()
             { 
@@ -1151,7 +1151,7 @@ namespace normeto.libs.CQM
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.DiagnosticStudyPerformed, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed;
             dc2.CodeRangeColl = new normeto.libs.CodeRangeCollection( new List<normeto.libs.CodeRange>()
             { 
@@ -1170,16 +1170,16 @@ namespace normeto.libs.CQM
             DataCondition dc2 = null;
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent: parent, lastId: ref lastId );
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             dc.codeMatch.codeTrigger.timePeriod = new TimePeriod( dc.codeMatch.codeTrigger, ref lastId );
-            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
@@ -1190,7 +1190,7 @@ namespace normeto.libs.CQM
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.MedicationOrder, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.1577" );
 
@@ -1212,15 +1212,15 @@ namespace normeto.libs.CQM
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dc.standOverrideValueSetColl.add( new StandardOverrideValueSet( EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99" ) );
 
-            dc.logicalOperator = LogicalOperator.Or;
+            dc.logicalOperator = LogicalOperator.OR;
 
             dc2 = encounterWithMedicalReasonForNotObtainingOrPatientDeclinedBloodPressureMeasurement( dc, ref lastId );
             ValneVo.Add( ref dc.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
 
             dc2 = encounterWithOrderForHypertensionFollowUpDeclinedByPatient( dc, ref lastId );
             ValneVo.Add( ref dc.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.Or;
+            dc2.logicalOperator = LogicalOperator.OR;
 
             return dc;
         }
@@ -1238,16 +1238,16 @@ namespace normeto.libs.CQM
             DataCondition dc4 = null;
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent, ref lastId );
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             dc.codeMatch.codeTrigger.timePeriod = new TimePeriod( dc.codeMatch.codeTrigger, ref lastId );
-            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.Start;
@@ -1261,18 +1261,18 @@ namespace normeto.libs.CQM
             // alternatives.
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             // In this file boolValueTarget is set to false only on exception entries that carry a
             // reason.
             dc3.boolValueTarget = false;
 
             dc3.codeMatch = new DataMatch( dc3, ref lastId );
-            dc3.codeMatch.logicalOperator = LogicalOperator.And;
+            dc3.codeMatch.logicalOperator = LogicalOperator.AND;
             dc3.codeMatch.matchDataWrapId = true;
             dc3.codeMatch.addMatchingToTargetDataWrap = true;
 
@@ -1280,19 +1280,19 @@ namespace normeto.libs.CQM
             // The reason has entryType None, so it is matched through the reading's codeMatch
             // rather than as an entry of its own.
             dc3.codeMatch.codeTrigger = new DataCondition( dc3.codeMatch, EnumTypes_CQM.DataType.ReasonSystolicBloodPressureNotTaken, ref lastId );
-            dc3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             dc3.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             
 
             dc4 = new DataCondition( dc3.codeMatch.codeTrigger, null, ref lastId );
             ValneVo.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
-            dc4.logicalOperator = LogicalOperator.Or;
+            dc4.logicalOperator = LogicalOperator.OR;
             dc4.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1007" );
 
 
             dc4 = new DataCondition( dc3.codeMatch.codeTrigger, null, ref lastId );
             ValneVo.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
-            dc4.logicalOperator = LogicalOperator.Or;
+            dc4.logicalOperator = LogicalOperator.OR;
             dc4.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1582" );
 
 
@@ -1300,29 +1300,29 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             dc3.boolValueTarget = false;
 
             dc3.codeMatch = new DataMatch( dc3, ref lastId );
-            dc3.codeMatch.logicalOperator = LogicalOperator.And;
+            dc3.codeMatch.logicalOperator = LogicalOperator.AND;
             dc3.codeMatch.matchDataWrapId = true;
             dc3.codeMatch.addMatchingToTargetDataWrap = true;
 
 
             dc3.codeMatch.codeTrigger = new DataCondition( dc3.codeMatch, EnumTypes_CQM.DataType.ReasonDiastolicBloodPressureNotTaken, ref lastId );
-            dc3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             dc3.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             
             dc4 = new DataCondition( dc3.codeMatch.codeTrigger, null, ref lastId );
             ValneVo.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
-            dc4.logicalOperator = LogicalOperator.Or;
+            dc4.logicalOperator = LogicalOperator.OR;
             dc4.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1007" );
 
 
             dc4 = new DataCondition( dc3.codeMatch.codeTrigger, null, ref lastId );
             ValneVo.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
-            dc4.logicalOperator = LogicalOperator.Or;
+            dc4.logicalOperator = LogicalOperator.OR;
             dc4.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1582" );
 
             return dc;
@@ -1342,16 +1342,16 @@ namespace normeto.libs.CQM
             DataCondition dc3 = null;
 
             dc = qualifyingEncounterDuringMeasurementPeriod( parent, ref lastId );
-            dc.logicalOperator = LogicalOperator.And;
+            dc.logicalOperator = LogicalOperator.AND;
             dc.codeMatch = new DataMatch( dc, ref lastId );
-            dc.codeMatch.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.addMatchingToTargetDataWrap = true;
 
             dc.codeMatch.codeTrigger = new DataCondition( dc.codeMatch, null, ref lastId );
-            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
 
             dc.codeMatch.codeTrigger.timePeriod = new TimePeriod( dc.codeMatch.codeTrigger, ref lastId );
-            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.And;
+            dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
@@ -1364,12 +1364,12 @@ namespace normeto.libs.CQM
             // This grouping node has no data type. It holds the twelve declined alternatives.
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, ref lastId );
             ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = new CodeRangeCollection( new List<CodeRange>()
@@ -1387,7 +1387,7 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = new CodeRangeCollection( new List<CodeRange>()
@@ -1404,7 +1404,7 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1579" );
@@ -1418,7 +1418,7 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1578" );
@@ -1433,7 +1433,7 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1580" );
@@ -1449,7 +1449,7 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1581" );
@@ -1464,7 +1464,7 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1510" );
@@ -1479,7 +1479,7 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1515" );
@@ -1494,7 +1494,7 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1518" );
@@ -1509,7 +1509,7 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1583" );
@@ -1525,7 +1525,7 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.LabTest, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1482" );
@@ -1539,7 +1539,7 @@ namespace normeto.libs.CQM
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.MedicationOrder, ref lastId );
             ValneVo.Add( ref dc2.subColl.list, dc3 );
-            dc3.logicalOperator = LogicalOperator.Or;
+            dc3.logicalOperator = LogicalOperator.OR;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestOrder;
             dc3.boolValueTarget = false;
             dc3.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.1577" );
@@ -1566,30 +1566,30 @@ namespace normeto.libs.CQM
             dc = new DataCondition( this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId );
             ValneVo.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
 
-            dc.logicalOperator = LogicalOperator.Or;
+            dc.logicalOperator = LogicalOperator.OR;
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dc.standOverrideValueSetColl.add( new StandardOverrideValueSet( EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99" ) );
 
             dc2 = qualifyingEncounterDuringMeasurementPeriod( dc, ref lastId );
             ValneVo.Add( ref dc.subColl.list, dc2 );
 
-            dc2.logicalOperator = LogicalOperator.And;
+            dc2.logicalOperator = LogicalOperator.AND;
             dc2.codeMatch = new DataMatch( dc2, ref lastId );
-            dc2.codeMatch.logicalOperator = LogicalOperator.And;
+            dc2.codeMatch.logicalOperator = LogicalOperator.AND;
             dc2.codeMatch.addMatchingToTargetDataWrap = true;
             dc2.codeMatch.codeTrigger = new DataCondition( dc2.codeMatch, EnumTypes_CQM.DataType.Diagnosis, ref lastId );
-            dc2.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            dc2.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             dc2.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.Diagnosis;
             dc2.codeMatch.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.263" );
 
             // This container holds the two sub-periods below. Both carry And, so the diagnosis
             // must meet both.
             dc2.codeMatch.codeTrigger.timePeriod = new TimePeriod( dc2.codeMatch.codeTrigger, ref lastId );
-            dc2.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.And;
+            dc2.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
 
             tp = new TimePeriod( dc2.codeMatch.codeTrigger.timePeriod, ref lastId );
             ValneVo.Add( ref dc2.codeMatch.codeTrigger.timePeriod.subColl.list, tp );
-            tp.logicalOperator = LogicalOperator.And;
+            tp.logicalOperator = LogicalOperator.AND;
             tp.pivotRange = PivotRange.Point;
             tp.pivotDirection = PivotDirection.Before;
             tp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
@@ -1599,7 +1599,7 @@ namespace normeto.libs.CQM
 
             tp = new TimePeriod( dc2.codeMatch.codeTrigger.timePeriod, ref lastId );
             ValneVo.Add( ref dc2.codeMatch.codeTrigger.timePeriod.subColl.list, tp );
-            tp.logicalOperator = LogicalOperator.And;
+            tp.logicalOperator = LogicalOperator.AND;
             tp.pivotRange = PivotRange.Range;
             tp.pivotDirection = PivotDirection.Before;
             tp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;

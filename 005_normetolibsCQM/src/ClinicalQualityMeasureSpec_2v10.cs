@@ -133,7 +133,7 @@ namespace normeto.libs.CQM
 				timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
 				ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 				timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-				timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
+				timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 				timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 				timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 				timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
@@ -142,7 +142,7 @@ namespace normeto.libs.CQM
 				timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
 				ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 				timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-				timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
+				timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 				timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
 				timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
 				timePeriod.type = LogicEnums.Type.Starts;
@@ -356,7 +356,7 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
@@ -365,7 +365,7 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
 			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
 			timePeriod.type = LogicEnums.Type.Starts;
@@ -386,7 +386,7 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
@@ -395,7 +395,7 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
 			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
 			timePeriod.type = LogicEnums.Type.Starts;
@@ -471,7 +471,7 @@ namespace normeto.libs.CQM
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
 			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod2.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod2.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			// The second window uses offset 14.0 with TimeType.Days and LessThanOrEqualTo. A gap
 			// of 14 days on the After side of the pivot still passes, and 15 days fails. The two
@@ -505,7 +505,7 @@ namespace normeto.libs.CQM
 			// The eLast marker goes into logicList after the window and the any-code result match.
 			// Callers then append their own negative or positive result match, which lands after
 			// this marker in logicList.
-			ValneVo.Add(ref dataCond0.logicList, LogicEnums.Occurrance.eLast);
+			ValneVo.Add(ref dataCond0.logicList, LogicEnums.Occurrance.MostRecent);
 
 			return dataCond0;
 		}
@@ -673,7 +673,7 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
@@ -682,7 +682,7 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
 			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
 			timePeriod.type = LogicEnums.Type.Starts;
@@ -754,7 +754,7 @@ namespace normeto.libs.CQM
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
 			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod2.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod2.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			timePeriod2.offset = 14.0;
 			timePeriod2.timeType = LogicEnums.TimeType.Days;
@@ -780,7 +780,7 @@ namespace normeto.libs.CQM
 
 			#endregion
 
-			ValneVo.Add(ref dataCond0.logicList, LogicEnums.Occurrance.eLast);
+			ValneVo.Add(ref dataCond0.logicList, LogicEnums.Occurrance.MostRecent);
 
 			return dataCond0;
 		}
@@ -812,7 +812,7 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
@@ -821,7 +821,7 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
 			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
 			timePeriod.type = LogicEnums.Type.Starts;
@@ -1088,7 +1088,7 @@ namespace normeto.libs.CQM
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
 			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod2.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod2.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			timePeriod2.offset = 14.0;
 			timePeriod2.timeType = LogicEnums.TimeType.Days;
@@ -1215,7 +1215,7 @@ namespace normeto.libs.CQM
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
 			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod2.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod2.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			timePeriod2.offset = 14.0;
 			timePeriod2.timeType = LogicEnums.TimeType.Days;
@@ -1302,7 +1302,7 @@ namespace normeto.libs.CQM
 			// This single sub-period is marked AND, whereas the screening windows mark their
 			// alternatives OR.
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.AND;
-			timePeriod2.pivotRange = LogicEnums.PivotRange.eStart;
+			timePeriod2.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;

@@ -120,7 +120,7 @@ namespace normeto.libs.CQM {
             dataCond_internal.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Exclusive;
             dataCond_internal.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.laterOrEarlier;
             dataCond_internal.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.leadingEdge;
-            dataCond_internal.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.Lesser;
+            dataCond_internal.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
             dataCond_internal.timePeriod.type = PrineVex.EnumTypes.Type.days;
             dataCond_internal.timePeriod.dataCond = initialPopulationReferralType;
 

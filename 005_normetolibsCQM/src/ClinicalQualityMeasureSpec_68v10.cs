@@ -72,13 +72,13 @@ namespace normeto.libs.CQM
             ValneVo.InsertIntoSortedList(ref dataConditionList,
                 numerator, DataCondition.CompareCqmPortionType());
             // Or means either child element query is enough for the numerator.
-            numerator.logicalOperator = LogicalOperator.Or;
+            numerator.logicalOperator = LogicalOperator.OR;
             numerator.standOverrideValueSetColl =
                 new StandardOverrideCollection<StandardOverrideValueSet>();
             // Registers a MIPS override with this value-set OID. The denominator exception
             // registers the same OID, so change the two together.
             numerator.standOverrideValueSetColl.add(
-                new StandardOverrideValueSet(CqmStandard.MIPS,
+                new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,
                 "2.16.840.1.113883.3.6167.1.4.99"));
             #endregion
 
@@ -95,7 +95,7 @@ namespace normeto.libs.CQM
                 // (Meaningful Use, MIPS), instead of directly on the element query as in the
                 // intervention query.
                 elementQuery.standardSplit = true;
-                elementQuery.logicalOperator = LogicalOperator.And;
+                elementQuery.logicalOperator = LogicalOperator.AND;
                 // The denominator exception builds this same query with false, and the reason
                 // match is the only other difference.
                 elementQuery.boolValueTarget = true;
@@ -118,7 +118,7 @@ namespace normeto.libs.CQM
                     ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
-                    timePeriod.logicalOperator = LogicalOperator.And;
+                    timePeriod.logicalOperator = LogicalOperator.AND;
                     timePeriod.pivotRange =
                         PivotRange.ThisMeasureIpp;
                     timePeriod.pivotDirection =
@@ -139,7 +139,7 @@ namespace normeto.libs.CQM
                     ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
-                    timePeriod.logicalOperator = LogicalOperator.And;
+                    timePeriod.logicalOperator = LogicalOperator.AND;
                     timePeriod.pivotRange =
                         PivotRange.DataCond;
                     timePeriod.pivotDirection =
@@ -158,8 +158,8 @@ namespace normeto.libs.CQM
                 ValneVo.Add(ref
                     elementQuery.subColl.list,
                     code);
-                code.standard = CqmStandard.MeaningfulUse;
-                code.logicalOperator = LogicalOperator.And;
+                code.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
+                code.logicalOperator = LogicalOperator.AND;
                 // A single SNOMED-CT code (system OID 2.16.840.1.113883.6.96). The same literal
                 // appears three more times in this class: the numerator intervention, the
                 // exception Meaningful Use code and the exception intervention. Edit all four
@@ -187,8 +187,8 @@ namespace normeto.libs.CQM
                 ValneVo.Add(ref
                     elementQuery.subColl.list,
                     code);
-                code.standard = CqmStandard.MIPS;
-                code.logicalOperator = LogicalOperator.And;
+                code.standard = EnumTypes_CQM.CqmStandard.MIPS;
+                code.logicalOperator = LogicalOperator.AND;
                 // MIPS reads its codes from the embedded CurrentMedsDocumented CSV instead of a
                 // literal. The exception's MIPS code reads the same resource.
                 code.CodeRangeColl =
@@ -208,7 +208,7 @@ namespace normeto.libs.CQM
                     elementQuery);
                 // There is no standardSplit here, so the one code list set on the query below
                 // serves both standards.
-                elementQuery.logicalOperator = LogicalOperator.And;
+                elementQuery.logicalOperator = LogicalOperator.AND;
                 elementQuery.boolValueTarget = true;
                 elementQuery.entryType = QrdaCat1EntryType.InterventionPerformed;
                 elementQuery.entrySubType = QrdaCat1SubEntryType.Code;
@@ -224,7 +224,7 @@ namespace normeto.libs.CQM
                     ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
-                    timePeriod.logicalOperator = LogicalOperator.And;
+                    timePeriod.logicalOperator = LogicalOperator.AND;
                     timePeriod.pivotRange =
                         PivotRange.ThisMeasureIpp;
                     timePeriod.pivotDirection =
@@ -241,7 +241,7 @@ namespace normeto.libs.CQM
                     ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
-                    timePeriod.logicalOperator = LogicalOperator.And;
+                    timePeriod.logicalOperator = LogicalOperator.AND;
                     timePeriod.pivotRange =
                         PivotRange.DataCond;
                     timePeriod.pivotDirection =
@@ -297,12 +297,12 @@ namespace normeto.libs.CQM
                 DataCondition.CompareCqmPortionType());
             // And here, unlike the numerator's Or, so the exception needs both element queries to
             // hold.
-            denominatorException.logicalOperator = LogicalOperator.And;
+            denominatorException.logicalOperator = LogicalOperator.AND;
 
             denominatorException.standOverrideValueSetColl =
                 new StandardOverrideCollection<StandardOverrideValueSet>();
             denominatorException.standOverrideValueSetColl.add(
-                new StandardOverrideValueSet(CqmStandard.MIPS,
+                new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,
                 "2.16.840.1.113883.3.6167.1.4.99"));
             #endregion
 
@@ -320,7 +320,7 @@ namespace normeto.libs.CQM
                     elementQuery);
                 elementQuery.standardSplit = true;
                 elementQuery.logicalOperator =
-                    LogicalOperator.And;
+                    LogicalOperator.AND;
                 // This false, together with the reason match below, is all that separates this
                 // query from the numerator's documentation query.
                 elementQuery.boolValueTarget = false;
@@ -343,7 +343,7 @@ namespace normeto.libs.CQM
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
                     timePeriod.logicalOperator =
-                        LogicalOperator.And;
+                        LogicalOperator.AND;
                     timePeriod.pivotRange =
                         PivotRange.ThisMeasureIpp;
                     timePeriod.pivotDirection =
@@ -362,7 +362,7 @@ namespace normeto.libs.CQM
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
                     timePeriod.logicalOperator =
-                        LogicalOperator.And;
+                        LogicalOperator.AND;
                     timePeriod.pivotRange =
                         PivotRange.DataCond;
                     timePeriod.pivotDirection =
@@ -385,7 +385,7 @@ namespace normeto.libs.CQM
                 elementQuery.codeMatch =
                     codeMatch;
                 codeMatch.logicalOperator =
-                    LogicalOperator.Or;
+                    LogicalOperator.OR;
                 codeMatch.matchDataWrapId = true;
                 codeMatch
                     .addMatchingToTargetDataWrap = true;
@@ -398,7 +398,7 @@ namespace normeto.libs.CQM
                 codeMatch.codeTrigger =
                     codeTrigger;
                 codeTrigger.logicalOperator =
-                    LogicalOperator.Or;
+                    LogicalOperator.OR;
                 codeTrigger.entryType =
                     QrdaCat1EntryType.None;
                 codeTrigger.standardSplit = true;
@@ -411,9 +411,9 @@ namespace normeto.libs.CQM
                     codeTrigger.subColl.list,
                     code);
                 code.standard =
-                    CqmStandard.MeaningfulUse;
+                    EnumTypes_CQM.CqmStandard.MeaningfulUse;
                 code.logicalOperator =
-                    LogicalOperator.And;
+                    LogicalOperator.AND;
                 // This is the same SQLite value-set OID used by the intervention reason trigger
                 // below, so change the two together.
                 code.CodeRangeColl =
@@ -427,9 +427,9 @@ namespace normeto.libs.CQM
                     codeTrigger.subColl.list,
                     code);
                 code.standard =
-                    CqmStandard.MIPS;
+                    EnumTypes_CQM.CqmStandard.MIPS;
                 code.logicalOperator =
-                    LogicalOperator.And;
+                    LogicalOperator.AND;
                 code.CodeRangeColl =
                     ValueSet.getCodeRangeCollFromCsv(global::AwsConsoleApp1.Properties.Resources.CurrentMedsNotDocumented);
                 #endregion
@@ -443,9 +443,9 @@ namespace normeto.libs.CQM
                     elementQuery.subColl.list,
                     code);
                 code.standard =
-                    CqmStandard.MeaningfulUse;
+                    EnumTypes_CQM.CqmStandard.MeaningfulUse;
                 code.logicalOperator =
-                    LogicalOperator.And;
+                    LogicalOperator.AND;
                 code.CodeRangeColl =
                     new CodeRangeCollection(
                         new System.Collections.Generic.List<CodeRange>()
@@ -471,9 +471,9 @@ namespace normeto.libs.CQM
                     elementQuery.subColl.list,
                     code);
                 code.standard =
-                    CqmStandard.MIPS;
+                    EnumTypes_CQM.CqmStandard.MIPS;
                 code.logicalOperator =
-                    LogicalOperator.And;
+                    LogicalOperator.AND;
                 code.CodeRangeColl =
                     ValueSet.getCodeRangeCollFromCsv(global::AwsConsoleApp1.Properties.Resources.CurrentMedsDocumented);
                 #endregion
@@ -490,7 +490,7 @@ namespace normeto.libs.CQM
                     DataType.InterventionPerformed, ref lastId);
                 ValneVo.Add(ref denominatorException.subColl.list,
                     elementQuery);
-                elementQuery.logicalOperator = LogicalOperator.And;
+                elementQuery.logicalOperator = LogicalOperator.AND;
                 // False, as in the documentation query above. Its code list is the same single
                 // SNOMED-CT code used by the numerator intervention.
                 elementQuery.boolValueTarget = false;
@@ -508,7 +508,7 @@ namespace normeto.libs.CQM
                     ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
-                    timePeriod.logicalOperator = LogicalOperator.And;
+                    timePeriod.logicalOperator = LogicalOperator.AND;
                     timePeriod.pivotRange =
                         PivotRange.ThisMeasureIpp;
                     timePeriod.pivotDirection =
@@ -525,7 +525,7 @@ namespace normeto.libs.CQM
                     ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
-                    timePeriod.logicalOperator = LogicalOperator.And;
+                    timePeriod.logicalOperator = LogicalOperator.AND;
                     timePeriod.pivotRange =
                         PivotRange.DataCond;
                     timePeriod.pivotDirection =
@@ -564,7 +564,7 @@ namespace normeto.libs.CQM
                 elementQuery.codeMatch =
                     intervention_codeMatch;
                 intervention_codeMatch.logicalOperator =
-                    LogicalOperator.Or;
+                    LogicalOperator.OR;
                 intervention_codeMatch.matchDataWrapId = true;
                 intervention_codeMatch
                     .addMatchingToTargetDataWrap = true;
@@ -577,7 +577,7 @@ namespace normeto.libs.CQM
                 intervention_codeMatch.codeTrigger =
                     intervention_codeTrigger;
                 intervention_codeTrigger.logicalOperator =
-                    LogicalOperator.Or;
+                    LogicalOperator.OR;
                 intervention_codeTrigger.entryType =
                     QrdaCat1EntryType.None;
                 intervention_codeTrigger.CodeRangeColl =

@@ -92,7 +92,7 @@ namespace normeto.libs.CQM {
 			dataCond_02.logicalOperator = LogicalOperator.AND;
 			dataCond_02.ageTarget = new AgeTarget(dataCond_02, ref lastId);
 			dataCond_02.ageTarget.logicalOperator = LogicalOperator.AND;
-			dataCond_02.ageTarget.equalityOperator = EqualityOperator.GREATER_THAN_OR_EQUAL_TO;
+			dataCond_02.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
 			dataCond_02.ageTarget.yearValue = 18;
 			dataCond_02.ageTarget.timePeriod = new TimePeriod(dataCond_02.ageTarget, ref lastId);
 			dataCond_02.ageTarget.timePeriod.logicalOperator = LogicalOperator.AND;
@@ -118,13 +118,13 @@ namespace normeto.libs.CQM {
 			dataCond_04 = new DataCondition(dataCond_03, (EnumTypes_CQM.DataType?)null, ref lastId);
 			ValneVo.Add(ref dataCond_03.subColl.list, dataCond_04);
 			dataCond_04.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
-			dataCond_04.logicalOperator = LogicalOperator.NONE;
+			dataCond_04.logicalOperator = LogicalOperator.None;
 			CodeRangeCollection codeRangeColl_01 = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1834");
 			dataCond_04.CodeRangeColl = codeRangeColl_01;
 			dataCond_04 = new DataCondition(dataCond_03, (EnumTypes_CQM.DataType?)null, ref lastId);
 			ValneVo.Add(ref dataCond_03.subColl.list, dataCond_04);
 			dataCond_04.standard = EnumTypes_CQM.CqmStandard.MIPS;
-			dataCond_04.logicalOperator = LogicalOperator.NONE;
+			dataCond_04.logicalOperator = LogicalOperator.None;
 			CodeRangeCollection codeRangeColl_01_02 = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.CurrentMedsDocumentEncounter);
 			dataCond_04.CodeRangeColl = codeRangeColl_01_02;
 
@@ -190,7 +190,7 @@ namespace normeto.libs.CQM {
 			dataCond_01 = new DataCondition(dataCondAnd_01, (EnumTypes_CQM.DataType?)null, ref lastId);
 			ValneVo.Add(ref dataCondAnd_01.subColl.list, dataCond_01);
 			dataCond_01.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
-			dataCond_01.logicalOperator = LogicalOperator.NONE;
+			dataCond_01.logicalOperator = LogicalOperator.None;
 			// The Meaningful Use branch is a single SNOMED-CT code listed inline rather than
 			// loaded from a value set.
 			CodeRangeCollection codeRangeColl = new CodeRangeCollection(new List<CodeRange> {
@@ -201,7 +201,7 @@ namespace normeto.libs.CQM {
 			dataCond_01 = new DataCondition(dataCondAnd_01, (EnumTypes_CQM.DataType?)null, ref lastId);
 			ValneVo.Add(ref dataCondAnd_01.subColl.list, dataCond_01);
 			dataCond_01.standard = EnumTypes_CQM.CqmStandard.MIPS;
-			dataCond_01.logicalOperator = LogicalOperator.NONE;
+			dataCond_01.logicalOperator = LogicalOperator.None;
 			CodeRangeCollection codeRangeColl_01 = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.CurrentMedsDocumented);
 			dataCond_01.CodeRangeColl = codeRangeColl_01;
 
@@ -218,7 +218,7 @@ namespace normeto.libs.CQM {
 
 			dataCondAnd_01 = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorException, EnumTypes_CQM.DataType.DocumentationOfCurrentMedications, ref lastId);
 			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCondAnd_01, DataCondition.CompareCqmPortionType());
-			dataCondAnd_01.logicalOperator = LogicalOperator.NONE;
+			dataCondAnd_01.logicalOperator = LogicalOperator.None;
 			dataCondAnd_01.boolValueTarget = false;
 			// This is the same value set id as the last field of the inline numerator code, which
 			// ties the exception to that procedure.
@@ -245,14 +245,14 @@ namespace normeto.libs.CQM {
 			dataCond_01 = new DataCondition(dataCondAnd_01.codeMatch.codeTrigger, (EnumTypes_CQM.DataType?)null, ref lastId);
 			ValneVo.Add(ref dataCondAnd_01.codeMatch.codeTrigger.subColl.list, dataCond_01);
 			dataCond_01.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
-			dataCond_01.logicalOperator = LogicalOperator.NONE;
+			dataCond_01.logicalOperator = LogicalOperator.None;
 			CodeRangeCollection codeRangeColl_01 = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1502");
 			dataCond_01.CodeRangeColl = codeRangeColl_01;
 
 			dataCond_01 = new DataCondition(dataCondAnd_01.codeMatch.codeTrigger, (EnumTypes_CQM.DataType?)null, ref lastId);
 			ValneVo.Add(ref dataCondAnd_01.codeMatch.codeTrigger.subColl.list, dataCond_01);
 			dataCond_01.standard = EnumTypes_CQM.CqmStandard.MIPS;
-			dataCond_01.logicalOperator = LogicalOperator.NONE;
+			dataCond_01.logicalOperator = LogicalOperator.None;
 			CodeRangeCollection codeRangeColl_01_02 = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.CurrentMedsNotDocumented);
 			dataCond_01.CodeRangeColl = codeRangeColl_01_02;
 

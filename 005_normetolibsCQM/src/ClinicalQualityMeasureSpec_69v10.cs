@@ -1,8 +1,6 @@
 using System;
 using Itenso.TimePeriod;
 using System.Xml.XPath;
-using static normeto.libs.CQM.CQMStatics;
-using static normeto.libs.CQM.DataCriteriaSection;
 
 namespace normeto.libs.CQM
 {

@@ -85,7 +85,7 @@ namespace normeto.libs.CQM
             // portions.
             normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, popPayerThing, DataCondition.CompareCqmPortionType());
             popPayerThing.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
-            popPayerThing.logicalOperator = LogicalOperator.And;
+            popPayerThing.logicalOperator = LogicalOperator.AND;
             popPayerThing.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             // This MIPS override OID is repeated on the initial population, the numerator, every
             // qualifying encounter and the payer.
@@ -112,19 +112,19 @@ namespace normeto.libs.CQM
             this.version = getVersion();
             initPop = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null,  ref lastId);
             normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, initPop, DataCondition.CompareCqmPortionType());
-            initPop.logicalOperator = LogicalOperator.And;
+            initPop.logicalOperator = LogicalOperator.AND;
             initPop.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             initPop.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             age18thBirthDayTurned = new DataCondition(initPop, EnumTypes_CQM.DataType.BirthdayAtAge, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref initPop.subColl.list, age18thBirthDayTurned);
-            age18thBirthDayTurned.logicalOperator = LogicalOperator.And;
+            age18thBirthDayTurned.logicalOperator = LogicalOperator.AND;
             age18thBirthDayTurned.ageTarget = new AgeTarget(age18thBirthDayTurned, ref lastId);
-            age18thBirthDayTurned.ageTarget.logicalOperator = LogicalOperator.And;
+            age18thBirthDayTurned.ageTarget.logicalOperator = LogicalOperator.AND;
             // Age must be Eq 18 years relative to the pivot encounter below.
-            age18thBirthDayTurned.ageTarget.equalityOperator = EqualityOperator.Eq;
+            age18thBirthDayTurned.ageTarget.equalityOperator = EqualityOperator.EqualTo;
             age18thBirthDayTurned.ageTarget.yearValue = 18;
             age18thBirthDayTurned.ageTarget.timePeriod = new TimePeriod(age18thBirthDayTurned.ageTarget, ref lastId);
-            age18thBirthDayTurned.ageTarget.timePeriod.logicalOperator = LogicalOperator.And;
+            age18thBirthDayTurned.ageTarget.timePeriod.logicalOperator = LogicalOperator.AND;
             age18thBirthDayTurned.ageTarget.timePeriod.pivotDirection = PivotDirection.Forward;
             age18thBirthDayTurned.ageTarget.timePeriod.type = Type.Pivot;
             // The age test pivots on a qualifying encounter, built fresh with this time period as
@@ -134,7 +134,7 @@ namespace normeto.libs.CQM
             // already in initPop's list, so the two conditions are siblings combined with And.
             age18thBirthDayTurned = bmiEncounterCodeSet(initPop, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref initPop.subColl.list, age18thBirthDayTurned);
-            age18thBirthDayTurned.logicalOperator = LogicalOperator.And;
+            age18thBirthDayTurned.logicalOperator = LogicalOperator.AND;
             return initPop;
         }
         /// <summary>
@@ -150,9 +150,9 @@ namespace normeto.libs.CQM
             targetCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             targetCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             targetCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
-            targetCond.logicalOperator = LogicalOperator.And;
+            targetCond.logicalOperator = LogicalOperator.AND;
             targetCond.timePeriod = new TimePeriod(targetCond, ref lastId);
-            targetCond.timePeriod.logicalOperator = LogicalOperator.And;
+            targetCond.timePeriod.logicalOperator = LogicalOperator.AND;
             targetCond.timePeriod.pivotDirection = PivotDirection.Forward;
             targetCond.timePeriod.type = Type.MeasurementPeriod;
             targetCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1751");
@@ -167,7 +167,7 @@ namespace normeto.libs.CQM
             DataCondition denom = null, temp = null, initPopCloneToDenom = null;
             denom = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
             normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, denom, DataCondition.CompareCqmPortionType());
-            denom.logicalOperator = LogicalOperator.And;
+            denom.logicalOperator = LogicalOperator.AND;
             temp = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
             // The initial population must already be in dataConditionList, so
             // initLogic_initialPopulation has to run before this method. The node found is the
@@ -194,7 +194,7 @@ namespace normeto.libs.CQM
             ValueCondition bmiCond;
             numer = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId);
             normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, numer, DataCondition.CompareCqmPortionType());
-            numer.logicalOperator = LogicalOperator.And;
+            numer.logicalOperator = LogicalOperator.AND;
             numer.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             numer.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             // bmi recorded: any one and only one of the following three clauses:
@@ -202,28 +202,28 @@ namespace normeto.libs.CQM
             normeto.opti.utilities.ValneVo.Add(ref numer.subColl.list, hasBmi);
             // The three top-level numerator branches, hasBmi and the two grouping nodes that
             // follow, are each set to Or, while numer itself is And.
-            hasBmi.logicalOperator = LogicalOperator.Or;
+            hasBmi.logicalOperator = LogicalOperator.OR;
             hasBmi.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             // //    bmi recorded clause 1:
             hasBmi.timePeriod = new TimePeriod(hasBmi, ref lastId);
-            hasBmi.timePeriod.logicalOperator = LogicalOperator.And;
+            hasBmi.timePeriod.logicalOperator = LogicalOperator.AND;
             timeClause = new TimePeriod(hasBmi.timePeriod, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref hasBmi.timePeriod.subColl.list, timeClause);
-            timeClause.logicalOperator = LogicalOperator.Or;
+            timeClause.logicalOperator = LogicalOperator.OR;
             timeClause.pivotDirection = PivotDirection.Forward;
             timeClause.type = Type.Pivot;
             timeClause.dataCond = bmiEncounterCodeSet(timeClause, ref lastId);
             // //    bmi recorded clause 2:
             timeClause = new TimePeriod(hasBmi.timePeriod, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref hasBmi.timePeriod.subColl.list, timeClause);
-            timeClause.logicalOperator = LogicalOperator.Or;
-            timeClause.pivotRange = PivotRange.Start;
-            timeClause.equalityOperator = EqualityOperator.GtEq;
+            timeClause.logicalOperator = LogicalOperator.OR;
+            timeClause.pivotRange = PivotRange.Starts;
+            timeClause.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // Example: with a backward pivot from the encounter start and an offset of 6.0 in
             // MonthPeriod units, an encounter that starts in month 9 puts the six-month mark in
             // month 3.
             timeClause.offset = 6.0;
-            timeClause.timeType = TimeType.MonthPeriod;
+            timeClause.timeType = TimeType.Months;
             timeClause.pivotDirection = PivotDirection.Backward;
             timeClause.targetPivot = TargetPivot.Start;
             timeClause.type = Type.Pivot;
@@ -239,43 +239,43 @@ namespace normeto.libs.CQM
             // Both value sub-conditions sit under one And value condition, so a single BMI reading
             // has to satisfy both. 18.5M is a decimal literal, so the comparison avoids binary
             // rounding.
-            hasBmi.valueCondition.logicalOperator = LogicalOperator.And;
+            hasBmi.valueCondition.logicalOperator = LogicalOperator.AND;
             bmiCond = new ValueCondition(hasBmi.valueCondition, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref hasBmi.valueCondition.subColl.list, bmiCond);
-            bmiCond.logicalOperator = LogicalOperator.And;
-            bmiCond.equalityOperator = EqualityOperator.Eq; // bmi equals
+            bmiCond.logicalOperator = LogicalOperator.AND;
+            bmiCond.equalityOperator = EqualityOperator.EqualTo; // bmi equals
             bmiCond.targetValue = 18.5M; // 18.5
             bmiCond = new ValueCondition(hasBmi.valueCondition, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref hasBmi.valueCondition.subColl.list, bmiCond);
-            bmiCond.logicalOperator = LogicalOperator.And;
-            bmiCond.equalityOperator = EqualityOperator.Lt; // bmi less than
+            bmiCond.logicalOperator = LogicalOperator.AND;
+            bmiCond.equalityOperator = EqualityOperator.LessThan; // bmi less than
             bmiCond.targetValue = bmiTargetVal;
             // This is a grouping node with no data type. It holds the follow-up group and a BMI
             // reading, and the two are combined under it.
             temp = new DataCondition(numer, null, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref numer.subColl.list, temp);
-            temp.logicalOperator = LogicalOperator.Or;
+            temp.logicalOperator = LogicalOperator.OR;
             temp2 = new DataCondition(temp, null, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp.subColl.list, temp2);
-            temp2.logicalOperator = LogicalOperator.And;
+            temp2.logicalOperator = LogicalOperator.AND;
             // These are the same two Or time clauses as on hasBmi, so follow-up orders are tied to
             // a qualifying encounter in the same way.
             temp2.timePeriod = new TimePeriod(temp2, ref lastId);
-            temp2.timePeriod.logicalOperator = LogicalOperator.And;
+            temp2.timePeriod.logicalOperator = LogicalOperator.AND;
             timeClause = new TimePeriod(temp2.timePeriod, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.timePeriod.subColl.list, timeClause);
-            timeClause.logicalOperator = LogicalOperator.Or;
+            timeClause.logicalOperator = LogicalOperator.OR;
             timeClause.pivotDirection = PivotDirection.Forward;
             timeClause.type = Type.Pivot;
             timeClause.dataCond = bmiEncounterCodeSet(timeClause, ref lastId);
             // //    bmi recorded clause 2:
             timeClause = new TimePeriod(temp2.timePeriod, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.timePeriod.subColl.list, timeClause);
-            timeClause.logicalOperator = LogicalOperator.Or;
-            timeClause.pivotRange = PivotRange.Start;
-            timeClause.equalityOperator = EqualityOperator.GtEq;
+            timeClause.logicalOperator = LogicalOperator.OR;
+            timeClause.pivotRange = PivotRange.Starts;
+            timeClause.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             timeClause.offset = 6.0;
-            timeClause.timeType = TimeType.MonthPeriod;
+            timeClause.timeType = TimeType.Months;
             timeClause.pivotDirection = PivotDirection.Backward;
             timeClause.targetPivot = TargetPivot.Start;
             timeClause.type = Type.Pivot;
@@ -284,59 +284,59 @@ namespace normeto.libs.CQM
             // follow-up.
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
-            temp3.logicalOperator = LogicalOperator.Or;
+            temp3.logicalOperator = LogicalOperator.OR;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp3.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1525");
             temp3.codeMatch = new DataMatch(temp3, ref lastId);
-            temp3.codeMatch.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.logicalOperator = LogicalOperator.AND;
             // The Reason trigger must match on the order's data wrap id and is added to that wrap,
             // so only a reason attached to this same order counts.
             temp3.codeMatch.matchDataWrapId = true;
             temp3.codeMatch.addMatchingToTargetDataWrap = true;
             temp3.codeMatch.codeTrigger = new DataCondition(temp3.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp3.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             // All three follow-up orders in this branch use the same reason value set. Keep them
             // in step if it changes.
             temp3.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.2387");
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
-            temp3.logicalOperator = LogicalOperator.Or;
+            temp3.logicalOperator = LogicalOperator.OR;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp3.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1527");
             temp3.codeMatch = new DataMatch(temp3, ref lastId);
-            temp3.codeMatch.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.logicalOperator = LogicalOperator.AND;
             temp3.codeMatch.matchDataWrapId = true;
             temp3.codeMatch.addMatchingToTargetDataWrap = true;
             temp3.codeMatch.codeTrigger = new DataCondition(temp3.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp3.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp3.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.2387");
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.MedicationOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
-            temp3.logicalOperator = LogicalOperator.Or;
+            temp3.logicalOperator = LogicalOperator.OR;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             temp3.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1498");
             temp3.codeMatch = new DataMatch(temp3, ref lastId);
-            temp3.codeMatch.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.logicalOperator = LogicalOperator.AND;
             temp3.codeMatch.matchDataWrapId = true;
             temp3.codeMatch.addMatchingToTargetDataWrap = true;
             temp3.codeMatch.codeTrigger = new DataCondition(temp3.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp3.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp3.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.2387");
             // This BMI reading is checked against bmiTargetVal with Eq and must fall in the
             // six-month backward window from a qualifying encounter's start.
             temp2 = new DataCondition(temp, EnumTypes_CQM.DataType.Bmi, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp.subColl.list, temp2);
-            temp2.logicalOperator = LogicalOperator.And;
+            temp2.logicalOperator = LogicalOperator.AND;
             temp2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             temp2.timePeriod = new TimePeriod(temp2, ref lastId);
-            temp2.timePeriod.logicalOperator = LogicalOperator.And;
-            temp2.timePeriod.pivotRange = PivotRange.Start;
-            temp2.timePeriod.equalityOperator = EqualityOperator.GtEq;
+            temp2.timePeriod.logicalOperator = LogicalOperator.AND;
+            temp2.timePeriod.pivotRange = PivotRange.Starts;
+            temp2.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             temp2.timePeriod.offset = 6.0;
-            temp2.timePeriod.timeType = TimeType.MonthPeriod;
+            temp2.timePeriod.timeType = TimeType.Months;
             temp2.timePeriod.pivotDirection = PivotDirection.Backward;
             temp2.timePeriod.targetPivot = TargetPivot.Start;
             temp2.timePeriod.type = Type.Pivot;
@@ -344,8 +344,8 @@ namespace normeto.libs.CQM
             // above.
             temp2.timePeriod.dataCond = bmiEncounterCodeSet(temp2.timePeriod, ref lastId);
             temp2.valueCondition = new ValueCondition(temp2, ref lastId);
-            temp2.valueCondition.logicalOperator = LogicalOperator.And;
-            temp2.valueCondition.equalityOperator = EqualityOperator.Eq; // bmi equals
+            temp2.valueCondition.logicalOperator = LogicalOperator.AND;
+            temp2.valueCondition.equalityOperator = EqualityOperator.EqualTo; // bmi equals
             temp2.valueCondition.targetValue = bmiTargetVal;
             temp2.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>(new CodeRange[] {
                 new CodeRange(
@@ -355,42 +355,42 @@ namespace normeto.libs.CQM
             // Or, and
             temp = new DataCondition(numer, null, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref numer.subColl.list, temp);
-            temp.logicalOperator = LogicalOperator.Or;
+            temp.logicalOperator = LogicalOperator.OR;
             // Or, and
             temp2 = new DataCondition(temp, null, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp.subColl.list, temp2);
-            temp2.logicalOperator = LogicalOperator.And;
+            temp2.logicalOperator = LogicalOperator.AND;
             temp2.timePeriod = new TimePeriod(temp2, ref lastId);
-            temp2.timePeriod.logicalOperator = LogicalOperator.And;
+            temp2.timePeriod.logicalOperator = LogicalOperator.AND;
             timeClause = new TimePeriod(temp2.timePeriod, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.timePeriod.subColl.list, timeClause);
-            timeClause.logicalOperator = LogicalOperator.Or;
+            timeClause.logicalOperator = LogicalOperator.OR;
             timeClause.pivotDirection = PivotDirection.Forward;
             timeClause.type = Type.Pivot;
             timeClause.dataCond = bmiEncounterCodeSet(timeClause, ref lastId);
             // //    bmi recorded clause 2:
             timeClause = new TimePeriod(temp2.timePeriod, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.timePeriod.subColl.list, timeClause);
-            timeClause.logicalOperator = LogicalOperator.Or;
-            timeClause.pivotRange = PivotRange.Start;
-            timeClause.equalityOperator = EqualityOperator.GtEq;
+            timeClause.logicalOperator = LogicalOperator.OR;
+            timeClause.pivotRange = PivotRange.Starts;
+            timeClause.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             timeClause.offset = 6.0;
-            timeClause.timeType = TimeType.MonthPeriod;
+            timeClause.timeType = TimeType.Months;
             timeClause.pivotDirection = PivotDirection.Backward;
             timeClause.targetPivot = TargetPivot.Start;
             timeClause.type = Type.Pivot;
             timeClause.dataCond = bmiEncounterCodeSet(timeClause, ref lastId);
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
-            temp3.logicalOperator = LogicalOperator.Or;
+            temp3.logicalOperator = LogicalOperator.OR;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp3.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1528");
             temp3.codeMatch = new DataMatch(temp3, ref lastId);
-            temp3.codeMatch.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.logicalOperator = LogicalOperator.AND;
             temp3.codeMatch.matchDataWrapId = true;
             temp3.codeMatch.addMatchingToTargetDataWrap = true;
             temp3.codeMatch.codeTrigger = new DataCondition(temp3.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp3.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             // This branch's reason is a single inline SNOMED CT code rather than a value set
             // loaded by OID.
@@ -401,17 +401,17 @@ namespace normeto.libs.CQM
                 }));
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
-            temp3.logicalOperator = LogicalOperator.Or;
+            temp3.logicalOperator = LogicalOperator.OR;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             // The same order value set appears in the second branch; only the reason code differs
             // here.
             temp3.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1527");
             temp3.codeMatch = new DataMatch(temp3, ref lastId);
-            temp3.codeMatch.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.logicalOperator = LogicalOperator.AND;
             temp3.codeMatch.matchDataWrapId = true;
             temp3.codeMatch.addMatchingToTargetDataWrap = true;
             temp3.codeMatch.codeTrigger = new DataCondition(temp3.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp3.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp3.codeMatch.codeTrigger.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>(new CodeRange[] {
                 new CodeRange(
@@ -420,15 +420,15 @@ namespace normeto.libs.CQM
                 }));
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.MedicationOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
-            temp3.logicalOperator = LogicalOperator.Or;
+            temp3.logicalOperator = LogicalOperator.OR;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             temp3.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1499");
             temp3.codeMatch = new DataMatch(temp3, ref lastId);
-            temp3.codeMatch.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.logicalOperator = LogicalOperator.AND;
             temp3.codeMatch.matchDataWrapId = true;
             temp3.codeMatch.addMatchingToTargetDataWrap = true;
             temp3.codeMatch.codeTrigger = new DataCondition(temp3.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp3.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp3.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp3.codeMatch.codeTrigger.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>(new CodeRange[] {
                 new CodeRange(
@@ -437,23 +437,23 @@ namespace normeto.libs.CQM
                 }));
             temp2 = new DataCondition(temp, EnumTypes_CQM.DataType.Bmi, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp.subColl.list, temp2);
-            temp2.logicalOperator = LogicalOperator.And;
+            temp2.logicalOperator = LogicalOperator.AND;
             temp2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             temp2.timePeriod = new TimePeriod(temp2, ref lastId);
-            temp2.timePeriod.logicalOperator = LogicalOperator.And;
-            temp2.timePeriod.pivotRange = PivotRange.Start;
-            temp2.timePeriod.equalityOperator = EqualityOperator.GtEq;
+            temp2.timePeriod.logicalOperator = LogicalOperator.AND;
+            temp2.timePeriod.pivotRange = PivotRange.Starts;
+            temp2.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             temp2.timePeriod.offset = 6.0;
-            temp2.timePeriod.timeType = TimeType.MonthPeriod;
+            temp2.timePeriod.timeType = TimeType.Months;
             temp2.timePeriod.pivotDirection = PivotDirection.Backward;
             temp2.timePeriod.targetPivot = TargetPivot.Start;
             temp2.timePeriod.type = Type.Pivot;
             temp2.timePeriod.dataCond = bmiEncounterCodeSet(temp2.timePeriod, ref lastId);
             temp2.valueCondition = new ValueCondition(temp2, ref lastId);
-            temp2.valueCondition.logicalOperator = LogicalOperator.And;
+            temp2.valueCondition.logicalOperator = LogicalOperator.AND;
             // The BMI here must be Lt 18.5, which pairs with the inline underweight reason on the
             // orders above.
-            temp2.valueCondition.equalityOperator = EqualityOperator.Lt; // bmi less than
+            temp2.valueCondition.equalityOperator = EqualityOperator.LessThan; // bmi less than
             temp2.valueCondition.targetValue = 18.5M; // 18.5
             temp2.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>(new CodeRange[] {
                 new CodeRange(
@@ -474,13 +474,13 @@ namespace normeto.libs.CQM
             normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, exception, DataCondition.CompareCqmPortionType());
             // Each exception entry is an order not performed. requireNullflavor with
             // requiredValueSet is used in place of a CodeRangeColl.
-            exception.logicalOperator = LogicalOperator.Or;       // condition component A
+            exception.logicalOperator = LogicalOperator.OR;       // condition component A
             exception.timePeriod = new TimePeriod(exception, ref lastId);
-            exception.timePeriod.logicalOperator = LogicalOperator.And;
-            exception.timePeriod.pivotRange = PivotRange.Start;
-            exception.timePeriod.equalityOperator = EqualityOperator.GtEq;
+            exception.timePeriod.logicalOperator = LogicalOperator.AND;
+            exception.timePeriod.pivotRange = PivotRange.Starts;
+            exception.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             exception.timePeriod.offset = 6.0;
-            exception.timePeriod.timeType = TimeType.MonthPeriod;
+            exception.timePeriod.timeType = TimeType.Months;
             exception.timePeriod.pivotDirection = PivotDirection.Backward;
             exception.timePeriod.targetPivot = TargetPivot.Start;
             exception.timePeriod.type = Type.Pivot;
@@ -489,76 +489,76 @@ namespace normeto.libs.CQM
             exception.timePeriod.dataCond = bmiEncounterCodeSet(exception.timePeriod, ref lastId);
             temp = new DataCondition(exception, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref exception.subColl.list, temp);
-            temp.logicalOperator = LogicalOperator.Or;
+            temp.logicalOperator = LogicalOperator.OR;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp.requireNullflavor = true;
             // The value sets required here match the numerator follow-up orders (1525, 1527, 1498,
             // 1528, 1499). Keep the two lists in step.
             temp.requiredValueSet = "2.16.840.1.113883.3.600.1.1525";
             temp.codeMatch = new DataMatch(temp, ref lastId);
-            temp.codeMatch.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.matchDataWrapId = true;
             temp.codeMatch.addMatchingToTargetDataWrap = true;
             temp.codeMatch.codeTrigger = new DataCondition(temp.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             // Every exception uses the same reason value set, matched to the same data wrap as the
             // order.
             temp.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1502");
             temp = new DataCondition(exception, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref exception.subColl.list, temp);
-            temp.logicalOperator = LogicalOperator.Or;
+            temp.logicalOperator = LogicalOperator.OR;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp.requireNullflavor = true;
             temp.requiredValueSet = "2.16.840.1.113883.3.600.1.1527";
             temp.codeMatch = new DataMatch(temp, ref lastId);
-            temp.codeMatch.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.matchDataWrapId = true;
             temp.codeMatch.addMatchingToTargetDataWrap = true;
             temp.codeMatch.codeTrigger = new DataCondition(temp.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1502");
             temp = new DataCondition(exception, EnumTypes_CQM.DataType.MedicationOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref exception.subColl.list, temp);
-            temp.logicalOperator = LogicalOperator.Or;
+            temp.logicalOperator = LogicalOperator.OR;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             temp.requireNullflavor = true;
             temp.requiredValueSet = "2.16.840.1.113883.3.600.1.1498";
             temp.codeMatch = new DataMatch(temp, ref lastId);
-            temp.codeMatch.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.matchDataWrapId = true;
             temp.codeMatch.addMatchingToTargetDataWrap = true;
             temp.codeMatch.codeTrigger = new DataCondition(temp.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1502");
             temp = new DataCondition(exception, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref exception.subColl.list, temp);
-            temp.logicalOperator = LogicalOperator.Or;
+            temp.logicalOperator = LogicalOperator.OR;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp.requireNullflavor = true;
             temp.requiredValueSet = "2.16.840.1.113883.3.600.1.1528";
             temp.codeMatch = new DataMatch(temp, ref lastId);
-            temp.codeMatch.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.matchDataWrapId = true;
             temp.codeMatch.addMatchingToTargetDataWrap = true;
             temp.codeMatch.codeTrigger = new DataCondition(temp.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1502");
             temp = new DataCondition(exception, EnumTypes_CQM.DataType.MedicationOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref exception.subColl.list, temp);
-            temp.logicalOperator = LogicalOperator.Or;
+            temp.logicalOperator = LogicalOperator.OR;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             temp.requireNullflavor = true;
             temp.requiredValueSet = "2.16.840.1.113883.3.600.1.1499";
             temp.codeMatch = new DataMatch(temp, ref lastId);
-            temp.codeMatch.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.matchDataWrapId = true;
             temp.codeMatch.addMatchingToTargetDataWrap = true;
             temp.codeMatch.codeTrigger = new DataCondition(temp.codeMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
-            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1502");
             return exception;
@@ -574,52 +574,52 @@ namespace normeto.libs.CQM
             normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, exclusion, DataCondition.CompareCqmPortionType());
             // The three exclusion entries are combined with Or, so any one of them excludes the
             // patient.
-            exclusion.logicalOperator = LogicalOperator.Or;       // condition component A
+            exclusion.logicalOperator = LogicalOperator.OR;       // condition component A
             temp = new DataCondition(exclusion, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref exclusion.subColl.list, temp);
-            temp.logicalOperator = LogicalOperator.Or;
+            temp.logicalOperator = LogicalOperator.OR;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp.timePeriod = new TimePeriod(temp, ref lastId);
-            temp.timePeriod.logicalOperator = LogicalOperator.And;
-            temp.timePeriod.pivotRange = PivotRange.Start;
+            temp.timePeriod.logicalOperator = LogicalOperator.AND;
+            temp.timePeriod.pivotRange = PivotRange.Starts;
             temp.timePeriod.pivotDirection = PivotDirection.Backward;
             // Lt with no offset against the encounter start places this order before a qualifying
             // encounter begins.
-            temp.timePeriod.equalityOperator = EqualityOperator.Lt;
+            temp.timePeriod.equalityOperator = EqualityOperator.LessThan;
             temp.timePeriod.targetPivot = TargetPivot.Start;
             temp.timePeriod.type = Type.Pivot;
             temp.timePeriod.dataCond = bmiEncounterCodeSet(temp.timePeriod, ref lastId);
             temp.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1579");
             temp = new DataCondition(exclusion, EnumTypes_CQM.DataType.Bmi, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref exclusion.subColl.list, temp);
-            temp.logicalOperator = LogicalOperator.Or;
+            temp.logicalOperator = LogicalOperator.OR;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             // boolValueTarget false marks a BMI that was not recorded. It counts only with a
             // ReasonBmiNotDone code on the same data wrap.
             temp.boolValueTarget = false;
             temp.timePeriod = new TimePeriod(temp, ref lastId);
-            temp.timePeriod.logicalOperator = LogicalOperator.And;
+            temp.timePeriod.logicalOperator = LogicalOperator.AND;
             // This pivots forward from the encounter's end, unlike the numerator windows, which
             // reach backward from its start.
-            temp.timePeriod.pivotRange = PivotRange.End;
+            temp.timePeriod.pivotRange = PivotRange.Ends;
             temp.timePeriod.pivotDirection = PivotDirection.Forward;
             temp.timePeriod.type = Type.Pivot;
             temp.timePeriod.dataCond = bmiEncounterCodeSet(temp.timePeriod, ref lastId);
             temp.codeMatch = new DataMatch(temp, ref lastId);
-            temp.codeMatch.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.matchDataWrapId = true;
             temp.codeMatch.addMatchingToTargetDataWrap = true;
             temp.codeMatch.codeTrigger = new DataCondition(temp.codeMatch, EnumTypes_CQM.DataType.ReasonBmiNotDone, ref lastId);
-            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
+            temp.codeMatch.codeTrigger.logicalOperator = LogicalOperator.AND;
             temp.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.791");
             temp = new DataCondition(exclusion, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref exclusion.subColl.list, temp);
-            temp.logicalOperator = LogicalOperator.Or;
+            temp.logicalOperator = LogicalOperator.OR;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
             temp.timePeriod = new TimePeriod(temp, ref lastId);
-            temp.timePeriod.logicalOperator = LogicalOperator.And;
-            temp.timePeriod.pivotRange = PivotRange.End;
+            temp.timePeriod.logicalOperator = LogicalOperator.AND;
+            temp.timePeriod.pivotRange = PivotRange.Ends;
             temp.timePeriod.pivotDirection = PivotDirection.Forward;
             // The active diagnosis is tied to the measurement period, not to a qualifying
             // encounter.

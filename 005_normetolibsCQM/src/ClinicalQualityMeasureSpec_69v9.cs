@@ -121,12 +121,12 @@ namespace normeto.libs.CQM
               normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
-                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
+                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
                 // Counted in calendar months from the end of the matched encounter, on the same
                 // day basis. Example: a BMI 11 months from the encounter end passes, and one 13
                 // months away fails.
                 timePeriod.offset= 12;
-                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Month;
+                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Months;
                 timePeriod.pivotDirection= PrineVex.EnumTypes.PivotDirection.Ref;
                 timePeriod.targetPivot_dayOf=true;
                 timePeriod.targetPivot=PrineVex.EnumTypes.TargetPivot.EffectiveTime_End;
@@ -141,7 +141,7 @@ namespace normeto.libs.CQM
               bmiValueCond=new ValueCondition(valueContainer,ref lastId);
               normeto.opti.utilities.ValneVo.Add(ref valueContainer.subColl.list,bmiValueCond);
                 bmiValueCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
-                bmiValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqual;
+                bmiValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
                 // Negative readings never match, and zero passes. The numerator bands narrow the
                 // range further.
                 bmiValueCond.targetValue=new decimal(0);
@@ -186,9 +186,9 @@ namespace normeto.libs.CQM
               normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
-                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
+                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
                 timePeriod.offset= 12;
-                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Month;
+                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Months;
                 timePeriod.pivotDirection= PrineVex.EnumTypes.PivotDirection.Ref;
                 timePeriod.targetPivot_dayOf=true;
                 timePeriod.targetPivot=PrineVex.EnumTypes.TargetPivot.EffectiveTime_End;
@@ -203,7 +203,7 @@ namespace normeto.libs.CQM
               bmiValueCond=new ValueCondition(valueContainer,ref lastId);
               normeto.opti.utilities.ValneVo.Add(ref valueContainer.subColl.list,bmiValueCond);
                 bmiValueCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
-                bmiValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqual;
+                bmiValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
                 bmiValueCond.targetValue=new decimal(0);
 
           normeto.opti.utilities.ValneVo.Add(ref condContainer.logicList,PrineVex.EnumTypes.Occurrance.MostRecent);
@@ -249,7 +249,7 @@ namespace normeto.libs.CQM
               block1_ValueCond_firstChild=new ValueCondition(block1_ValueCond,ref lastId);
               normeto.opti.utilities.ValneVo.Add(ref block1_ValueCond.subColl.list,block1_ValueCond_firstChild);
               block1_ValueCond_firstChild.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
-              block1_ValueCond_firstChild.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqual;
+              block1_ValueCond_firstChild.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
               // 18.5 is inclusive here and exclusive (LessThan) in the two underweight branches,
               // so 18.5 itself counts as normal. Example: 18.4 needs follow-up, 18.5 and 24.9 pass
               // alone, and 25.0 needs follow-up. Every non-negative reading lands in exactly one
@@ -333,9 +333,9 @@ namespace normeto.libs.CQM
               normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
-                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
+                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
                 timePeriod.offset=12;
-                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Month;
+                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Months;
                 timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Ref;
                 timePeriod.targetPivot=PrineVex.EnumTypes.TargetPivot.EffectiveTime_Low;
                 timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
@@ -346,7 +346,7 @@ namespace normeto.libs.CQM
             block1_ValueCond=new ValueCondition(condBMI,ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref condBMI.logicList,block1_ValueCond);
               block1_ValueCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
-              block1_ValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqual;
+              block1_ValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
               block1_ValueCond.targetValue=new decimal(bmiUpperLimit);
 
         //BMI >= 25 with performed follow-up
@@ -388,9 +388,9 @@ namespace normeto.libs.CQM
               normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
-                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
+                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
                 timePeriod.offset=12;
-                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Month;
+                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Months;
                 timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Ref;
                 timePeriod.targetPivot=PrineVex.EnumTypes.TargetPivot.EffectiveTime_Low;
                 timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
@@ -398,7 +398,7 @@ namespace normeto.libs.CQM
             block1_ValueCond=new ValueCondition(condBMI,ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref condBMI.logicList,block1_ValueCond);
               block1_ValueCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
-              block1_ValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqual;
+              block1_ValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
               block1_ValueCond.targetValue=new decimal(bmiUpperLimit);
 
         //BMI < 18.5 with ordered follow-up
@@ -461,9 +461,9 @@ namespace normeto.libs.CQM
               normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
-                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
+                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
                 timePeriod.offset=12;
-                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Month;
+                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Months;
                 timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Ref;
                 timePeriod.targetPivot=PrineVex.EnumTypes.TargetPivot.EffectiveTime_Low;
                 timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
@@ -513,9 +513,9 @@ namespace normeto.libs.CQM
               normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
-                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
+                timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
                 timePeriod.offset=12;
-                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Month;
+                timePeriod.timeType=PrineVex.EnumTypes.TimeType.Months;
                 timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Ref;
                 timePeriod.targetPivot=PrineVex.EnumTypes.TargetPivot.EffectiveTime_Low;
                 timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
@@ -757,7 +757,7 @@ namespace normeto.libs.CQM
               timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
               timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
               timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Ref;
-              timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
+              timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
               timePeriod.targetPivot=PrineVex.EnumTypes.TargetPivot.EffectiveTime_End;
               timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
               timePeriod.dataCond=bmiEncounterCodeSet(timePeriod,ref lastId);

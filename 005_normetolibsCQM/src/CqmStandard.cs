@@ -137,7 +137,7 @@ namespace normeto.libs.CQM {
 
       bool foundParentCqmStandard = false;
       foreach (CqmStandard[] cqmStandardArr in list) {
-        if (cqmStandardArr.getLength(false) != 2)
+        if (NORMETOArray.getLength(cqmStandardArr, false) != 2)
           continue;
         else if (cqmStandardArr[0] == null || cqmStandardArr[1] == null)
           continue;

@@ -114,7 +114,7 @@ namespace normeto.libs.CQM
                     int? typeCodeDate1Nullable = null;
                     // Finds the same item in the child's type-sorted list. The out index is what
                     // lets it be removed there too, so both child lists lose the item.
-                    DataWrapper foundObj = ValneVo.SearchList_GetFirstMatching(dataObj, cqmStandardObj.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId(), false, ref typeCodeDate1Nullable);
+                    DataWrapper foundObj = ValneVo.SearchList_GetFirstMatching(dataObj, cqmStandardObj.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId(), false, out typeCodeDate1Nullable);
                     if (foundObj != null && typeCodeDate1Nullable.HasValue) ValneVo.RemoveAt(cqmStandardObj.dataWrapListDataTypeIdSorted, typeCodeDate1Nullable.Value);
                 }
             }

@@ -31,6 +31,10 @@ namespace normeto.libs.CQM
 
         public DataCondition(object parent, DataType? dataType, ref long lastId):this(parent, dataType, true, ref lastId) { }
 
+        public DataCondition(object parent, ref long lastId) : this(parent, null, null, true, ref lastId) { }
+
+        public DataCondition(object parent, MeasurePortion cqmPortionType, ref long lastId) : this(parent, cqmPortionType, null, true, ref lastId) { }
+
         public DataCondition(object parent, DataType? dataType, bool setId, ref long lastId)
             : this(parent, null, dataType, setId, ref lastId)
         { }
@@ -1188,7 +1192,7 @@ namespace normeto.libs.CQM
                             dataWrapInjectColl2 = null;
                             if (dataWrapInjectColl != null)
                             {
-                                int? injectCollIndex = this.subColl.list.getIndexOfValue(conditionForStandard);
+                                int? injectCollIndex = ValneVo.getIndexOfValue(this.subColl.list, conditionForStandard);
                                 if (!injectCollIndex.HasValue) throw new Exception();
                                 dataWrapInjectColl2 = dataWrapInjectColl.getNew(LogicType.DataCondition, true, 1, injectCollIndex.Value);
                             }
@@ -1222,7 +1226,7 @@ namespace normeto.libs.CQM
                     dataWrapInjectColl2 = null;
                     if (dataWrapInjectColl != null)
                     {
-                        int? injectCollIndex = this.subColl.list.getIndexOfValue(conditionForStandard);
+                        int? injectCollIndex = ValneVo.getIndexOfValue(this.subColl.list, conditionForStandard);
                         if (!injectCollIndex.HasValue) throw new Exception();
                         dataWrapInjectColl2 = dataWrapInjectColl.getNew(LogicType.DataCondition, false, 1, injectCollIndex.Value);
                     }
@@ -1297,10 +1301,10 @@ namespace normeto.libs.CQM
                                 {
                                     //- Try removing first using dataType and id - if that fails, try removing using id only - this should never fail
                                     int? indexToRemove = null;
-                                    DataWrapper dataWrapToRemove = ValneVo.SearchList_GetFirstMatching(dataWrap, cqmStandard.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId(), false, ref indexToRemove);
+                                    DataWrapper dataWrapToRemove = ValneVo.SearchList_GetFirstMatching(dataWrap, cqmStandard.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId(), false, out indexToRemove);
                                     if (indexToRemove.HasValue && dataWrapToRemove != null) cqmStandard.dataWrapListDataTypeIdSorted.RemoveAt(indexToRemove.Value);
 
-                                    dataWrapToRemove = ValneVo.SearchList_GetFirstMatching(dataWrap, cqmStandard.dataWrapListIdSorted, DataWrapper.CompareId(), false, ref indexToRemove);
+                                    dataWrapToRemove = ValneVo.SearchList_GetFirstMatching(dataWrap, cqmStandard.dataWrapListIdSorted, DataWrapper.CompareId(), false, out indexToRemove);
                                     if (indexToRemove.HasValue && dataWrapToRemove != null) cqmStandard.dataWrapListIdSorted.RemoveAt(indexToRemove.Value);
 
                                     // The standard's two lists hold the same records in two
@@ -1574,11 +1578,11 @@ namespace normeto.libs.CQM
                                 //- Step 2 - Do match
                                 int? indexOfNearestFirst = null;
                                 // First try for a range whose start code equals this code exactly.
-                                CodeRange foundCodeRange = ValneVo.SearchList_GetFirstMatching(lookup, this.CodeRangeColl.codeRangeList, CodeRange.CompareStartCodeCode(), false, ref indexOfNearestFirst);
+                                CodeRange foundCodeRange = ValneVo.SearchList_GetFirstMatching(lookup, this.CodeRangeColl.codeRangeList, CodeRange.CompareStartCodeCode(), false, out indexOfNearestFirst);
                                 if (foundCodeRange == null)
                                 {
                                     //---- Ignore codeSystem (because null) and try again
-                                    ValneVo.SearchList_GetFirstMatching(lookup, this.CodeRangeColl.codeRangeList2, CodeRange.CompareStartCodeCodeSystem(), false, ref indexOfNearestFirst);
+                                    ValneVo.SearchList_GetFirstMatching(lookup, this.CodeRangeColl.codeRangeList2, CodeRange.CompareStartCodeCodeSystem(), false, out indexOfNearestFirst);
                                     // On a miss, codeRangeList2 is searched by start code and code
                                     // system only to get a nearest index. That range, then the one
                                     // below, then the one above are tested with codeInRange. A
@@ -1586,20 +1590,20 @@ namespace normeto.libs.CQM
                                     // matched.
                                     if (indexOfNearestFirst.HasValue && indexOfNearestFirst.Value >= 0)
                                     {
-                                        CodeRange nearestCandidate = this.CodeRangeColl.codeRangeList2.getValueAtIndex(indexOfNearestFirst.Value);
+                                        CodeRange nearestCandidate = ValneVo.getValueAtIndex(this.CodeRangeColl.codeRangeList2, indexOfNearestFirst.Value);
                                         if (nearestCandidate != null)
                                         {
                                             if (Code.codeInRange(nearestCandidate, dataWrap.Code, true, false, true)) foundCodeRange = nearestCandidate;
                                             else
                                             {
                                                 //---- Check number below
-                                                nearestCandidate = this.CodeRangeColl.codeRangeList2.getValueAtIndex(indexOfNearestFirst.Value - 1);
+                                                nearestCandidate = ValneVo.getValueAtIndex(this.CodeRangeColl.codeRangeList2, indexOfNearestFirst.Value - 1);
                                                 if (nearestCandidate != null && Code.codeInRange(nearestCandidate, dataWrap.Code, true, false, true)) foundCodeRange = nearestCandidate;
 
                                                 //---- Check number above
                                                 if (foundCodeRange == null)
                                                 {
-                                                    nearestCandidate = this.CodeRangeColl.codeRangeList2.getValueAtIndex(indexOfNearestFirst.Value + 1);
+                                                    nearestCandidate = ValneVo.getValueAtIndex(this.CodeRangeColl.codeRangeList2, indexOfNearestFirst.Value + 1);
                                                     if (nearestCandidate != null && Code.codeInRange(nearestCandidate, dataWrap.Code, true, false, true)) foundCodeRange = nearestCandidate;
                                                 }
                                             }
@@ -1721,9 +1725,9 @@ namespace normeto.libs.CQM
                                 // Candidate copies are limited to records already accepted into
                                 // the measure spec lists, or into the standard's lists when
                                 // includeAll is set. A missing measure spec throws.
-                                ClinicalQualityMeasureSpec clinicalQualityMeasureSpec = getParentMeasureSettings();
-                                if (clinicalQualityMeasureSpec == null) throw new Exception();
-                                otherCopyDataWrapList = ValneVo.getCommonList(dataWrap.original.copyDataWrapListIdSorted, clinicalQualityMeasureSpec.dataWrapListIdSorted, DataWrapper.CompareId());
+                                ClinicalQualityMeasureSpec parentMeasureSpec = getParentMeasureSettings();
+                                if (parentMeasureSpec == null) throw new Exception();
+                                otherCopyDataWrapList = ValneVo.getCommonList(dataWrap.original.copyDataWrapListIdSorted, parentMeasureSpec.dataWrapListIdSorted, DataWrapper.CompareId());
                             }
                             else
                             {
@@ -1747,9 +1751,9 @@ namespace normeto.libs.CQM
 
                             if (!this.includeAll.HasValue || !this.includeAll.Value)
                             {
-                                ClinicalQualityMeasureSpec clinicalQualityMeasureSpec = getParentMeasureSettings();
-                                if (clinicalQualityMeasureSpec == null) throw new Exception();
-                                otherCopyDataWrapList = ValneVo.getCommonList(dataWrap.copyDataWrapListIdSorted, clinicalQualityMeasureSpec.dataWrapListIdSorted, DataWrapper.CompareId());
+                                ClinicalQualityMeasureSpec parentMeasureSpec = getParentMeasureSettings();
+                                if (parentMeasureSpec == null) throw new Exception();
+                                otherCopyDataWrapList = ValneVo.getCommonList(dataWrap.copyDataWrapListIdSorted, parentMeasureSpec.dataWrapListIdSorted, DataWrapper.CompareId());
                             }
                             else
                             {
@@ -1811,7 +1815,7 @@ namespace normeto.libs.CQM
                     // latest; other values leave the list as it is. For example, with starts on
                     // days 3, 1 and 7, FIRST keeps day 1 and AFTER keeps day 7. The list is
                     // rebuilt in id order from a start-ordered copy.
-                    if (this.occurrance.Value.Equals(Occurrance.AFTER) || this.occurrance.Value.Equals(Occurrance.FIRST))
+                    if (this.occurrance.Value.Equals(Occurrance.AFTER) || this.occurrance.Value.Equals(Occurrance.First))
                     {
                         //---- Get sorted list to appropriate "start date"
                         List<DataWrapper> sortedDataWrapIdList = dataWrapList.getNewList();
@@ -1819,7 +1823,7 @@ namespace normeto.libs.CQM
                         dataWrapList = null;
 
                         //-
-                        if (this.occurrance.Value.Equals(Occurrance.FIRST))
+                        if (this.occurrance.Value.Equals(Occurrance.First))
                         {
                             // Index 0 exists because the empty check above has already returned.
                             if (!cqmStandard.includeAllTriggered) ValneVo.InsertIntoSortedList(ref dataWrapList, sortedDataWrapIdList[0], DataWrapper.CompareId());
@@ -2135,7 +2139,7 @@ namespace normeto.libs.CQM
                             // Same FIRST and AFTER rule as occurrance above. Under
                             // includeAllTriggered the records not chosen go to
                             // excludedDataWrapList.
-                            if (occ.Equals(Occurrance.AFTER) || occ.Equals(Occurrance.FIRST))
+                            if (occ.Equals(Occurrance.AFTER) || occ.Equals(Occurrance.First))
                             {
                                 //---- Get sorted list to appropriate "start date"
                                 List<DataWrapper> sortedDataWrapIdList = dataWrapList.getNewList();
@@ -2143,7 +2147,7 @@ namespace normeto.libs.CQM
                                 dataWrapList = null;
 
                                 //-
-                                if (occ.Equals(Occurrance.FIRST))
+                                if (occ.Equals(Occurrance.First))
                                 {
                                     if (!cqmStandard.includeAllTriggered) ValneVo.InsertIntoSortedList(ref dataWrapList, sortedDataWrapIdList[0], DataWrapper.CompareId());
                                     else

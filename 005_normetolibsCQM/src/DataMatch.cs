@@ -283,10 +283,10 @@ namespace normeto.libs.CQM
                     // AndNot and AndNotEqual invert the outcome. A target that matches fails, and
                     // a target that does not match is kept.
                     if (matchingDataWrapEval ||
-                        logicalOperator.Value.Equals(LogicalOperator.AndNot) ||
+                        logicalOperator.Value.Equals(LogicalOperator.AND_NOT) ||
                         logicalOperator.Value.Equals(LogicalOperator.AndNotEqual))
                     {
-                        if (matchingDataWrapEval && (logicalOperator.Value.Equals(LogicalOperator.AndNot) ||
+                        if (matchingDataWrapEval && (logicalOperator.Value.Equals(LogicalOperator.AND_NOT) ||
                             logicalOperator.Value.Equals(LogicalOperator.AndNotEqual)))
                         {
                             // When includeAllTriggered is set, a failing target stays in the main

@@ -28,7 +28,7 @@ namespace normeto.libs.CQM {
         /// given, index. Offset 1 looks one step ahead. The result is in reverse list order, and
         /// null rather than empty when nothing matches.
         /// </summary>
-        public DataWrapper_InjectionCollection getNew(EnumTypes_CQM.LogicType targetLogicType, bool cloneInjectionList, int logicPathPositionOffset, Nullable<int> index) {
+        public DataWrapper_InjectionCollection getNew(EnumTypes_CQM.LogicType targetLogicType, bool cloneInjectionList, int logicPathPositionOffset, Nullable<int> index = null) {
             List<DataWrapper_Injection> wrapperList = null;
             for (int i=injectionList.Count-1; i>=0; i--) {
                 DataWrapper_Injection dataWrapper_Injection = injectionList[i];

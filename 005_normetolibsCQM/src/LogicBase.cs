@@ -50,6 +50,29 @@ namespace normeto.libs.CQM
 
         #endregion print
 
+        #region clone
+
+        /// <summary>
+        /// Hands the PrineVex form on to the CQM form, so callers of either reach the subclass's clone.
+        /// </summary>
+        public override PrineVex.LogicBase TemplateClone(ref PrineVex.LogicBase clone, object parent, ref long lastId)
+        {
+            LogicBase c = (LogicBase)clone;
+            LogicBase r = this.TemplateClone(ref c, parent, ref lastId);
+            clone = c;
+            return r;
+        }
+
+        public virtual LogicBase TemplateClone(ref LogicBase clone, object parent, ref long lastId)
+        {
+            if (clone == null) { throw new Exception(); }
+
+            this.TemplateClone(clone, parent);
+            return clone;
+        }
+
+        #endregion clone
+
         #region clear
 
         public virtual void clearData_postCalculate()

@@ -115,6 +115,17 @@ namespace normeto.libs.CQM
         /// </summary>
         protected virtual DataCondition initLogic_numerator(ref long lastId) { throw new NotImplementedException(); }
         protected virtual DataCondition initLogic_denominator(ref long lastId) { throw new NotImplementedException(); }
+        protected virtual DataCondition initLogic_initialPopulation(ref long lastId) { throw new NotImplementedException(); }
+        protected virtual DataCondition initLogic_denominatorExclusion(ref long lastId) { throw new NotImplementedException(); }
+        protected virtual DataCondition initLogic_denominatorException(ref long lastId) { throw new NotImplementedException(); }
+        protected virtual DataCondition initLogic_numeratorExclusion(ref long lastId) { throw new NotImplementedException(); }
+        protected virtual DataCondition initLogic_stratification(ref long lastId) { throw new NotImplementedException(); }
+        protected virtual DataCondition initLogic_patientCharacteristicPayer(ref long lastId) { throw new NotImplementedException(); }
+
+        /// <summary>
+        /// The measure's specification XML, read by initFromSpecXml.
+        /// </summary>
+        protected virtual string getSpecXmlStr() { throw new NotImplementedException(); }
 
         #endregion initLogic
     }

@@ -123,7 +123,7 @@ namespace normeto.libs.CQM
                     if (!timePeriod_reportingPeriod_and1MonthBefore_isInit)
                     {
                         timePeriod_reportingPeriod_and1MonthBefore = new TimePeriod_2();
-                        timePeriod_reportingPeriod_and1MonthBefore.logicalOperator = EnumTypes.LogicalOperator.And;
+                        timePeriod_reportingPeriod_and1MonthBefore.logicalOperator = EnumTypes.LogicalOperator.AND;
 
                         // subColl must exist before the parts are added, since Add works on its
                         // list.
@@ -177,7 +177,7 @@ namespace normeto.libs.CQM
                     if (!timePeriod_reportingPeriod_and6MonthsBefore_isInit)
                     {
                         timePeriod_reportingPeriod_and6MonthsBefore = new TimePeriod_2();
-                        timePeriod_reportingPeriod_and6MonthsBefore.logicalOperator = EnumTypes.LogicalOperator.And;
+                        timePeriod_reportingPeriod_and6MonthsBefore.logicalOperator = EnumTypes.LogicalOperator.AND;
 
                         timePeriod_reportingPeriod_and6MonthsBefore.subColl = new LogicCollection();
 
@@ -224,7 +224,7 @@ namespace normeto.libs.CQM
                     if (!timePeriod_reportingPeriod_and1YearBefore_isInit)
                     {
                         timePeriod_reportingPeriod_and1YearBefore = new TimePeriod_2();
-                        timePeriod_reportingPeriod_and1YearBefore.logicalOperator = EnumTypes.LogicalOperator.And;
+                        timePeriod_reportingPeriod_and1YearBefore.logicalOperator = EnumTypes.LogicalOperator.AND;
 
                         timePeriod_reportingPeriod_and1YearBefore.subColl = new LogicCollection();
 

@@ -308,7 +308,7 @@ namespace normeto.libs.CQM
                 {
                     evalResult = evaluate5(dataStartDate, dataEndDate, targetStartDateTime, targetEndDateTime, equalityOperator, ptr, ptd);
 
-                    LogicalOperatorSet los = new LogicalOperatorSet(LogicalOperator.And, evalResult);
+                    LogicalOperatorSet los = new LogicalOperatorSet(LogicalOperator.AND, evalResult);
                     ValneVo.Add(ref lc.list, los);                    
                 }
                 else
@@ -324,7 +324,7 @@ namespace normeto.libs.CQM
                         if (ptp.Equals(TargetPivot.PivotEnd) && !dataWrap.endDate.HasValue)
                         {
                             //add AND result to LogicCollection not dealing with situation where endDate is null--this means targetDataWrap has a null endDate and is a point in time, and ptp is TargetPivot.PivotEnd thus not possible because point in time has no end date, and no point in time can fall within another point in time, therefore this condition fails (result == false)
-                            LogicalOperatorSet tempLos = new LogicalOperatorSet(LogicalOperator.And, false);
+                            LogicalOperatorSet tempLos = new LogicalOperatorSet(LogicalOperator.AND, false);
                             ValneVo.Add(ref lc.list, tempLos);
                         }
                         else
@@ -338,7 +338,7 @@ namespace normeto.libs.CQM
                             
                             evalResult = evaluate5(dataStartDate, dataEndDate, targetStartDateTime, targetEndDateTime, equalityOperator, ptr, ptd);
                             
-                            los = new LogicalOperatorSet(LogicalOperator.And, evalResult);
+                            los = new LogicalOperatorSet(LogicalOperator.AND, evalResult);
                             ValneVo.Add(ref lc.list, los);
 
                             if (evalResult)
@@ -357,7 +357,7 @@ namespace normeto.libs.CQM
                     }
                 }
 
-                // Every entry carries LogicalOperator.And, and the collection combines them.
+                // Every entry carries LogicalOperator.AND, and the collection combines them.
                 result = (Boolean)lc.evaluate();
             }
             else if (ValneVo.NotNullOrEmpty(subColl.list))
@@ -402,7 +402,7 @@ namespace normeto.libs.CQM
             {
                 if (dataStartDate == null)
                     return false;
-                if (pivotDirection.Equals(PivotDirection.Prior) || pivotDirection.Equals(PivotDirection.After))
+                if (pivotDirection.Equals(PivotDirection.Before) || pivotDirection.Equals(PivotDirection.After))
                     return evaluate6(dataStartDate, targetStartDate, targetEndDate, equalityOperator, pivotDirection);
                 else if (pivotDirection.Equals(PivotDirection.During))
                     return dataStartDate.Value.Equals(targetStartDate.Value);
@@ -413,7 +413,7 @@ namespace normeto.libs.CQM
             {
                 if (dataEndDate == null)
                     return false;
-                if (pivotDirection.Equals(PivotDirection.Prior) || pivotDirection.Equals(PivotDirection.After))
+                if (pivotDirection.Equals(PivotDirection.Before) || pivotDirection.Equals(PivotDirection.After))
                     return evaluate6(dataEndDate, targetStartDate, targetEndDate, equalityOperator, pivotDirection);
                 else if (pivotDirection.Equals(PivotDirection.During))
                     return dataEndDate.Value.Equals(targetStartDate);
@@ -476,26 +476,26 @@ namespace normeto.libs.CQM
             if (dataDate == null || targetStartDate == null || targetEndDate == null || equalityOperator == null || pivotDirection.Equals(PivotDirection.Near))
                 throw new Exception();
 
-            if (equalityOperator.Equals(EqualityOperator.Less) || equalityOperator.Equals(EqualityOperator.Greater))
+            if (equalityOperator.Equals(EqualityOperator.LessThan) || equalityOperator.Equals(EqualityOperator.GreaterThan))
             {
-                if (pivotDirection.Equals(PivotDirection.Prior))
+                if (pivotDirection.Equals(PivotDirection.Before))
                     return dataDate.Value > targetStartDate.Value && dataDate.Value < targetEndDate.Value;
                 else
                     return dataDate.Value > targetStartDate.Value && dataDate.Value < targetEndDate.Value;
             }
-            else if (equalityOperator.Equals(EqualityOperator.LessOrEqual) || equalityOperator.Equals(EqualityOperator.GreaterOrEqual))
-                if (pivotDirection.Equals(PivotDirection.Prior))
+            else if (equalityOperator.Equals(EqualityOperator.LessThanOrEqualTo) || equalityOperator.Equals(EqualityOperator.GreaterThanOrEqualTo))
+                if (pivotDirection.Equals(PivotDirection.Before))
                     return dataDate.Value >= targetStartDate.Value && dataDate.Value < targetEndDate.Value;
                 else
                     return dataDate.Value > targetStartDate.Value && dataDate.Value <= targetEndDate.Value;
-            else if (equalityOperator.Equals(EqualityOperator.IsNot)) {
-                if (pivotDirection.Equals(PivotDirection.Prior))
+            else if (equalityOperator.Equals(EqualityOperator.NotEqualTo)) {
+                if (pivotDirection.Equals(PivotDirection.Before))
                     return !dataDate.Value.Equals(targetStartDate.Value);
                 else
                     return !dataDate.Value.Equals(targetEndDate.Value);
             }
             else {
-                if (pivotDirection.Equals(PivotDirection.Prior))
+                if (pivotDirection.Equals(PivotDirection.Before))
                     return dataDate.Value.Equals(targetStartDate.Value);
                 else
                     return dataDate.Value.Equals(targetEndDate.Value);
@@ -545,7 +545,7 @@ namespace normeto.libs.CQM
             // Prior with 30 Days and a pivot of 31 March: Less and LessOrEqual give MinValue to 1
             // March, while Greater and GreaterOrEqual give 1 March to 31 March. Subtracting months
             // clamps the day, so 31 March minus one month is the last day of February.
-            if (pivotDirection.Equals(PivotDirection.Prior))
+            if (pivotDirection.Equals(PivotDirection.Before))
             {
                 DateTime tempDateTime;
                 if (targetPivot.Equals(TargetPivot.PivotStart)) 
@@ -554,7 +554,7 @@ namespace normeto.libs.CQM
                     tempDateTime = endDateTime.Value;
                 if (offset != null && timeType != null)
                 {
-                    if (equalityOperator.Value.Equals(EqualityOperator.LessOrEqual) || equalityOperator.Value.Equals(EqualityOperator.Less))
+                    if (equalityOperator.Value.Equals(EqualityOperator.LessThanOrEqualTo) || equalityOperator.Value.Equals(EqualityOperator.LessThan))
                     {
                         targetStartDateTime = DateTime.MinValue;
                         if (timeType.Equals(TimeType.Years))
@@ -566,7 +566,7 @@ namespace normeto.libs.CQM
                         else
                             throw new Exception ();
                     }
-                    else if (equalityOperator.Value.Equals(EqualityOperator.GreaterOrEqual) || equalityOperator.Value.Equals(EqualityOperator.Greater))
+                    else if (equalityOperator.Value.Equals(EqualityOperator.GreaterThanOrEqualTo) || equalityOperator.Value.Equals(EqualityOperator.GreaterThan))
                     {
                         targetEndDateTime = tempDateTime;
 
@@ -602,7 +602,7 @@ namespace normeto.libs.CQM
 
                 if (offset != null && timeType != null)
                 {
-                    if (equalityOperator.Value.Equals(EqualityOperator.LessOrEqual) || equalityOperator.Value.Equals(EqualityOperator.Less))
+                    if (equalityOperator.Value.Equals(EqualityOperator.LessThanOrEqualTo) || equalityOperator.Value.Equals(EqualityOperator.LessThan))
                     {
                         targetEndDateTime = DateTime.MaxValue;
 
@@ -613,7 +613,7 @@ namespace normeto.libs.CQM
                         else
                             throw new Exception();
                     }
-                    else if (equalityOperator.Value.Equals(EqualityOperator.GreaterOrEqual) || equalityOperator.Value.Equals(EqualityOperator.Greater))
+                    else if (equalityOperator.Value.Equals(EqualityOperator.GreaterThanOrEqualTo) || equalityOperator.Value.Equals(EqualityOperator.GreaterThan))
                     {
                         targetStartDateTime = tempDateTime;
 

@@ -440,7 +440,7 @@ namespace Callaren
                 {
                     submission.id.HasValue ? submission.sourceTableNumber.ToString() + "-" + submission.id.Value.ToString() : string.Empty,
                     submission.hieType.HasValue ? MeldeVo.GetEnumDescription(submission.hieType.Value) : string.Empty,
-                    (submission.DbLoc == RensaFen.DatabaseLocation.Local) ? "Local Database" : ((submission.DbLoc == RensaFen.DatabaseLocation.WEBSERVICE) ? "GarteLix Web Database" : string.Empty),
+                    (submission.DbLoc == RensaFen.DatabaseLocation.Local) ? "Local Database" : ((submission.DbLoc == RensaFen.DatabaseLocation.Web) ? "GarteLix Web Database" : string.Empty),
                     patientStr,
                     submission.submissionError.HasValue ? (submission.submissionError.Value ? "No" : "Yes") : "No",
                     submission.submissionDateTime.HasValue ? submission.submissionDateTime.Value.ToString("yyyy/MM/dd hh:mm:ss tt") : string.Empty,

@@ -265,7 +265,7 @@ namespace normeto.libs
         public static AddWrapper add(int acctid, List<int> acctidList, bool allPatients, long? dataId, DateTime? dataDate, string tableName, long tableNumber, NORMETOAdmin.DataType dataType, List<NORMETOAdmin.SubDataType> subDataTypeList, string sqlCommand, NORMETOAdmin.DataActionType actionType)
         {
             if (!AuditLog_Status.auditLogIsEnabled() ||
-                (!RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.NORMETO_MD) &&
+                (!RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.GarteLix) &&
                 !RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.GP_MD)))
                 return null;
 
@@ -319,7 +319,7 @@ namespace normeto.libs
             T preDataObj, T postDataObj)
         {
             if (!AuditLog_Status.auditLogIsEnabled() ||
-                (!RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.NORMETO_MD) &&
+                (!RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.GarteLix) &&
                 !RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.GP_MD)))
                 return null;
 
@@ -347,7 +347,7 @@ namespace normeto.libs
         public static AddWrapper add(AuditLog_RecordAction auditLog)
         {
             if (!AuditLog_Status.auditLogIsEnabled() || auditLog == null || !AuditLog_Status.auditLogIsEnabled() ||
-                (!RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.NORMETO_MD) &&
+                (!RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.GarteLix) &&
                 !RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.GP_MD)))
                 return null;
 

@@ -348,7 +348,7 @@ namespace normeto.libs
         public class ListContainer : NORMETOObjectListContainer<ClinicalNote>
         {
         
-            public ListContainer() : base(normeto.opti.utilities.RensaFen.DatabaseLocation.LAN, null, null) { }
+            public ListContainer() : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Local, null, null) { }
 			
 
             /// <summary>

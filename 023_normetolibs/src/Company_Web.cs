@@ -45,7 +45,7 @@ namespace normeto.libs
 
         #endregion static SqlColumn list object and access method
 
-        public Company_Web() : base(RensaFen.DatabaseLocation.Webserver, NORMETO_SSH_DB.ExternalDB.PatientPortal) { }
+        public Company_Web() : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal) { }
         /// <summary>
         /// compName, phone, email and the fhir server fields keep their defaults: null strings,
         /// false flags and a null organization id.
@@ -316,7 +316,7 @@ namespace normeto.libs
 
         public class ObjSqlHandler : NORMETOObjectSqlHandler<Company_Web>
         {
-            public ObjSqlHandler() : base(RensaFen.DatabaseLocation.Webserver, NORMETO_SSH_DB.ExternalDB.PatientPortal, null) { }
+            public ObjSqlHandler() : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal, null) { }
             public bool update_fhir_server_enabled_local(int cpmid, bool enabled)
             {
                 // Ids below 1 are rejected before any query is built.
@@ -408,7 +408,7 @@ namespace normeto.libs
         /// </summary>
         public class ListContainer : NORMETOObjectListContainer<Company_Web>
         {
-            public ListContainer() : base(RensaFen.DatabaseLocation.Webserver, NORMETO_SSH_DB.ExternalDB.PatientPortal, (String)null) { }
+            public ListContainer() : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal, (String)null) { }
 
             public bool select(long updateInfo_groupId)
             {

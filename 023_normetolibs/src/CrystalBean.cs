@@ -197,12 +197,12 @@ namespace normeto.libs
                 if (a != 1)
                 {
                     runUpdateFinish("insert into log (logid, gartelixid, day,status,notes) values(0," + gartelixid + ",now(),3,'Inactive')", pp, ref con);
-                    if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Insight))
+                    if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                         CustomMessageBox.ShowBox("This account is no longer active", "This account is no longer active.  Please call GarteLix tech support if you believe this is in error.");
                     return null;
                 }
                 //Check if user is eligible to get beta updates
-                else if(beta == 3 && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Insight))// AOA (3) (Requesting Beta Updates checkbox)
+                else if(beta == 3 && RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))// AOA (3) (Requesting Beta Updates checkbox)
                 {
                     runUpdateFinish("insert into log (logid, gartelixid, day,status,notes) values(0," + gartelixid + ",now(),4,'Set Auto')", pp, ref con);
                     StringBuilder sb=new StringBuilder("You are on the automatic update beta, which means you will be automatically updated when necessary.").Append(Environment.NewLine);
@@ -546,7 +546,7 @@ namespace normeto.libs
             if (dr == null)
             {
                 Output("DataReader is null");
-                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Insight))
+                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                     MessageBox.Show("Unable to connect to website, please check internet connection");
                 closeCon(con);
                 return new CompShared[0];
@@ -1027,7 +1027,7 @@ namespace normeto.libs
                 }
                 catch (Exception e)
                 {
-                    if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Insight))
+                    if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                         CustomMessageBox.ShowBox("Error during update", "Error: "+e);
                 }
             }
@@ -1074,7 +1074,7 @@ namespace normeto.libs
 
         private void updateWebCompany(Company comp, string version)
         {
-            if(!RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.CRYSTAL_PATIENT_MANAGEMENT))return;
+            if(!RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.GarteLix))return;
             if (updatedcompany) return; else updatedcompany = true;
             Output("Entering loginGarteLix(comp, "+version+")");
             RALNEDORUpdates updates = NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(false, false);
@@ -1484,7 +1484,7 @@ namespace normeto.libs
             catch (Exception e)
             {
                 Output("Couldn't do it... couldn't save (" + filename + ")", e);
-                if(RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Insight))
+                if(RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                     MessageBox.Show("Unable to Save File " + filename);
             }
         }
@@ -1957,7 +1957,7 @@ namespace normeto.libs
             if (table < 0)
             {
                 Output("Table invalid error code (" + table + ")");
-                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Insight))
+                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                     MessageBox.Show("Unable to Save File...  Table invalid error code (" + table + ")");
                 closeCon(con);
                 return -1;
@@ -2217,7 +2217,7 @@ namespace normeto.libs
                 if (max_data_length == 0)
                 {
                     Output("MAX_DATA_LENGTH is 0.");
-                    if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Insight))
+                    if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                         MessageBox.Show("Unable to determine DataBase Size.  Please Call GarteLix Support");
                     return 0;
                 }
@@ -2243,7 +2243,7 @@ namespace normeto.libs
             catch (Exception ex)
             {
                 Output("Could not find space in a database table.", ex);
-                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Insight))
+                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                     MessageBox.Show("Error finding DataBase Size.  Please Call GarteLix Support."+ex);
             }
             return 0;
@@ -2359,7 +2359,7 @@ namespace normeto.libs
                             catch (Exception e)
                             {
                                 CrystalBean.Output("Error encountered processing catalog file.", e);
-                                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Insight))
+                                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                                     MessageBox.Show("Catalog Error:" + e);
                             }
                         }
@@ -2367,7 +2367,7 @@ namespace normeto.libs
                     catch (Exception e)
                     {
                         CrystalBean.Output("Error encountered updating catalog.", e);
-                        if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Insight))
+                        if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                             MessageBox.Show("Catalog Error:" + e);
                     }
                 }

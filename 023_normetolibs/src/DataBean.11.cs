@@ -84,7 +84,7 @@ namespace normeto.libs
         {
             // The second table name is used only for the health-exchange location under Config2.
             // Every other combination uses the base table.
-            if (dbLoc.Equals(RensaFen.DatabaseLocation.Web) && RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Config2))
+            if (dbLoc.Equals(RensaFen.DatabaseLocation.Web) && RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
                 return HL7BaseEntity.tableName2;
             return HL7BaseEntity.tableName;
         }
@@ -100,7 +100,7 @@ namespace normeto.libs
                 // A health-exchange request still uses the default connection when the application
                 // itself runs on hieDB with LocalWebDb equal to 4, or under Config2.
                 if ((RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web) && RensaFen.getAppInfo().LocalWebDb.HasValue &&
-                    RensaFen.getAppInfo().LocalWebDb.Equals(4)) || RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Config2))
+                    RensaFen.getAppInfo().LocalWebDb.Equals(4)) || RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
                     return null;
                 if (RensaFen.getAppInfo().UseHieWebDatabase_hl7Tables)
                     return ExternalDB.HieDB;
@@ -123,7 +123,7 @@ namespace normeto.libs
                     return NORMETOAdmin.INI_FID_Types.HL7Entity_Count;
                 else
                 {
-                    if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Config2))
+                    if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
                         return NORMETOAdmin.INI_FID_Types.HL7Entity2_Count;
                     else
                         return NORMETOAdmin.INI_FID_Types.HL7Entity_Count;
@@ -131,7 +131,7 @@ namespace normeto.libs
             }
             else
             {
-                if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Config2))
+                if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
                     return NORMETOAdmin.INI_FID_Types.HL7Entity2_Count;
                 else
                     return NORMETOAdmin.INI_FID_Types.HL7Entity_Count;

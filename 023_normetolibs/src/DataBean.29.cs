@@ -610,7 +610,7 @@ namespace normeto.libs
                 // with no local web database, web config Off and HL7 sync debug off, and only
                 // while it is still InnoDB. The TYPE= and ENGINE= checks cover both spellings the
                 // create text may carry.
-                if (appInfo.DbLoc.Equals(DatabaseLocation.Local) && (appInfo.ApplicationProp.Equals(RensaFen.Application.PMRFE) || appInfo.ApplicationProp.Equals(RensaFen.Application.PMRSE)) && appInfo.LocalWebDb == null && appInfo.Config.Equals(WebDatabaseConfig.Off) && !appInfo.Hl7SyncDebug
+                if (appInfo.DbLoc.Equals(DatabaseLocation.Local) && (appInfo.ApplicationProp.Equals(RensaFen.Application.PMRFE) || appInfo.ApplicationProp.Equals(RensaFen.Application.PMRSE)) && appInfo.LocalWebDb == null && appInfo.Config.Equals(WebDatabaseConfig.ExclusiveLocalSimulation) && !appInfo.Hl7SyncDebug
                     && (query2.Contains("TYPE=INNODB") || query2.Contains("ENGINE=INNODB")))
                 {
                     // Both spellings of the conversion are searched for among running commands, so

@@ -24,7 +24,7 @@ namespace normeto.libs
 
         #region Constructor
 
-        public FileUsers2_Web() : base(RensaFen.DatabaseLocation.Exrevita, NORMETO_SSH_DB.ExternalDB.PatientPortal) { }
+        public FileUsers2_Web() : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal) { }
 
         public FileUsers2_Web(
             int garteLixId,
@@ -36,7 +36,7 @@ namespace normeto.libs
             string email,
             string notes,
             int maxtries)
-            : base(RensaFen.DatabaseLocation.Exrevita, NORMETO_SSH_DB.ExternalDB.PatientPortal)
+            : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal)
         {
             this.gartelixid = garteLixId;
             this.refid = refid;
@@ -321,7 +321,7 @@ namespace normeto.libs
 
         public class ListContainer : NORMETOObjectListContainer<FileUsers2_Web>
         {
-            public ListContainer() : base(RensaFen.DatabaseLocation.Exrevita, NORMETO_SSH_DB.ExternalDB.PatientPortal) { }
+            public ListContainer() : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal) { }
 
             public bool select(
                 int garteLixId,
@@ -375,7 +375,7 @@ namespace normeto.libs
 
         public class ObjSqlHandler : NORMETOObjectSqlHandler<FileUsers2_Web>
         {
-            public ObjSqlHandler() : base(RensaFen.DatabaseLocation.Exrevita, NORMETO_SSH_DB.ExternalDB.PatientPortal) { }
+            public ObjSqlHandler() : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal) { }
 
             public List<int> getAcctids(int garteLixId, ThreadWrapper bwWrap)
             {

@@ -15,8 +15,8 @@ namespace normeto.libs
         //#NORMETO_CODE.BLOCK_1 1D START
     {
 
-        public FileUsers_Checked_Log() : base(RensaFen.DatabaseLocation.NOT, null) { }
-        public FileUsers_Checked_Log(int acctid) : base(RensaFen.DatabaseLocation.NOT, null) 
+        public FileUsers_Checked_Log() : base(RensaFen.DatabaseLocation.Local, null) { }
+        public FileUsers_Checked_Log(int acctid) : base(RensaFen.DatabaseLocation.Local, null) 
         { 
             this.acctid = acctid;
         }
@@ -235,7 +235,7 @@ namespace normeto.libs
         public class ListContainer : NORMETOObjectListContainer<FileUsers_Checked_Log>
         {
             public ListContainer() 
-                : base(RensaFen.DatabaseLocation.NOT, null, null) { }
+                : base(RensaFen.DatabaseLocation.Local, null, null) { }
 
             /// <summary>
             /// A null acctid adds no condition, so every row is selected.
@@ -293,7 +293,7 @@ namespace normeto.libs
         public class ObjSqlHandler : NORMETOObjectSqlHandler<FileUsers_Checked_Log>
         {
             public ObjSqlHandler()
-                : base(RensaFen.DatabaseLocation.NOT, null, null) { }
+                : base(RensaFen.DatabaseLocation.Local, null, null) { }
 
             /// <summary>
             /// This counts rows, for one account or for all when acctid is null. It returns 0 both

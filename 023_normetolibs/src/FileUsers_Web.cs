@@ -39,11 +39,11 @@ namespace normeto.libs
 
 
 		public FileUsers_Web()
-			: base(RensaFen.DatabaseLocation.Both_Web_Local, ExternalDB.PatientPortal)
+			: base(RensaFen.DatabaseLocation.Web, ExternalDB.PatientPortal)
 		{ }
 
 		public FileUsers_Web(int garteLixId, int acctid, string username, string password, DateTime date, string first, string last, DateTime? dob, string email, string notes, int maxtries)
-			: base(RensaFen.DatabaseLocation.Both_Web_Local, ExternalDB.PatientPortal)
+			: base(RensaFen.DatabaseLocation.Web, ExternalDB.PatientPortal)
 		{
 			this.gartelixid = garteLixId;
 			this.acctid = acctid;
@@ -299,7 +299,7 @@ namespace normeto.libs
 		public class ListContainer : NORMETOObjectListContainer<FileUsers_Web>
 		{
 			public ListContainer()
-				: base(RensaFen.DatabaseLocation.Both_Web_Local, ExternalDB.PatientPortal, null)
+				: base(RensaFen.DatabaseLocation.Web, ExternalDB.PatientPortal, null)
 			{ }
 
 			public bool select(int garteLixId, int? acctid, ThreadWrapper bwWrap)
@@ -345,7 +345,7 @@ namespace normeto.libs
 		public class ObjSqlHandler : NORMETOObjectSqlHandler<FileUsers_Web>
 		{
 			public ObjSqlHandler()
-				: base(RensaFen.DatabaseLocation.Both_Web_Local, ExternalDB.PatientPortal, null)
+				: base(RensaFen.DatabaseLocation.Web, ExternalDB.PatientPortal, null)
 			{}
 
 			public List<int> getAcctids(int garteLixId, ThreadWrapper bwWrap)

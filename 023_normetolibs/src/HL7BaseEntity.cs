@@ -914,7 +914,7 @@ namespace normeto.libs
                 colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.EntityType), (int)SqlTableFields.EntityType, SqlColumn.DataType.Int32));
                 colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Xml), (int)SqlTableFields.Xml, SqlColumn.DataType.String));
                 // upload_complete is read only from the Remote database.
-                if (dbLoc.Equals(Cut.RensaFen.DatabaseLocation.Remote))
+                if (dbLoc.Equals(Cut.RensaFen.DatabaseLocation.Web))
                     colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.UploadComplete), (int)SqlTableFields.UploadComplete, SqlColumn.DataType.Bool));
             }
 
@@ -1101,7 +1101,7 @@ namespace normeto.libs
 
                     // upload_complete is written on every Remote insert and update, even when
                     // uploadComplete is null and even when it equals original's value.
-                    if (dbLoc.Equals(Cut.RensaFen.DatabaseLocation.Remote))
+                    if (dbLoc.Equals(Cut.RensaFen.DatabaseLocation.Web))
                         queryCondColl.setColumn(
                             new SqlQueryCondition(
                                 Cut.MeldeVo.GetEnumDescription(SqlTableFields.UploadComplete), 

@@ -1532,7 +1532,7 @@ namespace normeto.libs
         /// </summary>
         public void refreshUI(bool showPrompt)
         {
-            if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.NORMETO_MAIN))
+            if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
             {
                 UIHelper.UIThreadInvoke(NORMETOAdmin.mainPageCntrl, new System.Windows.Forms.MethodInvoker(delegate
                 {

@@ -119,7 +119,7 @@ namespace normeto.libs
             colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.DataInvalid), 34, SqlColumn.DataType.Bool));
 
             // This column is read only from the local database.
-            if (dbLoc.Equals(RensaFen.DatabaseLocation.local))
+            if (dbLoc.Equals(RensaFen.DatabaseLocation.Local))
                 colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool));
 
             // The payload columns are read only on request.

@@ -264,7 +264,7 @@ namespace normeto.libs
         saCritRalnedorAction.hieType = currS.hieSystem.Hie;
 
         List<HL7ServiceAction> saList = null;
-        NORMETOAdmin.Admin.hl7ServiceActionSelect(RensaFen.DatabaseLocation.Office, true, true, null, saCritRalnedorAction, false, out saList);
+        NORMETOAdmin.Admin.hl7ServiceActionSelect(RensaFen.DatabaseLocation.Local, true, true, null, saCritRalnedorAction, false, out saList);
         HL7ServiceAction currSA = null;
         if (ValneVo.NotNullOrEmpty(saList) == true)
         {
@@ -306,7 +306,7 @@ namespace normeto.libs
 
         if (saExists == false)
         {//do insert
-          if (NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.Office, currSA, ref usc, false) == false)
+          if (NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, currSA, ref usc, false) == false)
           {//-
             errSB = new StringBuilder();
             errSB.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("Failed to insert hl7_service_action into database (").Append(currSA.print()).Append(")");
@@ -321,7 +321,7 @@ namespace normeto.libs
           }//----
         }else{//do update
           SqlQueryConditionCollection usuc = null;
-          if (NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Office, currSA, ref isc, ref usuc, ref usc, false) == false)
+          if (NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, currSA, ref isc, ref usuc, ref usc, false) == false)
           {//-
             errSB = new StringBuilder();
             errSB.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("Failed update hl7_service_action in database (").Append(currSA.print()).Append(")");
@@ -369,7 +369,7 @@ namespace normeto.libs
 
           List<HL7ServiceAction> saList2 = null;
           // A true result is taken to mean at least one row came back; the first row's id is used.
-          if (NORMETOAdmin.Admin.hl7ServiceActionSelect(RensaFen.DatabaseLocation.Office, true, true, 1, null, scList, cList, false, out saList2) == true)
+          if (NORMETOAdmin.Admin.hl7ServiceActionSelect(RensaFen.DatabaseLocation.Local, true, true, 1, null, scList, cList, false, out saList2) == true)
           {
             currSA.id = saList2[0].id;
           }
@@ -428,7 +428,7 @@ namespace normeto.libs
         saCritRalnedorAction.hieType = currS.hieSystem.Hie;
 
         List<HL7ServiceAction> saList = null;
-        NORMETOAdmin.Admin.hl7ServiceActionSelect(RensaFen.DatabaseLocation.Office, true, true, null, saCritRalnedorAction, false, out saList);
+        NORMETOAdmin.Admin.hl7ServiceActionSelect(RensaFen.DatabaseLocation.Local, true, true, null, saCritRalnedorAction, false, out saList);
         if (ThreadWrapper.cancelled(bwWrap) == true)
         {
           return;
@@ -466,11 +466,11 @@ namespace normeto.libs
         // Insert and update results are not checked; a failed write goes unreported.
         if (saExists == false)
         {//do insert
-          NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.Office, currSA, false);
+          NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, currSA, false);
         }
         else
         {//do update
-          NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Office, currSA, false);
+          NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, currSA, false);
         }
 
       }//foreach (currS)...
@@ -495,7 +495,7 @@ namespace normeto.libs
       {
         // Only the fail-safe listener does startup work; any other application just records the
         // stamp.
-        if (RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.HL7_Listener_FailSafe))
+        if (RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.Hl7LocalService))
         {
           if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
           ApplicationLocation.updateAppLoc(false);
@@ -538,14 +538,14 @@ namespace normeto.libs
 
       // HL7_Sync and unit tests hand sending to the remote task and then fetch responses; the
       // fail-safe listener runs the local passes below.
-      if(RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.HL7_Sync)|| RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.Unit_Testing))
+      if(RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.HL7RemoteService)|| RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.HL7RemoteTestingService))
       {
         Hl7Sync_Task hl7Sync_Task = new Hl7Sync_Task();
         hl7Sync_Task.runTask(new Hl7Sync_Task.TaskData(Hl7Sync_Task.sync_remote, null, wrap?.threadWrap, Hl7Sync_Task.Task.Sync_Remote, false));
      
         syncResponses();
       }
-      else if (RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.HL7_Listener_FailSafe))
+      else if (RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.Hl7LocalService))
       {
 
 
@@ -557,7 +557,7 @@ namespace normeto.libs
           // the Upload pass that follows when its window allows.
           sync2(Mode.SyncIncomplete);
 
-          if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office))
+          if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local))
           {
             // Upload copies office rows to the web database, so it only runs when this install
             // points at the office database.
@@ -580,7 +580,7 @@ namespace normeto.libs
       // Only HL7_Sync gets a list of response-hub systems; for every other application the list
       // stays null and the method returns without work, even when called from the fail-safe branch
       // of sync.
-      if (RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.HL7_Sync)) hieSystemList = HIESystem.RetrieveResponseHubModeHieSystemsList;
+      if (RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.HL7RemoteService)) hieSystemList = HIESystem.RetrieveResponseHubModeHieSystemsList;
 
       if (ValneVo.NotNullOrEmpty(hieSystemList) == false) return;
       foreach (HIESystem hieSystem in hieSystemList)
@@ -651,7 +651,7 @@ namespace normeto.libs
         serviceCrit.Active = true;
         serviceCrit.hieType = sa.hieType;
 
-        if (NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Office, true, true, 1, serviceCrit, out sList) == false)
+        if (NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, serviceCrit, out sList) == false)
         {
           errSB = new StringBuilder();
           errSB.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("Failed to retrieve hl7_service (").Append(serviceCrit.print()).Append(")");
@@ -1312,7 +1312,7 @@ namespace normeto.libs
               }
               // The HIE-sorted list used by prompt collections is only built on the office
               // database; on the web it stays null.
-              if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office))
+              if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local))
               {
 
                 hieSortedActiveList = ValneVo.getNewList(sList);
@@ -1350,14 +1350,14 @@ namespace normeto.libs
 
           // comp is set only here on the office database; on any other path it keeps whatever an
           // earlier pass left, or null.
-          if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office))
+          if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local))
           {
             comp = NORMETOAdmin.Admin.getComp();
           }
           //initialize sending data dependants if appropriate
           AppDataContainer_ValvaRel appDataCont = null;
           
-            if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office))
+            if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local))
               appDataCont = NORMETOAdmin.Admin.AppDataCont;
           
 
@@ -1473,7 +1473,7 @@ namespace normeto.libs
 
             // Each patient in the batch gets a prompt collection on the office database;
             // createOutput fails any row whose patient has none.
-            if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office) && currSA.patientAcctid != null)
+            if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local) && currSA.patientAcctid != null)
             {
               HL7PromptCollection promptCollCrit                      = new HL7PromptCollection();
               promptCollCrit.acctid                                   = currSA.patientAcctid.Value;
@@ -1545,7 +1545,7 @@ namespace normeto.libs
                 // An empty service is skipped only in the send-to-self cases (local on office, hub
                 // on web); otherwise syncService still runs, so an Upload pass still writes the
                 // service row to the web database.
-                if (ValneVo.NotNullOrEmpty(currSWrap.saList) == false && ((RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office) && currSWrap.s.modeType.Equals(HL7BaseEntity.HIETransmissionMode.Local)) || (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web) && currSWrap.s.modeType.Equals(HL7BaseEntity.HIETransmissionMode.Hub))))
+                if (ValneVo.NotNullOrEmpty(currSWrap.saList) == false && ((RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local) && currSWrap.s.modeType.Equals(HL7BaseEntity.HIETransmissionMode.Local)) || (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web) && currSWrap.s.modeType.Equals(HL7BaseEntity.HIETransmissionMode.Hub))))
                 {
                   NORMETOLog.printToLog("syncService - saList is empty");
                   continue;
@@ -1686,7 +1686,7 @@ namespace normeto.libs
           // SyncIncomplete builds messages locally for every service on the office database, and
           // on the web database only for hub services. modeType must have a value, or .Value
           // throws and the catch below turns it into a false return.
-          if ((sWrap.s.modeType.Value.Equals(HL7BaseEntity.HIETransmissionMode.Hub) && RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web)) || RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office)) send_to_self = true;
+          if ((sWrap.s.modeType.Value.Equals(HL7BaseEntity.HIETransmissionMode.Hub) && RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web)) || RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local)) send_to_self = true;
           else send_to_self = false;
         }
 
@@ -1697,7 +1697,7 @@ namespace normeto.libs
         else
         {
           //not sent to self
-          if (mode.Equals(Mode.Upload) && sWrap.s.modeType.Value.Equals(HL7BaseEntity.HIETransmissionMode.Hub) && RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office)) retVal = syncServiceFromOfficeToWs(sWrap);
+          if (mode.Equals(Mode.Upload) && sWrap.s.modeType.Value.Equals(HL7BaseEntity.HIETransmissionMode.Hub) && RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local)) retVal = syncServiceFromOfficeToWs(sWrap);
         }
 
       }
@@ -1777,7 +1777,7 @@ namespace normeto.libs
         bool isTestMode           = false;
         string xml_settings       = CNIcomponent.getStrFromXML(s.xml, "Settings");
         if (string.IsNullOrEmpty(xml_settings) == false) isTestMode = CNIcomponent.getBoolFromXML(xml_settings, "TestingMode");
-        if ((isTestMode == true && RensaFen.getAppInfo().HieModeProp.Equals(RensaFen.HieMode.Prod)) || (isTestMode == false && RensaFen.getAppInfo().HieModeProp.Equals(RensaFen.HieMode.Test)))
+        if ((isTestMode == true && RensaFen.getAppInfo().HieModeProp.Equals(RensaFen.HieMode.Production)) || (isTestMode == false && RensaFen.getAppInfo().HieModeProp.Equals(RensaFen.HieMode.Testing)))
         {
           errSB = new StringBuilder();
           errSB.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("hl7_service is in different mode (").Append(s.print()).Append(")");
@@ -1820,7 +1820,7 @@ namespace normeto.libs
             bool createOutput_okay_once = false;
             // Messages are only built on the office database; on the web the wrapper goes straight
             // to sending.
-            if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office))
+            if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local))
             {
               retVal = createOutput(saWrap);
               createOutput_okay_once = true;
@@ -1828,7 +1828,7 @@ namespace normeto.libs
             }
             // Sending happens where the service transmits from: local services from the office
             // database, hub services from the web database.
-            if ((RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office) && s.modeType.Value.Equals(HL7BaseEntity.HIETransmissionMode.Local))
+            if ((RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local) && s.modeType.Value.Equals(HL7BaseEntity.HIETransmissionMode.Local))
               || (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web) && s.modeType.Value.Equals(HL7BaseEntity.HIETransmissionMode.Hub)) )
             {
               if (sWrap.s.hieSystem.ShouldSendOutput == true)
@@ -1944,7 +1944,7 @@ namespace normeto.libs
                 SqlQueryConditionCollection isc   = new SqlQueryConditionCollection();
                 // On the office database sending clears the med-rec flag that syncPatientOrItem
                 // may have set when queuing.
-                if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office))
+                if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Local))
                 {
                   currSA.setMedRecComplete = false;
                   usc.setColumn(new SqlQueryCondition(new SqlColumnValue(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool, false)));
@@ -2184,7 +2184,7 @@ namespace normeto.libs
           usc.disableAutoColumn = true;
           usc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.UploadComplete), true, 20, SqlColumn.DataType.Bool, SqlQueryCondition.ConjunctionOperator.And));
           csc = null;
-          if (NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Office, currSA, ref usc, ref csc, ref isc, false) == false)
+          if (NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, currSA, ref usc, ref csc, ref isc, false) == false)
           {
             NORMETOLog.printToLog("syncSFromOfficeToWs - " + sWrap.s.name + " - Failed to update ServiceAction with Ws ServiceAction", Color.DarkRed);
             if (syncWrap.userInteractive == true) return false;
@@ -2556,7 +2556,7 @@ namespace normeto.libs
 
         appDataCont   = NORMETOAdmin.Admin.AppDataCont;
 
-        bool targetSListRetrieved = NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Office, true, true, null, null, hieSystemList, out targetSList);
+        bool targetSListRetrieved = NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, null, null, hieSystemList, out targetSList);
         // On a failed select targetSList and the sorted list stay null.
         if (targetSListRetrieved == false) return;
 

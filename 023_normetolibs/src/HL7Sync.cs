@@ -167,7 +167,7 @@ namespace normeto.libs
                     return;
                 }
 
-                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Bundle))
+                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                 {
                     // A user cancellation leaves the timer stopped until startSyncAll runs again.
                     if (ThreadWrapper.cancelledByUser(wrap.threadWrap))

@@ -657,7 +657,7 @@ namespace normeto.libs
 
             // Select all unprocessed ServiceActions.
             if (!NORMETOAdmin.Admin.hl7ServiceActionSelect(
-                RensaFen.DatabaseLocation.CprdSql, true,
+                RensaFen.DatabaseLocation.Web, true,
                 false, syncNotComplete_max_serviceAction_queryLimit,
                 saCriteria,
                 null, additionalOmmittedColumnValueConditionCollection,
@@ -754,7 +754,7 @@ namespace normeto.libs
 
                         // Find the service with criteria matching serviceAction, append it to List<Service> servicesToSend.
                         if (!NORMETOAdmin.Admin.hl7ServiceSelect(
-                            RensaFen.DatabaseLocation.CprdSql, true,
+                            RensaFen.DatabaseLocation.Web, true,
                             null,
                             1,
                             serviceCriteria,
@@ -925,7 +925,7 @@ namespace normeto.libs
 
             // skip service when app.hie_mode=1 and testing mode service=1 or app.hie_mode=0 and testing mode service=0
             if ((serviceIsTestingMode && RensaFen.getAppInfo().HieModeProp.Equals(RensaFen.HieMode.Testing)) ||
-                (!serviceIsTestingMode && RensaFen.getAppInfo().HieModeProp.Equals(RensaFen.HieMode.Deployment))
+                (!serviceIsTestingMode && RensaFen.getAppInfo().HieModeProp.Equals(RensaFen.HieMode.Production))
                 )
             {
                 // A skipped action is removed from in-progress but is neither marked complete nor
@@ -1112,7 +1112,7 @@ namespace normeto.libs
                 else
                 {
                     // Then publish the service action, now with updated info.
-                    if (!NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.CprdSql, sa))
+                    if (!NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Web, sa))
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
                             "ERROR: failed to update ServiceAction" + sa.print() + " after submission",
                             System.Drawing.Color.DarkRed);
@@ -1671,7 +1671,7 @@ namespace normeto.libs
 
             // skip service when app.hie_mode=1 and testing mode service=1 or app.hie_mode=0 and testing mode service=0
             if ((serviceIsTestingMode && RensaFen.getAppInfo().HieModeProp.Equals(RensaFen.HieMode.Testing)) ||
-                (!serviceIsTestingMode && RensaFen.getAppInfo().HieModeProp.Equals(RensaFen.HieMode.Deployment))
+                (!serviceIsTestingMode && RensaFen.getAppInfo().HieModeProp.Equals(RensaFen.HieMode.Production))
                 )
             {
                 // Unlike sync_remote_submitData, a skipped item is neither released nor passed on.

@@ -162,7 +162,7 @@ namespace normeto.libs
                             }
                             catch (ArgumentException)
                             {
-                                if (RensaFen.getAppInfo().AppSourceType == RensaFen.ApplicationSourceType.RALNEDORWorkstation)
+                                if (RensaFen.getAppInfo().AppSourceType == RensaFen.ApplicationSourceType.GarteLix)
                                     Logger.MessageBoxShow("Old Data May not show properly since the ProblemGridView columns have changed.");
                             }
                         }

@@ -382,7 +382,7 @@ namespace normeto.libs
 
         /// <summary>
         /// Does not chain to this(), so the base is built by its parameterless constructor rather
-        /// than with DatabaseLocation.VI, and setMembersFromXml is not run. The populator has to
+        /// than with DatabaseLocation.Local, and setMembersFromXml is not run. The populator has to
         /// set whatever it needs.
         /// </summary>
         public MedComp(Action<MedComp> populator) { populator(this); }
@@ -398,7 +398,7 @@ namespace normeto.libs
             if (!String.IsNullOrEmpty(xml)) ignorePqrsPrompts = CNIcomponent.getBoolFromXML(xml, "ignorePqrsPrompts");
         }
 
-        public MedComp() : base(RensaFen.DatabaseLocation.VI, null) { }
+        public MedComp() : base(RensaFen.DatabaseLocation.Local, null) { }
 
         /// <summary>
         /// A record is identified by its id alone.

@@ -791,7 +791,7 @@ namespace normeto.libs
             byte[] newFile = File.getBytesFromFile(fileloc, true);
             if (newFile == null)
             {
-                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Production))
+                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                     MessageBox.Show("Unable to open file: " + fileloc);// IMPORTANT stop running test scripts
                 return false;
             }
@@ -799,7 +799,7 @@ namespace normeto.libs
             {
                 if (DebugMode)
                 {
-                    if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Production))
+                    if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                         Logger.MessageBoxShow("recv bytes:" + newFile.Length);
                 }
 

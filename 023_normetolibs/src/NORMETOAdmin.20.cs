@@ -233,7 +233,7 @@ namespace normeto.libs
 			}
 			catch (System.Exception ex)
 			{
-				if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.Crystal))
+				if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
 					ShowBox("Currently adding printers, please try again later", "Error: currently adding printers, please try again later.\r\n" + ex.Message);
 			}
 

@@ -295,7 +295,7 @@ namespace normeto.libs
             if (DataSource == null)
             {
                 normeto.opti.utilities.Logger.MessageBoxShow("Unable to Connect to Database... Make sure the server is on and/or try changing the server configuration", "Unable to Connect to Database");
-                if (Environment.UserInteractive && normeto.opti.utilities.RensaFen.getAppInfo().AppSourceType.Equals(normeto.opti.utilities.RensaFen.ApplicationSourceType.Desktop))
+                if (Environment.UserInteractive && normeto.opti.utilities.RensaFen.getAppInfo().AppSourceType.Equals(normeto.opti.utilities.RensaFen.ApplicationSourceType.GarteLix))
                     throw new System.ApplicationException("Unable to Connect to Database... Make sure the server is on and/or try changing the server configuration");
             }
             else
@@ -308,7 +308,7 @@ namespace normeto.libs
                 do
                 {
                     Data = new DataBean(this, DataSource, Database, UserID, Password, Port, out conn);
-                    if (!conn && normeto.opti.utilities.RensaFen.getAppInfo().ApplicationProp.Equals(normeto.opti.utilities.RensaFen.Application.Crystal))
+                    if (!conn && normeto.opti.utilities.RensaFen.getAppInfo().ApplicationProp.Equals(normeto.opti.utilities.RensaFen.Application.GarteLix))
                     {
                         if (DialogResult.Cancel.Equals(normeto.opti.utilities.Logger.MessageBoxShow("Unable to Access Database...", "Verify Internet Connection and DataBase are active", System.Windows.Forms.MessageBoxButtons.RetryCancel)))
                         {

@@ -859,7 +859,7 @@ namespace normeto.libs
                 int result = 1;
                 // The box is shown only for the desktop source. Elsewhere result stays 1, so
                 // alerts are never removed from here.
-                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.DESKTOP))
+                if (RensaFen.getAppInfo().AppSourceType.Equals(RensaFen.ApplicationSourceType.GarteLix))
                     result = normeto.opti.utilities.CustomMessageBox.ShowBox("Patient Alert Message", t.Replace(" | ", "\r\n"), new string[2] {"OK", //0
                     "STOP Alerts "+
                         (  page == (int)AlertMask.page.records ? "[Patient Page]" 

@@ -387,7 +387,7 @@ namespace normeto.libs
                     SqlQueryCondition.Operator.EqualTo));
 
                 NORMETOAdmin.Admin.hl7ServiceSelect(
-                    RensaFen.DatabaseLocation.INTERNAL,
+                    RensaFen.DatabaseLocation.Local,
                     true,
                     true,
                     null,
@@ -601,7 +601,7 @@ namespace normeto.libs
                     SqlQueryCondition.Operator.EqualTo));
 
                 NORMETOAdmin.Admin.hl7ServiceSelect(
-                    RensaFen.DatabaseLocation.INTERNAL,
+                    RensaFen.DatabaseLocation.Local,
                     true,
                     true,
                     null,

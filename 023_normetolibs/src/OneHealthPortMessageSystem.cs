@@ -375,8 +375,8 @@ namespace normeto.libs
                     // stores them in Hie. retrieveMessageResponses picks the location the same
                     // way, so both sides must keep this rule or responses will not find their
                     // submissions.
-                    DatabaseLocation dbLoc = DatabaseLocation.Hie;
-                    if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Live))
+                    DatabaseLocation dbLoc = DatabaseLocation.Web;
+                    if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Release))
                         dbLoc = DatabaseLocation.Local;
 
                     DateTime timestamp = NORMETOClock.getNow(); // autogenerate the timestamp
@@ -540,8 +540,8 @@ namespace normeto.libs
             if (ThreadWrapper.cancelled(bwWrap))
                 return false;
 
-            DatabaseLocation dbLoc = DatabaseLocation.Hie;
-            if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Live))
+            DatabaseLocation dbLoc = DatabaseLocation.Web;
+            if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Release))
                 dbLoc = DatabaseLocation.Local;
 
             List<File.File> successFileList = null;

@@ -233,7 +233,7 @@ namespace normeto.libs
         public class ListContainer : NORMETOObjectListContainer<Patient>
         {
             public ListContainer()
-                : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Default)
+                : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Local)
             {
             }
 

@@ -209,7 +209,7 @@ namespace normeto.libs
             /// Reads go to the patient portal database at the shared location. ObjSqlHandler uses
             /// the same target.
             /// </summary>
-            public ListContainer() : base(RensaFen.DatabaseLocation.OPTIChart_shared, NORMETO_SSH_DB.ExternalDB.PatientPortal, (string)null) { }
+            public ListContainer() : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal, (string)null) { }
 
 
             public bool select(int garteLixId, List<int> locidList, List<int> empidList, List<int> acctidList, List<int> actionList, int? ccd, DateTime? startDate, DateTime? endDate, ThreadWrapper bwWrap)
@@ -285,7 +285,7 @@ namespace normeto.libs
         }
         public class ObjSqlHandler : NORMETOObjectSqlHandler<PatientLog_Web>
         {
-            public ObjSqlHandler() : base(RensaFen.DatabaseLocation.OPTIChart_shared, NORMETO_SSH_DB.ExternalDB.PatientPortal, null) { }
+            public ObjSqlHandler() : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal, null) { }
 
 
             /// <summary>

@@ -105,7 +105,7 @@ namespace normeto.libs {
 			}
 			// The application location is refreshed only when running as the service monitor
 			// application.
-			if (RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.RALNEDOR_WINDOWS_SERVICE_MONITOR)) {
+			if (RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.MonitorService)) {
 				try {
 					normeto.libs.Update.ApplicationLocation.updateAppLoc(false);
 				}

@@ -25,11 +25,11 @@ namespace normeto.libs
 			// Must follow InitializeComponent, which creates outputRTB; log output then goes to
 			// this box.
 			NORMETOLog.outputRtb = outputRTB;
-			if (this.serviceType.Equals(RensaFen.ServiceType.RALNEDOR))
+			if (this.serviceType.Equals(RensaFen.ServiceType.ServiceMonitor))
 				this.serviceMonitor = ServiceMonitor.getServiceMonitor();
-			else if (this.serviceType.Equals(RensaFen.ServiceType.RALNEDORUpdate))
+			else if (this.serviceType.Equals(RensaFen.ServiceType.Updater))
 				this.updateSync = normeto.libs.Update.UpdateSync.getUpdateSync();
-			else if (this.serviceType.Equals(RensaFen.ServiceType.HL7))
+			else if (this.serviceType.Equals(RensaFen.ServiceType.Hl7))
 				this.hl7Sync = HL7Sync.Hl7Sync_all;
 			mode2Lbl.Text = MeldeVo.GetEnumDescription(RensaFen.getAppInfo().ApplicationProp);
 			// The form shows itself, so callers need not call Show.
@@ -41,21 +41,21 @@ namespace normeto.libs
 		/// </summary>
 		private void this_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			if (this.serviceType.Equals(RensaFen.ServiceType.RALNEDOR))
+			if (this.serviceType.Equals(RensaFen.ServiceType.ServiceMonitor))
 				this.serviceMonitor.cancel();
-			else if (this.serviceType.Equals(RensaFen.ServiceType.RALNEDORUpdate))
+			else if (this.serviceType.Equals(RensaFen.ServiceType.Updater))
 				this.updateSync.cancelUpdateApps(bwsStopped);
-			else if (this.serviceType.Equals(RensaFen.ServiceType.HL7))
+			else if (this.serviceType.Equals(RensaFen.ServiceType.Hl7))
 				this.hl7Sync.cancelSyncAll(bwsStopped);
 		}
 
 		private void startBtn_Click(object sender, EventArgs e)
 		{
-			if (this.serviceType.Equals(RensaFen.ServiceType.RALNEDOR))
+			if (this.serviceType.Equals(RensaFen.ServiceType.ServiceMonitor))
 				this.serviceMonitor.start();
-			else if (this.serviceType.Equals(RensaFen.ServiceType.RALNEDORUpdate))
+			else if (this.serviceType.Equals(RensaFen.ServiceType.Updater))
 				this.updateSync.startUpdateApps();
-			else if (this.serviceType.Equals(RensaFen.ServiceType.HL7))
+			else if (this.serviceType.Equals(RensaFen.ServiceType.Hl7))
 				this.hl7Sync.startSyncAll();
 		}
 
@@ -64,13 +64,13 @@ namespace normeto.libs
 		/// </summary>
 		private void clearAllBtn_Click(object sender, EventArgs e)
 		{
-			if (this.serviceType.Equals(RensaFen.ServiceType.RALNEDOR))
+			if (this.serviceType.Equals(RensaFen.ServiceType.ServiceMonitor))
 			{
 			}
-			else if (this.serviceType.Equals(RensaFen.ServiceType.RALNEDORUpdate))
+			else if (this.serviceType.Equals(RensaFen.ServiceType.Updater))
 			{
 			}
-			else if (this.serviceType.Equals(RensaFen.ServiceType.HL7))
+			else if (this.serviceType.Equals(RensaFen.ServiceType.Hl7))
 			{
 				int a;
 				// No WHERE clause, so the cached HL7 XML is cleared on every patient row.
@@ -81,7 +81,7 @@ namespace normeto.libs
 				tables = SqlHandler.getTables(
 						HL7BaseEntity.tableName,
 						normeto.opti.allscript.NORMETOAdmin.INI_FID_Types.HL7Entity_Count,
-						RensaFen.DatabaseLocation.HL7
+						RensaFen.DatabaseLocation.Local
 					);
 				if (tables != null && tables.Count > 0)
 				{
@@ -98,7 +98,7 @@ namespace normeto.libs
 				tables = SqlHandler.getTables(
 						HL7BaseEntity.tableName2,
 						normeto.opti.allscript.NORMETOAdmin.INI_FID_Types.HL7Entity2_Count,
-						RensaFen.DatabaseLocation.HL7
+						RensaFen.DatabaseLocation.Local
 					);
 				if (tables != null && tables.Count > 0)
 				{
@@ -114,11 +114,11 @@ namespace normeto.libs
 
 		private void stopBtn_Click(object sender, EventArgs e)
 		{
-			if (this.serviceType.Equals(RensaFen.ServiceType.RALNEDOR))
+			if (this.serviceType.Equals(RensaFen.ServiceType.ServiceMonitor))
 				this.serviceMonitor.cancel();
-			else if (this.serviceType.Equals(RensaFen.ServiceType.RALNEDORUpdate))
+			else if (this.serviceType.Equals(RensaFen.ServiceType.Updater))
 				this.updateSync.cancelUpdateApps(bwsStopped);
-			else if (this.serviceType.Equals(RensaFen.ServiceType.HL7))
+			else if (this.serviceType.Equals(RensaFen.ServiceType.Hl7))
 				this.hl7Sync.cancelSyncAll(bwsStopped);
 		}
 

@@ -271,7 +271,7 @@ namespace normeto.libs
             /// Tokens are read from the GLOBAL database location, not a per-account one.
             /// </summary>
             public ListContainer()
-                : base(RensaFen.DatabaseLocation.GLOBAL, null, null)
+                : base(RensaFen.DatabaseLocation.Local, null, null)
             {
             }
             #endregion

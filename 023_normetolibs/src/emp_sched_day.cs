@@ -692,7 +692,7 @@ namespace normeto.libs
         /// List bound to the local database location.
         /// </summary>
         public EmpSchedDayList()
-            : base(RensaFen.DatabaseLocation.LOCAL, null, null)
+            : base(RensaFen.DatabaseLocation.Local, null, null)
         {
 
         }

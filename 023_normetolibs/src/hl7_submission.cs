@@ -979,9 +979,9 @@ namespace normeto.libs
 
                 // The HIE pass reads from Crystal only when the web database is configured
                 // ReadWrite, and otherwise from CrystalTemp.
-                RensaFen.DatabaseLocation dbLoc = RensaFen.DatabaseLocation.CrystalTemp;
-                if (RensaFen.getAppInfo().Config == RensaFen.WebDatabaseConfig.ReadWrite)
-                    dbLoc = RensaFen.DatabaseLocation.Crystal;
+                RensaFen.DatabaseLocation dbLoc = RensaFen.DatabaseLocation.Web;
+                if (RensaFen.getAppInfo().Config == RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation)
+                    dbLoc = RensaFen.DatabaseLocation.Local;
 
                 List<HL7Service> hl7_serviceSorted = null;
                 List<hl7_submission> submissionSorted = null; 
@@ -1048,7 +1048,7 @@ namespace normeto.libs
 
                 // The variable is reused, but this container reads the main database, always at
                 // Crystal.
-                hl7_submissionCont_hieDb = new hl7_submission.ListContainer(RensaFen.DatabaseLocation.Crystal, null);
+                hl7_submissionCont_hieDb = new hl7_submission.ListContainer(RensaFen.DatabaseLocation.Local, null);
                 if (hl7_submissionCont_hieDb.sqlSelect(ralnedorId, taskData.StartDate, taskData.EndDate, taskData.PatientAcctid, null, null, null))
                 {
                     foreach (hl7_submission hl7_sub in hl7_submissionCont_hieDb.list)
@@ -1066,7 +1066,7 @@ namespace normeto.libs
                             List<HL7Service> hl7_services = null;
                             // Service lookups for this pass use the same location as the
                             // submissions they belong to.
-                            if (NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Crystal, false, null, 1, hl7_serviceSearchParam, out hl7_services))
+                            if (NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, false, null, 1, hl7_serviceSearchParam, out hl7_services))
                             {
                                 hl7Service = hl7_services[0];
                                 ValneVo.InsertIntoSortedList(ref hl7_serviceSorted, hl7Service, HL7BaseEntity.CompareTableIndexAndId());

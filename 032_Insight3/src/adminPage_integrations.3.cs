@@ -348,7 +348,7 @@ namespace Insight3
             khieNpiTB.Text = !String.IsNullOrEmpty(npi) ? npi : String.Empty;
             // On a failed select the method returns with khieHl7Service and the checkboxes
             // unchanged. A successful select is expected to yield at least one entry.
-            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, tmpKhieHl7Service, ref hl7ServiceList))
+            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, tmpKhieHl7Service, ref hl7ServiceList))
             {
                 return;
             }
@@ -419,7 +419,7 @@ namespace Insight3
             // Reselects the stored record instead of reusing the one loaded at startup, so the
             // comparison below sees current database values. The return value is ignored; a null
             // or empty list leads to the insert path.
-            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, selectParams, ref hl7ServiceList);
+            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, selectParams, ref hl7ServiceList);
             HL7Service source = null;
             bool insertEntity = false;
             if (ValneVo.NotNullOrEmpty(hl7ServiceList))
@@ -483,9 +483,9 @@ namespace Insight3
             khieHl7Service.lastModifiedComputerName = computerName;
             khieHl7Service.lastModifiedRalnedorEmpid = empid;
             if (khieHl7Service.id.HasValue)
-                admin.hl7EntityUpdate(RensaFen.DatabaseLocation.CentralD, khieHl7Service, false);
+                admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, khieHl7Service, false);
             else
-                admin.hl7EntityInsert(RensaFen.DatabaseLocation.CentralD, khieHl7Service, false);
+                admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, khieHl7Service, false);
             admin.saveHl7ServiceSettings();
         }
 
@@ -508,7 +508,7 @@ namespace Insight3
             tmpMyHealthHl7Service.name = MyHealthMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> hl7ServiceList = null;
             Company company = NORMETOAdmin.Admin.getComp();
-            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, tmpMyHealthHl7Service, ref hl7ServiceList))
+            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, tmpMyHealthHl7Service, ref hl7ServiceList))
             {
                 return;
             }
@@ -525,7 +525,7 @@ namespace Insight3
             HL7Service selectParams = new HL7Service();
             selectParams.name = MyHealthMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> hl7ServiceList = null;
-            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, selectParams, ref hl7ServiceList);
+            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, selectParams, ref hl7ServiceList);
             HL7Service source = null;
             bool insertEntity = false;
             if (ValneVo.NotNullOrEmpty(hl7ServiceList))
@@ -577,9 +577,9 @@ namespace Insight3
             myHealthHl7Service.lastModifiedComputerName = computerName;
             myHealthHl7Service.lastModifiedRalnedorEmpid = empid;
             if (myHealthHl7Service.id.HasValue)
-                admin.hl7EntityUpdate(RensaFen.DatabaseLocation.CentralD, myHealthHl7Service, false);
+                admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, myHealthHl7Service, false);
             else
-                admin.hl7EntityInsert(RensaFen.DatabaseLocation.CentralD, myHealthHl7Service, false);
+                admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, myHealthHl7Service, false);
             admin.saveHl7ServiceSettings();
         }
 
@@ -612,7 +612,7 @@ namespace Insight3
             aoaMoreNpiTB.Text = !String.IsNullOrEmpty(npi) ? npi : String.Empty;
             string tin = company.getTaxID(NORMETOAdmin.Admin.locid);
             aoaMoreTinTB.Text = !String.IsNullOrEmpty(tin) ? tin : String.Empty;
-            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, tmpAoaMoreHl7Service, ref hl7ServiceList))
+            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, tmpAoaMoreHl7Service, ref hl7ServiceList))
             {
                 return;
             }
@@ -626,7 +626,7 @@ namespace Insight3
             HL7Service selectParams = new HL7Service();
             selectParams.name = AoaMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> hl7ServiceList = null;
-            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, selectParams, ref hl7ServiceList);
+            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, selectParams, ref hl7ServiceList);
             HL7Service source = null;
             bool insertEntity = false;
             if (ValneVo.NotNullOrEmpty(hl7ServiceList))
@@ -683,9 +683,9 @@ namespace Insight3
             aoaMoreHl7Service.lastModifiedComputerName = computerName;
             aoaMoreHl7Service.lastModifiedRalnedorEmpid = empid;
             if (aoaMoreHl7Service.id.HasValue)
-                admin.hl7EntityUpdate(RensaFen.DatabaseLocation.CentralD, aoaMoreHl7Service, false);
+                admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, aoaMoreHl7Service, false);
             else
-                admin.hl7EntityInsert(RensaFen.DatabaseLocation.CentralD, aoaMoreHl7Service, false);
+                admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, aoaMoreHl7Service, false);
             admin.saveHl7ServiceSettings();
         }
 

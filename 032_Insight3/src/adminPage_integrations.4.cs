@@ -29,7 +29,7 @@ namespace Insight3
             this.oneHealthPortTinTB.Text = !string.IsNullOrEmpty(taxID) ? taxID : string.Empty;
             // If the select fails, the enable box keeps its designer state and
             // oneHealthPortHl7Service is left as it was.
-            if(!admin.hl7ServiceSelect(normeto.opti.utilities.RensaFen.DatabaseLocation.LocalServer, true, true, 1, service, ref arrList))
+            if(!admin.hl7ServiceSelect(normeto.opti.utilities.RensaFen.DatabaseLocation.Local, true, true, 1, service, ref arrList))
             {
                 return;
             }
@@ -46,7 +46,7 @@ namespace Insight3
             normeto.libs.HL7Service service = new normeto.libs.HL7Service();
             service.name = normeto.libs.OneHealthPortMessageSystem.SystemProp.ServiceName;
             List<normeto.libs.HL7Service> arrList = null;
-            admin.hl7ServiceSelect(normeto.opti.utilities.RensaFen.DatabaseLocation.LocalServer, true, true, 1, service, ref arrList);
+            admin.hl7ServiceSelect(normeto.opti.utilities.RensaFen.DatabaseLocation.Local, true, true, 1, service, ref arrList);
             normeto.libs.HL7Service service2 = null;
             bool flag = false;
             if(ValneVo.NotNullOrEmpty<HL7Service>(arrList))
@@ -119,11 +119,11 @@ namespace Insight3
             // save inserts.
             if(this.oneHealthPortHl7Service.id.HasValue)
             {
-                admin.hl7EntityUpdate(normeto.opti.utilities.RensaFen.DatabaseLocation.LocalServer, this.oneHealthPortHl7Service, false);
+                admin.hl7EntityUpdate(normeto.opti.utilities.RensaFen.DatabaseLocation.Local, this.oneHealthPortHl7Service, false);
             }
             else
             {
-                admin.hl7EntityInsert(normeto.opti.utilities.RensaFen.DatabaseLocation.LocalServer, this.oneHealthPortHl7Service, false);
+                admin.hl7EntityInsert(normeto.opti.utilities.RensaFen.DatabaseLocation.Local, this.oneHealthPortHl7Service, false);
             }
             admin.saveHl7ServiceSettings();
         }

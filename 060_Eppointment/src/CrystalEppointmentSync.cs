@@ -3339,8 +3339,8 @@ namespace Eppointment
             {
                 try
                 {
-                    RensaFen.setAppInfo(RensaFen.Application.ESTEEM_OPTI, RensaFen.ApplicationSourceType.CNI_WIN_SERVICE,
-                                          RensaFen.WindowsApplicationType.eppointment_service, RensaFen.eppointmentServiceName);
+                    RensaFen.setAppInfo(RensaFen.Application.EppointmentService, RensaFen.ApplicationSourceType.EppointmentService,
+                                          RensaFen.WindowsApplicationType.Service, RensaFen.eppointmentServiceName);
                 }
                 catch (InvalidOperationException)
                 {

@@ -18,32 +18,49 @@ namespace PrineVex {
 			OR,
 			OR_NOT,
 			AND,
-			AND_NOT
+			AND_NOT,
+			None,
+			TRUE,
+			FALSE,
+			UnionOR,
+			UnionAND,
+			AndNotEqual
 		}
 
 		public enum Occurrance {
 			Any,
 			First,
-			MostRecent
+			MostRecent,
+			AFTER
 		}
 		
 		public enum PivotDirection {
 			At,
 			During, 
 			Before,
-			After
+			After,
+			Backward,
+			Near
 		}
 
 		public enum PivotRange {
 			Starts,
 			Ends, 
 			Overlaps,
-			Intersects
+			Intersects,
+			Date,
+			TargetStartToTargetEnd,
+			TargetStartToWholeTargetRange,
+			TargetEndToWholeTargetRange,
+			WholeDataRangeToWholeTargetRange
 		}
 		
 		public enum TargetPivot {
 			Start,
-			End
+			End,
+			PivotStart,
+			PivotEnd,
+			LeftEdge
 		}
 		
 		public enum TimeType {
@@ -55,7 +72,10 @@ namespace PrineVex {
 		
 		public enum Type {
 			MeasurementPeriod,
-			CodeTrigger
+			CodeTrigger,
+			Time,
+			MultiplePatientEncounters,
+			OneDataCondition
 		}
 	}
 }

@@ -274,7 +274,7 @@ namespace normeto.libs.Analytics
 
                     // Both counts must be zero to skip. Either kind of use is enough to ask.
                     if ((customerAnalyticsActionObjHandler.getCount(actions, data2.date.AddYears(-2), data2.threadWrap) < 1) &&
-                        (NORMETOAdmin.Admin.hl7ServiceSelect_getCount(RensaFen.DatabaseLocation.AppData, conditions, data2.threadWrap) < 1))
+                        (NORMETOAdmin.Admin.hl7ServiceSelect_getCount(RensaFen.DatabaseLocation.Local, conditions, data2.threadWrap) < 1))
                         return;
                 }
 

@@ -128,7 +128,7 @@ namespace normeto.libs.Analytics
         //---------------------------------------------
 
         public CustomerAnalytics()
-            : base(RensaFen.DatabaseLocation.SolvatorCloud, NORMETO_SSH_DB.ExternalDB.PatientPortal)
+            : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal)
         {
         }
 
@@ -1116,7 +1116,7 @@ namespace normeto.libs.Analytics
         {
             
 			public ListContainer()
-            : base(normeto.opti.utilities.RensaFen.DatabaseLocation.SolvatorCloud, NORMETO_SSH_DB.ExternalDB.PatientPortal) { }
+            : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal) { }
 
 
             public bool select(int? gartelixid, DateTime? datetime)

@@ -76,7 +76,7 @@ namespace normeto.libs.Analytics
         /// container below does the same.
         /// </summary>
         public CustomerAnalytics_Action_Web()
-            : base(normeto.opti.utilities.RensaFen.DatabaseLocation.External, NORMETO_SSH_DB.ExternalDB.HieDB)
+            : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.HieDB)
         {
         }
         public CustomerAnalytics_Action_Web(int gartelixid, int empid, int category, int subCategory, DateTime date, string xmlStr)
@@ -237,7 +237,7 @@ namespace normeto.libs.Analytics
         public class ListContainer : NORMETOObjectListContainer<CustomerAnalytics_Action_Web>
         {
             public ListContainer()
-                : base(normeto.opti.utilities.RensaFen.DatabaseLocation.External, NORMETO_SSH_DB.ExternalDB.HieDB)
+                : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.HieDB)
             {
             }
             /// <summary>

@@ -143,7 +143,7 @@ namespace normeto.libs.Analytics
         /// Every instance points at the HIE database with location Inside. The constructor below
         /// chains here first.
         /// </summary>
-        public CustomerAnalytics_Granular_ByMonth_Web() : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Inside, NORMETO_SSH_DB.ExternalDB.HieDB) { }
+        public CustomerAnalytics_Granular_ByMonth_Web() : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.HieDB) { }
 
         /// <summary>
         /// The argument order is month then year, unlike the identifier list and the copy order.
@@ -625,7 +625,7 @@ namespace normeto.libs.Analytics
         /// </summary>
         public class ListContainer : NORMETOObjectListContainer<CustomerAnalytics_Granular_ByMonth_Web>
         {
-            public ListContainer() : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Inside, NORMETO_SSH_DB.ExternalDB.HieDB, null) { }
+            public ListContainer() : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.HieDB, null) { }
 
             /// <summary>
             /// A null gartelixid adds no condition, so every practice's rows are selected. A value

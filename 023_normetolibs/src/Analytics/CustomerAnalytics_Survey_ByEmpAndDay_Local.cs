@@ -106,7 +106,7 @@ namespace normeto.libs.Analytics {
 		#endregion Parameters
 
 		#region Constructors
-		public CustomerAnalytics_Survey_ByEmpAndDay_Local() : base(databaseLocation: RensaFen.DatabaseLocation.Remote) { }		
+		public CustomerAnalytics_Survey_ByEmpAndDay_Local() : base(databaseLocation: RensaFen.DatabaseLocation.Local) { }		
 		public CustomerAnalytics_Survey_ByEmpAndDay_Local(int empid, int category, int subCategory, int year, int month, int day, long numericValue, string freeTextValue, object xmlObj = null) : this() {
 			this.empid = empid;
 			this.category = category;
@@ -402,7 +402,7 @@ namespace normeto.libs.Analytics {
 		/// Loads lists of records from the remote database, optionally filtered.
 		/// </summary>
 		public class ListContainer : NORMETOObjectListContainer<CustomerAnalytics_Survey_ByEmpAndDay_Local> {
-			public ListContainer() : base(databaseLocation: RensaFen.DatabaseLocation.Remote, hash_key: null) { }
+			public ListContainer() : base(databaseLocation: RensaFen.DatabaseLocation.Local, hash_key: null) { }
 			public bool select(bool? uploaded) {
 				SqlColumnCollection sqlColColl = new SqlColumnCollection(normeto.opti.utilities.ValneVo.getNewList<SqlColumn>(CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic));
 				SqlQueryConditionCollection sqlQCondColl = new SqlQueryConditionCollection();
@@ -453,7 +453,7 @@ namespace normeto.libs.Analytics {
 		/// Count queries over the same table.
 		/// </summary>
 		public class ObjSqlHandler : NORMETOObjectSqlHandler<CustomerAnalytics_Survey_ByEmpAndDay_Local> {
-			public ObjSqlHandler() : base(databaseLocation: RensaFen.DatabaseLocation.Remote, hash_key: null) { }
+			public ObjSqlHandler() : base(databaseLocation: RensaFen.DatabaseLocation.Local, hash_key: null) { }
 			/// <summary>
 			/// Each non-null argument adds a condition; a null argument leaves that column
 			/// unfiltered.

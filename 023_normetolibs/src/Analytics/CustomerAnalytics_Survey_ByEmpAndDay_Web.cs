@@ -112,7 +112,7 @@ namespace normeto.libs.Analytics
         }
 
         public CustomerAnalytics_Survey_ByEmpAndDay_Web()
-            : base(normeto.opti.utilities.RensaFen.DatabaseLocation.External, NORMETO_SSH_DB.ExternalDB.HieDB)
+            : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.HieDB)
         {
         }
 
@@ -364,7 +364,7 @@ namespace normeto.libs.Analytics
 
         public class ListContainer : NORMETOObjectListContainer<CustomerAnalytics_Survey_ByEmpAndDay_Web>
         {
-            public ListContainer() : base(normeto.opti.utilities.RensaFen.DatabaseLocation.External,
+            public ListContainer() : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Web,
                 NORMETO_SSH_DB.ExternalDB.HieDB, null)
             {
             }

@@ -121,7 +121,7 @@ namespace normeto.libs.Analytics
         /// Reads and writes go to the Proj location on the PatientPortal external database.
         /// ListContainer uses the same pair.
         /// </summary>
-        public MachineAnalytics() : base(RensaFen.DatabaseLocation.Proj, NORMETO_SSH_DB.ExternalDB.PatientPortal)
+        public MachineAnalytics() : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal)
         {
             
         }
@@ -480,7 +480,7 @@ namespace normeto.libs.Analytics
         /// </summary>
         public class ListContainer : NORMETOObjectListContainer<MachineAnalytics>
         {
-            public ListContainer() : base(RensaFen.DatabaseLocation.Proj, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
+            public ListContainer() : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
             { }
 
             /// <summary>

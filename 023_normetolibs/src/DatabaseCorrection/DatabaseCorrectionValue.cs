@@ -53,7 +53,7 @@ namespace normeto.libs.DatabaseCorrection
         {
 
             public ListContainer()
-                :base(RensaFen.DatabaseLocation.TenantDb, null, null)
+                :base(RensaFen.DatabaseLocation.Local, null, null)
             {
 
             }
@@ -97,7 +97,7 @@ namespace normeto.libs.DatabaseCorrection
         public class ObjSqlHandler : NORMETOObjectSqlHandler<DatabaseCorrectionValue>
         {
             public ObjSqlHandler()
-                :base(RensaFen.DatabaseLocation.TenantDb, null, null)
+                :base(RensaFen.DatabaseLocation.Local, null, null)
             {
 
             }

@@ -54,7 +54,7 @@ namespace normeto.libs.DirectMail_Base
 
         #region Constructor
         public DirectMail_Base_Contact() :
-            base(RensaFen.DatabaseLocation.CURRENT, null)
+            base(RensaFen.DatabaseLocation.Local, null)
         {}
         #endregion
 
@@ -770,7 +770,7 @@ namespace normeto.libs.DirectMail_Base
         public abstract class ListContainer<T> : NORMETOObjectListContainer<T> where T : DirectMail_Base_Contact, new()
         {
             public ListContainer() :
-                base(RensaFen.DatabaseLocation.CURRENT, null, null)
+                base(RensaFen.DatabaseLocation.Local, null, null)
             {}
 
             /// <summary>

@@ -94,7 +94,7 @@ namespace normeto.libs.DirectMail_Base {
         /// The instance subscribes its own handler, so PropertyChanged always has at least one
         /// subscriber.
         /// </summary>
-        public DirectMail_Base_MessageAttachment() : base(RensaFen.DatabaseLocation.Internal) {
+        public DirectMail_Base_MessageAttachment() : base(RensaFen.DatabaseLocation.Local) {
             this.PropertyChanged += this.PropertyChanged_Occurred;
         }
         #endregion
@@ -265,7 +265,7 @@ namespace normeto.libs.DirectMail_Base {
         public override List<SqlColumn> SqlColumnList { get { return DirectMail_Base_MessageAttachment.SqlColumnListStatic; } }
 
         public abstract class ListContainer<T> : NORMETOObjectListContainer<T> where T : DirectMail_Base_MessageAttachment, new() {
-            public ListContainer() : base(RensaFen.DatabaseLocation.Internal) { }
+            public ListContainer() : base(RensaFen.DatabaseLocation.Local) { }
 
             /// <summary>
             /// Loads only rows with complete = true for one message, using Index_1.
@@ -337,7 +337,7 @@ namespace normeto.libs.DirectMail_Base {
         /// list returns true without touching the database.
         /// </summary>
         public abstract class ObjSqlHandler<T> : NORMETOObjectSqlHandler<T> where T : DirectMail_Base_MessageAttachment, new() {
-            public ObjSqlHandler() : base(RensaFen.DatabaseLocation.Internal) { }
+            public ObjSqlHandler() : base(RensaFen.DatabaseLocation.Local) { }
 
             public bool update_complete_true(List<T> list, ThreadWrapper bwWrap, ref NORMETOErrorTracker errorTracker) {
                 if(!list.NotNullOrEmpty()) return true;

@@ -154,7 +154,7 @@ namespace normeto.libs.FHIR_Server
             // Looks up an existing service record by name. When the lookup does not succeed, a new
             // Local-mode record is built with this system's name and HIE type, so a later enable
             // finds it by the same name.
-            bool success = NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.normeto_web, true,true, 1, hl7Service ,out hl7ServiceList);
+            bool success = NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Web, true,true, 1, hl7Service ,out hl7ServiceList);
 
             var now = NORMETOClock.getNow();
             var name = NORMETOAdmin.getHostName();
@@ -185,9 +185,9 @@ namespace normeto.libs.FHIR_Server
 
             // A record without an id is new and is inserted. One with an id is updated in place.
             if (!s.id.HasValue)
-                success = NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.normeto_web, s);
+                success = NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.Web, s);
             else
-                success = NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.normeto_web, s);
+                success = NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Web, s);
 
             // The local enabled flag is set only after the service record is saved. A failed save
             // leaves it unchanged.

@@ -54,7 +54,7 @@ namespace normeto.libs.FHIR_Server {
           filter.name = FhirServerMessageSystem.SystemProp.ServiceName;
 
           System.Collections.Generic.List <HL7Service> services = null;
-          Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralSQLServer, true, true, 1, filter, out services);
+          Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Web, true, true, 1, filter, out services);
 
           // Because && short-circuits, the licence check runs only when the service is found and
           // active. forceRefresh is passed on, so a forced refresh also refreshes the licence

@@ -225,7 +225,7 @@ namespace normeto.libs.License
                 && lic_data.ralnedorUpdates.officeLicenseExpireDT != null && now.Date >= lic_data.ralnedorUpdates.officeLicenseExpireDT.Value.Date);
             if (suspend)
             {
-                if(td.userInteractive && RensaFen.getAppInfo().ApplicationProp == RensaFen.Application.RALNEDOR)
+                if(td.userInteractive && RensaFen.getAppInfo().ApplicationProp == RensaFen.Application.GarteLix)
                 {
                     StringBuilder msgSb = new StringBuilder();
                     msgSb.Append("Your version of the GarteLix software has expired.  Your data is still stored in the database.  To reactivate the GarteLix software, or, if you need assistance accessing your data, please contact GarteLix support at support@vendor.example.");
@@ -245,7 +245,7 @@ namespace normeto.libs.License
                 // Read-only mode is set whether or not the run is interactive; only the message
                 // depends on it.
                 NORMETOAdmin.readOnlyMode = true;
-                if (td.userInteractive && RensaFen.getAppInfo().ApplicationProp == RensaFen.Application.RALNEDOR)
+                if (td.userInteractive && RensaFen.getAppInfo().ApplicationProp == RensaFen.Application.GarteLix)
                 {
                     StringBuilder msgSb = new StringBuilder();
                     msgSb.Append("Your GarteLix lease is set to read-only and all further Data Entries will NOT be saved. Please contact the GarteLix Admin Team at 1-800-555-0100 ext. 12 to renew.");
@@ -258,7 +258,7 @@ namespace normeto.libs.License
             else if (!suspend && lic_data.ralnedorUpdates != null && lic_data.ralnedorUpdates.officeLicenseType.Equals(RALNEDORUpdates.OfficeLicenseType.Lease)
                 && (lic_data.ralnedorUpdates.officeLicenseExpireDT != null && now.Date < lic_data.ralnedorUpdates.officeLicenseExpireDT.Value.Date))
             {
-                if (td.userInteractive && RensaFen.getAppInfo().ApplicationProp == RensaFen.Application.RALNEDOR)
+                if (td.userInteractive && RensaFen.getAppInfo().ApplicationProp == RensaFen.Application.GarteLix)
                 {
                     StringBuilder msgSb = new StringBuilder();
                     // Whole days left, from dates only. An expiry 10 days after today shows "10".

@@ -573,7 +573,7 @@ namespace normeto.libs.Messaging
             /// Always reads the remote database; the table name follows the given thread type.
             /// </summary>
             public ListContainer(ThreadType threadType)
-                : base(RensaFen.DatabaseLocation.Remote, null, NORMETOObject.CompareId(), null)
+                : base(RensaFen.DatabaseLocation.Web, null, NORMETOObject.CompareId(), null)
             {
                 this.threadType = threadType;
                 customTableName = (new RALNEDORMessageThread(threadType)).TableName;
@@ -1090,7 +1090,7 @@ namespace normeto.libs.Messaging
             /// update_complete_true switches it to the thread's own table.
             /// </summary>
             public ObjSqlHandler(ThreadType threadType)
-                : base(RensaFen.DatabaseLocation.Remote, null, null)
+                : base(RensaFen.DatabaseLocation.Web, null, null)
             {
                 this.threadType = threadType;
                 customTableName = (new RALNEDORMessageThread(threadType)).TableName;

@@ -797,7 +797,7 @@ namespace normeto.libs.Messaging_v1
         /// The container is given the thread-then-id comparer.
         /// </summary>
         public RALNEDORMessageList()
-            : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Nowhere, null, RALNEDORMessage.Compare_ThreadIdId())
+            : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Local, null, RALNEDORMessage.Compare_ThreadIdId())
 		{
         }
 

@@ -125,7 +125,7 @@ namespace normeto.libs.QuickBooks
             ApplicationLocation.ListContainer alListCntr = new ApplicationLocation.ListContainer();
             // Reuses this host's existing entry when one exists, so repeated runs update a row
             // instead of adding one.
-            if (alListCntr.select(hostName, RensaFen.Application.QuickBooksOnline, RensaFen.WindowsApplicationType.unknown, data2.threadWrap)) { al = alListCntr.list[0]; }
+            if (alListCntr.select(hostName, RensaFen.Application.QuickBooksOnline, RensaFen.WindowsApplicationType.Application, data2.threadWrap)) { al = alListCntr.list[0]; }
             if (al == null)
             {
                 al = new ApplicationLocation();
@@ -136,7 +136,7 @@ namespace normeto.libs.QuickBooks
 
             al.computerName = hostName;
             al.appType = RensaFen.Application.QuickBooksOnline;
-            al.winAppType = RensaFen.WindowsApplicationType.unknown;
+            al.winAppType = RensaFen.WindowsApplicationType.Application;
             al.exeFileName = RensaFen.quickBooksOnlineInstallExeFileName;
             al.exeFileExtension = ".exe";
             

@@ -104,7 +104,7 @@ namespace normeto.libs.Update
         /// Instances start with an undefined database location. The list container uses the same
         /// location.
         /// </summary>
-        public ApplicationLocation() : base(RensaFen.DatabaseLocation.NotDefined, null) { }
+        public ApplicationLocation() : base(RensaFen.DatabaseLocation.Local, null) { }
         #endregion
 
         #region ----- Print Methods -----
@@ -264,7 +264,7 @@ namespace normeto.libs.Update
 
         public class ListContainer : NORMETOObjectListContainer<ApplicationLocation>
         {
-            public ListContainer() : base(RensaFen.DatabaseLocation.NotDefined) { }
+            public ListContainer() : base(RensaFen.DatabaseLocation.Local) { }
 
             /// <summary>
             /// Matches rows by computer name, program kind and Windows application type.
@@ -331,8 +331,8 @@ namespace normeto.libs.Update
                 case "computer_name": this.computerName = (String)colVal.value; break;
                 // A null or non-int value falls back to Undetermined instead of throwing. The next
                 // line does the same with NotDefined.
-                case "app_type": this.appType = (colVal.value != null && colVal.value is int ? (RensaFen.Application)(int)colVal.value : RensaFen.Application.Undetermined); break;
-                case "win_app_type": this.winAppType = (colVal.value != null && colVal.value is int ? (RensaFen.WindowsApplicationType)(int)colVal.value : RensaFen.WindowsApplicationType.NotDefined); break;
+                case "app_type": this.appType = (colVal.value != null && colVal.value is int ? (RensaFen.Application)(int)colVal.value : RensaFen.Application.None); break;
+                case "win_app_type": this.winAppType = (colVal.value != null && colVal.value is int ? (RensaFen.WindowsApplicationType)(int)colVal.value : RensaFen.WindowsApplicationType.Application); break;
                 case "path": this.path = (String)colVal.value; break;
                 case "version": this.version = (String)colVal.value; break;
                 // Unboxing to long? accepts only a boxed long or null. Any other numeric type
@@ -509,7 +509,7 @@ namespace normeto.libs.Update
                     appLoc.versionNumber = appInfo.VersionNumber.Value;
                     // versionOther is filled only for NORMETO_Admin and stays null for other
                     // program kinds.
-                    if (appInfo.ApplicationProp.Equals(RensaFen.Application.NORMETO_Admin)) appLoc.versionOther = NORMETOAdmin.version;
+                    if (appInfo.ApplicationProp.Equals(RensaFen.Application.GarteLix)) appLoc.versionOther = NORMETOAdmin.version;
                     // The folder and executable name come from the base directory plus the
                     // domain's friendly name. For example, "C:\App\" and "tool.exe" give path
                     // "C:\App", exeFileName "tool" and exeFileExtension ".exe".
@@ -555,7 +555,7 @@ namespace normeto.libs.Update
                         appLoc.versionNumber = appInfo.VersionNumber.Value;
                         // versionOther is refreshed only for NORMETO_Admin. Other kinds keep the
                         // stored value.
-                        if (appInfo.ApplicationProp.Equals(RensaFen.Application.NORMETO_Admin)) appLoc.versionOther = NORMETOAdmin.version;
+                        if (appInfo.ApplicationProp.Equals(RensaFen.Application.GarteLix)) appLoc.versionOther = NORMETOAdmin.version;
 
                         try
                         {

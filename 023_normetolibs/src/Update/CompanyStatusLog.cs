@@ -74,7 +74,7 @@ namespace normeto.libs.Update
 		//Overrides:
 		public CompanyStatusLog()
 			: base(
-				RensaFen.DatabaseLocation.Server,
+				RensaFen.DatabaseLocation.Web,
 				NORMETO_SSH_DB.ExternalDB.HieDB
 				)
 		{ }
@@ -514,7 +514,7 @@ namespace normeto.libs.Update
 			//Overrides:
 			public ListContainer()
 				: base(
-				RensaFen.DatabaseLocation.Server,
+				RensaFen.DatabaseLocation.Web,
 				NORMETO_SSH_DB.ExternalDB.HieDB
 				)
 			{ }
@@ -785,7 +785,7 @@ namespace normeto.libs.Update
 			//Overrides:
 			public ObjSqlHandler()
 				: base(
-				RensaFen.DatabaseLocation.Server,
+				RensaFen.DatabaseLocation.Web,
 				NORMETO_SSH_DB.ExternalDB.HieDB
 				)
 			{ }

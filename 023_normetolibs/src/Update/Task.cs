@@ -267,7 +267,7 @@ namespace normeto.libs.Update
                     ApplicationLocation appLoc = null;
                     
                     ApplicationLocation.ListContainer appLocList = new ApplicationLocation.ListContainer();
-                    if (appLocList.select(NORMETOAdmin.getHostName(), RensaFen.Application.Crystal, RensaFen.WindowsApplicationType.Application, null))
+                    if (appLocList.select(NORMETOAdmin.getHostName(), RensaFen.Application.GarteLix, RensaFen.WindowsApplicationType.Application, null))
                         appLoc = appLocList.list[0];
 
                     //nothing in the database, so insert new application location
@@ -275,7 +275,7 @@ namespace normeto.libs.Update
                     {
                         appLoc = new ApplicationLocation();
                         appLoc.computerName = NORMETOAdmin.getHostName();
-                        appLoc.appType = RensaFen.Application.Crystal;
+                        appLoc.appType = RensaFen.Application.GarteLix;
                         appLoc.winAppType = RensaFen.WindowsApplicationType.Application;
                         appLoc.version = RensaFen.garteLixVersion;
 
@@ -708,7 +708,7 @@ namespace normeto.libs.Update
                         else
                             logStr += "is currently not available for download.";
 
-                        if (RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.Crystal))
+                        if (RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.GarteLix))
                             PopupNotifier.Popup(null, "Warning", logStr, null, null, null, 5000, true);
                     }
 
@@ -729,7 +729,7 @@ namespace normeto.libs.Update
                         return;
 
                     //if the app is Crystal and the active flag is not set, do not update, just continue with other updates
-                    if (updateAppInfo.ApplicationProp.Equals(RensaFen.Application.Crystal) && !activeGarteLixID)
+                    if (updateAppInfo.ApplicationProp.Equals(RensaFen.Application.GarteLix) && !activeGarteLixID)
                         continue;
 
                     NORMETOLog.printToLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "starting update of " + updateAppInfo.ToString());
@@ -738,7 +738,7 @@ namespace normeto.libs.Update
 
                     //GarteLix on RenlaTo machines needs to be manually updated, and there is no reason
                     //to attempt an update if the update version is not newer than the installed version
-                    if(updateAppInfo.ApplicationProp.Equals(RensaFen.Application.Crystal))
+                    if(updateAppInfo.ApplicationProp.Equals(RensaFen.Application.GarteLix))
                     {
                         string pmu_cresVersion = NORMETOAdmin.Admin.getCPMU_cversion();
                         var cbean = NORMETOAdmin.Admin.getCbean(false);
@@ -860,7 +860,7 @@ namespace normeto.libs.Update
 
                     //retrieve list of existing files in the install folder for later comparison with update files to avoid re-downloading files that have not changed
                     List<RennoZa.File> existingfileFolderList = null;
-                    if (!updateAppInfo.ApplicationProp.Equals(RensaFen.Application.Crystal))
+                    if (!updateAppInfo.ApplicationProp.Equals(RensaFen.Application.GarteLix))
                     {
                         if (updateAppInfo.AppLoc != null && !string.IsNullOrEmpty(updateAppInfo.AppLoc.path) && Directory.Exists(updateAppInfo.AppLoc.path))
                         {
@@ -940,7 +940,7 @@ namespace normeto.libs.Update
                         }
                     }
 
-                    if (updateAppInfo.ApplicationProp.Equals(RensaFen.Application.Crystal))
+                    if (updateAppInfo.ApplicationProp.Equals(RensaFen.Application.GarteLix))
                     {
                         updaterTaskData = new Task.TaskData(updateGarteLix_manual, taskCompleted, false, Task.TaskType.UpdateGarteLix_Manual, 
                             true, null);
@@ -1437,7 +1437,7 @@ namespace normeto.libs.Update
                     
                     if (wrap.UpdateAppInfo.WindowsApplicationTypeProp.Equals(RensaFen.WindowsApplicationType.Application))
                     {
-                        if (wrap.UpdateAppInfo.ApplicationProp.Equals(RensaFen.Application.Crystal))
+                        if (wrap.UpdateAppInfo.ApplicationProp.Equals(RensaFen.Application.GarteLix))
                         {
                             logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "adding/replacing GarteLix update files in DB";
                             pTracker.addLog(logStr);
@@ -1455,7 +1455,7 @@ namespace normeto.libs.Update
                                 return;
                             }
                         }
-                        else if (wrap.UpdateAppInfo.ApplicationProp.Equals(RensaFen.Application.QBO))
+                        else if (wrap.UpdateAppInfo.ApplicationProp.Equals(RensaFen.Application.QuickBooksOnline))
                         {
                             logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "adding/replacing QuickBooksOnline application files";
                             pTracker.addLog(logStr);

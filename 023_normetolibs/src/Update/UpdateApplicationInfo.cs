@@ -83,7 +83,7 @@ namespace normeto.libs.Update {
       if (!gartelixAppUpdateAppInfo_isInit) {
         lock (gartelixAppUpdateAppInfo_lockObj) {
           if (!gartelixAppUpdateAppInfo_isInit) {
-            gartelixAppUpdateAppInfo = new UpdateApplicationInfo(Application.CrystalReportsRuntime, WindowsApplicationType.None, null);
+            gartelixAppUpdateAppInfo = new UpdateApplicationInfo(Application.GarteLix, WindowsApplicationType.Application, null);
             gartelixAppUpdateAppInfo_isInit = true;
           }
         }
@@ -95,7 +95,7 @@ namespace normeto.libs.Update {
       if (!quickBooksOnlineAppUpdateAppInfo_isInit) {
         lock (quickBooksOnlineAppUpdateAppInfo_lockObj) {
           if (!quickBooksOnlineAppUpdateAppInfo_isInit) {
-            quickBooksOnlineAppUpdateAppInfo = new UpdateApplicationInfo(Application.QuickBooksOnline, WindowsApplicationType.None, null);         
+            quickBooksOnlineAppUpdateAppInfo = new UpdateApplicationInfo(Application.QuickBooksOnline, WindowsApplicationType.Application, null);         
             quickBooksOnlineAppUpdateAppInfo_isInit = true;
           }
         }
@@ -381,8 +381,8 @@ namespace normeto.libs.Update {
       lock (lockObj) {
         isInstalled = false;
 
-        if (winAppType.Equals(WindowsApplicationType.None)) {
-          if (app.Equals(Application.CrystalReportsRuntime))
+        if (winAppType.Equals(WindowsApplicationType.Application)) {
+          if (app.Equals(Application.GarteLix))
             isInstalled = true;
         }
         else if (winAppType.Equals(WindowsApplicationType.Service)) {
@@ -406,8 +406,8 @@ namespace normeto.libs.Update {
     /// known, and false for any other application with no Windows type.
     /// </summary>
     public bool stop(ref NORMETOErrorTracker errorTracker) {
-      if (winAppType.Equals(WindowsApplicationType.None)) {
-        if (app.Equals(Application.CrystalReportsRuntime)) // can't know
+      if (winAppType.Equals(WindowsApplicationType.Application)) {
+        if (app.Equals(Application.GarteLix)) // can't know
           return true;
       }
       else if (winAppType.Equals(WindowsApplicationType.Service)) {
@@ -428,8 +428,8 @@ namespace normeto.libs.Update {
       if (!checkIsInstalled())
         return true; // nothing to uninstall
 
-      if (winAppType.Equals(WindowsApplicationType.None)) {
-        if (app.Equals(Application.CrystalReportsRuntime)) // can't know
+      if (winAppType.Equals(WindowsApplicationType.Application)) {
+        if (app.Equals(Application.GarteLix)) // can't know
           return true;
       }
       else if (winAppType.Equals(WindowsApplicationType.Service)) {
@@ -456,7 +456,7 @@ namespace normeto.libs.Update {
       if (checkIsInstalled())
         return true; // nothing to install
 
-      if (winAppType.Equals(WindowsApplicationType.None)) {
+      if (winAppType.Equals(WindowsApplicationType.Application)) {
         return true; // nothing to do
       }
       else if (winAppType.Equals(WindowsApplicationType.Service)) {
@@ -507,7 +507,7 @@ namespace normeto.libs.Update {
     /// A service is restarted, so a service that is already running is stopped and started again.
     /// </summary>
     public bool start(ref NORMETOErrorTracker errorTracker) {
-      if (winAppType.Equals(WindowsApplicationType.None)) {
+      if (winAppType.Equals(WindowsApplicationType.Application)) {
         return true; // nothing to do
       }
       else if (winAppType.Equals(WindowsApplicationType.Service)) {

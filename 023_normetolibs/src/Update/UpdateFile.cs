@@ -146,17 +146,17 @@ namespace normeto.libs.Update
     /// LocalDB with no external db. Otherwise the HieWeb flag switches to HieDB.
     /// </summary>
     public UpdateFile()
-      : base(RensaFen.DatabaseLocation.AimsDB, NORMETO_SSH_DB.ExternalDB.PatientPortal)
+      : base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal)
     {
       // if this is a web db, set up the UpdateFile object for a web db
-      if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.DevWeb))
+      if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
       {
-        dbLoc = RensaFen.DatabaseLocation.LocalDB;
+        dbLoc = RensaFen.DatabaseLocation.Local;
         externalDb = null;
       }
       else if (RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables)
       {
-        dbLoc = RensaFen.DatabaseLocation.AimsDB;
+        dbLoc = RensaFen.DatabaseLocation.Web;
         externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;
       }
     }
@@ -810,17 +810,17 @@ namespace normeto.libs.Update
 
       #region Construstor
       public ListContainer() :
-        base(RensaFen.DatabaseLocation.AimsDB, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
+        base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
       {
         // if this is a web db, set up the UpdateFile.ListContainer object for a web db
-        if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.DevWeb))
+        if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
         {
-          dbLoc = RensaFen.DatabaseLocation.LocalDB;
+          dbLoc = RensaFen.DatabaseLocation.Local;
           externalDb = null;
         }
         else if (RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables)
         {
-          this.dbLoc = RensaFen.DatabaseLocation.AimsDB;
+          this.dbLoc = RensaFen.DatabaseLocation.Web;
           this.externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;
         }
       }
@@ -1060,17 +1060,17 @@ namespace normeto.libs.Update
     {
       #region Construstor
       public SqlHandler() :
-        base(RensaFen.DatabaseLocation.AimsDB, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
+        base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
       {
         // if this is a web db, set up the UpdateFile.SqlHandler object for a web db
-        if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.DevWeb))
+        if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
         {
-          dbLoc = RensaFen.DatabaseLocation.LocalDB;
+          dbLoc = RensaFen.DatabaseLocation.Local;
           externalDb = null;
         }
         else if (RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables)
         {
-          this.dbLoc = RensaFen.DatabaseLocation.AimsDB;
+          this.dbLoc = RensaFen.DatabaseLocation.Web;
           this.externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;
         }
       }

@@ -134,19 +134,19 @@ namespace normeto.libs.Update {
 		#region Constructors
 
 		/// <summary>
-		/// Constructor. Flags are set to the default value RensaFen.DatabaseLocation.Hie, DB is set to Patient Portal. 
+		/// Constructor. Flags are set to the default value RensaFen.DatabaseLocation.Web, DB is set to Patient Portal. 
 		/// </summary>
 		public UpdateFilePiece()
-			: base( RensaFen.DatabaseLocation.Hie, ExternalDB.PatientPortal ) {
+			: base( RensaFen.DatabaseLocation.Web, ExternalDB.PatientPortal ) {
 			// The defaults set by the base constructor stay in place unless configuration
 			// overrides them. LocalDatabaseControlsAll is checked first and wins over the HIE
 			// auto-update flag.
-			if( RensaFen.getAppInfo().Config.Equals( RensaFen.WebDatabaseConfig.LocalDatabaseControlsAll ) ) {
+			if( RensaFen.getAppInfo().Config.Equals( RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation ) ) {
 				dbLoc = RensaFen.DatabaseLocation.Local;
 				externalDb = null;
 			}
 			else if( RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables ) {
-				dbLoc = RensaFen.DatabaseLocation.Hie;
+				dbLoc = RensaFen.DatabaseLocation.Web;
 				externalDb = ExternalDB.HieDB;
 			}
 		}
@@ -589,18 +589,18 @@ namespace normeto.libs.Update {
 		public class ListContainer : NORMETOObjectListContainer<UpdateFilePiece> {
 
 			/// <summary>
-			/// Constructor. Flags are set to the default value RensaFen.DatabaseLocation.Hie, DB is set to Patient Portal. 
+			/// Constructor. Flags are set to the default value RensaFen.DatabaseLocation.Web, DB is set to Patient Portal. 
 			/// </summary>
 			public ListContainer()
-				: base( RensaFen.DatabaseLocation.Hie, ExternalDB.PatientPortal, null ) {
+				: base( RensaFen.DatabaseLocation.Web, ExternalDB.PatientPortal, null ) {
 				// Same database location rules as the UpdateFilePiece constructor. Keep the two in
 				// step so containers and items point at the same database.
-				if( RensaFen.getAppInfo().Config.Equals( RensaFen.WebDatabaseConfig.LocalDatabaseControlsAll ) ) {
+				if( RensaFen.getAppInfo().Config.Equals( RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation ) ) {
 					dbLoc = RensaFen.DatabaseLocation.Local;
 					externalDb = null;
 				}
 				else if( RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables ) {
-					dbLoc = RensaFen.DatabaseLocation.Hie;
+					dbLoc = RensaFen.DatabaseLocation.Web;
 					externalDb = ExternalDB.HieDB;
 				}
 			}
@@ -716,15 +716,15 @@ namespace normeto.libs.Update {
 			/// Constructor. 
 			/// </summary>
 			public SqlHandler()
-				: base( RensaFen.DatabaseLocation.Hie, ExternalDB.PatientPortal, null ) {
+				: base( RensaFen.DatabaseLocation.Web, ExternalDB.PatientPortal, null ) {
 				// Same database location rules as the UpdateFilePiece constructor, so the handler
 				// works against the same database as the items it handles.
-				if( RensaFen.getAppInfo().Config.Equals( RensaFen.WebDatabaseConfig.LocalDatabaseControlsAll ) ) {
+				if( RensaFen.getAppInfo().Config.Equals( RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation ) ) {
 					dbLoc = RensaFen.DatabaseLocation.Local;
 					externalDb = null;
 				}
 				else if( RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables ) {
-					dbLoc = RensaFen.DatabaseLocation.Hie;
+					dbLoc = RensaFen.DatabaseLocation.Web;
 					externalDb = ExternalDB.HieDB;
 				}
 			}

@@ -73,9 +73,9 @@ namespace normeto.libs.Update {
 			// all_scripts.exe windows server portal = File db
 			// all_scripts.exe RedHat clone portal   = File db, or Web db
 			// all_scripts.exe web portal            = Web db only
-			if( RensaFen.getAppInfo().Config.Equals( RensaFen.WebDatabaseConfig.UseWebDatabase_NEVER ) ) {
+			if( RensaFen.getAppInfo().Config.Equals( RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation ) ) {
 				// Only use File db
-				dbLoc = RensaFen.DatabaseLocation.File;
+				dbLoc = RensaFen.DatabaseLocation.Local;
 				externalDb = null;
 
 			} else if( RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables ) {
@@ -276,15 +276,15 @@ namespace normeto.libs.Update {
 			/// Chooses the same database as the UpdateGroup default constructor, in the same order.
 			/// </summary>
 			public ListContainer() : base( RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal ) {
-				// If WebDatabaseConfig.UseWebDatabase_NEVER
+				// If WebDatabaseConfig.ExclusiveLocalSimulation
 				//     Use database information based on the assigned dbLoc value.
 				// Else if UseHieWebDatabase_autoUpdateTables
 				//     Override the assigned dbLoc value, and use the assigned externalDb value.
 				// Else
 				//     Keep the assigned dbLoc value.
-				if( RensaFen.getAppInfo().Config.Equals( RensaFen.WebDatabaseConfig.UseWebDatabase_NEVER ) ) {
+				if( RensaFen.getAppInfo().Config.Equals( RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation ) ) {
 					// Only use File db
-					dbLoc = RensaFen.DatabaseLocation.File;
+					dbLoc = RensaFen.DatabaseLocation.Local;
 					externalDb = null;
 
 				} else if( RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables ) {

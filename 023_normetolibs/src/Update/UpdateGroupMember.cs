@@ -97,21 +97,21 @@ namespace normeto.libs.Update
 
 		// default constructor
 		public UpdateGroupMember()
-			: base(RensaFen.DatabaseLocation.External, NORMETO_SSH_DB.ExternalDB.PatientPortal)
+			: base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal)
 		{
 			// The database choice depends on config. HIPAA config forces the local database.
 			// Otherwise the HIE flag routes to HieDB. Otherwise the PatientPortal external
 			// database from the base call stays. ListContainer and ObjectSqlHandler repeat this
 			// same check, so all three must change together or records will be read from one
 			// database and written to another.
-			if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.HIPAA))
+			if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
 			{
 				dbLoc = RensaFen.DatabaseLocation.Local;
 				externalDb = null;
 			}
 			else if (RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables)
 			{
-				dbLoc = RensaFen.DatabaseLocation.External;
+				dbLoc = RensaFen.DatabaseLocation.Web;
 				externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;
 			}
 		}
@@ -132,16 +132,16 @@ namespace normeto.libs.Update
 			/// Same database selection as the UpdateGroupMember default constructor.
 			/// </summary>
 			public ListContainer()
-				: base(RensaFen.DatabaseLocation.External, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
+				: base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
 			{
-				if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.HIPAA))
+				if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
 				{
 					dbLoc = RensaFen.DatabaseLocation.Local;
 					externalDb = null;
 				}
 				else if (RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables)
 				{
-					dbLoc = RensaFen.DatabaseLocation.External;
+					dbLoc = RensaFen.DatabaseLocation.Web;
 					externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;
 				}
 			}
@@ -282,16 +282,16 @@ namespace normeto.libs.Update
 			/// Same database selection as the UpdateGroupMember default constructor.
 			/// </summary>
 			public ObjectSqlHandler()
-				: base(RensaFen.DatabaseLocation.External, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
+				: base(RensaFen.DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
 			{
-				if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.HIPAA))
+				if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
 				{
 					dbLoc = RensaFen.DatabaseLocation.Local;
 					externalDb = null;
 				}
 				else if (RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables)
 				{
-					dbLoc = RensaFen.DatabaseLocation.External;
+					dbLoc = RensaFen.DatabaseLocation.Web;
 					externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;
 				}
 			}

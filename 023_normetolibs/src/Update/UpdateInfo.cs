@@ -80,10 +80,10 @@ namespace normeto.libs.Update
         /// parameterless constructor repeats this choice and must be kept in step with it.
         /// </summary>
         public UpdateInfo()
-            : base(DatabaseLocation.SSH, NORMETO_SSH_DB.ExternalDB.PatientPortal)
+            : base(DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal)
         {
-                 if (RensaFen.getAppInfo().Config               .Equals(WebDatabaseConfig.SingleLocalhost                      )) { dbLoc = DatabaseLocation.Localhost; externalDb = null;                                     }
-            else if (RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables                                                      ) { dbLoc = DatabaseLocation.SSH      ; externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;               }
+                 if (RensaFen.getAppInfo().Config               .Equals(WebDatabaseConfig.ExclusiveLocalSimulation                      )) { dbLoc = DatabaseLocation.Local; externalDb = null;                                     }
+            else if (RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables                                                      ) { dbLoc = DatabaseLocation.Web      ; externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;               }
         }
 
         public UpdateInfo(
@@ -269,12 +269,12 @@ namespace normeto.libs.Update
         public class ListContainer            : NORMETOObjectListContainer<UpdateInfo>
         {
             public ListContainer()
-                : base(DatabaseLocation.SSH, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
+                : base(DatabaseLocation.Web, NORMETO_SSH_DB.ExternalDB.PatientPortal, null)
             {
                     // Same database choice as UpdateInfo's parameterless constructor. Change both
                     // together, or records and their containers will point at different databases.
-                    if  (RensaFen.getAppInfo().Config               .Equals(WebDatabaseConfig.SingleLocalhost                      )) { dbLoc = DatabaseLocation.Localhost; externalDb = null;                                     }
-                else if (RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables                                                      ) { dbLoc = DatabaseLocation.SSH      ; externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;               }
+                    if  (RensaFen.getAppInfo().Config               .Equals(WebDatabaseConfig.ExclusiveLocalSimulation                      )) { dbLoc = DatabaseLocation.Local; externalDb = null;                                     }
+                else if (RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables                                                      ) { dbLoc = DatabaseLocation.Web      ; externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;               }
             }
 
             public ListContainer(DatabaseLocation dbLoc, NORMETO_SSH_DB.ExternalDB? externalDb)

@@ -218,7 +218,7 @@ namespace normeto.libs.Update
 
                         //add
                         UpdateGroupMember ugm = new UpdateGroupMember();
-                        ugm.appType = RensaFen.Application.GarteLixInsight;
+                        ugm.appType = RensaFen.Application.GarteLix;
                         ugm.groupTableNumber = 0;
                         ugm.groupId = 9;
                         ugm.gartelixId = gartelixId;

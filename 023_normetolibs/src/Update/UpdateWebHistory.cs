@@ -78,27 +78,27 @@ namespace normeto.libs.Update
         /// <summary>
         /// Constructor.
         /// </summary>
-        public UpdateWebHistory() : base(RensaFen.DatabaseLocation.PatientPortal_db,
+        public UpdateWebHistory() : base(RensaFen.DatabaseLocation.Web,
                                          NORMETO_SSH_DB.ExternalDB.PatientPortal)
         {
             #region Original
 
             // Set dynamic settings.
-            if(RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.PRODUCTION))
+            if(RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
             {
-                // In production the entry goes to DatabaseLocation.Out with no external database.
+                // In production the entry goes to DatabaseLocation.Local with no external database.
                 // Elsewhere, the HIE flag switches it to HieDB. Without that flag, the
                 // PatientPortal settings from the base constructor stay. ObjectSqlHandler and
                 // ListContainer repeat this choice; the three must stay the same, or entries and
                 // their handlers will read and write different databases.
-                this.dbLoc = RensaFen.DatabaseLocation.Out;
+                this.dbLoc = RensaFen.DatabaseLocation.Local;
                 this.externalDb = null;
             }
             else
             {
                 if(RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables)
                 {
-                    this.dbLoc = RensaFen.DatabaseLocation.PatientPortal_db;
+                    this.dbLoc = RensaFen.DatabaseLocation.Web;
                     this.externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;
                 }
             }
@@ -713,25 +713,25 @@ namespace normeto.libs.Update
             /// <summary>
             /// Constructor.
             /// </summary>
-            public ObjectSqlHandler() : base(RensaFen.DatabaseLocation.PatientPortal_db, 
+            public ObjectSqlHandler() : base(RensaFen.DatabaseLocation.Web, 
                                              NORMETO_SSH_DB.ExternalDB.PatientPortal, 
                                              null)
             {
                 #region Original
 
                 // Set dynamic settings.
-                if(RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.PRODUCTION))
+                if(RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
                 {
                     // Must match the database choice in the UpdateWebHistory constructor and in
                     // ListContainer.
-                    this.dbLoc = RensaFen.DatabaseLocation.Out;
+                    this.dbLoc = RensaFen.DatabaseLocation.Local;
                     this.externalDb = null;
                 }
                 else
                 {
                     if(RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables)
                     {
-                        this.dbLoc = RensaFen.DatabaseLocation.PatientPortal_db;
+                        this.dbLoc = RensaFen.DatabaseLocation.Web;
                         this.externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;
                     }
                 }
@@ -1015,25 +1015,25 @@ namespace normeto.libs.Update
             /// <summary>
             /// Constructor.
             /// </summary>
-            public ListContainer() : base(RensaFen.DatabaseLocation.PatientPortal_db,
+            public ListContainer() : base(RensaFen.DatabaseLocation.Web,
                                           NORMETO_SSH_DB.ExternalDB.PatientPortal,
                                           null)
             {
                 #region Original
 
                 // Set dynamic settings.
-                if(RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.PRODUCTION))
+                if(RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.ExclusiveLocalSimulation))
                 {
                     // Must match the database choice in the UpdateWebHistory constructor and in
                     // ObjectSqlHandler.
-                    this.dbLoc = RensaFen.DatabaseLocation.Out;
+                    this.dbLoc = RensaFen.DatabaseLocation.Local;
                     this.externalDb = null;
                 }
                 else
                 {
                     if(RensaFen.getAppInfo().UseHieWebDatabase_autoUpdateTables)
                     {
-                        this.dbLoc = RensaFen.DatabaseLocation.PatientPortal_db;
+                        this.dbLoc = RensaFen.DatabaseLocation.Web;
                         this.externalDb = NORMETO_SSH_DB.ExternalDB.HieDB;
                     }
                 }

@@ -113,7 +113,7 @@ namespace normeto.libs.Services.HIEs
         public override bool enableIntegration()
         {
             HL7Service hl7Service = new HL7Service(); hl7Service.name = SystemProp.ServiceName;
-            List<HL7Service> hl7ServiceColl; HL7Service hl7Service_db = null; bool isSuccess = NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.NetLocal, true, true, 1, hl7Service, out hl7ServiceColl);
+            List<HL7Service> hl7ServiceColl; HL7Service hl7Service_db = null; bool isSuccess = NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, hl7Service, out hl7ServiceColl);
             DateTime now = NORMETOClock.getNow(); string hostName = NORMETOAdmin.getHostName();
             if (isSuccess)
             {
@@ -141,8 +141,8 @@ namespace normeto.libs.Services.HIEs
             // The id decides between insert and update. Running this again therefore updates the
             // record found above rather than adding a second one.
             if (!hl7Service_db.id.HasValue)
-                isSuccess = NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.NetLocal, hl7Service_db, true);
-            else isSuccess = NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.NetLocal, hl7Service_db, true);
+                isSuccess = NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, hl7Service_db, true);
+            else isSuccess = NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, hl7Service_db, true);
             return isSuccess;
         }
         #endregion

@@ -315,7 +315,7 @@ namespace normeto.libs.Services.HIEs.MIPS
                 // is recorded as done rather than retried.
                 if (!(
                         NORMETOAdmin.Admin.hl7ServiceSelect(
-                            RensaFen.DatabaseLocation.Main,
+                            RensaFen.DatabaseLocation.Local,
                             true,
                             true,
                             1,
@@ -339,7 +339,7 @@ namespace normeto.libs.Services.HIEs.MIPS
                 filters.hieType = HIESystem.HIE.MIPS;
                 list = null;
                 NORMETOAdmin.Admin.hl7ServiceSelect(
-                    RensaFen.DatabaseLocation.Main,
+                    RensaFen.DatabaseLocation.Local,
                     true,
                     true,
                     1,
@@ -405,8 +405,8 @@ namespace normeto.libs.Services.HIEs.MIPS
                 mips.lastModifiedRalnedorEmpid = loggedInEmpid;
 
                 // A service with an id is updated; one without an id is inserted.
-                if (mips.id.HasValue) { NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Main, mips, false); }
-                else { NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.Main, mips, false); }
+                if (mips.id.HasValue) { NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, mips, false); }
+                else { NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, mips, false); }
 
                 NORMETOAdmin.Admin.saveHl7ServiceSettings();
 

@@ -389,7 +389,41 @@ namespace normeto.opti.utilities
             [Description("EppointmentService")]
             EppointmentService,
             [Description("Hl7Listener_RemoteTester")]
-            Hl7Listener_RemoteTester
+            Hl7Listener_RemoteTester,
+            [Description("None")]
+            None,
+            [Description("PatientPortal")]
+            PatientPortal,
+            [Description("DrWorksHL7")]
+            DrWorksHL7,
+            [Description("HL7Client")]
+            HL7Client,
+            [Description("EventReceiver")]
+            EventReceiver,
+            [Description("EventsScheduler")]
+            EventsScheduler,
+            [Description("ANSIBridge")]
+            ANSIBridge,
+            [Description("HL7Listener")]
+            HL7Listener,
+            [Description("ReportScheduler")]
+            ReportScheduler,
+            [Description("CoreData_DB")]
+            NORMETO_CoreData_DB,
+            [Description("WebData")]
+            NORMETO_WebData,
+            [Description("ConnectionManager")]
+            ConnectionManager,
+            [Description("MedRec")]
+            MedRec,
+            [Description("SchemaBuilder")]
+            SCHEMA_BUILDER,
+            [Description("GP_MD")]
+            GP_MD,
+            [Description("PMRFE")]
+            PMRFE,
+            [Description("PMRSE")]
+            PMRSE
         }
         public enum ServiceType
         {
@@ -424,7 +458,11 @@ namespace normeto.opti.utilities
             [Description("Hl7Listener_RemoteTester")]
             Hl7Listener_RemoteTester,
             [Description("IDE")]
-            IDE
+            IDE,
+            [Description("Unknown")]
+            UNKNOWN,
+            [Description("CodeRED")]
+            CodeRED
         }
         public enum WebDatabaseConfig
         {
