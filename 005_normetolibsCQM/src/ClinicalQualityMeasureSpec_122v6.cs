@@ -40,7 +40,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.Release5_4;
+            return ValueSet.Version.v2018;
         }
         protected override int getVersion()
         {

@@ -28,7 +28,7 @@ namespace normeto.libs.CQM {
         /// Overrides the v6 base so that value sets are read at version 7.
         /// </summary>
         override protected ValueSet.Version getValueSetVersion () {
-            return ValueSet.Version.v07;
+            return ValueSet.Version.v2019;
         }
         override protected int getVersion () {
             return 7;

@@ -64,7 +64,7 @@ namespace normeto.libs.CQM
 		protected override ValueSet.Version getValueSetVersion()
 		{
 			// This release determines which value-set codes the overrides are read against.
-			return ValueSet.Version.May24;
+			return ValueSet.Version.v2020;
 		}
 
 		/// <summary>

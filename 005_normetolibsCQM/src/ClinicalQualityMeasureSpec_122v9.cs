@@ -29,7 +29,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.v20160930;
+            return ValueSet.Version.v2021;
         }
 
         protected override int getVersion()

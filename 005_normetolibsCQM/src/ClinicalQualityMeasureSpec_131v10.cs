@@ -50,7 +50,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.MU2_20180323;
+            return ValueSet.Version.v2022;
         }
 
         protected override int getVersion()

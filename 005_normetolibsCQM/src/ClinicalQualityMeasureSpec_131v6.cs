@@ -51,7 +51,7 @@ namespace normeto.libs.CQM {
 		}
 
 		protected override ValueSet.Version getValueSetVersion() {
-			return ValueSet.Version.v6_3_9999;
+			return ValueSet.Version.v2018;
 		}
 		protected override int getVersion() {
 			return 6;

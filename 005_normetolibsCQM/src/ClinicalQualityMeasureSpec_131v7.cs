@@ -42,7 +42,7 @@ namespace normeto.libs.CQM {
 		}
 
 		protected override ValueSet.Version getValueSetVersion() {
-			return ValueSet.Version.v7_0_9999;
+			return ValueSet.Version.v2019;
 		}
 		protected override int getVersion() {
 			return 7;

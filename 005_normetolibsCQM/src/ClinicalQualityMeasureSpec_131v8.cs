@@ -52,7 +52,7 @@ namespace normeto.libs.CQM
         /// </summary>
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.version_4_8;
+            return ValueSet.Version.v2020;
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace normeto.libs.CQM {
         }
 
         protected override ValueSet.Version getValueSetVersion() {
-            return ValueSet.Version.CMS_131_v9_0_0;
+            return ValueSet.Version.v2021;
         }
 
         protected override int getVersion() {

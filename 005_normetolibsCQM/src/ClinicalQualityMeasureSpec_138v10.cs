@@ -45,7 +45,7 @@ namespace normeto.libs.CQM {
         /// Value sets for this measure are resolved against version 4.
         /// </summary>
         protected override ValueSet.Version getValueSetVersion() {
-            return ValueSet.Version.Version_v4;
+            return ValueSet.Version.v2022;
         }
 
         protected override int getVersion() {

@@ -42,7 +42,7 @@ namespace normeto.libs.CQM
             // advances lastId twice: once for the template build and once for the clone.
             return measureSpec.TemplateClone(ref lastId);
         }
-        protected override ValueSet.Version getValueSetVersion()                                         { return ValueSet.Version.v2; }
+        protected override ValueSet.Version getValueSetVersion()                                         { return ValueSet.Version.v2018; }
         protected override int getVersion()                                                              { return 6; }
         /// <summary>
         /// The measure definition XML comes from embedded resources, not from the logic built here.

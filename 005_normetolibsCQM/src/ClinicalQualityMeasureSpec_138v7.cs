@@ -46,7 +46,7 @@ namespace normeto.libs.CQM
         /// These three hooks must describe the same edition: value set version, edition number and
         /// measure document change together.
         /// </summary>
-        protected override ValueSet.Version getValueSetVersion() { return ValueSet.Version.v3; }
+        protected override ValueSet.Version getValueSetVersion() { return ValueSet.Version.v2019; }
         protected override int getVersion() { return 7; }
         protected override string getSpecXmlStr() { return Files1.Properties.Resources.CMS138v7; }
 

@@ -27,7 +27,7 @@ namespace normeto.libs.CQM
             return measureSpec.TemplateClone(ref lastId);
         }
 
-        protected override ValueSet.Version getValueSetVersion() { return ValueSet.Version.v4; }
+        protected override ValueSet.Version getValueSetVersion() { return ValueSet.Version.v2020; }
         protected override int getVersion() { return 8; }
         protected override string getSpecXmlStr() { return Files1.Properties.Resources.CMS138v8; }
     }

@@ -34,7 +34,7 @@ namespace normeto.libs.CQM
             return measureSpec.TemplateClone(ref lastId);
         }
 
-        protected override ValueSet.Version getValueSetVersion() { return ValueSet.Version.v5; }
+        protected override ValueSet.Version getValueSetVersion() { return ValueSet.Version.v2021; }
         protected override int getVersion() { return 9; }
         protected override string getSpecXmlStr() { return Files1.Properties.Resources.CMS138v9; }
 

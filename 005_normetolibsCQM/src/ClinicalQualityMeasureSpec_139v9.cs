@@ -51,7 +51,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.NQF20190502;
+            return ValueSet.Version.v2021;
         }
 
         protected override int getVersion()

@@ -45,7 +45,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.v17_Jun2020;
+            return ValueSet.Version.v2020;
         }
 
         protected override int getVersion()

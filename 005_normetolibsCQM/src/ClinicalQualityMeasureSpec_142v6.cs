@@ -46,7 +46,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.v9_June2019;
+            return ValueSet.Version.v2019;
         }
 
         protected override int getVersion()

@@ -47,7 +47,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.v13_Sep2019;
+            return ValueSet.Version.v2019;
         }
 
         protected override int getVersion()

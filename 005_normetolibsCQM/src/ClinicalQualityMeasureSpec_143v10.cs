@@ -43,7 +43,7 @@ namespace normeto.libs.CQM {
         }
 
         protected override ValueSet.Version getValueSetVersion() {
-            return ValueSet.Version.v6;
+            return ValueSet.Version.v2022;
         }
 
         protected override int getVersion() {

@@ -46,7 +46,7 @@ namespace normeto.libs.CQM {
         }
 
         protected override ValueSet.Version getValueSetVersion() {
-            return ValueSet.Version.v3;
+            return ValueSet.Version.v2019;
         }
 
         protected override int getVersion() {

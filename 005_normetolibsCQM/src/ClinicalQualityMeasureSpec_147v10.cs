@@ -39,7 +39,7 @@ namespace normeto.libs.CQM {
 		}
 		
 		protected override ValueSet.Version getValueSetVersion() {
-			return ValueSet.Version.MAY_18_09;
+			return ValueSet.Version.v2021;
 		}
 		
 		protected override int getVersion() { return 10; }

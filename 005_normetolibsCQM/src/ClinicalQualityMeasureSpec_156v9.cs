@@ -52,7 +52,7 @@ namespace normeto.libs.CQM
 		/// Value sets resolve against the MIPS version, matching the MIPS override attached to each
 		/// portion below.
 		/// </summary>
-		protected override ValueSet.Version getValueSetVersion() { return ValueSet.Version.MIPS; } //MIPS
+		protected override ValueSet.Version getValueSetVersion() { return ValueSet.Version.v2021; } //MIPS
 
 		protected override int getVersion() { return 9; }
 

@@ -49,7 +49,7 @@ namespace normeto.libs.CQM
         /// </summary>
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version._2020_FEBRUARY_11;
+            return ValueSet.Version.v2022;
         }
 
         protected override int getVersion()

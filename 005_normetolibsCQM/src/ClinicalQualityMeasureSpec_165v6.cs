@@ -49,7 +49,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.ECQM2015;
+            return ValueSet.Version.v2018;
         }
 
         protected override int getVersion()

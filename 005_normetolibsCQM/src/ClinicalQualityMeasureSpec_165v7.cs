@@ -53,7 +53,7 @@ namespace normeto.libs.CQM
     /// </summary>
     protected override ValueSet.Version getValueSetVersion()
     {
-        return ValueSet.Version._2019_Update_3;
+        return ValueSet.Version.v2019;
     }
     protected override int getVersion()
     {

@@ -44,7 +44,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.VERSION_4;
+            return ValueSet.Version.v2020;
         }
 
         protected override int getVersion()

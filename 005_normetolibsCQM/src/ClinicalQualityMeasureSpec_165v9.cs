@@ -30,7 +30,7 @@ namespace normeto.libs.CQM {
 		#endregion
 
 		protected override ValueSet.Version getValueSetVersion() {
-			return ValueSet.Version.CMS_2016_v4;
+			return ValueSet.Version.v2021;
 		}
 
 		protected override int getVersion() {

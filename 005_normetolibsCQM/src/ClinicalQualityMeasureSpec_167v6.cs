@@ -33,7 +33,7 @@ namespace normeto.libs.CQM
 
         override protected ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.eVersion2016_02; 
+            return ValueSet.Version.v2018; 
         }
 
         /// <summary>

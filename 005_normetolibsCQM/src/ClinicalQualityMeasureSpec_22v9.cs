@@ -58,7 +58,7 @@ namespace normeto.libs.CQM
         /// </summary>
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.y2018;
+            return ValueSet.Version.v2018;
         }
 
         protected override int getVersion()

@@ -45,7 +45,7 @@ namespace normeto.libs.CQM
 			return measureSpec.TemplateClone(ref lastId);
 		}
 
-		protected override ValueSet.Version getValueSetVersion() { return ValueSet.Version.eMeasureComponentIDs_CMS2v10; }
+		protected override ValueSet.Version getValueSetVersion() { return ValueSet.Version.v2021; }
 
 		protected override int getVersion() { return 10; }
 		protected override string getSpecXmlStr() { return Files1.Properties.Resources.CMS2v10; }
@@ -136,7 +136,7 @@ namespace normeto.libs.CQM
 				timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 				timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 				timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-				timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+				timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 				timePeriod.type = LogicEnums.Type.Starts;
 
 				timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
@@ -144,7 +144,7 @@ namespace normeto.libs.CQM
 				timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 				timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 				timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
-				timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+				timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 				timePeriod.type = LogicEnums.Type.Starts;
 
 				// The encounter must start within the full measurement period and match either
@@ -359,7 +359,7 @@ namespace normeto.libs.CQM
 			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
@@ -367,7 +367,7 @@ namespace normeto.libs.CQM
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			dataCond2 = new DataCondition(parent, null, ref lastId);
@@ -389,7 +389,7 @@ namespace normeto.libs.CQM
 			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
@@ -397,7 +397,7 @@ namespace normeto.libs.CQM
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 			return dataCond0;
 		}
@@ -460,7 +460,7 @@ namespace normeto.libs.CQM
 			// targetPivot_dayOf is set on both screening windows. The exception windows leave it
 			// unset.
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			// Each call builds a separate encounter condition, draws new ids and reads both
@@ -480,7 +480,7 @@ namespace normeto.libs.CQM
 			timePeriod2.timeType = LogicEnums.TimeType.Days;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -676,7 +676,7 @@ namespace normeto.libs.CQM
 			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
@@ -684,7 +684,7 @@ namespace normeto.libs.CQM
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			return dataCond0;
@@ -746,7 +746,7 @@ namespace normeto.libs.CQM
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -760,7 +760,7 @@ namespace normeto.libs.CQM
 			timePeriod2.timeType = LogicEnums.TimeType.Days;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -815,7 +815,7 @@ namespace normeto.libs.CQM
 			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
@@ -823,7 +823,7 @@ namespace normeto.libs.CQM
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 			return dataCond0;
 		}
@@ -1080,7 +1080,7 @@ namespace normeto.libs.CQM
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -1094,7 +1094,7 @@ namespace normeto.libs.CQM
 			timePeriod2.timeType = LogicEnums.TimeType.Days;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -1207,7 +1207,7 @@ namespace normeto.libs.CQM
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -1221,7 +1221,7 @@ namespace normeto.libs.CQM
 			timePeriod2.timeType = LogicEnums.TimeType.Days;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -1305,7 +1305,7 @@ namespace normeto.libs.CQM
 			timePeriod2.pivotRange = LogicEnums.PivotRange.Starts;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriod_StartDate;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);

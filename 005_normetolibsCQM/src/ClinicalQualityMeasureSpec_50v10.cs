@@ -32,7 +32,7 @@ namespace normeto.libs.CQM
 
         override protected ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.eVersion2013_06;
+            return ValueSet.Version.v2022;
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace normeto.libs.CQM {
         }
 
         protected override ValueSet.Version getValueSetVersion() {
-            return ValueSet.Version.v4;
+            return ValueSet.Version.v2020;
         }
 
         protected override int getVersion() {

@@ -39,7 +39,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.DataElement5_5Release;
+            return ValueSet.Version.v2021;
         }
 
         protected override int getVersion()

@@ -42,7 +42,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.DataElement5_6Release;
+            return ValueSet.Version.v2022;
         }
 
         protected override int getVersion()

@@ -43,7 +43,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.DataElement5_3Release;
+            return ValueSet.Version.v2019;
         }
 
         protected override int getVersion()
@@ -89,7 +89,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.DataElement5_4Release;
+            return ValueSet.Version.v2020;
         }
 
         protected override int getVersion()

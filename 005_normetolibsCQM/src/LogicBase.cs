@@ -57,6 +57,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public override PrineVex.LogicBase TemplateClone(ref PrineVex.LogicBase clone, object parent, ref long lastId)
         {
+            if (clone != null && !(clone is LogicBase)) return base.TemplateClone(ref clone, parent, ref lastId);
             LogicBase c = (LogicBase)clone;
             LogicBase r = this.TemplateClone(ref c, parent, ref lastId);
             clone = c;

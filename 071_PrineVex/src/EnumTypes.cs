@@ -60,7 +60,8 @@ namespace PrineVex {
 			End,
 			PivotStart,
 			PivotEnd,
-			LeftEdge
+			LeftEdge,
+			MeasurementPeriodStart
 		}
 		
 		public enum TimeType {
