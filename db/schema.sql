@@ -464,6 +464,15 @@ CREATE TABLE IF NOT EXISTS `cpmmessage_im_thread_v2` (
   PRIMARY KEY (`id`)
 );
 
+CREATE TABLE IF NOT EXISTS `cpmmessage_im_user_action_v2` (
+  `message_table_number` BIGINT,
+  `message_id` BIGINT,
+  `entity_type` INT,
+  `empid` INT,
+  `computer_name` VARCHAR(255),
+  `action_type` INT
+);
+
 CREATE TABLE IF NOT EXISTS `cpmmessage_im_v2` (
   `id` BIGINT NOT NULL AUTO_INCREMENT,
   `insert_guid` VARCHAR(255),
@@ -481,6 +490,14 @@ CREATE TABLE IF NOT EXISTS `cpmmessage_im_v2` (
   PRIMARY KEY (`id`)
 );
 
+CREATE TABLE IF NOT EXISTS `cpmmessage_mail_member_v2` (
+  `message_table_number` BIGINT,
+  `message_id` BIGINT,
+  `entity_type` INT,
+  `empid` INT,
+  `computer_name` VARCHAR(255)
+);
+
 CREATE TABLE IF NOT EXISTS `cpmmessage_mail_thread_v2` (
   `id` BIGINT NOT NULL AUTO_INCREMENT,
   `insert_guid` VARCHAR(255),
@@ -492,6 +509,15 @@ CREATE TABLE IF NOT EXISTS `cpmmessage_mail_thread_v2` (
   `creating_computer_name` VARCHAR(255),
   `complete` TINYINT(1),
   PRIMARY KEY (`id`)
+);
+
+CREATE TABLE IF NOT EXISTS `cpmmessage_mail_user_action_v2` (
+  `message_table_number` BIGINT,
+  `message_id` BIGINT,
+  `entity_type` INT,
+  `empid` INT,
+  `computer_name` VARCHAR(255),
+  `action_type` INT
 );
 
 CREATE TABLE IF NOT EXISTS `cpmmessage_mail_v2` (

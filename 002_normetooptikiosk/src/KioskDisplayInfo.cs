@@ -388,7 +388,7 @@ namespace normeto.opti.kiosk
                             KioskInfoWrapper wrap = this.currentSelectedWrap;
                             wrap.acctid = int.Parse((string)sender);
 
-                            Patient pat = admin.getPatient(wrap.acctid, ref this.alAddWrap);
+                            Patient pat = admin.getPatient(wrap.acctid, out this.alAddWrap);
                             normeto.libs.KioskInfo info = wrap.getKioskInfo();
                             info.dob = pat.birthday;
                             info.first = pat.patient_first_name;
@@ -411,7 +411,7 @@ namespace normeto.opti.kiosk
         /// record unchanged. A field that is present but empty overwrites the record.
         /// </summary>
         private void updatePatientUsingKioskInfo(int id) {
-            Patient pat = admin.getPatient(id, ref this.alAddWrap);
+            Patient pat = admin.getPatient(id, out this.alAddWrap);
             string val = "";
 
             val = normeto.libs.CNIcomponent.getStrFromXML(this.currentSearchPatXML, "first"); if (val != null) pat.patient_first_name = val;
@@ -508,7 +508,7 @@ namespace normeto.opti.kiosk
             try {
                 string medCompXML = System.Text.Encoding.ASCII.GetString(Convert.FromBase64String(normeto.libs.CNIcomponent.getStrFromXML(kXML, "medCompXML")));
                 List<KeyValuePair<int, SelectableItem>> data = Utilities.json2obj<List<KeyValuePair<int, SelectableItem>>>(medCompXML);
-                MedComp mc = admin.getLastMedComp(pat.acctid, DateTime.Now.Date, ref this.alAddWrap);
+                MedComp mc = admin.getLastMedComp(pat.acctid, DateTime.Now.Date, out this.alAddWrap);
                 if (mc == null) mc = new MedComp(pat.acctid, DateTime.Now.Date, (int)MedComp.dispVersion.current);
                 for (int j = 0; j < data.Count; j++) {
                     mc.xml = normeto.libs.CNIcomponent.updateXML(mc.xml, data[j].Key.ToString(), data[j].Value.Text);
@@ -525,7 +525,7 @@ namespace normeto.opti.kiosk
             }
             // The record is saved last, after files, photos, MedComp and authorized users have
             // already been written. A freshly read copy is passed alongside the edited one.
-            admin.updatePatient(pat, admin.getPatient(id, ref this.alAddWrap));
+            admin.updatePatient(pat, admin.getPatient(id, out this.alAddWrap));
         }
         #endregion Kiosk Mode
         private void radioButton2_CheckedChanged(object sender, EventArgs e) {

@@ -27,7 +27,7 @@ namespace normeto.opti.kiosk
             panelPopUp.Visible = false;
 
             // splash screen page
-            if (currentPage == KioskPage.splashScreen)
+            if (currentPage == KioskPage.Splash)
             {
                 panelSplash.Visible = true;
                 btnHome.Visible = false;
@@ -37,8 +37,8 @@ namespace normeto.opti.kiosk
                 // currentPage.
                 if (string.IsNullOrWhiteSpace(k.splashText) && string.IsNullOrWhiteSpace(k.splashBottomText))
                 {
-                    if (k.warningTextExists) currentPage = KioskPage.warningPage;
-                    else currentPage = KioskPage.selectAction;
+                    if (k.warningTextExists) currentPage = KioskPage.Warning;
+                    else currentPage = KioskPage.MainPage;
                     panelSplash.Visible = false;
                     btnHome.Visible = true;
                 }
@@ -53,11 +53,11 @@ namespace normeto.opti.kiosk
                 timeOutTimer.Start();
             }
             // warning page
-            if (currentPage == KioskPage.warningPage) panelWarning.Visible = true;
+            if (currentPage == KioskPage.Warning) panelWarning.Visible = true;
             else panelWarning.Visible = false;
 
             // main action page
-            if (currentPage == KioskPage.selectAction)
+            if (currentPage == KioskPage.MainPage)
             {
                 panelMain.Visible = true; // needs to be on top while the panelMain is being built
                 panelMain.Focus();
@@ -211,13 +211,13 @@ namespace normeto.opti.kiosk
                         customTextOnlyTextBox.Font = new Font(customTextOnlyTextBox.Font.FontFamily, 24);
                         panelCustomTextOnly.Visible = true;
                     }
-                    else if (currentModules[currentModuleIndex] == KioskSignInModules.driversLicense ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.scanIDLoading)
+                    else if (currentModules[currentModuleIndex] == KioskSignInModules.DLScan ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.IdentifyDL)
                     {
                         tapScreen.Visible = true;
                         tapScreen.BringToFront();
 
-                        if (currentModules[currentModuleIndex] == KioskSignInModules.driversLicense)
+                        if (currentModules[currentModuleIndex] == KioskSignInModules.DLScan)
                         {
                             // Patients with a known birthday who are under 16 skip the ID scan.
                             if (patients[currentPatientIndex].Birthday != null &&
@@ -253,7 +253,7 @@ namespace normeto.opti.kiosk
                             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KioskScreen_v2));
                             signInDLPictureBox.Image = Properties.Resources.kioskScanLicense;
                             signInDLPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
-                            if(currentModules[currentModuleIndex] == KioskSignInModules.scanIDLoading)
+                            if(currentModules[currentModuleIndex] == KioskSignInModules.IdentifyDL)
                                 signInDLTextBoxStatus.Text = "Current Status: Waiting";
                             else signInDLTextBoxStatus.Text = getPatName(patients[currentPatientIndex])+Environment.NewLine+
                                     "Current Status: Waiting";
@@ -628,23 +628,23 @@ namespace normeto.opti.kiosk
                             reloading = true;
                         }
                     }
-                    else if (currentModules[currentModuleIndex] == KioskSignInModules.finalComplianceForm ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.hipaaComplianceForm ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.FTC_HIApgA ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.JALRENIAToS ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.JALRENIA_HIApgB ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.FinBackAppFee ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.GuarantorSign ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.ConfirmPatientAddr ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.generalPurposeCompliance ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.signFinancialAgreement ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.scannedInsuranceReload ||
-                        currentModules[currentModuleIndex] == KioskSignInModules.HIPAA_FTC)
+                    else if (currentModules[currentModuleIndex] == KioskSignInModules.ConfirmPatientInfo ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.ConfirmContactInfoPhone ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.ConfirmDemographics ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.ConfirmEmployment ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.Birthday ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.Email ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.MaritalStatus ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.ConfirmContactInfoPatientAddress ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.PrefContact ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.Referral ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.InsuranceLogo ||
+                        currentModules[currentModuleIndex] == KioskSignInModules.Sex)
                     {
                         // At sub-stage -1, the second and later patients are first asked whether
                         // to reuse the previous patient's address. The first patient goes straight
                         // to sub-stage 0.
-                        if (currentModuleSubStage == -1 && currentModules[currentModuleIndex] == KioskSignInModules.ConfirmPatientAddr)
+                        if (currentModuleSubStage == -1 && currentModules[currentModuleIndex] == KioskSignInModules.ConfirmContactInfoPatientAddress)
                         {
                             if(currentPatientIndex > 0)
                             {
@@ -659,7 +659,7 @@ namespace normeto.opti.kiosk
                                 reloading = true;
                             }
                         }
-                        else if (currentModules[currentModuleIndex] == KioskSignInModules.scannedInsuranceReload)
+                        else if (currentModules[currentModuleIndex] == KioskSignInModules.InsuranceLogo)
                         {
                             // reloadInsImages returns true when the screen should be drawn again
                             // for the next step.
@@ -699,7 +699,7 @@ namespace normeto.opti.kiosk
                     {
                         reloading = reloadAuthorizedUser();
                     }
-                    else if (currentModules[currentModuleIndex] == KioskSignInModules.insurance)
+                    else if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance)
                     {
                         reloading = reloadInsurance();
                     }
@@ -732,7 +732,7 @@ namespace normeto.opti.kiosk
                 {
                     customLinksListOfLinks.SelectedItem = customLinksListOfLinks.Items[0];
                 }
-                if (currentPage == KioskPage.selectAction)
+                if (currentPage == KioskPage.MainPage)
                 {
                     // A main menu with exactly one button presses it automatically, but only when
                     // a warning or splash text exists.

@@ -563,7 +563,7 @@ namespace normeto.opti.kiosk
                 }
             } //end if currentModuleSubStage > 0
             // fixInsurance only carries over within NewInsurance.
-            if (fixInsurance && currentModules[currentModuleIndex] != KioskSignInModules.NewInsurance)
+            if (fixInsurance && currentModules[currentModuleIndex] != KioskSignInModules.Insurance)
                 fixInsurance = false;
             if (otherSelectedNowItsTimeToType)
             {//currentModuleSubStage != 0 meanas you don't see one
@@ -599,7 +599,7 @@ namespace normeto.opti.kiosk
                     {
                         // For NewInsurance, correction goes through fixInsurance. For other
                         // modules, sub-stage 1 starts the correction steps.
-                        if (currentModules[currentModuleIndex] == KioskSignInModules.NewInsurance) fixInsurance = true;
+                        if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance) fixInsurance = true;
                         else currentModuleSubStage = 1;
                         return true;
                     }

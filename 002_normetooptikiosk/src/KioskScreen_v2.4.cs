@@ -187,7 +187,7 @@ namespace normeto.opti.kiosk
 
                 // patDefaults[13] holds one label per substage. The bound check keeps substages
                 // past its end on the generic heading.
-                if (currentModules[currentModuleIndex] == KioskSignInModules.insuranceInputInsco &&
+                if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance &&
                     currentModuleSubStage < patDefaults[13].Length)
                 {
                     //get around the NONE bug for multi-patient.
@@ -219,7 +219,7 @@ namespace normeto.opti.kiosk
                     signInSelectLV.Items.Add(items[i]);
                 }
 
-                if (currentModules[currentModuleIndex] == KioskSignInModules.insuranceInputInsco &&
+                if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance &&
                     currentInsuranceField == Patient.ifields.insurance1_car_accid_cond)
                 {
                     // Tags are set before "OTHER (Specify)" is inserted, so item i still lines up
@@ -230,7 +230,7 @@ namespace normeto.opti.kiosk
                         signInSelectLV.Items[i].Tag = ((KeyValuePair<string, KeyValuePair<string[], string[]>>)dataEntry.preInput).Value.Value[i];
                     }
                 }
-                if (currentModules[currentModuleIndex] == KioskSignInModules.medReconTransitions)
+                if (currentModules[currentModuleIndex] == KioskSignInModules.ConfirmDemographics)
                 {
                     for (int i = 0; i < signInSelectLV.Items.Count; i++)
                     {
@@ -314,7 +314,7 @@ namespace normeto.opti.kiosk
             // With several patients, the heading names whose data is being entered.
             if (patients.Count > 1)
                 signInConfirmStuffLblTop.Text += " - " + patients[currentPatientIndex].patient_first_name;
-            if (currentModules[currentModuleIndex] == KioskSignInModules.insuranceInputInsco &&
+            if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance &&
                 currentModuleSubStage < patDefaults[13].Length)
                 signInConfirmStuffLblTop.Text += " - " + patDefaults[13][currentModuleSubStage];
             

@@ -27,7 +27,7 @@ namespace normeto.opti.kiosk
             Patient currentPatient = this.patients[this.currentPatientIndex];
 
             // if we are on the address module, fetch the current state, city, zip, or address1 + address2
-            if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.ADDR) {
+            if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.ConfirmContactInfoPatientAddress) {
                 // Substages start at 1 and run state, city, zip, then both address lines. Any
                 // other value falls through to the error wrapper at the end.
                 switch (this.currentModuleSubStage) {
@@ -45,7 +45,7 @@ namespace normeto.opti.kiosk
             }
 
             // if we are on the Meaningful Use module
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.MEDCOMP) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.ConfirmDemographics) {
                 // Starts empty so a patient whose acctid is 0 skips the lookup, and every question
                 // in this module then opens with a null preselected answer.
                 Dictionary<int, string> i = new Dictionary<int,string>();
@@ -75,7 +75,7 @@ namespace normeto.opti.kiosk
             }
 
             // if we are on the Birthday module
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.BIRTH) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.Birthday) {
                 switch (this.currentModuleSubStage) {
                     case 1: // birthday
                         return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.date, "Input Your Birthday", currentPatient.birthday);
@@ -83,7 +83,7 @@ namespace normeto.opti.kiosk
             }
 
             // if we are on the Email address module
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.EMAIL) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.Email) {
                 switch (this.currentModuleSubStage) {
                     case 1: // Email address
                         return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "Input Your E-Mail Address", currentPatient.getEmailAddress(), true, new string[] {"E-Mail Address"});
@@ -91,7 +91,7 @@ namespace normeto.opti.kiosk
             }
 
             // if we are on the Employment module
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.EMPLOYMENT) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.ConfirmEmployment) {
                 switch (this.currentModuleSubStage) {
                     case 1: // employement status
                         // A fixed list without an Other entry, so the stored status must match one
@@ -103,7 +103,7 @@ namespace normeto.opti.kiosk
             }
             
             // if we are on the Patient Info Check module
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.NAME) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.ConfirmPatientInfo) {
                 switch (this.currentModuleSubStage) {
                     case 1: // title
                         return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choiceWithOther, "Select Title", new KeyValuePair<string, string[]>(currentPatient.patient_title, this.fixUpDefaultChoices(this.patDefaults[(int)Patient.fields.patTitle], currentPatient.patient_title)));
@@ -119,7 +119,7 @@ namespace normeto.opti.kiosk
             }
 
             // if we are on the Patient Marital Status module
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.MAR_ST) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.MaritalStatus) {
                 switch (this.currentModuleSubStage) {
                     case 1: // marital status
                         return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choiceWithOther, "Select Marital Status", new KeyValuePair<string, string[]>(currentPatient.getMaritalStatus(), this.fixUpDefaultChoices(this.patDefaults[(int)Patient.fields.maritalStatus], currentPatient.getMaritalStatus())));
@@ -127,7 +127,7 @@ namespace normeto.opti.kiosk
             }
 
             // if we are on the Method of Referrral Module
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.PAT_REFERRAL_ON_KIOSK) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.Referral) {
                 switch (this.currentModuleSubStage) {
                     case 1: // method of referral
                         // Choices come from getDefaultReferrals, which merges two default lists,
@@ -137,7 +137,7 @@ namespace normeto.opti.kiosk
             }
 
             // if we are on the Phone module
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.PHONE) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.ConfirmContactInfoPhone) {
                 switch (this.currentModuleSubStage) {
                     case 1: // home
                         return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.phone, "Input Home Number", currentPatient.Patient_Home_Phone);
@@ -151,7 +151,7 @@ namespace normeto.opti.kiosk
             }
 
             // if we are on the Preferred Contact Type Module
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.PREFTYPE) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.PrefContact) {
                 switch (this.currentModuleSubStage) {
                     case 1: // asking for the preferred contact type
                         // A fixed list with no free-text entry. The stored type from
@@ -162,7 +162,7 @@ namespace normeto.opti.kiosk
             }
 
             // if we are on the Sex module
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.SEX) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.Sex) {
                 switch (this.currentModuleSubStage) {
                     case 1: // physical sex
                         // Male, Female and Other are offered. The current value is preselected
@@ -176,7 +176,7 @@ namespace normeto.opti.kiosk
 
             #region PT_INSPC_WHICH_SCREEN
             // if we are on the Insurance Picture Module
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.PT_INSPC_WHICH_SCREEN) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.InsuranceLogo) {
                 // Unlike the other modules, this substage is 0-based and indexes the
                 // insPicWhichScreen defaults directly. A substage at or past their length skips
                 // this block and ends at the error wrapper below.
@@ -190,7 +190,7 @@ namespace normeto.opti.kiosk
 
             #region Get all the insurance info (dev's gift to you!)
             // final boss of the insurances: loop through every insurance field to get all the insurance info!
-            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.PT_INSURANCE) {
+            else if (this.currentModules[this.currentModuleIndex] == KioskSignInModules.Insurance) {
                 // This module switches on currentInsuranceField rather than the substage. Here the
                 // substage picks which of the patient's insurances is meant: it indexes
                 // currentInsIDList and currentInsPlanList and is passed to getPatientInsValue, so

@@ -26,7 +26,7 @@ namespace normeto.opti.kiosk
             List<string> info = new List<string>(); //list for confirmation string
             string xml = moduleOptions[currentModule];
 
-            if (currentModule == KioskSignInModules.Address) {
+            if (currentModule == KioskSignInModules.ConfirmContactInfoPatientAddress) {
                 string checkList = CNIcomponent.getStrFromXML(xml, "checkList");
                 if ((CNIcomponent.getBoolFromXML(checkList, "Address") && string.IsNullOrEmpty(p.patient_address1)) || (CNIcomponent.getBoolFromXML(checkList, "ZIP") && string.IsNullOrEmpty(p.Patient_Zip)) || (CNIcomponent.getBoolFromXML(checkList, "City") && string.IsNullOrEmpty(p.patient_city)) || (CNIcomponent.getBoolFromXML(checkList, "State") && string.IsNullOrEmpty(p.Patient_State)))
                     allInfoAvailable = false;
@@ -50,7 +50,7 @@ namespace normeto.opti.kiosk
                 if (CNIcomponent.getBoolFromXML(checkList, "ZIP"))
                     info.Add("Zip: " + strOrInfoMissing(p.Patient_Zip));
             }
-            else if (currentModule == KioskSignInModules.ARRA) {
+            else if (currentModule == KioskSignInModules.ConfirmDemographics) {
                 string checkList = CNIcomponent.getStrFromXML(xml, "checkList");
                 Dictionary<int, string> fields = filterMedCompXMLsForARRA(admin.get<List<string>>(ref err, KioskAdminRequests.getAllMedComps, p.acctid.ToString()));
                 quickErrorCheck("Error retrieving medical records for confirming ARRA");
@@ -90,7 +90,7 @@ namespace normeto.opti.kiosk
                     allInfoMissing = false;
                 info.Add("Email Address: " + strOrInfoMissing(p.getEmailAddress()));
             }
-            else if (currentModule == KioskSignInModules.Employment) {
+            else if (currentModule == KioskSignInModules.ConfirmEmployment) {
                 string checkList = CNIcomponent.getStrFromXML(xml, "checkList");
                 if ((CNIcomponent.getBoolFromXML(checkList, "employer") && string.IsNullOrEmpty(p.getEmployer())) ||
                     (CNIcomponent.getBoolFromXML(checkList, "employment") && string.IsNullOrEmpty(p.getPatientEmploymentStatus())))
@@ -102,7 +102,7 @@ namespace normeto.opti.kiosk
                 info.Add("Employment Status: " + strOrInfoMissing(p.getPatientEmploymentStatus()));
                 info.Add("Employer/School: " + strOrInfoMissing(p.getEmployer()));
             }
-            else if (currentModule == KioskSignInModules.Name) {
+            else if (currentModule == KioskSignInModules.ConfirmPatientInfo) {
                 string checkList = CNIcomponent.getStrFromXML(xml, "checkList");
                 // "FirstLast" governs both the first and the last name, so either one being empty
                 // marks the module incomplete.
@@ -135,7 +135,7 @@ namespace normeto.opti.kiosk
                     allInfoMissing = false;
                 info.Add("Marital Status: " + strOrInfoMissing(p.getMaritalStatus()));
             }
-            else if (currentModule == KioskSignInModules.Phone) {
+            else if (currentModule == KioskSignInModules.ConfirmContactInfoPhone) {
                 string checkList = CNIcomponent.getStrFromXML(xml, "checkList");
                 // A number that begins with the empty area code "(   )" counts as missing for both
                 // flags, though the display line below still shows it as stored.
@@ -222,7 +222,7 @@ namespace normeto.opti.kiosk
                                 info.Add(patDefaults[(int)KioskPatDefaults.insuranceTypes][i] + ": " + ins.Name);
                             else
                                 info.Add(ins.Name);
-                            info.Add("Primary Holder: " + p.getInsuredName(i, ref alAddWrap));
+                            info.Add("Primary Holder: " + p.getInsuredName(i, out alAddWrap));
                             info.Add("Policy Group: " + p.getPatientInsValue(Patient.ifields.group, i, true));
                             info.Add("Copay: " + p.getPatientInsValue(Patient.ifields.copay, i, true));
                             info.Add("");
@@ -300,7 +300,7 @@ namespace normeto.opti.kiosk
             }
             // Only the last patient leaves Address with sub-stage 0. For any earlier patient, the
             // next patient enters Address at -1. Photo keeps its sub-stage unchanged.
-            if (currentModules[currentModuleIndex] == KioskSignInModules.Address && currentPatientIndex != patients.Count - 1) { //Next patient will go through the module in non-standard way
+            if (currentModules[currentModuleIndex] == KioskSignInModules.ConfirmContactInfoPatientAddress && currentPatientIndex != patients.Count - 1) { //Next patient will go through the module in non-standard way
                 currentModuleSubStage = -1;
             }
             else if (currentModules[currentModuleIndex] != KioskSignInModules.Photo) {

@@ -25,9 +25,9 @@ namespace normeto.opti.kiosk
             // On the confirm page this button records a signature when the module is signature
             // capture, then advances to the next module. From any other page it returns to
             // sign-in.
-            if (currentPage == KioskPage.CONFIRM_DATA_ENTRY)
+            if (currentPage == KioskPage.signIn)
             {
-                if (patients != null && patients.Count > currentPatientIndex && patients[currentPatientIndex] != null && currentModules[currentModuleIndex] == KioskSignInModules.SIGNATURE_CAPTURE)
+                if (patients != null && patients.Count > currentPatientIndex && patients[currentPatientIndex] != null && currentModules[currentModuleIndex] == KioskSignInModules.custom2ConfirmText)
                 {
                     string modOptions = moduleOptions[currentModules[currentModuleIndex]];
                     if (CNIcomponent.getBoolFromXML(modOptions, "physicalSign"))
@@ -74,7 +74,7 @@ namespace normeto.opti.kiosk
                 advanceToNextModule();
             }
             else
-                currentPage = KioskPage.SIGN_IN;
+                currentPage = KioskPage.signIn;
             reload();
         }
 
@@ -362,7 +362,7 @@ namespace normeto.opti.kiosk
             // In the authorized user module, the entered names become a row in this patient's
             // table. No Patient is created and no birth date is asked for.
             if (currentModuleIndex != -1 && currentModules != null && currentModules.Length > currentModuleIndex
-                && currentModules[currentModuleIndex] == KioskSignInModules.AUTHORIZED_USERS)// In Authorized User module
+                && currentModules[currentModuleIndex] == KioskSignInModules.authorizedUser)// In Authorized User module
             {
                 // The table is created on first use from the authorized user grid layout.
                 if (authUserDT[currentPatientIndex] == null)
@@ -524,9 +524,9 @@ namespace normeto.opti.kiosk
                 }
             }
             else if (
-                !(currentModules[currentModuleIndex] != KioskSignInModules.SELECT_EXAM //So this line says "if this is NOT select exam"
-                && currentModules[currentModuleIndex] != KioskSignInModules.TEMP_SELECT_EXAM)// or the temp select module
-                || currentModules[currentModuleIndex] == KioskSignInModules.REVISED_SIGN_IN)
+                !(currentModules[currentModuleIndex] != KioskSignInModules.identifyAndAdd //So this line says "if this is NOT select exam"
+                && currentModules[currentModuleIndex] != KioskSignInModules.signInExamined)// or the temp select module
+                || currentModules[currentModuleIndex] == KioskSignInModules.identify)
             {
                 if (patients.Count == 0)
                     patients.Add(new Patient());
@@ -543,12 +543,12 @@ namespace normeto.opti.kiosk
                     signInRoom = CNIcomponent.getStrFromXML(modOptions, "signInRoom");
                 }
                 // REVISED_SIGN_IN stays in its module at sub-stage 2 instead of advancing.
-                if (currentModules[currentModuleIndex] == KioskSignInModules.REVISED_SIGN_IN)
+                if (currentModules[currentModuleIndex] == KioskSignInModules.identify)
                     currentModuleSubStage = 2;
                 else
                     advanceToNextModule();
             }
-            else if (currentModules[currentModuleIndex] == KioskSignInModules.NUM_SELECT)
+            else if (currentModules[currentModuleIndex] == KioskSignInModules.rescheduleReasons)
             {
                 string reasonGrabber = CNIcomponent.getStrFromXML(moduleOptions[currentModules[currentModuleIndex]], "reasonTitle");
                 if (string.IsNullOrEmpty(reasonGrabber))
@@ -557,14 +557,14 @@ namespace normeto.opti.kiosk
                 notesStrings[currentPatientIndex].Add(reasonGrabber + ": " + signInSelectLV.SelectedItems[0].Text);
                 advanceToNextModule();
             }
-            else if (currentModules[currentModuleIndex] == KioskSignInModules.NON_NUMBERED_ALERT)
+            else if (currentModules[currentModuleIndex] == KioskSignInModules.alertsQuestions)
             {
                 if (!string.IsNullOrWhiteSpace(alertTextSaved[currentPatientIndex]))
                     alertTextSaved[currentPatientIndex] += Environment.NewLine;
                 alertTextSaved[currentPatientIndex] += (DateTime.Today.ToShortDateString() + ": " + CNIcomponent.getStrFromXML(moduleOptions[currentModules[currentModuleIndex]], "text"));
                 advanceToNextModule();
             }
-            else if (currentModules[currentModuleIndex] == KioskSignInModules.SELECT_PATIENT)
+            else if (currentModules[currentModuleIndex] == KioskSignInModules.whoIsComingIn)
             {
                 // Every per-patient list gets one new entry per added patient, so that indexes
                 // stay aligned with patients. Notes are copied from the first patient.
@@ -586,7 +586,7 @@ namespace normeto.opti.kiosk
                 }
                 advanceToNextModule();
             }
-            else if (currentModules[currentModuleIndex] == KioskSignInModules.INSURANCE && currentInsuranceField == Patient.ifields.ifield_pat_employer)
+            else if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance && currentInsuranceField == Patient.ifields.ifield_pat_employer)
             {
                 // When the patient holds the insurance, the holder fields are copied from the
                 // patient's own record with a blank ID number. The current field then jumps to the
@@ -642,7 +642,7 @@ namespace normeto.opti.kiosk
                 reload();
                 return;
             }
-            else if (currentPage == KioskPage.CONFIRM_DATA_ENTRY && (currentModuleSubStage > 0 || currentModules[currentModuleIndex] == KioskSignInModules.INSURANCE))
+            else if (currentPage == KioskPage.signIn && (currentModuleSubStage > 0 || currentModules[currentModuleIndex] == KioskSignInModules.Insurance))
             {
                 KioskConfirmDataEntryWrapper kcdew = getConfirmEntryForThisModuleAndSubStage();
                 // Choosing OTHER only switches to typed entry. Nothing is stored and the sub-stage
@@ -654,13 +654,13 @@ namespace normeto.opti.kiosk
                 else
                 {
                     handleSettingForSelection(signInSelectLV.SelectedItems[0].Text, signInSelectLV.SelectedItems[0].Tag);
-                    if (!(currentModules[currentModuleIndex] == KioskSignInModules.INSURANCE))
+                    if (!(currentModules[currentModuleIndex] == KioskSignInModules.Insurance))
                         currentModuleSubStage++;
                     else
                         advanceInsurance();
                 }
             }
-            else if (currentPage == KioskPage.CONFIRM_DATA_ENTRY && currentModules[currentModuleIndex] == KioskSignInModules.MORE_INS)
+            else if (currentPage == KioskPage.signIn && currentModules[currentModuleIndex] == KioskSignInModules.MoreInsurance)
             {
                 // Each row's Tag is an index into patDefaults[13], and the rows are in the same
                 // order as checkedThings. The progress list is rebuilt with one entry per default,
@@ -671,7 +671,7 @@ namespace normeto.opti.kiosk
                 for (int i = 0; i < patDefaults[13].Length; i++)
                 {
                     int indexOfI = checkedThings.IndexOf(i);
-                    moreInsProgress[currentPatientIndex].Add((indexOfI >= 0 && signInSelectLV.Items[indexOfI].Checked) ? KioskMoreInsProgress.REQUESTING : KioskMoreInsProgress.NOT_REQUESTING);
+                    moreInsProgress[currentPatientIndex].Add((indexOfI >= 0 && signInSelectLV.Items[indexOfI].Checked) ? KioskMoreInsProgress.WillDo : KioskMoreInsProgress.NOT_REQUESTING);
                 }
             }
             else

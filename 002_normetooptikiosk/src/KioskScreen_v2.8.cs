@@ -50,7 +50,7 @@ namespace normeto.opti.kiosk
             }
 
             // Insurance modules reuse this handler and are passed on with the same sender.
-            if(currentModules[currentModuleIndex] == KioskSignInModules.InsuranceScanning || currentModules[currentModuleIndex] == KioskSignInModules.InsuranceScanAndExit)
+            if(currentModules[currentModuleIndex] == KioskSignInModules.Insurance || currentModules[currentModuleIndex] == KioskSignInModules.InsuranceScanAndExit)
             {
                 twainInsurance(sender, e);
                 return;
@@ -103,7 +103,7 @@ namespace normeto.opti.kiosk
             
             // In DL_Confirm_And_Fix with an empty checkList nothing is to be checked, so the
             // clipboard text is parsed even without the "Cardholder Info" marker.
-            bool patientInfoFakeAndShouldBeIgnored = currentModules[currentModuleIndex] == KioskSignInModules.DL_Confirm_And_Fix && string.IsNullOrEmpty(CNIcomponent.getStrFromXML(moduleOptions[KioskSignInModules.DL_Confirm_And_Fix], "checkList"));
+            bool patientInfoFakeAndShouldBeIgnored = currentModules[currentModuleIndex] == KioskSignInModules.DLScan && string.IsNullOrEmpty(CNIcomponent.getStrFromXML(moduleOptions[KioskSignInModules.DLScan], "checkList"));
             // The scanner's reading of the license arrives as clipboard text, and it counts only
             // when it contains "Cardholder Info".
             string txtToCopy = Clipboard.GetText();
@@ -133,7 +133,7 @@ namespace normeto.opti.kiosk
                 // below assume the members are numbered 0 to n-1 without gaps.
                 bool[] infoRead = new bool[System.Enum.GetNames(typeof(KioskDLCheckList)).Length];
                 for (int i = 0; i < infoRead.Length; i++) infoRead[i] = false;
-                if (currentModules[currentModuleIndex] == KioskSignInModules.DL_Confirm_And_Fix)
+                if (currentModules[currentModuleIndex] == KioskSignInModules.DLScan)
                 {
                     string checkList = CNIcomponent.getStrFromXML(opt, "checkList");
                     for (int i = 0; i < System.Enum.GetNames(typeof(KioskDLCheckList)).Length; i++)
@@ -199,7 +199,7 @@ namespace normeto.opti.kiosk
                     this.signInDLBtnSkip.Enabled = false;
                     signInDLPictureBox.Tag = new KeyValuePair<Patient, bool[]>(patientRead, infoRead);
                 }
-                else if (currentModules[currentModuleIndex] == KioskSignInModules.Insert_New_Patient_From_DL)
+                else if (currentModules[currentModuleIndex] == KioskSignInModules.IdentifyDL)
                 {
                     for (int i = 0; i < System.Enum.GetNames(typeof(KioskDLCheckList)).Length; i++)
                     {
@@ -490,7 +490,7 @@ namespace normeto.opti.kiosk
         {
             string opt = moduleOptions[currentModules[currentModuleIndex]];
 
-            if (currentModules[currentModuleIndex] == KioskSignInModules.Insert_New_Patient_From_DL)
+            if (currentModules[currentModuleIndex] == KioskSignInModules.IdentifyDL)
             {
                 // The cast needs the pair that twainScan stored in the Tag.
                 Patient p = ((KeyValuePair<Patient, bool[]>)(signInDLPictureBox.Tag)).Key;
@@ -519,11 +519,11 @@ namespace normeto.opti.kiosk
                     List<KioskSignInModules> updatedModuleList = new List<KioskSignInModules>(currentModules);
                     // The name screen goes in at position 1 of the module list, not after the
                     // current index, and gets a copy of this module's options.
-                    if (CNIcomponent.getBoolFromXML(opt, "justName")) updatedModuleList.Insert(1, KioskSignInModules.First_Last);
-                    else updatedModuleList.Insert(1, KioskSignInModules.First_Middle_Last);
+                    if (CNIcomponent.getBoolFromXML(opt, "justName")) updatedModuleList.Insert(1, KioskSignInModules.signInExamined);
+                    else updatedModuleList.Insert(1, KioskSignInModules.identifyAndAdd);
                     currentModules = updatedModuleList.ToArray();
 
-                    moduleOptions.Add(currentModules[1], moduleOptions[KioskSignInModules.Insert_New_Patient_From_DL]);
+                    moduleOptions.Add(currentModules[1], moduleOptions[KioskSignInModules.IdentifyDL]);
 
                     if (CNIcomponent.getBoolFromXML(opt, "scheduledExams"))
                     {
@@ -541,7 +541,7 @@ namespace normeto.opti.kiosk
 
                 reload();
             }
-            else if (currentModules[currentModuleIndex] == KioskSignInModules.DL_Confirm_And_Fix)
+            else if (currentModules[currentModuleIndex] == KioskSignInModules.DLScan)
             {
                 string checkList = CNIcomponent.getStrFromXML(opt, "checkList");
                 bool[] infoRead = ((KeyValuePair<Patient, bool[]>)(signInDLPictureBox.Tag)).Value;
@@ -645,10 +645,10 @@ namespace normeto.opti.kiosk
             foreach(KioskDLCheckList item in confirmationModulesToAdd)
             {
                 KioskSignInModules newModule = KioskSignInModules.None;
-                if (item == KioskDLCheckList.Address || item == KioskDLCheckList.City || item == KioskDLCheckList.State || item == KioskDLCheckList.ZIP) newModule = KioskSignInModules.Patient_Street_City_State_Zip;
-                if (item == KioskDLCheckList.First || item == KioskDLCheckList.Last || item == KioskDLCheckList.Middle) newModule = KioskSignInModules.DL_FixName;
-                if (item == KioskDLCheckList.Birthday) newModule = KioskSignInModules.DL_FixBirthday;
-                if (item == KioskDLCheckList.Sex) newModule = KioskSignInModules.DL_FixSex;
+                if (item == KioskDLCheckList.Address || item == KioskDLCheckList.City || item == KioskDLCheckList.State || item == KioskDLCheckList.ZIP) newModule = KioskSignInModules.ConfirmContactInfoPatientAddress;
+                if (item == KioskDLCheckList.First || item == KioskDLCheckList.Last || item == KioskDLCheckList.Middle) newModule = KioskSignInModules.ConfirmPatientInfo;
+                if (item == KioskDLCheckList.Birthday) newModule = KioskSignInModules.Birthday;
+                if (item == KioskDLCheckList.Sex) newModule = KioskSignInModules.Sex;
 
                 if (newModule != KioskSignInModules.None && !updatedModuleList.Contains(newModule))
                 {
@@ -660,7 +660,7 @@ namespace normeto.opti.kiosk
                 // Birthday and sex screens take no checklist. For the others, each queued item
                 // turns on its own flag in the screen's checkList, with First and Last sharing
                 // "FirstLast".
-                if (newModule != KioskSignInModules.None && newModule != KioskSignInModules.DL_FixBirthday && newModule != KioskSignInModules.DL_FixSex)
+                if (newModule != KioskSignInModules.None && newModule != KioskSignInModules.Birthday && newModule != KioskSignInModules.Sex)
                 {
                     string xml = CNIcomponent.getStrFromXML(moduleOptions[newModule], "checkList");
                     string name = "ERROR";
@@ -699,7 +699,7 @@ namespace normeto.opti.kiosk
         {
             // Sub-stage -1 on the address screen copies the previous patient's address, so the
             // current patient index must be at least 1.
-            if (currentModules[currentModuleIndex] == KioskSignInModules.Patient_Street_City_State_Zip && currentModuleSubStage == -1)
+            if (currentModules[currentModuleIndex] == KioskSignInModules.ConfirmContactInfoPatientAddress && currentModuleSubStage == -1)
             {
                 patients[currentPatientIndex].Patient_State = patients[currentPatientIndex - 1].Patient_State;
                 patients[currentPatientIndex].Patient_Zip = patients[currentPatientIndex - 1].Patient_Zip;
@@ -707,12 +707,12 @@ namespace normeto.opti.kiosk
                 patients[currentPatientIndex].patient_address1 = patients[currentPatientIndex - 1].patient_address1;
                 patients[currentPatientIndex].patient_address2 = patients[currentPatientIndex - 1].patient_address2;
             }
-            if (currentModules[currentModuleIndex] == KioskSignInModules.InsuranceScanning && nextIField(currentInsuranceField) == Patient.ifields.End)
+            if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance && nextIField(currentInsuranceField) == Patient.ifields.End)
             {
                 advanceInsurance();
                 reload();
             }
-            else if (currentModules[currentModuleIndex] == KioskSignInModules.InsuranceScanning && addingInsuranceNow && currentModuleSubStage < 11)
+            else if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance && addingInsuranceNow && currentModuleSubStage < 11)
             {
                 addingInsuranceNow = false;
                 // Turns a negative sub-stage into a non-negative index: -3 becomes 2. Only a
@@ -723,7 +723,7 @@ namespace normeto.opti.kiosk
                 currentInsuranceField = Patient.ifields.None;
                 reload();
             }
-            else if (currentModules[currentModuleIndex] == KioskSignInModules.CPR_Consent)
+            else if (currentModules[currentModuleIndex] == KioskSignInModules.authorizedUser)
             {
                 currentModuleSubStage++;
                 reload();
@@ -751,21 +751,21 @@ namespace normeto.opti.kiosk
         }
         private void signInConfirmYNBtnNo_Click(object sender, EventArgs e)
         {
-            if (currentModules[currentModuleIndex] == KioskSignInModules.InsuranceScanning && addingInsuranceNow)
+            if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance && addingInsuranceNow)
             {
                 addingInsuranceNow = false;
                 currentInsuranceField = Patient.ifields.None;
                 currentModuleSubStage--;
                 reload();
             }
-            else if (currentModules[currentModuleIndex] == KioskSignInModules.InsuranceScanning && nextIField(currentInsuranceField) != Patient.ifields.End)
+            else if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance && nextIField(currentInsuranceField) != Patient.ifields.End)
             {
                 fixInsurance = true;
                 reload();
             }
-            else if (currentModules[currentModuleIndex] == KioskSignInModules.CPR_Consent)
+            else if (currentModules[currentModuleIndex] == KioskSignInModules.authorizedUser)
             {
-                string opt = moduleOptions[KioskSignInModules.CPR_Consent];
+                string opt = moduleOptions[KioskSignInModules.authorizedUser];
                 if (CNIcomponent.getBoolFromXML(opt, "includeNote")) addNoneNote("Authorized User");
                 advanceToNextModule();
                 reload();

@@ -17,16 +17,16 @@ namespace normeto.opti.kiosk
         {
             switch (module)
             {
-                case KioskSignInModules.Address: return "Address";
-                case KioskSignInModules.ARRA: return "ARRA";
+                case KioskSignInModules.ConfirmContactInfoPatientAddress: return "Address";
+                case KioskSignInModules.ConfirmDemographics: return "ARRA";
                 case KioskSignInModules.Birthday: return "Birthday";
-                case KioskSignInModules.EmailAddress: return "E-Mail";
-                case KioskSignInModules.EmploymentDetails: return "Employment Details";
-                case KioskSignInModules.FullName: return "Full Name";
+                case KioskSignInModules.Email: return "E-Mail";
+                case KioskSignInModules.ConfirmEmployment: return "Employment Details";
+                case KioskSignInModules.ConfirmPatientInfo: return "Full Name";
                 case KioskSignInModules.Insurance: return "Insurance";
                 case KioskSignInModules.MaritalStatus: return "Marital Status";
-                case KioskSignInModules.PhoneNumbers: return "Phone Numbers";
-                case KioskSignInModules.PreferredContactMethod: return "Preferred Contact Method";
+                case KioskSignInModules.ConfirmContactInfoPhone: return "Phone Numbers";
+                case KioskSignInModules.PrefContact: return "Preferred Contact Method";
                 case KioskSignInModules.Referral: return "Referral";
                 case KioskSignInModules.Sex: return "Physical Sex";
                 default: return "(crystal error)";
@@ -54,7 +54,7 @@ namespace normeto.opti.kiosk
                     // Address is the one twoString module where the second box may stay empty, so
                     // only the first box is required there.
                     if (currentConfirmData.type == KioskConfirmDataEntry.twoString &&
-                        currentModules[currentModuleIndex] != KioskSignInModules.Address)
+                        currentModules[currentModuleIndex] != KioskSignInModules.ConfirmContactInfoPatientAddress)
                     {//address keeps it's number seperate
                         if (signInConfirmStuffTextBox2.Text.Length == 0) pass = false;
                     }
@@ -98,7 +98,7 @@ namespace normeto.opti.kiosk
             signInConfirmStuffBtnConfirm.Enabled = false;
 
             // The typed birthday, year included, must match patients[0] before the flow moves on.
-            if (currentModules[currentModuleIndex] == KioskSignInModules.IdentifyBirthday)
+            if (currentModules[currentModuleIndex] == KioskSignInModules.identify)
             {
                 DateTime resultDate = new DateTime(1);
                 // The DateTime constructor throws for impossible dates such as 31 February, and
@@ -344,11 +344,11 @@ namespace normeto.opti.kiosk
             KioskModuleWrapper kek = new KioskModuleWrapper();
             if (xml.getBoolFromXML("justName"))
             {
-                kek.module = KioskSignInModules.IdentifyLastName;
+                kek.module = KioskSignInModules.signInExamined;
             }
             else
             {
-                kek.module = KioskSignInModules.Identify;
+                kek.module = KioskSignInModules.identifyAndAdd;
             }
             kek.xml = xml;
             temp.Insert(currentModuleIndex + 1, kek.module);

@@ -142,8 +142,6 @@ namespace normeto.opti.kiosk
         Dictionary<KioskSignInModules, string> moduleOptions;
         bool addingInsuranceNow;
 
-        Panel webBrowserPanel;
-        Panel webKeyboardPanel;
 
         int quitMultiClick;
         Timer timerQuitMultiClick;
@@ -281,7 +279,7 @@ namespace normeto.opti.kiosk
                 infoObtainedDicts = new List<Dictionary<KioskSignInModules, Tuple<bool, string[]>>>();
 
                 useConsolidatedConfirmation = false;
-                consolidatedConfirmationUpTo = KioskSignInModules.NONE;
+                consolidatedConfirmationUpTo = KioskSignInModules.None;
 
                 authUserDT = new List<DataTable>();
 

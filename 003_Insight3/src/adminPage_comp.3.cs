@@ -297,7 +297,7 @@ namespace Insight3
              if (admin.currentEmp != null && admin.currentEmp.empid > 0)
                  enable = admin.currentEmp.master_admin;
 
-             this.UIThreadInvokeSync(
+             normeto.opti.utilities.UIHelper.UIThreadInvokeSync(this,
                  () =>
                  {
                      auditLogGB.Enabled = enable;
@@ -370,7 +370,7 @@ namespace Insight3
 
             if (!string.IsNullOrEmpty(timeSyncNtpStr))
             {
-                this.UIThreadInvoke(() =>
+                normeto.opti.utilities.UIHelper.UIThreadInvoke(this, () =>
                 {
                     timeSyncNTPTime.Text = timeSyncNtpStr;
                     timeSyncWindowsTime.Text = timeSyncWindowsTimeStr;

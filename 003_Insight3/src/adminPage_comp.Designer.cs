@@ -100,10 +100,10 @@ namespace Insight3
         private CheckBox chkPromptClosing;
         private CheckBox chkTurnOffMessaging;
         private CheckBox chkSSNonOnlinePatForm;
-        private CNIGroupBox hl7GB;
+        private NORMETOGroupBox hl7GB;
         private ComboBox hl7FacilityTypeCmbBx;
         private Label hl7FacilityTypeLbl;
-        private CNIGroupBox ralnedorMessagingGB;
+        private NORMETOGroupBox ralnedorMessagingGB;
         private NumericUpDown imMsgRefreshNUD;
         private NumericUpDown mailMsgRefreshNUD;
         private Label imMsgRefreshLbl;

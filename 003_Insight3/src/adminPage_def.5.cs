@@ -496,7 +496,7 @@ namespace Insight3
             }
             catch (ApplicationException exc)
             {
-                Logger.Write(exc);
+                Logger.WriteError(exc);
                 Logger.MessageBoxShow(exc.Message);
             }
         }
@@ -609,59 +609,59 @@ namespace Insight3
             // stores "-1", and position i stands for recallTypes[i - 1], so the shown list has one
             // leading entry ahead of recallTypes. Example: a "*" at position 3 saves
             // recallTypes[2].rtid. With no "*" the array is written unchanged.
-            for (int i = 0; i < data[(int)cboPages.CBO_PATIENT_PAGE][8].Length; i++)
+            for (int i = 0; i < data[(int)cboPages.CBO_PATIENTS_PAGE][8].Length; i++)
             {
-                if (data[(int)cboPages.CBO_PATIENT_PAGE][8][i].StartsWith("*"))
+                if (data[(int)cboPages.CBO_PATIENTS_PAGE][8][i].StartsWith("*"))
                 {
                     if (i == 0)
                     {
                         num = 1;
                         String[] elements = new String[num];
                         elements[0] = "-1";
-                        data[(int)cboPages.CBO_PATIENT_PAGE][8] = elements;
+                        data[(int)cboPages.CBO_PATIENTS_PAGE][8] = elements;
                     }
                     else
                     {
                         num = 1;
                         String[] elements = new String[num];
                         elements[0] = recallTypes[i - 1].rtid.ToString();
-                        data[(int)cboPages.CBO_PATIENT_PAGE][8] = elements;
+                        data[(int)cboPages.CBO_PATIENTS_PAGE][8] = elements;
                     }
                     break;
                 }
             }
 
             // Same rule as above: position 0 stores "-1" and position i maps to lms[i - 1].index.
-            for (int i = 0; i < data[(int)cboPages.CBO_PATIENT_PAGE][29].Length; i++)
+            for (int i = 0; i < data[(int)cboPages.CBO_PATIENTS_PAGE][29].Length; i++)
             {
-                if (data[(int)cboPages.CBO_PATIENT_PAGE][29][i].StartsWith("*"))
+                if (data[(int)cboPages.CBO_PATIENTS_PAGE][29][i].StartsWith("*"))
                 {
                     if (i == 0)
-                        data[(int)cboPages.CBO_PATIENT_PAGE][29] = new string[] { "-1" };
+                        data[(int)cboPages.CBO_PATIENTS_PAGE][29] = new string[] { "-1" };
                     else
-                        data[(int)cboPages.CBO_PATIENT_PAGE][29] = new string[] { lms[i - 1].index.ToString() };
+                        data[(int)cboPages.CBO_PATIENTS_PAGE][29] = new string[] { lms[i - 1].index.ToString() };
                     break;
                 }
             }
 
             // Same rule again: position 0 stores "-1" and position i maps to emps[i - 1].empid.
-            for (int i = 0; i < data[(int)cboPages.CBO_PATIENT_PAGE][9].Length; i++)
+            for (int i = 0; i < data[(int)cboPages.CBO_PATIENTS_PAGE][9].Length; i++)
             {
-                if (data[(int)cboPages.CBO_PATIENT_PAGE][9][i].StartsWith("*"))
+                if (data[(int)cboPages.CBO_PATIENTS_PAGE][9][i].StartsWith("*"))
                 {
                     if (i == 0)
                     {
                         num = 1;
                         String[] elements = new String[num];
                         elements[0] = "-1";
-                        data[(int)cboPages.CBO_PATIENT_PAGE][9] = elements;
+                        data[(int)cboPages.CBO_PATIENTS_PAGE][9] = elements;
                     }
                     else
                     {
                         num = 1;
                         String[] elements = new String[num];
                         elements[0] = emps[i - 1].empid.ToString();
-                        data[(int)cboPages.CBO_PATIENT_PAGE][9] = elements;
+                        data[(int)cboPages.CBO_PATIENTS_PAGE][9] = elements;
                     }
                     break;
                 }
@@ -688,7 +688,7 @@ namespace Insight3
 
 
             admin.writeHCFADefaults(data[(int)cboPages.CBO_CMS_FORM]);
-            admin.writeInventoryDefaults(data[(int)cboPages.CBO_INVENTORY_MODULE]);
+            admin.writeInventoryDefaults(data[(int)cboPages.CBO_INVENTORY]);
             admin.writeDrugRXDefaults(data[(int)cboPages.CBO_DRUG_RX]);
             admin.writeVspFramesPageDefaults(data[(int)cboPages.CBO_FRAMES_PAGE_VSP]);
             admin.writeFilesDefaults(data[(int)cboPages.CBO_FILES]);
@@ -845,7 +845,7 @@ namespace Insight3
                         if (id.Equals(CNIcomponent.getStrFromXML(data[(int)cboPages.CBO_FRAMES_PAGE_VSP][2][j], "c")))
                         {
                             // Clearing d undoes the "0" set in saveData, so the style shows again.
-                            data[(int)cboPages.CBO_FRAMES_PAGE_VSP][2][j] = CNIcomponent.updateXML(data[(int)cboPages.CBO_FRAMES_PAGE_VSP][2][j], "d", null);
+                            data[(int)cboPages.CBO_FRAMES_PAGE_VSP][2][j] = CNIcomponent.updateXML(data[(int)cboPages.CBO_FRAMES_PAGE_VSP][2][j], "d", (string)null);
                             break;
                         }
                     }

@@ -11,6 +11,7 @@ using System.Xml.Serialization;
 using normeto.libs;
 using normeto.opti.cooldoc;
 using normeto.opti.eyecarrot;
+using Patient = normeto.libs.Patient;
 using normeto.opti.gateway;
 using normeto.opti.medlineplus;
 using normeto.opti.printing;
@@ -216,7 +217,7 @@ namespace Insight3
 					normeto.libs.HCFA_data data = (normeto.libs.HCFA_data) listView1.SelectedItems[0].Tag;
 					int invoiceid = data.invoiceid;
 					AuditLog_RecordAction.AddWrapper refTempWrapper = null;
-					normeto.libs.Invoice inv = admin.getInvoice(invoiceid, ref refTempWrapper);
+					normeto.libs.Invoice inv = admin.getInvoice(invoiceid, out refTempWrapper);
 					if (inv == null)
 					{
 						CustomMessageBox.ShowBox("No Invoice Found", "Invoice Missing");
@@ -1265,7 +1266,7 @@ namespace Insight3
 			if (reqs[i].acctid > 1)
 			{
 				AuditLog_RecordAction.AddWrapper refTempWrapper = null;
-				items[2] = admin.getPatientName(reqs[i].acctid, ref refTempWrapper);
+				items[2] = admin.getPatientName(reqs[i].acctid, out refTempWrapper);
 				AuditLog_RecordAction.convertAndAdd2(refTempWrapper, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 			}
 			else items[2] = "STOCK";
@@ -2432,7 +2433,7 @@ namespace Insight3
 				listView4.Items.Clear();
 				// getting all CL Order batched
 				AuditLog_RecordAction.AddWrapper wrap = null;
-				reqs = admin.getBatchCLOrders(getLocationID(), type, ref wrap);
+				reqs = admin.getBatchCLOrders(getLocationID(), type, out wrap);
 				AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.View, "Displaying list of Batch Contact Lens Orders");
 
 				for (int i = 0; i < reqs.Length; i++)
@@ -2460,7 +2461,7 @@ namespace Insight3
 				items[1] = batches[i].invoiceid.ToString();
 				items[2] = NORMETOAdmin.displayDate(batches[i].day);
 				AuditLog_RecordAction.AddWrapper refTempWrapper = null;
-				items[3] = admin.getPatientName(batches[i].acctid, ref refTempWrapper);
+				items[3] = admin.getPatientName(batches[i].acctid, out refTempWrapper);
 				AuditLog_RecordAction.convertAndAdd2(refTempWrapper, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 				items[4] = loc.ToString();
 				items[5] = batches[i].getDayOfService();
@@ -2508,7 +2509,7 @@ namespace Insight3
 
 				// getting all HCFA data batched
 				AuditLog_RecordAction.AddWrapper wrap = null;
-				normeto.libs.HCFA_data[] batches = admin.getBatchHCFA(ref wrap);
+				normeto.libs.HCFA_data[] batches = admin.getBatchHCFA(out wrap);
 				AuditLog_RecordAction.convertAndAdd2(wrap, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 				refreshHCFA(batches);
 
@@ -2875,7 +2876,7 @@ namespace Insight3
 							admin.createHCFA_print(wroteToBatch[i]);
 							// we should undo everything we have done if this fails
 							refTempWrapper = null;
-							HCFA_data data = admin.getHCFA_data(wroteToBatch[i].invoiceid, wroteToBatch[i].insid, ref refTempWrapper);
+							HCFA_data data = admin.getHCFA_data(wroteToBatch[i].invoiceid, wroteToBatch[i].insid, out refTempWrapper);
 							if (data != null)
 							{
 								data.batch = true;// need to put this back into batch!
@@ -2888,7 +2889,7 @@ namespace Insight3
 					}
 					// we should reload this list!!!
 					refTempWrapper = null;
-					normeto.libs.HCFA_data[] batches = admin.getBatchHCFA(ref refTempWrapper);
+					normeto.libs.HCFA_data[] batches = admin.getBatchHCFA(out refTempWrapper);
 					refreshHCFA(batches);
 				}
 			}
@@ -2968,7 +2969,7 @@ namespace Insight3
 		private void checkBox1_CheckedChanged(object sender, EventArgs e)
 		{
 			AuditLog_RecordAction.AddWrapper refTempWrapper = null;
-			HCFA_data[] batches = admin.getBatchHCFA(ref refTempWrapper);
+			HCFA_data[] batches = admin.getBatchHCFA(out refTempWrapper);
 			refreshHCFA(batches);
 		}
 

@@ -25,7 +25,7 @@ namespace Insight3
             aoaMoreNpiTB.Text = !String.IsNullOrEmpty(npi) ? npi : String.Empty;
             string tin = company.getTaxID(NORMETOAdmin.Admin.locid);
             aoaMoreTinTB.Text = !String.IsNullOrEmpty(tin) ? tin : String.Empty;
-            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Web, true, true, 1, tmpAoaMoreHl7Service, ref hl7ServiceList))
+            if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Web, true, true, 1, tmpAoaMoreHl7Service, out hl7ServiceList))
             {
                 return;
             }
@@ -39,7 +39,7 @@ namespace Insight3
             HL7Service selectParams = new HL7Service();
             selectParams.name = AoaMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> hl7ServiceList = null;
-            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Web, true, true, 1, selectParams, ref hl7ServiceList);
+            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Web, true, true, 1, selectParams, out hl7ServiceList);
             HL7Service source = null;
             bool insertEntity = false;
             if (ValneVo.NotNullOrEmpty(hl7ServiceList))

@@ -9,6 +9,7 @@ using ZenviBex;
 using VelteRix;
 
 using normeto.libs;
+using Crystal;
 
 using normeto.opti.utilities;
 
@@ -61,7 +62,7 @@ namespace Insight3 {
 
             List<ZeissForumUser> userList = null;
             bool usersPulled = false;
-            admin.forumUserSelect(null, null, null, null, true, ref userList);
+            admin.forumUserSelect(null, null, null, null, true, out userList);
             usersPulled = true;
             if (!ValneVo.NotNullOrEmpty<ZeissForumUser>(userList)) usersPulled = false;
             if (usersPulled) {
@@ -687,8 +688,8 @@ namespace Insight3 {
             // callback is passed only when the main page control is a MainPage.
             MainPage mp = null;
             if (NORMETOAdmin.mainPageCntrl != null && NORMETOAdmin.mainPageCntrl is MainPage) mp = (MainPage)NORMETOAdmin.mainPageCntrl;
-            if (mp != null) normeto.libs.Kno2.Kno2_DataHandler_AbeoLibs.MainDataHandler.init(mp.kno2Integration_updateUi);
-            else normeto.libs.Kno2.Kno2_DataHandler_AbeoLibs.MainDataHandler.init(null);
+            if (mp != null) normeto.libs.Kno2.Kno2_DataHandler_ValvaRel.MainDataHandler.init(mp.kno2Integration_updateUi);
+            else normeto.libs.Kno2.Kno2_DataHandler_ValvaRel.MainDataHandler.init(null);
         }
         void kno2_saveBtn_Click(object sender, EventArgs e) {
             kno2_Save();

@@ -6,6 +6,7 @@ namespace Insight3 {
     using System.Text;
     using System.Windows.Forms;
     using normeto.libs;
+    using Crystal;
     using normeto.libs.FHIR_Server;
     using normeto.opti.utilities;
 

@@ -173,7 +173,7 @@ namespace Insight3
 			this.columnHeader24 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader25 = new System.Windows.Forms.ColumnHeader();
 			this.tabPage8 = new System.Windows.Forms.TabPage();
-			this.zfGB = new normeto.libs.CNIGroupBox();
+			this.zfGB = new normeto.libs.NORMETOGroupBox();
 			this.zfEmpLbl = new System.Windows.Forms.Label();
 			this.zfEmpCmbBx = new System.Windows.Forms.ComboBox();
 			this.zfPasswordTB = new normeto.libs.NORMETOTextBox();
@@ -207,7 +207,7 @@ namespace Insight3
 			this.zfPatIdMinNumofDigitsCB = new normeto.libs.NORMETOCheckBox();
 			this.zfHelpPatIdMinNumofDigitsBtn = new System.Windows.Forms.Button();
 			this.hieTP = new System.Windows.Forms.TabPage();
-			this.khieGB = new normeto.libs.CNIGroupBox();
+			this.khieGB = new normeto.libs.NORMETOGroupBox();
 			this.khieNpiTB = new System.Windows.Forms.TextBox();
 			this.khiePartLocIdTB = new System.Windows.Forms.TextBox();
 			this.khieBusinessNameTB = new System.Windows.Forms.TextBox();
@@ -259,7 +259,7 @@ namespace Insight3
 			this.columnHeader30 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader31 = new System.Windows.Forms.ColumnHeader();
 			this.button25 = new System.Windows.Forms.Button();
-			this.dviRemoGB = new normeto.libs.CNIGroupBox();
+			this.dviRemoGB = new normeto.libs.NORMETOGroupBox();
 			this.tabControl1 = new System.Windows.Forms.TabControl();
 			this.button7 = new System.Windows.Forms.Button();
 			this.listView1 = new normeto.libs.NORMETOListView();
@@ -282,7 +282,7 @@ namespace Insight3
 			this.cniLabel1 = new normeto.libs.CNILabel();
 			this.zfSaveBtn = new System.Windows.Forms.Button();
 			this.other2Tp = new System.Windows.Forms.TabPage();
-			this.ellkayProgenityGB = new normeto.libs.CNIGroupBox();
+			this.ellkayProgenityGB = new normeto.libs.NORMETOGroupBox();
 			this.progenityLogoPB = new System.Windows.Forms.PictureBox();
 			this.ellkayLogoPB = new System.Windows.Forms.PictureBox();
 			this.ellkayProgenitySaveBtn = new System.Windows.Forms.Button();
@@ -298,7 +298,7 @@ namespace Insight3
 			this.myHealthEnableCB = new normeto.libs.NORMETOCheckBox();
 			this.myHealthLogoPB = new System.Windows.Forms.PictureBox();
 			this.myHealthSaveBtn = new System.Windows.Forms.Button();
-			this.myHealthGB = new normeto.libs.CNIGroupBox();
+			this.myHealthGB = new normeto.libs.NORMETOGroupBox();
 			this.tabPage7 = new System.Windows.Forms.TabPage();
 			this.label19 = new System.Windows.Forms.Label();
 			this.csUserKey = new System.Windows.Forms.TextBox();
@@ -365,7 +365,7 @@ namespace Insight3
 			this.khieUseChiefComplaintTbsLbl = new normeto.libs.CNILabel();
 			this.khieUseChiefComplaintTbsCB = new normeto.libs.NORMETOCheckBox();
 			this.chkWisVS = new System.Windows.Forms.CheckBox();
-			this.aoaMoreGB = new normeto.libs.CNIGroupBox();
+			this.aoaMoreGB = new normeto.libs.NORMETOGroupBox();
 			this.aoaMoreTinTB = new System.Windows.Forms.TextBox();
 			this.aoaMoreTinLbl = new normeto.libs.CNILabel();
 			this.aoaMoreSaveBtn = new System.Windows.Forms.Button();
@@ -376,7 +376,7 @@ namespace Insight3
 			this.aoaMoreLogoPB = new System.Windows.Forms.PictureBox();
 			this.aoaMoreCompanyNameTB = new System.Windows.Forms.TextBox();
 			this.aoaMoreCompanyNameLbl = new normeto.libs.CNILabel();
-			this.oneHealthPortGB = new normeto.libs.CNIGroupBox();
+			this.oneHealthPortGB = new normeto.libs.NORMETOGroupBox();
 			this.oneHealthPortCompanyNameTB = new System.Windows.Forms.TextBox();
 			this.oneHealthPortCompanyNameLbl = new normeto.libs.CNILabel();
 			this.oneHealthPortTinTB = new System.Windows.Forms.TextBox();
@@ -435,7 +435,7 @@ namespace Insight3
 			this.button41 = new System.Windows.Forms.Button();
 			this.checkHideBlillFlash = new System.Windows.Forms.CheckBox();
 			this.panel3 = new System.Windows.Forms.Panel();
-			this.cniGroupBox1 = new normeto.libs.CNIGroupBox();
+			this.cniGroupBox1 = new normeto.libs.NORMETOGroupBox();
 			this.button42 = new System.Windows.Forms.Button();
 			this.label112 = new System.Windows.Forms.Label();
 			this.label105 = new System.Windows.Forms.Label();
@@ -444,11 +444,11 @@ namespace Insight3
 			this.eyecarrotEmp = new System.Windows.Forms.ComboBox();
 			this.label111 = new System.Windows.Forms.Label();
 			this.pictureBox18 = new System.Windows.Forms.PictureBox();
-			this.cniGroupBox2 = new normeto.libs.CNIGroupBox();
+			this.cniGroupBox2 = new normeto.libs.NORMETOGroupBox();
 			this.pictureBox19 = new System.Windows.Forms.PictureBox();
 			this.radioDisableLensferry = new System.Windows.Forms.RadioButton();
 			this.radioEnableLensferry = new System.Windows.Forms.RadioButton();
-			this.normetoGroupBox3 = new normeto.libs.CNIGroupBox();
+			this.normetoGroupBox3 = new normeto.libs.NORMETOGroupBox();
 			this.radioButton5 = new System.Windows.Forms.RadioButton();
 			this.radioEnableOptikam = new System.Windows.Forms.RadioButton();
 			this.pictureBox20 = new System.Windows.Forms.PictureBox();
@@ -456,7 +456,7 @@ namespace Insight3
 			this.optikamUser = new normeto.libs.NORMETOTextBox();
 			this.label113 = new System.Windows.Forms.Label();
 			this.optikamDays = new System.Windows.Forms.NumericUpDown();
-			this.normetoGroupBox4 = new normeto.libs.CNIGroupBox();
+			this.normetoGroupBox4 = new normeto.libs.NORMETOGroupBox();
 			this.M2Muser = new normeto.libs.NORMETOTextBox();
 			this.M2MPass = new normeto.libs.NORMETOTextBox();
 			this.M2MLoc = new System.Windows.Forms.ComboBox();
@@ -507,7 +507,7 @@ namespace Insight3
 			this.button52 = new System.Windows.Forms.Button();
 			this.btnKioskEdit = new System.Windows.Forms.Button();
 			this.muMeasuresLnkLbl = new System.Windows.Forms.LinkLabel();
-			this.eclGb = new normeto.libs.CNIGroupBox();
+			this.eclGb = new normeto.libs.NORMETOGroupBox();
 			this.eclIMedicWareLogo = new System.Windows.Forms.PictureBox();
 			this.eclSaveBtn = new System.Windows.Forms.Button();
 			this.eclEnableCb = new normeto.libs.NORMETOCheckBox();
@@ -515,7 +515,7 @@ namespace Insight3
 			this.useCodeSafeActive = new System.Windows.Forms.RadioButton();
 			this.groupBoxKiosk = new System.Windows.Forms.GroupBox();
 			this.lblTestKioskNote = new System.Windows.Forms.Label();
-			this.eCwMi7_Gb = new normeto.libs.CNIGroupBox();
+			this.eCwMi7_Gb = new normeto.libs.NORMETOGroupBox();
 			this.eCwMi7_localListenerPort_Nud = new System.Windows.Forms.NumericUpDown();
 			this.eCwMi7_localListenerPort_Lbl = new normeto.libs.CNILabel();
 			this.eCwMi7_remoteListenerIp_Tb = new System.Windows.Forms.TextBox();
@@ -526,7 +526,7 @@ namespace Insight3
 			this.eCwMi7_eCwLogo_Pb = new System.Windows.Forms.PictureBox();
 			this.scrollLbl = new normeto.libs.CNILabel();
 			this.secureMessaging_tp = new System.Windows.Forms.TabPage();
-			this.kno2_gb = new normeto.libs.CNIGroupBox();
+			this.kno2_gb = new normeto.libs.NORMETOGroupBox();
 			this.kno2_save_btn = new System.Windows.Forms.Button();
 			this.kno2_enable_cb = new normeto.libs.NORMETOCheckBox();
 			this.kno2_logo_pb = new System.Windows.Forms.PictureBox();
@@ -642,7 +642,7 @@ namespace Insight3
 			this.label139 = new Label();
 			this.SRLastSync = new Label();
 			this.label140 = new Label();
-			this.healthCareRegistries_gb = new CNIGroupBox();
+			this.healthCareRegistries_gb = new NORMETOGroupBox();
 			this.healthCareRegistries_save_btn = new Button();
 			this.healthCareRegistries_help_btn = new Button();
 			this.healthCareRegistries_enable_cb = new NORMETOCheckBox();
@@ -659,7 +659,7 @@ namespace Insight3
 			this.label141 = new Label();
 			this.eCwMi7_enable_exportOnMedRecComplete_Cb = new NORMETOCheckBox();
 			this.other3Tp = new TabPage();
-			this.gartelixFhirServer_gb = new CNIGroupBox();
+			this.gartelixFhirServer_gb = new NORMETOGroupBox();
 			this.gartelixFhirServer_description_lbl = new CNILabel();
 			this.gartelixFhirServer_save_btn = new Button();
 			this.gartelixFhirServer_enable_cb = new NORMETOCheckBox();

@@ -315,7 +315,7 @@ namespace Insight3
 
             SuspendLayout();
             InitializeComponent();
-            this.updateGUIcolors();
+            CrystalGUI.updateGUIcolors(this);
             TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
         /// <summary>

@@ -14,6 +14,7 @@ using normeto.opti.codesafe;
 using Google.Authenticator;
 using normeto.opti.cooldoc;
 using normeto.opti.eyecarrot;
+using Patient = normeto.libs.Patient;
 using normeto.opti.remidio;
 using normeto.opti.renlato;
 using normeto.opti.allscript;
@@ -40,7 +41,7 @@ namespace Insight3
 
             AuditLog_RecordAction.AddWrapper wrapper = null;
 
-            FramePageData[] frameslist = admin.getFramePageData(frameStatus, ref wrapper);
+            FramePageData[] frameslist = admin.getFramePageData(frameStatus, out wrapper);
             // Each read is followed by an audit entry built from the wrapper filled by that read;
             // the wrapper variable is reused for every call.
             AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.View, "Copying", "to CSV file");
@@ -88,7 +89,7 @@ namespace Insight3
                 }
             }
 
-            ContactOrder[] contlist = admin.getContOrders(contStatus, ref wrapper);
+            ContactOrder[] contlist = admin.getContOrders(contStatus, out wrapper);
             AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.Cont_Status, "Copying", "status to CSV file");
 
             for (int num3 = 0; num3 < contlist.Length; num3++)

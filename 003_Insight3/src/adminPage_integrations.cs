@@ -280,7 +280,7 @@ namespace Insight3
         private ColumnHeader columnHeader24;
         private ColumnHeader columnHeader25;
         private TabPage tabPage8;
-        private CNIGroupBox zfGB;
+        private NORMETOGroupBox zfGB;
         private Label zfEmpLbl;
         private ComboBox zfEmpCmbBx;
         private NORMETOTextBox zfPasswordTB;
@@ -320,7 +320,7 @@ namespace Insight3
         private Button zfHelpPatIdMinNumofDigitsBtn;
         private TabPage hieTP;
         public cml.CLLink[] edrlink;
-        private CNIGroupBox khieGB;
+        private NORMETOGroupBox khieGB;
         private TextBox khieNpiTB;
         private TextBox khiePartLocIdTB;
         private TextBox khieBusinessNameTB;
@@ -373,7 +373,7 @@ namespace Insight3
         private ColumnHeader columnHeader30;
         private ColumnHeader columnHeader31;
         private Button button25;
-        private CNIGroupBox dviRemoGB;
+        private NORMETOGroupBox dviRemoGB;
         public cml.Insurance[] insurances;
         public cml.Billing[] bs;
         private TabControl tabControl1;
@@ -398,7 +398,7 @@ namespace Insight3
         private CNILabel cniLabel1;
         private Button zfSaveBtn;
         private TabPage other2Tp;
-        private CNIGroupBox ellkayProgenityGB;
+        private NORMETOGroupBox ellkayProgenityGB;
         private PictureBox progenityLogoPB;
         private PictureBox ellkayLogoPB;
         private Button ellkayProgenitySaveBtn;
@@ -414,7 +414,7 @@ namespace Insight3
         private NORMETOCheckBox myHealthEnableCB;
         private PictureBox myHealthLogoPB;
         private Button myHealthSaveBtn;
-        private CNIGroupBox myHealthGB;
+        private NORMETOGroupBox myHealthGB;
         /// <summary>
         /// Holds references to controls, not copies, so changing a control through this array
         /// changes the one on the page.
@@ -491,7 +491,7 @@ namespace Insight3
         private CNILabel khieUseChiefComplaintTbsLbl;
         private NORMETOCheckBox khieUseChiefComplaintTbsCB;
         private CheckBox chkWisVS;
-        private CNIGroupBox aoaMoreGB;
+        private NORMETOGroupBox aoaMoreGB;
         private TextBox aoaMoreTinTB;
         private CNILabel aoaMoreTinLbl;
         private Button aoaMoreSaveBtn;
@@ -502,7 +502,7 @@ namespace Insight3
         private PictureBox aoaMoreLogoPB;
         private TextBox aoaMoreCompanyNameTB;
         private CNILabel aoaMoreCompanyNameLbl;
-        private CNIGroupBox oneHealthPortGB;
+        private NORMETOGroupBox oneHealthPortGB;
         private TextBox oneHealthPortCompanyNameTB;
         private CNILabel oneHealthPortCompanyNameLbl;
         private TextBox oneHealthPortTinTB;
@@ -573,7 +573,7 @@ namespace Insight3
         private Button button41;
         private CheckBox checkHideBlillFlash;
         private Panel panel3;
-        private CNIGroupBox cniGroupBox1;
+        private NORMETOGroupBox cniGroupBox1;
         private Button button42;
         private Label label112;
         private Label label105;
@@ -582,11 +582,11 @@ namespace Insight3
         private ComboBox eyecarrotEmp;
         private Label label111;
         private PictureBox pictureBox18;
-        private CNIGroupBox cniGroupBox2;
+        private NORMETOGroupBox cniGroupBox2;
         private PictureBox pictureBox19;
         private RadioButton radioDisableLensferry;
         private RadioButton radioEnableLensferry;
-        private CNIGroupBox normetoGroupBox3;
+        private NORMETOGroupBox normetoGroupBox3;
         private RadioButton radioButton5;
         private RadioButton radioEnableOptikam;
         private PictureBox pictureBox20;
@@ -598,7 +598,7 @@ namespace Insight3
         /// and kept in that range before it is assigned.
         /// </summary>
         private NumericUpDown optikamDays;
-        private CNIGroupBox normetoGroupBox4;
+        private NORMETOGroupBox normetoGroupBox4;
         private NORMETOTextBox M2Muser;
         private NORMETOTextBox M2MPass;
         private ComboBox M2MLoc;
@@ -650,7 +650,7 @@ namespace Insight3
         private Button btnKioskEdit;
         public cml.CLLink[] clxlink;
         private LinkLabel muMeasuresLnkLbl;
-        private CNIGroupBox eclGb;
+        private NORMETOGroupBox eclGb;
         private PictureBox eclIMedicWareLogo;
         private Button eclSaveBtn;
         private NORMETOCheckBox eclEnableCb;
@@ -658,7 +658,7 @@ namespace Insight3
         private RadioButton useCodeSafeActive;
         private GroupBox groupBoxKiosk;
         private Label lblTestKioskNote;
-        private CNIGroupBox eCwMi7_Gb;
+        private NORMETOGroupBox eCwMi7_Gb;
         /// <summary>
         /// NumericUpDown starts with Minimum 0 and Maximum 100, so a port control needs its Maximum
         /// raised to reach 65535. Value is a decimal and must be converted before it is used as a
@@ -674,7 +674,7 @@ namespace Insight3
         private PictureBox eCwMi7_eCwLogo_Pb;
         private CNILabel scrollLbl;
         private TabPage secureMessaging_tp;
-        private CNIGroupBox kno2_gb;
+        private NORMETOGroupBox kno2_gb;
         private Button kno2_save_btn;
         private NORMETOCheckBox kno2_enable_cb;
         private PictureBox kno2_logo_pb;
@@ -802,7 +802,7 @@ namespace Insight3
         private Label label139;
         private Label SRLastSync;
         private Label label140;
-        private CNIGroupBox healthCareRegistries_gb;
+        private NORMETOGroupBox healthCareRegistries_gb;
         private Button healthCareRegistries_save_btn;
         private Button healthCareRegistries_help_btn;
         private NORMETOCheckBox healthCareRegistries_enable_cb;
@@ -827,7 +827,7 @@ namespace Insight3
         private NORMETOCheckBox eCwMi7_enable_exportOnMedRecComplete_Cb;
         private string claimsJSON;
         private TabPage other3Tp;
-        private CNIGroupBox gartelixFhirServer_gb;
+        private NORMETOGroupBox gartelixFhirServer_gb;
         private CNILabel gartelixFhirServer_description_lbl;
         private Button gartelixFhirServer_save_btn;
         private NORMETOCheckBox gartelixFhirServer_enable_cb;

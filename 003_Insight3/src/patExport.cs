@@ -483,7 +483,7 @@ namespace Insight3
             {
 
                 normeto.libs.AuditLog_RecordAction.AddWrapper addYP = null;
-                normeto.libs.Patient[] pats = admin.getPats(null, ref addYP);
+                normeto.libs.Patient[] pats = admin.getPats((DateTime?)null, out addYP);
 
                 foreach (normeto.libs.Patient p in pats)
                 {
@@ -1863,7 +1863,7 @@ namespace Insight3
             {
 
                 AuditLog_RecordAction.AddWrapper al = null;
-                this.clbPatients.Items.Add(this._patList[i].getName(ref al));
+                this.clbPatients.Items.Add(this._patList[i].getName(out al));
                 AuditLog_RecordAction.convertAndAdd2(al, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 // Checking the row here raises ItemCheck, so every patient in the list is marked
                 // active each time the list is rebuilt.

@@ -194,7 +194,7 @@ namespace Insight3 {
             getDefs();
             printPatInfo();
             AddWrapper alAddWrapCos = null;
-            cos = admin.getContOrders(acctid, ref alAddWrapCos);
+            cos = admin.getContOrders(acctid, out alAddWrapCos);
             AuditLog_RecordAction.convertAndAdd2(alAddWrapCos, NORMETOAdmin.DataActionType.View, "Displaying", "in ComboBox");
             // The placeholder string is not a ContactOrder. Code that saves later removes it
             // before inserting a real order.
@@ -378,7 +378,7 @@ namespace Insight3 {
                     CLProduct clOD = CLProduct.fromXML(pt, true, s);
                     CLProduct clOS = CLProduct.fromXML(pt, false, s);
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                    Rslip r = admin.getRslip(acctid, ref alAddWrap);
+                    Rslip r = admin.getRslip(acctid, out alAddWrap);
                     // A patient without a slip gets a blank one for today.
                     if (r == null)
                         r = new Rslip(acctid, 0, DateTime.Today, true, "", "", "", 0, 0, 0);
@@ -492,9 +492,9 @@ namespace Insight3 {
         }
 
         private void button17_Click(object sender, EventArgs e) {
-            long blahOwed = admin.getPatBalance(acctid, ref this.alAddWrapPatBalance);
+            long blahOwed = admin.getPatBalance(acctid, out this.alAddWrapPatBalance);
             AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.View, "Displaying", null);
-            long insowed = admin.getInsBalance(acctid, ref this.alAddWrapPatInsBalance);
+            long insowed = admin.getInsBalance(acctid, out this.alAddWrapPatInsBalance);
             AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.View, "Displaying", null);
             this.textBox20.Text = VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(blahOwed, false);
             this.textBox19.Text = VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(insowed, false);
@@ -805,7 +805,7 @@ namespace Insight3 {
         private void button6_Click(object sender, EventArgs e) {
             if (this.acctid > 1) {
                 AddWrapper alAddWrap = null;
-                Rslip r = this.admin.getRslip(this.acctid, ref alAddWrap);
+                Rslip r = this.admin.getRslip(this.acctid, out alAddWrap);
                 if (r == null)
                     r = new Rslip(this.acctid, 0, DateTime.Today, true, "", "", "", 0, 0, 0);
                 if (Utilities.defaultRslip) {
@@ -840,7 +840,7 @@ namespace Insight3 {
                     if (this.emps == null) {
                         this.emps = this.admin.getAllEmps();
                     }
-                    Frame_Log[] logs = this.admin.getContactLog(frame.fpid, this.acctid, ref this.alAddWrapContLog);
+                    Frame_Log[] logs = this.admin.getContactLog(frame.fpid, this.acctid, out this.alAddWrapContLog);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                     for (int i = 0; i < logs.Length; i++) {
                         string emp = this.admin.getEmpName(logs[i].empid, this.emps);
@@ -899,9 +899,9 @@ namespace Insight3 {
                     blahOwed = this.pat.balance;
                     insowed = this.pat.ins_balance;
                 } else {
-                    blahOwed = admin.getPatBalance(acctid, ref this.alAddWrapPatBalance);
+                    blahOwed = admin.getPatBalance(acctid, out this.alAddWrapPatBalance);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.View, "Displaying", null);
-                    insowed = admin.getInsBalance(acctid, ref this.alAddWrapPatInsBalance);
+                    insowed = admin.getInsBalance(acctid, out this.alAddWrapPatInsBalance);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.View, "Displaying", null);
                 }
                 this.textBox20.Text = VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(blahOwed, false);
@@ -966,7 +966,7 @@ namespace Insight3 {
                     if (this.emps == null) {
                         this.emps = this.admin.getAllEmps();
                     }
-                    Frame_Log[] logs = this.admin.getContactLog(frame.fpid, this.acctid, ref this.alAddWrapContLog);
+                    Frame_Log[] logs = this.admin.getContactLog(frame.fpid, this.acctid, out this.alAddWrapContLog);
 
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                     for (int i = 0; i < logs.Length; i++) {
@@ -3462,7 +3462,7 @@ namespace Insight3 {
             if (this.shipPat.Checked && this.pat != null) {
                 AddWrapper awf = null;
                 string type = pat.getPrefType(false);
-                this.patTB.Text = pat.getPatientInfo(false, this.admin.hideNickname, ref awf) + "\r\n" + (type == "" ? pat.getPrefInfo(true, true) : pat.getPrefInfo(false, true));
+                this.patTB.Text = pat.getPatientInfo(false, this.admin.hideNickname, out awf) + "\r\n" + (type == "" ? pat.getPrefInfo(true, true) : pat.getPrefInfo(false, true));
                 AuditLog_RecordAction.convertAndAdd2(awf, NORMETOAdmin.DataActionType.View, "Displaying", null);
             }
         }
@@ -3577,7 +3577,7 @@ namespace Insight3 {
                     CLProduct clOD = CLProduct.fromXML(pt, true, s);
                     CLProduct clOS = CLProduct.fromXML(pt, false, s);
                     AddWrapper alAddWrap = null;
-                    Rslip r = admin.getRslip(acctid, ref alAddWrap);
+                    Rslip r = admin.getRslip(acctid, out alAddWrap);
                     if (r == null)
                         r = new Rslip(acctid, 0, DateTime.Today, true, "", "", "", 0, 0, 0);
                     if (clOD != null) {
@@ -3683,7 +3683,7 @@ namespace Insight3 {
             // A starred second entry in defs[8] leaves demographics out of the patient text.
             if (defs[8].Length > 1 && defs[8][1].StartsWith("*")) show_demo_info = false;
             AddWrapper awf = null;
-            sb.Append(pat.getPatientInfo(false, admin.hideNickname, show_demo_info, ref awf)).AppendLine();
+            sb.Append(pat.getPatientInfo(false, admin.hideNickname, show_demo_info, out awf)).AppendLine();
             string type = pat.getPrefType(false);
             // With a preference type set, the type is printed before the preference details.
             sb.Append(type == "" ? pat.getPrefInfo(true, true) : (type + " " + pat.getPrefInfo(false, true)));
@@ -3792,7 +3792,7 @@ namespace Insight3 {
             listView7.Visible = !listView7.Visible;
             // Rx history is loaded once per form. Later clicks only toggle the list.
             if (!loaded) {
-                MedComp[] comps = admin.getMedCompRX(acctid, ref alAddWrapMcrx);
+                MedComp[] comps = admin.getMedCompRX(acctid, out alAddWrapMcrx);
                 foreach (MedComp n in comps)
                     MedComp.addLVMC(n, listView7, getEmpInitials(n.empid), null, this.cos);
 

@@ -323,7 +323,7 @@ namespace Insight3 {
             }
 
             //load any notes form last time
-            string notes = admin.getSPNotes(_acctid, dt, ref alAddWrap);
+            string notes = admin.getSPNotes(_acctid, dt, out alAddWrap);
             // Saved notes, when present, win over the notes the default checkboxes would build.
             // With none saved, writeNotes builds txtNotes from the preselected boxes.
             if (!string.IsNullOrEmpty(notes)) {
@@ -784,7 +784,7 @@ namespace Insight3 {
                 normeto.libs.AuditLog_RecordAction.add(ARA);
             }
             normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            namex.DrawString(_p.getName(true, true, ref alAddWrap), name1, stuff, pt1X, top_margin + pt1Y);
+            namex.DrawString(_p.getName(true, true, out alAddWrap), name1, stuff, pt1X, top_margin + pt1Y);
             namex.DrawString(normeto.libs.NORMETOAdmin.displayDate(_p.birthday), name1, stuff, pt2X, top_margin + pt2Y);
             namex.DrawString(_p.getAddress1Line(), email, stuff, 30, top_margin + pt2Y + 20);
             namex.DrawString(dtpPresDate.Text, name1, stuff, pt2X, top_margin + pt2Y + 20);
@@ -1094,7 +1094,7 @@ namespace Insight3 {
                 Visible = false;
                 int[] arr = new int[] { -1 };
 
-                if (stop == false && admin.uploadWebFiles(null, _acctid, newpath, normeto.libs.NORMETOAdmin.displayDate(dtpPresDate.Value) + " Glasses RX " + tcSP.SelectedTab.Text, System.DateTime.Now, _empid, admin.locid, ref arr[0])) {
+                if (stop == false && admin.uploadWebFiles(null, _acctid, newpath, normeto.libs.NORMETOAdmin.displayDate(dtpPresDate.Value) + " Glasses RX " + tcSP.SelectedTab.Text, System.DateTime.Now, _empid, admin.locid, out arr[0])) {
                     admin.addUserLog(33, 7, null, 2, _acctid);
                     normeto.opti.utilities.CustomMessageBox.ShowBox("RX Uploaded", "RX uploaded");
                     if (normeto.libs.NORMETOAdmin.Admin.getComp().addCorNoteOnPrintRx) {

@@ -660,7 +660,7 @@ namespace Insight3
     mrEndDateTimeCB.CheckedChanged += mrEndDateTimeCB_CheckedChanged;
     mrEndDateTimePicker.ValueChanged -= mrEndDateTimePicker_ValueChanged;
     if (!readOnly && editDate != null)
-        mrEndDateTimePicker.Value = endDateTime = ((DateTime)editDate).AddMinutes(15);
+        mrEndDateTimePicker.Value = (endDateTime = ((DateTime)editDate).AddMinutes(15)).Value;
     else if (editDate == null)
         endDateTime = null;
     mrEndDateTimePicker.ValueChanged += mrEndDateTimePicker_ValueChanged;

@@ -422,7 +422,7 @@ namespace Insight3
             // Any open routing slip is closed before a new one is built.
             Utilities.closeRslip();
             AuditLog_RecordAction.AddWrapper awrap = null;
-			Rslip r = admin.getRslip(acctid, ref awrap);
+			Rslip r = admin.getRslip(acctid, out awrap);
 			if (r == null)
 			{
 				// With no stored slip a new one is started for today under the current doctor; an

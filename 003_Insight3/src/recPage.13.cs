@@ -17,6 +17,7 @@ using Utilities = normeto.opti.utilities.Utilities;
 using normeto.opti.utilities;
 
 using normeto.opti.eyecarrot;
+using Patient = normeto.libs.Patient;
 
 
 using static normeto.word.ExportToWord;
@@ -90,7 +91,7 @@ namespace Insight3 {
 				providerCmbBx.Items.AddRange(drs);
 			}
 			AuditLog_RecordAction.AddWrapper aiwr = null;
-			top_name.Text = admin.getPatientName(acctid, ref aiwr);
+			top_name.Text = admin.getPatientName(acctid, out aiwr);
 			if(!readOnly)
 				AuditLog_RecordAction.convertAndAdd2(aiwr, NORMETOAdmin.DataActionType.View, "Displaying", null);
 
@@ -104,7 +105,7 @@ namespace Insight3 {
 
 
 			if(!readOnly || readOnly && readOnlyNum != 0) {
-				comps = admin.getMedComp(acctid, ref alAddWrapComps);
+				comps = admin.getMedComp(acctid, out alAddWrapComps);
 
 				mcExpandos = new List<object>();
 				if(NORMETOArray.NotNullOrEmpty(comps)) {
@@ -142,7 +143,7 @@ namespace Insight3 {
 			aiwr = null;
 
 			if(!readOnly || readOnly && readOnlyNum != 0)
-				compsRX = admin.getMedCompRX(acctid, ref aiwr); // I am pulling the current MedrecRX
+				compsRX = admin.getMedCompRX(acctid, out aiwr); // I am pulling the current MedrecRX
 
 			if(AuditLog_Status.auditLogIsEnabled() && !readOnly)
 				AuditLog_RecordAction.convertAndAdd(aiwr, NORMETOAdmin.DataActionType.View,
@@ -530,7 +531,7 @@ namespace Insight3 {
 			if(company.addApptTypeToRecordDropdown) {
 				if(sDefs == null) sDefs = admin.readSchedPageDefs();
 				if(apptTypes.Count == 0) { apptTypes = ScheduleApptType.getScheduleApptTypes(sDefs).ToList(); }
-				livemrlist = admin.getScheds(acctid, ref aiwr).ToList();
+				livemrlist = admin.getScheds(acctid, out aiwr).ToList();
 			}
 
 			for(int i = 0; i < d.list.Count; i++) {

@@ -315,7 +315,7 @@ namespace Insight3
                                     // and the first match wins. Only a summary tab gets its save
                                     // flag set here, since the edited tab was already flagged
                                     // above.
-                                    Control p = c.getParentOfType(typeof(TabPage));
+                                    Control p = NORMETOControl.getParentOfType(c, typeof(TabPage));
                                     if (p != null)
                                     {
                                         RecTabPage tp = null;
@@ -561,7 +561,7 @@ namespace Insight3
                     }
                 }
                 AuditLog_RecordAction.AddWrapper r = null;
-                rslip = admin.getRslip(acctid, ref r);
+                rslip = admin.getRslip(acctid, out r);
                 if (rslip != null && (current_rbc.bill_codes != null || current_rbc.diag_codes != null))
                 {
                     if (current_rbc.bill_codes != null)

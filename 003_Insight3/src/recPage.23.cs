@@ -6,7 +6,6 @@ using normeto.audio;
 using normeto.libs;
 using Callaren;
 using System.Drawing;
-using Q = normeto.libs.Q;
 using NORMETO_Interface;
 using Google.Authenticator;
 

@@ -656,7 +656,7 @@ namespace Insight3
                     AuditLog_RecordAction.convertAndAdd2(alarw, DataActionType.Print, "Printing", "to page");
                     if (onTop)
                     {
-                        DateTime? dt = admin.getPatBday(acctid, ref alarw);
+                        DateTime? dt = admin.getPatBday(acctid, out alarw);
                         AuditLog_RecordAction.convertAndAdd2(alarw, DataActionType.Print, "Printing", "to page");
                         rp = new recPage_print(tabControl1, tabControl1.SelectedTab.Text, patName,
                             providerCmbBx.Text, mrStartDateTimeTB.Text, 0.8f, dt, iv, logo);
@@ -666,7 +666,7 @@ namespace Insight3
                         // This returns without printing when no tab is selected. The finally block
                         // still restores the flag.
                         if (tabControl2.SelectedTab == null) return; //make sure something is selected before printing
-                        DateTime? dt = admin.getPatBday(acctid, ref alarw);
+                        DateTime? dt = admin.getPatBday(acctid, out alarw);
                         AuditLog_RecordAction.convertAndAdd2(alarw, DataActionType.Print, "Printing", "to page");
                         rp = new recPage_print(tabControl2, tabControl2.SelectedTab.Text, patName,
                             providerCmbBx.Text, mrStartDateTimeTB.Text, 0.8f, dt, iv, logo);

@@ -450,7 +450,7 @@ namespace Insight3
             string date = mrStartDateTimeTB.Text;
             // Only the part of the start date before the first space is kept.
             if (date != null && date.IndexOf(' ') != -1) date = date.Substring(0, date.IndexOf(' '));
-            var tmpDate = admin.getPatBday(acctid,ref alAddWrap);
+            var tmpDate = admin.getPatBday(acctid,out alAddWrap);
             string bday = "";
             if (tmpDate.HasValue)
             {

@@ -50,7 +50,7 @@ using BasicUtilities = VelteRix.BasicUtilities;
 using CNISimpleSelectContext = normeto.opti.utilities.wpf.CNISimpleSelectContext;
 using TextBox = System.Windows.Controls.TextBox;
 using TextReader = System.IO.TextReader;
-using CNI_WPF_UI;
+using NORMETO_WPF_UI;
 using IxdaVo;
 using iD2.Extensions.Process;
 using Constants = Kno2.ApiTestClient.Core.Constants;

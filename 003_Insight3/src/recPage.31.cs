@@ -19,6 +19,7 @@ using System.Text;
 using System.Windows.Forms;
 using normeto.opti.printing;
 using normeto.opti.allscript;
+using Patient = normeto.libs.Patient;
 using normeto.opti.medlineplus;
 using ICanHIS.Reminders_Desktop_Application.CNI_Code.api;
 using File = System.IO.File;

@@ -248,7 +248,7 @@ namespace Insight3
             string[][] rvals = Rslip.getVals(recList);
 
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            Rslip rslip = admin.getRslip(acctid, ref alAddWrap);
+            Rslip rslip = admin.getRslip(acctid, out alAddWrap);
             // Without a slip, the tracking list is left untouched.
             if (rslip == null) return;
             string RslipstoAdd = "";
@@ -273,7 +273,7 @@ namespace Insight3
             string[][] rvals = Rslip.getVals(recList);
 
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            Rslip rslip = admin.getRslip(acctid, ref alAddWrap);
+            Rslip rslip = admin.getRslip(acctid, out alAddWrap);
             if (rslip == null) return;
             string RslipstoAdd = "";
 
@@ -407,11 +407,11 @@ namespace Insight3
 
                 //cinictical decison - allergy list
                 if ((_cds == null || ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.Allergy)) && (allergies == null || allergyImport))
-                    allergies = drugallergyWrapper.getAllAllergyCodes(acctid, ref alAddWrap);
+                    allergies = drugallergyWrapper.getAllAllergyCodes(acctid, out alAddWrap);
                 //clincal decision - medication / rxnorm list
                 if ((_cds == null || ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.Medication)) && (meds == null || medImport))
                 {
-                    string[] mdb = orderWrapper.getRxNorm(acctid, admin, ref alAddWrap);
+                    string[] mdb = orderWrapper.getRxNorm(acctid, admin, out alAddWrap);
                     string[] mrx = mc.getRxNorms(out alAddWrap);
                     List<string> mrxlist1 = new List<string>();
                     mrxlist1.AddRange(mdb);
@@ -440,7 +440,7 @@ namespace Insight3
                 else if (_cds != null && !ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.Diagnosis))
                     diagcodes = new string[0];
                 else
-                    diagcodes = mc.getDiagCodes(fields, true, ref alAddWrap);
+                    diagcodes = mc.getDiagCodes(fields, true, out alAddWrap);
 
                 //clinical decision - bill code list
                 string[] billcodes = null;
@@ -466,7 +466,7 @@ namespace Insight3
                     // CodeSafe runs only for a diagnosis or bill edit, passing the edited code
                     // with the full current lists.
                     if (billObj != null || diagObj != null)
-                        runCodeSafe(diagObj, mc.getDiagCodes(fields, true, ref alAddWrap), billObj, mc.getBillCodes(fields));
+                        runCodeSafe(diagObj, mc.getDiagCodes(fields, true, out alAddWrap), billObj, mc.getBillCodes(fields));
                 }
                 //clinical decision - lab list
                 if ((_cds == null || ClinicalDecision.containsCriteriaType(_cds, Criteria.alertCriteria.LabResults)) && (labs == null || labImport))
@@ -659,10 +659,10 @@ namespace Insight3
             // Lists are loaded only when not cached. Problems come from problemWrapper here, not
             // from the grid.
             if (allergies == null)
-                allergies = drugallergyWrapper.getAllAllergyCodes(acctid, ref alAddWrap);
+                allergies = drugallergyWrapper.getAllAllergyCodes(acctid, out alAddWrap);
             if (meds == null)
             {
-                string[] mdb = orderWrapper.getRxNorm(acctid, NORMETOAdmin.Admin, ref alAddWrap);
+                string[] mdb = orderWrapper.getRxNorm(acctid, NORMETOAdmin.Admin, out alAddWrap);
                 string[] mrx = mc.getRxNorms(out alAddWrap);
                 List<string> mrxlist1 = new List<string>();
                 mrxlist1.AddRange(mdb);
@@ -670,9 +670,9 @@ namespace Insight3
                 meds = mrxlist1.ToArray();//112617 added rxnorms
             }
             if (probs == null)
-                probs = problemWrapper.getProblemSnomed(acctid, NORMETOAdmin.Admin, ref alAddWrap);
+                probs = problemWrapper.getProblemSnomed(acctid, NORMETOAdmin.Admin, out alAddWrap);
 
-            string[] diagcodes = mc.getDiagCodes(fields, true, ref alAddWrap);
+            string[] diagcodes = mc.getDiagCodes(fields, true, out alAddWrap);
             string[] billcodes = mc.getBillCodes(fields);
             if (labs == null)
                 labs = LabResult.GetLoincCodeVals(acctid, admin, true, true);
@@ -833,7 +833,7 @@ namespace Insight3
                 }
                 MedComp mc = getMedComp("", false);
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                string[] diagcodes = mc.getDiagCodes(fields, true, ref alAddWrap);
+                string[] diagcodes = mc.getDiagCodes(fields, true, out alAddWrap);
                 // A code already on the record (exact match) is not added again.
                 for (int i = 0; i < diagcodes.Length; i++)
                     if (String.Equals(diagcodes[i], diag))
@@ -850,7 +850,7 @@ namespace Insight3
             {
                 MedComp mc = getMedComp("", false);
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                string[] diagcodes = mc.getDiagCodes(fields, true, ref alAddWrap);
+                string[] diagcodes = mc.getDiagCodes(fields, true, out alAddWrap);
                 bool found = false;
                 // Removal runs only when the exact code is on the record.
                 for (int i = 0; i < diagcodes.Length; i++)

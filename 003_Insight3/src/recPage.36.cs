@@ -854,7 +854,7 @@ namespace Insight3
             if (providerCmbBx.SelectedItem != null && providerCmbBx.SelectedItem is normeto.libs.Employee)
                 provid = ((normeto.libs.Employee)providerCmbBx.SelectedItem).empid;
             FieldWrapper ctr = null;
-            MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.careTeamGrid, null, null, null, true, null, ref ctr);
+            MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.careTeamGrid, null, null, null, true, null, out ctr);
             // Nothing happens unless the page has a care team field shown by a CareTeamCtrl.
             if (ctr == null || ctr.ctrl == null) return;
             if (!(ctr.ctrl is CareTeamCtrl)) return;

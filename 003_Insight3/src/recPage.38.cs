@@ -109,7 +109,7 @@ namespace Insight3
             {
                 recPage fieldParent = (recPage)ctrlWrap.originalCtrl;
                 FieldWrapper fieldWrap = null;
-                MedComp.getFieldWrap(((UISettings)ctrlWrap.parentColl.uiSettings).fieldArr, fieldParent.TabControl1, null, matchingF9s.fid, null, null, null, "bt", ref fieldWrap);
+                MedComp.getFieldWrap(((UISettings)ctrlWrap.parentColl.uiSettings).fieldArr, fieldParent.TabControl1, null, matchingF9s.fid, null, null, null, "bt", out fieldWrap);
                 // The Family History button is enabled and labelled only when its F9s entry exists
                 // and its field control really is a Button.
                 if(fieldWrap != null)
@@ -332,7 +332,7 @@ namespace Insight3
                 if (focus)
                     NORMETOControl.focusOnControl(control);
                 if (highlight)
-                    NORMETOControl.highlightControl(control, ref highlightCtrl);
+                    NORMETOControl.highlightControl(control, out highlightCtrl);
                 if (scrollTo)
                 {
                     TabPage firstParentControlOfType = NORMETOControl.getFirstParentControlOfType<TabPage>(control);

@@ -48,7 +48,7 @@ namespace Insight3
                 GroupBox groupBox;
 
 				if (Utilities.recPage_edit_mode)
-                    groupBox = new CNIGroupBox();
+                    groupBox = new NORMETOGroupBox();
 				else
                     groupBox = new GroupBox();
 				groupBox.Text = f.text;

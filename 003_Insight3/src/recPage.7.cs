@@ -25,7 +25,7 @@ namespace Insight3
     public partial class recPage:mainPage_win,I_AuditLog_Control, IRecPage
     {
         public recPage(Form _f, MenuHolder _mh, NORMETOAdmin _admin, int acctid, DateTime? _editDate, bool readOnly = false, int readOnlyNum = 0)
-            : this(_f,_mh,_admin,acctid,_editDate,null,false,null,null,readOnlyNum) {
+            : this(_f,_mh,_admin,acctid,_editDate,null,readOnly,null,null,readOnlyNum) {
         }
 
         private void useCodeSafePanel(String csxml)

@@ -18,7 +18,7 @@ using DORSAREN;
 using MailBrowserControl;
 using ZendeNo;
 using IxdaVo;
-using CNI_WPF_UI;
+using NORMETO_WPF_UI;
 using ElteVel;
 using System.Web;
 using normeto.opti.cooldoc;
@@ -44,7 +44,7 @@ namespace Insight3
         private string[][] strArray3;
 
         private List<object> mcExpandos;
-        private Object mcExpando;
+        private dynamic mcExpando;
 
         private List<int> prevTabLoaded;
 

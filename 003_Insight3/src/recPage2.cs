@@ -26,7 +26,7 @@ namespace Insight3
         private void updateProblemList(object sender, EventArgs e)
         {
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
-            List<problemWrapper> pwList = problemWrapper.retrieveProblemsFromDatabase(acctid, ref auditWrapper);
+            List<problemWrapper> pwList = problemWrapper.retrieveProblemsFromDatabase(acctid, out auditWrapper);
             AuditLog_RecordAction.convertAndAdd(auditWrapper,
                 NORMETOAdmin.DataActionType.SelectOrLoadEntries
                 , "Displaying Problems in Problem Grids"
@@ -79,7 +79,7 @@ namespace Insight3
 
             List<orderWrapper> owTotal = new List<orderWrapper>();
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
-            List<orderWrapper> owlistRX = orderWrapper.retrieveMedicationsFromDatabase(acctid, ref auditWrapper);
+            List<orderWrapper> owlistRX = orderWrapper.retrieveMedicationsFromDatabase(acctid, out auditWrapper);
             AuditLog_RecordAction.convertAndAdd2(auditWrapper,
                     NORMETOAdmin.DataActionType.SelectOrLoadEntries
                     , "Displaying"
@@ -88,7 +88,7 @@ namespace Insight3
             owTotal.AddRange(owlistRX);
 
             // next get external prescriptions
-            List<orderWrapper> owlistExternal = admin.getMedicationsExternal(acctid, ref auditWrapper);
+            List<orderWrapper> owlistExternal = admin.getMedicationsExternal(acctid, out auditWrapper);
             AuditLog_RecordAction.convertAndAdd2(auditWrapper,
                     NORMETOAdmin.DataActionType.SelectOrLoadEntries
                     , "Displaying"
@@ -203,7 +203,7 @@ namespace Insight3
 
                 if (m == null)
                 {
-                    drug_med_xml = CNIcomponent.updateXML(drug_med_xml, "drugf" + drugnum, null);
+                    drug_med_xml = CNIcomponent.updateXML(drug_med_xml, "drugf" + drugnum, (string)null);
 
                     ((NORMETOTextBox)findControl(43 + 5 * drugnum, 0, null, tp_drug)).setDataObject(string.Empty);
                     ((NORMETOTextBox)findControl(44 + 5 * drugnum, 0, null, tp_drug)).setDataObject(string.Empty);
@@ -274,14 +274,14 @@ namespace Insight3
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
             // A patientId below zero means the patient stays the same. Both the record and its RX
             // are checked for a clash before either is moved, so a clash leaves both untouched.
-            MedComp temp = admin.getMedComp(patientId < 0 ? acctid : patientId, new_date != null ? new_date : start, ref auditWrapper);
+            MedComp temp = admin.getMedComp(patientId < 0 ? acctid : patientId, new_date != null ? new_date : start, out auditWrapper);
             if (temp != null)
             {
                 MessageBox.Show("This patient already has a medical record on this date.");
                 return;
             }
 
-            MedComp temp2 = admin.getMedCompRX(patientId < 0 ? acctid : patientId, new_date != null ? new_date : start, ref auditWrapper);
+            MedComp temp2 = admin.getMedCompRX(patientId < 0 ? acctid : patientId, new_date != null ? new_date : start, out auditWrapper);
             if (temp2 != null)
             {
                 MessageBox.Show("This patient already has a medical record RX on this date.");
@@ -432,7 +432,7 @@ namespace Insight3
                 // Files are always dated today, not the record date. bw is null when running
                 // synchronously.
                 if (admin.uploadWebFiles(bw, acctid, this.uploadInfo[i].fileLocation, this.uploadInfo[i].description, DateTime.Today,
-                    this.uploadInfo[i].empid, this.uploadInfo[i].locid, ref myId))
+                    this.uploadInfo[i].empid, this.uploadInfo[i].locid, out myId))
                 {
                     ++uploadStatus;
                 }
@@ -469,7 +469,7 @@ namespace Insight3
 
             this.Cursor = Cursors.WaitCursor;   
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
-            ccdWrapper ccdw = ccdWrapper_R21.Load(this.acctid, emp, ref auditWrapper);
+            ccdWrapper ccdw = ccdWrapper_R21.Load(this.acctid, emp, out auditWrapper);
 
             // Both files use fixed names in the temp folder, so each run overwrites the last.
             string xmlLocation = NORMETOAdmin.rootDir + "\\temp\\ContinuityOfCare.xml";
@@ -511,7 +511,7 @@ namespace Insight3
             AuditLog_RecordAction.AddWrapper auditWrapper3 = null;
             // Staff and location come from the last record. With no record, the upload uses
             // UploadInfo's defaults.
-            MedComp mc = admin.getLastMedComp(acctid, null, ref auditWrapper3);
+            MedComp mc = admin.getLastMedComp(acctid, null, out auditWrapper3);
             if (mc != null)
             {
                 info[0].empid = mc.empid;
@@ -852,7 +852,7 @@ namespace Insight3
                     if (!diag)
                     {
                         AuditLog_RecordAction.AddWrapper auditWrapper = null;
-                        var probs = comps[j].getMedRecDiags(fields, ref auditWrapper);
+                        var probs = comps[j].getMedRecDiags(fields, out auditWrapper);
                         for (int k = 0; k < probs.Count; k++)
                             if (probs[k].code.Equals(lastvals[i][0]))
                             {

@@ -213,7 +213,7 @@ namespace Insight3
 
                             AuditLog_RecordAction.AddWrapper cusWrap = null;
                             List<AuditLog_RecordAction.AddWrapper> addListCus = null;
-                            result = LinkedFields.getCustomPatString(getPat(out cusWrap), result, admin, true, null, ref addListCus);
+                            result = LinkedFields.getCustomPatString(getPat(out cusWrap), result, admin, true, null, out addListCus);
                         }
 
                         #endregion
@@ -2221,14 +2221,14 @@ namespace Insight3
                         string[] Icd10 = null;
 
                         if (company.use0212)
-                            Icd10 = com.getDiagCodes(fields, true, ref addWrap);
+                            Icd10 = com.getDiagCodes(fields, true, out addWrap);
                         else
-                            snoCodes = com.getDiagCodes(fields, true, ref addWrap);
+                            snoCodes = com.getDiagCodes(fields, true, out addWrap);
 
 
                         AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 
-                        string[] allergyRx = drugallergyWrapper.getAllAllergyCodes(acctid, ref addWrap);
+                        string[] allergyRx = drugallergyWrapper.getAllAllergyCodes(acctid, out addWrap);
 
                         AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.View, "Displaying", "RxNorm Code in list");
 
@@ -2236,14 +2236,14 @@ namespace Insight3
                         ar.AddRange(rxNorms);
                         ar.AddRange(allergyRx);
 
-                        string[] rx = orderWrapper.getRxNorm(acctid, admin, ref addWrap);
+                        string[] rx = orderWrapper.getRxNorm(acctid, admin, out addWrap);
                         ar.AddRange(rx);
 
                         //Lets Load Snomed Problems
                         string[] snomedProbs = this.getProblemsSnomed(out addWrap);
                         AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.View, "Displaying SNOMED Problems in list", (List<NORMETOAdmin.SubDataType>)null, (List<NORMETOAdmin.DataType>)null);
 
-                        LOINC_Code[] loincCodes = LabResult.GetLoincCodes(this.acctid, admin, true, true, ref addWrap).ToArray();
+                        LOINC_Code[] loincCodes = LabResult.GetLoincCodes(this.acctid, admin, true, true, out addWrap).ToArray();
                         AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 
                         Patient pat2 = getPat(out addWrap);
@@ -2341,7 +2341,7 @@ namespace Insight3
                     else if (result.Equals("Reset RSlip"))
                     {
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
-                        Rslip rs = admin.getRslip(this.acctid, ref addWrapPat);
+                        Rslip rs = admin.getRslip(this.acctid, out addWrapPat);
                         if (rs != null)
                             admin.deleteRslip(rs);
 
@@ -2909,7 +2909,7 @@ namespace Insight3
                         AuditLog_RecordAction.convertAndAdd(addListCus, NORMETOAdmin.DataActionType.import, "Copying Patient Photo", (List<NORMETOAdmin.SubDataType>)null);
                         AuditLog_RecordAction.convertAndAdd(addListCus, NORMETOAdmin.DataActionType.View, "Viewing Patient Photo", (List<NORMETOAdmin.SubDataType>)null);
 
-                        Image im = admin.getPatPhoto(this.acctid, ref addListCus);
+                        Image im = admin.getPatPhoto(this.acctid, out addListCus);
                         setImageFid(im, i);
                     }
                     else if (result.Equals("Send to DigiVersal"))

@@ -14,6 +14,7 @@ using normeto.opti;
 using normeto.opti.cooldoc;
 using normeto.opti.renlato;
 using normeto.opti.allscript;
+using Medication = normeto.libs.Medication;
 using normeto.opti.utilities;
 using NORMETO_Interface;
 using NORMETOListView = normeto.libs.NORMETOListView;

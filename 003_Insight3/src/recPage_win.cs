@@ -42,9 +42,9 @@ namespace Insight3 {
             AuditLog_RecordAction.AddWrapper wrapper1 = null;
             var frPg = admin.getFramePageData(acctid, out wrapper1);
             AuditLog_RecordAction.AddWrapper wrapper2 = null;
-            var rxs = admin.getMedCompRX(acctid, ref wrapper2);
+            var rxs = admin.getMedCompRX(acctid, out wrapper2);
             AuditLog_RecordAction.AddWrapper wrapper3 = null;
-            var orders = admin.getContOrders(acctid, ref wrapper3);
+            var orders = admin.getContOrders(acctid, out wrapper3);
             drsIncludingInactive = admin.getAllEmps(false);
             new recPage_rxHis(rxs, drsIncludingInactive, frPg, orders, new EventHandler(loadRX),
                                                             wrapper2, wrapper1, wrapper3);

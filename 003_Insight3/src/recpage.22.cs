@@ -33,7 +33,7 @@ namespace Insight3 {
 					tabControl1.SelectedTab.AutoScrollPosition = new System.Drawing.Point(0, 0);
 					// The birthday lookup updates the wrapper by ref, so a second printing entry
 					// is logged after it.
-					DateTime? dt = admin.getPatBday(acctid, ref wrapper);
+					DateTime? dt = admin.getPatBday(acctid, out wrapper);
 					normeto.libs.AuditLog_RecordAction.convertAndAdd2(wrapper, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 					print = new Callaren.recPage_print(tabControl1, tabControl1.SelectedTab.Text, patientName, providerCmbBx.Text, mrStartDateTimeTB.Text, 1, dt, invoice, compLogoBytes);
       	}
@@ -42,7 +42,7 @@ namespace Insight3 {
 					// printing entry above is already logged.
 					if(tabControl2.SelectedTab == null) return;
 					tabControl2.SelectedTab.AutoScrollPosition = new System.Drawing.Point(0, 0);
-					DateTime? dt = admin.getPatBday(acctid, ref wrapper);
+					DateTime? dt = admin.getPatBday(acctid, out wrapper);
       		normeto.libs.AuditLog_RecordAction.convertAndAdd2(wrapper, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to page");
       		print = new Callaren.recPage_print(tabControl2, tabControl2.SelectedTab.Text, patientName, providerCmbBx.Text, mrStartDateTimeTB.Text, 1f, dt, invoice, compLogoBytes);
       	}

@@ -2,13 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Point = System.Drawing.Point;
 using System.Windows.Input;
 using System.Windows.Media;
 using VelteRix;
 using normeto.opti.utilities;
 using normeto.libs;
 using Callaren;
-using CNI_WPF_UI.Objects;
+using NORMETO_WPF_UI.Objects;
+using CNI_Winforms_WPF_Controls;
 using Settings = normeto.libs.IniSettings.Settings;
 using Utilities = normeto.opti.utilities.Utilities;
 
@@ -77,7 +79,7 @@ namespace Insight3
         dispcl, dispfr;
         string statusfr = null, statuscl = null;
 
-        private CNI_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn createCH, lastmodCH, acctidCH, assignByCH;
+        private NORMETO_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn createCH, lastmodCH, acctidCH, assignByCH;
 
         MenuItem mi;
 
@@ -173,7 +175,7 @@ namespace Insight3
                     if (comboEmployeeFilter.Items[i] is Employee && admin.currentEmp.empid == ((Employee)comboEmployeeFilter.Items[i]).empid)
                     {
                         // Detached so this preset selection does not start a reload of its own.
-                        CNI_WPF_UI.UI_ComboBox.selectedIndexChanged dc = comboEmployeeFilter_SelectedIndexChanged;
+                        NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged dc = comboEmployeeFilter_SelectedIndexChanged;
                         comboEmployeeFilter.SelectedIndexChanged -= dc;
                         comboEmployeeFilter.SelectedIndex = i;
                         comboEmployeeFilter.SelectedIndexChanged += dc;
@@ -205,7 +207,7 @@ namespace Insight3
                             // The loaded string is kept in Tag so save() can tell whether the
                             // width changed since load.
                             listViewMain.gridView.Columns[i].Width = double.Parse(szColWidth);
-                            ((CNI_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn)listViewMain.gridView.Columns[i]).Tag = szColWidth;
+                            ((NORMETO_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn)listViewMain.gridView.Columns[i]).Tag = szColWidth;
                         }
                     }
                 }
@@ -241,19 +243,19 @@ namespace Insight3
             startingup = false;
             // Built once; displayDate adds or removes them from the menu settings. They bind by
             // index "4" to "7" into each row.
-            createCH = new CNI_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn();
+            createCH = new NORMETO_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn();
             createCH.Header = "Created";
             listViewMain.setNewColumnStyle(createCH);
             listViewMain.setColumnMemberBinding(createCH, "4");
-            lastmodCH = new CNI_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn();
+            lastmodCH = new NORMETO_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn();
             lastmodCH.Header = "Modified";
             listViewMain.setNewColumnStyle(lastmodCH);
             listViewMain.setColumnMemberBinding(lastmodCH, "5");
-            acctidCH = new CNI_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn();
+            acctidCH = new NORMETO_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn();
             acctidCH.Header = "Acct ID";
             listViewMain.setNewColumnStyle(acctidCH);
             listViewMain.setColumnMemberBinding(acctidCH, "6");
-            assignByCH = new CNI_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn();
+            assignByCH = new NORMETO_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn();
             assignByCH.Header = "From";
             listViewMain.setNewColumnStyle(assignByCH);
             listViewMain.setColumnMemberBinding(assignByCH, "7");
@@ -565,7 +567,7 @@ namespace Insight3
             }
 
             AuditLog_RecordAction.AddWrapper al = null;
-            rems = admin.getRems(currentDate, getViewLocationID(), ref al);
+            rems = admin.getRems(currentDate, getViewLocationID(), out al);
             List<int> lacctids = null;
 
             if (rems.NotNullOrEmpty())
@@ -616,7 +618,7 @@ namespace Insight3
                             }
                             else
                             {
-                                szPatientName = admin.getPatientName(rems[i].acctid, ref al);
+                                szPatientName = admin.getPatientName(rems[i].acctid, out al);
                             }
                         }
 
@@ -655,7 +657,7 @@ namespace Insight3
             if (dispcl)
             {
 
-                ContactOrder[] cos = admin.getContOrders(statuscl, ref al);
+                ContactOrder[] cos = admin.getContOrders(statuscl, out al);
                 // At most 200 contact orders are listed whatever the query returns; frame data
                 // below has the same cap.
                 for (int i = 0; i < cos.Length && i < 200; i++)
@@ -707,7 +709,7 @@ namespace Insight3
             lacctids = null;
             if (dispfr)
             {
-                FramePageData[] fos = admin.getFramePageData(statusfr, ref al);
+                FramePageData[] fos = admin.getFramePageData(statusfr, out al);
 
                 for (int i = 0; i < fos.Length && i < 200; i++)
                 {
@@ -806,7 +808,7 @@ namespace Insight3
                 {
                     for (int i = 0; i < this.listViewMain.Columns.Count; i++)
                     {
-                        if (((CNI_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn)this.listViewMain.Columns[i]).Tag == null || (((CNI_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn)this.listViewMain.Columns[i]).Tag is String && (String)((CNI_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn)this.listViewMain.Columns[i]).Tag != this.listViewMain.Columns[i].Width.ToString()))
+                        if (((NORMETO_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn)this.listViewMain.Columns[i]).Tag == null || (((NORMETO_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn)this.listViewMain.Columns[i]).Tag is String && (String)((NORMETO_WPF_UI.CustomBaseControls.SubControls.UI_WPF_GridViewColumn)this.listViewMain.Columns[i]).Tag != this.listViewMain.Columns[i].Width.ToString()))
                         {
                             Enum enumval = null;
                             if (i == 0)
@@ -911,7 +913,7 @@ namespace Insight3
                     BasicUtilities.Dispose(components);
                 }
             }
-            this.Dispose_Control_DisposeSubControls();
+            VelteRix.BasicUtilities.Dispose_Control_DisposeSubControls(this);
             try { base.Dispose(disposing); }
             catch (Exception) { }
             try { System.GC.Collect(); }
@@ -1213,7 +1215,7 @@ namespace Insight3
             // btnRecurringTask
             // 
             this.btnRecurringTask.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnRecurringTask.GradientOptions = CNI_WPF_UI.CustomBaseControls.UI_WPF_Button.GradientOptions.noClick;
+            this.btnRecurringTask.GradientOptions = NORMETO_WPF_UI.CustomBaseControls.UI_WPF_Button.GradientOptions.noClick;
             this.btnRecurringTask.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnRecurringTask.ForeColor = System.Drawing.Color.Navy;
             this.btnRecurringTask.Location = new System.Drawing.Point(771, 531);
@@ -1231,7 +1233,7 @@ namespace Insight3
             this.comboEmployee.Size = new System.Drawing.Size(261, 27);
             this.comboEmployee.Sorted = true;
             this.comboEmployee.TabIndex = 3;
-            this.comboEmployee.SelectedIndexChanged += new CNI_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboEmployee_SelectedIndexChanged);
+            this.comboEmployee.SelectedIndexChanged += new NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboEmployee_SelectedIndexChanged);
             // 
             // lblEmployee
             // 
@@ -1271,7 +1273,7 @@ namespace Insight3
             this.comboEmployeeFilter.Size = new System.Drawing.Size(192, 27);
             this.comboEmployeeFilter.Sorted = true;
             this.comboEmployeeFilter.TabIndex = 16;
-            this.comboEmployeeFilter.SelectedIndexChanged += new CNI_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboEmployeeFilter_SelectedIndexChanged);
+            this.comboEmployeeFilter.SelectedIndexChanged += new NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboEmployeeFilter_SelectedIndexChanged);
             // 
             // linkLabelClear1
             // 
@@ -1355,7 +1357,7 @@ namespace Insight3
             this.cmbLocation.Size = new System.Drawing.Size(192, 27);
             this.cmbLocation.TabIndex = 15;
             this.cmbLocation.Visible = false;
-            this.cmbLocation.SelectedIndexChanged += new CNI_WPF_UI.UI_ComboBox.selectedIndexChanged(this.cmbLocation_SelectedIndexChanged);
+            this.cmbLocation.SelectedIndexChanged += new NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged(this.cmbLocation_SelectedIndexChanged);
             // 
             // lblDisplayTasksLoc
             // 
@@ -1463,7 +1465,7 @@ namespace Insight3
             // btnSearchTasks
             // 
             this.btnSearchTasks.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnSearchTasks.GradientOptions = CNI_WPF_UI.CustomBaseControls.UI_WPF_Button.GradientOptions.noClick;
+            this.btnSearchTasks.GradientOptions = NORMETO_WPF_UI.CustomBaseControls.UI_WPF_Button.GradientOptions.noClick;
             this.btnSearchTasks.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnSearchTasks.ForeColor = System.Drawing.Color.Navy;
             this.btnSearchTasks.Location = new System.Drawing.Point(874, 318);
@@ -1494,7 +1496,7 @@ namespace Insight3
             this.comboEmpGroups.Size = new System.Drawing.Size(91, 24);
             this.comboEmpGroups.TabIndex = 38;
             this.comboEmpGroups.Visible = false;
-            this.comboEmpGroups.SelectedIndexChanged += new CNI_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboBoxGroups_SelectedIndexChanged);
+            this.comboEmpGroups.SelectedIndexChanged += new NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboBoxGroups_SelectedIndexChanged);
             // 
             // duedate
             // 
@@ -1551,7 +1553,7 @@ namespace Insight3
             this.listViewMain.Name = "listView1";
             this.listViewMain.Size = new System.Drawing.Size(1007, 262);
             this.listViewMain.TabIndex = 15;
-            this.listViewMain.ColumnWidthChanged += new CNI_WPF_UI.UI_ListView.columnWidthChanged(this.listViewMain_ColumnWidthChanged);
+            this.listViewMain.ColumnWidthChanged += new NORMETO_WPF_UI.UI_ListView.columnWidthChanged(this.listViewMain_ColumnWidthChanged);
             // 
             // dataTransfer
             // 
@@ -1933,7 +1935,7 @@ namespace Insight3
                     if (admin.multiLocation && admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid != 4)
                     {
                         AuditLog_RecordAction.AddWrapper al = null;
-                        locid = admin.getLocationIDFromAcctid(mess[i].acctid, ref al);
+                        locid = admin.getLocationIDFromAcctid(mess[i].acctid, out al);
                         if (locid < 0) locid = 0;
                     }
                     // Type -5 when the message asks for a response, otherwise -4; the owner is the

@@ -72,7 +72,7 @@ namespace Insight3
                 checkBox1.Checked = true;
                 // Incomplete mode loads every incomplete MedComp with no date range, and no RX
                 // records.
-                this.mc = this.admin.getMedComp(false, ref this.alAddWrapMc);
+                this.mc = this.admin.getMedComp(false, out this.alAddWrapMc);
                 hideInComplete = false;
                 btnCloseAllMedRecs.Visible = true;
             }
@@ -81,9 +81,9 @@ namespace Insight3
                 label39.Text = "Dates: " + NORMETOAdmin.displayDate(sday) + " - " + NORMETOAdmin.displayDate(eday);
                 // MCS loads only MedComp records, MCRX only RX records, and All loads both.
                 if (this.recDispType.Equals(RecordDisplayType.All) || this.recDispType.Equals(RecordDisplayType.MCS))
-                    this.mc = this.admin.getMedComp(sdate, edate, ref this.alAddWrapMc);
+                    this.mc = this.admin.getMedComp(sdate, edate, out this.alAddWrapMc);
                 if (this.recDispType.Equals(RecordDisplayType.All) || this.recDispType.Equals(RecordDisplayType.MCRX))
-                    this.mcrx = this.admin.getMedCompRX(sdate, edate, ref this.alAddWrapMcrx);
+                    this.mcrx = this.admin.getMedCompRX(sdate, edate, out this.alAddWrapMcrx);
 
                 var comp = this.admin.getComp();
                 // hideMedRecComplete hides both the incomplete filter and the Complete column.
@@ -645,7 +645,7 @@ namespace Insight3
                         string[] str = new string[7];
                         str[0] = NORMETOAdmin.displayDate(mc[i].startDateTime, "MM/dd/yyyy h:mm:ss tt");
                         AuditLog_RecordAction.AddWrapper wrapper = null;
-                        str[1] = admin.getPatientName(mc[i].acctid, ref wrapper);
+                        str[1] = admin.getPatientName(mc[i].acctid, out wrapper);
                         str[2] = getDoctor(mc[i].empid);
                         str[3] = "";
                         str[4] = mc[i].getSummary();
@@ -702,7 +702,7 @@ namespace Insight3
                         string[] str = new string[7];
                         str[0] = NORMETOAdmin.displayDate(mcrx[j].startDateTime, "MM/dd/yyyy h:mm tt");
                         AuditLog_RecordAction.AddWrapper wrapper = null;
-                        str[1] = admin.getPatientName(mcrx[j].acctid, ref wrapper);
+                        str[1] = admin.getPatientName(mcrx[j].acctid, out wrapper);
                         str[2] = getDoctor(mcrx[j].empid);
                         str[3] = mcrx[j].getSummary();
                         str[4] = "";

@@ -1368,7 +1368,7 @@ namespace Insight3 {
                                             var strarr = new String[nLength];
                                             strarr[0] = NORMETOAdmin.displayDate(trans[i].invoicedt);
                                             normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
-                                            strarr[1] = admin.getPatientName(trans[i].acctid, ref al);
+                                            strarr[1] = admin.getPatientName(trans[i].acctid, out al);
                                             if (trans[i].acctid > 0) {
                                                 ValneVo.Add(ref pats, trans[i].acctid);
                                                 ValneVo.Add(ref tramt, trans[i].acctid);
@@ -1396,7 +1396,7 @@ namespace Insight3 {
                                             var strarr = new String[nLength];
                                             strarr[0] = NORMETOAdmin.displayDate(trans[i].invoicedt);
                                             normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
-                                            strarr[1] = admin.getPatientName(trans[i].acctid, ref al);
+                                            strarr[1] = admin.getPatientName(trans[i].acctid, out al);
                                             if (trans[i].acctid > 0) {
                                                 ValneVo.Add(ref pats, trans[i].acctid);
                                                 ValneVo.Add(ref tramt, trans[i].acctid);
@@ -1441,7 +1441,7 @@ namespace Insight3 {
                                     var strarr = new String[nLength];
                                     strarr[0] = NORMETOAdmin.displayDate(pays[i].day);
                                     normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
-                                    strarr[1] = admin.getPatientName(pays[i].acctid, ref al);
+                                    strarr[1] = admin.getPatientName(pays[i].acctid, out al);
                                     if (pays[i].acctid > 0) {
                                         ValneVo.Add(ref pats, pays[i].acctid);
                                         ValneVo.Add(ref pamt, pays[i].acctid);
@@ -1466,7 +1466,7 @@ namespace Insight3 {
                                     var strarr = new String[nLength];
                                     strarr[0] = NORMETOAdmin.displayDate(pays[i].day);
                                     normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
-                                    strarr[1] = admin.getPatientName(pays[i].acctid, ref al);
+                                    strarr[1] = admin.getPatientName(pays[i].acctid, out al);
                                     if (pays[i].acctid > 0) {
                                         ValneVo.Add(ref pats, pays[i].acctid);
                                         ValneVo.Add(ref pamt, pays[i].acctid);
@@ -1662,19 +1662,19 @@ namespace Insight3 {
 
                     // These calls fill the audit wrappers by ref. Drill-down lists and prints
                     // later log through the same wrappers.
-                    pays = admin.getTransP(first, last, ref alAddWrapPays);
-                    trans = admin.getTrans(first, last, ref alAddWrapTrans);
+                    pays = admin.getTransP(first, last, out alAddWrapPays);
+                    trans = admin.getTrans(first, last, out alAddWrapTrans);
                 } else if (day.Value.Year == eday.Value.Year) {
                     type = 2;
                     first = new DateTime(day.Value.Year, 1, 1);
                     last = eday;
                     mtd = "YTD Totals";
-                    pays = admin.getTransP(first, last, ref alAddWrapPays);
-                    trans = admin.getTrans(first, last, ref alAddWrapTrans);
+                    pays = admin.getTransP(first, last, out alAddWrapPays);
+                    trans = admin.getTrans(first, last, out alAddWrapTrans);
                 } else {
                     type = 3;
-                    pays = admin.getTransP(day, eday, ref alAddWrapPays);
-                    trans = admin.getTrans(day, eday, ref alAddWrapTrans);
+                    pays = admin.getTransP(day, eday, out alAddWrapPays);
+                    trans = admin.getTrans(day, eday, out alAddWrapTrans);
                 }
                 bills = admin.getBills();
                 ins = admin.getInsurances();
@@ -2391,7 +2391,7 @@ namespace Insight3 {
                                             var strarr = new String[nLength];
                                             strarr[0] = NORMETOAdmin.displayDate(pays[i].day);
                                             normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
-                                            strarr[1] = admin.getPatientName(pays[i].acctid, ref al);
+                                            strarr[1] = admin.getPatientName(pays[i].acctid, out al);
                                             if (pays[i].acctid > 0) {
                                                 ValneVo.Add(ref pats, pays[i].acctid);
                                                 ValneVo.Add(ref pamt, pays[i].acctid);
@@ -2416,7 +2416,7 @@ namespace Insight3 {
                                         var strarr = new String[nLength];
                                         strarr[0] = NORMETOAdmin.displayDate(pays[i].day);
                                         normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
-                                        strarr[1] = admin.getPatientName(pays[i].acctid, ref al);
+                                        strarr[1] = admin.getPatientName(pays[i].acctid, out al);
                                         if (pays[i].acctid > 0) {
                                             ValneVo.Add(ref pats, pays[i].acctid);
                                             ValneVo.Add(ref pamt, pays[i].acctid);
@@ -2438,7 +2438,7 @@ namespace Insight3 {
                                         var strarr = new String[nLength];
                                         strarr[0] = NORMETOAdmin.displayDate(pays[i].day);
                                         normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
-                                        strarr[1] = admin.getPatientName(pays[i].acctid, ref al);
+                                        strarr[1] = admin.getPatientName(pays[i].acctid, out al);
                                         if (pays[i].acctid > 0) {
                                             ValneVo.Add(ref pats, pays[i].acctid);
                                             ValneVo.Add(ref pamt, pays[i].acctid);
@@ -2472,7 +2472,7 @@ namespace Insight3 {
                                 var strarr = new String[nLength];
                                 strarr[0] = NORMETOAdmin.displayDate(trans[i].invoicedt);
                                 normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
-                                strarr[1] = admin.getPatientName(trans[i].acctid, ref al);
+                                strarr[1] = admin.getPatientName(trans[i].acctid, out al);
                                 if (trans[i].acctid > 0) {
                                     ValneVo.Add(ref pats, trans[i].acctid);
                                     ValneVo.Add(ref tramt, trans[i].acctid);
@@ -2493,7 +2493,7 @@ namespace Insight3 {
                                 var strarr = new String[nLength];
                                 strarr[0] = NORMETOAdmin.displayDate(trans[i].invoicedt);
                                 normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
-                                strarr[1] = admin.getPatientName(trans[i].acctid, ref al);
+                                strarr[1] = admin.getPatientName(trans[i].acctid, out al);
                                 if (trans[i].acctid > 0) {
                                     ValneVo.Add(ref pats, trans[i].acctid);
                                     ValneVo.Add(ref tramt, trans[i].acctid);

@@ -15,6 +15,7 @@ using normeto.opti.printing;
 using VelteRix;
 
 using normeto.opti.eyecarrot;
+using Patient = normeto.libs.Patient;
 using NORMETO.VSP;
 using normeto.opti.medlineplus;
 using normeto.opti.remidio;
@@ -446,7 +447,7 @@ namespace Insight3
             
             StringBuilder sb = new StringBuilder();
 
-            HCFA_data[] hdis = admin.getHCFA_data(invoiceid, ref alAddWrapList);
+            HCFA_data[] hdis = admin.getHCFA_data(invoiceid, out alAddWrapList);
             if (hdis != null)
             {
                 for (int b = 0; b < hdis.Length; b++)
@@ -467,7 +468,7 @@ namespace Insight3
             alAddWrapList = null;
             if (acctIDToINV == null)
             {
-                acctIDToINV = admin.getInsPastDueDictionary(bw, ref alAddWrapListAcctidToInv);
+                acctIDToINV = admin.getInsPastDueDictionary(bw, out alAddWrapListAcctidToInv);
                 alAddWrapList = alAddWrapListAcctidToInv;
             }
             if (!acctIDToINV.ContainsKey(acctid)) return new Invoice[0];
@@ -1858,7 +1859,7 @@ namespace Insight3
                         items[9] = NORMETOAdmin.displayDate(pat.birthday);
                         Invoice inv = invs[b];
                         AuditLog_RecordAction.AddWrapper alAddWrap3 = null;
-                        HCFA_data[] hdas = admin.getHCFA_data(inv.invoice, ref alAddWrap3);
+                        HCFA_data[] hdas = admin.getHCFA_data(inv.invoice, out alAddWrap3);
                         items[4] = inv.invoice.ToString();
                         items[5] = NORMETOAdmin.displayDate(inv.date);
                         items[15] = inv.getNotes();
@@ -1888,7 +1889,7 @@ namespace Insight3
                                 }
                                 items2[10] = NORMETOAdmin.displayMoney(inv.getInsBal(ins.insid));
                                 items2[11] = NORMETOAdmin.displayMoney(inv.getInsBilled(ins.insid));
-                                HCFA_print[] prints = admin.getHCFA_print(inv.invoice, ins.insid, ref alAddWrap3);
+                                HCFA_print[] prints = admin.getHCFA_print(inv.invoice, ins.insid, out alAddWrap3);
                                 DateTime? firstDate = null;
                                 DateTime? lastDate = null;
                                 if (prints != null)

@@ -521,7 +521,7 @@ namespace Insight3
             // entry yields an empty array.
             if (acctIDToINV == null)
             {
-                acctIDToINV = admin.getInsPastDueDictionary(bw, ref alAddWrapListAcctidToInv);
+                acctIDToINV = admin.getInsPastDueDictionary(bw, out alAddWrapListAcctidToInv);
 
                 alAddWrapList = alAddWrapListAcctidToInv;
             }
@@ -544,7 +544,7 @@ namespace Insight3
             al = new List<ListViewItem>();
 
             AuditLog_RecordAction.AddWrapper alAddWrapAdmin = null;
-            ps = admin.getAllPatsWithInsBalance(ref alAddWrapAdmin);
+            ps = admin.getAllPatsWithInsBalance(out alAddWrapAdmin);
 
             data = new List<List<IBalHelp>>(ps.Length);
             if (ps != null)

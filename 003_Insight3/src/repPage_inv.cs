@@ -402,7 +402,7 @@ namespace Insight3 {
             int size = 17;
             string[] s = new string[size];
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            s[0] = admin.getPatientName(fpd.acctid, ref alAddWrap);
+            s[0] = admin.getPatientName(fpd.acctid, out alAddWrap);
             s[1] = NORMETOAdmin.displayDate(fpd.day);
             s[2] = NORMETOAdmin.displayDate(fpd.expectedDate);
             s[3] = fpd.getValue(FramePageData.fpdfields.TrayNum);
@@ -432,7 +432,7 @@ namespace Insight3 {
             int size = 8;
             string[] s = new string[size];
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            s[0] = admin.getPatientName(t.acctid, ref alAddWrap);
+            s[0] = admin.getPatientName(t.acctid, out alAddWrap);
             s[1] = NORMETOAdmin.displayDate(t.invoicedt);
             s[2] = t.invoiceid.ToString();
             s[3] = t.bc;
@@ -760,7 +760,7 @@ namespace Insight3 {
             if (checkBox5.Checked) {
                 // The frame log for the date range is fetched once and kept for later toggles.
                 if (flog == null) {
-                    flog = admin.getFrameLog(sday, eday, ref alAddWrapFlog);
+                    flog = admin.getFrameLog(sday, eday, out alAddWrapFlog);
                 }
                 alAddWrapListView4 = null;
                 (listView4).Items.Clear();
@@ -781,7 +781,7 @@ namespace Insight3 {
                                         int size = statusDefs.Length + 3;
                                         string[] st = new string[size];
                                         AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                                        st[0] = admin.getPatientName(fpds[i].acctid, ref alAddWrap); //get pat name
+                                        st[0] = admin.getPatientName(fpds[i].acctid, out alAddWrap); //get pat name
                                         if (fpds[i].acctid > 0) ValneVo.Add(ref listOfPatientIdsFromReport, fpds[i].acctid);
                                         st[1] = fpds[i].status;
                                         // The index stays attached to its row, so sorting
@@ -920,16 +920,16 @@ namespace Insight3 {
         public virtual void doWork(object sender, DoWorkEventArgs e) {
             TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (repType == 1 || repType == 5) {
-                t = admin.getFrameTrans(sday, eday, ref alAddWrapT);
+                t = admin.getFrameTrans(sday, eday, out alAddWrapT);
                 ins = admin.getInsurances();
             } else if (repType == 0) {
-                fpds = admin.getFramePageData(sday, eday, ref alAddWrapFpds);
+                fpds = admin.getFramePageData(sday, eday, out alAddWrapFpds);
             } else if (repType == 2) {
-                fpds = admin.getFramePageDataExpected(sday, eday, ref alAddWrapFpds);
+                fpds = admin.getFramePageDataExpected(sday, eday, out alAddWrapFpds);
             } else if (repType == 3) {
-                fpds = admin.getFramePageDataDispensed(sday, eday, ref alAddWrapFpds);
+                fpds = admin.getFramePageDataDispensed(sday, eday, out alAddWrapFpds);
             } else if (repType == 4) {
-                framelogs = admin.getFrameLog(sday, eday, ref alAddWrapFrameLogs);
+                framelogs = admin.getFrameLog(sday, eday, out alAddWrapFrameLogs);
             }
             TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
@@ -2330,7 +2330,7 @@ namespace Insight3 {
             // employee and insurance filters. It must run before displayLvBrandSales, which reads
             // that tree.
             if (manWrapList != null) manWrapList.Clear();
-            InvManWrapper.populateManWrapList(ref manWrapList, ref stats, InventoryItemType.Frame, getLocationID(), manList, frames, t, admin, showDeleted, getEmpId(), getInsId());
+            InvManWrapper.populateManWrapList(out manWrapList, out stats, InventoryItemType.Frame, getLocationID(), manList, frames, t, admin, showDeleted, getEmpId(), getInsId());
             // Manufacturers are ordered by item count. The forced drill-down replays re-sort the
             // same list by name.
             ValneVo.Sort(ref manWrapList, InvManWrapper.CompareItemCountFrame());
@@ -2751,14 +2751,14 @@ namespace Insight3 {
             if (admin.multiLocation) {
                 List<InvManWrapper> t = null;
                 InventoryStats stTemp = null;
-                InvManWrapper.populateManWrapList(ref t, ref stTemp, InventoryItemType.Frame, 0, manList, frames, this.t, admin, deleted);
+                InvManWrapper.populateManWrapList(out t, out stTemp, InventoryItemType.Frame, 0, manList, frames, this.t, admin, deleted);
                 InvManWrapper imw = new InvManWrapper(t, 0);
                 imwList.Add(imw);
                 NORMETOLocation[] locs = admin.getLocs(true, false);
                 foreach (NORMETOLocation l in locs) {
                     List<InvManWrapper> v = null;
                     InventoryStats stLoc = null;
-                    InvManWrapper.populateManWrapList(ref v, ref stLoc, InventoryItemType.Frame, l.locid, manList, frames, this.t, admin, deleted);
+                    InvManWrapper.populateManWrapList(out v, out stLoc, InventoryItemType.Frame, l.locid, manList, frames, this.t, admin, deleted);
                     InvManWrapper w = new InvManWrapper(v, l.locid);
                     imwList.Add(w);
                 }

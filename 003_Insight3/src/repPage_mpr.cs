@@ -249,7 +249,7 @@ namespace Insight3
             }
             catch (Exception exception)
             {
-                TempLog.addToList(new TempLog("repPage_mpr.button1_Click", exception));
+                TempLog.addToList(new TempLog("repPage_mpr.button1_Click", exception.ToString()));
             }
             this.listView2.Location = location;
         }
@@ -522,7 +522,7 @@ namespace Insight3
             {
                 transactionTypes = new int[] { 3, 2, 0x15, 0x19 };
             }
-            this.transP = this.admin.getTransP(this.day, this.eday, transactionTypes, ref this.alAddWrapTransP);
+            this.transP = this.admin.getTransP(this.day, this.eday, transactionTypes, out this.alAddWrapTransP);
             this.doctors = this.admin.getAllEmps();
             this.docGroups = Enumerable.ToArray<NORMETOGroupItem>(EmployeeGroup.getAllGroups(true, true, null, null));
             this.insurances = this.admin.getInsurances();
@@ -543,7 +543,7 @@ namespace Insight3
                 return this.dic[acctid];
             }
             AuditLog_RecordAction.AddWrapper addWrapper = null;
-            string patientName = this.admin.getPatientName(acctid, ref addWrapper);
+            string patientName = this.admin.getPatientName(acctid, out addWrapper);
             this.dic.Add(acctid, patientName);
             return patientName;
         }

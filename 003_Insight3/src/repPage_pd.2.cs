@@ -9,6 +9,7 @@ using Callaren;
 using normeto.opti.printing;
 using System.ComponentModel;
 using normeto.opti.eyecarrot;
+using Patient = normeto.libs.Patient;
 using System.Linq;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -180,7 +181,7 @@ namespace Insight3
                 return new List<BalHelp>();
 
             var ids = invList.Select(i => i.acctid).Distinct();
-            if (!ids.NotNullOrEmpty())
+            if (!ids.Any())
                 return new List<BalHelp>();
 
             //get ids

@@ -22,7 +22,7 @@ namespace Insight3 {
 				/// Static fields are shared by every instance of this form, not kept per window.
 				/// </summary>
 				static int al_num;
-				static InvPaintObjCollection all;
+				static normeto.opti.printing.InvPaintObjCollection all;
 				public bool ascend;
 
 				private Button button1;

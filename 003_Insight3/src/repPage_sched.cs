@@ -214,11 +214,11 @@ namespace Insight3 {
             items[0] = NORMETOAdmin.displayDate(s.date);
             items[1] = NORMETOAdmin.displayTime(s.time);
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            items[2] = admin.getPatientName(s.acctid, ref alAddWrap);
+            items[2] = admin.getPatientName(s.acctid, out alAddWrap);
             items[3] = getEmpName(s.empid);
             items[4] = Schedule.getSchedType(schedApptTypes, s.Typec);
             items[5] = getSchedStatus(s);
-            items[6] = NORMETOAdmin.displayDate(admin.getNextExam(s.acctid, ref alAddWrap));
+            items[6] = NORMETOAdmin.displayDate(admin.getNextExam(s.acctid, out alAddWrap));
             items[7] = getPatientEmail(s.acctid, out alAddWrap);
             items[8] = (s.notes == null ? "" : s.notes.Replace("\r\n", " "));
             items[9] = admin.getLocationName(s.locid);
@@ -231,7 +231,7 @@ namespace Insight3 {
             items[0] = NORMETOAdmin.displayDate(s.s.date);
             items[1] = NORMETOAdmin.displayTime(s.s.time);
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            items[2] = admin.getPatientName(s.s.acctid, ref alAddWrap);
+            items[2] = admin.getPatientName(s.s.acctid, out alAddWrap);
             items[3] = getEmpName(s.s.empid);
             items[4] = Schedule.getSchedType(schedApptTypes, s.s.Typec);
             items[5] = getSchedStatus(s.s);
@@ -584,7 +584,7 @@ namespace Insight3 {
                 // left unchanged.
                 if(news.acctid != schedArr[i].acctid){
                     AuditLog_RecordAction.AddWrapper alAddWrapPat = null;
-                    MessageBox.Show("The appointment for "+admin.getPatientName(schedArr[i].acctid, ref alAddWrapPat) +" on " + NORMETOAdmin.displayDate(schedArr[i].date) + " has been switch to " + admin.getPatientName(news.acctid, ref alAddWrapPat) + ".\r\n" +
+                    MessageBox.Show("The appointment for "+admin.getPatientName(schedArr[i].acctid, out alAddWrapPat) +" on " + NORMETOAdmin.displayDate(schedArr[i].date) + " has been switch to " + admin.getPatientName(news.acctid, out alAddWrapPat) + ".\r\n" +
                         "No changes will be made to this appointment.");
                 }
                 else if ((news.acctid != 1 || includeTemplates.Checked) && ((checkBox1.Checked && (news.flag || news.flag2)) || (checkBox2.Checked && news.flag) || (checkBox3.Checked && news.flag2) || (!checkBox1.Checked && !checkBox2.Checked && !checkBox3.Checked))) {
@@ -619,7 +619,7 @@ namespace Insight3 {
                                 // missed go into the reschedule list.
                                 if (status == (int)Schedule.SchedStatus.canceled || status == (int)Schedule.SchedStatus.missed) {
                                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                                    Schedule[] rs = admin.getNextExams(schedArr[i].acctid, schedArr[i].date, ref alAddWrap);
+                                    Schedule[] rs = admin.getNextExams(schedArr[i].acctid, schedArr[i].date, out alAddWrap);
                                     list.Add(new repPage_sched.SchedHelp(schedArr[i], rs));
                                 }
                             }
@@ -635,9 +635,9 @@ namespace Insight3 {
                                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
                                 // An RX record is tried first, then a general one. The appointment
                                 // is listed only when neither exists for that date.
-                                MedComp mc = admin.getMedCompRX(schedArr[i].acctid, schedArr[i].date, ref alAddWrap);
+                                MedComp mc = admin.getMedCompRX(schedArr[i].acctid, schedArr[i].date, out alAddWrap);
                                 if (mc == null) {
-                                    mc = admin.getMedComp(schedArr[i].acctid, schedArr[i].date, ref alAddWrap);
+                                    mc = admin.getMedComp(schedArr[i].acctid, schedArr[i].date, out alAddWrap);
                                 }
                                 if (mc == null) {
                                     listNoMedREcs.Add(schedArr[i]);
@@ -707,7 +707,7 @@ namespace Insight3 {
             // form.
             if (useBookingDate && eday.HasValue)
                 eday = eday.Value.AddDays(1);
-            schedArr = admin.getAllScheds(sday, eday, 0, 0, useBookingDate, ref alAddWrap);
+            schedArr = admin.getAllScheds(sday, eday, 0, 0, useBookingDate, out alAddWrap);
             normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
@@ -886,7 +886,7 @@ namespace Insight3 {
 
             string[] proRef = LinkedFields.getProRefInfo(pat.acctid, pat.getReferral(), pro_ref_defs, true, out alAddWrap);
             string[] proCare = LinkedFields.getProRefInfo(pat.acctid, pat.getValue(Patient.pfields.PRIMARY_DR), pro_ref_defs, false, out alAddWrap);
-            return LinkedFields.getPatApptValues(pat, s, schedApptTypes, empArr, null, primIns, secIns, tertIns, proRef, admin, checkBox2.Text, checkBox3.Text, ins4, ins5, ins6, proCare, getportal, null, ref alAddWrap, schedMarketings);
+            return LinkedFields.getPatApptValues(pat, s, schedApptTypes, empArr, null, primIns, secIns, tertIns, proRef, admin, checkBox2.Text, checkBox3.Text, ins4, ins5, ins6, proCare, getportal, null, out alAddWrap, schedMarketings);
         }
 
         private string[] getPatApptVals(Patient pat, Schedule s, Insurance[] ins, ScheduleApptType[] types, Billing[] bills, bool getportal, out AuditLog_RecordAction.AddWrapper alAddWrap) {
@@ -915,7 +915,7 @@ namespace Insight3 {
                         temp.Add(getPatApptVals(p, s, pro_ref_defs, getportal, out alAddWrapInner));
 
                         if (includeMedRec) {
-                            MedComp lastMedC = admin.getLastMedComp(p.acctid, eday, ref alAddWrapInner);
+                            MedComp lastMedC = admin.getLastMedComp(p.acctid, eday, out alAddWrapInner);
                             List<NORMETOAdmin.DataType> dataTypeList = null;
                             List<NORMETOAdmin.SubDataType> list = MedComp.getSubDataTypeListForFids(true, fieldList, fieldListTypeSorted, out dataTypeList);
                             AuditLog_RecordAction.AddWrapper alAddWrapMedC = null;
@@ -2999,7 +2999,7 @@ namespace Insight3 {
                 BookCat.statType stype = BookCat.getStatType(scs[i]);
                 // There is one row per appointment, with a 1 in the column of its status.
                 // generateTotals then sums the columns.
-                ListViewItem lvi = new ListViewItem(new string[] { admin.getPatientName(scs[i].acctid, ref alAddWrap), ((stype == BookCat.statType.Kept) ? 1 : 0).ToString(), ((stype == BookCat.statType.Canceled) ? 1 : 0).ToString(), ((stype == BookCat.statType.Showed) ? 1 : 0).ToString(), ((stype == BookCat.statType.Future) ? 1 : 0).ToString() });
+                ListViewItem lvi = new ListViewItem(new string[] { admin.getPatientName(scs[i].acctid, out alAddWrap), ((stype == BookCat.statType.Kept) ? 1 : 0).ToString(), ((stype == BookCat.statType.Canceled) ? 1 : 0).ToString(), ((stype == BookCat.statType.Showed) ? 1 : 0).ToString(), ((stype == BookCat.statType.Future) ? 1 : 0).ToString() });
                 lvi.Tag = scs[i];
                 lvBook2.Items.Add(lvi);
             }
@@ -3169,10 +3169,10 @@ namespace Insight3 {
             if (dashsdate.Value == sday.Value && dashedate.Value == eday) s = schedArr;
             else {
                 AuditLog_RecordAction.AddWrapper alTest = null;
-                s = admin.getAllScheds(dashsdate, dashedate, 0, 0, ref alTest);
+                s = admin.getAllScheds(dashsdate, dashedate, 0, 0, out alTest);
             }
             AuditLog_RecordAction.AddWrapper alTest2 = null;
-            SYcvs = admin.getAllScheds(dashsdate.Value.AddYears(-1), dashedate.Value.AddYears(-1), 0, 0, ref alTest2);
+            SYcvs = admin.getAllScheds(dashsdate.Value.AddYears(-1), dashedate.Value.AddYears(-1), 0, 0, out alTest2);
             List<int> iempids = new List<int>();
             iempids.AddRange(this.getEmployeeID());
             int locid = this.getLocationID();

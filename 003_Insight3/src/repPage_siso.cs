@@ -31,7 +31,7 @@ namespace Insight3 {
         private Dictionary<int, Frame_Log[]> dic;                                         // caches the schedule's logs, so logs only pull once
 
         public repPage_siso(NORMETOAdmin _admin, DateTime? sday, DateTime? eday) {
-            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr()));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             admin = _admin;
             this.sday = sday;
@@ -105,7 +105,7 @@ namespace Insight3 {
 
         #region --------------------------------------- Dispose
         protected override void Dispose(bool disposing) {
-            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr()));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if (disposing && (components != null)) {
                 components.Dispose();
             }
@@ -239,7 +239,7 @@ namespace Insight3 {
             string[] row = new string[6 + rooms.Count];
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
 
-            row[1] = admin.getPatientName(s.acctid, ref alAddWrap);
+            row[1] = admin.getPatientName(s.acctid, out alAddWrap);
 
             DateTime? signIn = s.getSignedInDateTime();
             DateTime? signOut = s.getSignedOutDateTime();
@@ -367,7 +367,7 @@ namespace Insight3 {
             Frame_Log[] frameLog;
             if (dic.ContainsKey(s.schedid)) frameLog = dic[s.schedid];
             else {
-                frameLog = admin.getApptLog(s.schedid, ref alAddWrap, new int[] { 14, 24 });
+                frameLog = admin.getApptLog(s.schedid, out alAddWrap, new int[] { 14, 24 });
                 dic.Add(s.schedid, frameLog);
             }
 
@@ -490,7 +490,7 @@ namespace Insight3 {
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
                 // The detail view gets the full log (no type filter), fetched fresh instead of
                 // from the cache.
-                Frame_Log[] frameLog = admin.getApptLog(s.schedid, ref alAddWrap, null);
+                Frame_Log[] frameLog = admin.getApptLog(s.schedid, out alAddWrap, null);
                 new repPage_siso_ad(admin, rooms, frameLog, s, alAddWrap);
             }
         }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using normeto.libs;
+using normeto.opti.utilities;
 
 namespace Insight3
 {
@@ -42,7 +43,7 @@ namespace Insight3
             normeto.opti.utilities.CrystalGUI.updateGUIcolors(this);
             
             AuditLog_RecordAction.AddWrapper alAddWrapData = null;
-            string fullName = admin.getPatientName(sched.acctid, ref alAddWrapData);
+            string fullName = admin.getPatientName(sched.acctid, out alAddWrapData);
             // The name lookup fills alAddWrapData, which is logged as a retrieval before the name
             // is displayed.
             AuditLog_RecordAction.convertAndAdd(alAddWrapData, NORMETOAdmin.DataActionType.Retrieval, "Displaying Patient name");

@@ -628,11 +628,11 @@ namespace Insight3 {
         public virtual void doWork(object sender, DoWorkEventArgs e) {
             TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (eday==null) {
-                this.pays = this.admin.getTransP(day, null, this.@checked, ref alAddWrapPays);
-                this.trans = this.admin.getTrans(day, null, this.@checked, ref alAddWrapTrans);
+                this.pays = this.admin.getTransP(day, null, this.@checked, out alAddWrapPays);
+                this.trans = this.admin.getTrans(day, null, this.@checked, out alAddWrapTrans);
             } else {
-                this.pays = this.admin.getTransP(day, this.eday, this.@checked, ref alAddWrapPays);
-                this.trans = this.admin.getTrans(day, this.eday, this.@checked, ref alAddWrapTrans);
+                this.pays = this.admin.getTransP(day, this.eday, this.@checked, out alAddWrapPays);
+                this.trans = this.admin.getTrans(day, this.eday, this.@checked, out alAddWrapTrans);
             }
             this.bills = this.admin.getBills();
             this.emps = this.admin.getAllEmps();

@@ -349,7 +349,7 @@ namespace Insight3 {
 			normeto.libs.NORMETOListView listView = null;
 			if (!getVisibleListView(out listView)) return;
 			bool hasData = false;
-			listView.exportToExcel("SalesReport", "Sales Report", ref hasData);
+			listView.exportToExcel("SalesReport", "Sales Report", out hasData);
 			normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapList = null;
 			if (hasData && listView != null) {
 				if (listView == this.listView1) alAddWrapList = this.alAddWrapListView1;
@@ -828,7 +828,7 @@ namespace Insight3 {
 										this.listView1.Items.Add(new ListViewItem(new string[]
 										                                          {
                                                                                       t.invoiceid.ToString(), 
-                                                                                      this.admin.getPatientName(t.acctid, ref alAddWrap), 
+                                                                                      this.admin.getPatientName(t.acctid, out alAddWrap), 
                                                                                       this.getEmpNameInitials(t.in_empid), 
                                                                                       t.getDesc(), 
                                                                                       this.getEmpNameInitials(t.optiid), 
@@ -887,10 +887,10 @@ namespace Insight3 {
 		public virtual void doWork(object sender, DoWorkEventArgs e) {
 			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			if (this.eday == null) {
-				this.trans = this.admin.getTrans(this.day, null, this.checkedBillCodes, ref this.alAddWrapTrans);
+				this.trans = this.admin.getTrans(this.day, null, this.checkedBillCodes, out this.alAddWrapTrans);
 			}
 			else {
-				this.trans = this.admin.getTrans(this.day, this.eday, this.checkedBillCodes, ref this.alAddWrapTrans);
+				this.trans = this.admin.getTrans(this.day, this.eday, this.checkedBillCodes, out this.alAddWrapTrans);
 			}
 
 			this.bills = this.admin.getBills();

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using NORMETO.VSP;
 using normeto.libs;
+using static normeto.libs.AuditLog_RecordAction;
 using normeto.opti.utilities;
 using normeto.word;
 using Callaren;
@@ -485,7 +486,7 @@ namespace Insight3 {
 
             NORMETOLocation normetoLocction = NORMETOAdmin.Admin.getLocs().FirstOrDefault( l => l.locid == getLocationID() );
 
-            patientList = admin.getPatientsByIns ( vspInsurances.Select( i => i.insid ).ToArray() , ref alAddWrapPatientList );
+            patientList = admin.getPatientsByIns ( vspInsurances.Select( i => i.insid ).ToArray() , out alAddWrapPatientList );
             ValneVo.Sort ( ref patientList, new patComparer () );
             savedEligibility = admin.getVSP_SavedEligibility();
 
@@ -1133,7 +1134,7 @@ namespace Insight3 {
             bool newSearch = true;
 
             AddWrapper cwapEligibility = null;
-            List<MemberBenefit> existing = admin.getEligibility(p.acctid, null, null, true, ref cwapEligibility);
+            List<MemberBenefit> existing = admin.getEligibility(p.acctid, null, null, true, out cwapEligibility);
             foreach (MemberBenefit mb in existing)
                 if (mb.transactionDate > searchDate) { newSearch = false; break; }
             if (newSearch)
@@ -1152,7 +1153,7 @@ namespace Insight3 {
                 // The VSP ID is preferred, and the general member ID is used when it is empty.
                 if (String.IsNullOrEmpty(memberID)) memberID = p.getMemberID(index);
 
-                string patientName = p.getName(false, true, ref cwapEligibility);
+                string patientName = p.getName(false, true, out cwapEligibility);
                 // A missing birthday is sent as DateTime.MinValue.
                 DateTime birthday = p.birthday.GetValueOrDefault();
 
@@ -1186,7 +1187,7 @@ namespace Insight3 {
             else
             {
                 // Reuses the first stored record for this patient instead of querying VSP.
-                MemberBenefit mb = admin.getEligibilityAllData(existing[0].Id, ref alAddWrapList);
+                MemberBenefit mb = admin.getEligibilityAllData(existing[0].Id, out alAddWrapList);
                 memberBenefits.Add(mb);
             }
             return memberBenefits;

@@ -105,7 +105,7 @@ namespace Insight3
             // Only the first twelve values have columns; values 12 and 13 (account id and frame
             // page id) are kept as hidden subitems so a double-click can reopen the order.
             String[] data = new String[] { 
-                admin.getPatientName(fpd.acctid, ref alAddWrap)
+                admin.getPatientName(fpd.acctid, out alAddWrap)
                 , normeto.libs.NORMETOAdmin.displayDate( fpd.day)
                 , fpd.VisionWebStatus
                 , fpd.VisionWebOrderId
@@ -560,7 +560,7 @@ namespace Insight3
 
             // Print stays off until loading ends. Print to File follows it through EnabledChanged.
             button1.Enabled = false;
-            fpds = admin.getFramePageDataVW(sday, eday, ref alAddWrapFpds);
+            fpds = admin.getFramePageDataVW(sday, eday, out alAddWrapFpds);
 
             // Only positive account ids are collected. With none, or with auditing off,
             // alAddWrapListView1 stays null and print and export record no view.

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using normeto.libs;
+using Crystal;
 using normeto.opti.utilities;
 using StackTraceHelper = VelteRix.NORMETOStackTrace;
 
@@ -215,7 +216,7 @@ namespace Insight3
 
             this.etcTodayListCont = new EmpTimeClock.ListContainer();
             // Loads this employee's records at this location from lowerDate up to now.
-            this.etcTodayListCont.sqlSelect(currEmp.empid, locid, lowerDate, now);
+            this.etcTodayListCont.sqlSelect(currEmp.empid, locid, lowerDate, now, null, null, false);
             this.etcTodayListCont.sort(EmpTimeClock.CompareDate(), false);
             EmpTimeClock todayEtc = null;
             EmpTimeClock etc = null;
@@ -350,8 +351,8 @@ namespace Insight3
             bool clockOutAttempted = false;
             // Clock-in is tried first. Clock-out is tried only when a clock-in was attempted and
             // did not succeed.
-            EmpTimeClock.setTimeClockLabelText2(ref clockInWasSuccessful, ref clockInAttempted, now, clockInTimeLbl, tc, EmpTimeClockWrapper.TimeClockType.ClockIn);
-            if (!clockInWasSuccessful && clockInAttempted) EmpTimeClock.setTimeClockLabelText2(ref clockOutWasSuccessful, ref clockOutAttempted, now, clockOutTimeLbl, tc, EmpTimeClockWrapper.TimeClockType.ClockOut);
+            EmpTimeClock.setTimeClockLabelText2(out clockInWasSuccessful, out clockInAttempted, now, clockInTimeLbl, tc, EmpTimeClockWrapper.TimeClockType.ClockIn);
+            if (!clockInWasSuccessful && clockInAttempted) EmpTimeClock.setTimeClockLabelText2(out clockOutWasSuccessful, out clockOutAttempted, now, clockOutTimeLbl, tc, EmpTimeClockWrapper.TimeClockType.ClockOut);
             if (clockInAttempted && clockOutAttempted) tc.Complete = true; // THIS SHOULD NEVER ACTUALLY HAPPEN, OTHERWISE WE'D BE OVERWRITING 'OutTime'
             // Every log entry uses action 37. The sub-code depends on userStatus: 3, 1 or 6 for
             // clock-in, and 4, 2 or 7 for clock-out.
@@ -450,7 +451,7 @@ namespace Insight3
                 newTimeBtn.Visible = false;
                 bool clockInWasSuccessful = false;
                 bool clockInAttempted = false;
-                EmpTimeClock.setTimeClockLabelText2(ref clockInWasSuccessful, ref clockInAttempted, NORMETOClock.getNow(), clockInTimeLbl, tc, EmpTimeClockWrapper.TimeClockType.ClockIn);
+                EmpTimeClock.setTimeClockLabelText2(out clockInWasSuccessful, out clockInAttempted, NORMETOClock.getNow(), clockInTimeLbl, tc, EmpTimeClockWrapper.TimeClockType.ClockIn);
                 // On a failed correction the added entry stays in memory, unsaved and unlogged.
                 if (!etc.correct(true)) return;
                 etc.save();

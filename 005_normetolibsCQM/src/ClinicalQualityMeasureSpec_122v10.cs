@@ -161,18 +161,18 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(branch.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref branch.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = EnumTypes.LogicalOperator.OR;
-            timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
+            timePeriod.pivotRange = EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.After;
             timePeriod.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
-            timePeriod.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
+            timePeriod.targetPivot = EnumTypes.TargetPivot.PivotStart;
             timePeriod.type = EnumTypes.Type.UseOperator;
 
             timePeriod = new TimePeriod(branch.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref branch.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = EnumTypes.LogicalOperator.OR;
-            timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
+            timePeriod.pivotRange = EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.Near;
-            timePeriod.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
+            timePeriod.targetPivot = EnumTypes.TargetPivot.PivotStart;
             timePeriod.type = EnumTypes.Type.UseOperator;
 
 
@@ -186,7 +186,7 @@ namespace normeto.libs.CQM
             // Only pivot range End and direction Before are set. Target pivot and offset keep
             // their defaults.
             leaf.timePeriod = new TimePeriod(leaf, ref lastId);
-            leaf.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
+            leaf.timePeriod.pivotRange = EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             leaf.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             leaf.timePeriod.type = EnumTypes.Type.UseOperator;
             // Besides the time window, these encounters are held to a cumulative duration of 90
@@ -211,7 +211,7 @@ namespace normeto.libs.CQM
             leaf.logicalOperator = EnumTypes.LogicalOperator.OR;
 
             leaf.timePeriod = new TimePeriod(leaf, ref lastId);
-            leaf.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
+            leaf.timePeriod.pivotRange = EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             leaf.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             leaf.timePeriod.type = EnumTypes.Type.UseOperator;
 
@@ -260,18 +260,18 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = EnumTypes.LogicalOperator.OR;
-            timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
+            timePeriod.pivotRange = EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.After;
             timePeriod.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
-            timePeriod.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
+            timePeriod.targetPivot = EnumTypes.TargetPivot.PivotStart;
             timePeriod.type = EnumTypes.Type.UseOperator;
 
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = EnumTypes.LogicalOperator.OR;
-            timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
+            timePeriod.pivotRange = EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.Near;
-            timePeriod.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
+            timePeriod.targetPivot = EnumTypes.TargetPivot.PivotStart;
             timePeriod.type = EnumTypes.Type.UseOperator;
 
 
@@ -285,9 +285,9 @@ namespace normeto.libs.CQM
             // the lower bound.
             ageTarget.timePeriod = new TimePeriod(ageTarget, ref lastId);
             ageTarget.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
-            ageTarget.timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
+            ageTarget.timePeriod.pivotRange = EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             ageTarget.timePeriod.pivotDirection = EnumTypes.PivotDirection.Near;
-            ageTarget.timePeriod.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
+            ageTarget.timePeriod.targetPivot = EnumTypes.TargetPivot.PivotStart;
             ageTarget.timePeriod.type = EnumTypes.Type.UseOperator;
 
 
@@ -313,7 +313,7 @@ namespace normeto.libs.CQM
             deviceApplied.entryType = EnumTypes_CQM.QrdaCat1EntryType.DeviceApplied;
             deviceApplied.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1300");
             deviceApplied.timePeriod = new TimePeriod(deviceApplied, ref lastId);
-            deviceApplied.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
+            deviceApplied.timePeriod.pivotRange = EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             deviceApplied.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             deviceApplied.timePeriod.type = EnumTypes.Type.UseOperator;
 
@@ -324,7 +324,7 @@ namespace normeto.libs.CQM
             diagnosis.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
             diagnosis.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.113.12.1074");
             diagnosis.timePeriod = new TimePeriod(diagnosis, ref lastId);
-            diagnosis.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
+            diagnosis.timePeriod.pivotRange = EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             diagnosis.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             diagnosis.timePeriod.type = EnumTypes.Type.UseOperator;
 
@@ -334,7 +334,7 @@ namespace normeto.libs.CQM
             encounterPerformed.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             encounterPerformed.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1088");
             encounterPerformed.timePeriod = new TimePeriod(encounterPerformed, ref lastId);
-            encounterPerformed.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
+            encounterPerformed.timePeriod.pivotRange = EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             encounterPerformed.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             encounterPerformed.timePeriod.type = EnumTypes.Type.UseOperator;
 
@@ -345,7 +345,7 @@ namespace normeto.libs.CQM
             symptom.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
             symptom.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.113.12.1075");
             symptom.timePeriod = new TimePeriod(symptom, ref lastId);
-            symptom.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
+            symptom.timePeriod.pivotRange = EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             symptom.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             symptom.timePeriod.type = EnumTypes.Type.UseOperator;
 
@@ -369,7 +369,7 @@ namespace normeto.libs.CQM
 
             fromEncounter.timePeriod = new TimePeriod(fromEncounter, ref lastId);
             fromEncounter.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
-            fromEncounter.timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
+            fromEncounter.timePeriod.pivotRange = EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             fromEncounter.timePeriod.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
             // The encounter start is compared with Equal against a pivot 24 days after the related
             // encounter. The unit comes from timeType, so changing it to another unit changes the
@@ -391,7 +391,7 @@ namespace normeto.libs.CQM
             dataMatch.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.110.12.1082");
             dataMatch.codeTrigger.timePeriod = new TimePeriod(fromEncounter, ref lastId);
             dataMatch.codeTrigger.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
-            dataMatch.codeTrigger.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
+            dataMatch.codeTrigger.timePeriod.pivotRange = EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             dataMatch.codeTrigger.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             // UseRangeOperator, unlike the UseOperator used elsewhere, applies the operator to a
             // range. Its reference condition is filled in per code leaf below.
@@ -473,7 +473,7 @@ namespace normeto.libs.CQM
 
             fromEncounter.timePeriod = new TimePeriod(fromEncounter, ref lastId);
             fromEncounter.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
-            fromEncounter.timePeriod.pivotRange = EnumTypes.PivotRange.Starts;
+            fromEncounter.timePeriod.pivotRange = EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             fromEncounter.timePeriod.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
             fromEncounter.timePeriod.offset = 24;
             fromEncounter.timePeriod.timeType = EnumTypes.TimeType.Days;
@@ -493,7 +493,7 @@ namespace normeto.libs.CQM
             dataMatch.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.110.12.1082");
             dataMatch.codeTrigger.timePeriod = new TimePeriod(fromEncounter, ref lastId);
             dataMatch.codeTrigger.timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
-            dataMatch.codeTrigger.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
+            dataMatch.codeTrigger.timePeriod.pivotRange = EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             dataMatch.codeTrigger.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             dataMatch.codeTrigger.timePeriod.type = EnumTypes.Type.UseRangeOperator;
 
@@ -527,19 +527,19 @@ namespace normeto.libs.CQM
             // The two child periods are joined by Or, so a medication passes if it fits either
             // window.
             arg12p.logicalOperator = EnumTypes.LogicalOperator.OR; //First TimePeriod
-            arg12p.pivotRange = EnumTypes.PivotRange.Ends;
+            arg12p.pivotRange = EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             arg12p.pivotDirection = EnumTypes.PivotDirection.Before;
             arg12p.equalityOperator = EnumTypes.EqualityOperator.EqualTo;
             // With timeType Days, this window is 12 days measured back from the measurement period
             // start.
             arg12p.offset = 12;
             arg12p.timeType = EnumTypes.TimeType.Days;
-            arg12p.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
+            arg12p.targetPivot = EnumTypes.TargetPivot.PivotStart;
             arg12p.type = EnumTypes.Type.UseOperator;
             TimePeriod timePeriodLasttwelveMonths = new TimePeriod(medications.timePeriod, ref lastId); //Second TimePeriod
             ValneVo.Add<Logic>(ref medications.timePeriod.subColl.list, timePeriodLasttwelveMonths);
             timePeriodLasttwelveMonths.logicalOperator = EnumTypes.LogicalOperator.OR;
-            timePeriodLasttwelveMonths.pivotRange = EnumTypes.PivotRange.Ends;
+            timePeriodLasttwelveMonths.pivotRange = EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             timePeriodLasttwelveMonths.pivotDirection = EnumTypes.PivotDirection.Before;
             timePeriodLasttwelveMonths.type = EnumTypes.Type.UseOperator;
 
@@ -550,7 +550,7 @@ namespace normeto.libs.CQM
             // This branch has no age condition. Its time period sits on the branch, and the leaves
             // below set none of their own.
             branch.timePeriod = new TimePeriod(branch, ref lastId);
-            branch.timePeriod.pivotRange = EnumTypes.PivotRange.Ends;
+            branch.timePeriod.pivotRange = EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             branch.timePeriod.pivotDirection = EnumTypes.PivotDirection.Before;
             branch.timePeriod.type = EnumTypes.Type.UseOperator;
 

@@ -50,7 +50,7 @@ namespace normeto.libs.CQM
         protected override string getSpecXmlStr()
         {
 
-            return normeto.libs.CQM.Files1.Properties.Resources.CMS122v5_2;
+            return Files1.Properties.Resources.CMS122v5_2;
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace normeto.libs.CQM
             condNew.timePeriod = new TimePeriod(condNew,ref lastId);
             condNew.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Anchor;
             condNew.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
-            condNew.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            condNew.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             condNew.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThan;
             condNew.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
             ValneVo.Add(ref condCopy.ageTarget.subColl.list, condNew);

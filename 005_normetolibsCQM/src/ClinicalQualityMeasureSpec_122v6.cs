@@ -49,7 +49,7 @@ namespace normeto.libs.CQM
 
         protected override string getSpecXmlStr()
         {
-            return normeto.libs.CQM.Files1.Properties.Resources.CMS122v6;
+            return Files1.Properties.Resources.CMS122v6;
         }
 
 

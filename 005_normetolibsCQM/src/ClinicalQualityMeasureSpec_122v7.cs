@@ -36,7 +36,7 @@ namespace normeto.libs.CQM {
         #region init
 
         override protected string getSpecXmlStr () {
-            return Resources.CMS122v7;
+            return Files1.Properties.Resources.CMS122v7;
         }
         /// <summary>
         /// Adds five sibling conditions under parentDataCond, one per encounter value set. Each is

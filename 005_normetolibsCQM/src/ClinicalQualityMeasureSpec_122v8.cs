@@ -283,7 +283,7 @@ namespace normeto.libs.CQM
 			dataCond_sub3.timePeriod.offset = 24;
 			dataCond_sub3.timePeriod.timeType = TimeType.Hours;
 			dataCond_sub3.timePeriod.pivotDirection = PivotDirection.AtOrAfter;
-			dataCond_sub3.timePeriod.targetPivot = TargetPivot.Start;
+			dataCond_sub3.timePeriod.targetPivot = TargetPivot.PivotStart;
 			dataCond_sub3.timePeriod.type = Type.Default;
 
 			// add codeMatch for EncounterPerformed
@@ -368,7 +368,7 @@ namespace normeto.libs.CQM
 			dataCond_sub3.timePeriod.offset = 24;
 			dataCond_sub3.timePeriod.timeType = TimeType.Hours;
 			dataCond_sub3.timePeriod.pivotDirection = PivotDirection.AtOrAfter;
-			dataCond_sub3.timePeriod.targetPivot = TargetPivot.Start;
+			dataCond_sub3.timePeriod.targetPivot = TargetPivot.PivotStart;
 			dataCond_sub3.timePeriod.type = Type.Default;
 
 			// add codeMatch for EncounterPerformed

@@ -173,18 +173,18 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(addDataCond.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref addDataCond.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
-            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             timePeriod = new TimePeriod(addDataCond.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref addDataCond.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Overlap;
-            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             // long term care or palliative care
@@ -252,18 +252,18 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
-            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Overlap;
-            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             // The upper end of the 65 to 80 band is a second age target (Equal 80, direction
@@ -280,10 +280,10 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
             timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.None;
-            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             // criteriaIndicatingFrailty
@@ -328,18 +328,18 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
             timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo;
-            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
-            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
+            timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Overlap;
-            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             // criteriaIndicatingFrailty
@@ -370,7 +370,7 @@ namespace normeto.libs.CQM
             timePeriod.timeType = PrineVex.EnumTypes.TimeType.Days;
             timePeriod.targetPivot_dayOf = true;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
-            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+            timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
             timePeriod.type = PrineVex.EnumTypes.Type.Qdm;
             // This builds a fresh outpatient-with-advanced-illness subtree for the second
             // encounter instead of reusing topLevel, so the second match has its own ids and
@@ -395,12 +395,12 @@ namespace normeto.libs.CQM
             // a 12-month period, this reaches back through the period and the 12 months before it.
             topLevel.timePeriod = new TimePeriod(topLevel, ref lastId);
             topLevel.timePeriod.logicalOperator = LogicalOperator.Intersection;
-            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
+            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             topLevel.timePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             topLevel.timePeriod.offset = 24;
             topLevel.timePeriod.timeType = TimeType.Months;
             topLevel.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
-            topLevel.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+            topLevel.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
             topLevel.timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             codeTrigger = new DataMatch(null, ref lastId);
@@ -414,7 +414,7 @@ namespace normeto.libs.CQM
             codeTrigger.codeTrigger.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.110.12.1082");
             codeTrigger.codeTrigger.timePeriod = new TimePeriod(codeTrigger.codeTrigger, ref lastId);
             codeTrigger.codeTrigger.timePeriod.logicalOperator = LogicalOperator.Intersection;
-            codeTrigger.codeTrigger.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Ends;
+            codeTrigger.codeTrigger.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             codeTrigger.codeTrigger.timePeriod.pivotDirection = PivotDirection.Inside;
             codeTrigger.codeTrigger.timePeriod.type = PrineVex.EnumTypes.Type.Qdm;
             // The advanced-illness diagnosis counts only when it falls inside an outpatient
@@ -475,12 +475,12 @@ namespace normeto.libs.CQM
 
             topLevel.timePeriod = new TimePeriod(topLevel, ref lastId);
             topLevel.timePeriod.logicalOperator = LogicalOperator.Intersection;
-            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Starts;
+            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             topLevel.timePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             topLevel.timePeriod.offset = 24;
             topLevel.timePeriod.timeType = TimeType.Months;
             topLevel.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
-            topLevel.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+            topLevel.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
             topLevel.timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.Encounter, ref lastId);
@@ -525,7 +525,7 @@ namespace normeto.libs.CQM
             // The window covers the end pivot lying inside the measurement period. It sits on the
             // parent, so it applies to all three alternatives below.
             topLevel.timePeriod = new TimePeriod(topLevel, ref lastId);
-            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Ends;
+            topLevel.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             topLevel.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Inside;
             topLevel.timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 

@@ -176,7 +176,7 @@ namespace normeto.libs.CQM
             dataCond_sameYear_1.offset = 12;
             dataCond_sameYear_1.timeType = global::PrineVex.EnumTypes.TimeType.Months;
             dataCond_sameYear_1.pivotDirection = PivotDirection.After;
-            dataCond_sameYear_1.targetPivot = TargetPivot.Start;
+            dataCond_sameYear_1.targetPivot = TargetPivot.PivotStart;
             dataCond_sameYear_1.type = global::PrineVex.EnumTypes.Type.Logic;
 
             return dataCond_Patient;
@@ -244,7 +244,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_AND_11.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_AND_11.pivotDirection = PivotDirection.After;
             dataCond_TimePeriod_AND_11.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
-            dataCond_TimePeriod_AND_11.targetPivot = TargetPivot.Start;
+            dataCond_TimePeriod_AND_11.targetPivot = TargetPivot.PivotStart;
             dataCond_TimePeriod_AND_11.type = global::PrineVex.EnumTypes.Type.Logic;
 
             TimePeriod dataCond_TimePeriod_AND_12_0 = new TimePeriod(dataCond_TimePeriod_AND_10, lastId: ref lastId);
@@ -252,7 +252,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_AND_12_0.logicalOperator = LogicalOperator.OR;
             dataCond_TimePeriod_AND_12_0.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_AND_12_0.pivotDirection = PivotDirection.During;
-            dataCond_TimePeriod_AND_12_0.targetPivot = TargetPivot.Start;
+            dataCond_TimePeriod_AND_12_0.targetPivot = TargetPivot.PivotStart;
             dataCond_TimePeriod_AND_12_0.type = global::PrineVex.EnumTypes.Type.Logic;
 
             //Spent time in LTC
@@ -473,7 +473,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_9.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_9.pivotDirection = PivotDirection.After;
             dataCond_TimePeriod_9.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
-            dataCond_TimePeriod_9.targetPivot = TargetPivot.Start;
+            dataCond_TimePeriod_9.targetPivot = TargetPivot.PivotStart;
             dataCond_TimePeriod_9.type = global::PrineVex.EnumTypes.Type.Logic;
 
             dataCond_TimePeriod_10 = new TimePeriod(dataCond_TimePeriod_6, lastId: ref lastId);
@@ -481,7 +481,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_10.logicalOperator = LogicalOperator.OR;
             dataCond_TimePeriod_10.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_10.pivotDirection = PivotDirection.During;
-            dataCond_TimePeriod_10.targetPivot = TargetPivot.Start;
+            dataCond_TimePeriod_10.targetPivot = TargetPivot.PivotStart;
             dataCond_TimePeriod_10.type = global::PrineVex.EnumTypes.Type.Logic;
 
             //Sub Age Target 1
@@ -505,7 +505,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_10_0.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_10_0.pivotDirection = PivotDirection.Concurrent;
             dataCond_TimePeriod_10_0.equalityOperator = EqualityOperator.EqualTo;
-            dataCond_TimePeriod_10_0.targetPivot = TargetPivot.Start;
+            dataCond_TimePeriod_10_0.targetPivot = TargetPivot.PivotStart;
             dataCond_TimePeriod_10_0.type = global::PrineVex.EnumTypes.Type.Logic;
 
             //Criteria indicating frailty
@@ -568,7 +568,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_9_0.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_9_0.pivotDirection = PivotDirection.After;
             dataCond_TimePeriod_9_0.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
-            dataCond_TimePeriod_9_0.targetPivot = TargetPivot.Start;
+            dataCond_TimePeriod_9_0.targetPivot = TargetPivot.PivotStart;
             dataCond_TimePeriod_9_0.type = global::PrineVex.EnumTypes.Type.Logic;
 
             TimePeriod dataCond_TimePeriod_10_2 = new TimePeriod(dataCond_TimePeriod_8, lastId: ref lastId);
@@ -576,7 +576,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_10_2.logicalOperator = LogicalOperator.OR;
             dataCond_TimePeriod_10_2.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_10_2.pivotDirection = PivotDirection.During;
-            dataCond_TimePeriod_10_2.targetPivot = TargetPivot.Start;
+            dataCond_TimePeriod_10_2.targetPivot = TargetPivot.PivotStart;
             dataCond_TimePeriod_10_2.type = global::PrineVex.EnumTypes.Type.Logic;
 
             //Criteria indicating frailty
@@ -619,7 +619,7 @@ namespace normeto.libs.CQM
             dataCond_Encounter_1.timePeriod.offset = 24;
             dataCond_Encounter_1.timePeriod.timeType = global::PrineVex.EnumTypes.TimeType.Months;
             dataCond_Encounter_1.timePeriod.pivotDirection = PivotDirection.After;
-            dataCond_Encounter_1.timePeriod.targetPivot = TargetPivot.End;
+            dataCond_Encounter_1.timePeriod.targetPivot = TargetPivot.PivotEnd;
             dataCond_Encounter_1.timePeriod.type = global::PrineVex.EnumTypes.Type.Logic;
 
             //Advanced Illness code match
@@ -735,7 +735,7 @@ namespace normeto.libs.CQM
             dataCond_Encounter_1.timePeriod.offset = 24;
             dataCond_Encounter_1.timePeriod.timeType = global::PrineVex.EnumTypes.TimeType.Months;
             dataCond_Encounter_1.timePeriod.pivotDirection = PivotDirection.After;
-            dataCond_Encounter_1.timePeriod.targetPivot = TargetPivot.End;
+            dataCond_Encounter_1.timePeriod.targetPivot = TargetPivot.PivotEnd;
             dataCond_Encounter_1.timePeriod.type = global::PrineVex.EnumTypes.Type.Logic;
 
             //Advanced Illness code match
@@ -798,7 +798,7 @@ namespace normeto.libs.CQM
             // is ORed with it, so a dispense in either window counts.
             timePeriod.offset = 12;
             timePeriod.timeType = global::PrineVex.EnumTypes.TimeType.Months;
-            timePeriod.targetPivot = TargetPivot.Start;
+            timePeriod.targetPivot = TargetPivot.PivotStart;
             timePeriod.type = global::PrineVex.EnumTypes.Type.Logic;
             timePeriod = new TimePeriod(dataCond_Encounter_0.timePeriod, lastId: ref lastId);
             ValneVo.Add(ref dataCond_Encounter_0.timePeriod.subColl.list, timePeriod);

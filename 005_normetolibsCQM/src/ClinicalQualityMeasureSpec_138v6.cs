@@ -80,7 +80,7 @@ namespace normeto.libs.CQM
                 dataCond.timePeriod.offset = 24;
                 dataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
                 dataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
-                dataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+                dataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
                 dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
             }
             dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.AssessmentPerformed;
@@ -351,7 +351,7 @@ namespace normeto.libs.CQM
                 childDataCond.timePeriod.offset = 24;
                 childDataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
                 childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
-                childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+                childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
                 childDataCond.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
             }
             childDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.AssessmentPerformed;
@@ -470,7 +470,7 @@ namespace normeto.libs.CQM
                         // period.
                         childTimePeriod2.equalityOperator = PrineVex.EnumTypes.EqualityOperator.Between;
                         childTimePeriod2.pivotDirection = PrineVex.EnumTypes.PivotDirection.PivotAround;
-                        childTimePeriod2.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+                        childTimePeriod2.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
                         childTimePeriod2.type = PrineVex.EnumTypes.Type.Absolute;
                         // Each anchored period gets its own clone, parented to that period, so the
                         // two periods never share one condition object.
@@ -482,7 +482,7 @@ namespace normeto.libs.CQM
                         childTimePeriod2.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                         childTimePeriod2.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThan;
                         childTimePeriod2.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
-                        childTimePeriod2.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+                        childTimePeriod2.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
                         childTimePeriod2.type = PrineVex.EnumTypes.Type.Absolute;
                         childTimePeriod2.dataCond = (DataCondition)childTobaccoUseScreeningUser.TemplateClone(childTimePeriod2, ref lastId);
                     }
@@ -494,7 +494,7 @@ namespace normeto.libs.CQM
                     childTimePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                     childTimePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
                     childTimePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
-                    childTimePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+                    childTimePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
                     childTimePeriod.type = PrineVex.EnumTypes.Type.Relative;
                 }
             }
@@ -553,7 +553,7 @@ namespace normeto.libs.CQM
                 childDataCond.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                 childDataCond.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
                 childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
-                childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+                childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
                 childDataCond.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
             }
             childDataCond.codeMatch = new DataMatch(childDataCond, ref lastId);
@@ -574,7 +574,7 @@ namespace normeto.libs.CQM
                 childDataCond.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                 childDataCond.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
                 childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
-                childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+                childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
                 childDataCond.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
             }
             childDataCond.codeMatch = new DataMatch(childDataCond, ref lastId);
@@ -605,7 +605,7 @@ namespace normeto.libs.CQM
                 childDataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                 childDataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
                 childDataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
-                childDataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+                childDataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
                 childDataCond2.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
                 childDataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1259");
             }
@@ -617,7 +617,7 @@ namespace normeto.libs.CQM
                 childDataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Interval;
                 childDataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
                 childDataCond2.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
-                childDataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+                childDataCond2.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
                 childDataCond2.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
                 childDataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1259");
             }
@@ -635,7 +635,7 @@ namespace normeto.libs.CQM
                 childDataCond.timePeriod.offset = 24;
                 childDataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Hours;
                 childDataCond.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
-                childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+                childDataCond.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
                 childDataCond.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
             }
             childDataCond.codeMatch = new DataMatch(childDataCond, ref lastId);

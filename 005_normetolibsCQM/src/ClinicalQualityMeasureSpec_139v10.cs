@@ -51,7 +51,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return normeto.libs.CQM.ValueSet.Version.Effective03Oct2019_Final;
+            return normeto.libs.CQM.ValueSet.Version.v2019;
         }
 
         protected override int getVersion()
@@ -115,7 +115,7 @@ namespace normeto.libs.CQM
             // Only this first sub-period sets its equality operator explicitly. The second keeps
             // whatever its constructor gives.
             timePeriod1.equalityOperator = PrineVex.EnumTypes.EqualityOperator.Null;
-            timePeriod1.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            timePeriod1.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             timePeriod1.type = PrineVex.EnumTypes.Type.Standard;
 
             // timePeriod1 is reused. The first sub-period is already held in subColl, so
@@ -125,7 +125,7 @@ namespace normeto.libs.CQM
             timePeriod1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             timePeriod1.pivotRange = PrineVex.EnumTypes.PivotRange.Inclusive;
             timePeriod1.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
-            timePeriod1.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            timePeriod1.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             timePeriod1.type = PrineVex.EnumTypes.Type.Standard;
             #endregion
             #endregion Patient - age - >= 65 years and 

@@ -129,7 +129,7 @@ namespace normeto.libs.CQM
             m3_ip_patientPivot.pivotRange = new Nullable<PivotRange>(PivotRange.Years);
             m3_ip_patientPivot.pivotDirection = new Nullable<PivotDirection>(PivotDirection.Future);
             m3_ip_patientPivot.equalityOperator = new Nullable<EqualityOperator>(EqualityOperator.EqualTo);
-            m3_ip_patientPivot.targetPivot = new Nullable<TargetPivot>(TargetPivot.Start);
+            m3_ip_patientPivot.targetPivot = new Nullable<TargetPivot>(TargetPivot.PivotStart);
             m3_ip_patientPivot.type = new Nullable<PeriodType>(PeriodType.NONE);
 
             m3_ip_patientPivot2 = new TimePeriod(m3_65_dc.ageTarget.timePeriod, ref lastId);
@@ -137,7 +137,7 @@ namespace normeto.libs.CQM
             m3_ip_patientPivot2.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.None);
             m3_ip_patientPivot2.pivotRange = new Nullable<PivotRange>(PivotRange.Years);
             m3_ip_patientPivot2.pivotDirection = new Nullable<PivotDirection>(PivotDirection.NONE);
-            m3_ip_patientPivot2.targetPivot = new Nullable<TargetPivot>(TargetPivot.Start);
+            m3_ip_patientPivot2.targetPivot = new Nullable<TargetPivot>(TargetPivot.PivotStart);
             m3_ip_patientPivot2.type = new Nullable<PeriodType>(PeriodType.NONE);
 
             // Encounter condition. It needs an EncounterPerformed entry in a Days/Past period, and

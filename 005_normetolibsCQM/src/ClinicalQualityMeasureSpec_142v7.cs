@@ -117,7 +117,7 @@ namespace normeto.libs.CQM
 
             // Unlike the Meaningful Use branch, these codes come from a CSV resource rather than
             // SQLite. They are set on the branch itself, which has no child conditions.
-            codeRangeColl = ValueSet.getCodeRangeCollFromCsv(Resources.DilatedExamEncounter);
+            codeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.DilatedExamEncounter);
             dataCond.CodeRangeColl = codeRangeColl;
         }
     }

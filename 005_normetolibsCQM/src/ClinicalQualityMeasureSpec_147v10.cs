@@ -123,18 +123,18 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(rootDataCondition.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref rootDataCondition.ageTarget.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Ends;
+			tempTimePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			// end time <= [Diagnosis End Date.start time]
 			tempTimePeriod = new TimePeriod(rootDataCondition.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref rootDataCondition.ageTarget.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Ends;
+			tempTimePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.End;
+			tempTimePeriod.targetPivot = TargetPivot.PivotEnd;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 //			VisitOutpatient
@@ -143,7 +143,7 @@ namespace normeto.libs.CQM {
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempDataCondition.timePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempDataCondition.timePeriod.pivotRange = PivotRange.Starts;
+			tempDataCondition.timePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempDataCondition.timePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempDataCondition.entryType = QrdaCat1EntryType.EncounterPerformed;
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
@@ -214,7 +214,7 @@ namespace normeto.libs.CQM {
 			tempDataCondition.logicalOperator = LogicalOperator.OR;			
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempDataCondition.timePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempDataCondition.timePeriod.pivotRange = PivotRange.Starts;
+			tempDataCondition.timePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempDataCondition.timePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempDataCondition.entryType = QrdaCat1EntryType.EncounterPerformed;
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
@@ -232,7 +232,7 @@ namespace normeto.libs.CQM {
 			tempDataCondition.logicalOperator = LogicalOperator.OR;			
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempDataCondition.timePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempDataCondition.timePeriod.pivotRange = PivotRange.Starts;
+			tempDataCondition.timePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempDataCondition.timePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempDataCondition.entryType = QrdaCat1EntryType.EncounterPerformed;
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
@@ -291,22 +291,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;			
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Ends;
+			tempTimePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 			subDataCondition = new DataCondition(tempDataCondition, DataType.Procedure, ref lastId);
@@ -318,22 +318,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;			
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Ends;
+			tempTimePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 			subDataCondition = new DataCondition(tempDataCondition, DataType.Procedure, ref lastId);
@@ -345,22 +345,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;			
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Ends;
+			tempTimePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 
 			
@@ -393,22 +393,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;			
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 
 			
@@ -423,22 +423,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;			
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 
 			
@@ -453,22 +453,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;			
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 			return rootDataCondition;
@@ -509,22 +509,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;			
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			// code match condition
 			tempDataMatch = new DataMatch(tempDataCondition, ref lastId);
@@ -581,22 +581,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;			
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			// code match condition
 			tempDataMatch = new DataMatch(tempDataCondition, ref lastId);
@@ -648,22 +648,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;			
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 			
@@ -679,22 +679,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;			
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 			
@@ -710,22 +710,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;			
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 5;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 			
@@ -742,22 +742,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 			
@@ -774,22 +774,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 			
@@ -806,22 +806,22 @@ namespace normeto.libs.CQM {
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.EqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
 			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
-			tempTimePeriod.pivotRange = PivotRange.Starts;
+			tempTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
 			tempTimePeriod.equalityOperator = EqualityOperator.NotEqualTo;
 			tempTimePeriod.offset = 3;
 			tempTimePeriod.timeType = TimeType.Months;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
-			tempTimePeriod.targetPivot = TargetPivot.Start;
+			tempTimePeriod.targetPivot = TargetPivot.PivotStart;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 			

@@ -43,7 +43,7 @@ namespace normeto.libs.CQM
         **********************************************/
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.MU3;
+            return ValueSet.Version.v2022;
         }
 
         protected override int getVersion()
@@ -96,7 +96,7 @@ namespace normeto.libs.CQM
             tp.pivotRange = PivotRange.RELATIVE;
             tp.pivotDirection = PivotDirection.OFFSET;
             tp.equalityOperator = EqualityOperator.GreaterThan;
-            tp.targetPivot = TargetPivot.MeasurementPeriodStart;
+            tp.targetPivot = TargetPivot.PivotStart;
             tp.type = PrineVex.EnumTypes.Type.Target;
 
             tp = new TimePeriod(dc1.ageTarget.timePeriod, ref lastId);
@@ -104,7 +104,7 @@ namespace normeto.libs.CQM
             tp.logicalOperator = LogicalOperator.OR;
             tp.pivotRange = PivotRange.RELATIVE;
             tp.pivotDirection = PivotDirection.SAME;
-            tp.targetPivot = TargetPivot.MeasurementPeriodStart;
+            tp.targetPivot = TargetPivot.PivotStart;
             tp.type = PrineVex.EnumTypes.Type.Target;
 
             // Each value-set child under this encounter branch is OR'ed, so an encounter matching
@@ -279,7 +279,7 @@ namespace normeto.libs.CQM
             tp.offset = 5;
             tp.timeType = PrineVex.EnumTypes.TimeType.Months;
             tp.pivotDirection = PivotDirection.OFFSET;
-            tp.targetPivot = TargetPivot.MeasurementPeriodStart;
+            tp.targetPivot = TargetPivot.PivotStart;
             tp.type = PrineVex.EnumTypes.Type.Target;
 
             tp = new TimePeriod(dc_bf.timePeriod, ref lastId);
@@ -290,7 +290,7 @@ namespace normeto.libs.CQM
             tp.offset = 3;
             tp.timeType = PrineVex.EnumTypes.TimeType.Months;
             tp.pivotDirection = PivotDirection.OFFSET_REVERSED;
-            tp.targetPivot = TargetPivot.MeasurementPeriodStart;
+            tp.targetPivot = TargetPivot.PivotStart;
             tp.type = PrineVex.EnumTypes.Type.Target;
 
             dc_immun = new DataCondition(dc, EnumTypes_CQM.DataType.Immunization, ref lastId);
@@ -312,7 +312,7 @@ namespace normeto.libs.CQM
             tp.offset = 5;
             tp.timeType = PrineVex.EnumTypes.TimeType.Months;
             tp.pivotDirection = PivotDirection.OFFSET;
-            tp.targetPivot = TargetPivot.MeasurementPeriodStart;
+            tp.targetPivot = TargetPivot.PivotStart;
             tp.type = PrineVex.EnumTypes.Type.Target;
 
             tp = new TimePeriod(dc_immun.timePeriod, ref lastId);
@@ -323,7 +323,7 @@ namespace normeto.libs.CQM
             tp.offset = 3;
             tp.timeType = PrineVex.EnumTypes.TimeType.Months;
             tp.pivotDirection = PivotDirection.OFFSET_REVERSED;
-            tp.targetPivot = TargetPivot.MeasurementPeriodStart;
+            tp.targetPivot = TargetPivot.PivotStart;
             tp.type = PrineVex.EnumTypes.Type.Target;
 
             return dc;

@@ -57,7 +57,7 @@ namespace normeto.libs.CQM
         }
         protected override string getSpecXmlStr()
         {
-            return Resources.CMS155v10;
+            return Files1.Properties.Resources.CMS155v10;
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.Cms2020;
+            return ValueSet.Version.v2020;
         }
         protected override int getVersion()
         {
@@ -120,7 +120,7 @@ namespace normeto.libs.CQM
             ageGroup.timePeriod.logicalOperator = LogicalOperator.AND;
             ageGroup.timePeriod.pivotRange = PivotRange.Year;
             ageGroup.timePeriod.pivotDirection = PivotDirection.After;
-            ageGroup.timePeriod.targetPivot = TargetPivot.Start;
+            ageGroup.timePeriod.targetPivot = TargetPivot.PivotStart;
             ageGroup.timePeriod.equalityOperator = EqualityOperator.InclusiveOn;
             ageGroup.timePeriod.type = Type.OneSided;
 
@@ -357,7 +357,7 @@ namespace normeto.libs.CQM
             timePeriod.pivotRange = PivotRange.Year;
             timePeriod.pivotDirection = PivotDirection.Before;
             timePeriod.equalityOperator = EqualityOperator.Lastweek;            
-            timePeriod.targetPivot = TargetPivot.Start;
+            timePeriod.targetPivot = TargetPivot.PivotStart;
             timePeriod.type = Type.OneSided;
 
             timePeriod = new TimePeriod(ageGroup.timePeriod, ref lastId);
@@ -365,7 +365,7 @@ namespace normeto.libs.CQM
             timePeriod.logicalOperator = LogicalOperator.OR;
             timePeriod.pivotRange = PivotRange.Year;
             timePeriod.pivotDirection = PivotDirection.None;
-            timePeriod.targetPivot = TargetPivot.Start;
+            timePeriod.targetPivot = TargetPivot.PivotStart;
             timePeriod.type = Type.OneSided;
 
             ageGroup = new AgeTarget(stratification1.ageTarget, ref lastId);
@@ -379,7 +379,7 @@ namespace normeto.libs.CQM
             ageGroup.timePeriod.logicalOperator = LogicalOperator.AND;
             ageGroup.timePeriod.pivotRange = PivotRange.Year;
             ageGroup.timePeriod.pivotDirection = PivotDirection.After;
-            ageGroup.timePeriod.targetPivot = TargetPivot.Start;
+            ageGroup.timePeriod.targetPivot = TargetPivot.PivotStart;
             ageGroup.timePeriod.equalityOperator = EqualityOperator.InclusiveOn;
             ageGroup.timePeriod.type = Type.OneSided;
 
@@ -406,7 +406,7 @@ namespace normeto.libs.CQM
             timePeriod.pivotRange = PivotRange.Year;
             timePeriod.pivotDirection = PivotDirection.Before;
             timePeriod.equalityOperator = EqualityOperator.Lastweek;
-            timePeriod.targetPivot = TargetPivot.Start;
+            timePeriod.targetPivot = TargetPivot.PivotStart;
             timePeriod.type = Type.OneSided;
 
             timePeriod = new TimePeriod(ageGroup.timePeriod, ref lastId);
@@ -414,7 +414,7 @@ namespace normeto.libs.CQM
             timePeriod.logicalOperator = LogicalOperator.OR;
             timePeriod.pivotRange = PivotRange.Year;
             timePeriod.pivotDirection = PivotDirection.None;
-            timePeriod.targetPivot = TargetPivot.Start;
+            timePeriod.targetPivot = TargetPivot.PivotStart;
             timePeriod.type = Type.OneSided;
 
             ageGroup = new AgeTarget(stratification1.ageTarget, ref lastId);
@@ -428,7 +428,7 @@ namespace normeto.libs.CQM
             ageGroup.timePeriod.logicalOperator = LogicalOperator.AND;
             ageGroup.timePeriod.pivotRange = PivotRange.Year;
             ageGroup.timePeriod.pivotDirection = PivotDirection.After;
-            ageGroup.timePeriod.targetPivot = TargetPivot.Start;
+            ageGroup.timePeriod.targetPivot = TargetPivot.PivotStart;
             ageGroup.timePeriod.equalityOperator = EqualityOperator.InclusiveOn;
             ageGroup.timePeriod.type = Type.OneSided;
 

@@ -49,7 +49,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return ValueSet.Version.eCQM_AMA_HQMF;
+            return ValueSet.Version.v2022;
         }
 
         protected override int getVersion()
@@ -91,7 +91,7 @@ namespace normeto.libs.CQM
             // The two timing alternatives under the age target are joined with Or. The first uses
             // EqualTo toward TargetEnd; the second has no pivot direction.
             timePeriod.logicalOperator = LogicalOperator.OR;
-            timePeriod.pivotRange = PivotRange.Starts;
+            timePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = PivotDirection.TargetEnd;
             timePeriod.equalityOperator = EqualityOperator.EqualTo;
             timePeriod.targetPivot = TargetPivot.LocationStart;
@@ -99,7 +99,7 @@ namespace normeto.libs.CQM
             timePeriod = new TimePeriod(measPortion.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref measPortion.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.OR;
-            timePeriod.pivotRange = PivotRange.Starts;
+            timePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             timePeriod.pivotDirection = PivotDirection.NotApplicable;
             timePeriod.targetPivot = TargetPivot.LocationStart;
             timePeriod.type = Type.During;
@@ -570,7 +570,7 @@ namespace normeto.libs.CQM
             // mixed objects, hence Add<object>.
             subjectTimePeriod = new TimePeriod(timePeriod.dataCond, ref lastId);
             subjectTimePeriod.logicalOperator = LogicalOperator.AND;
-            subjectTimePeriod.pivotRange = PivotRange.Starts;
+            subjectTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
@@ -627,7 +627,7 @@ namespace normeto.libs.CQM
             timePeriod.dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1522");
             subjectTimePeriod = new TimePeriod(timePeriod.dataCond, ref lastId);
             subjectTimePeriod.logicalOperator = LogicalOperator.AND;
-            subjectTimePeriod.pivotRange = PivotRange.Starts;
+            subjectTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
@@ -690,7 +690,7 @@ namespace normeto.libs.CQM
             timePeriod.dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1522");
             subjectTimePeriod = new TimePeriod(timePeriod.dataCond, ref lastId);
             subjectTimePeriod.logicalOperator = LogicalOperator.AND;
-            subjectTimePeriod.pivotRange = PivotRange.Starts;
+            subjectTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
@@ -746,7 +746,7 @@ namespace normeto.libs.CQM
             timePeriod.dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1523");
             subjectTimePeriod = new TimePeriod(timePeriod.dataCond, ref lastId);
             subjectTimePeriod.logicalOperator = LogicalOperator.AND;
-            subjectTimePeriod.pivotRange = PivotRange.Starts;
+            subjectTimePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
             ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);

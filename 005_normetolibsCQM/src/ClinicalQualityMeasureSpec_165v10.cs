@@ -314,7 +314,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.Before;
             tmpTimePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
-            tmpTimePeriod.targetPivot = TargetPivot.Start;
+            tmpTimePeriod.targetPivot = TargetPivot.PivotStart;
             tmpTimePeriod.type = Type.Start;
 
             tmpTimePeriod = new TimePeriod(dataCond_sub.ageTarget.timePeriod, ref lastId);
@@ -322,7 +322,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.At;
-            tmpTimePeriod.targetPivot = TargetPivot.Start;
+            tmpTimePeriod.targetPivot = TargetPivot.PivotStart;
             tmpTimePeriod.type = Type.Start;
 
             dataCond_sub = spentInLongTermCareDuringMeasurementPeriod(dataCond, ref lastId);
@@ -382,7 +382,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.Before;
             tmpTimePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
-            tmpTimePeriod.targetPivot = TargetPivot.Start;
+            tmpTimePeriod.targetPivot = TargetPivot.PivotStart;
             tmpTimePeriod.type = Type.Start;
 
             tmpTimePeriod = new TimePeriod(tmpAgeTarget.timePeriod, ref lastId);
@@ -390,7 +390,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.At;
-            tmpTimePeriod.targetPivot = TargetPivot.Start;
+            tmpTimePeriod.targetPivot = TargetPivot.PivotStart;
             tmpTimePeriod.type = Type.Start;
 
             tmpAgeTarget = new AgeTarget(dataCond_sub.ageTarget, ref lastId);
@@ -408,7 +408,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.After;
             tmpTimePeriod.equalityOperator = EqualityOperator.EqualTo;
-            tmpTimePeriod.targetPivot = TargetPivot.Start;
+            tmpTimePeriod.targetPivot = TargetPivot.PivotStart;
             tmpTimePeriod.type = Type.Start;
 
             dataCond_sub1 = hasCriteriaIndicatingFrailty(dataCond_sub, ref lastId);
@@ -453,7 +453,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.Before;
             tmpTimePeriod.equalityOperator = EqualityOperator.LessThanOrEqualTo;
-            tmpTimePeriod.targetPivot = TargetPivot.Start;
+            tmpTimePeriod.targetPivot = TargetPivot.PivotStart;
             tmpTimePeriod.type = Type.Start;
 
             tmpTimePeriod = new TimePeriod(tmpAgeTarget.timePeriod, ref lastId);
@@ -461,7 +461,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.At;
-            tmpTimePeriod.targetPivot = TargetPivot.Start;
+            tmpTimePeriod.targetPivot = TargetPivot.PivotStart;
             tmpTimePeriod.type = Type.Start;
 
             dataCond_sub1 = hasCriteriaIndicatingFrailty(dataCond_sub, ref lastId);
@@ -497,7 +497,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.timeType = TimeType.Days;
             tmpTimePeriod.targetPivot_dayOf = true;
             tmpTimePeriod.pivotDirection = PivotDirection.After;
-            tmpTimePeriod.targetPivot = TargetPivot.End;
+            tmpTimePeriod.targetPivot = TargetPivot.PivotEnd;
             tmpTimePeriod.type = Type.End;
             // The second encounter comes from a fresh call, not a clone, so it has its own ids and
             // its own copy of the diagnosis match.
@@ -526,7 +526,7 @@ namespace normeto.libs.CQM
             dataCond.timePeriod.offset = 24;
             dataCond.timePeriod.timeType = TimeType.Months;
             dataCond.timePeriod.pivotDirection = PivotDirection.Before;
-            dataCond.timePeriod.targetPivot = TargetPivot.End;
+            dataCond.timePeriod.targetPivot = TargetPivot.PivotEnd;
             dataCond.timePeriod.type = Type.Start;
 
 
@@ -605,7 +605,7 @@ namespace normeto.libs.CQM
             dataCond.timePeriod.offset = 24;
             dataCond.timePeriod.timeType = TimeType.Months;
             dataCond.timePeriod.pivotDirection = PivotDirection.Before;
-            dataCond.timePeriod.targetPivot = TargetPivot.End;
+            dataCond.timePeriod.targetPivot = TargetPivot.PivotEnd;
             dataCond.timePeriod.type = Type.Start;
 
 
@@ -653,7 +653,7 @@ namespace normeto.libs.CQM
             dataCond.timePeriod.pivotRange = PivotRange.LE_Range;
             dataCond.timePeriod.pivotDirection = PivotDirection.Before;
             dataCond.timePeriod.equalityOperator = EqualityOperator.LessThan;
-            dataCond.timePeriod.targetPivot = TargetPivot.End;
+            dataCond.timePeriod.targetPivot = TargetPivot.PivotEnd;
             dataCond.timePeriod.type = Type.Start;
 
 

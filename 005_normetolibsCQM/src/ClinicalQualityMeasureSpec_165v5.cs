@@ -161,7 +161,7 @@ namespace normeto.libs.CQM
             tmpAgeTargetAgeTarget.timePeriod = new TimePeriod(tmpAgeTargetAgeTarget, ref lastId);
             tmpAgeTargetAgeTarget.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.NotSpecified;
             tmpAgeTargetAgeTarget.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Span;
-            tmpAgeTargetAgeTarget.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            tmpAgeTargetAgeTarget.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             tmpAgeTargetAgeTarget.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.EqualTo;
             tmpAgeTargetAgeTarget.timePeriod.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
 
@@ -190,7 +190,7 @@ namespace normeto.libs.CQM
             tmpTP.pivotRange = PrineVex.EnumTypes.PivotRange.NotSpecified;
             tmpTP.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
             tmpTP.pivotDirection = PrineVex.EnumTypes.PivotDirection.Past;
-            tmpTP.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            tmpTP.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             tmpTP.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
             ValneVo.Add(ref tmpOrTPforEssntialHyperTension.subColl.list, tmpTP);
             tmpTP = new TimePeriod(tmpOrTPforEssntialHyperTension, ref lastId);
@@ -273,7 +273,7 @@ namespace normeto.libs.CQM
             output.offset = 6;
             output.timeType = PrineVex.EnumTypes.TimeType.Years;
             output.pivotDirection = PrineVex.EnumTypes.PivotDirection.Span;
-            output.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
+            output.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotStart;
             output.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
             return output;
         }
@@ -480,7 +480,7 @@ namespace normeto.libs.CQM
             output.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.NotSpecified;
             output.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Past;
             output.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
-            output.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.End;
+            output.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.PivotEnd;
             output.timePeriod.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
 
             // Only this first child is given DataType.Procedure in its constructor; the rest rely

@@ -72,12 +72,12 @@ namespace normeto.libs.CQM
             TimePeriod b = new TimePeriod(a, ref lastId);
             opti.utilities.ValneVo.Add<Logic>(ref a.subColl.list, b);
             b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
-            b.pivotRange = logic.EnumTypes.PivotRange.Starts;
+            b.pivotRange = logic.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             b.equalityOperator = logic.EnumTypes.EqualityOperator.Before;
             b.offset = 6;
             b.timeType = logic.EnumTypes.TimeType.Years;
             b.pivotDirection = logic.EnumTypes.PivotDirection.Before;
-            b.targetPivot = logic.EnumTypes.TargetPivot.Start;
+            b.targetPivot = logic.EnumTypes.TargetPivot.PivotStart;
             b.type = logic.EnumTypes.Type.Logic;
 
             // The variable is reused for the second child. The first child is already in the list,
@@ -85,10 +85,10 @@ namespace normeto.libs.CQM
             b = new TimePeriod(a, ref lastId);
             opti.utilities.ValneVo.Add<Logic>(ref a.subColl.list, b);
             b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
-            b.pivotRange = logic.EnumTypes.PivotRange.Starts;
+            b.pivotRange = logic.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             b.equalityOperator = logic.EnumTypes.EqualityOperator.OnOrBefore;
             b.pivotDirection = logic.EnumTypes.PivotDirection.OnOrBefore;
-            b.targetPivot = logic.EnumTypes.TargetPivot.Start;
+            b.targetPivot = logic.EnumTypes.TargetPivot.PivotStart;
             b.type = logic.EnumTypes.Type.Logic;
 
             return a;
@@ -122,10 +122,10 @@ namespace normeto.libs.CQM
             tp = new TimePeriod(result.timePeriod, ref lastId);
             opti.utilities.ValneVo.Add<Logic>(ref result.timePeriod.subColl.list, tp);
             tp.logicalOperator = logic.EnumTypes.LogicalOperator.OR;
-            tp.pivotRange = logic.EnumTypes.PivotRange.Starts;
+            tp.pivotRange = logic.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             tp.equalityOperator = logic.EnumTypes.EqualityOperator.On;
             tp.pivotDirection = logic.EnumTypes.PivotDirection.On;
-            tp.targetPivot = logic.EnumTypes.TargetPivot.Start;
+            tp.targetPivot = logic.EnumTypes.TargetPivot.PivotStart;
             tp.type = logic.EnumTypes.Type.Var;
             tp.dataCond = b = new DataCondition(tp, DataType.Encounter, ref lastId);
             b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
@@ -137,7 +137,7 @@ namespace normeto.libs.CQM
             tp = new TimePeriod(result.timePeriod, ref lastId);
             opti.utilities.ValneVo.Add<Logic>(ref result.timePeriod.subColl.list, tp);
             tp.logicalOperator = logic.EnumTypes.LogicalOperator.OR;
-            tp.pivotRange = logic.EnumTypes.PivotRange.Ends;
+            tp.pivotRange = logic.EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             tp.pivotDirection = logic.EnumTypes.PivotDirection.After;
             tp.type = logic.EnumTypes.Type.Var;
             tp.dataCond = b = new DataCondition(tp, DataType.Encounter, ref lastId);
@@ -166,7 +166,7 @@ namespace normeto.libs.CQM
             b.standOverrideValueSetColl.add(new StandardOverrideValueSet(cqm_enums.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             b.logicalOperator = logic.EnumTypes.LogicalOperator.AND;
             b.timePeriod = new TimePeriod(b, ref lastId);
-            b.timePeriod.pivotRange = logic.EnumTypes.PivotRange.Ends;
+            b.timePeriod.pivotRange = logic.EnumTypes.PivotRange.TargetEndToWholeTargetRange;
             b.timePeriod.pivotDirection = logic.EnumTypes.PivotDirection.After;
             b.timePeriod.type = logic.EnumTypes.Type.Logic;
 
@@ -199,10 +199,10 @@ namespace normeto.libs.CQM
             result.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             result.standOverrideValueSetColl.add(new StandardOverrideValueSet(cqm_enums.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             result.timePeriod = new TimePeriod(result, ref lastId);
-            result.timePeriod.pivotRange = logic.EnumTypes.PivotRange.Starts;
+            result.timePeriod.pivotRange = logic.EnumTypes.PivotRange.TargetStartToWholeTargetRange;
             result.timePeriod.pivotDirection = logic.EnumTypes.PivotDirection.On;
             result.timePeriod.equalityOperator = logic.EnumTypes.EqualityOperator.On;
-            result.timePeriod.targetPivot = logic.EnumTypes.TargetPivot.End;
+            result.timePeriod.targetPivot = logic.EnumTypes.TargetPivot.PivotEnd;
             result.timePeriod.type = logic.EnumTypes.Type.Logic;
 
             // Only this first child has a data type. The other three are created with null.

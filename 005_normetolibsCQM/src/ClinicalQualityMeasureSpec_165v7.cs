@@ -62,7 +62,7 @@ namespace normeto.libs.CQM
 
     protected override string getSpecXmlStr()
     {
-        return Resources.CMS165v7;
+        return Files1.Properties.Resources.CMS165v7;
     }
     #endregion
 
@@ -303,9 +303,9 @@ namespace normeto.libs.CQM
       dataCond_esrd.timePeriod.logicalOperator = LogicalOperator.None;
       // Unlike the other exclusions, timing pivots from the start toward the target's stop;
       // equalityOperator is left as TimePeriod sets it, unlike the encounter variant below.
-      dataCond_esrd.timePeriod.pivotRange = PivotRange.Starts;
+      dataCond_esrd.timePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
       dataCond_esrd.timePeriod.pivotDirection = PivotDirection.To;
-      dataCond_esrd.timePeriod.targetPivot = TargetPivot.End;
+      dataCond_esrd.timePeriod.targetPivot = TargetPivot.PivotEnd;
       dataCond_esrd.timePeriod.type = Type.Overlaps;
 
       //*Procedure setup
@@ -346,12 +346,12 @@ namespace normeto.libs.CQM
 
       dataCond_esrd.timePeriod = new TimePeriod(dataCond_esrd, ref lastId);
       dataCond_esrd.timePeriod.logicalOperator = LogicalOperator.None;
-      dataCond_esrd.timePeriod.pivotRange = PivotRange.Starts;
+      dataCond_esrd.timePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
       // The one timing difference from endStageRenalDiseaseProcedures is this explicit
       // GreaterThanOrEqualsTo comparison.
       dataCond_esrd.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
       dataCond_esrd.timePeriod.pivotDirection = PivotDirection.To;
-      dataCond_esrd.timePeriod.targetPivot = TargetPivot.End;
+      dataCond_esrd.timePeriod.targetPivot = TargetPivot.PivotEnd;
       dataCond_esrd.timePeriod.type = Type.Overlaps;
 
       subCond = new DataCondition(dataCond_esrd, null, ref lastId);

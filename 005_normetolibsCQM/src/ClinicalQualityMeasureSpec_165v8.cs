@@ -274,7 +274,7 @@ namespace normeto.libs.CQM
             sub_timePeriod.logicalOperator = LogicalOperator.AND;
             // Both sub-periods tie the age to the end of the measurement period. The same pair is
             // repeated for the 66 and 80 thresholds further down.
-            sub_timePeriod.pivotRange = PivotRange.Ends;
+            sub_timePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
             sub_timePeriod.pivotDirection = PivotDirection.Before;
             sub_timePeriod.equalityOperator = EqualityOperator.EqualTo;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
@@ -283,7 +283,7 @@ namespace normeto.libs.CQM
             sub_timePeriod = new TimePeriod(sub_dataCond3.ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_dataCond3.ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.AND;
-            sub_timePeriod.pivotRange = PivotRange.Ends;
+            sub_timePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
             sub_timePeriod.pivotDirection = PivotDirection.none;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
@@ -468,7 +468,7 @@ namespace normeto.libs.CQM
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.AND;
-            sub_timePeriod.pivotRange = PivotRange.Ends;
+            sub_timePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
             sub_timePeriod.pivotDirection = PivotDirection.Before;
             sub_timePeriod.equalityOperator = EqualityOperator.EqualTo;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
@@ -477,7 +477,7 @@ namespace normeto.libs.CQM
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.AND;
-            sub_timePeriod.pivotRange = PivotRange.Ends;
+            sub_timePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
             sub_timePeriod.pivotDirection = PivotDirection.none;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
@@ -494,7 +494,7 @@ namespace normeto.libs.CQM
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.AND;
-            sub_timePeriod.pivotRange = PivotRange.Ends;
+            sub_timePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
             // Unlike the end-anchored pair used for the lower bound, the upper bound uses
             // startsOrOccursWithin and ignores equality.
             sub_timePeriod.pivotDirection = PivotDirection.startsOrOccursWithin;
@@ -552,7 +552,7 @@ namespace normeto.libs.CQM
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.AND;
-            sub_timePeriod.pivotRange = PivotRange.Ends;
+            sub_timePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
             sub_timePeriod.pivotDirection = PivotDirection.Before;
             sub_timePeriod.equalityOperator = EqualityOperator.EqualTo;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
@@ -561,7 +561,7 @@ namespace normeto.libs.CQM
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
             ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.AND;
-            sub_timePeriod.pivotRange = PivotRange.Ends;
+            sub_timePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
             sub_timePeriod.pivotDirection = PivotDirection.none;
             sub_timePeriod.targetPivot = TargetPivot.measurementPeriod;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
@@ -599,7 +599,7 @@ namespace normeto.libs.CQM
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             sub_dataCond.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
             sub_dataCond.timePeriod.logicalOperator = LogicalOperator.OR;
-            sub_dataCond.timePeriod.pivotRange = PivotRange.Ends;
+            sub_dataCond.timePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
             sub_dataCond.timePeriod.equalityOperator = EqualityOperator.EqualTo;
             // The window is anchored at the measurement period end and reaches 24 months back. For
             // a 12-month measurement period, that covers the period plus the year before it.
@@ -719,7 +719,7 @@ namespace normeto.libs.CQM
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             sub_dataCond.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
             sub_dataCond.timePeriod.logicalOperator = LogicalOperator.OR;
-            sub_dataCond.timePeriod.pivotRange = PivotRange.Ends;
+            sub_dataCond.timePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
             sub_dataCond.timePeriod.equalityOperator = EqualityOperator.EqualTo;
             sub_dataCond.timePeriod.offset = 24;
             sub_dataCond.timePeriod.timeType = PrineVex.EnumTypes.TimeType.Months;

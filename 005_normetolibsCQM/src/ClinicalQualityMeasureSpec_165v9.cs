@@ -38,7 +38,7 @@ namespace normeto.libs.CQM {
 		}
 
 		protected override String getSpecXmlStr() {
-			return Resources.CMS165v9;
+			return Files1.Properties.Resources.CMS165v9;
 		}
 
 		protected override DataCondition spentInLongTermCareDuringMeasurementPeriod(object parent, ref long lastId) {

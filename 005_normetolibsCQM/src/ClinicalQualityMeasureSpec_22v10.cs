@@ -47,7 +47,7 @@ namespace normeto.libs.CQM
 
 		protected override ValueSet.Version getValueSetVersion()
 		{
-			return ValueSet.Version._2021A;
+			return ValueSet.Version.v2021;
 		}
 
 		protected override int getVersion()

@@ -134,7 +134,7 @@ namespace normeto.libs.CQM
             tp.pivotRange = PivotRange.Point;
             tp.pivotDirection = PivotDirection.Before;
             tp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
-            tp.targetPivot = TargetPivot.Start;
+            tp.targetPivot = TargetPivot.PivotStart;
             tp.type = Type.MeasurePeriod;
 
             tp = new TimePeriod( dc.ageTarget.timePeriod, ref lastId );
@@ -142,7 +142,7 @@ namespace normeto.libs.CQM
             tp.logicalOperator = LogicalOperator.OR;
             tp.pivotRange = PivotRange.Point;
             tp.pivotDirection = PivotDirection.None;
-            tp.targetPivot = TargetPivot.Start;
+            tp.targetPivot = TargetPivot.PivotStart;
             tp.type = Type.MeasurePeriod;
 
             // The encounter itself must fall within the measurement period (TimeRange, After).
@@ -614,7 +614,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
-            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.Start;
+            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.PivotStart;
 
             dc.codeMatch.codeTrigger.timePeriod.type = Type.PhysicalExam;
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
@@ -678,7 +678,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
-            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.Start;
+            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.PivotStart;
 
             dc.codeMatch.codeTrigger.timePeriod.type = Type.PhysicalExam;
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
@@ -716,7 +716,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
-            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.Start;
+            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.PivotStart;
 
             dc.codeMatch.codeTrigger.timePeriod.type = Type.PhysicalExam;
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
@@ -923,7 +923,7 @@ namespace normeto.libs.CQM
             mpTp.offset = 1;
             mpTp.timeType = TimeType.Years;
             mpTp.pivotDirection = PivotDirection.Before;
-            mpTp.targetPivot = TargetPivot.Start;
+            mpTp.targetPivot = TargetPivot.PivotStart;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
@@ -947,7 +947,7 @@ namespace normeto.libs.CQM
             mpTp.offset = 1;
             mpTp.timeType = TimeType.Years;
             mpTp.pivotDirection = PivotDirection.Before;
-            mpTp.targetPivot = TargetPivot.Start;
+            mpTp.targetPivot = TargetPivot.PivotStart;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
@@ -978,7 +978,7 @@ namespace normeto.libs.CQM
             mpTp.offset = 1;
             mpTp.timeType = TimeType.Years;
             mpTp.pivotDirection = PivotDirection.Before;
-            mpTp.targetPivot = TargetPivot.Start;
+            mpTp.targetPivot = TargetPivot.PivotStart;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
@@ -1001,7 +1001,7 @@ namespace normeto.libs.CQM
             mpTp.offset = 1;
             mpTp.timeType = TimeType.Years;
             mpTp.pivotDirection = PivotDirection.Before;
-            mpTp.targetPivot = TargetPivot.Start;
+            mpTp.targetPivot = TargetPivot.PivotStart;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
@@ -1039,7 +1039,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
-            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.Start;
+            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.PivotStart;
 
             dc.codeMatch.codeTrigger.timePeriod.type = Type.PhysicalExam;
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
@@ -1095,7 +1095,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
-            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.Start;
+            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.PivotStart;
 
             dc.codeMatch.codeTrigger.timePeriod.type = Type.PhysicalExam;
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
@@ -1134,7 +1134,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
-            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.Start;
+            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.PivotStart;
 
             dc.codeMatch.codeTrigger.timePeriod.type = Type.PhysicalExam;
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
@@ -1183,7 +1183,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
-            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.Start;
+            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.PivotStart;
 
             dc.codeMatch.codeTrigger.timePeriod.type = Type.PhysicalExam;
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
@@ -1250,7 +1250,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.AND;
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
-            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.Start;
+            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.PivotStart;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
 
             dc.codeMatch.codeTrigger.timePeriod.type = Type.PhysicalExam;
@@ -1355,7 +1355,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.pivotRange = PivotRange.Point;
             dc.codeMatch.codeTrigger.timePeriod.pivotDirection = PivotDirection.After;
             dc.codeMatch.codeTrigger.timePeriod.targetPivot_dayOf = true;
-            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.Start;
+            dc.codeMatch.codeTrigger.timePeriod.targetPivot = TargetPivot.PivotStart;
 
             dc.codeMatch.codeTrigger.timePeriod.type = Type.PhysicalExam;
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
@@ -1593,7 +1593,7 @@ namespace normeto.libs.CQM
             tp.pivotRange = PivotRange.Point;
             tp.pivotDirection = PivotDirection.Before;
             tp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
-            tp.targetPivot = TargetPivot.Start;
+            tp.targetPivot = TargetPivot.PivotStart;
             tp.type = Type.PhysicalExam;
             tp.dataCond = qualifyingEncounterDuringMeasurementPeriod( tp, ref lastId );
 
@@ -1603,7 +1603,7 @@ namespace normeto.libs.CQM
             tp.pivotRange = PivotRange.Range;
             tp.pivotDirection = PivotDirection.Before;
             tp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
-            tp.targetPivot = TargetPivot.Start;
+            tp.targetPivot = TargetPivot.PivotStart;
             tp.type = Type.PhysicalExam;
             tp.dataCond = qualifyingEncounterDuringMeasurementPeriod( tp, ref lastId );
 

@@ -133,18 +133,18 @@ namespace normeto.libs.CQM
 				timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
 				ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 				timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-				timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
+				timePeriod.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 				timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 				timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-				timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+				timePeriod.targetPivot = LogicEnums.TargetPivot.PivotStart;
 				timePeriod.type = LogicEnums.Type.Starts;
 
 				timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
 				ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 				timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-				timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
+				timePeriod.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 				timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
-				timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+				timePeriod.targetPivot = LogicEnums.TargetPivot.PivotStart;
 				timePeriod.type = LogicEnums.Type.Starts;
 
 				// The encounter must start within the full measurement period and match either
@@ -356,18 +356,18 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			dataCond2 = new DataCondition(parent, null, ref lastId);
@@ -386,18 +386,18 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 			return dataCond0;
 		}
@@ -460,7 +460,7 @@ namespace normeto.libs.CQM
 			// targetPivot_dayOf is set on both screening windows. The exception windows leave it
 			// unset.
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			// Each call builds a separate encounter condition, draws new ids and reads both
@@ -471,7 +471,7 @@ namespace normeto.libs.CQM
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
 			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod2.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod2.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			// The second window uses offset 14.0 with TimeType.Days and LessThanOrEqualTo. A gap
 			// of 14 days on the After side of the pivot still passes, and 15 days fails. The two
@@ -480,7 +480,7 @@ namespace normeto.libs.CQM
 			timePeriod2.timeType = LogicEnums.TimeType.Days;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -673,18 +673,18 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			return dataCond0;
@@ -746,7 +746,7 @@ namespace normeto.libs.CQM
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -754,13 +754,13 @@ namespace normeto.libs.CQM
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
 			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod2.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod2.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			timePeriod2.offset = 14.0;
 			timePeriod2.timeType = LogicEnums.TimeType.Days;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -812,18 +812,18 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
 			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
-			timePeriod.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod.type = LogicEnums.Type.Starts;
 			return dataCond0;
 		}
@@ -1080,7 +1080,7 @@ namespace normeto.libs.CQM
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -1088,13 +1088,13 @@ namespace normeto.libs.CQM
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
 			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod2.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod2.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			timePeriod2.offset = 14.0;
 			timePeriod2.timeType = LogicEnums.TimeType.Days;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -1207,7 +1207,7 @@ namespace normeto.libs.CQM
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -1215,13 +1215,13 @@ namespace normeto.libs.CQM
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
 			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
-			timePeriod2.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod2.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
 			timePeriod2.offset = 14.0;
 			timePeriod2.timeType = LogicEnums.TimeType.Days;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod2.targetPivot_dayOf = true;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
@@ -1302,10 +1302,10 @@ namespace normeto.libs.CQM
 			// This single sub-period is marked AND, whereas the screening windows mark their
 			// alternatives OR.
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.AND;
-			timePeriod2.pivotRange = LogicEnums.PivotRange.Starts;
+			timePeriod2.pivotRange = LogicEnums.PivotRange.TargetStartToWholeTargetRange;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.After;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
-			timePeriod2.targetPivot = LogicEnums.TargetPivot.MeasurementPeriodStart;
+			timePeriod2.targetPivot = LogicEnums.TargetPivot.PivotStart;
 			timePeriod2.type = LogicEnums.Type.Exists;
 
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);

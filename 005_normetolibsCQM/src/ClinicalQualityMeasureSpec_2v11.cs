@@ -25,7 +25,7 @@ namespace normeto.libs.CQM {
         }
 
         protected override ValueSet.Version getValueSetVersion ()
-            { return ValueSet.Version.v11; }
+            { return ValueSet.Version.v2022; }
         protected override int getVersion () { return 11; }
         protected override string getSpecXmlStr ()
             { return Files1.Properties.Resources.CMS2v11; }

@@ -34,7 +34,7 @@ namespace normeto.libs.CQM
 
         protected override ValueSet.Version getValueSetVersion()
         {
-            return CQM_ValueSet.Lib.ValueSet.Version.V6;
+            return ValueSet.Version.v2022;
         }
         protected override Int32 getVersion()
         {

@@ -217,7 +217,7 @@ namespace normeto.libs.CQM
             timeClause = new TimePeriod(hasBmi.timePeriod, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref hasBmi.timePeriod.subColl.list, timeClause);
             timeClause.logicalOperator = LogicalOperator.OR;
-            timeClause.pivotRange = PivotRange.Starts;
+            timeClause.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             timeClause.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // Example: with a backward pivot from the encounter start and an offset of 6.0 in
             // MonthPeriod units, an encounter that starts in month 9 puts the six-month mark in
@@ -225,7 +225,7 @@ namespace normeto.libs.CQM
             timeClause.offset = 6.0;
             timeClause.timeType = TimeType.Months;
             timeClause.pivotDirection = PivotDirection.Backward;
-            timeClause.targetPivot = TargetPivot.Start;
+            timeClause.targetPivot = TargetPivot.PivotStart;
             timeClause.type = Type.Pivot;
             timeClause.dataCond = bmiEncounterCodeSet(timeClause, ref lastId);
             // //    bmi recorded clause 3:
@@ -272,12 +272,12 @@ namespace normeto.libs.CQM
             timeClause = new TimePeriod(temp2.timePeriod, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.timePeriod.subColl.list, timeClause);
             timeClause.logicalOperator = LogicalOperator.OR;
-            timeClause.pivotRange = PivotRange.Starts;
+            timeClause.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             timeClause.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             timeClause.offset = 6.0;
             timeClause.timeType = TimeType.Months;
             timeClause.pivotDirection = PivotDirection.Backward;
-            timeClause.targetPivot = TargetPivot.Start;
+            timeClause.targetPivot = TargetPivot.PivotStart;
             timeClause.type = Type.Pivot;
             timeClause.dataCond = bmiEncounterCodeSet(timeClause, ref lastId);
             // The three orders under temp2 are combined with Or, so any one of them counts as
@@ -333,12 +333,12 @@ namespace normeto.libs.CQM
             temp2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             temp2.timePeriod = new TimePeriod(temp2, ref lastId);
             temp2.timePeriod.logicalOperator = LogicalOperator.AND;
-            temp2.timePeriod.pivotRange = PivotRange.Starts;
+            temp2.timePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             temp2.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             temp2.timePeriod.offset = 6.0;
             temp2.timePeriod.timeType = TimeType.Months;
             temp2.timePeriod.pivotDirection = PivotDirection.Backward;
-            temp2.timePeriod.targetPivot = TargetPivot.Start;
+            temp2.timePeriod.targetPivot = TargetPivot.PivotStart;
             temp2.timePeriod.type = Type.Pivot;
             // This node gets its own encounter pivot and does not share the one used by the orders
             // above.
@@ -372,12 +372,12 @@ namespace normeto.libs.CQM
             timeClause = new TimePeriod(temp2.timePeriod, ref lastId);
             normeto.opti.utilities.ValneVo.Add(ref temp2.timePeriod.subColl.list, timeClause);
             timeClause.logicalOperator = LogicalOperator.OR;
-            timeClause.pivotRange = PivotRange.Starts;
+            timeClause.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             timeClause.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             timeClause.offset = 6.0;
             timeClause.timeType = TimeType.Months;
             timeClause.pivotDirection = PivotDirection.Backward;
-            timeClause.targetPivot = TargetPivot.Start;
+            timeClause.targetPivot = TargetPivot.PivotStart;
             timeClause.type = Type.Pivot;
             timeClause.dataCond = bmiEncounterCodeSet(timeClause, ref lastId);
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
@@ -441,12 +441,12 @@ namespace normeto.libs.CQM
             temp2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             temp2.timePeriod = new TimePeriod(temp2, ref lastId);
             temp2.timePeriod.logicalOperator = LogicalOperator.AND;
-            temp2.timePeriod.pivotRange = PivotRange.Starts;
+            temp2.timePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             temp2.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             temp2.timePeriod.offset = 6.0;
             temp2.timePeriod.timeType = TimeType.Months;
             temp2.timePeriod.pivotDirection = PivotDirection.Backward;
-            temp2.timePeriod.targetPivot = TargetPivot.Start;
+            temp2.timePeriod.targetPivot = TargetPivot.PivotStart;
             temp2.timePeriod.type = Type.Pivot;
             temp2.timePeriod.dataCond = bmiEncounterCodeSet(temp2.timePeriod, ref lastId);
             temp2.valueCondition = new ValueCondition(temp2, ref lastId);
@@ -477,12 +477,12 @@ namespace normeto.libs.CQM
             exception.logicalOperator = LogicalOperator.OR;       // condition component A
             exception.timePeriod = new TimePeriod(exception, ref lastId);
             exception.timePeriod.logicalOperator = LogicalOperator.AND;
-            exception.timePeriod.pivotRange = PivotRange.Starts;
+            exception.timePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             exception.timePeriod.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             exception.timePeriod.offset = 6.0;
             exception.timePeriod.timeType = TimeType.Months;
             exception.timePeriod.pivotDirection = PivotDirection.Backward;
-            exception.timePeriod.targetPivot = TargetPivot.Start;
+            exception.timePeriod.targetPivot = TargetPivot.PivotStart;
             exception.timePeriod.type = Type.Pivot;
             // This one six-month backward window applies to the exception node as a whole, not to
             // each order separately.
@@ -581,12 +581,12 @@ namespace normeto.libs.CQM
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp.timePeriod = new TimePeriod(temp, ref lastId);
             temp.timePeriod.logicalOperator = LogicalOperator.AND;
-            temp.timePeriod.pivotRange = PivotRange.Starts;
+            temp.timePeriod.pivotRange = PivotRange.TargetStartToWholeTargetRange;
             temp.timePeriod.pivotDirection = PivotDirection.Backward;
             // Lt with no offset against the encounter start places this order before a qualifying
             // encounter begins.
             temp.timePeriod.equalityOperator = EqualityOperator.LessThan;
-            temp.timePeriod.targetPivot = TargetPivot.Start;
+            temp.timePeriod.targetPivot = TargetPivot.PivotStart;
             temp.timePeriod.type = Type.Pivot;
             temp.timePeriod.dataCond = bmiEncounterCodeSet(temp.timePeriod, ref lastId);
             temp.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1579");
@@ -601,7 +601,7 @@ namespace normeto.libs.CQM
             temp.timePeriod.logicalOperator = LogicalOperator.AND;
             // This pivots forward from the encounter's end, unlike the numerator windows, which
             // reach backward from its start.
-            temp.timePeriod.pivotRange = PivotRange.Ends;
+            temp.timePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
             temp.timePeriod.pivotDirection = PivotDirection.Forward;
             temp.timePeriod.type = Type.Pivot;
             temp.timePeriod.dataCond = bmiEncounterCodeSet(temp.timePeriod, ref lastId);
@@ -619,7 +619,7 @@ namespace normeto.libs.CQM
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
             temp.timePeriod = new TimePeriod(temp, ref lastId);
             temp.timePeriod.logicalOperator = LogicalOperator.AND;
-            temp.timePeriod.pivotRange = PivotRange.Ends;
+            temp.timePeriod.pivotRange = PivotRange.TargetEndToWholeTargetRange;
             temp.timePeriod.pivotDirection = PivotDirection.Forward;
             // The active diagnosis is tied to the measurement period, not to a qualifying
             // encounter.

@@ -181,7 +181,9 @@ namespace normeto.libs.CQM
             AllergyIntolerance,
             LaboratoryTestOrder,
             DiagnosticStudyOrder,
-            Diagnosis
+            Diagnosis,
+            EncounterActive,
+            CommunicationFromProviderToPatient
         }
 
         public enum QrdaCat1SubEntryType
@@ -453,7 +455,8 @@ namespace normeto.libs.CQM
             DepressionScreeningResult,
             ReasonDepressionScreeningNotDone,
             ReasonNotOrdered,
-            DischargeDisposition
+            DischargeDisposition,
+            Screening
         }
         #endregion enum - DataType
     }

@@ -15,6 +15,12 @@ namespace normeto.libs.CQM
             list = new List<Logic>();
         }
 
+        public LogicCollection(params Logic[] items)
+            : this()
+        {
+            list.AddRange(items);
+        }
+
         public static bool NotNullOrEmpty(LogicCollection logicColl)
         {
             return (ValneVo.NotNullOrEmpty(logicColl != null ? logicColl.list : null));

@@ -17,6 +17,40 @@ namespace normeto.libs.CQM
         {
         }
 
+        public TimePeriod_2(PrineVex.EnumTypes.PivotRange pivotRange, PrineVex.EnumTypes.PivotDirection pivotDirection, PrineVex.EnumTypes.Type type)
+            : this(null, pivotRange, pivotDirection, type)
+        {
+        }
+
+        public TimePeriod_2(PrineVex.EnumTypes.LogicalOperator? logicalOperator, PrineVex.EnumTypes.PivotRange pivotRange,
+            PrineVex.EnumTypes.PivotDirection pivotDirection, PrineVex.EnumTypes.Type type)
+        {
+            this.logicalOperator = logicalOperator;
+            this.pivotRange = pivotRange;
+            this.pivotDirection = pivotDirection;
+            this.type = type;
+        }
+
+        public TimePeriod_2(PrineVex.EnumTypes.LogicalOperator logicalOperator, PrineVex.EnumTypes.PivotRange pivotRange,
+            PrineVex.EnumTypes.EqualityOperator equalityOperator, double offset, PrineVex.EnumTypes.TimeType timeType,
+            PrineVex.EnumTypes.PivotDirection pivotDirection, PrineVex.EnumTypes.TargetPivot targetPivot, PrineVex.EnumTypes.Type type)
+            : this(logicalOperator, pivotRange, pivotDirection, type)
+        {
+            this.equalityOperator = equalityOperator;
+            this.offset = offset;
+            this.timeType = timeType;
+            this.targetPivot = targetPivot;
+        }
+
+        /// <summary>
+        /// A period made of the parts in subColl, joined by logicalOperator.
+        /// </summary>
+        public TimePeriod_2(PrineVex.EnumTypes.LogicalOperator logicalOperator, LogicCollection subColl)
+        {
+            this.logicalOperator = logicalOperator;
+            this.subColl = subColl;
+        }
+
         public override LogicBase TemplateClone(ref LogicBase clone, object parent, ref long lastId)
         {
             if (clone != null && !(clone is TimePeriod_2))

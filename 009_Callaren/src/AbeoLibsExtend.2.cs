@@ -35,7 +35,7 @@ namespace Callaren
                         otherCompany = (normeto.libs.OtherCompany)subUserListItemEdit.item;
 
                     // No item, or an item that is not an OtherCompany, counts as add.
-                    subUserListItemEdit.itemAction = otherCompany == null ? UserListItemEdit.ItemAction.add : UserListItemEdit.ItemAction.edit;
+                    subUserListItemEdit.itemAction = otherCompany == null ? UserListItemEdit.ItemAction.Added : UserListItemEdit.ItemAction.Edited;
 
                     CompanyForm compAdd = new CompanyForm(otherCompany);
 

@@ -54,9 +54,9 @@ namespace Callaren
                     // In Select mode it is always select. Any other mode leaves itemAction
                     // unchanged.
                     if (settings.mode.Equals(ItemizedGroupForm.Settings.Mode.Edit))
-                        subUserListItemEdit.itemAction = itemizedGroup == null ? UserListItemEdit.ItemAction.add : UserListItemEdit.ItemAction.edit;
+                        subUserListItemEdit.itemAction = itemizedGroup == null ? UserListItemEdit.ItemAction.Added : UserListItemEdit.ItemAction.Edited;
                     else if (settings.mode.Equals(ItemizedGroupForm.Settings.Mode.Select))
-                        subUserListItemEdit.itemAction = UserListItemEdit.ItemAction.select;
+                        subUserListItemEdit.itemAction = UserListItemEdit.ItemAction.Selected;
 
 
 

@@ -30,8 +30,8 @@ namespace Callaren {
                 base.setup();
 
                 List<serialDataGridViewColumn> cols = new List<serialDataGridViewColumn>();
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TextBox, 120, "Type", "Type", string.Empty, false));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TextBox, 800, "Plan", "Plan", string.Empty, false));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 120, "Type", "Type", string.Empty, false));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 800, "Plan", "Plan", string.Empty, false));
 
                 foreach (serialDataGridViewColumn serCol in cols) {
                     addserialDGVC(serCol);

@@ -43,13 +43,13 @@ namespace Callaren {
             InitializeComponent();
             // Type items are enum values, so SelectedItem casts straight back to Type in save and
             // in the change handler.
-            healthConcernTypeCmbBx.Items.AddRange(new object[] { MedRecPlanHealthConcern.Type.Health_Status, MedRecPlanHealthConcern.Type.Problem });
+            healthConcernTypeCmbBx.Items.AddRange(new object[] { MedRecPlanHealthConcern.Type.Observation, MedRecPlanHealthConcern.Type.Concern });
             healthConcernStatusCmbBx.Items.AddRange(SelectableItem.problemStatus);
             healthConcernHealthStatusCodeCmbBox.Items.AddRange(SelectableItem.healthStatus);
 
             procCodeUserCtrl.TitleLblText = "Code:";
             // Code lookups are limited to these two code systems.
-            procCodeUserCtrl.setUmlsCodeSystems(new List<UmlsCodeFinder.CodeSystems>(new UmlsCodeFinder.CodeSystems[] { UmlsCodeFinder.CodeSystems.Snodent, UmlsCodeFinder.CodeSystems.SNOMED_CT }));
+            procCodeUserCtrl.setUmlsCodeSystems(new List<UmlsCodeFinder.CodeSystems>(new UmlsCodeFinder.CodeSystems[] { UmlsCodeFinder.CodeSystems.SNOMED_CT, UmlsCodeFinder.CodeSystems.SNOMED_CT }));
 
             if (this.r != null) load(this.r);
         }
@@ -87,7 +87,7 @@ namespace Callaren {
             if (r.snowCode != null && !string.IsNullOrEmpty(r.snowCode.Code)) {
                 // Assigning SelectedItem picks an entry only if the health status list holds an
                 // item equal to r.snowCode.
-                if (r.TypeEnum == MedRecPlanHealthConcern.Type.Health_Status) {
+                if (r.TypeEnum == MedRecPlanHealthConcern.Type.Observation) {
                     healthConcernHealthStatusCodeCmbBox.SelectedItem = r.snowCode;
                 }
                 else {
@@ -113,7 +113,7 @@ namespace Callaren {
             // The else pairs with the inner if. It runs only when a concern was built and either
             // the type is not Health_Status or no health status is picked. In that case the code
             // control is read even while hidden.
-            if (mrpHealthConcern != null) if (healthConcernHealthStatusCodeCmbBox.SelectedIndex >= 0 && (MedRecPlanHealthConcern.Type)healthConcernTypeCmbBx.SelectedItem == MedRecPlanHealthConcern.Type.Health_Status) {
+            if (mrpHealthConcern != null) if (healthConcernHealthStatusCodeCmbBox.SelectedIndex >= 0 && (MedRecPlanHealthConcern.Type)healthConcernTypeCmbBx.SelectedItem == MedRecPlanHealthConcern.Type.Observation) {
                 mrpHealthConcern.snowCode = (SelectableItem)healthConcernHealthStatusCodeCmbBox.SelectedItem;
             }
             else {
@@ -144,10 +144,10 @@ namespace Callaren {
         private void healthConcernTypeCmbBx_SelectedIndexChanged(object sender, EventArgs e) {
             bool b = false;
 
-            if ((MedRecPlanHealthConcern.Type)healthConcernTypeCmbBx.SelectedItem == MedRecPlanHealthConcern.Type.Health_Status) {
+            if ((MedRecPlanHealthConcern.Type)healthConcernTypeCmbBx.SelectedItem == MedRecPlanHealthConcern.Type.Observation) {
                 b = true;
             }
-            if ((MedRecPlanHealthConcern.Type)healthConcernTypeCmbBx.SelectedItem == MedRecPlanHealthConcern.Type.Problem) {
+            if ((MedRecPlanHealthConcern.Type)healthConcernTypeCmbBx.SelectedItem == MedRecPlanHealthConcern.Type.Concern) {
                 b = false;
             }
 

@@ -48,10 +48,10 @@ namespace Callaren
                 // The first string is the table column and the second is the grid column name.
                 // Cell lookups use "Participation Function" while table access uses
                 // "ParticipationFunction", so renaming either one breaks those lookups.
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo, 200, "Employee", "Employee", empDT, typeof(Int32), "EmpName", "Empid", true));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "Employee", "Employee", empDT, typeof(Int32), "EmpName", "Empid", true));
                 cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CHECKBOX, 75, "DataEnterer", "Data Enterer", string.Empty, true));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo, 150, "ParticipationFunction", "Participation Function", SelectableItem.participationFunction, true));
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo, 150, "Taxonomy", "Taxonomy", SelectableItem.healthCareProviderTaxonomy, true));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 150, "ParticipationFunction", "Participation Function", SelectableItem.participationFunction, true));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 150, "Taxonomy", "Taxonomy", SelectableItem.healthCareProviderTaxonomy, true));
                 cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "Title", "Title"));
                 cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 200, "First", "First"));
                 cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 150, "Middle", "Middle"));
@@ -216,7 +216,7 @@ namespace Callaren
                 // a duplicate, leaving B(PCP), A.
                 for (int rowIndex = myTable.Rows.Count - 1; rowIndex >= 0; rowIndex--)
                 {
-                    object empidObj = myTable.Rows[rowIndex].getValueForColumn("Employee");
+                    object empidObj = myTable.Rows[rowIndex].getValueForColumn<object>("Employee");
                     int empid = 0;
                     if (empidObj != null && empidObj is int)
                         empid = (int)empidObj;
@@ -242,7 +242,7 @@ namespace Callaren
                             DataRow empRow = empDT.Rows.Find(empid);
                             if (empRow != null)
                             {
-                                Employee emp = (Employee)empRow.getValueForColumn("EmpObj");
+                                Employee emp = (Employee)empRow.getValueForColumn<object>("EmpObj");
                                 if (emp.doctor && string.IsNullOrEmpty(title))
                                     myTable.Rows[rowIndex]["Title"] = "Dr";
                                 // Stored names are overwritten with the staff record whenever they

@@ -100,24 +100,24 @@ namespace Callaren
         {
             // Complaint is free text, so it gets an empty string instead of a list, and at 250 it
             // is the widest column.
-            serialDataGridViewColumn col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.text_box, 250, "Complaint", "Complaint", "", true);
+            serialDataGridViewColumn col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 250, "Complaint", "Complaint", "", true);
             addserialDGVC(col);
-            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo_box, 80, "Location", "Location", SelectableItem.chiefClocations, true);
+            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 80, "Location", "Location", SelectableItem.chiefClocations, true);
             addserialDGVC(col);
-            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo_box, 80, "Quality", "Quality", SelectableItem.painquality, true);
+            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 80, "Quality", "Quality", SelectableItem.painquality, true);
             addserialDGVC(col);
-            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo_box, 80, "Severity", "Severity", SelectableItem.problemseverity, true);
+            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 80, "Severity", "Severity", SelectableItem.problemseverity, true);
             addserialDGVC(col);
-            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo_box, 80, "Duration", "Duration", SelectableItem.chiefCdurations, true);
+            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 80, "Duration", "Duration", SelectableItem.chiefCdurations, true);
             addserialDGVC(col);
-            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo_box, 80, "Timing", "Timing", SelectableItem.chiefCtimings, true);
+            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 80, "Timing", "Timing", SelectableItem.chiefCtimings, true);
             addserialDGVC(col);
             // Context and Modifying Factors are 120 wide, while the other pick lists are 80.
-            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo_box, 120, "Context", "Context", SelectableItem.chiefCcontexts, true);
+            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 120, "Context", "Context", SelectableItem.chiefCcontexts, true);
             addserialDGVC(col);
-            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo_box, 120, "Modifying Factors", "Modifying Factors", SelectableItem.chiefCmodifiers, true);
+            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 120, "Modifying Factors", "Modifying Factors", SelectableItem.chiefCmodifiers, true);
             addserialDGVC(col);
-            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo_box, 80, "Associated Signs and Symptoms", "Associated Signs and Symptoms", SelectableItem.chiefCsymptoms, true);
+            col = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 80, "Associated Signs and Symptoms", "Associated Signs and Symptoms", SelectableItem.chiefCsymptoms, true);
             addserialDGVC(col);
         }
     }

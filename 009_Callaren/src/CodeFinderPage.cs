@@ -324,7 +324,7 @@ namespace Callaren
                                 sqliteTableName = LocalSQLCommander.TableName.ICD10CM;
                             else if (sqliteCodeType.Equals(CodeType.Type.RX_NORM))
                                 sqliteTableName = LocalSQLCommander.TableName.RXNORM;
-                            else if (sqliteCodeType.Equals(CodeType.Type.ICD_9_CM))
+                            else if (sqliteCodeType.Equals(CodeType.Type.ICD9_CM))
                                 sqliteTableName = LocalSQLCommander.TableName.ICD9CM;
                             else if (sqliteCodeType.Equals(CodeType.Type.UMLS_IMMUNIZATIONS))
                                 sqliteTableName = LocalSQLCommander.TableName.UMLS_IMMUNIZATIONS;
@@ -398,7 +398,7 @@ namespace Callaren
                         {
                             // CQM Value Sets
                             localSqlCommander.SelectCqmValueSetCodesForValueSet(true, this.localCodesUpdated,
-                                wrap.file, getColumnString(LocalSQLCommander.TableName.CQM_VALUE_SET_CODES),
+                                wrap.file, getColumnString(LocalSQLCommander.TableName.cqmValueSetCodes),
                                 (isCodeSearch ? descriptionTextBox.Text : null), (!isCodeSearch ? descriptionTextBox.Text : null), wrap.valueSetList);
                         }
                     }
@@ -412,7 +412,7 @@ namespace Callaren
                     // The remote search uses the same code/description decision as the local
                     // searches.
                     UmlsCodeFinder.Task.TaskData umlsWrap = umlsCodeFinder.getCodesMatchingAsync(remoteCodesUpdated, descriptionTextBox.Text,
-                        (isCodeSearch) ? UmlsCodeFinder.SearchType.CODE : UmlsCodeFinder.SearchType.DESCRIPTION, this.umlsCodeSystems);
+                        (isCodeSearch) ? UmlsCodeFinder.SearchType.CodeSearch : UmlsCodeFinder.SearchType.DescriptionSearch, this.umlsCodeSystems);
 
                     // Add To Task List
                     lock (umlsWrapList_lockObj)
@@ -436,7 +436,7 @@ namespace Callaren
                         if (tableName.Equals(LocalSQLCommander.TableName.UMLS_IMMUNIZATIONS))
                             return "code,description,class,code_system";
                         else
-                            if (tableName.Equals(LocalSQLCommander.TableName.CQM_VALUE_SET_CODES))
+                            if (tableName.Equals(LocalSQLCommander.TableName.cqmValueSetCodes))
                                 return "code,description,'',codeSystem";
                             else
                                 return null;

@@ -928,7 +928,7 @@ namespace Callaren
                 else if (newCodeType.type.Equals(CodeType.Type.Diagnosis))
                 {
                     finderType = CodeType.Type.Diagnosis;
-                    codeSystems.Add(UmlsCodeFinder.CodeSystems.ICD9);
+                    codeSystems.Add(UmlsCodeFinder.CodeSystems.ICD9CM);
                     codeSystems.Add(UmlsCodeFinder.CodeSystems.ICD10);
                 }
 

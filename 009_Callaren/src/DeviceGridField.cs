@@ -76,9 +76,9 @@ namespace Callaren
                 addserialDGVC(serialDGVC);
                 // This format string must match the one used in reload to write dates and in
                 // myTable_RowChanged to parse them, or edited dates come back null.
-                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.date_MonthNameDayYearHrMinute, 170, "Ordered Date", "Ordered Date", string.Empty, true) { dateFormat = "MM/dd/yyyy h:mm tt" };
+                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "Ordered Date", "Ordered Date", string.Empty, true) { dateFormat = "MM/dd/yyyy h:mm tt" };
                 addserialDGVC(serialDGVC);
-                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.date_MonthNameDayYearHrMinute, 170, "Applied Date", "Applied Date", string.Empty, true) { dateFormat = "MM/dd/yyyy h:mm tt" };
+                serialDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "Applied Date", "Applied Date", string.Empty, true) { dateFormat = "MM/dd/yyyy h:mm tt" };
                 addserialDGVC(serialDGVC);
                 // Holds the deviceWrapper object itself, so a saved row keeps its ValueSet and
                 // other fields not shown in the grid.
@@ -103,7 +103,7 @@ namespace Callaren
             {
                 resultList = deviceWrapper.DataHandler.DataHandlerProp.getDeviceList(acctid, true, out aw);
                 // Records a Display audit entry; read-only grids do not log one.
-                convertAndAdd(aw, DataActionType.Display, "Displaying Device in grid");
+                convertAndAdd(aw, DataActionType.View, "Displaying Device in grid");
             }
             else
                 resultList = deviceWrapList;
@@ -157,7 +157,7 @@ namespace Callaren
                     List<normeto.libs.CodeType.Type> findCodeType = null;
                     // The Point is (column, row); codeSet_Target reads it back as X = column, Y =
                     // row.
-                    CodeFinderPage codeFinder = new CodeFinderPage(codeSet_Target, findCodeSourceTypeCodeTableList, findCodeType, findCodeWrapperList, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.Devices }, new Point(e.ColumnIndex, e.RowIndex));
+                    CodeFinderPage codeFinder = new CodeFinderPage(codeSet_Target, findCodeSourceTypeCodeTableList, findCodeType, findCodeWrapperList, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.All }, new Point(e.ColumnIndex, e.RowIndex));
                     // Modal, so codeSet_Target has already run by the time the date defaults below
                     // are applied.
                     codeFinder.ShowDialog();
@@ -397,7 +397,7 @@ namespace Callaren
             // An FID of 0 or less means the row was never stored, so there is nothing to remove.
             if (fid <= 0)
                 return;
-            NORMETOAdmin.Admin.removeEHRFile(fid, DataViewType.DataView_Device);
+            NORMETOAdmin.Admin.removeEHRFile(fid, DataViewType.Device);
         }
 
         /// <summary>

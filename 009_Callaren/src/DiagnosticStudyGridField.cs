@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using ValueSet = normeto.libs.CQM.ValueSet;
 
 namespace Callaren {
     /// <summary>
@@ -83,36 +84,36 @@ namespace Callaren {
                 base.setup();
                 serialDataGridViewColumn sDGVC = null;
                 // Zero-width FID column; it carries the record id used for saving and deletion.
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.plaintext, 0, "FID", "FID", String.Empty, false);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 0, "FID", "FID", String.Empty, false);
                 base.addserialDGVC(sDGVC);
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.plaintext, 100, "Code", "Code", null, false, false);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 100, "Code", "Code", null, false, false);
                 base.addserialDGVC(sDGVC);
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.textbox, 250, "Description", "Description", diagnosticStudyOptionArr, true, true);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 250, "Description", "Description", diagnosticStudyOptionArr, true, true);
                 base.addserialDGVC(sDGVC);
                 sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.BUTTON, 100, "FindCode", "Find Code", "Find Code", true);
                 base.addserialDGVC(sDGVC);
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.plaintext, 100, "CodeSystem", "Code System", null, false, false);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 100, "CodeSystem", "Code System", null, false, false);
                 base.addserialDGVC(sDGVC);
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.plaintext, 100, "ValueSet", "Value Set", null, false, false);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 100, "ValueSet", "Value Set", null, false, false);
                 base.addserialDGVC(sDGVC);
                 // Both selectable columns show "Text" and store "Code", so the row holds the code,
                 // which is what gets saved and what reload writes back.
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.si, 200, "Nullflavor", "Nullflavor", this.nullflavorDT, typeof(string), "Text", "Code", true);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "Nullflavor", "Nullflavor", this.nullflavorDT, typeof(string), "Text", "Code", true);
                 base.addserialDGVC(sDGVC);
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.si, 200, "ReasonNotDone", "Reason Not Done", this.reasonNotDoneSiDT, typeof(string), "Text", "Code", true);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "ReasonNotDone", "Reason Not Done", this.reasonNotDoneSiDT, typeof(string), "Text", "Code", true);
                 base.addserialDGVC(sDGVC);
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.datetextbox, 170, "Order Date", "Order Date", String.Empty, true);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "Order Date", "Order Date", String.Empty, true);
                 sDGVC.dateFormat = "MM/dd/yyyy h:mm tt";
                 base.addserialDGVC(sDGVC);
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.datetextbox, 170, "Performed Start Date", "Performed Start Date", String.Empty, true);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "Performed Start Date", "Performed Start Date", String.Empty, true);
                 sDGVC.dateFormat = "MM/dd/yyyy h:mm tt";
                 base.addserialDGVC(sDGVC);
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.datetextbox, 170, "Performed End Date", "Performed End Date", String.Empty, true);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "Performed End Date", "Performed End Date", String.Empty, true);
                 sDGVC.dateFormat = "MM/dd/yyyy h:mm tt";
                 base.addserialDGVC(sDGVC);
                 // Hidden column holding the diagnosticStudyWrapper object itself, so a row keeps
                 // its loaded or saved record between edits.
-                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.plaintext, 0, "diagnosticStudyWrapper", "diagnosticStudyWrapper", null, typeof(diagnosticStudyWrapper), null, null, false);
+                sDGVC = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 0, "diagnosticStudyWrapper", "diagnosticStudyWrapper", null, typeof(diagnosticStudyWrapper), null, null, false);
                 base.addserialDGVC(sDGVC);
             }
         }
@@ -131,7 +132,7 @@ namespace Callaren {
                 diagnosticStudyWrapList = diagnosticStudyWrapper.DataHandler.DataHandlerProp.getDiagnosticStudyList(this.acctid, true, out auditWrapper);
                 // The read is audited only when the list comes from the data handler; a list
                 // handed in for read-only display is not logged here.
-                AuditLog_RecordAction.convertAndAdd(auditWrapper, NORMETOAdmin.DataActionType.Read, "Displaying Diagnostic Study in grid", null, null);
+                AuditLog_RecordAction.convertAndAdd(auditWrapper, NORMETOAdmin.DataActionType.View, "Displaying Diagnostic Study in grid", null, null);
             } else diagnosticStudyWrapList = this.procWrapList;
 
             if (ValneVo.NotNullOrEmpty<diagnosticStudyWrapper>(diagnosticStudyWrapList)) {
@@ -205,7 +206,7 @@ namespace Callaren {
                 string codeStr = changedDataRow.getStringValueForColumn("Code");
 
                 string description = null;
-                Object description_obj = changedDataRow.getValueForColumn("Description");
+                Object description_obj = changedDataRow.getValueForColumn<object>("Description");
                 if (description_obj != null) {
                     if(description_obj is SelectableItem) {
                         SelectableItem selectableItem = (SelectableItem)description_obj;
@@ -365,7 +366,7 @@ namespace Callaren {
                 // The clicked cell's column and row travel to the finder as a Point (X = column, Y
                 // = row) and come back in e.wrapper.location to locate the target row. The search
                 // is limited to SNOMED.
-                CodeFinderPage ep = new CodeFinderPage(codeSet_Target, CodeType.Type.Procedure, new List<UmlsCodeFinder.CodeSystems>(new UmlsCodeFinder.CodeSystems[] { UmlsCodeFinder.CodeSystems.Snomed }), new Point(e.ColumnIndex, e.RowIndex));
+                CodeFinderPage ep = new CodeFinderPage(codeSet_Target, CodeType.Type.Procedure, new List<UmlsCodeFinder.CodeSystems>(new UmlsCodeFinder.CodeSystems[] { UmlsCodeFinder.CodeSystems.SNOMED_CT }), new Point(e.ColumnIndex, e.RowIndex));
                 ep.ShowDialog();
             }
         }

@@ -67,7 +67,7 @@ namespace Callaren
                 if (sfd.ShowDialog() == DialogResult.OK) {
                     // The copy is audited before the file is written, and only when the user
                     // confirms the dialog. Cancelling writes and logs nothing.
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapHl7Msg, NORMETOAdmin.DataActionType.Copying, "Copying", "in HL7 message to file");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapHl7Msg, NORMETOAdmin.DataActionType.Copy, "Copying", "in HL7 message to file");
                     outputRtb.SaveFile(sfd.FileName, RichTextBoxStreamType.TextTextOleObjs);
                 }
             }
@@ -393,7 +393,7 @@ namespace Callaren
 
             // The message records the account and the current clock time. The header date in input
             // comes separately from the picker, which presets may set to a fixed past time.
-            hl7Msg = new hl7_message(this.acctid, hl7_message.hl7_message_type.QBPQ11Z44, NORMETOClock.getNow(), null, null);
+            hl7Msg = new hl7_message(this.acctid, hl7_message.hl7_message_type.Immunization_Query, NORMETOClock.getNow(), null, null);
 
             input.patW = new PatientWithInfo();
             AuditLog_RecordAction.AddWrapper alAddWrapPatient = null;
@@ -407,7 +407,7 @@ namespace Callaren
             this.hl7Msg.generate(input, errorTracker, out this.alAddWrapHl7Msg);
 
             // The display is audited before the text is put on screen.
-            AuditLog_RecordAction.convertAndAdd2(this.alAddWrapHl7Msg, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in HL7 message");
+            AuditLog_RecordAction.convertAndAdd2(this.alAddWrapHl7Msg, NORMETOAdmin.DataActionType.View, "Displaying", "in HL7 message");
             this.outputRtb.Text = this.hl7Msg.Message;
             // The flag is set last, so any exception above leaves Save refusing the half-built
             // message.

@@ -81,7 +81,7 @@ namespace Callaren
                 saveFileDialog.Filter = "Text files (*.txt)|*.txt|All files (*.*)|*.*";
                 if (saveFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapHl7Msg, NORMETOAdmin.DataActionType.Copying, "Copying", "in HL7 message to file");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapHl7Msg, NORMETOAdmin.DataActionType.Copy, "Copying", "in HL7 message to file");
                     // Writes what the output box shows, which generate() has just filled from
                     // msgWrap.
                     outputRtb.SaveFile(saveFileDialog.FileName, RichTextBoxStreamType.TextTextOleObjs);
@@ -107,7 +107,7 @@ namespace Callaren
             // The stored message is stamped with the current clock, not the picker date used
             // inside the HL7 text. The control id and body come from the last successful
             // generate().
-            hl7_message msg = new hl7_message(acctid, hl7_message.hl7_message_type.EHR_VXU, NORMETOClock.getNow(), msgWrap.msgCtrlId, msgWrap.msg.ToString());
+            hl7_message msg = new hl7_message(acctid, hl7_message.hl7_message_type.Immunization, NORMETOClock.getNow(), msgWrap.msgCtrlId, msgWrap.msg.ToString());
             hl7_message.GeneratedEventArgs eventArgs = new hl7_message.GeneratedEventArgs(msg, alAddWrapHl7Msg);
             // The handler receives a null sender; everything it needs is in eventArgs.
             generatedEH(null, eventArgs);
@@ -309,7 +309,7 @@ namespace Callaren
 
             // The Displaying entry is recorded only for a message that was created without error,
             // before its text is shown.
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapHl7Msg, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in HL7 message");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapHl7Msg, NORMETOAdmin.DataActionType.View, "Displaying", "in HL7 message");
 
             // Set only here. Every other exit from generate() leaves it false.
             successfullyGenerated = true;

@@ -281,7 +281,7 @@ namespace Callaren
                 // stays null and is passed on as null to the data calls below.
                 if (auditLogIsOn)
                 {
-                AuditLog_RecordAction al = new AuditLog_RecordAction(pat.pat.acctid, filenumber: "patients", dataType: NORMETOAdmin.DataType.Patient, dataViewType: NORMETOAdmin.DataViewType.Summary, dataActionType: NORMETOAdmin.DataActionType.Export);
+                AuditLog_RecordAction al = new AuditLog_RecordAction(pat.pat.acctid, filenumber: "patients", dataType: NORMETOAdmin.DataType.Patient, dataViewType: NORMETOAdmin.DataViewType.PatientPage, dataActionType: NORMETOAdmin.DataActionType.Copy);
                 
                 al.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
@@ -369,7 +369,7 @@ namespace Callaren
                                 // The code system is fixed text; the code itself comes from the
                                 // drug's RxCode.
                                 row.Cells[medCodeSystem.Index].Value = "RxNorm";
-                                row.Cells[medMedication.Index].Value = mo.Drug.ToString(Medication.DisplayText.BrandAndGeneric);
+                                row.Cells[medMedication.Index].Value = mo.Drug.ToString(Medication.DisplayText.BrandFirst);
                                 row.Cells[medStartDate.Index].Value = med.Order.Date.ToString();
                                 row.Cells[medDose.Index].Value = mo.directionString();
                                 row.Cells[medStatus.Index].Value = SelectableItem.getText(SelectableItem.medstatus, med.Order.Status);
@@ -391,7 +391,7 @@ namespace Callaren
                         // substance.
                         row.Cells[allergyCode.Index].Value = alrg.allergy.Drug != null ? alrg.allergy.Drug.RxCode : string.Empty;
                         row.Cells[allergyCodeSystem.Index].Value = "RxNorm";
-                        row.Cells[allergySubstance.Index].Value = alrg.allergy.Drug != null ? alrg.allergy.Drug.ToString(Medication.DisplayText.BrandAndGeneric) : string.Empty;
+                        row.Cells[allergySubstance.Index].Value = alrg.allergy.Drug != null ? alrg.allergy.Drug.ToString(Medication.DisplayText.BrandFirst) : string.Empty;
                         row.Cells[allergyReaction.Index].Value = SelectableObject.ToString(SelectableItem.allergyreaction, alrg.allergy.Reaction);
                         row.Cells[allergySeverity.Index].Value = SelectableObject.ToString(SelectableItem.problemseverity, alrg.allergy.Severity);
                         row.Cells[allergyStatus.Index].Value = SelectableObject.ToString(SelectableItem.medstatus, alrg.allergy.Status);

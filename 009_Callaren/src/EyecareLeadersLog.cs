@@ -378,16 +378,16 @@ namespace Callaren {
                 loadingProgressCtrl.Dock = System.Windows.Forms.DockStyle.Fill;
                 Controls.Add(loadingProgressCtrl);
                 loadingProgressCtrl.BringToFront();
-                if (ADT_A04_Import_Register_Patient_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.ADT_A04_import_RegisterPatient);
-                if (ADT_A08_Import_Update_Patient_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.ADT_A08_import_UpdatePatient);
-                if (SIU_S12_Import_Appointment_Booking_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S12_import_AppointmentBooking);
-                if (SIU_S13_Import_Appointment_Rescheduling_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S13_import_AppointmentRescheduling);
-                if (SIU_S14_Import_Appointment_Modification_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S14_import_AppointmentModification);
-                if (SIU_S15_Import_Appointment_Cancellation_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S15_import_AppointmentCancellation);
-                if (SIU_S17_Import_Appointment_Deletion_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S17_import_AppointmentDeletion);
-                if (ZMS_Z01_Import_New_Spec_ClRx_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Z01);
-                if (ZMS_Z02_Import_Update_Spec_ClRx_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Z02);
-                if (DFT_P03_Export_Invoice_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.P03);
+                if (ADT_A04_Import_Register_Patient_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Register_Patient);
+                if (ADT_A08_Import_Update_Patient_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Update_Patient_Data);
+                if (SIU_S12_Import_Appointment_Booking_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Appointment_Booking);
+                if (SIU_S13_Import_Appointment_Rescheduling_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Appointment_Rescheduling);
+                if (SIU_S14_Import_Appointment_Modification_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Appointment_Modification);
+                if (SIU_S15_Import_Appointment_Cancellation_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Appointment_Cancellation);
+                if (SIU_S17_Import_Appointment_Deletion_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Appointment_Deletion);
+                if (ZMS_Z01_Import_New_Spec_ClRx_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Rx_New);
+                if (ZMS_Z02_Import_Update_Spec_ClRx_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Rx_Update);
+                if (DFT_P03_Export_Invoice_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.PostDetailFinancialTransaction);
                 if (startDateCb.Checked) startDate = startDateDtp.Value;
                 if (endDateCb.Checked) endDate = endDateDtp.Value;
                 // In Mi7 mode the query asks for already-imported messages only when "Not
@@ -398,13 +398,13 @@ namespace Callaren {
 
             if (mode.Equals(Mode.EyecareLeadersXiMedicalWare)) {
                 normeto.libs.EyecareLeadersSystem.Task ecl = new normeto.libs.EyecareLeadersSystem.Task(true);
-                normeto.libs.EyecareLeadersSystem.Task.TaskData taskData = new normeto.libs.EyecareLeadersSystem.Task.TaskData(normeto.libs.EyecareLeadersSystem.Task.retrieveHl7Records, normeto.libs.EyecareLeadersSystem.Task.taskCompleted, normeto.libs.EyecareLeadersSystem.Task.TaskType.ImportMessages, hl7RecListCont, uniquePatientIdList, patIdSortedList, hl7RecordTypeList, startDate, endDate, search_tb.Text, load_complete_ecl, new List<object>() { loadingProgressCtrl });
+                normeto.libs.EyecareLeadersSystem.Task.TaskData taskData = new normeto.libs.EyecareLeadersSystem.Task.TaskData(normeto.libs.EyecareLeadersSystem.Task.retrieveHl7Records, normeto.libs.EyecareLeadersSystem.Task.taskCompleted, normeto.libs.EyecareLeadersSystem.Task.TaskType.RetrieveHl7Records, hl7RecListCont, uniquePatientIdList, patIdSortedList, hl7RecordTypeList, startDate, endDate, search_tb.Text, load_complete_ecl, new List<object>() { loadingProgressCtrl });
                 taskData.async = true;
                 ecl.runTask(taskData);
             }
             else if (mode.Equals(Mode.EClinicalWorksXMI7)) {
                 normeto.libs.MI7System.Task mi7 = new normeto.libs.MI7System.Task(true);
-                normeto.libs.MI7System.Task.TaskData taskData = new normeto.libs.MI7System.Task.TaskData(normeto.libs.MI7System.Task.retrieveHl7Records, normeto.libs.MI7System.Task.taskCompleted, normeto.libs.MI7System.Task.TaskType.ImportMessages, hl7RecListCont, uniquePatientIdList, patIdSortedList, hl7RecordTypeList, startDate, endDate, imported, search_tb.Text, load_complete_mi7, new List<object>() { loadingProgressCtrl });
+                normeto.libs.MI7System.Task.TaskData taskData = new normeto.libs.MI7System.Task.TaskData(normeto.libs.MI7System.Task.retrieveHl7Records, normeto.libs.MI7System.Task.taskCompleted, normeto.libs.MI7System.Task.TaskType.RetrieveHl7Records, hl7RecListCont, uniquePatientIdList, patIdSortedList, hl7RecordTypeList, startDate, endDate, imported, search_tb.Text, load_complete_mi7, new List<object>() { loadingProgressCtrl });
                 taskData.async = true;
                 mi7.runTask(taskData);
             }
@@ -526,16 +526,16 @@ namespace Callaren {
             hl7RecLviStrArr[0] = hl7Rec.patientId;
 
             StringBuilder msgPatSb = new StringBuilder();
-            if (hl7Rec.type.Equals(hl7_record.hl7_record_type.ADT_A04_import_RegisterPatient)) msgPatSb.Append("ADT A04 Import - Register Patient");
-            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.ADT_A08_import_UpdatePatient)) msgPatSb.Append("ADT A08 Import - Update Patient");
-            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.SIU_S12_import_AppointmentBooking)) msgPatSb.Append("SIU S12 Import - Appointment Booking");
-            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.SIU_S13_import_AppointmentRescheduling)) msgPatSb.Append("SIU S13 Import - Appointment Rescheduling");
-            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.SIU_S14_import_AppointmentModification)) msgPatSb.Append("SIU S14 Import - Appointment Modification");
-            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.SIU_S15_import_AppointmentCancellation)) msgPatSb.Append("SIU S15 Import - Appointment Cancellation");
-            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.SIU_S17_import_AppointmentDeletion)) msgPatSb.Append("SIU S17 Import - Appointment Deletion");
-            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Z01)) msgPatSb.Append("ZMS Z01 Import - New Spec/CL RX");
-            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Z02)) msgPatSb.Append("ZMS Z02 Import - Update Spec/CL RX");
-            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.P03)) msgPatSb.Append("DFT P03 Export - Invoice");
+            if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Register_Patient)) msgPatSb.Append("ADT A04 Import - Register Patient");
+            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Update_Patient_Data)) msgPatSb.Append("ADT A08 Import - Update Patient");
+            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Appointment_Booking)) msgPatSb.Append("SIU S12 Import - Appointment Booking");
+            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Appointment_Rescheduling)) msgPatSb.Append("SIU S13 Import - Appointment Rescheduling");
+            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Appointment_Modification)) msgPatSb.Append("SIU S14 Import - Appointment Modification");
+            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Appointment_Cancellation)) msgPatSb.Append("SIU S15 Import - Appointment Cancellation");
+            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Appointment_Deletion)) msgPatSb.Append("SIU S17 Import - Appointment Deletion");
+            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Rx_New)) msgPatSb.Append("ZMS Z01 Import - New Spec/CL RX");
+            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Rx_Update)) msgPatSb.Append("ZMS Z02 Import - Update Spec/CL RX");
+            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.PostDetailFinancialTransaction)) msgPatSb.Append("DFT P03 Export - Invoice");
             else msgPatSb.Append("Unknown Message Type");
             hl7RecLviStrArr[1] = msgPatSb.ToString();
 
@@ -642,7 +642,7 @@ namespace Callaren {
                 loadingProgressCtrl.BringToFront();
             });
             hl7_record hl7Rec = (hl7_record)msg_lv.SelectedItems[0].Tag;
-            normeto.libs.MI7System.Task.TaskData taskData = new normeto.libs.MI7System.Task.TaskData(normeto.libs.MI7System.Task.import, msg_lv_MouseDoubleClick_Mi7_complete, normeto.libs.MI7System.Task.TaskType.MI7_ImportMessage, hl7Rec, new List<object>() { loadingProgressCtrl });
+            normeto.libs.MI7System.Task.TaskData taskData = new normeto.libs.MI7System.Task.TaskData(normeto.libs.MI7System.Task.import, msg_lv_MouseDoubleClick_Mi7_complete, normeto.libs.MI7System.Task.TaskType.Import, hl7Rec, new List<object>() { loadingProgressCtrl });
             taskData.async = true;
             normeto.libs.MI7System.Task mi7 = new normeto.libs.MI7System.Task(true);
             mi7.runTask(taskData);

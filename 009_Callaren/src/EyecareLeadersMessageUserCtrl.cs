@@ -85,7 +85,7 @@ namespace Callaren
                             // listed here shows "Unknown".
                             if (hl7Rec.type.Equals(hl7_record.hl7_record_type.ORUR01) || hl7Rec.type.Equals(hl7_record.hl7_record_type.OMI23)
                                 || hl7Rec.type.Equals(hl7_record.hl7_record_type.MFN) || hl7Rec.type.Equals(hl7_record.hl7_record_type.RQA)) tempItemText = "Imported";
-                            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.OMP09)) tempItemText = "Exported";
+                            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Rx_New)) tempItemText = "Exported";
                             temp[1] = tempItemText;
                             // The format is month/day/four-digit year with a 12-hour clock and
                             // AM/PM. A missing date leaves the cell blank.
@@ -107,26 +107,26 @@ namespace Callaren
                                 if (dataImportIdent.DataType.Equals(Import.CrystalDataType.Patient))
                                 {
                                     if (!dataImportIdent.PatId.HasValue) return;
-                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.PE, (int)dataImportIdent.PatId.Value));
+                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Patient, (int)dataImportIdent.PatId.Value));
                                 }
                                 else if (dataImportIdent.DataType.Equals(Import.CrystalDataType.MedComp))
                                 {
                                     // MedComp and MedCompRx both open the GE page, keyed by
                                     // patient and date.
                                     if (!dataImportIdent.PatId.HasValue || !dataImportIdent.Date.HasValue) return;
-                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.GE, (int)dataImportIdent.PatId.Value, dataImportIdent.Date.Value));
+                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.MEDCOMP_CDB, (int)dataImportIdent.PatId.Value, dataImportIdent.Date.Value));
                                 }
                                 else if (dataImportIdent.DataType.Equals(Import.CrystalDataType.MedCompRx))
                                 {
                                     if (!dataImportIdent.PatId.HasValue || !dataImportIdent.Date.HasValue) return;
-                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.GE, (int)dataImportIdent.PatId.Value, dataImportIdent.Date.Value));
+                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.MEDCOMP_CDB, (int)dataImportIdent.PatId.Value, dataImportIdent.Date.Value));
                                 }
                                 else if (dataImportIdent.DataType.Equals(Import.CrystalDataType.Invoice))
                                 {
                                     // An invoice opens the AR page, keyed by patient and the
                                     // identifier's Id.
                                     if (!dataImportIdent.PatId.HasValue || !dataImportIdent.Id.HasValue) return;
-                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.AR, (int)dataImportIdent.PatId.Value, (int)dataImportIdent.Id.Value));
+                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.Invoice, (int)dataImportIdent.PatId.Value, (int)dataImportIdent.Id.Value));
                                 }
                             }
                         }

@@ -63,7 +63,7 @@ namespace Callaren
                         , null                        //string        _rowDate                
                         , File.getFileDataDataType((File.splitTableType)(fileData.file.misc)) //string        _dataType               
                         , NORMETOAdmin.DataViewType.None  //dataViewType  _dataViewType          
-                        , NORMETOAdmin.DataActionType.Export//dataActionType _actionType            
+                        , NORMETOAdmin.DataActionType.Copy//dataActionType _actionType            
                         , false                       //bool          _addActionTextDefault   
                         , null                        //object        _actionItem             
                         , null                        //object        _dataForm               
@@ -73,12 +73,12 @@ namespace Callaren
 
                 // One base action is logged twice, first as Copying and then as Opening, before
                 // the file is run.
-                AuditLog_RecordAction.convertAndAdd2(atw, NORMETOAdmin.DataActionType.Copying, "Copying", "for viewing");
-                AuditLog_RecordAction.convertAndAdd2(atw, NORMETOAdmin.DataActionType.Opening, "Opening");
+                AuditLog_RecordAction.convertAndAdd2(atw, NORMETOAdmin.DataActionType.Copy, "Copying", "for viewing");
+                AuditLog_RecordAction.convertAndAdd2(atw, NORMETOAdmin.DataActionType.View, "Opening");
             }
 
             // The file runs whether or not audit logging is enabled.
-            File.executeFile(fileData.file.filename, fileData.data);
+            File.executeFile(fileData.file.filename, fileData.data, null);
         }
 
         public void correctControlsPreProc() { }

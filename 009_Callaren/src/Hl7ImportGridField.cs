@@ -276,9 +276,9 @@ namespace Callaren
 
                     // ui color:
                     DataGridViewCell typeCell = row.Cells["Type"];
-                    if (scw.confType.Equals(SchedConfWrap.ConfApptType.INSIGHT))
+                    if (scw.confType.Equals(SchedConfWrap.ConfApptType.Existing))
                     {
-                        // Among INSIGHT rows, only the wrapper that is taskData.currTargetScw,
+                        // Among Existing rows, only the wrapper that is taskData.currTargetScw,
                         // compared by reference, is shown in purple.
                         if (scw == taskData.currTargetScw)
                             typeCell.Style.BackColor = Color.Purple;
@@ -296,18 +296,18 @@ namespace Callaren
 
                     // ui color:
                     DataGridViewCell statusCell = row.Cells["Status"];
-                    // No status, MATCH or CONFIRMED takes precedence, so a list holding both
-                    // CONFIRMED and CONFLICT shows green. A list with none of the listed values
+                    // No status, NoConflict or ConflictResolved takes precedence, so a list holding both
+                    // ConflictResolved and ScheduleConflict shows green. A list with none of the listed values
                     // leaves the cell's previous colours in place.
                     if (scw.statusList == null || scw.statusList.Count.Equals(0)
-                        || scw.statusList.Contains(SchedConfWrap.ConfStatus.MATCH)
-                        || scw.statusList.Contains(SchedConfWrap.ConfStatus.CONFIRMED))
+                        || scw.statusList.Contains(SchedConfWrap.ConfStatus.NoConflict)
+                        || scw.statusList.Contains(SchedConfWrap.ConfStatus.ConflictResolved))
                     {
                         statusCell.Style.BackColor = Color.DarkGreen;
                         statusCell.Style.ForeColor = Color.White;
                     }
-                    else if (scw.statusList.Contains(SchedConfWrap.ConfStatus.CONFLICT)
-                        || scw.statusList.Contains(SchedConfWrap.ConfStatus.NEW))
+                    else if (scw.statusList.Contains(SchedConfWrap.ConfStatus.ScheduleConflict)
+                        || scw.statusList.Contains(SchedConfWrap.ConfStatus.ApptConflict))
                     {
                         statusCell.Style.BackColor = Color.DarkRed;
                         statusCell.Style.ForeColor = Color.White;
@@ -330,7 +330,7 @@ namespace Callaren
                     // ui color:
                     DataGridViewCell outsideSaveCell = row.Cells["Outside Save"];
                     // Any outside-save value other than FALSE is shown in red.
-                    if (!scw.outsideSave.Equals(NORMETOObject.OutsideSave.FALSE))
+                    if (!scw.outsideSave.Equals(NORMETOObject.OutsideSave.None))
                     {
                         outsideSaveCell.Style.BackColor = Color.DarkRed;
                         outsideSaveCell.Style.ForeColor = Color.White;
@@ -594,11 +594,11 @@ namespace Callaren
 
 
                 if (auditLogIsEnabled)
-                    AuditLog_RecordAction.convertAndAdd2(aw, NORMETOAdmin.DataActionType.OTHER, "Displaying", "in Grid");
+                    AuditLog_RecordAction.convertAndAdd2(aw, NORMETOAdmin.DataActionType.None, "Displaying", "in Grid");
                 // A second, appointment-level audit entry is written only when both the account id
                 // and the appointment id are positive.
                 if (auditLogIsEnabled && scw.newAppt.acctid > 0 && scw.newAppt.schedid > 0)
-                    AuditLog_RecordAction.add(new AuditLog_RecordAction(scw.newAppt.acctid, null, false, scw.newAppt.schedid, default(DateTime?), "appts", 0, null, NORMETOAdmin.DataType.SCHEDULING, NORMETOAdmin.DataViewType.AUDIT_LOG, NORMETOAdmin.DataActionType.OTHER, false, null, null, null) { description = "Displaying Appointment details in Grid" });
+                    AuditLog_RecordAction.add(new AuditLog_RecordAction(scw.newAppt.acctid, null, false, scw.newAppt.schedid, default(DateTime?), "appts", 0, null, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataViewType.Appointment, NORMETOAdmin.DataActionType.None, false, null, null, null) { description = "Displaying Appointment details in Grid" });
 
 
                 dr["Appt. ID"] = scw.newAppt.schedid;

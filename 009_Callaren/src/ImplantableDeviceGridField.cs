@@ -60,25 +60,25 @@ namespace Callaren
                 // A width of 0 keeps the record id out of sight while it still travels with the
                 // row for editing and deleting.
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 0, "FID", "FID", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 0, "FID", "FID", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 100, "Status", "Status", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 100, "Status", "Status", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 100, "StartDate", "Start Date", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 100, "StartDate", "Start Date", string.Empty, false);
                 serialDGVC.dateFormat = "MM/dd/yyyy";
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 100, "EndDate", "End Date", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 100, "EndDate", "End Date", string.Empty, false);
                 serialDGVC.dateFormat = "MM/dd/yyyy";
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 150, "Description", "Description-GMDN", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 150, "Description", "Description-GMDN", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 // The name "Set" is what this_CellContentClick matches to open the edit dialog.
@@ -87,44 +87,44 @@ namespace Callaren
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 150, "BrandName", "Brand Name", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 150, "BrandName", "Brand Name", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 150, "VersionModelNumber", "Version or Model Number", 
+                    serialDataGridViewColumn.colType.TEXT, 150, "VersionModelNumber", "Version or Model Number", 
                     string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 150, "CompanyName", "Company Name", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 150, "CompanyName", "Company Name", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 150, "DI", "Device Identifier", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 150, "DI", "Device Identifier", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 250, "UDI", "UDI", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 250, "UDI", "UDI", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 100, "LotBatch", "Lot-Batch", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 100, "LotBatch", "Lot-Batch", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 100, "SerialNumber", "Serial Number", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 100, "SerialNumber", "Serial Number", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 100, "NRL", "Contains NRL", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 100, "NRL", "Contains NRL", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 100, "HCTP", "HCTP", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 100, "HCTP", "HCTP", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
 
                 serialDGVC = new serialDataGridViewColumn(
-                    serialDataGridViewColumn.colType.textbox, 250, "MriSafety", "MRI Safety Info", string.Empty, false);
+                    serialDataGridViewColumn.colType.TEXT, 250, "MriSafety", "MRI Safety Info", string.Empty, false);
                 this.addserialDGVC(serialDGVC);
             }
         }
@@ -337,7 +337,7 @@ namespace Callaren
             if (fid <= 0)
                 return;
 
-            NORMETOAdmin.Admin.removeEHRFile(fid, NORMETOAdmin.DataViewType.DELETE);
+            NORMETOAdmin.Admin.removeEHRFile(fid, NORMETOAdmin.DataViewType.ImplantableDevice);
         }
 
         /// <summary>

@@ -309,7 +309,7 @@ namespace Callaren
 				
 			#region Type UI
 				DataGridViewCell typeCell = row.Cells["Type"];
-				if (scw.confType.Equals(SchedConfWrap.ConfApptType.INSURANCE_CLAIM))
+				if (scw.confType.Equals(SchedConfWrap.ConfApptType.Existing))
 				{
 					// taskData must already be set by hardReload. The current target row is
 					// purple; other insurance claims are black.
@@ -327,12 +327,12 @@ namespace Callaren
 				DataGridViewCell statusCell = row.Cells["Status"];
 				// An empty status list or an old confirmation date counts as good (green); a
 				// conflict is red.
-				if (scw.statusList.NotNullOrEmpty() == false || scw.statusList.Contains(SchedConfWrap.ConfStatus.OLD_CONF_DATE) || scw.statusList.Contains(SchedConfWrap.ConfStatus.OLD_CONF_DATE_TIME))
+				if (scw.statusList.NotNullOrEmpty() == false || scw.statusList.Contains(SchedConfWrap.ConfStatus.NoConflict) || scw.statusList.Contains(SchedConfWrap.ConfStatus.ConflictResolved))
 				{
 					statusCell.Style.BackColor = Color.DarkGreen;
 					statusCell.Style.ForeColor = Color.White;
 				}
-				else if (scw.statusList.Contains(SchedConfWrap.ConfStatus.CONFLICT_DATE_TIME) || scw.statusList.Contains(SchedConfWrap.ConfStatus.CONFLICT_DATE))
+				else if (scw.statusList.Contains(SchedConfWrap.ConfStatus.ScheduleConflict) || scw.statusList.Contains(SchedConfWrap.ConfStatus.ApptConflict))
 				{
 					statusCell.Style.BackColor = Color.DarkRed;
 					statusCell.Style.ForeColor = Color.White;
@@ -354,7 +354,7 @@ namespace Callaren
 			#region OutsideSave UI
 				DataGridViewCell outsideSaveCell = row.Cells["Outside Save"];
 				// Any value other than NO is shown red.
-				if (scw.outsideSave.Equals(NORMETOObject.OutsideSave.NO) == false)
+				if (scw.outsideSave.Equals(NORMETOObject.OutsideSave.None) == false)
 				{
 					outsideSaveCell.Style.BackColor = Color.DarkRed;
 					outsideSaveCell.Style.ForeColor = Color.White;
@@ -600,7 +600,7 @@ namespace Callaren
 				// positive account id.
 				if (saveAudit && scw.newAppt.acctid > 0 && scw.newAppt.schedid > 0)
 				{
-					AuditLog_RecordAction ralAppt = new AuditLog_RecordAction(scw.newAppt.acctid, appt_pki: scw.newAppt.schedid, dataTableName: "appts", dataType: NORMETOAdmin.DataType.Appointment, dataViewType: NORMETOAdmin.DataViewType.IndividualView, dataActionType: NORMETOAdmin.DataActionType.View);
+					AuditLog_RecordAction ralAppt = new AuditLog_RecordAction(scw.newAppt.acctid, appt_pki: scw.newAppt.schedid, dataTableName: "appts", dataType: NORMETOAdmin.DataType.Appointment, dataViewType: NORMETOAdmin.DataViewType.Appointment, dataActionType: NORMETOAdmin.DataActionType.View);
 					ralAppt.description = "Displaying Appointment details in Grid";
 					AuditLog_RecordAction.add(ralAppt);
 				}
@@ -760,12 +760,12 @@ namespace Callaren
 				if (colName.Equals(dateDC.ColumnName))
 				{
 					// The date cell must hold yyyy/MM/dd text; Value throws if it does not parse.
-					dtVal = ((string)drSel[colName]).Parse(dateFormat).Value;
+					dtVal = DateTimeHelpers.Parse((string)drSel[colName], dateFormat).Value;
 				}
 				else if (colName.Equals(startTimeDC.ColumnName) || colName.Equals(endTimeDC.ColumnName))
 				{
 					// An unparsable time gives null, and nothing is changed.
-					dtVal = ((string)drSel[colName]).Parse(timeFormat);
+					dtVal = DateTimeHelpers.Parse((string)drSel[colName], timeFormat);
 				}
 
 				if (dtVal != null)
@@ -921,7 +921,7 @@ namespace Callaren
 			if ((colName.Equals(startTimeDC.ColumnName) || colName.Equals(endTimeDC.ColumnName)) && scw != null)
 			{
 				string cellDisplayVal = dr.getStringValueForColumn(colName);
-				DateTime? temp = cellDisplayVal.Parse(timeFormat);
+				DateTime? temp = DateTimeHelpers.Parse(cellDisplayVal, timeFormat);
 				// Text that does not parse as a time is replaced by the appointment's current
 				// value, e.g. "abc" in Start Time goes back to "9:00 AM".
 				if (temp == null)

@@ -281,7 +281,7 @@ namespace Callaren
 					DataGridViewCell dc = dgvr.Cells["Type"];
 					// The current target schedule is purple and other schedules are black. Every
 					// other type is dark grey.
-					if (sc.confType.Equals(SchedConfWrap.ConfApptType.SCHEDULE))
+					if (sc.confType.Equals(SchedConfWrap.ConfApptType.Existing))
 					{
 						if (sc == taskData.currTargetScw)
 						{
@@ -305,14 +305,14 @@ namespace Callaren
 					DataGridViewCell dc = dgvr.Cells["Status"];
 					// An empty status list counts as resolved. Statuses outside both groups leave
 					// the cell's existing colours unchanged.
-					if ((!ValneVo.NotNullOrEmpty(sc.statusList)) || (ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.Equal) ||
-						ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.QueuedException)))
+					if ((!ValneVo.NotNullOrEmpty(sc.statusList)) || (ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.NoConflict) ||
+						ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.ConflictResolved)))
 					{
 						dc.Style.BackColor = Color.DarkGreen;
 						dc.Style.ForeColor = Color.White;
 					}
-					else if (ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.Outside) ||
-						ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.CrossEmp))
+					else if (ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.ScheduleConflict) ||
+						ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.ApptConflict))
 					{
 						dc.Style.BackColor = Color.DarkRed;
 						dc.Style.ForeColor = Color.White;
@@ -568,7 +568,7 @@ namespace Callaren
 				{
 					AuditLog_RecordAction arv = new AuditLog_RecordAction(sc.newAppt.acctid, null, false,
 						sc.newAppt.schedid, null, "appts", 0, null, normeto.libs.NORMETOAdmin.DataType.Appointment,
-						normeto.libs.NORMETOAdmin.DataViewType.General, normeto.libs.NORMETOAdmin.DataActionType.View, false, null, null, null);
+						normeto.libs.NORMETOAdmin.DataViewType.Appointment, normeto.libs.NORMETOAdmin.DataActionType.View, false, null, null, null);
 					arv.description = "Displaying Appointment details in Grid";
 					AuditLog_RecordAction.add(arv);
 				}

@@ -9,6 +9,7 @@ using normeto.libs;
 using normeto.libs.CQM;
 using normeto.opti.utilities;
 using VelteRix;
+using ValueSet = normeto.libs.CQM.ValueSet;
 
 namespace Callaren {
     public class InterventionGridField : DatedGridField
@@ -92,46 +93,46 @@ namespace Callaren {
 
                 serialDataGridViewColumn newUnit = null;
 
-                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.HiddenField, 0, "FID", "FID", string.Empty, false);
+                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 0, "FID", "FID", string.Empty, false);
                 addserialDGVC(newUnit);
 
-                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DataGridDropDown, 200, "Code", "Code", interventionCodeDT, typeof(string), "CodeDescription", "Code", true);
+                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "Code", "Code", interventionCodeDT, typeof(string), "CodeDescription", "Code", true);
                 addserialDGVC(newUnit);
 
-                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DataGridDropDown, 200, "Nullflavor", "Nullflavor", nullflavorDT, typeof(string), "Text", "Code", true);
+                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "Nullflavor", "Nullflavor", nullflavorDT, typeof(string), "Text", "Code", true);
                 addserialDGVC(newUnit);
 
-                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DataGridDropDown, 200, "ValueSet", "Category", valueSetDT, typeof(string), "CodeDescription", "Code", true);
+                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "ValueSet", "Category", valueSetDT, typeof(string), "CodeDescription", "Code", true);
                 addserialDGVC(newUnit);
 
-                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DataGridDropDown, 200, "ReasonDone", "Reason Done", reasonDoneCodeDT, typeof(string), "CodeDescription", "Code", true);
+                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "ReasonDone", "Reason Done", reasonDoneCodeDT, typeof(string), "CodeDescription", "Code", true);
                 addserialDGVC(newUnit);
 
-                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DataGridDropDown, 200, "ReasonNotDone", "Reason Not Done", reasonNotDoneSiDT, typeof(string), "Text", "Code", true);
+                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "ReasonNotDone", "Reason Not Done", reasonNotDoneSiDT, typeof(string), "Text", "Code", true);
                 addserialDGVC(newUnit);
 
-                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DataGridTextBox, 170, "Start Date", "Start Date", string.Empty, true);
+                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "Start Date", "Start Date", string.Empty, true);
                 // The date columns must keep the same format string as reload and
                 // myTable_RowChanged: month first, hour without padding and AM/PM, so 14:05 on the
                 // 7th of March shows as 03/07/... 2:05 PM.
                 newUnit.dateFormat = "MM/dd/yyyy h:mm tt";
                 addserialDGVC(newUnit);
 
-                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DataGridTextBox, 170, "End Date", "End Date", string.Empty, true);
+                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "End Date", "End Date", string.Empty, true);
                 newUnit.dateFormat = "MM/dd/yyyy h:mm tt";
                 addserialDGVC(newUnit);
 
-                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DataGridTextBox, 170, "Performed Start Date", "Performed Start Date", string.Empty, true);
+                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "Performed Start Date", "Performed Start Date", string.Empty, true);
                 newUnit.dateFormat = "MM/dd/yyyy h:mm tt";
                 addserialDGVC(newUnit);
 
-                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DataGridTextBox, 170, "Performed End Date", "Performed End Date", string.Empty, true);
+                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "Performed End Date", "Performed End Date", string.Empty, true);
                 newUnit.dateFormat = "MM/dd/yyyy h:mm tt";
                 addserialDGVC(newUnit);
 
                 // The hidden wrapper column carries the loaded or saved object. displayDetails
                 // reads the translation codes from it, and RowChanged reuses it.
-                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.HiddenField, 0, "interventionWrapper", "interventionWrapper", null, typeof(interventionWrapper), null, null, false);
+                newUnit = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 0, "interventionWrapper", "interventionWrapper", null, typeof(interventionWrapper), null, null, false);
                 addserialDGVC(newUnit);
             }
         }
@@ -150,7 +151,7 @@ namespace Callaren {
             // loaded for acctid and the request is written to the audit log.
             if (!readOnly) {
                 recs = interventionWrapper.DataHandler.DataHandlerProp.getInterventionList(acctid, true, out addAWrapper);
-                AuditLog_RecordAction.convertAndAdd(addAWrapper, NORMETOAdmin.DataActionType.Request, "Displaying Procedure in grid", null, null);
+                AuditLog_RecordAction.convertAndAdd(addAWrapper, NORMETOAdmin.DataActionType.Query, "Displaying Procedure in grid", null, null);
             }
             else
                 recs = procWrapList;

@@ -368,7 +368,7 @@ namespace Callaren
 													{
 														foreach(ItemInfo subItemInfo in obx.ItemInfoList)
 														{
-															if(!subItemInfo.parentType.Equals(ItemInfo.ParentType.File))
+															if(!subItemInfo.parentType.Equals(ItemInfo.ParentType.ehrFile))
 																continue;
 
 															// A failed retrieve stops the remaining file entries
@@ -528,8 +528,8 @@ namespace Callaren
 					itemizedGroup.orderName = nameTB.Text;
 					itemizedGroup.lab = (int)(((ItemizedGroup.Lab)labCmbBx.SelectedValue));
 					if(uiSettings.dataType.Equals(Settings.DataType.Result))
-						itemizedGroup.patNoteList = patientNotesListCtrl.ItemList.CastListToDerived<IUserListItem, Note>();
-					List<File> files = itemListCtrl.ItemList.CastListToDerived<IUserListItem, File>();
+						itemizedGroup.patNoteList = ValneVo.CastListToDerived<IUserListItem, Note>(patientNotesListCtrl.ItemList);
+					List<File> files = ValneVo.CastListToDerived<IUserListItem, File>(itemListCtrl.ItemList);
 					// The item list is rebuilt from scratch, so items removed in the list control
 					// drop out of the group. Each file becomes an "ehr_file" entry keyed by its
 					// fid.
@@ -537,7 +537,7 @@ namespace Callaren
 					if(ValneVo.NotNullOrEmpty(files))
 					{
 						foreach(File f in files)
-							ValneVo.AddValue(ref itemizedGroup.itemInfoList, new ItemInfo(ItemInfo.ParentType.sqlTable, "ehr_file", itemType, (long)f.fid, f));
+							ValneVo.AddValue(ref itemizedGroup.itemInfoList, new ItemInfo(ItemInfo.ParentType.ehrFile, "ehr_file", itemType, (long)f.fid, f));
 					}
 					//OrderGroup save
 					if(itemizedGroup is OrderGroup)
@@ -566,7 +566,7 @@ namespace Callaren
 							// database. save still returns true, so the dialog closes with OK.
 							if(!orderGroup.sqlInsertUpdate<OrderGroup>(NORMETOAdmin.DataViewType.OrderGroup, true))
 							{
-								if(orderGroup.outsideSave.Equals(NORMETOObject.OutsideSave.DeletedInDb))
+								if(orderGroup.outsideSave.Equals(NORMETOObject.OutsideSave.Deleted))
 									CustomMessageBox.ShowBox("Warning", "This Order Group has been deleted.", true);
 							}
 						}
@@ -587,7 +587,7 @@ namespace Callaren
 
 						if(!resultGroup.sqlInsertUpdate<ResultGroup>(NORMETOAdmin.DataViewType.ResultGroup, true))
 						{
-							if(resultGroup.outsideSave.Equals(NORMETOObject.OutsideSave.DeletedInDb))
+							if(resultGroup.outsideSave.Equals(NORMETOObject.OutsideSave.Deleted))
 								CustomMessageBox.ShowBox("Warning", "This Result Group has been deleted.", true);
 						}
 					}
@@ -642,7 +642,7 @@ namespace Callaren
 			if(!NORMETOAdmin.Admin.patientSelectName(out patient, acctid, out arwList))
 				return;
 			if(!readOnly)
-				AuditLog_RecordAction.convertAndAdd(arwList, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Name }));
+				AuditLog_RecordAction.convertAndAdd(arwList, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics }));
 			// The id is also pushed into the item editor's settings so items edited from this form
 			// use the same patient.
 			this.acctid = itemListCtrlItemEdit.editFormSettings.acctid = acctid;
@@ -693,7 +693,7 @@ namespace Callaren
 
 			AuditLog_RecordAction.convertAndAdd2(arw, NORMETOAdmin.DataActionType.View, "Opening");
 
-			File.executeFile(file.filename, fileData);
+			File.executeFile(file.filename, fileData, null);
 		}
 
 		private void saveSelectBtn_Click(object sender, EventArgs e)

@@ -190,7 +190,7 @@ namespace Callaren
                 if (enteredBy != null && enteredBy.Person != null)
                     result.OrderRequest.EnteredBy = enteredBy;
                 result.OrderRequest.EnteredByLocation = enteredByLocation;
-                List<Note> notes = notesListCtrl.ItemList.CastListToDerived<IUserListItem, Note>();
+                List<Note> notes = ValneVo.CastListToDerived<IUserListItem, Note>(notesListCtrl.ItemList);
 
                 // Blank notes are dropped. If no note has text, Notes becomes null rather than an
                 // empty list.
@@ -261,8 +261,8 @@ namespace Callaren
             // The service code picker searches only these two code systems.
             serviceCodeUserCtrl.setUmlsCodeSystems(new List<UmlsCodeFinder.CodeSystems>(
                 new UmlsCodeFinder.CodeSystems[] {
-                    UmlsCodeFinder.CodeSystems.OD1_OrderedDrugs
-                    ,UmlsCodeFinder.CodeSystems.LNC_LOINC}));
+                    UmlsCodeFinder.CodeSystems.RXNORM
+                    ,UmlsCodeFinder.CodeSystems.LOINC}));
             
             System.Windows.Forms.ComboBox.ObjectCollection items = statusCmbBx.Items;
             items.AddRange(SelectableItem.orderstatus);
@@ -369,7 +369,7 @@ namespace Callaren
                     {
                         // Displaying the patient name is audited only in editable mode.
                         if (!readOnly)
-                            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Accessing, "Displaying Patient name", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Summary }); 
+                            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics }); 
                         patientName.Text = patient.getName(true, true, out alAddWrap);
                         patientId.Text = acctid.ToString();
                     }
@@ -385,20 +385,20 @@ namespace Callaren
                     if (al_v_bl)
                     {
                         al_ra = new AuditLog_RecordAction(file.acctid, null, false, Convert.ToInt64(file.fid)
-                            , null, "ehr_file", 0, null, NORMETOAdmin.DataType.Unrecognized, NORMETOAdmin.DataViewType.Default, NORMETOAdmin.DataActionType.Accessing
+                            , null, "ehr_file", 0, null, NORMETOAdmin.DataType.None, NORMETOAdmin.DataViewType.LabResult, NORMETOAdmin.DataActionType.View
                             , false, null, null, null);
                     }
                     if (file.misc == 1)
                     {
                         if (al_v_bl)
-                            al_ra.dataType = NORMETOAdmin.DataType.OBR;
+                            al_ra.dataType = NORMETOAdmin.DataType.LabOrder;
                         // Assigning LabObject also fills every control through the setter.
                         LabObject = NORMETOAdmin.Deserialize<LabResult>(Wrapper.ByteArrayToStr(file.data), true);
                     }
                     else if (file.misc == 5)
                     {
                         if (al_v_bl)
-                            al_ra.dataType = NORMETOAdmin.DataType.ResultType;
+                            al_ra.dataType = NORMETOAdmin.DataType.LabResult;
                         CCR.ResultType result = NORMETOAdmin.Deserialize<CCR.ResultType>(Wrapper.ByteArrayToStr(file.data), true);
                         LabObject = ccrWrapper.extractLab(result);
                     }
@@ -614,7 +614,7 @@ namespace Callaren
             if (file.misc == 5)
             {
                 admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.LabResult);
-                admin.saveEhrFile(acctid, 1, data, NORMETOAdmin.DataViewType.Default);
+                admin.saveEhrFile(acctid, 1, data, NORMETOAdmin.DataViewType.LabResult);
             }
             else if (file.fid < 1)
             {
@@ -624,7 +624,7 @@ namespace Callaren
                 admin.saveEhrFile(acctid, 1, data, out fid, NORMETOAdmin.DataViewType.LabResult, 0 );
 
                 file.fid = fid;
-                if (r.OrderRequest.FillerOrderNumber.NullOrEmpty())
+                if (string.IsNullOrEmpty(r.OrderRequest.FillerOrderNumber))
                 {
                     // An empty filler order number defaults to the file id. For example, fid 42
                     // gives FillerOrderNumber "42". An existing filler number is kept.
@@ -637,7 +637,7 @@ namespace Callaren
             else
             {
                 //we force the Filler Order Number to have the fid 
-                if (r.OrderRequest.FillerOrderNumber.NullOrEmpty())
+                if (string.IsNullOrEmpty(r.OrderRequest.FillerOrderNumber))
                 {
                     r.OrderRequest.FillerOrderNumber = file.fid.ToString();
                     xmlString = NORMETOAdmin.XmlSerializeToString(r);
@@ -667,7 +667,7 @@ namespace Callaren
                 // error text is shown if there is any.
                 if (HL7_251.createORU_R01(r, acctid, admin, provider, locid, out result_sb, out message, out alAddWrap))
                     SendMessage(message, alAddWrap);
-                else if(result_sb.isReady())
+                else if(NORMETOStringBuilder.isReady(result_sb, true))
                     CustomMessageBox.ShowBox("Error", result_sb.ToString());//display result_sb in message box
             }
             catch (Exception ex)
@@ -688,7 +688,7 @@ namespace Callaren
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 // The export is audited only after the user has confirmed a target file.
-                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.SelectOneOf, "Copying", "in HL7 message to file");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Query, "Copying", "in HL7 message to file");
                 using (TextWriter tw = new StreamWriter(dlg.OpenFile())) 
                 {
                     tw.Write(message);
@@ -1200,7 +1200,7 @@ namespace Callaren
             // The list is converted back to ProviderType. An empty list stores null, and Empid is
             // not carried over.
             List<ProviderType> coll = null;
-            List<Provider> colls = collectorsListCtrl.ItemList.CastListToDerived<IUserListItem, Provider>();
+            List<Provider> colls = ValneVo.CastListToDerived<IUserListItem, Provider>(collectorsListCtrl.ItemList);
             if (colls.NotNullOrEmpty())
             {
                 foreach (Provider p in colls)
@@ -1228,7 +1228,7 @@ namespace Callaren
         {
             if (currentRequest == null)
                 return;
-            currentRequest.Technicians = techniciansListCtrl.ItemList.CastListToDerived<IUserListItem, HL7_CM_NDL>();
+            currentRequest.Technicians = ValneVo.CastListToDerived<IUserListItem, HL7_CM_NDL>(techniciansListCtrl.ItemList);
         }
 
         private void notesListView_SelectedIndexChanged(object sender, EventArgs e)
@@ -1523,7 +1523,7 @@ namespace Callaren
             List<orderWrapper> orders = orderWrapper.listOrders(acctid, provider, out alAddWrap);
             // Listing orders is audited only in editable mode.
             if(!readOnly)
-                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Accessing, "Displaying", "details in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying", "details in list");
             foreach (orderWrapper w in orders)
             {
                 // make sure not a medication 

@@ -191,7 +191,7 @@ namespace Callaren
             {
                 foreach (ItemInfo itemInfo in o.ItemInfoList)
                 {
-                    if (!itemInfo.parentType.Equals(ItemInfo.ParentType.OBXContainedFile))
+                    if (!itemInfo.parentType.Equals(ItemInfo.ParentType.fileWithData))
                         continue;
                     if (!itemInfo.retrieveItem())
                         break;
@@ -457,7 +457,7 @@ namespace Callaren
             byte[] fileContents = NORMETOAdmin.Admin.getPatFile(containedFile, out addWrapper);
 
             AuditLog_RecordAction.convertAndAdd2(addWrapper, NORMETOAdmin.DataActionType.Copy, "Copying", "for viewing");
-            AuditLog_RecordAction.convertAndAdd2(addWrapper, NORMETOAdmin.DataActionType.DOWNLOAD, "Opening", null);
+            AuditLog_RecordAction.convertAndAdd2(addWrapper, NORMETOAdmin.DataActionType.Copy, "Opening", null);
             File.executeFile(containedFile.filename, fileContents, null);
         }
 

@@ -229,8 +229,8 @@ namespace Callaren
             // selected.
             comboStatus.SelectedIndex = (int)currentTrans.Status - 1;
 
-            loadComboBox(comboCity, normeto.libs.hLinkBatch.ScheduleCode.CodeTypes.Address, "Code"); //City
-            loadComboBox(comboFacilityNum, normeto.libs.hLinkBatch.ScheduleCode.CodeTypes.Facility); //Facility Number
+            loadComboBox(comboCity, normeto.libs.hLinkBatch.ScheduleCode.CodeTypes.CityName, "Code"); //City
+            loadComboBox(comboFacilityNum, normeto.libs.hLinkBatch.ScheduleCode.CodeTypes.FacilityNumbers); //Facility Number
 
             //Property Binding for new dropdown boxes
             comboServicePrefix.DataSource = SelectionDefaults.ServicePrefixes;

@@ -39,16 +39,16 @@ namespace Callaren
             if (wrap == null) {
                 return;
             }
-            if (!wrap.dataType.Equals(ItemizedGroup_TaskData.DataType.ORDER)) {
+            if (!wrap.dataType.Equals(ItemizedGroup_TaskData.DataType.OrderGroup)) {
                 return;
             }
-            if (wrap.task.Equals(ItemizedGroup_TaskData.TaskType.LOAD) ||
-                wrap.task.Equals(ItemizedGroup_TaskData.TaskType.REFRESH)) {
+            if (wrap.task.Equals(ItemizedGroup_TaskData.TaskType.GetList) ||
+                wrap.task.Equals(ItemizedGroup_TaskData.TaskType.Retrieve)) {
 
                 // Only LOAD and REFRESH replace the cached list. After SEND, the existing cache is
                 // only filtered again.
                 orderGroupListCont = wrap.orderGroupListCont;
-                AuditLog_RecordAction.convertAndAdd(wrap.alAddWrapList, NORMETOAdmin.DataActionType.SEARCH, "Displaying Order Groups in list", null);
+                AuditLog_RecordAction.convertAndAdd(wrap.alAddWrapList, NORMETOAdmin.DataActionType.Query, "Displaying Order Groups in list", null);
             }
             orderGroupLoad();
             // After a send, the collected error text is shown as the sending report before the UI
@@ -131,8 +131,8 @@ namespace Callaren
             task.runTask(new ItemizedGroup_TaskData(ItemizedGroup_Task.orderGroup_getList,
                                                     AbeoLibsExtend.ItemizedGroup.Process.taskCompleted,
                                                     uiSettings.acctid,
-                                                    ItemizedGroup_TaskData.DataType.ORDER,
-                                                    ItemizedGroup_TaskData.TaskType.LOAD,
+                                                    ItemizedGroup_TaskData.DataType.OrderGroup,
+                                                    ItemizedGroup_TaskData.TaskType.GetList,
                                                     null,
                                                     null,
                                                     orderGroupListCont,
@@ -180,7 +180,7 @@ namespace Callaren
         {
                 // The control's full item list replaces the cache, so edits persist across later
                 // filtering.
-                orderGroupListCont.list = orderGroupListCtrl.ItemList.CastListToDerived<IUserListItem, OrderGroup>();
+                orderGroupListCont.list = ValneVo.CastListToDerived<IUserListItem, OrderGroup>(orderGroupListCtrl.ItemList);
             orderGroupLoad();
         }
 
@@ -203,11 +203,11 @@ namespace Callaren
         private void orderGroupSendExportBtn_Click(object sender, EventArgs e)
         {
             // The send is refused while the UNASSIGNED lab is selected.
-            if (((ItemizedGroup.Lab)orderGroupLabCmbBx.SelectedValue).Equals(ItemizedGroup.Lab.UNASSIGNED)) {
+            if (((ItemizedGroup.Lab)orderGroupLabCmbBx.SelectedValue).Equals(ItemizedGroup.Lab.None)) {
                 MessageBox.Show("Please select a Lab to Send/Export.");
             }
             else {
-                List<OrderGroup> selectedOrderGroups = orderGroupListCtrl.getSelectedItems().CastListToDerived<IUserListItem, OrderGroup>();
+                List<OrderGroup> selectedOrderGroups = ValneVo.CastListToDerived<IUserListItem, OrderGroup>(orderGroupListCtrl.getSelectedItems());
                 if (!ValneVo.NotNullOrEmpty<OrderGroup>(selectedOrderGroups)) {
                     MessageBox.Show("Please select Order Group(s) to Send/Export.");
                 }
@@ -225,7 +225,7 @@ namespace Callaren
                     task.runTask(new ItemizedGroup_TaskData(ItemizedGroup_Task.orderGroup_send,
                                                             AbeoLibsExtend.ItemizedGroup.Process.taskCompleted,
                                                             uiSettings.acctid,
-                                                            ItemizedGroup_TaskData.DataType.ORDER,
+                                                            ItemizedGroup_TaskData.DataType.OrderGroup,
                                                             ItemizedGroup_TaskData.TaskType.Send,
                                                             (ItemizedGroup.Lab)orderGroupLabCmbBx.SelectedValue,
                                                             processOrderContainer,
@@ -243,7 +243,7 @@ namespace Callaren
 
         private void orderGroupHideBtn_Click(object sender, EventArgs e)
         {
-                List<OrderGroup> selectedOrderGroups = orderGroupListCtrl.getSelectedItems().CastListToDerived<IUserListItem, OrderGroup>();
+                List<OrderGroup> selectedOrderGroups = ValneVo.CastListToDerived<IUserListItem, OrderGroup>(orderGroupListCtrl.getSelectedItems());
                 if (!selectedOrderGroups.NotNullOrEmpty<OrderGroup>()) {
                     MessageBox.Show("Please select Order Group(s) to hide.");
                 }

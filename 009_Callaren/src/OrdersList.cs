@@ -103,7 +103,7 @@ namespace Callaren
       AuditLog_RecordAction.AddWrapper addWrap=null;
       // listOrders fills addWrap with the records read, so each refresh is logged once as a read.
       var list = orderWrapper.listOrders(acctid, provider,out addWrap);
-      AuditLog_RecordAction.convertAndAdd2(addWrap,NORMETOAdmin.DataActionType.read,"Displaying", "in list");
+      AuditLog_RecordAction.convertAndAdd2(addWrap,NORMETOAdmin.DataActionType.View,"Displaying", "in list");
       for (int i = 0; i < list.Count; i++)
       {
         var orderWrapper = list[i];
@@ -140,7 +140,7 @@ namespace Callaren
     private void deleteOrder(orderWrapper orderWrapper)
     {
       // Removes by file id, then rebuilds the list.
-      admin.removeEHRFile(orderWrapper.fid, normeto.libs.NORMETOAdmin.DataViewType.callaren);
+      admin.removeEHRFile(orderWrapper.fid, normeto.libs.NORMETOAdmin.DataViewType.OrderGroup);
       PopulateListView();
     }
 

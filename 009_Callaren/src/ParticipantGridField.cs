@@ -34,7 +34,7 @@ namespace Callaren
                 cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "Middle", "Middle"));
                 cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 75, "Last", "Last"));
                 // Relation choices come from the sorted relationship list, converted to an array.
-                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.combo, 200, "REL2", "Relation", SelectableItem.getRelationshipCcdTextSortedList().ToArray(), true));
+                cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "REL2", "Relation", SelectableItem.getRelationshipCcdTextSortedList().ToArray(), true));
                 // The table column "Phone" holds the area code shown under "Area Code", and
                 // "Phone2" holds the number.
                 cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 50, "Phone", "Area Code"));

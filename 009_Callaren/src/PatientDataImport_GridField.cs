@@ -275,13 +275,13 @@ namespace Callaren {
 				}
 
 				DataGridViewCell statusCell = dgvr.Cells["Status"];
-				// An empty status list, Conflicting or NoConflicts show green. This is checked
-				// first, so a list that also holds Errors or Failed still shows green. Any other
+				// An empty status list, ConflictResolved or NoConflict show green. This is checked
+				// first, so a list that also holds ScheduleConflict or ApptConflict still shows green. Any other
 				// list leaves the cell's previous colours.
-				if (!ValneVo.NotNullOrEmpty(scw.statusList) || (ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.Conflicting) || ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.NoConflicts))) {
+				if (!ValneVo.NotNullOrEmpty(scw.statusList) || (ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.ConflictResolved) || ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.NoConflict))) {
 					statusCell.Style.BackColor = Color.DarkGreen;
 					statusCell.Style.ForeColor = Color.White;
-				} else if (ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.Errors) || ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.Failed)) {
+				} else if (ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.ScheduleConflict) || ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.ApptConflict)) {
 					statusCell.Style.BackColor = Color.DarkRed;
 					statusCell.Style.ForeColor = Color.White;
 				}
@@ -298,7 +298,7 @@ namespace Callaren {
 
 				DataGridViewCell outsideSaveCell = dgvr.Cells["Outside Save"];
 				// Any value other than No is shown in red.
-				if (!scw.outsideSave.Equals(NORMETOObject.OutsideSave.No)) {
+				if (!scw.outsideSave.Equals(NORMETOObject.OutsideSave.None)) {
 					outsideSaveCell.Style.BackColor = Color.DarkRed;
 					outsideSaveCell.Style.ForeColor = Color.White;
 				} else {
@@ -468,11 +468,11 @@ namespace Callaren {
 				DateTimeStartEnd dtse = scw.newAppt.getTime();
 
 				if (log_logIsEnabled)
-					AuditLog_RecordAction.convertAndAdd2(logWrap, NORMETOAdmin.DataActionType.Read, "Displaying", "in Grid");
+					AuditLog_RecordAction.convertAndAdd2(logWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
 				// The appointment-level record needs both a positive account id and a positive
 				// appointment id; the patient read above is logged regardless.
 				if (log_logIsEnabled && scw.newAppt.acctid > 0 && scw.newAppt.schedid > 0) {
-					AuditLog_RecordAction recordAction = new AuditLog_RecordAction(scw.newAppt.acctid, null, false, scw.newAppt.schedid, null, "appts", 0L, null, NORMETOAdmin.DataType.APPT, NORMETOAdmin.DataViewType.Normal, NORMETOAdmin.DataActionType.Read, false);
+					AuditLog_RecordAction recordAction = new AuditLog_RecordAction(scw.newAppt.acctid, null, false, scw.newAppt.schedid, null, "appts", 0L, null, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataViewType.Appointment, NORMETOAdmin.DataActionType.View, false);
 					recordAction.description = "Displaying Appointment details in Grid";
 					AuditLog_RecordAction.add(recordAction);
 				}

@@ -399,8 +399,8 @@ namespace Callaren
 						CodeGridField.Mode.Normal,
 						false,
 						false,
-						new CodeType.Type?(CodeType.Type.QMR),
-						new CodeType.SubType?(CodeType.SubType.CPT),
+						new CodeType.Type?(CodeType.Type.Billing),
+						new CodeType.SubType?(CodeType.SubType.PqrsMeasure),
 						codeRangeColl,
 						e3,
 						new Point(cell.ColumnIndex, cell.RowIndex)
@@ -414,7 +414,7 @@ namespace Callaren
 						CodeGridField.Mode.Normal,
 						true,
 						true,
-						new CodeType.Type?(CodeType.Type.DIAG),
+						new CodeType.Type?(CodeType.Type.Diagnosis),
 						codeRangeColl,
 						e3,
 						new Point(cell.ColumnIndex, cell.RowIndex)
@@ -429,7 +429,7 @@ namespace Callaren
 					CodeGridField.Mode.Normal,
 					true,
 					true,
-					new CodeType.Type?(CodeType.Type.QMR),
+					new CodeType.Type?(CodeType.Type.Billing),
 					codeRangeColl,
 					e3,
 					new Point(cell.ColumnIndex, cell.RowIndex)
@@ -443,7 +443,7 @@ namespace Callaren
 					CodeGridField.Mode.Normal,
 					false,
 					true,
-					new CodeType.Type?(CodeType.Type.QMR),
+					new CodeType.Type?(CodeType.Type.Billing),
 					codeRangeColl,
 					e3,
 					new Point(cell.ColumnIndex, cell.RowIndex)

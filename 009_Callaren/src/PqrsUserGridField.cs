@@ -210,7 +210,7 @@ namespace Callaren
                                 {
                                     if (BillingCollection.BillColl.billIdSortedList == null)
                                         BillingCollection.BillColl.billIdSortedList = new List<Billing>();
-                                    ValneVo.InsertIntoSortedList(ref BillingCollection.BillColl.billIdSortedList, tempRange.startCode.originalCode, Billing.Billing_CompareBillid());
+                                    ValneVo.InsertIntoSortedList(ref BillingCollection.BillColl.billIdSortedList, (Billing)tempRange.startCode.originalCode, Billing.Billing_CompareBillid());
                                     BillingCollection.BillColl.reloadCodes(false);
                                 }
 
@@ -218,7 +218,7 @@ namespace Callaren
                                 {
                                     if (BillingCollection.BillCollWithInactive.billIdSortedList == null)
                                         BillingCollection.BillCollWithInactive.billIdSortedList = new List<Billing>();
-                                    ValneVo.InsertIntoSortedList(ref BillingCollection.BillCollWithInactive.billIdSortedList, tempRange.startCode.originalCode, Billing.Billing_CompareBillid());
+                                    ValneVo.InsertIntoSortedList(ref BillingCollection.BillCollWithInactive.billIdSortedList, (Billing)tempRange.startCode.originalCode, Billing.Billing_CompareBillid());
                                     BillingCollection.BillCollWithInactive.reloadCodes(false);
                                 }
                             }

@@ -80,28 +80,28 @@ namespace Callaren
             ValneVo.Sort(ref optionTextSortedList, SelectableItem.CompareText());
          }
          base.setup();
-         serialDataGridViewColumn sc_type = new serialDataGridViewColumn(serialDataGridViewColumn.colType.COMBOBOX, 80, "Type", "Type", SelectableItem.problemType, true);
+         serialDataGridViewColumn sc_type = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 80, "Type", "Type", SelectableItem.problemType, true);
          addserialDGVC(sc_type);
          addserialDGVC(new serialDataGridViewColumn(serialDataGridViewColumn.colType.RADIO, 55, "Primary", "Primary", string.Empty, true));
          ((RadioColumn)Columns[Columns.Count - 1]).TrueValue = "Primary";
-         serialDataGridViewColumn sc_status = new serialDataGridViewColumn(serialDataGridViewColumn.colType.COMBOBOX, 80, "Status", "Status", SelectableItem.problemStatus, true);
+         serialDataGridViewColumn sc_status = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 80, "Status", "Status", SelectableItem.problemStatus, true);
          addserialDGVC(sc_status);
          serialDataGridViewColumn sc_Code = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 100, "Code", "Code", (SelectableItem[])null, false, false);
          addserialDGVC(sc_Code);
-         serialDataGridViewColumn sc_Problem = new serialDataGridViewColumn(serialDataGridViewColumn.colType.LINKED_COMBOBOX, 250, "Problem", "Problem", optionList.ToArray(), true, true);
+         serialDataGridViewColumn sc_Problem = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 250, "Problem", "Problem", optionList.ToArray(), true, true);
          addserialDGVC(sc_Problem);
          serialDataGridViewColumn sc_CodeSystem = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 100, "CodeSystem", "Code System", (SelectableItem[])null, false, false);
          addserialDGVC(sc_CodeSystem);
          serialDataGridViewColumn sc_FindCode = new serialDataGridViewColumn(serialDataGridViewColumn.colType.BUTTON, 100, "FindCode", "Find Code", "Find Code", true);
          addserialDGVC(sc_FindCode);
-         serialDataGridViewColumn sc_Nullflavor = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CB_READONLYCOMBOBOX, 200, "Nullflavor", "Nullflavor", nullflavorDT, typeof(string), "Text", "Code", true);
+         serialDataGridViewColumn sc_Nullflavor = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "Nullflavor", "Nullflavor", nullflavorDT, typeof(string), "Text", "Code", true);
          addserialDGVC(sc_Nullflavor);
          serialDataGridViewColumn sc_ValueSet = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 100, "ValueSet", "Value Set", (SelectableItem[])null, false, false);
          addserialDGVC(sc_ValueSet);
-         serialDataGridViewColumn sc_StartDate = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CALENDAR, 170, "StartDate", "Start Date", "", true);
+         serialDataGridViewColumn sc_StartDate = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "StartDate", "Start Date", "", true);
          sc_StartDate.dateFormat = "MM/dd/yyyy h:mm tt";
          addserialDGVC(sc_StartDate);
-         serialDataGridViewColumn sc_EndDate = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CALENDAR, 170, "EndDate", "End Date", "", true);
+         serialDataGridViewColumn sc_EndDate = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "EndDate", "End Date", "", true);
          sc_EndDate.dateFormat = "MM/dd/yyyy h:mm tt";
          addserialDGVC(sc_EndDate);
          serialDataGridViewColumn sc_Notes = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 300, "Notes", "Notes", string.Empty, true);
@@ -285,7 +285,7 @@ namespace Callaren
          {
             // The cell position is passed as (column, row). codeSet_Target reads X as the column
             // and Y as the row.
-            CodeFinderPage codeFind = new CodeFinderPage(codeSet_Target, CodeType.Type.Diagnosis, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.SNOMED, UmlsCodeFinder.CodeSystems.ICD10PCS, UmlsCodeFinder.CodeSystems.ICD10CM }, new Point(e.ColumnIndex, e.RowIndex));
+            CodeFinderPage codeFind = new CodeFinderPage(codeSet_Target, CodeType.Type.Diagnosis, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.SNOMED_CT, UmlsCodeFinder.CodeSystems.ICD10, UmlsCodeFinder.CodeSystems.ICD10CM }, new Point(e.ColumnIndex, e.RowIndex));
             codeFind.ShowDialog();
          }
          else if (this.Columns[e.ColumnIndex].Name.Equals("Set Translation Codes"))
@@ -324,7 +324,7 @@ namespace Callaren
             if (problemData.TranslationCodeList == null)
                problemData.TranslationCodeList = new List<Code>();
 
-            CodeListPage codePage = new CodeListPage("Translation Codes", problemData.TranslationCodeList, null, new List<CodeType.Type>() { CodeType.Type.Diagnosis }, null, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.SNOMED, UmlsCodeFinder.CodeSystems.ICD10PCS, UmlsCodeFinder.CodeSystems.ICD10CM });
+            CodeListPage codePage = new CodeListPage("Translation Codes", problemData.TranslationCodeList, null, new List<CodeType.Type>() { CodeType.Type.Diagnosis }, null, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.SNOMED_CT, UmlsCodeFinder.CodeSystems.ICD10, UmlsCodeFinder.CodeSystems.ICD10CM });
             codePage.ShowDialog();
             if (codePage.Saved)
             {
@@ -542,7 +542,7 @@ namespace Callaren
             if (pw.fid < 1)
                return;
             admin.removeEHRFile(pw.fid,
-                                  NORMETOAdmin.DataViewType.Medical);
+                                  NORMETOAdmin.DataViewType.Problem);
             if (problemListEH != null)
                problemListEH(null, null);
          }
@@ -646,7 +646,7 @@ namespace Callaren
                      {
                         row["Code"] = found_si.Code;
                         bool snomed = false;
-                        row["CodeSystem"] = Code.getCodeSystemNameForCodeSystem(found_si.CodingSystem, ref snomed);
+                        row["CodeSystem"] = Code.getCodeSystemNameForCodeSystem(found_si.CodingSystem, out snomed);
                      }
                      row["Status"] = SelectableItem.problemStatus[0].Code;
                   }
@@ -665,7 +665,7 @@ namespace Callaren
                {
                   cellCode.Value = found_si.Code;
                   bool snomed = false;
-                  cellCodeSystem.Value = Code.getCodeSystemNameForCodeSystem(found_si.CodingSystem, ref snomed);
+                  cellCodeSystem.Value = Code.getCodeSystemNameForCodeSystem(found_si.CodingSystem, out snomed);
                   if (cellCodeSystem != null && cellCodeSystem.Value.ToString().Contains("snomed"))
                   {
                      Rows[e.RowIndex].Cells["Type"].Value = SelectableItem.problemType[SelectableObject.getIndexFromData(SelectableItem.problemType, "Problem")];
@@ -681,7 +681,7 @@ namespace Callaren
             string problem = drow["Problem"].ToString();
             // Problem can hold several selections. Each one becomes its own MedRecProblem and
             // raises ProblemListChanged once.
-            string[] problems = problem.toArray();
+            string[] problems = Utilities.toArray(problem);
             foreach (string problemString in problems)
             {
                SelectableItem probItem = null;
@@ -721,12 +721,12 @@ namespace Callaren
                      0,
                      probItem,
                      status,
-                     MedRecProblem.importDiagType.DXMAIN);
+                     MedRecProblem.importDiagType.RALNEDOR);
 
                separatedProblem.notes = drow["Notes"].ToString();
 
                DateTime.TryParse(drow["StartDate"].ToString(), out separatedProblem.startDate);
-               separatedProblem.endDate = drow["EndDate"].ToString().readDateTime();
+               separatedProblem.endDate = Utilities.readDateTime(drow["EndDate"].ToString());
 
                if (((RadioColumn)Columns["Primary"]).TrueValue.Equals(drow["Primary"]))
                   separatedProblem.primaryDiagnosis = true;
@@ -740,7 +740,7 @@ namespace Callaren
                   // exactly one row per wrapper, in list order, so index3 here also picks the
                   // matching wrapper. The wrapper is saved only when the rebuilt problem differs
                   // from it.
-                  if (externalListRow.ContainsReference(drow, ref index3))
+                  if (ValneVo.ContainsReference(externalListRow, drow, out index3))
                   {
                      if (!externalListProblem[index3.Value].Problem.Equals(separatedProblem))
                      {
@@ -803,10 +803,10 @@ namespace Callaren
          {
             // add to audit log
 
-            AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, DateTime.Today, "mcs", 0, NORMETOAdmin.DataType.MAIN_TAB);
+            AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, DateTime.Today, "mcs", 0, NORMETOAdmin.DataType.Problem);
 
             al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(){
-               NORMETOAdmin.SubDataType.PROBLEM};
+               NORMETOAdmin.SubDataType.ProblemList};
             al.description = "Problem";
             alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
          }

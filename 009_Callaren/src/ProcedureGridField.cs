@@ -7,6 +7,7 @@ using normeto.opti.utilities;
 using normeto.libs.CQM;
 using System.Text;
 using System.Data;
+using ValueSet = normeto.libs.CQM.ValueSet;
 
 namespace Callaren
 {
@@ -110,23 +111,23 @@ namespace Callaren
                 serialDataGridViewColumn sdgvc = null;
                 // Width 0 keeps the FID column out of sight. The rest of the grid treats FID as a
                 // string holding the stored fid.
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXTBOX, 0, "FID", "FID", String.Empty, false);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 0, "FID", "FID", String.Empty, false);
                 base.addserialDGVC(sdgvc);
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXTBOX, 50, "Code", "Code", String.Empty, false);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 50, "Code", "Code", String.Empty, false);
                 base.addserialDGVC(sdgvc);
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXTBOX, 150, "Description", "Description", String.Empty, false);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 150, "Description", "Description", String.Empty, false);
                 base.addserialDGVC(sdgvc);
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXTBOX, 50, "Code System", "Code System", String.Empty, false);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 50, "Code System", "Code System", String.Empty, false);
                 base.addserialDGVC(sdgvc);
                 sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.BUTTON, 75, "Find Code", "Find Code", "Find Code", true);
                 base.addserialDGVC(sdgvc);
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.COMBO, 200, "Nullflavor", "Nullflavor", nullflavorDT, typeof(string), "Text", "Code", true); //The value type for this column is a string, since the only valid values are -1 (default nullflavor) and the Nullflavor's 'Code'.
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "Nullflavor", "Nullflavor", nullflavorDT, typeof(string), "Text", "Code", true); //The value type for this column is a string, since the only valid values are -1 (default nullflavor) and the Nullflavor's 'Code'.
                 base.addserialDGVC(sdgvc);
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXTBOX, 50, "TS Code", "TS Code", String.Empty, false);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 50, "TS Code", "TS Code", String.Empty, false);
                 base.addserialDGVC(sdgvc);
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXTBOX, 150, "TS Description", "TS Description", String.Empty, false);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 150, "TS Description", "TS Description", String.Empty, false);
                 base.addserialDGVC(sdgvc);
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXTBOX, 50, "TS Code System", "TS Code System", String.Empty, false);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 50, "TS Code System", "TS Code System", String.Empty, false);
                 base.addserialDGVC(sdgvc);
                 sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.BUTTON, 75, "Find TS Code", "Find TS Code", "Find Code", true);
                 base.addserialDGVC(sdgvc);
@@ -138,23 +139,23 @@ namespace Callaren
                 sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE, 170, "End Date", "End Date", String.Empty, true);
                 sdgvc.dateFormat = "MM/dd/yyyy h:mm tt";
                 base.addserialDGVC(sdgvc);
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.COMBO, 200, "ReasonDone", "Reason Done", this.reasonDoneSiDT, typeof(string), "Text", "Code", true);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "ReasonDone", "Reason Done", this.reasonDoneSiDT, typeof(string), "Text", "Code", true);
                 base.addserialDGVC(sdgvc);
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.COMBO, 200, "ReasonNotDone", "Reason Not Done", this.reasonNotDoneSiDT, typeof(string), "Text", "Code", true);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "ReasonNotDone", "Reason Not Done", this.reasonNotDoneSiDT, typeof(string), "Text", "Code", true);
                 base.addserialDGVC(sdgvc);
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.COMBO, 200, "DischargeDisposition", "Discharge Disposition", this.dischargeDispositionSiDT, typeof(string), "Text", "Code", true);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "DischargeDisposition", "Discharge Disposition", this.dischargeDispositionSiDT, typeof(string), "Text", "Code", true);
                 base.addserialDGVC(sdgvc);
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.COMBO, 200, "Performer", "Performer", otherCompaniesDT, typeof(long), "Name", "Id", true);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "Performer", "Performer", otherCompaniesDT, typeof(long), "Name", "Id", true);
                 base.addserialDGVC(sdgvc);
                 // implantableDeviceWrapDT and deviceWrapDT are still null at this point. These two
                 // combos get their items only when reload() rebinds them.
-                sdgvc = implantableDeviceSdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.COMBO, 200, "Implantable Device", "Implantable Device", implantableDeviceWrapDT, typeof(int), "Name", "Fid", true);
+                sdgvc = implantableDeviceSdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "Implantable Device", "Implantable Device", implantableDeviceWrapDT, typeof(int), "Name", "Fid", true);
                 base.addserialDGVC(sdgvc);
-                sdgvc = deviceSdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.COMBO, 200, "Device", "Device", deviceWrapDT, typeof(int), "Name", "Fid", true);
+                sdgvc = deviceSdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "Device", "Device", deviceWrapDT, typeof(int), "Name", "Fid", true);
                 base.addserialDGVC(sdgvc);
                 // Hidden column holding the procedureWrapper object. Its ValueSet and translation
                 // codes have no grid column and survive only through this reference.
-                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXTBOX, 0, "procedureWrapper", "procedureWrapper", null, typeof(procedureWrapper), null, null, false);
+                sdgvc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 0, "procedureWrapper", "procedureWrapper", null, typeof(procedureWrapper), null, null, false);
                 base.addserialDGVC(sdgvc);
             }
         }
@@ -172,7 +173,7 @@ namespace Callaren
                 // Only the editable grid reads the store, and each such read is written to the
                 // audit log as a search.
                 plist = procedureWrapper.DataHandler.DataHandlerProp.getProcedureList(this.acctid, true, out wrapper);
-                AuditLog_RecordAction.convertAndAdd(wrapper, NORMETOAdmin.DataActionType.SEARCH, "Displaying Procedure in grid", null, null);
+                AuditLog_RecordAction.convertAndAdd(wrapper, NORMETOAdmin.DataActionType.Query, "Displaying Procedure in grid", null, null);
             }
             else plist = this.procWrapList;
             // The device lists are reloaded on every call. They are rebound to the combo columns
@@ -394,7 +395,7 @@ namespace Callaren
                 DateTime? stDT = DateTimeHelpers.Parse(stDateTime, "MM/dd/yyyy h:mm tt");
                 string endDateTime = dr.getStringValueForColumn("End Date");
                 DateTime? endDT = DateTimeHelpers.Parse(endDateTime, "MM/dd/yyyy h:mm tt");
-                object performer = dr.getValueForColumn("Performer");
+                object performer = dr.getValueForColumn<object>("Performer");
                 // Any Performer value that is not a long, such as DBNull, is saved as -2.
                 long performerLong = -2;
                 if(performer != null && performer is long) performerLong = (long)performer;
@@ -572,7 +573,7 @@ namespace Callaren
             // to the store.
             if(fid > 0)
             {
-                NORMETOAdmin.Admin.removeEHRFile(fid, NORMETOAdmin.DataViewType.EWS);
+                NORMETOAdmin.Admin.removeEHRFile(fid, NORMETOAdmin.DataViewType.Procedure);
             }
         }
 

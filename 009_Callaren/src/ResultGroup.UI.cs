@@ -49,17 +49,17 @@ namespace Callaren
                 return;
 
             //validate completed task type
-            if (!wrap.dataType.Equals(ItemizedGroup_TaskData.DataType.Result))
+            if (!wrap.dataType.Equals(ItemizedGroup_TaskData.DataType.ResultGroup))
                 return;
 
             //update UI            
-            if (wrap.task.Equals(ItemizedGroup_TaskData.TaskType.Load) || wrap.task.Equals(ItemizedGroup_TaskData.TaskType.Retrieve))
+            if (wrap.task.Equals(ItemizedGroup_TaskData.TaskType.GetList) || wrap.task.Equals(ItemizedGroup_TaskData.TaskType.Retrieve))
             {
                 //get result group list container from the completed task
                 resultGroupListCont = wrap.resultGroupListCont;
 
                 // An audit entry is recorded each time a new list container is taken in.
-                AuditLog_RecordAction.convertAndAdd(resultGroupListCont.alAddWrapList, NORMETOAdmin.DataActionType.ViewSummary, "Displaying Result Groups in list");
+                AuditLog_RecordAction.convertAndAdd(resultGroupListCont.alAddWrapList, NORMETOAdmin.DataActionType.View, "Displaying Result Groups in list");
             }
             resultGroupLoad();
 
@@ -169,7 +169,7 @@ namespace Callaren
             ItemizedGroup_Task reloadTask = new ItemizedGroup_Task();
             // The current container and this control travel with the task. The controls stay
             // disabled until the completion callback re-enables them.
-            reloadTask.runTask(new ItemizedGroup_TaskData(ItemizedGroup_Task.resultGroup_getList, AbeoLibsExtend.ItemizedGroup.Process.taskCompleted, uiSettings.acctid, ItemizedGroup_TaskData.DataType.Result, ItemizedGroup_TaskData.TaskType.Load, null, null, null, resultGroupListCont, new List<object>(new object[] { this })));
+            reloadTask.runTask(new ItemizedGroup_TaskData(ItemizedGroup_Task.resultGroup_getList, AbeoLibsExtend.ItemizedGroup.Process.taskCompleted, uiSettings.acctid, ItemizedGroup_TaskData.DataType.ResultGroup, ItemizedGroup_TaskData.TaskType.GetList, null, null, null, resultGroupListCont, new List<object>(new object[] { this })));
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace Callaren
             resultGroupCurrStatusLbl.ForeColor = Color.DarkRed;
 
             ItemizedGroup_Task retrieveTask = new ItemizedGroup_Task();
-            retrieveTask.runTask(new ItemizedGroup_TaskData(ItemizedGroup_Task.resultGroup_retrieve, AbeoLibsExtend.ItemizedGroup.Process.taskCompleted, uiSettings.acctid, ItemizedGroup_TaskData.DataType.Result, ItemizedGroup_TaskData.TaskType.Retrieve, null, null, null, resultGroupListCont, new List<object>(new object[] { this })));
+            retrieveTask.runTask(new ItemizedGroup_TaskData(ItemizedGroup_Task.resultGroup_retrieve, AbeoLibsExtend.ItemizedGroup.Process.taskCompleted, uiSettings.acctid, ItemizedGroup_TaskData.DataType.ResultGroup, ItemizedGroup_TaskData.TaskType.Retrieve, null, null, null, resultGroupListCont, new List<object>(new object[] { this })));
         }
 
         private void resultGroupHideBtn_Click(object sender, EventArgs e)

@@ -53,25 +53,25 @@ namespace Callaren
 				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 0, "FID", "FID", string.Empty, false);
 				base.addserialDGVC(cell);
 
-				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.comboBox, 250, "Code", "Code", RensaFen.DesignMode() ? null : SelectableItem.getSmokingStatusDescSortedArr(), true);
+				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 250, "Code", "Code", RensaFen.DesignMode() ? null : SelectableItem.getSmokingStatusDescSortedArr(), true);
 				base.addserialDGVC(cell);
 
-				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.comboBox, 250, "Code (AOA)", "Code (AOA)", RensaFen.DesignMode() ? null : SelectableItem.getTobaccoUserArr(), true);
+				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 250, "Code (AOA)", "Code (AOA)", RensaFen.DesignMode() ? null : SelectableItem.getTobaccoUserArr(), true);
 				base.addserialDGVC(cell);
 
-				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.dateTime, 170, "Obs. Start Date", "Obs. Start Date", string.Empty, true);
+				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "Obs. Start Date", "Obs. Start Date", string.Empty, true);
 				cell.dateFormat = "MM/dd/yyyy h:mm tt";
 				base.addserialDGVC(cell);
 
-				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.dateTime, 170, "Obs. End Date", "Obs. End Date", string.Empty, true);
+				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "Obs. End Date", "Obs. End Date", string.Empty, true);
 				cell.dateFormat = "MM/dd/yyyy h:mm tt";
 				base.addserialDGVC(cell);
 
-				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.dateTime, 100, "Start Date", "Start Date", string.Empty, true);
+				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 100, "Start Date", "Start Date", string.Empty, true);
 				cell.dateFormat = "MM/dd/yyyy";
 				base.addserialDGVC(cell);
 
-				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.dateTime, 100, "End Date", "End Date", string.Empty, true);
+				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 100, "End Date", "End Date", string.Empty, true);
 				cell.dateFormat = "MM/dd/yyyy";
 				base.addserialDGVC(cell);
 			}

@@ -32,7 +32,7 @@ namespace Callaren
                                 diagCode = (normeto.libs.DiagCode)subUserListItemEdit.item;
 
                         // No item, or an item that is not a DiagCode, counts as add.
-                        subUserListItemEdit.itemAction = diagCode == null ? UserListItemEdit.ItemAction.add : UserListItemEdit.ItemAction.edit;
+                        subUserListItemEdit.itemAction = diagCode == null ? UserListItemEdit.ItemAction.Added : UserListItemEdit.ItemAction.Edited;
 
                         DiagAdd diagAdd = DiagAdd.show(diagCode);
 

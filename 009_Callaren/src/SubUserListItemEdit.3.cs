@@ -38,7 +38,7 @@ namespace Callaren
                         if (subUserListItemEdit.item is normeto.libs.Observation)
                             observation = (normeto.libs.Observation)subUserListItemEdit.item;
 
-                    subUserListItemEdit.itemAction = observation == null ? UserListItemEdit.ItemAction.add : UserListItemEdit.ItemAction.edit;
+                    subUserListItemEdit.itemAction = observation == null ? UserListItemEdit.ItemAction.Added : UserListItemEdit.ItemAction.Edited;
 
                     // Observations under an internal lab order must use local codes. This applies
                     // only when both settings objects have the expected types; otherwise the
@@ -49,8 +49,8 @@ namespace Callaren
                         repPage_obsAdd.Settings settings = (repPage_obsAdd.Settings)subUserListItemEdit.editFormSettings;
                         OrdersWindow.Settings parentSettings = (OrdersWindow.Settings)subUserListItemEdit.parentFormSettings;
 
-                        if (parentSettings.lab.Equals(normeto.libs.ItemizedGroup.Lab.Internal))
-                            settings.codeType = normeto.libs.Observation.CodeType.local;
+                        if (parentSettings.lab.Equals(normeto.libs.ItemizedGroup.Lab.None))
+                            settings.codeType = normeto.libs.Observation.CodeType.None;
                     }
 
 

@@ -54,7 +54,7 @@ namespace Callaren
                     // Outside Edit mode itemAction keeps its incoming value, and that value
                     // decides which branch runs below.
                     if (settings.mode.Equals(ItemizedGroupForm.Settings.Mode.Edit))
-                        subUserListItemEdit.itemAction = file == null ? UserListItemEdit.ItemAction.add : UserListItemEdit.ItemAction.edit;
+                        subUserListItemEdit.itemAction = file == null ? UserListItemEdit.ItemAction.Added : UserListItemEdit.ItemAction.Edited;
 
 
 
@@ -62,7 +62,7 @@ namespace Callaren
                     // Get form - either itemized group form or abeo form (i.e. order or lab result form).
                     //-----
                     if (parentSettings.mode.Equals(ItemizedGroupForm.Settings.Mode.Edit) && subUserListItemEdit.itemAction.HasValue &&
-                        !subUserListItemEdit.itemAction.Value.Equals(UserListItemEdit.ItemAction.edit))
+                        !subUserListItemEdit.itemAction.Value.Equals(UserListItemEdit.ItemAction.Edited))
                     {
                         // The child form takes the parent's lab before it is built.
                         settings.lab = parentSettings.lab;
@@ -96,14 +96,14 @@ namespace Callaren
                             {
                                 // Select mode overrides the action chosen above and returns a list
                                 // instead of a single item.
-                                subUserListItemEdit.itemAction = UserListItemEdit.ItemAction.select;
+                                subUserListItemEdit.itemAction = UserListItemEdit.ItemAction.Selected;
                                 subUserListItemEdit.itemList = itemizedGroupForm.SelectedItemList;
                             }
                         }
                     }
                     else if (parentSettings.mode.Equals(ItemizedGroupForm.Settings.Mode.Select) ||
                         (parentSettings.mode.Equals(ItemizedGroupForm.Settings.Mode.Edit) && subUserListItemEdit.itemAction.HasValue && 
-                        subUserListItemEdit.itemAction.Value.Equals(UserListItemEdit.ItemAction.edit)))
+                        subUserListItemEdit.itemAction.Value.Equals(UserListItemEdit.ItemAction.Edited)))
                     {
                         //-----
                         // Order type files.

@@ -43,7 +43,7 @@ namespace Callaren
 
                     // A null or non-Note item means a new note, so the action is add; otherwise it
                     // is edit.
-                    itemEdit.itemAction = note == null ? UserListItemEdit.ItemAction.add : UserListItemEdit.ItemAction.edit;
+                    itemEdit.itemAction = note == null ? UserListItemEdit.ItemAction.Added : UserListItemEdit.ItemAction.Edited;
 
                     NoteForm noteForm = new NoteForm(note);
 

@@ -449,7 +449,7 @@ namespace Callaren
                 
                 DataGridViewCell enableSaveCell = dgvr.Cells["Outside Save"];
                 // Any OutsideSave value other than No is shown in red.
-                if (!scw.outsideSave.Equals(NORMETOObject.OutsideSave.No))
+                if (!scw.outsideSave.Equals(NORMETOObject.OutsideSave.None))
                 {
                     enableSaveCell.Style.BackColor = Color.DarkRed;
                     enableSaveCell.Style.ForeColor = Color.White;

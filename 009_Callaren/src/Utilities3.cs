@@ -387,7 +387,7 @@ namespace Callaren
 
             // All history reads are logged here as one Displaying record rather than one record
             // per read.
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(filtered_wrapper, normeto.libs.NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(filtered_wrapper, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", null);
 
         }
 

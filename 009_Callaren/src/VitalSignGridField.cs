@@ -33,21 +33,21 @@ namespace Callaren {
                 base.setup();
 
                 serialDataGridViewColumn cell = null;
-                cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.comboBox, 250, "Code", "Code", SelectableItem.vitalsign, true);               
+                cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 250, "Code", "Code", SelectableItem.vitalsign, true);               
                 base.addserialDGVC(cell);
 
                 cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 100, "Value", "Value", string.Empty, true);
                 base.addserialDGVC(cell);
 
-                cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.comboBox, 100, "Unit", "Unit", SelectableItem.getUcumListTextSorted().ToArray(), false);
+                cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 100, "Unit", "Unit", SelectableItem.getUcumListTextSorted().ToArray(), false);
                 base.addserialDGVC(cell);
 
-                cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.dateTime, 170, "StartDate", "Start Date", string.Empty, true);
+                cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "StartDate", "Start Date", string.Empty, true);
                 cell.dateFormat = "MM/dd/yyyy h:mm tt";
                 cell.showUpDown = true;
                 base.addserialDGVC(cell);
                 
-				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.dateTime, 170, "EndDate", "End Date", string.Empty, true);
+				cell = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DATE_NULLABLE, 170, "EndDate", "End Date", string.Empty, true);
                 cell.dateFormat = "MM/dd/yyyy h:mm tt";
                 cell.showUpDown = true;
                 base.addserialDGVC(cell);        
@@ -95,7 +95,7 @@ namespace Callaren {
                 unit_DGVComP.DataGridView.BackgroundColor = System.Drawing.Color.White;
                 // Generic observations offer the full UCUM list; other vital types offer only the
                 // units for their type.
-                if (si.EnumCat == (int)SelectableItem.vitalType.genericObs) {
+                if (si.EnumCat == (int)SelectableItem.vitalType.vitalSignsAll) {
                     unit_DGVComP.Items.AddRange(SelectableItem.getUcumListTextSorted().ToArray());
                 }
                 else {

@@ -55,7 +55,7 @@ namespace Callaren
         }
         private void autofill()
         {
-            String un = p.getValue(Patient.pfields.portal_username);
+            String un = p.getValue(Patient.pfields.onlineUserName);
             // When no portal username is stored, it suggests Last_First, so Jane Smith becomes
             // "Smith_Jane".
             if (String.IsNullOrEmpty(un.Trim()))
@@ -181,7 +181,7 @@ namespace Callaren
                 // record.
                 if (!admin.checkWebFilePatientExists(p.acctid, bw_username))
                 {
-                    p.setPatValue(Patient.pfields.portal_username, bw_username);
+                    p.setPatValue(Patient.pfields.onlineUserName, bw_username);
 
                     bw.ReportProgress(0, "Updating Profile");
 
@@ -261,11 +261,11 @@ namespace Callaren
             {
                 // A new username is claimed only when it differs from the stored one. An unchanged
                 // username goes straight to the reset request.
-                if (!String.Equals(p.getValue(Patient.pfields.portal_username), authUser.Text))
+                if (!String.Equals(p.getValue(Patient.pfields.onlineUserName), authUser.Text))
                 {
                     if (!admin.checkWebFilePatientExists(p.acctid, authUser.Text))
                     {
-                        p.setPatValue(Patient.pfields.portal_username, authUser.Text);
+                        p.setPatValue(Patient.pfields.onlineUserName, authUser.Text);
                         NORMETOErrorTracker c = new NORMETOErrorTracker();
                         // Claiming a username also sets a new random password on the portal. Both
                         // the portal and the local record must hold the username before the reset

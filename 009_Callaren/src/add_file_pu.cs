@@ -103,7 +103,7 @@ namespace Callaren
 
             AuditLog_RecordAction.AddWrapper aw = null;
             Text = $"Add File To {admin.getPatientName(acctid, out aw)}";
-            AuditLog_RecordAction.convertAndAdd2(aw, normeto.libs.NORMETOAdmin.DataActionType.READ,  "Displaying",  "in Form Title Bar");
+            AuditLog_RecordAction.convertAndAdd2(aw, normeto.libs.NORMETOAdmin.DataActionType.View,  "Displaying",  "in Form Title Bar");
 
             deleteLocalCopyFileCB.Checked = !admin.getComp().saveLocal;
             filePathAndNameTB.Text = path;
@@ -270,7 +270,7 @@ namespace Callaren
                             // attempt may change it through ref, and dateUsed stays the same for
                             // the remaining files.
                             DateTime inserted = new DateTime(dateUsed.Year, dateUsed.Month, dateUsed.Day, dateUsed.Hour, dateUsed.Minute, dateUsed.Second, dateUsed.Millisecond);
-                            normeto.libs.doctorOwnershipAssignment.attempt(acctid, ref doctorEmpid, ref copySenderEmpid, ref inserted);
+                            normeto.libs.doctorOwnershipAssignment.attempt(acctid, out doctorEmpid, out copySenderEmpid, ref inserted);
 
                             int wfStatus = -1;
 

@@ -94,7 +94,7 @@ namespace Callaren
 
         private void save()
         {
-            wrap.save(NORMETOAdmin.DataViewType.Off);
+            wrap.save(NORMETOAdmin.DataViewType.None);
         }
 
         #endregion

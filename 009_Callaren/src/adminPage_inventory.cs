@@ -101,7 +101,7 @@ namespace Callaren
 
         private void btnItemReport_Click(object sender, EventArgs e)
         {
-            repPage_invItems ip = new repPage_invItems(admin, DateTime.Today.AddDays(-7), DateTime.Today, null, InventoryItemType.UsedInTrans);
+            repPage_invItems ip = new repPage_invItems(admin, DateTime.Today.AddDays(-7), DateTime.Today, null, InventoryItemType.All);
             ip.Show();
         }
 
@@ -110,7 +110,7 @@ namespace Callaren
             List<InventoryObject> objs = new List<InventoryObject>();
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].CniFrameID == cniframeid)
+                if (list[i].NormetoFrameID == cniframeid)
                     objs.Add(list[i]);
             }
             return objs.ToArray();
@@ -140,7 +140,7 @@ namespace Callaren
                 int invquant = 0;
                 for (int j = 0; j < objs.Length; j++)
                 {
-                    if (objs[j].Status == InventoryItemStatus.InDB)
+                    if (objs[j].Status == InventoryItemStatus.Active)
                     {
                         objs[j].flag = true;
                         invquant++;
@@ -161,9 +161,9 @@ namespace Callaren
                     int remainder = invquant - frames[i].getQuant(0);
                     for(int j=0;remainder>0 && j<objs.Length;j++)
                     {
-                        if (objs[j].Status == InventoryItemStatus.InDB)
+                        if (objs[j].Status == InventoryItemStatus.Active)
                         {
-                            objs[j].Status = InventoryItemStatus.Lost;
+                            objs[j].Status = InventoryItemStatus.Inactive;
                             objs[j].flag = false;
                             admin.updateInventoryItem(objs[j]);
                             remainder--;
@@ -176,7 +176,7 @@ namespace Callaren
                     // New items are written straight to the database and are not in
                     // inventoryItems, so the Lost pass below does not touch them.
                     for(int j=0;j<remainder;j++)
-                        admin.updateInventoryItem(new InventoryObject(0, InventoryItemType.Bought, frames[i].cniframeid, frames[i].UpcNum, DateTime.Now, DateTime.Now, "", InventoryItemStatus.InDB));
+                        admin.updateInventoryItem(new InventoryObject(0, InventoryItemType.Frame, frames[i].cniframeid, frames[i].UpcNum, DateTime.Now, DateTime.Now, "", InventoryItemStatus.Active));
                 }
             }
             //mark all items as lost that are still not in the database.
@@ -186,9 +186,9 @@ namespace Callaren
                 // items in any status other than InDB.
                 if (!io.flag)
                 {
-                    if (io.Status != InventoryItemStatus.Lost)
+                    if (io.Status != InventoryItemStatus.Inactive)
                     {
-                        io.Status = InventoryItemStatus.Lost;
+                        io.Status = InventoryItemStatus.Inactive;
                         admin.updateInventoryItem(io);
                     }
                 }
@@ -459,7 +459,7 @@ namespace Callaren
                 up.Size = f.eye;
                 up.SPrice = NORMETOAdmin.displayMoney(f.sprice, false);
                 up.Status = (int)dgvItems.Rows[i].Cells[7].Value;
-                if (up.Status != (int)InventoryItemStatus.InDB) continue;
+                if (up.Status != (int)InventoryItemStatus.Active) continue;
                 up.Type = (int)dgvItems.Rows[i].Cells[1].Value;
                 up.UPC = f.UpcNum.ToString();
                 up.Warranty_Date = NORMETOAdmin.displayDate((DateTime?)dgvItems.Rows[i].Cells[6].Value);
@@ -592,7 +592,7 @@ namespace Callaren
                         if (!String.IsNullOrEmpty(info.added))
                             DateTime.TryParse(info.added, out tagtime);
                         if (tagtime == DateTime.MinValue) tagtime = DateTime.Now;
-                        list2.Add(new InventoryObject(0, InventoryItemType.Bought, frames[upc].cniframeid, upc, tagtime, DateTime.Now, info.tag_id, InventoryItemStatus.InDB));
+                        list2.Add(new InventoryObject(0, InventoryItemType.Frame, frames[upc].cniframeid, upc, tagtime, DateTime.Now, info.tag_id, InventoryItemStatus.Active));
                     
                 }
                 //save them to database
@@ -608,7 +608,7 @@ namespace Callaren
                 {
                     // Reads the frame ID again after createFrame instead of relying on the value
                     // taken when the item was built.
-                    io.CniFrameID = frames[io.UpcNum].cniframeid;
+                    io.NormetoFrameID = frames[io.UpcNum].cniframeid;
                     admin.updateInventoryItem(io);
                 }
                 DateTime now = DateTime.UtcNow;

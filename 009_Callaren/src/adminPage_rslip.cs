@@ -120,7 +120,7 @@ namespace Callaren {
         
         void loadDiagnosis() {
             //Bind Diagnosis Codes Grid
-            diagCodes = admin.getAllDiagCodes(NORMETOAdmin.codeType, NORMETOAdmin.diagsearch.NAME, true, null);
+            diagCodes = admin.getAllDiagCodes(NORMETOAdmin.codeType, NORMETOAdmin.diagsearch.all, true, null);
             DataSet ds = new DataSet();
             ds.Tables.Add(diagTable.Clone());
             for(int i = 0; i < diagCodes.Length; i++) {

@@ -85,7 +85,7 @@ namespace Callaren
             if (ValneVo.NotNullOrEmpty(hcfaPrintList))
             {
                 // The display is only audit-logged when there are rows to show.
-                normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapHcfaPrintList, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+                normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapHcfaPrintList, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 
                 foreach (var print in hcfaPrintList)
                 {

@@ -67,12 +67,12 @@ namespace Callaren
             AuditLog_RecordAction.AddWrapper auditWrap2 = null;
             AuditLog_RecordAction.AddWrapper auditWrap3 = null;
             Invoice[] invs = ad.getInvs(acctid, out auditWrap, out auditWrap2, out auditWrap3);
-            AuditLog_RecordAction.convertAndAdd2(auditWrap, NORMETOAdmin.DataActionType.Read, "Displaying", "details in Grid");
-            AuditLog_RecordAction.convertAndAdd2(auditWrap2, NORMETOAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
-            AuditLog_RecordAction.convertAndAdd2(auditWrap3, NORMETOAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
+            AuditLog_RecordAction.convertAndAdd2(auditWrap, NORMETOAdmin.DataActionType.View, "Displaying", "details in Grid");
+            AuditLog_RecordAction.convertAndAdd2(auditWrap2, NORMETOAdmin.DataActionType.View, "Displaying", "combined details in Grid");
+            AuditLog_RecordAction.convertAndAdd2(auditWrap3, NORMETOAdmin.DataActionType.View, "Displaying", "combined details in Grid");
             AuditLog_RecordAction.AddWrapper auditWrap4 = null;
             ptname = ad.getPatientName(acctid, out auditWrap4);
-            AuditLog_RecordAction.convertAndAdd2(auditWrap4, NORMETOAdmin.DataActionType.Read, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(auditWrap4, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
             bool hasVisibleRows = false;
             bool hasLinkedPats = false;
             foreach (Invoice inv in invs)
@@ -106,11 +106,11 @@ namespace Callaren
                         if (pat.acctid.Equals(acctid)) continue;
                         hasLinkedPats = true;
                         string name = "* " + Patient.getName(pat, true, false, out auditWrap5);
-                        AuditLog_RecordAction.convertAndAdd2(auditWrap5, NORMETOAdmin.DataActionType.Read, "Displaying", "in Grid");
+                        AuditLog_RecordAction.convertAndAdd2(auditWrap5, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
                         invs = ad.getInvs(pat.acctid, out auditWrap, out auditWrap2, out auditWrap3);
-                        AuditLog_RecordAction.convertAndAdd2(auditWrap, NORMETOAdmin.DataActionType.Read, "Displaying", "details in Grid");
-                        AuditLog_RecordAction.convertAndAdd2(auditWrap2, NORMETOAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
-                        AuditLog_RecordAction.convertAndAdd2(auditWrap3, NORMETOAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
+                        AuditLog_RecordAction.convertAndAdd2(auditWrap, NORMETOAdmin.DataActionType.View, "Displaying", "details in Grid");
+                        AuditLog_RecordAction.convertAndAdd2(auditWrap2, NORMETOAdmin.DataActionType.View, "Displaying", "combined details in Grid");
+                        AuditLog_RecordAction.convertAndAdd2(auditWrap3, NORMETOAdmin.DataActionType.View, "Displaying", "combined details in Grid");
                         foreach (Invoice inv in invs)
                         {
                             if (!inv.pat_balance.Equals(0L))

@@ -111,7 +111,7 @@ namespace Callaren {
 			foreach(Trans t in inv.trans) {
 				ListViewItem item=new ListViewItem(new string[] {
 					t.bc,
-					t.HCFACPT,
+					t.get_HCFACPT(),
 					t.Description,
 					fm.getGroupNameBillID(t.bc),
 					NORMETOAdmin.displayMoney(t.Total,false)
@@ -186,7 +186,7 @@ namespace Callaren {
 					b.procid,
 					b.description,
 					this.getGroupName(b.group),
-					NORMETOAdmin.displayMoney(b.default_price,false)
+					NORMETOAdmin.displayMoney(b.get_default_price(),false)
 				});
 				item.Tag=strArray[i];
 				this.cniListView1.Items.Add(item);

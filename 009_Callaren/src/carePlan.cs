@@ -297,16 +297,16 @@ namespace Callaren
                     Referral.Referral = referral;
                     System.Data.DataTable dataTable = (System.Data.DataTable)((BindingSource)this.carePlanGF.DataSource).DataSource;
                     System.Data.DataRow r = dataTable.Rows[this.editindex];
-                    r.ItemArray = new object[] { CarePlanType.referral, referral };
+                    r.ItemArray = new object[] { CarePlanType.Referral, referral };
                 }
                 else
                 {
                     CarePlanReferral Referral = new CarePlanReferral();
-                    Referral.type = CarePlanType.referral;
+                    Referral.type = CarePlanType.Referral;
                     Referral.Referral = referral;
                     data.Add(Referral);
                     System.Data.DataRow r = carePlanGF.getNewRow();
-                    r.ItemArray = new Object[] { CarePlanType.referral, referral };
+                    r.ItemArray = new Object[] { CarePlanType.Referral, referral };
                     carePlanGF.addRow(r);
                 }
             }// save instructions data
@@ -321,16 +321,16 @@ namespace Callaren
                     instruct.Instruction = instruction;
                     System.Data.DataTable dataTable = (System.Data.DataTable)((BindingSource)this.carePlanGF.DataSource).DataSource;
                     System.Data.DataRow r = dataTable.Rows[this.editindex];
-                    r.ItemArray = new object[] { CarePlanType.instructions, instruction };
+                    r.ItemArray = new object[] { CarePlanType.Instructions, instruction };
                 }
                 else
                 {
                     CarePlanInstruction instruct = new CarePlanInstruction();
-                    instruct.type = CarePlanType.instructions;
+                    instruct.type = CarePlanType.Instructions;
                     instruct.Instruction = instruction;
                     data.Add(instruct);
                     System.Data.DataRow r = carePlanGF.getNewRow();
-                    r.ItemArray = new Object[] { CarePlanType.instructions, instruction };
+                    r.ItemArray = new Object[] { CarePlanType.Instructions, instruction };
                     carePlanGF.addRow(r);
                 }
             }// save imaging data
@@ -345,16 +345,16 @@ namespace Callaren
                     imag.Procedure = imaging;
                     System.Data.DataTable dataTable = (System.Data.DataTable)((BindingSource)this.carePlanGF.DataSource).DataSource;
                     System.Data.DataRow r = dataTable.Rows[this.editindex];
-                    r.ItemArray = new object[] { CarePlanType.imaging, imaging };
+                    r.ItemArray = new object[] { CarePlanType.Imaging, imaging };
                 }
                 else
                 {
                     CarePlanProcedure imag = new CarePlanProcedure();
-                    imag.type = CarePlanType.imaging;
+                    imag.type = CarePlanType.Imaging;
                     imag.Procedure = imaging;
                     data.Add(imag);
                     System.Data.DataRow r = carePlanGF.getNewRow();
-                    r.ItemArray = new Object[] { CarePlanType.imaging, imaging };
+                    r.ItemArray = new Object[] { CarePlanType.Imaging, imaging };
                     carePlanGF.addRow(r);
                 }
             }//save lab data
@@ -369,16 +369,16 @@ namespace Callaren
                     labData.Procedure = lab;
                     System.Data.DataTable dataTable = (System.Data.DataTable)((BindingSource)this.carePlanGF.DataSource).DataSource;
                     System.Data.DataRow r = dataTable.Rows[this.editindex];
-                    r.ItemArray = new object[] { CarePlanType.lab, lab };
+                    r.ItemArray = new object[] { CarePlanType.Lab, lab };
                 }
                 else
                 {
                     CarePlanProcedure labData = new CarePlanProcedure();
-                    labData.type = CarePlanType.lab;
+                    labData.type = CarePlanType.Lab;
                     labData.Procedure = lab;
                     data.Add(labData);
                     System.Data.DataRow r = carePlanGF.getNewRow();
-                    r.ItemArray = new Object[] { CarePlanType.lab, lab };
+                    r.ItemArray = new Object[] { CarePlanType.Lab, lab };
                     carePlanGF.addRow(r);
                 }// save procedure data
             }
@@ -393,16 +393,16 @@ namespace Callaren
                     procedureData.Procedure = procedure;
                     System.Data.DataTable dataTable = (System.Data.DataTable)((BindingSource)this.carePlanGF.DataSource).DataSource;
                     System.Data.DataRow r = dataTable.Rows[this.editindex];
-                    r.ItemArray = new object[] { CarePlanType.procedure, procedure };
+                    r.ItemArray = new object[] { CarePlanType.Procedure, procedure };
                 }
                 else
                 {
                     CarePlanProcedure procedureData = new CarePlanProcedure();
-                    procedureData.type = CarePlanType.procedure;
+                    procedureData.type = CarePlanType.Procedure;
                     procedureData.Procedure = procedure;
                     data.Add(procedureData);
                     System.Data.DataRow r = carePlanGF.getNewRow();
-                    r.ItemArray = new Object[] { CarePlanType.procedure, procedure };
+                    r.ItemArray = new Object[] { CarePlanType.Procedure, procedure };
                     carePlanGF.addRow(r);
                 }//save_goals 
             }
@@ -419,9 +419,9 @@ namespace Callaren
                 if (lab != null)
                 {
                     System.Data.DataRow r = carePlanGF.getNewRow();
-                    r.ItemArray = new Object[] { CarePlanType.goals, lab };
+                    r.ItemArray = new Object[] { CarePlanType.Goals, lab };
                     CarePlanProcedure procedureData = new CarePlanProcedure();
-                    procedureData.type = CarePlanType.goals;
+                    procedureData.type = CarePlanType.Goals;
                     procedureData.Procedure = lab;
                     data.Add(procedureData);
                     carePlanGF.addRow(r);
@@ -429,9 +429,9 @@ namespace Callaren
                 if (image != null)
                 {
                     System.Data.DataRow r = carePlanGF.getNewRow();
-                    r.ItemArray = new Object[] { CarePlanType.goals, image };
+                    r.ItemArray = new Object[] { CarePlanType.Goals, image };
                     CarePlanProcedure procedureData = new CarePlanProcedure();
-                    procedureData.type = CarePlanType.goals;
+                    procedureData.type = CarePlanType.Goals;
                     procedureData.Procedure = image;
                     data.Add(procedureData);
                     carePlanGF.addRow(r);
@@ -444,16 +444,16 @@ namespace Callaren
                         goalsProcedureData.Procedure = goals;
                         System.Data.DataTable dataTable = (System.Data.DataTable)((BindingSource)this.carePlanGF.DataSource).DataSource;
                         System.Data.DataRow r = dataTable.Rows[this.editindex];
-                        r.ItemArray = new object[] { CarePlanType.goals, goals };
+                        r.ItemArray = new object[] { CarePlanType.Goals, goals };
                     }
                     else
                     {
                         CarePlanProcedure goalsProcedureData = new CarePlanProcedure();
-                        goalsProcedureData.type = CarePlanType.goals;
+                        goalsProcedureData.type = CarePlanType.Goals;
                         goalsProcedureData.Procedure = goals;
                         data.Add(goalsProcedureData);
                         System.Data.DataRow r = carePlanGF.getNewRow();
-                        r.ItemArray = new Object[] { CarePlanType.goals, goals };
+                        r.ItemArray = new Object[] { CarePlanType.Goals, goals };
                         carePlanGF.addRow(r);
                     }
                 }
@@ -471,16 +471,16 @@ namespace Callaren
                     med.Medication = medication;
                     System.Data.DataTable dataTable = (System.Data.DataTable)((BindingSource)this.carePlanGF.DataSource).DataSource;
                     System.Data.DataRow r = dataTable.Rows[this.editindex];
-                    r.ItemArray = new object[] { CarePlanType.medication, medication };
+                    r.ItemArray = new object[] { CarePlanType.Medication, medication };
                 }
                 else
                 {
                     CarePlanMedication medication1 = new CarePlanMedication();
-                    medication1.type = CarePlanType.medication;
+                    medication1.type = CarePlanType.Medication;
                     medication1.Medication = medication;
                     data.Add(medication1);
                     System.Data.DataRow r = carePlanGF.getNewRow();
-                    r.ItemArray = new Object[] { CarePlanType.medication, medication };
+                    r.ItemArray = new Object[] { CarePlanType.Medication, medication };
                     carePlanGF.addRow(r);
                 }
             }
@@ -648,7 +648,7 @@ namespace Callaren
             if (this.CellValueChanged != null && loaded && e.RowCount > 0 && e.RowIndex >= 0 && e.RowIndex < cl.Rows.Count)
             {
                 DataGridViewRow row = cl.Rows[e.RowIndex];
-                if (!row.rowIsEmpty()) CellValueChanged(this, new DataGridViewCellEventArgs(-1, e.RowIndex));
+                if (!NORMETODataGridView.rowIsEmpty(row, true)) CellValueChanged(this, new DataGridViewCellEventArgs(-1, e.RowIndex));
             }
         }
         /// <summary>
@@ -744,7 +744,7 @@ namespace Callaren
                     else
                         logControl = new CarePlan_HealthConcernUserCtrl_ALC();
                 }
-                else if (cpData.type.Equals(CarePlanType.goals))
+                else if (cpData.type.Equals(CarePlanType.Goals))
                 {
                     if (!this.readOnly)
                     {
@@ -755,7 +755,7 @@ namespace Callaren
                     else
                         logControl = new CarePlan_GoalsUserCtrl_ALC();
                 }
-                else if (cpData.type.Equals(CarePlanType.imaging))
+                else if (cpData.type.Equals(CarePlanType.Imaging))
                 {
                     if (!this.readOnly)
                     {
@@ -766,7 +766,7 @@ namespace Callaren
                     else
                         logControl = new CarePlan_ImagingUserCtrl_ALC();
                 }
-                else if (cpData.type.Equals(CarePlanType.instructions))
+                else if (cpData.type.Equals(CarePlanType.Instructions))
                 {
                     if (!this.readOnly)
                     {
@@ -777,7 +777,7 @@ namespace Callaren
                     else
                         logControl = new CarePlan_InstructionsUserCtrl_ALC();
                 }
-                else if (cpData.type.Equals(CarePlanType.lab))
+                else if (cpData.type.Equals(CarePlanType.Lab))
                 {
                     if (!this.readOnly)
                     {
@@ -788,7 +788,7 @@ namespace Callaren
                     else
                         logControl = new CarePlan_LabUserCtrl_ALC();
                 }
-                else if (cpData.type.Equals(CarePlanType.procedure))
+                else if (cpData.type.Equals(CarePlanType.Procedure))
                 {
                     if (!this.readOnly)
                     {
@@ -799,7 +799,7 @@ namespace Callaren
                     else
                         logControl = new CarePlan_ProcedureUserCtrl_ALC();
                 }
-                else if (cpData.type.Equals(CarePlanType.referral))
+                else if (cpData.type.Equals(CarePlanType.Referral))
                 {
                     if (!this.readOnly)
                     {
@@ -810,7 +810,7 @@ namespace Callaren
                     else
                         logControl = new CarePlan_ReferralUserCtrl_ALC();
                 }
-                else if (cpData.type.Equals(CarePlanType.medication))
+                else if (cpData.type.Equals(CarePlanType.Medication))
                 {
                     if (!this.readOnly)
                     {
@@ -867,7 +867,7 @@ namespace Callaren
                     r++;
                     continue;
                 }
-                if (Object.Equals(CarePlanType.instructions.ToString(), dr.ItemArray[0]))//replace previous entries
+                if (Object.Equals(CarePlanType.Instructions.ToString(), dr.ItemArray[0]))//replace previous entries
                 {
                     this.carePlanGF.removeRow(r);
                     // The next row moves into index r after the removal, so r is stepped back to
@@ -887,12 +887,12 @@ namespace Callaren
                 cin.instructions = data[i];
 
                 CarePlanInstruction c = new CarePlanInstruction();
-                c.type = CarePlanType.instructions;
+                c.type = CarePlanType.Instructions;
                 c.Instruction = cin;
 
                 this.data.Add(c);
                 System.Data.DataRow row = carePlanGF.getNewRow();
-                row.ItemArray = new Object[] { CarePlanType.instructions, cin };
+                row.ItemArray = new Object[] { CarePlanType.Instructions, cin };
                 carePlanGF.addRow(row);
             }
 

@@ -19,11 +19,11 @@ namespace Callaren
         public DrivingGrid()
         {
             List<serialDataGridViewColumn> cols = new List<serialDataGridViewColumn>();
-            cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 80, "Date", "Date", null, false));
-            cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 80, "Hours", "Hours", null, false));
-            cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 80, "Bill Code", "Bill Code", null, false));
-            cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 120, "Instructor", "Instructor", null, false));
-            cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 80, "Amount", "Amt/Hrs Remain", null, false));
+            cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 80, "Date", "Date", (string)null, false));
+            cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 80, "Hours", "Hours", (string)null, false));
+            cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 80, "Bill Code", "Bill Code", (string)null, false));
+            cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 120, "Instructor", "Instructor", (string)null, false));
+            cols.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 80, "Amount", "Amt/Hrs Remain", (string)null, false));
             setData(cols.ToArray());
 
             // don't save this data;

@@ -137,7 +137,7 @@ namespace Callaren
                     fp.createPat = createPat;
                     fp.reset();
                     fp.setHandler(eh);
-                    AuditLog_RecordAction.convertAndAdd(alAddWrap, DataActionType.ActionReadView, "Displaying Appointments in Quick View");
+                    AuditLog_RecordAction.convertAndAdd(alAddWrap, DataActionType.View, "Displaying Appointments in Quick View");
 
 
                     fp.set_quicklist(s);
@@ -575,7 +575,7 @@ namespace Callaren
             {
                 CustomMessageBox.ShowBox("Demo Only", "Crystal is currently in DEMO mode - importing patients from webpages disabled.");
             }
-            else if (NORMETOAdmin.demoVersion == NORMETOAdmin.CPMversion.DataEvaluationOnly)
+            else if (NORMETOAdmin.demoVersion == NORMETOAdmin.CPMversion.DataEval)
             {
                 CustomMessageBox.ShowBox("Data Evaluation Only", "Crystal is currently in DATA EVALUATION mode - importing patients from webpages disabled.");
 
@@ -735,7 +735,7 @@ namespace Callaren
                     String[] data = new String[2];
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
                     data[0] = NORMETOAdmin.Admin.getPatientName(mfu[i], out alAddWrap);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, DataActionType.ActionReadView, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, DataActionType.View, "Displaying", "in list");
                     data[1] = mfu[i].ToString();
                     mostRecentPatLV.Items.Add(
                         new ListViewItem(data)
@@ -827,8 +827,8 @@ namespace Callaren
 
             if (AuditLog_Status.auditLogIsEnabled())
             {
-                AuditLog_RecordAction arec = new AuditLog_RecordAction(p.acctid, null, false, null, null, "patients", 0, null, DataType.PatientDemographic, DataViewType.NotDefined, DataActionType.ActionReadView, false, null, null, null);
-                arec.subDataTypeList = new List<SubDataType>(new SubDataType[] { SubDataType.Key });
+                AuditLog_RecordAction arec = new AuditLog_RecordAction(p.acctid, null, false, null, null, "patients", 0, null, DataType.Patient, DataViewType.None, DataActionType.View, false, null, null, null);
+                arec.subDataTypeList = new List<SubDataType>(new SubDataType[] { SubDataType.Demographics });
                 arec.description = "Patient name";
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(arec);
             }
@@ -966,8 +966,8 @@ namespace Callaren
 
                 if (AuditLog_Status.auditLogIsEnabled())
                 {
-                    AuditLog_RecordAction arec = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0, null, DataType.PatientDemographic, DataViewType.NotDefined, DataActionType.ActionReadView, false, null, null, null);
-                    arec.subDataTypeList = new List<SubDataType>(new SubDataType[] { SubDataType.Key });
+                    AuditLog_RecordAction arec = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0, null, DataType.Patient, DataViewType.None, DataActionType.View, false, null, null, null);
+                    arec.subDataTypeList = new List<SubDataType>(new SubDataType[] { SubDataType.Demographics });
                     arec.description = "Patient Demographics";
                     alAddWrap_arrayList = new AuditLog_RecordAction.AddWrapper(arec);
                 }
@@ -1071,7 +1071,7 @@ namespace Callaren
                     }
                     break;
                 case "Phone Number":
-                    epsc.phone = Utilities.displayPhone(text, Utilities.DisplayPhoneType.Plain);
+                    epsc.phone = Utilities.displayPhone(text, Utilities.DisplayPhoneType.Generic);
                     // Phone text shorter than 5 characters runs no search.
                     if (text.Length < 5)
                         return;
@@ -1123,7 +1123,7 @@ namespace Callaren
 
         private ListViewItem[] loadListView(Pat[] p, List<AuditLog_RecordAction.AddWrapper> alAddWrapList)
         {
-            AuditLog_RecordAction.convertAndAdd(alAddWrapList, DataActionType.ActionReadView, "Displaying Patient Demographics in list", new List<SubDataType>(new SubDataType[] { SubDataType.Key }));
+            AuditLog_RecordAction.convertAndAdd(alAddWrapList, DataActionType.View, "Displaying Patient Demographics in list", new List<SubDataType>(new SubDataType[] { SubDataType.Demographics }));
 
             List<ListViewItem> lvis = new List<ListViewItem>();
             int searchcriteria = comboSearchCriteria.SelectedIndex;
@@ -2325,7 +2325,7 @@ namespace Callaren
                     String[] data = new String[5];
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
                     data[0] = NORMETOAdmin.Admin.getPatientName(sch.acctid, out alAddWrap);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, DataActionType.ActionReadView, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, DataActionType.View, "Displaying", "in list");
                     data[1] = sch.locid.ToString();
                     data[2] = getDocName(sch.empid);
                     data[3] = sch.getSignedInTime();

@@ -41,10 +41,10 @@ namespace Callaren
             hLinkBatch batch = batches[i];
             // Only hLink limits regeneration to refused batches; other claim types regenerate a
             // batch in any status.
-            if (curType == NORMETOAdmin.CadType.Hlink && batch.Status != hLinkBatch.BatchStatus.Rejected)
+            if (curType == NORMETOAdmin.CadType.Hlink && batch.Status != hLinkBatch.BatchStatus.Refused)
             {
                 string msg = "Batches can only be regenerated if they are Refused.";
-                if (batch.Status == hLinkBatch.BatchStatus.PartialAccept)
+                if (batch.Status == hLinkBatch.BatchStatus.PartiallyAccepted)
                     msg += "\r\n\r\nFor a Partially Accepted batch, you must create a new batch using Claims that have an Error status.";
                 MessageBox.Show(msg);
                 this.Cursor = Cursors.Arrow;
@@ -83,7 +83,7 @@ namespace Callaren
             hLinkTransaction origTrans = getSelectedTrans();
             if (origTrans == null) return;
 
-            if (origTrans.Status != hLinkTransaction.TransStatus.Rejected)
+            if (origTrans.Status != hLinkTransaction.TransStatus.Refused)
             {
                 MessageBox.Show("Only refused claims can be re-submitted");
                 return;
@@ -189,7 +189,7 @@ namespace Callaren
             // shows as "Unknown".
             if (explCodes == null)
             {
-                explCodes = admin.getCanadaCodes(curType, hLinkBatch.ScheduleCode.CodeTypes.ExplanatoryCode);
+                explCodes = admin.getCanadaCodes(curType, hLinkBatch.ScheduleCode.CodeTypes.ExplanatoryCodes);
             }
             for (int i = 0; i < explCodes.Length; i++)
             {
@@ -525,10 +525,10 @@ namespace Callaren
                                             batches[j].Status = hLinkBatch.BatchStatus.Accepted;
                                             break;
                                         case "PART":
-                                            batches[j].Status = hLinkBatch.BatchStatus.PartialAccept;
+                                            batches[j].Status = hLinkBatch.BatchStatus.PartiallyAccepted;
                                             break;
                                         default:
-                                            batches[j].Status = hLinkBatch.BatchStatus.Rejected;
+                                            batches[j].Status = hLinkBatch.BatchStatus.Refused;
                                             break;
                                     }
                                     if (!admin.saveCanadaBatch(curType, batches[j], locid))
@@ -651,7 +651,7 @@ namespace Callaren
                         {
                             if (inv.getCadID(curType) == transactions[ind].Id)
                             {
-                                Invoice cp = inv.MakeCopy(true,true);
+                                Invoice cp = inv.MakeCopy<Invoice>(true,true);
                                 inv.xml = CNIcomponent.removeXML(inv.xml, Enum.GetName(typeof(NORMETOAdmin.CadType), curType).ToLower());
                                 admin.updateInvoice(inv, cp);
 
@@ -743,7 +743,7 @@ namespace Callaren
                 admin.saveCanadaTrans(curType, trans, trans.BaseSegment.Locid);
             }
 
-            admin.loadMainEH.Invoke(null, new loadMainEventArgs(Utilities.mwtype.CMS, invoice.acctid, invoice.invoice));
+            admin.loadMainEH.Invoke(null, new loadMainEventArgs(Utilities.mwtype.Invoice, invoice.acctid, invoice.invoice));
         }
 
 
@@ -898,7 +898,7 @@ namespace Callaren
                         li =getTransLVI(transactions[i], i);
                         li.ForeColor = chkPending.ForeColor;
                         break;
-                    case hLinkTransaction.TransStatus.Rejected:
+                    case hLinkTransaction.TransStatus.Refused:
                         if (!chkRefused.Checked) break;
                         li =getTransLVI(transactions[i], i);
                         li.ForeColor = chkRefused.ForeColor;

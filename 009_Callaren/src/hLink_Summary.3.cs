@@ -219,7 +219,7 @@ namespace Callaren
 						block_enable_Settings(true, false, false);
 					if (curType != NORMETOAdmin.CadType.Ohip)
 						CadTabControl.Controls.Remove(tbDirectAccess);
-					transactions = admin.getCanadaTrans(curType, locid, hLinkTransaction.TransStatus.Un_Batched, true);
+					transactions = admin.getCanadaTrans(curType, locid, hLinkTransaction.TransStatus.Pending, true);
 					batchNumber = admin.getCanadaBatchNumber();
 					batches = admin.getCanadaBatches(dtBatchRangeStart.Value, dtBatchRangeEnd.Value, curType, locid);
 					results = admin.getCanadaResults(curType, locid);
@@ -580,7 +580,7 @@ namespace Callaren
 							// as text. Only the first match is marked Rejected.
 							if (eClaim != null && t != null && t.BaseSegment != null && eClaim.Invoiceid.ToString() == t.BaseSegment.ChartNumber)
 							{
-								t.Status = hLinkTransaction.TransStatus.Rejected;
+								t.Status = hLinkTransaction.TransStatus.Refused;
 								addTransToLV(t, null);
 								break;
 							}

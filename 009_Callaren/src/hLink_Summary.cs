@@ -110,7 +110,7 @@ namespace Callaren
             // sent claim's record id or status.
             transaction2.Id = 0L;
             transaction2.CreateDate = DateTime.Now;
-            transaction2.Status = hLinkTransaction.TransStatus.Incomplete;
+            transaction2.Status = hLinkTransaction.TransStatus.Pending;
             transaction2.ActionCode = "Change";
             if (this.curType == NORMETOAdmin.CadType.Hlink)
             {
@@ -148,7 +148,7 @@ namespace Callaren
                 transaction2.Id = 0L;
                 transaction2.ActionCode = action;
                 transaction2.CreateDate = DateTime.Now;
-                transaction2.Status = hLinkTransaction.TransStatus.Incomplete;
+                transaction2.Status = hLinkTransaction.TransStatus.Pending;
                 if (this.curType == NORMETOAdmin.CadType.Hlink)
                     new hLinkClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, transaction2).Show();
                 // An H-Link claim also reaches this check and returns here; only OHIP opens the
@@ -412,7 +412,7 @@ namespace Callaren
                 batch.Status = hLinkBatch.BatchStatus.Submitted;
                 foreach (hLinkTransaction transaction in batch.Transactions)
                 {
-                    transaction.Status = hLinkTransaction.TransStatus.Sent;
+                    transaction.Status = hLinkTransaction.TransStatus.Submitted;
                     // A claim that fails to save is reported, and the rest are still processed.
                     if (!this.admin.saveCanadaTrans(this.curType, transaction, transaction.BaseSegment.Locid))
                         MessageBox.Show("Could not save transaction #: " + transaction.Id.ToString());
@@ -650,19 +650,19 @@ namespace Callaren
                     text1 = p.Substring(61, 8);
                     text2 = p.Substring(69, 8);
                     break;
-                case hLinkBatch.ScheduleCode.CodeTypes.BillingCode:
+                case hLinkBatch.ScheduleCode.CodeTypes.HealthServiceCodes:
                     code = p.Substring(0, 6).Trim();
                     description = p.Substring(6, 30).Trim();
                     text1 = p.Substring(41, 8);
                     text2 = p.Substring(49, 8);
                     break;
-                case hLinkBatch.ScheduleCode.CodeTypes.CommunityAgeland:
+                case hLinkBatch.ScheduleCode.CodeTypes.CityName:
                     code = p.Substring(0, 4).Trim();
                     description = p.Substring(4, 30).Trim();
                     text1 = p.Substring(34, 8);
                     text2 = p.Substring(42, 8);
                     break;
-                case hLinkBatch.ScheduleCode.CodeTypes.Icd9Diagnosis:
+                case hLinkBatch.ScheduleCode.CodeTypes.DiagCodes:
                     code = p.Substring(0, 4).Trim();
                     description = p.Substring(4, 60).Trim();
                     text1 = p.Substring(64, 8);
@@ -673,7 +673,7 @@ namespace Callaren
                     // Characters 5 to 8 belong to neither field.
                     description = p.Substring(9).Trim();
                     break;
-                case hLinkBatch.ScheduleCode.CodeTypes.Facilities:
+                case hLinkBatch.ScheduleCode.CodeTypes.FacilityNumbers:
                     code = p.Substring(0, 7).Trim();
                     description = p.Substring(7, 76).Trim();
                     principle = p.Substring(83, 1);
@@ -775,7 +775,7 @@ namespace Callaren
                         {
                             // Payments are posted only for approved results with an assessed
                             // amount above zero.
-                            if (this.settings.AutomaticRemittance && hlResults[index1].getTransStatus() == hLinkTransaction.TransStatus.Approved && hlResults[index1].AssessedAmount > 0L)
+                            if (this.settings.AutomaticRemittance && hlResults[index1].getTransStatus() == hLinkTransaction.TransStatus.Applied && hlResults[index1].AssessedAmount > 0L)
                             {
                                 int result;
                                 // The claim's chart number is read as the invoice number. A

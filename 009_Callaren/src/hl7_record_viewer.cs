@@ -76,7 +76,7 @@ namespace Callaren
                     hl7Rec.acctid, null, false, hl7Rec.id, null,
                     "hl7_record", 0,
                     null,
-                    NORMETOAdmin.DataType.Hl7Record, NORMETOAdmin.DataViewType.HISTORIC_RECORD, NORMETOAdmin.DataActionType.View, false, null, null, null
+                    NORMETOAdmin.DataType.Hl7Record, NORMETOAdmin.DataViewType.Hl7Record, NORMETOAdmin.DataActionType.View, false, null, null, null
                 );
                 rec_auditRec.description = "Displaying HL7 Record";
                 if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Immunization)) rec_auditRec.description += " (Immunization)";
@@ -105,16 +105,16 @@ namespace Callaren
 
             if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Immunization))
             {
-                originalMsgType = hl7_message.hl7_message_type.VXU_V04;
-                resultMsgType = hl7_message.hl7_message_type.ACK;
+                originalMsgType = hl7_message.hl7_message_type.Immunization;
+                resultMsgType = hl7_message.hl7_message_type.Acknowledgement;
 
                 rv_interface.OriginalMsgCtrl.ViewTypeLbl.Text = "Immunization:";
                 rv_interface.ResultViewerCtrl.MsgCtrl.ViewTypeLbl.Text = "Acknowledgement:";
             }
             else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Immunization_Query))
             {
-                originalMsgType = hl7_message.hl7_message_type.QBP_Q11;
-                resultMsgType = hl7_message.hl7_message_type.RSP_K11;
+                originalMsgType = hl7_message.hl7_message_type.Immunization_Query;
+                resultMsgType = hl7_message.hl7_message_type.Immunization_Query_Response;
 
                 rv_interface.OriginalMsgCtrl.ViewTypeLbl.Text = "Immunization Query";
                 rv_interface.ResultViewerCtrl.MsgCtrl.ViewTypeLbl.Text = "Response:";

@@ -1,6 +1,7 @@
 using ElteVel;
 using VelteRix;
 using normeto.libs;
+using AccessGudidWS = normeto.libs.AccessGudidWS;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;

@@ -44,7 +44,7 @@ namespace Callaren {
             InitializeComponent();
             this.admin = _admin;
             this.eh = _eh;
-            miscs = this.admin.getAllInventoryItems(InventoryItemType.Miscellaneous);
+            miscs = this.admin.getAllInventoryItems(InventoryItemType.Misc);
             initTable();
             initCombos();
             TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));

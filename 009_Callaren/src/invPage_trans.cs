@@ -80,7 +80,7 @@ namespace Callaren
             TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             invPage_trans form = new invPage_trans(admin, classItem, quantity, empid, date, invoiceid, transid, purchasedInvoice, purchasedCost);
 
-            form.itemType = InventoryItemType.MiscItem;
+            form.itemType = InventoryItemType.Misc;
             form.checkItems.Text += "Items:";
             form.Text = "Misc Item Transaction";
             form.label4.Text = "Misc Item UPC:";
@@ -234,9 +234,9 @@ namespace Callaren
             if (isRemoval() && ((!checkItems.Checked && checkItems.Enabled) || (checkItems.Checked && !itemsSelected)))
             {
                 if (itemsSelected && numSelected < tmpQuant)
-                    items = invPage_edit_items.selectItems(admin, classItem, tmpQuant - numSelected, InventoryItemStatus.Available, true);
+                    items = invPage_edit_items.selectItems(admin, classItem, tmpQuant - numSelected, InventoryItemStatus.Active, true);
                 else
-                    items = invPage_edit_items.selectItems(admin, classItem, tmpQuant, InventoryItemStatus.Available, true);
+                    items = invPage_edit_items.selectItems(admin, classItem, tmpQuant, InventoryItemStatus.Active, true);
 
                 // A null list from selectItems means the user cancelled the selection.
                 if (items != null)
@@ -244,7 +244,7 @@ namespace Callaren
                     foreach (InventoryObject i in items)
                     {
                         // Picked items become Sold whichever removal type is chosen.
-                        i.Status = InventoryItemStatus.Sold;
+                        i.Status = InventoryItemStatus.Inactive;
                     }
                 }
                 else
@@ -323,7 +323,7 @@ namespace Callaren
                     else if (invSettings.useRFIDs)
                         inv = admin.getInventoryItem(classItem.cniframeid, classItem.UpcNum, tRFID.Text);
 
-                    InventoryItemStatus status = (isRemoval()) ? InventoryItemStatus.Sold : InventoryItemStatus.Available;
+                    InventoryItemStatus status = (isRemoval()) ? InventoryItemStatus.Inactive : InventoryItemStatus.Active;
                     if (inv == null)
                     {
                         // Removals only include items that already exist.
@@ -367,7 +367,7 @@ namespace Callaren
 
                 // type still holds the previous selection here, because it is only updated below.
                 // The sign is flipped only when switching from one of these three types.
-                if (type == InventoryTransType.Remove || type == InventoryTransType.Sale || type == InventoryTransType.Adjustment)
+                if (type == InventoryTransType.RemoveItems || type == InventoryTransType.Sold || type == InventoryTransType.CorrectionOrFixError)
                     numericUpDown1.Value = -numericUpDown1.Value;
             }
             else
@@ -472,7 +472,7 @@ namespace Callaren
                     classItem = admin.getInventoryClass(tmp);
                     objName = "Contacts";
                 }
-                else if (itemType == InventoryItemType.MiscItem)
+                else if (itemType == InventoryItemType.Misc)
                     classItem = admin.getInventoryClass(tmp);
 
                 if (classItem == null)
@@ -717,9 +717,9 @@ namespace Callaren
                 {
                     List<InventoryObject> items = null;
                     if (isRemoval())
-                        items = invPage_edit_items.selectItems(admin, classItem, quantity, InventoryItemStatus.Available, true);
+                        items = invPage_edit_items.selectItems(admin, classItem, quantity, InventoryItemStatus.Active, true);
                     else if ((comboType.SelectedIndex + 1 == 6))
-                        items = invPage_edit_items.selectItems(admin, classItem, quantity, InventoryItemStatus.Sold, true);
+                        items = invPage_edit_items.selectItems(admin, classItem, quantity, InventoryItemStatus.Inactive, true);
 
                     if (items != null)
                         displayItems(items);
@@ -735,8 +735,8 @@ namespace Callaren
 
         private bool isRemoval()
         {
-            return comboType.SelectedIndex + 1 == (int)InventoryTransType.Sale || comboType.SelectedIndex + 1 == (int)InventoryTransType.Adjustment ||
-                comboType.SelectedIndex + 1 == (int)InventoryTransType.Remove;
+            return comboType.SelectedIndex + 1 == (int)InventoryTransType.Sold || comboType.SelectedIndex + 1 == (int)InventoryTransType.CorrectionOrFixError ||
+                comboType.SelectedIndex + 1 == (int)InventoryTransType.RemoveItems;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -781,7 +781,7 @@ namespace Callaren
             try
             {
                 ComboBox warrCombo = (ComboBox)sender;
-                if (warrCombo.SelectedIndex < 0 || warrCombo.SelectedIndex >= warrantyLength.getLength()) return;
+                if (warrCombo.SelectedIndex < 0 || warrCombo.SelectedIndex >= NORMETOArray.getLength(warrantyLength)) return;
                 // The row number is whatever follows "combWarr", which is 8 characters. Lookup
                 // errors are ignored.
                 String item = warrCombo.Name.Substring(warrCombo.Name.IndexOf("combWarr") + 8);

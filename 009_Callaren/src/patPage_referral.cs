@@ -347,7 +347,7 @@ namespace Callaren {
                             continue;
 
                         bool success = false;
-                        ProfRefrlProvider pr = new ProfRefrlProvider(ProfRefrlProvider.Source.CustomData,
+                        ProfRefrlProvider pr = new ProfRefrlProvider(ProfRefrlProvider.Source.PatPageDef_ProRefrl,
                             customDefaults[6][i], out success);
                         if (!success)
                             continue;
@@ -363,7 +363,7 @@ namespace Callaren {
                             continue;
 
                         bool success = false;
-                        ProfRefrlProvider pr = new ProfRefrlProvider(ProfRefrlProvider.Source.Pat_Std,
+                        ProfRefrlProvider pr = new ProfRefrlProvider(ProfRefrlProvider.Source.PatPageDef_PrimCareProv,
                             customDefaults[18][i], out success);
                         if (!success)
                             continue;
@@ -491,7 +491,7 @@ namespace Callaren {
             // Only a failed select whose status is Removed counts as deleted. A Changed status
             // reloads the form and sends the user back to review before selecting again.
             if (!this.currReferral.sqlSelect<ProfessionalReferral>()
-                && this.currReferral.outsideSave.Equals(NORMETOObject.OutsideSave.Removed)) {
+                && this.currReferral.outsideSave.Equals(NORMETOObject.OutsideSave.Deleted)) {
                 //remove from list, but stay open for another select
                 ValneVo.Remove(this.referralList.list, this.currReferral);
                 this.reloadReferralLV();
@@ -500,7 +500,7 @@ namespace Callaren {
 
                 sb.Append("The referral you just selected has been deleted since you opened it.\r\n");
                 sb.Append("Please select a different referral or close this window.\r\n");
-            } else if (this.currReferral.outsideSave.Equals(NORMETOObject.OutsideSave.Changed)) {
+            } else if (this.currReferral.outsideSave.Equals(NORMETOObject.OutsideSave.Edited)) {
                 //refresh the object
                 this.loadReferral(this.currReferral);
 
@@ -511,7 +511,7 @@ namespace Callaren {
 
             //make sure it has number visits left > 0
             if (this.currReferral.numberOfVisitsRemaining < 1
-                && !this.currReferral.outsideSave.Equals(NORMETOObject.OutsideSave.Removed)) {
+                && !this.currReferral.outsideSave.Equals(NORMETOObject.OutsideSave.Deleted)) {
                 //remove from list, but stay open for another select
                 ValneVo.Remove(this.referralList.list, this.currReferral);
                 this.reloadReferralLV();
@@ -520,7 +520,7 @@ namespace Callaren {
 
                 sb.Append("The referral you selected no longer has any remaining visits.\r\n");
                 sb.Append("Please select a different referral or close this window.\r\n");
-            } else if (this.currReferral.outsideSave.Equals(NORMETOObject.OutsideSave.Changed))
+            } else if (this.currReferral.outsideSave.Equals(NORMETOObject.OutsideSave.Edited))
                 sb.Append("Please review the referral before you select it again.\r\n");
 
             //continue with select or show error and stay open
@@ -547,8 +547,8 @@ namespace Callaren {
                     "pro_refrl",
                     referral.sourceTableNumber,
                     null,
-                    NORMETOAdmin.DataType.ProfessionalReferralDetails,
-                    NORMETOAdmin.DataViewType.All, NORMETOAdmin.DataActionType.View,
+                    NORMETOAdmin.DataType.ProfessionalReferral,
+                    NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View,
                     false, null, null, null);
                 refrlAccessAL.description = "Displaying Professional Referral";
                 AuditLog_RecordAction.add(refrlAccessAL);
@@ -576,7 +576,7 @@ namespace Callaren {
                 if (provider != null) {
                     this.selProviderCmbBx.SelectedIndexChanged -=
                         new EventHandler(this.selProviderCmbBx_SelectedIndexChanged);
-                    this.selProviderCmbBx.SelectedValue = new long[] { (int)ProfRefrlProvider.Source.Employee, referral.providerEmpid };
+                    this.selProviderCmbBx.SelectedValue = new long[] { (int)ProfRefrlProvider.Source.Employees, referral.providerEmpid };
                     this.selProviderCmbBx.SelectedIndexChanged +=
                         new EventHandler(this.selProviderCmbBx_SelectedIndexChanged);
                 }
@@ -751,7 +751,7 @@ namespace Callaren {
 
             // The list is refreshed from the server and the referral loaded again, which logs a
             // new access and makes the saved state the one Revert returns to.
-            this.currReferral.sqlInsertUpdate<ProfessionalReferral>(NORMETOAdmin.DataViewType.ProfessionalReferralDetails, true);
+            this.currReferral.sqlInsertUpdate<ProfessionalReferral>(NORMETOAdmin.DataViewType.ProfessionalReferralEdit, true);
 			
 			//database has changed -- update referralList
 			reloadReferralLV();
@@ -769,7 +769,7 @@ namespace Callaren {
         private void deleteReferral() {
             // Delete is only visible for a stored referral. Afterwards the list is refreshed and
             // the form starts a blank referral.
-            this.currReferral.sqlDelete(NORMETOAdmin.DataViewType.ProfessionalReferralDetails);
+            this.currReferral.sqlDelete(NORMETOAdmin.DataViewType.ProfessionalReferralEdit);
 
             this.reloadReferralLV();
             this.newReferral();
@@ -857,7 +857,7 @@ namespace Callaren {
             long[] selVal = (long[])this.selProviderCmbBx.SelectedValue;
             int providerEmpId = 0;
             if (NORMETOArray.NotNullOrEmpty(selVal) && NORMETOArray.getLength(selVal, false) == 2) {
-                if (selVal[0].Equals((long)ProfRefrlProvider.Source.Employee) && selVal[1] > 0)
+                if (selVal[0].Equals((long)ProfRefrlProvider.Source.Employees) && selVal[1] > 0)
                     providerEmpId = (int)selVal[1];
             }
             this.currReferral.providerEmpid = providerEmpId;

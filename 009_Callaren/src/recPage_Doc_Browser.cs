@@ -139,7 +139,7 @@ namespace Callaren
                     string contents = System.IO.File.ReadAllText(filename, i == 0 ? Encoding.Default : Encoding.Unicode);
                     if (contents.Contains("<ClinicalDocument"))
                     {
-                        XmlTextReader reader = new XmlTextReader(new StringReader(Resources.cda));
+                        XmlTextReader reader = new XmlTextReader(new StringReader(EHR_Import_Export.Properties.Resources.cda));
                         XslCompiledTransform transform = new XslCompiledTransform();
                         transform.Load(reader, XsltSettings.TrustedXslt, new XmlUrlResolver());
                         StringWriter sw2 = new StringWriter();
@@ -311,7 +311,7 @@ namespace Callaren
                                     allergy.StartDate = getDateCCR(alert);
                                     list_allergies.Add(allergy);
                                     drugallergyWrapper da_wrap = new drugallergyWrapper(allergy, acctid);
-                                    da_wrap.save(NORMETOAdmin.DataViewType.Live);
+                                    da_wrap.save(NORMETOAdmin.DataViewType.File);
                                 }
                             }
                         }
@@ -538,7 +538,7 @@ namespace Callaren
             ccrWrapper ccrWrapper = new ccrWrapper(o, acctid); //create ccrwrapper to access methods
             AuditLog_RecordAction.AddWrapper addWrap;
             List<orderWrapper> existingOrders = orderWrapper.retrieveMedicationsFromDatabase(acctid, out addWrap);
-            AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.Edit, "Copying Medications to CCR");
+            AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.Update, "Copying Medications to CCR");
             List<BasicOrder> lines = o.Body.Medications.ConvertAll<BasicOrder>(medication =>
             {
                 BasicOrder bo = BasicOrder.create();

@@ -102,11 +102,11 @@ namespace Callaren
 			// Audit Log: Add Record Entry for PATIENT NAME //
 			if (auditLogIsEnabled)
 			{
-				AuditLog_RecordAction alPatient = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.patients, NORMETOAdmin.DataViewType.NA, NORMETOAdmin.DataActionType.records, false, null, null, null);
+				AuditLog_RecordAction alPatient = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
 				// alAddWrap stays null when the audit log is off; getName receives it by ref
 				// either way.
 				alAddWrap = new AuditLog_RecordAction.AddWrapper(alPatient);
-				AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.patients_name }, null);
+				AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics }, null);
 			}
 
 			// Points are pixels on the chart image, and the centered StringFormat makes x the
@@ -126,9 +126,9 @@ namespace Callaren
 					{
 						// Find all fields of interest //
 						DataBean.MedRecSettings medSettings = NORMETOAdmin.Admin.AppDataCont.getMedRecSettings();
-						// The audit entry names blood pressure, weight and height fields,
+						// The audit entry names blood pressure (systolic and diastolic), weight and height fields,
 						// whichever of them get printed.
-						List<Field> fieldList = MedComp.getFieldsForFids(new List<int>() { Field.FID_BLOOD_PRESSURE, Field.FID_WEIGHT, Field.FID_HEIGHT }, medSettings.fieldListFidSorted);
+						List<Field> fieldList = MedComp.getFieldsForFids(new List<int>() { MedComp.FID_BLOOD_SYSTOLIC, MedComp.FID_BLOOD_DIASTOLIC, MedComp.FID_WEIGHT, MedComp.FID_HEIGHT }, medSettings.fieldListFidSorted);
 
 						// Build out a list of field subdatatypes //
 						List<NORMETOAdmin.DataType> ignoreList = null;
@@ -200,7 +200,7 @@ namespace Callaren
 					{
 						// Find all fields of interest //
 						DataBean.MedRecSettings medSettings = NORMETOAdmin.Admin.AppDataCont.getMedRecSettings();
-						List<Field> fieldList = MedComp.getFieldsForFids(new List<int>() { Field.FID_BLOOD_PRESSURE, Field.FID_WEIGHT, Field.FID_HEIGHT }, medSettings.fieldListFidSorted);
+						List<Field> fieldList = MedComp.getFieldsForFids(new List<int>() { MedComp.FID_BLOOD_SYSTOLIC, MedComp.FID_BLOOD_DIASTOLIC, MedComp.FID_WEIGHT, MedComp.FID_HEIGHT }, medSettings.fieldListFidSorted);
 
 						if (auditLogIsEnabled)
 						{

@@ -60,18 +60,18 @@ namespace Callaren
         /// getFieldsForMR. Example for a selectable problem grid: check, Name, Code, Code Type,
         /// Status, Start Date, End Date, Last Modification gives 8 columns.
         /// </summary>
-        public static List<DataGridViewWrapper> baseStartSelectableDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper(DataGridViewWrapper.ColumnSpec.checkDisplay, DataGridViewWrapper.ColumnType.select) };
-        public static List<DataGridViewWrapper> baseStartResultsDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Status", DataGridViewWrapper.ColumnType.display) };
-        public static List<DataGridViewWrapper> baseStartDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Name", DataGridViewWrapper.ColumnType.display),
-            new DataGridViewWrapper("Code", DataGridViewWrapper.ColumnType.display),
-            new DataGridViewWrapper("Code Type", DataGridViewWrapper.ColumnType.display),
-            new DataGridViewWrapper("Status", DataGridViewWrapper.ColumnType.display)};
-        public static List<DataGridViewWrapper> probDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Start Date", DataGridViewWrapper.ColumnType.display),
-            new DataGridViewWrapper("End Date", DataGridViewWrapper.ColumnType.display) };
-        public static List<DataGridViewWrapper> medDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Dosage", DataGridViewWrapper.ColumnType.display) };
-        public static List<DataGridViewWrapper> alrgDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Reaction", DataGridViewWrapper.ColumnType.display),
-            new DataGridViewWrapper("Severity", DataGridViewWrapper.ColumnType.display) };
-        public static List<DataGridViewWrapper> baseEndDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Last Modification", DataGridViewWrapper.ColumnType.display) };
+        public static List<DataGridViewWrapper> baseStartSelectableDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper(DataGridViewWrapper.ColumnSpec.checkDisplay, DataGridViewWrapper.ColumnType.CheckBox) };
+        public static List<DataGridViewWrapper> baseStartResultsDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Status", DataGridViewWrapper.ColumnType.Text) };
+        public static List<DataGridViewWrapper> baseStartDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Name", DataGridViewWrapper.ColumnType.Text),
+            new DataGridViewWrapper("Code", DataGridViewWrapper.ColumnType.Text),
+            new DataGridViewWrapper("Code Type", DataGridViewWrapper.ColumnType.Text),
+            new DataGridViewWrapper("Status", DataGridViewWrapper.ColumnType.Text)};
+        public static List<DataGridViewWrapper> probDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Start Date", DataGridViewWrapper.ColumnType.Text),
+            new DataGridViewWrapper("End Date", DataGridViewWrapper.ColumnType.Text) };
+        public static List<DataGridViewWrapper> medDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Dosage", DataGridViewWrapper.ColumnType.Text) };
+        public static List<DataGridViewWrapper> alrgDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Reaction", DataGridViewWrapper.ColumnType.Text),
+            new DataGridViewWrapper("Severity", DataGridViewWrapper.ColumnType.Text) };
+        public static List<DataGridViewWrapper> baseEndDgvColumns = new List<DataGridViewWrapper> { new DataGridViewWrapper("Last Modification", DataGridViewWrapper.ColumnType.Text) };
 
         /// <summary>
         /// These lists are static, so every instance of the form shares them. prepareColumnInfo
@@ -251,12 +251,12 @@ namespace Callaren
 
             // Every fetched list is logged as displayed each time this runs, including the reload
             // after finalizing.
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapProbListCont, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapProbFileExtListCont, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapMedList, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapMedExtList, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapAlrgList, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapAlrgExtList, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapProbListCont, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapProbFileExtListCont, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapMedList, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapMedExtList, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapAlrgList, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapAlrgExtList, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
         }
 
         /// <summary>
@@ -471,7 +471,7 @@ namespace Callaren
             else if (record is Medication)
             {
                 Medication med = (Medication)record;
-                fieldList.Add(med.ToString(Medication.DisplayText.BestNamePlusFormStrength));
+                fieldList.Add(med.ToString(Medication.DisplayText.FullInfo));
                 fieldList.Add(med.RxCode);
                 fieldList.Add("RxNorm");
                 fieldList.Add(""); // Can't find Statuses on Med/Order List... BasicOrder.Status
@@ -483,10 +483,10 @@ namespace Callaren
                 BasicOrder order = (BasicOrder)record;
                 MedicationOrder medOrder = (MedicationOrder)order.Item;
                 Medication med = medOrder.Drug;
-                fieldList.Add(med.ToString(Medication.DisplayText.BestNamePlusFormStrength));
+                fieldList.Add(med.ToString(Medication.DisplayText.FullInfo));
                 fieldList.Add(med.RxCode);
                 fieldList.Add("RxNorm");
-                fieldList.Add(SelectableItem.medstatus.ToString(order.Status));
+                fieldList.Add(SelectableObject.ToString(SelectableItem.medstatus, order.Status));
                 fieldList.Add(medOrder.directionString());
                 fieldList.Add(""); // Can't find Dates on Med/Order List...
             }
@@ -498,10 +498,10 @@ namespace Callaren
                     BasicOrder basicOrder = order.Order;
                     MedicationOrder medOrder = (MedicationOrder)order.Order.Item;
                     Medication med = medOrder.Drug;
-                    fieldList.Add(med.ToString(Medication.DisplayText.BestNamePlusFormStrength));
+                    fieldList.Add(med.ToString(Medication.DisplayText.FullInfo));
                     fieldList.Add(med.RxCode);
                     fieldList.Add("RxNorm");
-                    fieldList.Add(SelectableItem.medstatus.ToString(order.Order.Status));
+                    fieldList.Add(SelectableObject.ToString(SelectableItem.medstatus, order.Order.Status));
                     fieldList.Add(medOrder.directionString());
                     // The last-modified field is added only when the date is set;
                     // DateTime.MinValue counts as unset, and the row then has one field fewer.
@@ -519,7 +519,7 @@ namespace Callaren
                     // The formatted name is used when a brand or generic name exists, otherwise
                     // the free text. With neither, the name stays empty.
                     if (!string.IsNullOrEmpty(drugA.Drug.BrandName) || !string.IsNullOrEmpty(drugA.Drug.Generic))
-                        drug = drugA.Drug.ToString(Medication.DisplayText.BestNamePlusFormStrength);
+                        drug = drugA.Drug.ToString(Medication.DisplayText.FullInfo);
                     else if (!string.IsNullOrEmpty(drugA.Drug.FreeText))
                         drug = drugA.Drug.FreeText;
                     code = drugA.Drug.RxCode;
@@ -527,9 +527,9 @@ namespace Callaren
                 fieldList.Add(drug);
                 fieldList.Add(code);
                 fieldList.Add("RxNorm");
-                fieldList.Add(SelectableItem.medstatus.ToString(drugA.Status));
-                fieldList.Add(SelectableItem.allergyreaction.ToString(drugA.Reaction));
-                fieldList.Add(SelectableItem.problemseverity.ToString(drugA.Severity));
+                fieldList.Add(SelectableObject.ToString(SelectableItem.medstatus, drugA.Status));
+                fieldList.Add(SelectableObject.ToString(SelectableItem.allergyreaction, drugA.Reaction));
+                fieldList.Add(SelectableObject.ToString(SelectableItem.problemseverity, drugA.Severity));
                 fieldList.Add("");
             }
             else if (record is drugallergyWrapper)
@@ -542,7 +542,7 @@ namespace Callaren
                 if (drugA.Drug != null)
                 {
                     if (!string.IsNullOrEmpty(drugA.Drug.BrandName) || !string.IsNullOrEmpty(drugA.Drug.Generic))
-                        drug = drugA.Drug.ToString(Medication.DisplayText.BestNamePlusFormStrength);
+                        drug = drugA.Drug.ToString(Medication.DisplayText.FullInfo);
                     else if (!string.IsNullOrEmpty(drugA.Drug.FreeText))
                         drug = drugA.Drug.FreeText;
                     code = drugA.Drug.RxCode;
@@ -558,9 +558,9 @@ namespace Callaren
                 fieldList.Add(drug);
                 fieldList.Add(code);
                 fieldList.Add(codeSys);
-                fieldList.Add(SelectableItem.medstatus.ToString(drugA.Status));
-                fieldList.Add(SelectableItem.allergyreaction.ToString(drugA.Reaction));
-                fieldList.Add(SelectableItem.problemseverity.ToString(drugA.Severity));
+                fieldList.Add(SelectableObject.ToString(SelectableItem.medstatus, drugA.Status));
+                fieldList.Add(SelectableObject.ToString(SelectableItem.allergyreaction, drugA.Reaction));
+                fieldList.Add(SelectableObject.ToString(SelectableItem.problemseverity, drugA.Severity));
                 if (drugA.LastModifiedDate != DateTime.MinValue)
                     fieldList.Add(drugA.LastModifiedDate.ToString());
             }
@@ -593,7 +593,7 @@ namespace Callaren
                     RecordWrapper.Action? _recAction = _recWrap.action;
                     if (_recAction.Equals(RecordWrapper.Action.Consolidate))
                         fieldList.Add("Consolidate");
-                    else if (_recAction.Equals(RecordWrapper.Action.Keep))
+                    else if (_recAction.Equals(RecordWrapper.Action.Merge))
                         fieldList.Add("Keep");
                     else if (_recAction.Equals(RecordWrapper.Action.Remove))
                         fieldList.Add("Remove");
@@ -695,7 +695,7 @@ namespace Callaren
                 bool isContained = false;
                 if (isConsolidated)
                 {
-                    finalizedState.action = RecordWrapper.Action.Keep;
+                    finalizedState.action = RecordWrapper.Action.Merge;
                     foreach (var rec in recWrapFinList)
                     {
                         if (rec.recordObject is problemWrapper)
@@ -755,9 +755,9 @@ namespace Callaren
             {
                 case RecordWrapper.DataType.Problem:
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.MedRecClinicalProblem);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.Problem);
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM_CONSOLIDATION, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.Selectable);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.RecordsPage);
                     isProblem = true;
                     break;
                 case RecordWrapper.DataType.Medication:
@@ -766,21 +766,21 @@ namespace Callaren
                     // in place.
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER, ref alWrapOther))
                     {
-                        BasicOrder basOrd = NORMETOAdmin.Deserialize<BasicOrder>(file.data.ByteArrayToStr(), true);
+                        BasicOrder basOrd = NORMETOAdmin.Deserialize<BasicOrder>(Wrapper.ByteArrayToStr(file.data), true);
                         if (basOrd != null && basOrd.Item != null && basOrd.Item is MedicationOrder)
-                            admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.AllOrdered);
+                            admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.OrderGroup);
                     }
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_RECON_EXTERNAL, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.MedRecClinicalOrder);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.OrderGroup);
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_CONSOLIDATION, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.Selectable);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.RecordsPage);
                     isOrder = true;
                     break;
                 case RecordWrapper.DataType.Allergy:
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.DrugAllergy);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.DrugAllergyHistory);
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY_CONSOLIDATION, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.Selectable);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.RecordsPage);
                     isAllergy = true;
                     break;
             }
@@ -806,7 +806,7 @@ namespace Callaren
                     problem.lastModifiedDate = DateTime.Now;
                     // EHRFiles
                     string xmlString = NORMETOAdmin.XmlSerializeToString(problem);
-                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM, xmlString.StrToByteArray(), NORMETOAdmin.DataViewType.Selectable);
+                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM, Wrapper.StrToByteArray(xmlString), NORMETOAdmin.DataViewType.RecordsPage);
                     isProblem = true;
                 }
                 else if (recordToSave is drugallergyWrapper)
@@ -814,7 +814,7 @@ namespace Callaren
                     drugallergyWrapper allergyDgvWrap = (drugallergyWrapper)recordToSave;
                     allergyDgvWrap.allergy.LastModifiedDate = DateTime.Now;
                     string xmlString = NORMETOAdmin.XmlSerializeToString(allergyDgvWrap.allergy);
-                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY, xmlString.StrToByteArray(), NORMETOAdmin.DataViewType.Selectable);
+                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY, Wrapper.StrToByteArray(xmlString), NORMETOAdmin.DataViewType.RecordsPage);
                     isAllergy = true;
                 }
                 else if (recordToSave is orderWrapper)
@@ -824,7 +824,7 @@ namespace Callaren
                     string xmlString = NORMETOAdmin.XmlSerializeToString(orderDgvWrap.Order);
                     // Saved medications are written as ORDER_RECON_EXTERNAL files, not as ORDER
                     // files.
-                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_RECON_EXTERNAL, xmlString.StrToByteArray(), NORMETOAdmin.DataViewType.Selectable);
+                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_RECON_EXTERNAL, Wrapper.StrToByteArray(xmlString), NORMETOAdmin.DataViewType.RecordsPage);
                     isOrder = true;
                 }
             }
@@ -837,7 +837,7 @@ namespace Callaren
             {
                 // The attempt must fill both the account and the role. Each record below reads
                 // them with .Value, which throws if either is still null.
-                doctorOwnershipAssignment.attempt(acctid, ref mrdAcectId, ref festivalRole, ref mrdModifyDate);
+                doctorOwnershipAssignment.attempt(acctid, out mrdAcectId, out festivalRole, ref mrdModifyDate);
                 MeaningfulUse_Record mrd = new MeaningfulUse_Record(mrdAcectId.Value, festivalRole.Value, acctid, mrdModifyDate, MeaningfulUse_Record.DataType.PriorSummaryFinished, msgId);
                 mrd.sqlInsert<MeaningfulUse_Record>(true);
             }

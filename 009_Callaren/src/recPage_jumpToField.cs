@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using CNI_Interface;
+using NORMETO_Interface;
 using normeto.libs;
 using VelteRix;
 using normeto.opti.utilities;

@@ -37,8 +37,8 @@ namespace Callaren
             this.admin = admin;
             this.acctid = acctid;
             pat = admin.getPatient(acctid, out alAddWrapPat);
-            printPreview = IniSettings.GetIniValue<bool>(IniSettings.Settings.PrintPreview, null, null);
-            selectPrinter = IniSettings.GetIniValue<bool>(IniSettings.Settings.SelectPrinter, null, null);
+            printPreview = IniSettings.GetIniValue<bool>(IniSettings.Settings.Printer_Preview, null, null);
+            selectPrinter = IniSettings.GetIniValue<bool>(IniSettings.Settings.Printer_Always_Select, null, null);
             InitializeComponent();
 
             if (pat == null)
@@ -49,7 +49,7 @@ namespace Callaren
             {
                 // The name view is logged only when the patient was found, before the name is
                 // shown.
-                AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Name }), null);
+                AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics }), null);
                 AuditLog_RecordAction.AddWrapper nameWrapper = null;
                 lblPatName.Text = pat.getName(false, true, out nameWrapper);
                 lblPatientNumber.Text = pat.getPrefInfo(false, true);
@@ -251,7 +251,7 @@ namespace Callaren
         private void btnPrintToFile_Click(object sender, EventArgs e)
         {
             AuditLog_RecordAction.AddWrapper patWrapper = VelteRix.BasicUtilities.clone<AuditLog_RecordAction.AddWrapper>(alAddWrapPat, true, true, null);
-            AuditLog_RecordAction.AddWrapper.set(patWrapper, "Patient first and last name", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Name }));
+            AuditLog_RecordAction.AddWrapper.set(patWrapper, "Patient first and last name", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics }));
             Utilities2.printToFile(dgvMeds, "Med_Hist_" + pat.patient_last_name + "_" + pat.patient_first_name, patWrapper, alAddWrapDrugs);
         }
 

@@ -42,7 +42,7 @@ namespace Callaren
             this.billing = billing;
             pat = admin.getPatient(acctid, out alAddWrapPat);
 
-            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapPat, "Patient name", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package1 }));
+            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapPat, "Patient name", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Procedure }));
 
             printPreview = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.PRINT_PREVIEW);
             selectPrinter = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.SELECT_PRINTER);
@@ -55,7 +55,7 @@ namespace Callaren
             }
             else
             {
-                normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapPat, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package1 }));
+                normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapPat, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Procedure }));
 
                 normeto.libs.AuditLog_RecordAction.AddWrapper getNameaalw = null;
                 lblPatName.Text = pat.getName(false, true, out getNameaalw);
@@ -148,7 +148,7 @@ namespace Callaren
 
             invoices = admin.getInvs(acctid, out alAddWrapInv, out alAddWrapInvTrans, out alAddWrapInvTransP);
 
-            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapInvTrans, "Transaction Data - Billing Codes", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package9 }));
+            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapInvTrans, "Transaction Data - Billing Codes", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Procedure }));
 
             transRows = new List<DataRow>();
             bool nonZeroInvoiceSize = false;
@@ -191,7 +191,7 @@ namespace Callaren
             normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapmc = null;
             medComps = admin.getMedComp(acctid, out alAddWrapmc);
 
-            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapmc, "MedComp - Billing Codes", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package9 }));
+            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapmc, "MedComp - Billing Codes", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Procedure }));
 
             medRecProcList = normeto.libs.MedComp.getMedRecProcedures(admin, billFields, medComps, billing);
             
@@ -370,7 +370,7 @@ namespace Callaren
             if (invIndex >= 0 && invoices.Length > invIndex)
             {
                 Invoice invoice = invoices[invIndex];
-                admin.loadMainEH(null, new normeto.libs.loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.invoice, invoice.acctid, invoice.invoice));
+                admin.loadMainEH(null, new normeto.libs.loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Invoice, invoice.acctid, invoice.invoice));
             }
         }
 

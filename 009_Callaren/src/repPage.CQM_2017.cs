@@ -444,7 +444,7 @@ namespace Callaren
             (
                 Calculator_Task.generateQrdaCat1Ccds, // Task Action method
                 Calculator_Task.completed, // Task Completed method
-                Calculator_Task.TaskType.EXPORT_QRDA_CAT1_CCD, // Task type
+                Calculator_Task.TaskType.GenerateQrdaCat1Ccds, // Task type
                 true, // use background thread
                 cqmStandard.Value, cqmVersion.Value,
                 measureSettingsColl, reportingPeriod,

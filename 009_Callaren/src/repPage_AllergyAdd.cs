@@ -104,7 +104,7 @@ namespace Callaren {
             // Audited only for an allergy already stored, where both acctid and fid are positive,
             // and only while audit logging is on.
             if (!readOnly && wrap.acctid > 0 && wrap.fid > 0 && AuditLog_Status.auditLogIsEnabled()) {
-                AuditLog_RecordAction arec = new AuditLog_RecordAction(wrap.acctid, null, false, wrap.fid, null, "ehr_file", 0, NORMETOAdmin.DataType.DrugAllergy, NORMETOAdmin.DataActionType.SELECT);
+                AuditLog_RecordAction arec = new AuditLog_RecordAction(wrap.acctid, null, false, wrap.fid, null, "ehr_file", 0, NORMETOAdmin.DataType.DrugAllergy, NORMETOAdmin.DataActionType.Query);
                 arec.description = "Displaying Allergy";
                 AuditLog_RecordAction.add(arec);
             }

@@ -74,7 +74,7 @@ namespace Callaren
 
             // The same array feeds all four combos. SetFieldValues and FindField depend on the
             // combos listing identical items in identical order.
-            Field[] arrFields = admin.readCurrentFieldsFile(NORMETOAdmin.MedRecDataType.MedicalRecord);
+            Field[] arrFields = admin.readCurrentFieldsFile(NORMETOAdmin.MedRecDataType.Local);
 			comboField1.Items.AddRange(arrFields);
 			comboField2.Items.AddRange(arrFields); 
 			comboField3.Items.AddRange(arrFields);
@@ -542,9 +542,9 @@ namespace Callaren
             // as the submission type.
             ClinicalQualityMeasureMips.SubmissionType? mipsSubmissionType = null;
             if (mipsIndividualRadBtn.Checked)
-                mipsSubmissionType = ClinicalQualityMeasureMips.SubmissionType.Individual;
+                mipsSubmissionType = ClinicalQualityMeasureMips.SubmissionType.MipsIndividual;
             else if (mipsGroupRadBtn.Checked)
-                mipsSubmissionType = ClinicalQualityMeasureMips.SubmissionType.Group;
+                mipsSubmissionType = ClinicalQualityMeasureMips.SubmissionType.MipsGroup;
             arg.mipsSubmissionType = mipsSubmissionType;
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
             {

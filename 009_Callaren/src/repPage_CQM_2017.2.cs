@@ -15,6 +15,7 @@ using Newtonsoft.Json;
 using VelteRix;
 
 using System.Data;
+using Stats = normeto.libs.CQM.Stats;
 
 
 namespace Callaren
@@ -42,8 +43,8 @@ namespace Callaren
 		private Nullable<SubmissionType> doctorTpGetSelectedMipsSubmissionType()
 		{
 			Nullable<SubmissionType> ret = null;
-			if (this.doctorTpMipsIndividualRadBtn.Checked) ret = SubmissionType.Individual;
-			else if (this.doctorTpMipsGroupRadBtn.Checked) ret = SubmissionType.Group;
+			if (this.doctorTpMipsIndividualRadBtn.Checked) ret = SubmissionType.MipsIndividual;
+			else if (this.doctorTpMipsGroupRadBtn.Checked) ret = SubmissionType.MipsGroup;
 			return ret;
 		}
 
@@ -64,8 +65,8 @@ namespace Callaren
 			this.criteriaTpVersionCmbBx.DataSource = dt_cqmVersion;
 			// For NA and TBD the version is chosen by value. Every other standard defaults to the
 			// last version row.
-			if (cqmStandVersion.Equals(EnumTypes_CQM.CqmStandard.NA)) this.criteriaTpVersionCmbBx.SelectedValue = 6;
-			else if (cqmStandVersion.Equals(EnumTypes_CQM.CqmStandard.TBD)) this.criteriaTpVersionCmbBx.SelectedValue = 6;
+			if (cqmStandVersion.Equals(EnumTypes_CQM.CqmStandard.MeaningfulUse)) this.criteriaTpVersionCmbBx.SelectedValue = 6;
+			else if (cqmStandVersion.Equals(EnumTypes_CQM.CqmStandard.MIPS)) this.criteriaTpVersionCmbBx.SelectedValue = 6;
 			else this.criteriaTpVersionCmbBx.SelectedIndex = dt_cqmVersion.Rows.Count - 1;
 			// Explicit single reload, because the handler is detached at this point.
 			this.criteriaTpVersionCmbBx_SelectedValueChanged(null, null);
@@ -86,11 +87,11 @@ namespace Callaren
 			EnumTypes_CQM.CqmVersion cqmVersion = (EnumTypes_CQM.CqmVersion)NORMETOComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpVersionCmbBx, "EnumObj");
 			// Stays null for any standard other than NA or TBD. TBD also pulls in the NA measures.
 			List<EnumTypes_CQM.CqmStandard> cqmStandList = null;
-			if (cqmStandVersion.Equals(EnumTypes_CQM.CqmStandard.NA)) ValneVo.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.NA);
-			else if (cqmStandVersion.Equals(EnumTypes_CQM.CqmStandard.TBD))
+			if (cqmStandVersion.Equals(EnumTypes_CQM.CqmStandard.MeaningfulUse)) ValneVo.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.MeaningfulUse);
+			else if (cqmStandVersion.Equals(EnumTypes_CQM.CqmStandard.MIPS))
 			{
-				ValneVo.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.NA);
-				ValneVo.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.TBD);
+				ValneVo.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.MeaningfulUse);
+				ValneVo.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.MIPS);
 			}
 
 			ClinicalQualityMeasureSpecCollection measSettCollTemp = ClinicalQualityMeasureSpecCollection.getMeasureSpecColl(cqmVersion, cqmStandList);
@@ -207,7 +208,7 @@ namespace Callaren
 			{
 				// Lock the form and overlay the progress control. calculate_complete re-enables
 				// the form and removes the overlay in every outcome.
-				NORMETOControl.enable(false, null, this.ctrlTypeList, this);
+				NORMETOControl.enable(false, null, ctrlTypeList, this);
 				this.loadingProgressCtrl = new LoadingProgressCtrl();
 				this.loadingProgressCtrl.Dock = DockStyle.Fill;
 				this.Controls.Add(this.loadingProgressCtrl);
@@ -219,13 +220,13 @@ namespace Callaren
 				EnumTypes_CQM.CqmVersion cqmVers = (EnumTypes_CQM.CqmVersion)NORMETOComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpVersionCmbBx, "EnumObj");
 				// The analytics record needs a concrete type and falls back to Individual. The
 				// task below receives the raw nullable selection.
-				SubmissionType submissionType = SubmissionType.Individual;
+				SubmissionType submissionType = SubmissionType.MipsIndividual;
 				Nullable<SubmissionType> submissionTypeTemp = this.doctorTpGetSelectedMipsSubmissionType();
 				if (submissionTypeTemp.HasValue) submissionType = submissionTypeTemp.Value;
 				var procWrap = new Calculator_Task.TaskData(
 					Calculator_Task.calculate,
 					Calculator_Task.completed,
-					Calculator_Task.TaskType.csvDataQRDA,
+					Calculator_Task.TaskType.Calculate,
 					this.includeTestPatientsCB.Checked,
 					this.allPatientsRadBtn.Checked,
 					this.patientAcctidSortedList,
@@ -293,7 +294,7 @@ namespace Callaren
 			// silently.
 			UIHelper.UIThreadInvokeSync(this, (MethodInvoker)delegate ()
 			{
-				NORMETOControl.enable(true, null, this.ctrlTypeList, this);
+				NORMETOControl.enable(true, null, ctrlTypeList, this);
 				this.Controls.Remove(this.loadingProgressCtrl);
 				VelteRix.BasicUtilities.Dispose(loadingProgressCtrl);
 				if (!cancelled && !cancelledByUser && !error)

@@ -15,6 +15,7 @@ using normeto.libs.CQM;
 using static normeto.libs.CQM.EnumTypes_CQM;
 using normeto.opti.allscript;
 using Ionic.Zip;
+using Stats = normeto.libs.CQM.Stats;
 
 namespace Callaren
 {
@@ -48,12 +49,12 @@ namespace Callaren
 				{
 					DataCondition dataCond = dataCondList[i];
 					if (dataCond.cqmPortionType != null 
-						&& (dataCond.cqmPortionType.Value.Equals(MeasurePortion.INITIAL_POPULATION) 
-						|| dataCond.cqmPortionType.Value.Equals(MeasurePortion.DENOMINATOR) 
-						|| dataCond.cqmPortionType.Value.Equals(MeasurePortion.NUMERATOR) 
-						|| dataCond.cqmPortionType.Value.Equals(MeasurePortion.DENOM_EXCL) 
-						|| dataCond.cqmPortionType.Value.Equals(MeasurePortion.NUMER_EXCL)
-						|| dataCond.cqmPortionType.Value.Equals(MeasurePortion.DENOM_EXCEP))) {
+						&& (dataCond.cqmPortionType.Value.Equals(MeasurePortion.InitialPopulation) 
+						|| dataCond.cqmPortionType.Value.Equals(MeasurePortion.Denominator) 
+						|| dataCond.cqmPortionType.Value.Equals(MeasurePortion.Numerator) 
+						|| dataCond.cqmPortionType.Value.Equals(MeasurePortion.DenominatorExclusion) 
+						|| dataCond.cqmPortionType.Value.Equals(MeasurePortion.NumeratorExclusion)
+						|| dataCond.cqmPortionType.Value.Equals(MeasurePortion.DenominatorException))) {
 						// ok
 					}
 					else
@@ -312,12 +313,12 @@ namespace Callaren
 
 			// Verify we're really OK to generate the QRDA Cat 3, in the case where MIPS is selected and
 			// at least one measure that Crystal isn't ONC Certified to submit for has been selected
-			ClinicalQualityMeasureMips.SubmissionType submType = ClinicalQualityMeasureMips.SubmissionType.NOT_MIPS;
+			ClinicalQualityMeasureMips.SubmissionType submType = ClinicalQualityMeasureMips.SubmissionType.None;
 			// When no MIPS submission type is selected, the export is treated as NOT_MIPS and the
 			// ONC certification check below is skipped.
 			if (doctorTpGetSelectedMipsSubmissionType() != null)
 				submType = doctorTpGetSelectedMipsSubmissionType().Value;
-			if (calcResult != null && calcResult.MeasureSettingsColl != null && ValneVo.NotNullOrEmpty(calcResult.MeasureSettingsColl.list) && submType != ClinicalQualityMeasureMips.SubmissionType.NOT_MIPS) {
+			if (calcResult != null && calcResult.MeasureSettingsColl != null && ValneVo.NotNullOrEmpty(calcResult.MeasureSettingsColl.list) && submType != ClinicalQualityMeasureMips.SubmissionType.None) {
 				List<ClinicalQualityMeasureSpec> notOncCertList = null;
 				foreach (ClinicalQualityMeasureSpec settings in calcResult.MeasureSettingsColl.list)
 					if (!settings.ONC_Certified)
@@ -376,22 +377,22 @@ namespace Callaren
 			// If no demographic box is checked, this list stays null.
 			List<StatsType> demogStatsTypes = null;
 			if (results_allPat_includeDemogStatsSexCB.Checked)
-				ValneVo.Add(ref demogStatsTypes, StatsType.SEX);
+				ValneVo.Add(ref demogStatsTypes, StatsType.Gender);
 			if (results_allPat_includeDemogStatsRaceCB.Checked)
-				ValneVo.Add(ref demogStatsTypes, StatsType.RACE);
+				ValneVo.Add(ref demogStatsTypes, StatsType.Race);
 			if (results_allPat_includeDemogStatsEthnicityCB.Checked)
-				ValneVo.Add(ref demogStatsTypes, StatsType.ETHNICITY);
+				ValneVo.Add(ref demogStatsTypes, StatsType.Ethnicity);
 			if (results_allPat_includeDemogStatsZipCB.Checked)
-				ValneVo.Add(ref demogStatsTypes, StatsType.ZIP_CODE);
+				ValneVo.Add(ref demogStatsTypes, StatsType.ZipCode);
 			if (results_allPat_includeDemogStatsPayerCB.Checked)
-				ValneVo.Add(ref demogStatsTypes, StatsType.PRIMARY_PAYER);
+				ValneVo.Add(ref demogStatsTypes, StatsType.Payer);
 
 			// The progress control is handed to the task inside an object list. The form keeps the
 			// same control in loadingProgressCtrl so the completion callback can remove it.
 			TaskData procWrap = new TaskData(
 				Calculator_Task.generateQrdaCat3Ccd
 				, Calculator_Task.completed
-				, TaskType.QRDA_CAT_3_CCD
+				, TaskType.GenerateQrdaCat3Ccd
 				, cqmStandard.Value, cqmVersion.Value
 				, doctorTpNpiTB.Text, doctorTpTinTB.Text, doctorTpGetSelectedMipsSubmissionType()
 				, demogStatsTypes, setMainDocEmp
@@ -478,7 +479,7 @@ namespace Callaren
 			TaskData procWrap = new TaskData(
 				Calculator_Task.generateQrdaCat1Ccds
 				, Calculator_Task.completed
-				, TaskType.QRDA_CAT_1_CCD
+				, TaskType.GenerateQrdaCat1Ccds
 				, includeTestPatientsCB.Checked, cqmStandard.Value, cqmVersion.Value, measureSettingsColl, reportingPeriod
 				, doctorTpNpiTB.Text, doctorTpTinTB.Text, doctorTpGetSelectedMipsSubmissionType()
 				, setMainDocEmp, acctidList, (int)criteriaTp_numberOfPatientsToPullNud.Value,  

@@ -10,6 +10,7 @@ using normeto.libs;
 using static normeto.libs.NORMETOAdmin;
 using normeto.libs.CQM;
 using normeto.opti.utilities;
+using Stats = normeto.libs.CQM.Stats;
 
 namespace Callaren
 {
@@ -37,11 +38,11 @@ namespace Callaren
                 List<EnumTypes_CQM.StatsType> selectedStatTypeList = null;
                 UIHelper.UIThreadInvokeSync(this, () =>
                 {
-                    if (results_summary_sex_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.gender);
-                    if (results_summary_race_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.race);
-                    if (results_summary_ethnicity_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.ethnicity);
-                    if (results_summary_zip_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.zip3);
-                    if (results_summary_payer_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.insurance);
+                    if (results_summary_sex_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.Gender);
+                    if (results_summary_race_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.Race);
+                    if (results_summary_ethnicity_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.Ethnicity);
+                    if (results_summary_zip_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.ZipCode);
+                    if (results_summary_payer_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.Payer);
                 });
 
                 List<ListViewItem> lviList = null;

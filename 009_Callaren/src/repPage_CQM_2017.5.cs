@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using Stats = normeto.libs.CQM.Stats;
 
 namespace Callaren
 {
@@ -25,9 +26,9 @@ namespace Callaren
         {
             // The cast requires a Calculator_Task.TaskData, and any other type throws.
             Calculator_Task.TaskData procWrap = (Calculator_Task.TaskData)data;
-            bool cancelled = procWrap.threadWrap.Cancelled;
-            bool cancelledByUser = procWrap.threadWrap.UserCancelled;
-            bool error = procWrap.errorTracker.ContainsError;
+            bool cancelled = procWrap.threadWrap.cancelled();
+            bool cancelledByUser = procWrap.threadWrap.cancelledByUser();
+            bool error = procWrap.errorTracker.ContainsFatalError;
             UIHelper.UIThreadInvokeSync(this, () =>
             {
                 // The controls are enabled again and the progress overlay is removed whatever the
@@ -70,15 +71,15 @@ namespace Callaren
             // If no box is checked, the list stays null and only the measure rows are added. The
             // order of these checks sets the order of the sub-rows under each measure.
             if (results_summary_sex_cb.Checked)
-                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_GENDER);
+                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.Gender);
             if (results_summary_race_cb.Checked)
-                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_RACE);
+                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.Race);
             if (results_summary_ethnicity_cb.Checked)
-                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_ETHNICITY);
+                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.Ethnicity);
             if (results_summary_zip_cb.Checked)
-                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_ZIP);
+                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.ZipCode);
             if (results_summary_payer_cb.Checked)
-                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_ADMIN_PRIMARY_PAYER);
+                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.Payer);
 
             //* Add LVIs
             List<ListViewItem> lviList = null;

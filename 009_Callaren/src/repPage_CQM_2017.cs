@@ -8,6 +8,7 @@ using normeto.opti.utilities;
 using normeto.libs.CQM;
 using static normeto.libs.CQM.EnumTypes_CQM;
 using VelteRix;
+using CqmStandard = normeto.libs.CQM.EnumTypes_CQM.CqmStandard;
 
 namespace Callaren {
 	public partial class repPage_CQM_2017 : Form {

@@ -174,7 +174,7 @@ namespace Callaren
 			this.loadingProgressCtrl.BringToFront();
 
 			QrdaCat1Reader qrdaCat1Reader = new QrdaCat1Reader();
-	        QrdaCat1Reader.Task.TaskData localPatientDataTask_taskData = new QrdaCat1Reader.Task.TaskData(QrdaCat1Reader.Task.read, QrdaCat1Reader.Task.completed, true, QrdaCat1Reader.Task.TaskType.background, fileFullPathSortedList, qrdaCat1Reader, new List<object> { loadingProgressCtrl });
+	        QrdaCat1Reader.Task.TaskData localPatientDataTask_taskData = new QrdaCat1Reader.Task.TaskData(QrdaCat1Reader.Task.read, QrdaCat1Reader.Task.completed, true, QrdaCat1Reader.Task.TaskType.Read, fileFullPathSortedList, qrdaCat1Reader, new List<object> { loadingProgressCtrl });
 	        localPatientDataTask_taskData.ImportQrdaCat1Load1 = read_complete;
 
 	        QrdaCat1Reader.Task localPatientDataTask = new QrdaCat1Reader.Task();
@@ -423,7 +423,7 @@ namespace Callaren
 			// data.
 			NORMETOAdmin.Admin.AppDataCont.refreshAll(true);
 
-			PatientDataImport.Task.TaskData localPatientDataTask_taskData = new PatientDataImport.Task.TaskData(PatientDataImport.Task.import, PatientDataImport.Task.completed, true, PatientDataImport.Task.TaskType.background, NORMETOAdmin.Admin.AppDataCont.clone(true), empidN, selctedPatientDataImportList, new List<object> { loadingProgressCtrl });
+			PatientDataImport.Task.TaskData localPatientDataTask_taskData = new PatientDataImport.Task.TaskData(PatientDataImport.Task.import, PatientDataImport.Task.completed, true, PatientDataImport.Task.TaskType.Import, NORMETOAdmin.Admin.AppDataCont.clone(true), empidN, selctedPatientDataImportList, new List<object> { loadingProgressCtrl });
 	        localPatientDataTask_taskData.ImportQrdaCat1Load1 = import_complete;
 
 	        PatientDataImport.Task localPatientDataTask = new PatientDataImport.Task();

@@ -14,6 +14,8 @@ using normeto.opti.utilities;
 using normeto.libs.Analytics;
 using IncentiveProgram = normeto.libs.MU.EnumTypes.IncentiveProgram;
 using MeasurePortion = normeto.libs.MU.EnumTypes.MeasurePortion;
+using Patient = normeto.libs.Patient;
+using Provider = normeto.libs.MU.Entity.Provider;
 
 namespace Callaren
 {
@@ -813,7 +815,7 @@ namespace Callaren
                 ReportingPeriod reportingPeriod = new ReportingPeriod(criteriaTpStartDateDTP.Value, criteriaTpEndDateDTP.Value);
                 // The retrieval increment comes from a NumericUpDown limited to 1..1000 (default
                 // 100), cast from decimal.
-                Calculator_Task.TaskData taskData = new Calculator_Task.TaskData(Calculator_Task.calculate_patients, Calculator_Task.taskCompleted, Calculator_Task.Task.Calculate, includeTestPatientsCB.Checked, allPatientsRadBtn.Checked, patientAcctidSortedList, selLocIdSortedList, selDocEmpIdSortedList, includeMedicalRecordsWithIgnoreMuCb.Checked, (int)criteriaTp_numberOfPatientsToPullNud.Value, selIncentiveProgramList, selMeasureSpecList, reportingPeriod, ccdUploadActionOwnerBasedOnDocInClosestPrevMedrec_cb.Checked, true, new List<object>() { loadingProgressCtrl }, calculate_complete);
+                Calculator_Task.TaskData taskData = new Calculator_Task.TaskData(Calculator_Task.calculate_patients, Calculator_Task.taskCompleted, Calculator_Task.Task.Calculate_Patients, includeTestPatientsCB.Checked, allPatientsRadBtn.Checked, patientAcctidSortedList, selLocIdSortedList, selDocEmpIdSortedList, includeMedicalRecordsWithIgnoreMuCb.Checked, (int)criteriaTp_numberOfPatientsToPullNud.Value, selIncentiveProgramList, selMeasureSpecList, reportingPeriod, ccdUploadActionOwnerBasedOnDocInClosestPrevMedrec_cb.Checked, true, new List<object>() { loadingProgressCtrl }, calculate_complete);
                 Proc.runTask(taskData);
                 #endregion
 
@@ -1181,7 +1183,7 @@ namespace Callaren
             #region GET PAT LIST
             // Reads the test-patient checkbox and the retrieval increment as they are at click
             // time, not as they were when the results were calculated.
-            Calculator_Task.TaskData taskData = new Calculator_Task.TaskData(Calculator_Task.getPatientResults, Calculator_Task.taskCompleted, Calculator_Task.Task.GetPatResult, includeTestPatientsCB.Checked, entityColl, objAry, (int)criteriaTp_numberOfPatientsToPullNud.Value, true, new List<object>() { loadingProgressCtrl }, resultTpAllPatientsTpStandardResultLV_MouseDoubleClick_complete);
+            Calculator_Task.TaskData taskData = new Calculator_Task.TaskData(Calculator_Task.getPatientResults, Calculator_Task.taskCompleted, Calculator_Task.Task.Get_Patient_Results, includeTestPatientsCB.Checked, entityColl, objAry, (int)criteriaTp_numberOfPatientsToPullNud.Value, true, new List<object>() { loadingProgressCtrl }, resultTpAllPatientsTpStandardResultLV_MouseDoubleClick_complete);
             Proc.runTask(taskData);
             #endregion
         }
@@ -1225,10 +1227,10 @@ namespace Callaren
                 // The form is scrolled back to its origin before the printer works with its
                 // controls.
                 this.AutoScrollPosition = new System.Drawing.Point(0, 0);
-                normeto.opti.printing.CNIPrinter cniPrinter = null;
+                CNIPrinter cniPrinter = null;
                 PrintDocument printDocument = new PrintDocument();
                 printDocument.DocumentName = "GarteLix - Meaningful Use Report";
-                cniPrinter = new normeto.opti.printing.CNIPrinter(null, NORMETOAdmin.Admin.getCompLogo(NORMETOAdmin.Admin.locid), 0.85f, NORMETOAdmin.Admin.getInvoiceView(NORMETOAdmin.Admin.locid), false);
+                cniPrinter = new CNIPrinter(null, NORMETOAdmin.Admin.getCompLogo(NORMETOAdmin.Admin.locid), 0.85f, NORMETOAdmin.Admin.getInvoiceView(NORMETOAdmin.Admin.locid), false);
                 // Printed in this order: report title, reporting period, result list.
                 cniPrinter.ct.Add(muReport_lbl);
                 cniPrinter.ct.Add(criteriaTpReportingPeriod_2_lbl);

@@ -249,7 +249,7 @@ namespace Callaren
 				public List<List<string>> LvRowValueList { get { return lvRowValueList; } set { lvRowValueList = value; } }
 
 				public TaskData(List<PatientIdentification> patientIdentificationNameSortedList, IncentiveProgram incentiveProgram, MeaningfulUseMeasureSpec measureSpec, TaskComplete taskComplete, List<object> ctrlList)
-					: base(getListViewDataForPatientData, taskCompleted, null, false, true, false, ctrlList)
+					: base(getListViewDataForPatientData, Task.taskCompleted, null, false, true, false, ctrlList)
 				{
 					async = true;
 					task = TaskType.GetListViewDataForPatientData;

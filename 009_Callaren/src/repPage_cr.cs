@@ -20,6 +20,7 @@ using CCD_SDTC;
 using Patient = normeto.libs.Patient;
 using NORMETOAdmin = normeto.libs.NORMETOAdmin;
 using Comment = normeto.libs.Comment;
+using Medication = normeto.libs.Medication;
 
 
 namespace Callaren
@@ -580,8 +581,8 @@ namespace Callaren
             }
             
             
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapP, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapLabOrders, NORMETOAdmin.DataActionType.Display, "Displaying", "details in list");                        
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapP, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapLabOrders, NORMETOAdmin.DataActionType.View, "Displaying", "details in list");                        
 
             if (p != null)
                 for (int i = 0; i < p.Length; i++)
@@ -654,22 +655,22 @@ namespace Callaren
             // the Email column that Send Email, Copy Email and the Ctrl+Shift+Alt export read by
             // position.
             string[] arr = new string[listView1.Columns.Count];
-            arr.setValueAtIndex(0, val.patient_last_name);
-            arr.setValueAtIndex(1, val.patient_first_name);
-            arr.setValueAtIndex(2, val.getValue("AA"));
-            arr.setValueAtIndex(3, val.patient_address1);
-            arr.setValueAtIndex(4, val.patient_address2);
-            arr.setValueAtIndex(5, val.patient_city);
-            arr.setValueAtIndex(6, val.patient_state);
-            arr.setValueAtIndex(7, val.patient_zip);
-            arr.setValueAtIndex(8, NORMETOAdmin.displayDate(val.birthday));
-            arr.setValueAtIndex(9, val.getCellPhone());
-            arr.setValueAtIndex(10, val.patient_home_phone);
-            arr.setValueAtIndex(11, val.getPrefType(false));
-            arr.setValueAtIndex(12, NORMETOAdmin.displayDate(val.last_exam));
+            NORMETOArray.setValueAtIndex(arr, 0, val.patient_last_name);
+            NORMETOArray.setValueAtIndex(arr, 1, val.patient_first_name);
+            NORMETOArray.setValueAtIndex(arr, 2, val.getValue("AA"));
+            NORMETOArray.setValueAtIndex(arr, 3, val.patient_address1);
+            NORMETOArray.setValueAtIndex(arr, 4, val.patient_address2);
+            NORMETOArray.setValueAtIndex(arr, 5, val.patient_city);
+            NORMETOArray.setValueAtIndex(arr, 6, val.patient_state);
+            NORMETOArray.setValueAtIndex(arr, 7, val.patient_zip);
+            NORMETOArray.setValueAtIndex(arr, 8, NORMETOAdmin.displayDate(val.birthday));
+            NORMETOArray.setValueAtIndex(arr, 9, val.getCellPhone());
+            NORMETOArray.setValueAtIndex(arr, 10, val.patient_home_phone);
+            NORMETOArray.setValueAtIndex(arr, 11, val.getPrefType(false));
+            NORMETOArray.setValueAtIndex(arr, 12, NORMETOAdmin.displayDate(val.last_exam));
             // Extra columns get empty strings so that later writes by column index find an
             // existing subitem.
-            for (int col = 13; col < listView1.Columns.Count; col++) arr.setValueAtIndex(col, string.Empty);
+            for (int col = 13; col < listView1.Columns.Count; col++) NORMETOArray.setValueAtIndex(arr, col, string.Empty);
 
             ListViewItem item = new ListViewItem(arr);
             item.Tag = val;
@@ -810,7 +811,7 @@ namespace Callaren
             string[] proRef = LinkedFields.getProRefInfo(pat.acctid, pat.getReferral(), pro_ref_defs, true, out alAddWrap);
             // This overwrites the wrapper from the line above, and getPatValues changes it again
             // by ref.
-            string[] docRef = LinkedFields.getProRefInfo(pat.acctid, pat.getValue(Patient.pfields.doctor_referral), pro_ref_defs, false, out alAddWrap);
+            string[] docRef = LinkedFields.getProRefInfo(pat.acctid, pat.getValue(Patient.pfields.Professional_Referral), pro_ref_defs, false, out alAddWrap);
             return LinkedFields.getPatValues(pat, dr, null, 
                 ins1, ins2, ins3, proRef, admin, ins4, ins5, ins6, docRef, getPortal, null, out alAddWrap);
         }
@@ -832,7 +833,7 @@ namespace Callaren
             {
                 AuditLog_RecordAction ar = new AuditLog_RecordAction(0, acctids, false, null, null,
                     "patients", //table name
-                    0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.New, NORMETOAdmin.DataActionType.Update, false, null, null, null);
+                    0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, false, null, null, null);
                 ar.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                 ar.description = "Patient Demographics";
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(ar);
@@ -888,7 +889,7 @@ namespace Callaren
             printLabel(admin, pats2, IniSettings.GetIniValue<bool>(IniSettings.Settings.showReportPrintPreview), printersettings, billing);
             int[] acctids = getAcctIds();
             addCorrespondanceNotes(acctids, string.Empty);
-            if (checkReminder.Checked) admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.PatientReminder, acctids);
+            if (checkReminder.Checked) admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.PatientReminders, acctids);
 
         }
 
@@ -925,7 +926,7 @@ namespace Callaren
             }
             int[] acctids = getAcctIds();
             addCorrespondanceNotes(acctids, string.Empty);
-            if (checkReminder.Checked) admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.PatientReminder, acctids);
+            if (checkReminder.Checked) admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.PatientReminders, acctids);
         }
 
 
@@ -993,7 +994,7 @@ namespace Callaren
                         mail.To.Add(new MailAddress(mail_address));
                         client.Send(mail);
                         if (checkReminder.Checked)
-                            admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.PatientReminder, new int[] { ((Patient)listView1.Items[count].Tag).acctid });
+                            admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.PatientReminders, new int[] { ((Patient)listView1.Items[count].Tag).acctid });
                     }
                 }
                 catch (Exception exc)
@@ -1039,7 +1040,7 @@ namespace Callaren
             System.Windows.Forms.MessageBox.Show("Please verify the emails are not waiting in the outbox of your mail client.");
             int[] acctids = getAcctIds();
             addCorrespondanceNotes(acctids, string.Empty);
-            if (checkReminder.Checked) admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.PatientReminder, acctids);
+            if (checkReminder.Checked) admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.PatientReminders, acctids);
         }
 
         private void btnMergeFamily_Click(object sender, System.EventArgs e)
@@ -1067,7 +1068,7 @@ namespace Callaren
             listView1.Items.Clear();
             listView1.ListViewItemSorter = null;
             // The display is logged again because the list is rebuilt from p and re-shown.
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapP, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapP, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             for (int i = 0; i < p.Length; i++)
             {
                 ListViewItem item = getListViewItem(i);
@@ -1303,7 +1304,7 @@ namespace Callaren
             // insert lands at the end of each row.
             int start = listView1.Columns.Count;
             PatRecall[][] prs = (PatRecall[][])e.Result;
-            normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapPrs, NORMETOAdmin.DataActionType.Display, "Displaying Patient Recalls in list");
+            normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapPrs, NORMETOAdmin.DataActionType.View, "Displaying Patient Recalls in list");
             // prs was built from getAcctIds in list order, so prs[i] belongs to
             // listView1.Items[i]. The form stays disabled while the worker runs, so no row can be
             // deleted or re-sorted in between.

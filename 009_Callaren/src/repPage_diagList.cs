@@ -509,7 +509,7 @@ namespace Callaren
             this.patient = admin.getPatient(this.acctid, out alAddWrapPat);
             AuditLog_RecordAction.AddWrapper.set(this.alAddWrapPat, "Patient name", new List<NORMETOAdmin.SubDataType>()
             {
-                NORMETOAdmin.SubDataType.name
+                NORMETOAdmin.SubDataType.Demographics
             });
 
             if (!showForDateOnly) medcomps = admin.getMedComp(this.patient.acctid, out alAddWrapMedComps);
@@ -720,7 +720,7 @@ namespace Callaren
                 pd.DefaultPageSettings = defaultPageSettings;
                 CNIPrinter printer = new CNIPrinter(this, 0.9F);
                 pd.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(printer.print_PrintPage2);
-                if (IniSettings.GetIniValue<bool>(IniSettings.Settings.showPrintPreview, null, null))
+                if (IniSettings.GetIniValue<bool>(IniSettings.Settings.Printer_Preview, null, null))
                 {
                     PrintPreviewDialog printPreviewDialog1 = new PrintPreviewDialog();
                     printPreviewDialog1.Document = pd;
@@ -969,7 +969,7 @@ namespace Callaren
                     return;
                 }
 
-                if (diag.importType.Equals(MedRecProblem.importDiagType.medcomp))
+                if (diag.importType.Equals(MedRecProblem.importDiagType.RALNEDORMedComp))
                 {
                     MedComp medcomp = getMedComp(medcomps, diag.startDate);
                     // The medcomp XML keys for this diagnosis are its fid followed by "s" for
@@ -986,7 +986,7 @@ namespace Callaren
                     diag.status = SelectableItem.problemStatus[SelectableObject.getIndexFromData(SelectableItem.problemStatus, status)];
                     diag.endDate = endDateTime;
                 }
-                else if (diag.importType.Equals(MedRecProblem.importDiagType.diag))
+                else if (diag.importType.Equals(MedRecProblem.importDiagType.RALNEDOR))
                 {
                     MedRecProblem oldDiag = VelteRix.BasicUtilities.clone<MedRecProblem>(diag, true, true, null);
                     diag.lastModifiedDate = DateTime.Now;
@@ -994,7 +994,7 @@ namespace Callaren
                     diag.endDate = endDateTime;
                     if (!admin.updateEhrFile(diag.fid, Wrapper.StrToByteArray(
                         NORMETOAdmin.XmlSerializeToString(diag)),
-                        0, NORMETOAdmin.DataViewType.diagnosis, this.acctid))
+                        0, NORMETOAdmin.DataViewType.DiagnosisHistory, this.acctid))
                     {
                         CustomMessageBox.ShowBox("Error", "Failed to save changes", true);
                         return;
@@ -1032,7 +1032,7 @@ namespace Callaren
                 changeDiagTypeComboBox.Enabled = false;
                 changeDiagTypeButton.Text = "Change Type";
                 string diagTypeCode = SelectableItem.getCode(SelectableItem.diagType, changeDiagTypeComboBox.Text);
-                if (diag.importType.Equals(MedRecProblem.importDiagType.medcomp))
+                if (diag.importType.Equals(MedRecProblem.importDiagType.RALNEDORMedComp))
                 {
                     MedComp medcomp = getMedComp(medcomps, diag.startDate);
                     // The type is stored under the key fid followed by "DiagType" in the medcomp
@@ -1046,14 +1046,14 @@ namespace Callaren
                     // Convert.ToChar throws unless the code string is exactly one character long.
                     diag.diagnosisType = System.Convert.ToChar(diagTypeCode);
                 }
-                else if (diag.importType.Equals(MedRecProblem.importDiagType.diag))
+                else if (diag.importType.Equals(MedRecProblem.importDiagType.RALNEDOR))
                 {
                     MedRecProblem problem = (MedRecProblem)lvi.Tag;
                     problem.lastModifiedDate = DateTime.Now;
                     problem.diagnosisType = System.Convert.ToChar(diagTypeCode);
                     admin.updateEhrFile(problem.fid, Wrapper.StrToByteArray(
                         NORMETOAdmin.XmlSerializeToString(problem)),
-                        0, NORMETOAdmin.DataViewType.diagnosis, this.acctid);
+                        0, NORMETOAdmin.DataViewType.DiagnosisHistory, this.acctid);
                 }
                 listView1.SelectedItems[0].SubItems[5].Text = SelectableItem.getCode(changeDiagTypeComboBox);
             }
@@ -1067,7 +1067,7 @@ namespace Callaren
             Code snomedCode = snomedCodeUserCtrl.getCode();
             bool syncHappened = false;
 
-            if (diag.importType.Equals(MedRecProblem.importDiagType.medcomp))
+            if (diag.importType.Equals(MedRecProblem.importDiagType.RALNEDORMedComp))
             {
                 MedComp medcomp = getMedComp(medcomps, diag.startDate);
                 //save specific snomed codes
@@ -1093,7 +1093,7 @@ namespace Callaren
                 }
                 diag.snomedCode = snomedCode;
             }
-            else if (diag.importType.Equals(MedRecProblem.importDiagType.diag))
+            else if (diag.importType.Equals(MedRecProblem.importDiagType.RALNEDOR))
             {
                 MedRecProblem problem = (MedRecProblem)lvi.Tag;
                 problem.lastModifiedDate = DateTime.Now;
@@ -1102,7 +1102,7 @@ namespace Callaren
 
                 syncHappened = admin.updateEhrFile(problem.fid, Wrapper.StrToByteArray(
                     NORMETOAdmin.XmlSerializeToString(problem)),
-                    0, NORMETOAdmin.DataViewType.diagnosis, this.acctid);
+                    0, NORMETOAdmin.DataViewType.DiagnosisHistory, this.acctid);
             }
 
             listView1.SelectedItems[0].SubItems[10].Text = snomedCode != null && !string.IsNullOrEmpty(snomedCode.CodeStr) ?
@@ -1113,7 +1113,7 @@ namespace Callaren
             btnShowAll_Click(true, null);
 
             // The HL7 change for the patient is sent only when the save returned true.
-            if (syncHappened) NORMETOAdmin.hl7SyncPatient(this.acctid, HL7Action.ActionType.changeDiag, OneHealthPortMessageSystem.SystemProp);
+            if (syncHappened) NORMETOAdmin.hl7SyncPatient(this.acctid, HL7Action.ActionType.Update, OneHealthPortMessageSystem.SystemProp);
         }
 
         /// <summary>
@@ -1127,7 +1127,7 @@ namespace Callaren
             MedRecProblem diag = (MedRecProblem)listView1.SelectedItems[0].Tag;
             bool syncHappened = false;
 
-            if (diag.importType.Equals(MedRecProblem.importDiagType.medcomp))
+            if (diag.importType.Equals(MedRecProblem.importDiagType.RALNEDORMedComp))
             {
                 MedComp medcomp = getMedComp(medcomps, diag.startDate);
                 medcomp.xml = CNIcomponent.updateXML(medcomp.xml, "" + diag.fid + "ignoreSnomedCode", ignoreSnomedCodeCB.Checked);
@@ -1139,7 +1139,7 @@ namespace Callaren
                 }
                 diag.ignoreSnomedCode = ignoreSnomedCodeCB.Checked;
             }
-            else if (diag.importType.Equals(MedRecProblem.importDiagType.diag))
+            else if (diag.importType.Equals(MedRecProblem.importDiagType.RALNEDOR))
             {
                 MedRecProblem problem = (MedRecProblem)lvi.Tag;
                 problem.lastModifiedDate = DateTime.Now;
@@ -1147,14 +1147,14 @@ namespace Callaren
 
                 syncHappened = admin.updateEhrFile(problem.fid, Wrapper.StrToByteArray(
                     NORMETOAdmin.XmlSerializeToString(problem)),
-                    0, NORMETOAdmin.DataViewType.diagnosis, this.acctid);
+                    0, NORMETOAdmin.DataViewType.DiagnosisHistory, this.acctid);
             }
 
             listView1.SelectedItems[0].SubItems[9].Text = ignoreSnomedCodeCB.Checked ? "Yes" : "No";
 
             btnShowAll_Click(true, null);
 
-            if (syncHappened) NORMETOAdmin.hl7SyncPatient(this.acctid, HL7Action.ActionType.changeDiag, OneHealthPortMessageSystem.SystemProp);
+            if (syncHappened) NORMETOAdmin.hl7SyncPatient(this.acctid, HL7Action.ActionType.Update, OneHealthPortMessageSystem.SystemProp);
         }
     }
 }

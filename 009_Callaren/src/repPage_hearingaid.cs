@@ -503,7 +503,7 @@ namespace Callaren
                 // it is.
                 try
                 {
-                    this.admin.loadMainEH(this, new loadMainEventArgs(Utilities.mwtype.type1, ((Schedule)this.listView1.SelectedItems[0].Tag).acctid));
+                    this.admin.loadMainEH(this, new loadMainEventArgs(Utilities.mwtype.Patient, ((Schedule)this.listView1.SelectedItems[0].Tag).acctid));
                 }
                 catch (Exception)
                 {

@@ -110,7 +110,7 @@ namespace Callaren
             hl7_submission.Task.TaskData taskData = new hl7_submission.Task.TaskData(
                 hl7_submission.Task.select,
                 hl7_submission.Task.taskCompleted,
-                hl7_submission.Task.TaskType.SELECT,
+                hl7_submission.Task.TaskType.Select,
                 filterStartDateTime,
                 filterEndDateTime,
                 filterPatientAcctid,
@@ -240,7 +240,7 @@ namespace Callaren
             if (string.IsNullOrEmpty(submission.submissionDataStr1))
             {
                 List<SqlColumn> scList = null;
-                ValneVo.Add(ref scList, new SqlColumn("submission_data_1", SqlColumn.DataType.IMAGE));
+                ValneVo.Add(ref scList, new SqlColumn("submission_data_1", SqlColumn.DataType.LongBlob));
                 SqlColumnCollection scCollection = new SqlColumnCollection(scList);
                 submission.sqlSelect<hl7_submission>(scCollection);
             }
@@ -312,7 +312,7 @@ namespace Callaren
             if (string.IsNullOrEmpty(submission.submissionDataStr1))
             {
                 List<SqlColumn> scList = null;
-                ValneVo.Add(ref scList, new SqlColumn("submission_data_1", SqlColumn.DataType.IMAGE));
+                ValneVo.Add(ref scList, new SqlColumn("submission_data_1", SqlColumn.DataType.LongBlob));
                 SqlColumnCollection scCollection = new SqlColumnCollection(scList);
                 submission.sqlSelect<hl7_submission>(scCollection);
             }
@@ -368,7 +368,7 @@ namespace Callaren
             if (string.IsNullOrEmpty(submission.responseDataStr1))
             {
                 List<SqlColumn> scList = null;
-                ValneVo.Add(ref scList, new SqlColumn("response_data_1", SqlColumn.DataType.IMAGE));
+                ValneVo.Add(ref scList, new SqlColumn("response_data_1", SqlColumn.DataType.LongBlob));
                 SqlColumnCollection scCollection = new SqlColumnCollection(scList);
                 submission.sqlSelect<hl7_submission>(scCollection);
             }

@@ -83,7 +83,7 @@ namespace Callaren
                 if (!readOnly && AuditLog_Status.auditLogIsEnabled())
                 {
                     AuditLog_RecordAction rc = new AuditLog_RecordAction(acctid, null, false, immz.fid, null, "ehr_file", 
-                        0, NORMETOAdmin.DataType.IMMUNIZATIONS, NORMETOAdmin.DataActionType.SHOW);
+                        0, NORMETOAdmin.DataType.Immunization, NORMETOAdmin.DataActionType.View);
                     rc.description = $"Displaying Immunization";
                     AuditLog_RecordAction.add(rc);
                 }
@@ -152,30 +152,30 @@ namespace Callaren
             adminSiteComboBox.Items.AddRange(SelectableItem.adminSite);
             //////////////////////////////////////////////////////////////////
 
-            HierarchicalDesignator.SetStatusLabel(false, null, placerOrderNumberHdStatusLbl);
-            HierarchicalDesignator.SetStatusLabel(false, null, fillerOrderNumberHdStatusLbl);
-            Provider.SetStatusLabel(false, null, enteredByStatusLabel);
-            Provider.SetStatusLabel(false, null, orderingProviderStatusLabel);
-            Provider.SetStatusLabel(false, null, adminProviderStatusLabel);
-            Provider.SetStatusLabel(false, null, enteringOrgStatusLbl);
-            Facility.SetStatusLabel(false, null, adminLocationStatusLabel);
+            HierarchicalDesignator.SetStatusLabel(false, null, placerOrderNumberHdStatusLbl, null);
+            HierarchicalDesignator.SetStatusLabel(false, null, fillerOrderNumberHdStatusLbl, null);
+            Provider.SetStatusLabel(false, null, enteredByStatusLabel, null);
+            Provider.SetStatusLabel(false, null, orderingProviderStatusLabel, null);
+            Provider.SetStatusLabel(false, null, adminProviderStatusLabel, null);
+            Provider.SetStatusLabel(false, null, enteringOrgStatusLbl, null);
+            Facility.SetStatusLabel(false, null, adminLocationStatusLabel, null);
 
             if (immz != null)
             {
                 if (immz.PlacerOrderNumberHD != null)
-                    HierarchicalDesignator.SetStatusLabel(immz.PlacerOrderNumberHD.complete, immz.PlacerOrderNumberHD, placerOrderNumberHdStatusLbl);
+                    HierarchicalDesignator.SetStatusLabel(immz.PlacerOrderNumberHD.complete, immz.PlacerOrderNumberHD, placerOrderNumberHdStatusLbl, null);
                 if (immz.FillerOrderNumberHD != null)
-                    HierarchicalDesignator.SetStatusLabel(immz.FillerOrderNumberHD.complete, immz.FillerOrderNumberHD, fillerOrderNumberHdStatusLbl);
+                    HierarchicalDesignator.SetStatusLabel(immz.FillerOrderNumberHD.complete, immz.FillerOrderNumberHD, fillerOrderNumberHdStatusLbl, null);
                 if (immz.EnteredBy != null)
-                    Provider.SetStatusLabel(immz.EnteredBy.complete, immz.EnteredBy, enteredByStatusLabel);
+                    Provider.SetStatusLabel(immz.EnteredBy.complete, immz.EnteredBy, enteredByStatusLabel, null);
                 if (immz.OrderingProvider != null)
-                    Provider.SetStatusLabel(immz.OrderingProvider.complete, immz.OrderingProvider, orderingProviderStatusLabel);
+                    Provider.SetStatusLabel(immz.OrderingProvider.complete, immz.OrderingProvider, orderingProviderStatusLabel, null);
                 if (immz.AdministeringProvider != null)
-                    Provider.SetStatusLabel(immz.AdministeringProvider.complete, immz.AdministeringProvider, adminProviderStatusLabel);
+                    Provider.SetStatusLabel(immz.AdministeringProvider.complete, immz.AdministeringProvider, adminProviderStatusLabel, null);
                 if (immz.EnteringOrganization != null)
-                    HL7_CE.SetStatusLabel(immz.EnteringOrganization.complete, immz.EnteringOrganization, enteringOrgStatusLbl);
+                    HL7_CE.SetStatusLabel(immz.EnteringOrganization.complete, immz.EnteringOrganization, enteringOrgStatusLbl, null);
                 if (immz.AdministeringLocation != null)
-                    Facility.SetStatusLabel(immz.AdministeringLocation.complete, immz.AdministeringLocation, adminLocationStatusLabel);
+                    Facility.SetStatusLabel(immz.AdministeringLocation.complete, immz.AdministeringLocation, adminLocationStatusLabel, null);
 
             }
             codeAdded = new EventHandler<ObsCodeAddedEventArgs>(obsAdded_Target);
@@ -410,7 +410,7 @@ namespace Callaren
         private void saveObsBtn_Click(object sender, EventArgs e)
         {
             repPage_obsAdd.Settings s = new repPage_obsAdd.Settings();
-            s.parentType = Observation.ParentType.OBSERVATION_RESULT;
+            s.parentType = Observation.ParentType.ObservationRequest;
             EventHandler<ObsCodeAddedEventArgs> onObsCodeAdded = new EventHandler<ObsCodeAddedEventArgs>(obsAdded_Target);
             repPage_obsAdd f = new repPage_obsAdd(s, onObsCodeAdded, null, acctid);
             f.ShowDialog();
@@ -788,7 +788,7 @@ namespace Callaren
                 ListView receivedLV = (ListView)sender;
                 Observation obs = (Observation)receivedLV.SelectedItems[0].Tag;
                 repPage_obsAdd.Settings s = new repPage_obsAdd.Settings();
-                s.parentType = Observation.ParentType.OBSERVATION_RESULT;
+                s.parentType = Observation.ParentType.ObservationRequest;
                 // In read-only mode no callback is passed and the observation is shown through the
                 // audit view instead of a dialog. A row must be selected.
                 repPage_obsAdd f = new repPage_obsAdd(s, (!readOnly ? codeAdded : null), obs, acctid);
@@ -813,7 +813,7 @@ namespace Callaren
         private void placerOrderNumberHdSetBtn_Click(object sender, EventArgs e)
         {
             repPage_providerAdd.Settings s = new repPage_providerAdd.Settings();
-            s.type = Provider.Type.HD_PO;
+            s.type = Provider.Type.HD;
             
             if(!readOnly)
             {
@@ -830,7 +830,7 @@ namespace Callaren
         private void fillerOrderNumberHdSetBtn_Click(object sender, EventArgs e)
         {
             repPage_providerAdd.Settings s = new repPage_providerAdd.Settings();
-            s.type = Provider.Type.HD_PO;
+            s.type = Provider.Type.HD;
             if(!readOnly)
             {
                 EventHandler<Provider.AddArgs> onAdd = !readOnly ? fillerOrderNumberHd_Set : null;
@@ -846,7 +846,7 @@ namespace Callaren
         private void enteredByBtn_Click(object sender, EventArgs e)
         {
             repPage_providerAdd.Settings s = new repPage_providerAdd.Settings();
-            s.type = Provider.Type.XCN;
+            s.type = Provider.Type.Provider;
             s.dataType = Provider.DataType.EnteredBy;
             if(!readOnly)
             {
@@ -863,8 +863,8 @@ namespace Callaren
         private void orderingProviderBtn_Click(object sender, EventArgs e)
         {
             repPage_providerAdd.Settings s = new repPage_providerAdd.Settings();
-            s.type = Provider.Type.XCN;
-            s.dataType = Provider.DataType.ORD_PROVIDER;
+            s.type = Provider.Type.Provider;
+            s.dataType = Provider.DataType.OrderingProvider;
             if(!readOnly)
             {
                 EventHandler<Provider.AddArgs> onAdd = !readOnly ? orderingProvider_Set : null;
@@ -880,7 +880,7 @@ namespace Callaren
         private void adminProviderBtn_Click(object sender, EventArgs e)
         {
             repPage_providerAdd.Settings s = new repPage_providerAdd.Settings();
-            s.type = Provider.Type.XCN;
+            s.type = Provider.Type.Provider;
             s.dataType = Provider.DataType.AdminProvider;
             if(!readOnly)
             {
@@ -914,7 +914,7 @@ namespace Callaren
         private void adminLocationBtn_Click(object sender, EventArgs e)
         {
             repPage_providerAdd.Settings s = new repPage_providerAdd.Settings();
-            s.type = Provider.Type.FACILITY;
+            s.type = Provider.Type.Location;
             s.dataType = Provider.DataType.AdminLocation;
             if(!readOnly)
             {
@@ -937,7 +937,7 @@ namespace Callaren
         {
             Provider.AddWrapper wrap = e.wrap;
             HierarchicalDesignator hd = (HierarchicalDesignator)e.wrap.item;
-            HierarchicalDesignator.SetStatusLabel(hd.complete, hd, placerOrderNumberHdStatusLbl);
+            HierarchicalDesignator.SetStatusLabel(hd.complete, hd, placerOrderNumberHdStatusLbl, null);
             if (hd.complete)
                 immz.PlacerOrderNumberHD = hd;
         }
@@ -945,7 +945,7 @@ namespace Callaren
         {
             Provider.AddWrapper wrap = e.wrap;
             HierarchicalDesignator hd = (HierarchicalDesignator)e.wrap.item;
-            HierarchicalDesignator.SetStatusLabel(hd.complete, hd, fillerOrderNumberHdStatusLbl);
+            HierarchicalDesignator.SetStatusLabel(hd.complete, hd, fillerOrderNumberHdStatusLbl, null);
             if (hd.complete)
                 immz.FillerOrderNumberHD = hd;
         }
@@ -957,7 +957,7 @@ namespace Callaren
         {
             Provider.AddWrapper wrap = e.wrap;
             Provider provider = (Provider)e.wrap.item;
-            Provider.SetStatusLabel(provider.complete, provider, enteredByStatusLabel);
+            Provider.SetStatusLabel(provider.complete, provider, enteredByStatusLabel, null);
             if (provider.complete)
                 immz.EnteredBy = provider;
         }
@@ -965,7 +965,7 @@ namespace Callaren
         {
             Provider.AddWrapper wrap = e.wrap;
             Provider provider = (Provider)e.wrap.item;
-            Provider.SetStatusLabel(provider.complete, provider, orderingProviderStatusLabel);
+            Provider.SetStatusLabel(provider.complete, provider, orderingProviderStatusLabel, null);
             if (provider.complete)
                 immz.OrderingProvider = provider;
         }
@@ -973,7 +973,7 @@ namespace Callaren
         {
             Provider.AddWrapper wrap = e.wrap;
             Provider provider = (Provider)e.wrap.item;
-            Provider.SetStatusLabel(provider.complete, provider, adminProviderStatusLabel);
+            Provider.SetStatusLabel(provider.complete, provider, adminProviderStatusLabel, null);
             if (provider.complete)
                 immz.AdministeringProvider = provider;
         }
@@ -984,7 +984,7 @@ namespace Callaren
         {
             Provider.AddWrapper wrap = e.wrap;
             HL7_CE ce = (HL7_CE)e.wrap.item;
-            HL7_CE.SetStatusLabel(ce.complete, ce, enteringOrgStatusLbl);
+            HL7_CE.SetStatusLabel(ce.complete, ce, enteringOrgStatusLbl, null);
             if (ce.complete)
                 immz.EnteringOrganization = ce;
         }
@@ -995,7 +995,7 @@ namespace Callaren
         {
             Provider.AddWrapper wrap = e.wrap;
             Facility loc = (Facility)e.wrap.item;
-            Facility.SetStatusLabel(loc.complete, loc, adminLocationStatusLabel);
+            Facility.SetStatusLabel(loc.complete, loc, adminLocationStatusLabel, null);
             if (loc.complete)
                 immz.AdministeringLocation = loc;
         }

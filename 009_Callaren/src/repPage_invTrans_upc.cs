@@ -262,7 +262,7 @@ namespace Callaren
                     row["Brand"] = list[index].InventoryClassItem.manufacturer;
                     
                     //for frame size
-                    if (list[index].InventoryClassItem.itemType == InventoryItemType.frames)
+                    if (list[index].InventoryClassItem.itemType == InventoryItemType.Frame)
                     {
                         // This runs one frame lookup per frames row on the UI thread. Size is
                         // built as A/dbl/tmpls, so 52, 18 and 140 give "52/18/140".
@@ -375,7 +375,7 @@ namespace Callaren
                     int.TryParse(dgvTrans.Rows[e.RowIndex].Cells["invoiceIdDataGridViewTextBoxColumn"].Value.ToString(), out invoiceId);
 
                     if (patientAcctid > 0 && invoiceId > 0)
-                        NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.patientAccount, patientAcctid, invoiceId));
+                        NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.Invoice, patientAcctid, invoiceId));
                 }
             }
         }
@@ -428,7 +428,7 @@ namespace Callaren
                     pd.EndPrint += new System.Drawing.Printing.PrintEventHandler(print_EndPrint);
 
                     // Print preview if set to do so
-                    if (IniSettings.GetIniValue<bool>(IniSettings.Settings.PrintPreview))
+                    if (IniSettings.GetIniValue<bool>(IniSettings.Settings.Printer_Preview))
                     {
                         PrintPreviewDialog pp = new PrintPreviewDialog();
                         pp.Document = pd;
@@ -493,7 +493,7 @@ namespace Callaren
             int type = comboUpcType.SelectedIndex;
             // SelectedItem is null when nothing is selected, which maps to none.
             if (String.IsNullOrEmpty((string)comboUpcType.SelectedItem))
-                upcType = InventoryItemType.none;
+                upcType = InventoryItemType.All;
             else
                 upcType = (InventoryItemType)Enum.Parse(typeof(InventoryItemType), (string)comboUpcType.SelectedItem);
             // Clearing the selection runs comboSearchBox_SelectedIndexChanged, which hides all
@@ -509,7 +509,7 @@ namespace Callaren
 
             // Each item type sets its own headers, visible detail columns and search criteria
             // list. Any other type hides Manufacturer, Name and Collection.
-            if (comboUpcType.Text == InventoryItemType.frames.ToString())
+            if (comboUpcType.Text == InventoryItemType.Frame.ToString())
             {
                 dgvTrans.Columns["Manu"].HeaderText = "Manufacturer";
                 dgvTrans.Columns["FrameCollection"].HeaderText = "Collection";
@@ -672,7 +672,7 @@ namespace Callaren
                         }
 
                         InventoryClass tempUpc = null;
-                        if (upcType == InventoryItemType.frames)
+                        if (upcType == InventoryItemType.Frame)
                             tempUpc = admin.getFrame(tester.ToString(), true);
                         else
                             tempUpc = admin.getInventoryClass(tester);
@@ -749,7 +749,7 @@ namespace Callaren
         private void pictureBox1_Click(object sender, EventArgs e)
         {
             // Search based on what kind of UPC we're searching for
-            if (comboUpcType.Text == InventoryItemType.frames.ToString())
+            if (comboUpcType.Text == InventoryItemType.Frame.ToString())
             {
                 // Frames
                 findFrame fm_find = new findFrame(admin, new EventHandler(loadUPC));

@@ -103,14 +103,14 @@ namespace Callaren
             // listed here leaves the combo box empty.
             if (this.settings.parentType.Equals(Observation.ParentType.ENCOUNTER))
             {
-                if (this.settings.codeType.Equals(Observation.CodeType.COMMON))
+                if (this.settings.codeType.Equals(Observation.CodeType.None))
                 {
                     codeComboBox.Items.AddRange(SelectableItem.obsIdent);
                 }
             }
             else if (this.settings.parentType.Equals(Observation.ParentType.Immunization))
             {
-                if (this.settings.codeType.Equals(Observation.CodeType.COMMON))
+                if (this.settings.codeType.Equals(Observation.CodeType.None))
                 {
 
                     List<SelectableItem> immzObs = NORMETOArray.ToList(SelectableItem.immzObservation);
@@ -120,7 +120,7 @@ namespace Callaren
             }
             else if (this.settings.parentType.Equals(Observation.ParentType.ESIGNATURE))
             {
-                if (this.settings.codeType.Equals(Observation.CodeType.COMMON))
+                if (this.settings.codeType.Equals(Observation.CodeType.None))
                 {
 
                     codeComboBox.Items.AddRange(SelectableItem.obsIdent);
@@ -138,7 +138,7 @@ namespace Callaren
             setupNotes();
             // The last value tab is kept only when the code type is not COMMON. For COMMON, save
             // and load use only the six checkbox tabs.
-            if (this.settings.codeType.Equals(Observation.CodeType.COMMON)) obsValueTabControl.TabPages.Remove(progenityTab);
+            if (this.settings.codeType.Equals(Observation.CodeType.None)) obsValueTabControl.TabPages.Remove(progenityTab);
             // Facility name and NPI default to the current company and location before load runs.
             // For a saved HD value, load then replaces them with the stored values.
             Company comp = Admin.getComp();
@@ -293,7 +293,7 @@ namespace Callaren
                         obs.Identifier.NameOfCodingSystem = sObs.CodingSystem;
                     }
 
-                    obs.IdentifierSelType = Observation.CodeSelectionType.SELECTABLE;
+                    obs.IdentifierSelType = Observation.CodeSelectionType.ComboBox;
                 }
                 else
                 {
@@ -309,7 +309,7 @@ namespace Callaren
                     obs.Identifier.Text = descriptionTextBox.Text;
                     obs.Identifier.CodeClass = classTextBox.Text;
                     obs.Identifier.NameOfCodingSystem = systemTextBox.Text;
-                    obs.IdentifierSelType = Observation.CodeSelectionType.SEARCHABLE;
+                    obs.IdentifierSelType = Observation.CodeSelectionType.Search;
                 }
                 else
                 {
@@ -359,7 +359,7 @@ namespace Callaren
             // Observation values are read only for the COMMON code type; any other code type saves
             // without one. The else-if order sets precedence if more than one box is ever checked,
             // but the checkbox handler keeps at most one checked.
-            if (settings.codeType.Equals(Observation.CodeType.COMMON))
+            if (settings.codeType.Equals(Observation.CodeType.None))
             {
                 // Facility
                 if (facilityCheckBox.Checked)
@@ -523,7 +523,7 @@ namespace Callaren
                 // None
                 else
                 {
-                    obs.ValueType = Observation.Type.NA;
+                    obs.ValueType = Observation.Type.None;
                 }
 
                 // Validating that an observation value is checked and thus selected
@@ -552,7 +552,7 @@ namespace Callaren
             }
             // Notes are copied from the list control on every save attempt, whether or not
             // validation passes.
-            obs.NoteList = notesCtrl.ItemList.CastListToDerived<IUserListItem, normeto.libs.Note>();
+            obs.NoteList = ValneVo.CastListToDerived<IUserListItem, normeto.libs.Note>(notesCtrl.ItemList);
             
             //Actual validation step
             if (validationFlag)
@@ -680,7 +680,7 @@ namespace Callaren
             {
                 Button senderBtn = (Button)sender;
                 CodeFinderPage codeFinderPage = null;
-                List<CodeSystems> stdLst = new List<CodeSystems>() { CodeSystems.CPT4 };
+                List<CodeSystems> stdLst = new List<CodeSystems>() { CodeSystems.CPT };
                 EventHandler<CodeSetEventArgs> target = new EventHandler<CodeSetEventArgs>(obsMtdCodeSet_Target);
                 codeFinderPage = new CodeFinderPage(target, CodeType.Type.OBSERVATION_METHOD, stdLst, null);
                 codeFinderPage.ShowDialog();
@@ -693,7 +693,7 @@ namespace Callaren
             {
                 Button senderBtn = (Button)sender;
                 CodeFinderPage codeFinderPage = null;
-                List<CodeSystems> stdLst = new List<CodeSystems>() { CodeSystems.CPT4 };
+                List<CodeSystems> stdLst = new List<CodeSystems>() { CodeSystems.CPT };
                 EventHandler<CodeSetEventArgs> target = new EventHandler<CodeSetEventArgs>(codeSet_Target);
                 codeFinderPage = new CodeFinderPage(target, stdLst);
                 codeFinderPage.ShowDialog();
@@ -723,7 +723,7 @@ namespace Callaren
             {
                 Button senderBtn = (Button)sender;
                 CodeFinderPage codeFinderPage = null;
-                List<CodeSystems> stdLst = new List<CodeSystems>() { CodeSystems.CPT4 };
+                List<CodeSystems> stdLst = new List<CodeSystems>() { CodeSystems.CPT };
                 EventHandler<CodeSetEventArgs> target = new EventHandler<CodeSetEventArgs>(altCodeSet_Target);
                 codeFinderPage = new CodeFinderPage(target, CodeType.Type.OBSERVATION_METHOD, stdLst, null);
                 codeFinderPage.ShowDialog();
@@ -826,13 +826,13 @@ namespace Callaren
             #region Identifier
             // A missing selection type is treated as SELECTABLE. Either branch sets both radio
             // buttons so that exactly one is checked.
-            if (!obs.IdentifierSelType.HasValue || obs.IdentifierSelType.Equals(Observation.CodeSelectionType.SELECTABLE))
+            if (!obs.IdentifierSelType.HasValue || obs.IdentifierSelType.Equals(Observation.CodeSelectionType.ComboBox))
             {
                 SelectableItem.setCode(codeComboBox, obs.Identifier.Identifier);
                 selectableObsCodeRadBtn.Checked = true;
                 searchableObsCodeRadioBtn.Checked = false;
             }
-            else if (obs.IdentifierSelType.Equals(Observation.CodeSelectionType.SEARCHABLE))
+            else if (obs.IdentifierSelType.Equals(Observation.CodeSelectionType.Search))
             {
                 codeTextBox.Text = obs.Identifier.Identifier;
                 descriptionTextBox.Text = obs.Identifier.Text;
@@ -871,7 +871,7 @@ namespace Callaren
             #region ObservationValue
             // Each stored value type selects its tab and checks its box. Because handlers are not
             // wired yet, checking a box here does not uncheck the others.
-            if (settings.codeType.Equals(Observation.CodeType.COMMON))
+            if (settings.codeType.Equals(Observation.CodeType.None))
             {
                 // Facility
                 if (obs.ValueType.Equals(Observation.Type.HD))

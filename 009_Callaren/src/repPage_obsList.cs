@@ -155,16 +155,16 @@ namespace Callaren
         {
             // Each load writes audit entries for showing the name and the observations. A reload
             // from show therefore logs a new viewing.
-            AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.REVIEW,
+            AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.View,
                 "Displaying Patient name",
-                new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.CLINICAL_INFO }, null);
+                new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.VitalSigns }, null);
             lblPatName.Text = pat.patient_last_name + ", " + pat.patient_first_name + " " + pat.patient_middle_name;
 
             // get all the observations
             AuditLog_RecordAction.AddWrapper alAddObs;
 
             List<Observation> obsList = admin.getObservations(pat.acctid, startDate, endDate, out alAddObs);
-            AuditLog_RecordAction.convertAndAdd2(alAddObs, NORMETOAdmin.DataActionType.REVIEW, "Displaying", "in list");
+            AuditLog_RecordAction.convertAndAdd2(alAddObs, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 
             // clear the list
             obsListView.Items.Clear();
@@ -218,7 +218,7 @@ namespace Callaren
         private void saveBtn_Click(object sender, System.EventArgs e)
         {
             repPage_obsAdd.Settings settings = new repPage_obsAdd.Settings();
-            settings.parentType = Observation.ParentType.UNKNOWN;
+            settings.parentType = Observation.ParentType.None;
             // codeAdded points to codeAdded_Target, and that handler is what the add dialog is
             // given.
             repPage_obsAdd obsAdd = new repPage_obsAdd(settings, codeAdded, null, pat.acctid);
@@ -230,7 +230,7 @@ namespace Callaren
             if(sender is ListView)
             {
                 repPage_obsAdd.Settings settings = new repPage_obsAdd.Settings();
-                settings.parentType = Observation.ParentType.UNKNOWN;
+                settings.parentType = Observation.ParentType.None;
                 ListView list = (ListView)sender;
                 // The Observation comes from the row's Tag, which AddObsToListView sets.
                 Observation obs = (Observation)list.SelectedItems[0].Tag;
@@ -290,7 +290,7 @@ namespace Callaren
                         // The whole Observation is serialized and written back under its fid. This
                         // only happens when the status actually differs.
                         admin.updateEhrFile(obs.fid, normeto.libs.Wrapper.StrToByteArray(normeto.libs.NORMETOAdmin.Serialize<Observation>(obs)),
-                            (int)EhrFiles.Enum.OBS, NORMETOAdmin.DataViewType.REVIEW, pat.acctid);
+                            (int)EhrFiles.Enum.OBS, NORMETOAdmin.DataViewType.Observation, pat.acctid);
 
                         // The row is rebuilt so the Result Status column shows the new value. It
                         // is appended at the end and the selection is lost.

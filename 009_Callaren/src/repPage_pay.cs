@@ -477,7 +477,7 @@ namespace Callaren
 				if (this.listView2.SelectedItems.Count > 0 && this.listView2.SelectedItems[0].Tag is TransP)
 				{
 					TransP transP = (TransP)this.listView2.SelectedItems[0].Tag;
-					this.admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.PROGRESS, transP.acctid, transP.invoiceid, transP.day));
+					this.admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.Invoice, transP.acctid, transP.invoiceid, transP.day));
 				}
 			}
 

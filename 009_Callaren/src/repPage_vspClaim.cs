@@ -124,7 +124,7 @@ namespace Callaren
                     long amtres = ib - getVSPPaid(inv);
 
                     System.Windows.Forms.ListViewItem lvi = new System.Windows.Forms.ListViewItem(new string[] {
-                        admin.getPatientName(c.acctid, ref al),
+                        admin.getPatientName(c.acctid, out al),
                         c.member.name.firstName + " " + c.member.name.lastName,
                         c.vsrnumber,
                         c.invoiceid.ToString(),
@@ -276,7 +276,7 @@ namespace Callaren
         private void mainTable_DoubleClick(object sender, EventArgs e)
         {
             if (mainTable.SelectedItems.Count > 0 && mainTable.SelectedItems[0].Tag != null)
-                try { admin.loadMainEH(this, new loadMainEventArgs(Utilities.mwtype.ViewInvoice, ((VSP_Claim_Extend) mainTable.SelectedItems[0].Tag).acctid, ((VSP_Claim_Extend) mainTable.SelectedItems[0].Tag).invoiceid)); }
+                try { admin.loadMainEH(this, new loadMainEventArgs(Utilities.mwtype.Invoice, ((VSP_Claim_Extend) mainTable.SelectedItems[0].Tag).acctid, ((VSP_Claim_Extend) mainTable.SelectedItems[0].Tag).invoiceid)); }
                 catch (Exception) { }
         }
 

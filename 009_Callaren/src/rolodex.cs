@@ -103,7 +103,7 @@ namespace Callaren {
             this.ins = this.admin.getInsurances();
             this.labs = this.admin.getLabs();
             this.vendors = this.admin.getVens();
-            this.manu = this.admin.getCniManufacturers();
+            this.manu = this.admin.getNormetoManufacturers();
             this.defaults = this.admin.readPatientDefaults();
         }
 
@@ -166,11 +166,11 @@ namespace Callaren {
 
         private ListViewItem getListViewItemFromString(Insurance ins) {
             string name = ins.ToString();
-            string address = ins.getInsValue(1, Insurance.ifields.ins_address1) + " " + ins.getInsValue(1, Insurance.ifields.ins_address2) + " " + ins.getInsValue(1, Insurance.ifields.ins_city) + ", " + ins.getInsValue(1, Insurance.ifields.ins_state) + ", " + ins.getInsValue(1, Insurance.ifields.ins_zip);
+            string address = ins.getInsValue(1, Insurance.ifields.addr) + " " + ins.getInsValue(1, Insurance.ifields.address2) + " " + ins.getInsValue(1, Insurance.ifields.city) + ", " + ins.getInsValue(1, Insurance.ifields.state) + ", " + ins.getInsValue(1, Insurance.ifields.zip);
             address = address.Trim();
             if (address.Equals(",")) address = "";
             else if (address.StartsWith(",")) address = address.Substring(1);
-            ListViewItem lvi = new ListViewItem(new string[] { name, "Insurance", ins.getInsValue(1, Insurance.ifields.ins_phone), address, ins.getInsValue(1, Insurance.ifields.ins_email), ins.getInsValue(1, Insurance.ifields.ins_contact), ins.getInsValue(1, Insurance.ifields.ins_web) });
+            ListViewItem lvi = new ListViewItem(new string[] { name, "Insurance", ins.getInsValue(1, Insurance.ifields.phone), address, ins.getInsValue(1, Insurance.ifields.email), ins.getInsValue(1, Insurance.ifields.contact), ins.getInsValue(1, Insurance.ifields.webpage) });
             // Insurance rows carry the object rather than a string, and the filter, double-click
             // and Select all branch on that.
             lvi.Tag = ins;

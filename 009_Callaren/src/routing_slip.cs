@@ -270,7 +270,7 @@ namespace Callaren
 			}
 
 			if(!this.readOnly)
-				diagCodes = admin.getAllDiagCodes(NORMETOAdmin.codeType,NORMETOAdmin.diagsearch.Diag,true,null);
+				diagCodes = admin.getAllDiagCodes(NORMETOAdmin.codeType,NORMETOAdmin.diagsearch.rslip,true,null);
 
 			if (!this.readOnly)
 				todayAppt = admin.getApptToday(acctid, out alAddWrapTodayAppt);
@@ -590,10 +590,10 @@ namespace Callaren
 			{
 				AuditLog_RecordAction alAction = new AuditLog_RecordAction(
 					rslip.acctid, null, false, rslip.rslip, null, "rslip", 
-					0L, null, NORMETOAdmin.DataType.Rslip, NORMETOAdmin.DataViewType.Main, NORMETOAdmin.DataActionType.Open, 
+					0L, null, NORMETOAdmin.DataType.RoutingSlip, NORMETOAdmin.DataViewType.RoutingSlip, NORMETOAdmin.DataActionType.View, 
 					false);
 				alAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>( 
-						new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.RslipBill, NORMETOAdmin.SubDataType.RslipDiag});
+						new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.BillingCodes, NORMETOAdmin.SubDataType.DiagnosisCodes});
 				alAction.description = "Displaying Patient's Routing Slip";		
 				AuditLog_RecordAction.add(alAction);
 			}
@@ -1029,7 +1029,7 @@ namespace Callaren
 				for (int count=0; count < this.billingCodes.Length; count++)
 				{
 					if (this.billingCodes[count].billid == billid)
-						return this.billingCodes[count].CPT;
+						return this.billingCodes[count].get_CPT();
 				}
 			}
 			return null;
@@ -1059,7 +1059,7 @@ namespace Callaren
 				for (int count=0; count < this.billingCodes.Length; count++)
 				{
 					if (this.billingCodes[count].billid == billid)
-						return this.billingCodes[count].Modifier;
+						return this.billingCodes[count].get_Modifier();
 				}
 			}
 			return "";
@@ -1376,7 +1376,7 @@ namespace Callaren
 				string[][] d = Rslip.getVals(invoice.xml);
 				if (NORMETOArray.NotNullOrEmpty (d) && NORMETOArray.NotNullOrEmpty (d [0]))
 				{
-					AuditLog_RecordAction.convertAndAdd (alAddWrapImport, NORMETOAdmin.DataActionType.CopyDiag
+					AuditLog_RecordAction.convertAndAdd (alAddWrapImport, NORMETOAdmin.DataActionType.Copy
 							, "Copying Diag Codes to Routing Slip", null, null);
 
 
@@ -1399,7 +1399,7 @@ namespace Callaren
 			if (NORMETOArray.NotNullOrEmpty (t))
 			{
 				if (!this.readOnly)
-					AuditLog_RecordAction.convertAndAdd (this.alAddWrapTodayAppt, NORMETOAdmin.DataActionType.Open
+					AuditLog_RecordAction.convertAndAdd (this.alAddWrapTodayAppt, NORMETOAdmin.DataActionType.View
 							, "Displaying Billing Codes in Appointment", null, null);
 				this.alAddWrapTodayAppt = null;
 				for (int i=0; i<t.Length; i++)
@@ -1498,7 +1498,7 @@ namespace Callaren
 						newRow["Proc Code"] = b.procid;
 						newRow["Description"] = b.description;
 						newRow["Q'ty"] = b.quant.ToString();
-						newRow["Fee"] = NORMETOAdmin.displayMoney(b.default_price, false);
+						newRow["Fee"] = NORMETOAdmin.displayMoney(b.get_default_price(), false);
 						this.billingTable.Rows.Add(newRow);
 					}
 				}
@@ -1937,11 +1937,11 @@ namespace Callaren
 					DataRow dr = this.billingTable.NewRow();
 					FeeSchedule f = code.getFee (0);
 					dr["Billing Code"] = code.billid;
-					dr["Proc Code"] = code.CPT;
-					dr["Mod"] = code.Modifier;
+					dr["Proc Code"] = code.get_CPT();
+					dr["Mod"] = code.get_Modifier();
 					dr["Description"] = code.description;
 					dr["Q'ty"] = code.quant.ToString ();
-					dr["Fee"] = NORMETOAdmin.displayMoney (code.default_price, false);
+					dr["Fee"] = NORMETOAdmin.displayMoney (code.get_default_price(), false);
 					this.billingTable.Rows.Add (dr);
 				}
 			}
@@ -1998,7 +1998,7 @@ namespace Callaren
 				if (NORMETOArray.NotNullOrEmpty (this.recalls))
 				{
 					if (!this.readOnly)
-						AuditLog_RecordAction.convertAndAdd (alAddWrapRecalls, NORMETOAdmin.DataActionType.Open
+						AuditLog_RecordAction.convertAndAdd (alAddWrapRecalls, NORMETOAdmin.DataActionType.View
 								, "Displaying Patient Recalls in list", null, null);
 					for (int r = 0; r < this.recalls.Length; r++)
 					{
@@ -2583,10 +2583,10 @@ namespace Callaren
 					{
 						AuditLog_RecordAction alAction = new AuditLog_RecordAction (
 							this.rslip.acctid, null, false, this.rslip.rslip, null, "rslip",
-							0L, null, NORMETOAdmin.DataType.Rslip, NORMETOAdmin.DataViewType.Main, NORMETOAdmin.DataActionType.Print,
+							0L, null, NORMETOAdmin.DataType.RoutingSlip, NORMETOAdmin.DataViewType.RoutingSlip, NORMETOAdmin.DataActionType.Print,
 							false);
 						alAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(
-								new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.RslipBill, NORMETOAdmin.SubDataType.RslipDiag});
+								new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.BillingCodes, NORMETOAdmin.SubDataType.DiagnosisCodes});
 						alAction.description = "Printing Patient's Routing Slip to page";
 						AuditLog_RecordAction.add (alAction);
 					}
@@ -2671,7 +2671,7 @@ namespace Callaren
 			// current date, not the slip's.
 			Patient p = this.admin.getPatient(this.acctid, out alAddWrap);
 			AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Print
-					, "Printing Patient name to page", new List<NORMETOAdmin.SubDataType>( new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demog}), null);
+					, "Printing Patient name to page", new List<NORMETOAdmin.SubDataType>( new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics}), null);
 			g1.DrawString(("Patient: " + (p != null ? p.getName(out alAddWrap) : null) + "     Date:" + NORMETOAdmin.displayDate(DateTime.Now)), this.Font, Brushes.Black, 40, vertPos + 20);
 		}
 
@@ -2772,7 +2772,7 @@ namespace Callaren
 		{
 			try
 			{
-				this.admin.loadMainPage (new loadMainEventArgs (Utilities.mwtype.Open, this.acctid));
+				this.admin.loadMainPage (new loadMainEventArgs (Utilities.mwtype.Patient, this.acctid));
 				this.Close();
 			}
 			catch (NORMETOException)
@@ -2789,7 +2789,7 @@ namespace Callaren
 			try
 			{
 				this.save ();
-				this.admin.loadMainPage (new loadMainEventArgs (Utilities.mwtype.EditRslip, this.acctid));
+				this.admin.loadMainPage (new loadMainEventArgs (Utilities.mwtype.Invoice, this.acctid));
 				this.Close ();
 			}
 			catch (NORMETOException)
@@ -2801,7 +2801,7 @@ namespace Callaren
 		{
 			try
 			{
-				this.admin.loadMainPage (new loadMainEventArgs (Utilities.mwtype.PatientRecords, this.acctid));
+				this.admin.loadMainPage (new loadMainEventArgs (Utilities.mwtype.PtMr, this.acctid));
 				this.Close();
 			}
 			catch (NORMETOException)

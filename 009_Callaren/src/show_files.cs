@@ -138,7 +138,7 @@ public class show_files : System.Windows.Forms.Form {
 								AuditLog_RecordAction.AddWrapper awrap = null;
 								byte[] bytes = admin.getPatFile(file, out awrap);
 								if (AuditLog_Status.auditLogIsEnabled())
-									AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.save_local, "Copying", "for viewing");
+									AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Copy, "Copying", "for viewing");
 								string fileName = File.saveFile(file.filename, bytes);
 								normeto.opti.utilities.ValneVo.Add<string>(ref ret, fileName);
 							}
@@ -441,7 +441,7 @@ public class show_files : System.Windows.Forms.Form {
 					AuditLog_RecordAction.AddWrapper awrap = null;
 					byte[] bytes = admin.getPatFile(selectedFile, out awrap);
 					if (AuditLog_Status.auditLogIsEnabled()) {
-						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.save_local, "Copying", "for viewing");
+						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Copy, "Copying", "for viewing");
 						// A single fetch is logged twice, once as the local copy and once as the
 						// view.
 						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.View, "Opening", null);
@@ -538,7 +538,7 @@ public class show_files : System.Windows.Forms.Form {
 					} else {
 						AuditLog_RecordAction.AddWrapper awrap = null;
 						byte[] bytes = admin.getPatFile(selectedFile, out awrap);
-						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.save_local, "Copying", "for viewing");
+						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Copy, "Copying", "for viewing");
 						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.View, "Opening", null);
 						if (loadFile != null) {
 							string fileName = File.saveFile(selectedFile.filename, bytes);
@@ -556,7 +556,7 @@ public class show_files : System.Windows.Forms.Form {
 			// Other TwainOutput purposes and failed scans are ignored.
 			if (sender == null || !(sender is normeto.libs.Twain.TwainOutput)) return;
 			normeto.libs.Twain.TwainOutput to = (normeto.libs.Twain.TwainOutput) sender;
-			if (!to.PurposeProp.Equals(normeto.libs.Twain.TwainOutput.Purpose.twainScan) || !to.Success) return;
+			if (!to.PurposeProp.Equals(normeto.libs.Twain.TwainOutput.Purpose.ScanComplete) || !to.Success) return;
 			// The scan callback can arrive off the UI thread, so the add dialog is opened
 			// synchronously on the main page's thread.
 			normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate() {
@@ -592,7 +592,7 @@ public class show_files : System.Windows.Forms.Form {
 				}else{
 					AuditLog_RecordAction.AddWrapper awrap = null;
 					byte[] bytes = admin.getPatFile(self, out awrap);
-					AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.save_local, "Copying", "to File");
+					AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to File");
 					fileStr = File.saveFile(self.filename, bytes);
 				}
 				WebFile[] webFiles = admin.getWebFiles(acctid);
@@ -671,7 +671,7 @@ public class show_files : System.Windows.Forms.Form {
 			}else{
 				AuditLog_RecordAction.AddWrapper awrap = null;
 				byte[] bytes = admin.getPatFile(self, out awrap);
-				AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.save_local, "Copying", "to File");
+				AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to File");
 				fileStr = File.saveFile(self.filename, bytes);
 			}
 			WebFile[] webFiles = admin.getWebFiles(acctid);

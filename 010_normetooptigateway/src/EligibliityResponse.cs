@@ -645,7 +645,7 @@ namespace normeto.opti.gateway
             {
                 long phone_test;
                 if (long.TryParse(communicationnumber, out phone_test))
-                    sb.Append(normeto.opti.utilities.Utilities.displayPhone(communicationnumber)).AppendLine();
+                    sb.Append(normeto.opti.utilities.Utilities.displayPhone(communicationnumber, normeto.opti.utilities.Utilities.DisplayPhoneType.Generic)).AppendLine();
                 else
                     sb.Append(communicationnumber).AppendLine();
             }

@@ -11,5 +11,14 @@ namespace normeto.libs
             // default.
             this.Source = "Page Not Saved";    
         }
+
+        /// <summary>
+        /// source names the part that failed (e.g. an integration); message says what happened.
+        /// </summary>
+        public NORMETOException(string source, string message)
+            : base(message)
+        {
+            this.Source = source;
+        }
     }//NORMETOException
 }

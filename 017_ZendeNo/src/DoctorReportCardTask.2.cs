@@ -13,7 +13,7 @@ namespace ZendeNo
     /// new field therefore has to be added to the condition of every block whose data it reads, and
     /// often to the column lists as well.
     /// </summary>
-    public class DoctorReportCardTask : NORMETOTask
+    public partial class DoctorReportCardTask : NORMETOTask
     {
         /// <summary>
         /// Runs the whole retrieval on the calling thread and reports through the log and a
@@ -429,13 +429,13 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedCompRx);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Mcrx);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
                 List<Int32> acctid_list = null;
-                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.ListOfAccountIDs,
-                                                        MassPatientDataQuery.Input.RetrievalMethod.Standard,
+                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.Acctid,
+                                                        MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                         retrievalTable_list,
                                                         null,
                                                         join_table_list,
@@ -458,7 +458,7 @@ namespace ZendeNo
                 input.retrieval_empLocCriteria_list = locEmpCriteria_list;
                 output = null;
                 mpdataQ = new MassPatientDataQuery();
-                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                 if (output != null)
                 {
                     // Gathers the ids into acctid_list in sorted order. A null output leaves
@@ -534,12 +534,12 @@ namespace ZendeNo
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedCompRx);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Mcrx);
                         join_table_list = null;
                         // The batch input uses the cursor method and is limited to acctidSubList.
                         // It keeps the same date ranges and criteria as step one.
-                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -565,7 +565,7 @@ namespace ZendeNo
                         {
                             return;
                         }
-                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                         if (ValneVo.NotNullOrEmpty<MedComp>(output.output_mcrx_acctidAndStartDateTimeSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized medical record data");
@@ -631,8 +631,8 @@ namespace ZendeNo
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
                 List<Int32> acctid_list = null;
-                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.ListOfAccountIDs,
-                                                        MassPatientDataQuery.Input.RetrievalMethod.Standard,
+                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.Acctid,
+                                                        MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                         retrievalTable_list,
                                                         null,
                                                         join_table_list,
@@ -655,7 +655,7 @@ namespace ZendeNo
                 input.retrieval_locidList = locidList;
                 output = null;
                 mpdataQ = new MassPatientDataQuery();
-                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                 if (output != null)
                 {
                     // Patients with frame orders also go into all four follow-up lists, so their
@@ -719,8 +719,8 @@ namespace ZendeNo
                         retrievalTable_list = null;
                         ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.FramePageData);
                         join_table_list = null;
-                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -747,7 +747,7 @@ namespace ZendeNo
                         {
                             return;
                         }
-                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                         if (ValneVo.NotNullOrEmpty<FramePageData>(output.output_framePageData_acctidAndFpidSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized frame order data");
@@ -795,8 +795,8 @@ namespace ZendeNo
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
                 List<Int32> acctid_list = null;
-                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.ListOfAccountIDs,
-                                                        MassPatientDataQuery.Input.RetrievalMethod.Standard,
+                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.Acctid,
+                                                        MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                         retrievalTable_list,
                                                         null,
                                                         join_table_list,
@@ -817,7 +817,7 @@ namespace ZendeNo
                 input.retrieval_locidList = locidList;
                 output = null;
                 mpdataQ = new MassPatientDataQuery();
-                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                 if (output != null)
                 {
                     // Contact lens order patients join the same four follow-up lists as the frame
@@ -879,8 +879,8 @@ namespace ZendeNo
                         retrievalTable_list = null;
                         ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.ContactOrder);
                         join_table_list = null;
-                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -907,7 +907,7 @@ namespace ZendeNo
                         {
                             return;
                         }
-                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                         if (ValneVo.NotNullOrEmpty<ContactOrder>(output.output_contactOrder_acctidAndOrderIdSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized contact lens order data");
@@ -953,13 +953,13 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Mcs);
                 ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
-                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.ListOfAccountIDs,
-                                                        MassPatientDataQuery.Input.RetrievalMethod.Standard,
+                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.Acctid,
+                                                        MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                         retrievalTable_list,
                                                         null,
                                                         join_table_list,
@@ -981,7 +981,7 @@ namespace ZendeNo
                 input.retrieval_empLocCriteria_list = locEmpCriteria_list;
                 output = null;
                 mpdataQ = new MassPatientDataQuery();
-                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                 // Added to patLocAcctidList, which already holds the order patients when those
                 // passes ran.
                 ValneVo.InsertListIntoSortedList(ref patLocAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
@@ -1064,12 +1064,12 @@ namespace ZendeNo
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Patient);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Patients);
                         join_table_list = null;
                         // Only the account ids limit this batch input. No date ranges or criteria
                         // are set on it.
-                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -1093,7 +1093,7 @@ namespace ZendeNo
                         {
                             return;
                         }
-                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                         if (ValneVo.NotNullOrEmpty<Patient>(output.output_patient_acctidSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized patient data");
@@ -1145,7 +1145,7 @@ namespace ZendeNo
                     progressTracker.addLog(logStr);
 
                     List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                    ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
+                    ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Mcs);
                     List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                     MassPatientDataQuery.Input input = null;
                     MassPatientDataQuery.Output output = null;
@@ -1200,12 +1200,12 @@ namespace ZendeNo
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Mcs);
                         join_table_list = null;
                         // Only the account ids limit this batch input. Unlike the exam-count pass
                         // below, no date ranges or criteria are set.
-                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -1229,7 +1229,7 @@ namespace ZendeNo
                         {
                             return;
                         }
-                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                         if (ValneVo.NotNullOrEmpty<MedComp>(output.output_mcs_acctidAndStartDateTimeSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized medical record data");
@@ -1284,13 +1284,13 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Mcs);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
                 List<Int32> acctid_list = null;
-                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.ListOfAccountIDs,
-                                                        MassPatientDataQuery.Input.RetrievalMethod.Standard,
+                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.Acctid,
+                                                        MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                         retrievalTable_list,
                                                         null,
                                                         join_table_list,
@@ -1311,7 +1311,7 @@ namespace ZendeNo
                 input.retrieval_empLocCriteria_list = locEmpCriteria_list;
                 output = null;
                 mpdataQ = new MassPatientDataQuery();
-                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                 if (output != null)
                 {
                     ValneVo.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
@@ -1367,10 +1367,10 @@ namespace ZendeNo
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Mcs);
                         join_table_list = null;
-                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -1398,7 +1398,7 @@ namespace ZendeNo
                         {
                             return;
                         }
-                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                         if (ValneVo.NotNullOrEmpty<MedComp>(output.output_mcs_acctidAndStartDateTimeSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized medical record data");
@@ -1487,8 +1487,8 @@ namespace ZendeNo
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
                 List<Int32> acctid_list = null;
-                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.ListOfAccountIDs,
-                                                        MassPatientDataQuery.Input.RetrievalMethod.Standard,
+                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.Acctid,
+                                                        MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                         retrievalTable_list,
                                                         null,
                                                         join_table_list,
@@ -1509,7 +1509,7 @@ namespace ZendeNo
                 input.retrieval_empLocCriteria_list = locEmpCriteria_list;
                 output = null;
                 mpdataQ = new MassPatientDataQuery();
-                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                 if (output != null)
                 {
                     ValneVo.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
@@ -1581,7 +1581,7 @@ namespace ZendeNo
                     || taskData.dataCategoryList.Contains(DataField.Financial_TotalForInsurancesInAccountsReceivable)
                     || taskData.dataCategoryList.Contains(DataField.Crossover_NumberOfAppointmentsVsTotalBilledOut))
                     {
-                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.Trans);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.TransData);
                         ValneVo.AddValue<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list2, MassPatientDataQuery.Input.JoinOnTable.Invoice);
 
                         colList = null;
@@ -1615,7 +1615,7 @@ namespace ZendeNo
                     || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientBySex)
                     || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace))
                     {
-                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.TransP);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.TransPay);
                         ValneVo.AddValue<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list2, MassPatientDataQuery.Input.JoinOnTable.Invoice);
 
                         colList = null;
@@ -1663,8 +1663,8 @@ namespace ZendeNo
                         retrievalTable_list = null;
                         ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                         join_table_list = null;
-                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -1684,8 +1684,8 @@ namespace ZendeNo
                         ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, invoice_colColl, SqlColumnCollection.CompareIdentifier());
 
                         // Second query for the same batch of patients, reading the linked tables.
-                        MassPatientDataQuery.Input input2 = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        MassPatientDataQuery.Input input2 = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list2,
                                                                 null,
                                                                 join_table_list2,
@@ -1743,7 +1743,7 @@ namespace ZendeNo
                         {
                             return;
                         }
-                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                         if (ValneVo.NotNullOrEmpty<Invoice>(output.output_inv_acctidAndDateTimeSorted_list))
                         {
                             MassPatientDataQuery.Output output2 = null;
@@ -1755,7 +1755,7 @@ namespace ZendeNo
                             && ValneVo.NotNullOrEmpty<MassPatientDataQuery.Input.RetrievalTable>(input2.retrievalTable_list))
                             {
                                 mpdataQ = new MassPatientDataQuery();
-                                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input2, ref output2);
+                                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input2, out output2);
                             }
 
                             // Reused search probes. Only invoiceid is set before each search.
@@ -1863,12 +1863,12 @@ namespace ZendeNo
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
                 ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
-                ValneVo.Add<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list, MassPatientDataQuery.Input.JoinOnTable.TransP);
+                ValneVo.Add<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list, MassPatientDataQuery.Input.JoinOnTable.TransPay);
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
                 List<Int32> acctid_list = null;
-                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.ListOfAccountIDs,
-                                                        MassPatientDataQuery.Input.RetrievalMethod.Standard,
+                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.Acctid,
+                                                        MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                         retrievalTable_list,
                                                         null,
                                                         join_table_list,
@@ -1891,7 +1891,7 @@ namespace ZendeNo
                 input.retrieval_empLocCriteria_list = locEmpCriteria_list;
                 output = null;
                 mpdataQ = new MassPatientDataQuery();
-                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                 if (output != null)
                 {
                     ValneVo.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
@@ -1939,7 +1939,7 @@ namespace ZendeNo
                     List<MassPatientDataQuery.Input.JoinOnTable> join_table_list2 = null;
                     if (taskData.dataCategoryList.Contains(DataField.Financial_RevenueFromInsurances_BasedOnPaymentDate))
                     {
-                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.TransP);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.TransPay);
                         ValneVo.Add<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list2, MassPatientDataQuery.Input.JoinOnTable.Invoice);
 
                         colList = null;
@@ -1987,8 +1987,8 @@ namespace ZendeNo
                         retrievalTable_list = null;
                         ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                         join_table_list = null;
-                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -2005,8 +2005,8 @@ namespace ZendeNo
                                                                 null,
                                                                 false,
                                                                 taskData.threadWrap);
-                        MassPatientDataQuery.Input input2 = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        MassPatientDataQuery.Input input2 = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list2,
                                                                 null,
                                                                 join_table_list2,
@@ -2042,7 +2042,7 @@ namespace ZendeNo
                         {
                             return;
                         }
-                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                         if (ValneVo.NotNullOrEmpty<Invoice>(output.output_inv_acctidAndDateTimeSorted_list))
                         {
                             MassPatientDataQuery.Output output2 = null;
@@ -2050,7 +2050,7 @@ namespace ZendeNo
                             && ValneVo.NotNullOrEmpty<MassPatientDataQuery.Input.RetrievalTable>(input2.retrievalTable_list))
                             {
                                 mpdataQ = new MassPatientDataQuery();
-                                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input2, ref output2);
+                                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input2, out output2);
                             }
 
                             TransP transP = new TransP();
@@ -2170,8 +2170,8 @@ namespace ZendeNo
                         join_table_list = null;
                         // Only the account ids limit this input. No date ranges or criteria are
                         // set.
-                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -2195,7 +2195,7 @@ namespace ZendeNo
                         {
                             return;
                         }
-                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                         if (ValneVo.NotNullOrEmpty<Invoice>(output.output_inv_acctidAndDateTimeSorted_list))
                         {
 
@@ -2241,13 +2241,13 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Schedule);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Appts);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
                 List<Int32> acctid_list = null;
-                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.ListOfAccountIDs,
-                                                        MassPatientDataQuery.Input.RetrievalMethod.Standard,
+                input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.Acctid,
+                                                        MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                         retrievalTable_list,
                                                         null,
                                                         join_table_list,
@@ -2268,7 +2268,7 @@ namespace ZendeNo
                 input.retrieval_empLocCriteria_list = locEmpCriteria_list;
                 output = null;
                 mpdataQ = new MassPatientDataQuery();
-                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                 if (output != null)
                 {
                     ValneVo.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
@@ -2338,10 +2338,10 @@ namespace ZendeNo
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Schedule);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Appts);
                         join_table_list = null;
-                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -2368,7 +2368,7 @@ namespace ZendeNo
                         {
                             return;
                         }
-                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                         if (ValneVo.NotNullOrEmpty<Schedule>(output.output_appt_acctidAndDateTimeSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized appointment data");
@@ -2461,12 +2461,12 @@ namespace ZendeNo
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Schedule);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Appts);
                         join_table_list = null;
                         // Only the account ids limit this input. No date ranges or criteria are
                         // set.
-                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                        input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -2490,7 +2490,7 @@ namespace ZendeNo
                         {
                             return;
                         }
-                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                        mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                         if (ValneVo.NotNullOrEmpty<Schedule>(output.output_appt_acctidAndDateTimeSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized appointment data");
@@ -2538,8 +2538,8 @@ namespace ZendeNo
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
                 ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.EmpSched);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
-                MassPatientDataQuery.Input input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                                    MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                MassPatientDataQuery.Input input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                                    MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                                     retrievalTable_list,
                                                                                     null,
                                                                                     join_table_list,
@@ -2568,7 +2568,7 @@ namespace ZendeNo
                 {
                     return;
                 }
-                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                 ValneVo.Add<MassPatientDataQuery.Output>(ref outputList, output);
             }
 
@@ -2588,8 +2588,8 @@ namespace ZendeNo
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
                 ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.EmpSchedDay);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
-                MassPatientDataQuery.Input input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
-                                                                                    MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
+                MassPatientDataQuery.Input input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
+                                                                                    MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
                                                                                     retrievalTable_list,
                                                                                     null,
                                                                                     join_table_list,
@@ -2618,7 +2618,7 @@ namespace ZendeNo
                 {
                     return;
                 }
-                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
+                mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, out output);
                 ValneVo.Add<MassPatientDataQuery.Output>(ref outputList, output);
             }
 

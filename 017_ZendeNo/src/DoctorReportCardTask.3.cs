@@ -4,6 +4,7 @@ using System.Drawing;
 using VelteRix;
 using normeto.libs;
 using NORMETO_WPF_UI.Views;
+using ProgressTracker = NORMETO_WPF_UI.Views.ProgressTracker;
 using normeto.opti.utilities;
 
 namespace ZendeNo
@@ -833,7 +834,7 @@ namespace ZendeNo
                             // Look up the bucket's lower bound in the unique age list. The search
                             // expects that list to be sorted by NORMETOInt.CompareNormal. A null
                             // index drops the bucket outright.
-                            ValneVo.SearchList_GetFirstMatching<int>(cd.startRangeInt.Value, patientAgeInt_List_unique, NORMETOInt.CompareNormal(), false, ref patientFoundIndex, -1, drcData.threadWrap);
+                            ValneVo.SearchList_GetFirstMatching<int>(cd.startRangeInt.Value, patientAgeInt_List_unique, NORMETOInt.CompareNormal(), false, out patientFoundIndex, -1, drcData.threadWrap);
                             if (patientFoundIndex.HasValue == false)
                             {
                                 ValneVo.RemoveAt(patientAgeInt_List, i);

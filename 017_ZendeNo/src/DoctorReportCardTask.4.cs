@@ -116,7 +116,7 @@ namespace ZendeNo
         /// nothing, when the field is not among the selected ones. Both criteria objects are
         /// overwritten on every call, so callers may share one pair across calls.
         /// </summary>
-        private static ResultDataWrapper generateReportData_initAndGetDataWrap(List<DataField> dataFields, List<ResultDataWrapper> template_dataWrap_dataCategoryAndDataNameSorted_list, DateRangeDefinition dateRangeDef, EntityDataWrapper entityDateWrap, DateRangeDataWrapper dateRangeDataWrap_criteria, ResultDataWrapper dataWrap_criteria, DataField dataField, string dataName)
+        private static ResultDataWrapper generateReportData_initAndGetDataWrap(List<DataField> dataFields, List<ResultDataWrapper> template_dataWrap_dataCategoryAndDataNameSorted_list, DateRangeDefinition dateRangeDef, EntityDataWrapper entityDateWrap, DateRangeDataWrapper dateRangeDataWrap_criteria, ResultDataWrapper dataWrap_criteria, DataField dataField, string dataName = null)
         {
             if (!dataFields.Contains(dataField))
             {
@@ -246,7 +246,7 @@ namespace ZendeNo
                                     criteria_cd.startRangeInt = age;
 
                                     int? foundIndex = null;
-                                    ValneVo.SearchList_GetFirstMatching(criteria_cd, age_resultDataWrap.categoryData_sorted_list, CategoryData.CompareStartRangeInt(), false, ref foundIndex, null, data2.threadWrap);
+                                    ValneVo.SearchList_GetFirstMatching(criteria_cd, age_resultDataWrap.categoryData_sorted_list, CategoryData.CompareStartRangeInt(), false, out foundIndex, null, data2.threadWrap);
                                     if (foundIndex.HasValue)
                                     {
                                         // The search can leave foundIndex at or past the end of

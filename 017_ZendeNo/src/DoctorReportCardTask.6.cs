@@ -216,7 +216,7 @@ namespace ZendeNo
                                     if
                                     (
                                         apptDataWrap.statusType.HasValue &&
-                                        !apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Canceled) &&
+                                        !apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Cancelled) &&
                                         !apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Missed)
                                     )
                                     {
@@ -239,7 +239,7 @@ namespace ZendeNo
                                     if
                                     (
                                         apptDataWrap.statusType.HasValue &&
-                                        !apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Canceled) &&
+                                        !apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Cancelled) &&
                                         !apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Missed)
                                     )
                                     {
@@ -265,7 +265,7 @@ namespace ZendeNo
                                 // when it has no value, so an appointment without a status gets no
                                 // code and is not counted. Unlike the other counts, canceled and
                                 // missed appointments are counted here under their own codes.
-                                if (apptDataWrap.statusType.Equals(ScheduleApptStatus.StatusType.Canceled))
+                                if (apptDataWrap.statusType.Equals(ScheduleApptStatus.StatusType.Cancelled))
                                 {
                                     statusCodeSearch = "C";
                                 }
@@ -273,11 +273,11 @@ namespace ZendeNo
                                 {
                                     statusCodeSearch = "M";
                                 }
-                                else if (apptDataWrap.statusType.Equals(ScheduleApptStatus.StatusType.SeenInAppt))
+                                else if (apptDataWrap.statusType.Equals(ScheduleApptStatus.StatusType.SignedIn))
                                 {
                                     statusCodeSearch = "SI";
                                 }
-                                else if (apptDataWrap.statusType.Equals(ScheduleApptStatus.StatusType.SeenOutAppt))
+                                else if (apptDataWrap.statusType.Equals(ScheduleApptStatus.StatusType.SignedOut))
                                 {
                                     // The status result's sorted list must already hold an entry
                                     // for each of these four codes. The found entry is incremented
@@ -316,7 +316,7 @@ namespace ZendeNo
                                 if
                                 (
                                     apptDataWrap.statusType.HasValue &&
-                                    !apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Canceled) &&
+                                    !apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Cancelled) &&
                                     !apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Missed)
                                 )
                                 {
@@ -380,7 +380,7 @@ namespace ZendeNo
                                 {
                                     if
                                     (
-                                        apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Canceled) == true ||
+                                        apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Cancelled) == true ||
                                         apptDataWrap.statusType.Value.Equals(ScheduleApptStatus.StatusType.Missed) == true
                                     )
                                     {

@@ -6,6 +6,7 @@ using normeto.libs;
 using normeto.opti.utilities;
 
 using NORMETO_WPF_UI.Views;
+using ProgressTracker = NORMETO_WPF_UI.Views.ProgressTracker;
 
 using VelteRix;
 

@@ -7,7 +7,7 @@ using System.Data;
 
 namespace ZendeNo
 {
-	public class DoctorReportCardTask : NORMETOTask
+	public partial class DoctorReportCardTask : NORMETOTask
 	{
 		public enum TaskType
 		{
@@ -22,7 +22,7 @@ namespace ZendeNo
 	/// Carries the report settings in and the gathered employee and location results out for one
 	/// task run.
 	/// </summary>
-	public class DoctorReportCardTaskData : NORMETOTaskData_SolvatorLibs
+	public class DoctorReportCardTaskData : NORMETOTaskData
 	{
 		public DoctorReportCardTask.TaskType taskType;
 

@@ -4,6 +4,7 @@ using System.Drawing;
 using ElteVel;
 using normeto.opti.utilities;
 using NORMETO_WPF_UI.Views;
+using ProgressTracker = NORMETO_WPF_UI.Views.ProgressTracker;
 using VelteRix;
 using System.Security.Cryptography;
 using System.Reflection.Emit;

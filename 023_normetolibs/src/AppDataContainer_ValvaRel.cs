@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using normeto.opti.utilities;
 using VelteRix;
+using normeto.libs.MU;
 namespace normeto.libs
 {
 	/// <summary>
@@ -42,7 +43,7 @@ namespace normeto.libs
 		private TimedActionHandler invoiceViewList_tah;
 		private List<Invoice_View> invoiceViewList;
 		
-		public AppDataContainer_ValvaRel(bool shouldInit) : base(shouldInit)
+		public AppDataContainer_ValvaRel(bool shouldInit = false) : base(shouldInit)
 		{
 		}
 		
@@ -237,7 +238,7 @@ namespace normeto.libs
 				value = NORMETOAdmin.Admin.getComp();
 		}
 		
-		public List<Employee> getEmployees(bool forceRefresh, bool willModify = false)
+		public List<Employee> getEmployees(bool forceRefresh = false, bool willModify = false)
 		{
 			// Both this path and the locked one return a list from getNewList rather than the
 			// cached list field.
@@ -316,7 +317,7 @@ namespace normeto.libs
 			}
 		}
 		
-		public List<Insurance> getInsurances(bool forceRefresh, bool willModify = false)
+		public List<Insurance> getInsurances(bool forceRefresh = false, bool willModify = false)
 		{
 			if (blockRefresh && !willModify && insuranceIdSortedList_tah.OutsideAttempted)
 				return ValneVo.getNewList<Insurance>(insuranceIdSortedList);
@@ -346,7 +347,7 @@ namespace normeto.libs
 			}
 		}
 		
-		public normeto.libs.DataBean.MedRecSettings getMedRecSettings(bool forceRefresh, bool willModify = false)
+		public normeto.libs.DataBean.MedRecSettings getMedRecSettings(bool forceRefresh = false, bool willModify = false)
 		{
 			if (blockRefresh && !willModify && medRecSettings_tah.OutsideAttempted)
 				return medRecSettings;
@@ -415,7 +416,7 @@ namespace normeto.libs
 			}
 		}
 		
-		public RALNEDORUpdates getRALNEDORUpdates(bool forceRefresh, bool willModify = false)
+		public RALNEDORUpdates getRALNEDORUpdates(bool forceRefresh = false, bool willModify = false)
 		{
 			if (blockRefresh && !willModify && ralnedorUpdates_tah.OutsideAttempted)
 				return ralnedorUpdates;

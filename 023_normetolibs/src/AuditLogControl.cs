@@ -219,7 +219,7 @@ namespace normeto.libs
         }
 
         /// <summary>
-        /// With no group, the dataObj passed in is kept. PRE falls back to the passed-in dataObj
+        /// With no group, the dataObj passed in is kept. Pre falls back to the passed-in dataObj
         /// when the before-change side is empty, but any other version needs an after-change value
         /// or init fails.
         /// </summary>
@@ -227,7 +227,7 @@ namespace normeto.libs
         {
             if (reflGroupObj == null)
                 return true;
-            if (dataVersionType.Equals(DataVersionType.PRE))
+            if (dataVersionType.Equals(DataVersionType.Pre))
             {
                 if (reflGroupObj is ObjectReflection.Group)
                 {

@@ -783,6 +783,14 @@ namespace normeto.libs
         {
             public AuditLog_RecordAction auditLog;
 
+            /// <summary>
+            /// Records this entry again as a view, print or copy (see AuditLog_RecordAction.convertAndAdd2).
+            /// </summary>
+            public AddWrapper convertAndAdd2(NORMETOAdmin.DataActionType dataActionType, string preDesc, string postDesc = null)
+            {
+                return AuditLog_RecordAction.convertAndAdd2(this, dataActionType, preDesc, postDesc);
+            }
+
             public AddWrapper()
             {
             }

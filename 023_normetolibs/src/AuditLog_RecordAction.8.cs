@@ -151,7 +151,7 @@ namespace normeto.libs
                     sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, endDate.Value), SqlQueryCondition.Operator.LessThanOrEqualTo));
                     }
-                return delete(tableNumber, sqlQueryCondColl, out rowsAffected);
+                return delete(tableNumber.Value, sqlQueryCondColl, out rowsAffected);
                 }
             }
         #endregion ObjectSqlHandler

@@ -9,7 +9,6 @@ using System.Threading;
 using System.Data.SqlClient;
 using System.Timers;
 using normeto.opti.utilities;
-using normeto.opti.cooldoc;
 
 namespace normeto.libs
 {
@@ -17,6 +16,17 @@ namespace normeto.libs
     [XmlRootAttribute("AuditLog")]
     public partial class AuditLog_RecordAction : AuditLog_Base
     {
+        /// <summary>
+        /// User-log actions (Userlog action numbers) written about audit-relevant events; they go
+        /// on from the numbers of UserLogTypes.cs.
+        /// </summary>
+        public enum types
+        {
+            EmailPortal = 123,
+            AMAUpdates = 124,
+            ClinikIn = 125
+        }
+
         /// <summary>
         /// Fields marked XmlIgnore are left out of XmlSerializer output for this class. clear()
         /// resets the chain fields incrementCount, prevId and prevTableNumber.
@@ -153,6 +163,12 @@ namespace normeto.libs
         {
         }
 
+        public AuditLog_RecordAction(int acctid, List<int> acctidList, bool allPatients, long? dataId, DateTime? dataDate, string tableName, long tableNumber, string sqlCommand, NORMETOAdmin.DataType dataType)
+            : this(acctid, acctidList, allPatients, dataId, dataDate, tableName, tableNumber, sqlCommand, dataType, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None,
+            false, null, null, null)
+        {
+        }
+
         public AuditLog_RecordAction(int acctid, List<int> acctidList, bool allPatients, long? dataId, DateTime? dataDate, string tableName, long tableNumber, NORMETOAdmin.DataType dataType, NORMETOAdmin.DataActionType actionType)
             : this(acctid, acctidList, allPatients, dataId, dataDate, tableName, tableNumber, null, dataType, NORMETOAdmin.DataViewType.None, actionType,
             false, null, null, null)
@@ -166,7 +182,7 @@ namespace normeto.libs
         /// </summary>
         public AuditLog_RecordAction(int acctid, List<int> acctidList, bool allPatients, long? dataId, DateTime? dataDate, string tableName, long tableNumber,
             string sqlCommand, NORMETOAdmin.DataType dataType, NORMETOAdmin.DataViewType viewType, NORMETOAdmin.DataActionType actionType,
-            bool changeToUserPriv, object linkObj, object preDataObj, object postDataObj)
+            bool changeToUserPriv = false, object linkObj = null, object preDataObj = null, object postDataObj = null)
             : this(true)
         {
             this.acctid = acctid;
@@ -344,6 +360,19 @@ namespace normeto.libs
         /// Unlike the other overloads, this one hands the caller's own instance to the task. The
         /// returned wrapper holds a separate, cleared copy.
         /// </summary>
+        /// <summary>
+        /// An entry with its sub data types and view type; dataObj is the record as it was before
+        /// the action.
+        /// </summary>
+        public static AddWrapper add(int acctid, long? dataId, string tableName, long tableNumber, string sqlCommand, NORMETOAdmin.DataType dataType,
+            List<NORMETOAdmin.SubDataType> subDataTypeList, NORMETOAdmin.DataViewType viewType, NORMETOAdmin.DataActionType actionType, object dataObj)
+        {
+            AuditLog_RecordAction auditLog = new AuditLog_RecordAction(acctid, null, false, dataId, null, tableName, tableNumber, sqlCommand, dataType, viewType, actionType,
+                false, null, dataObj, null);
+            auditLog.subDataTypeList = subDataTypeList;
+            return add(auditLog);
+        }
+
         public static AddWrapper add(AuditLog_RecordAction auditLog)
         {
             if (!AuditLog_Status.auditLogIsEnabled() || auditLog == null || !AuditLog_Status.auditLogIsEnabled() ||
@@ -507,7 +536,7 @@ namespace normeto.libs
         }
 
         public static AddWrapper convertAndAdd2(AddWrapper addWrap, NORMETOAdmin.DataActionType dataActionType,
-            string preDesc, string postDesc)
+            string preDesc, string postDesc = null)
         {
             if (!AuditLog_Status.auditLogIsEnabled() || addWrap == null || addWrap.auditLog == null ||
                 (!dataActionType.Equals(NORMETOAdmin.DataActionType.View) && !dataActionType.Equals(NORMETOAdmin.DataActionType.Print) && !dataActionType.Equals(NORMETOAdmin.DataActionType.Copy)))

@@ -19,6 +19,10 @@ namespace normeto.libs
         private static System.Collections.Generic.IComparer<Billing> BillProcIdComparer = null;
         [NonSerialized()]
         private static System.Collections.Generic.IComparer<Billing> BillDescComparer = null;
+        /// <summary>
+        /// The member a billing field of an exam shows, by the field's link_row.
+        /// </summary>
+        public enum MemberType { code = 0, procId = 1, description = 2 }
         public string billid;
         public String description;
         public String diags;

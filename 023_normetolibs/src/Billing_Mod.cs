@@ -17,6 +17,10 @@ namespace normeto.libs
     /// </summary>
     public class Billing_Mod
     {
+        /// <summary>
+        /// The member a billing field of an exam shows, by the field's link_row (after Billing's).
+        /// </summary>
+        public enum MemberType { modifier = 3, description = 4 }
         #region I/O
         public string modifier;
         public string description;

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 
-using Company = normeto.objects.Company;
-using OtherCompany = normeto.objects.OtherCompany;
-using NORMETOLocation = normeto.objects.NORMETOLocation;
-using InsProvider = normeto.objects.InsProvider;
 using CCD = CCD_SDTC;
 using normeto.opti.utilities;
 
@@ -368,7 +364,7 @@ namespace normeto.libs
             if (!string.IsNullOrEmpty(npi))
                 co.id = new CCD_SDTC.II[] { createIdentifier(new SelectableItem(npi, "NPI", "2.16.840.1.113883.4.6")) };
             else
-                co.id = new CCD_SDTC.II[] { this.createUniqueId() };
+                co.id = new CCD_SDTC.II[] { createUniqueId() };
             co.determinerCode = "INSTANCE";
 
             InsAddress adr = null;

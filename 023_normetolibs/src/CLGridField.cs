@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Data.SqlTypes;
 using System.Drawing;
 using normeto.opti.utilities;
-using normeto.opti.umls.restful;
-using normeto.opti.cooldoc;
 using normeto.opti.allscript;
 using normeto.libs;
 

@@ -1,5 +1,8 @@
 using System;
+using normeto.opti.divopt;
+using normeto.opti.wisvis;
 using normeto.opti.utilities;
+using normeto.opti.clx;
 
 namespace normeto.libs
 {

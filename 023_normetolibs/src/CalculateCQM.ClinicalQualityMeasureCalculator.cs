@@ -65,7 +65,7 @@ namespace normeto.libs
                     // reports 40%. An empty array skips the loop, so there is no division by zero.
                     if (i % 400 == 0) bw.ReportProgress(i * 100 / tArray.Length, (i * 100 / tArray.Length).ToString() + "%");
 
-                    string cpt = tArray[i].HCFACPT;
+                    string cpt = tArray[i].get_HCFACPT();
                     // Rows with no CPT but with an invoice date are skipped. Every row kept is
                     // filed under its account and invoice date.
                     if (String.IsNullOrEmpty(cpt) && tArray[i].invoicedt.HasValue)
@@ -164,7 +164,7 @@ namespace normeto.libs
                 MedComp medCompTemp = new MedComp(0, null, emp.empid);
 
                 //search for the employee's medcomps
-                List<MedComp> listTemp = ValneVo.SearchList_GetAllMatching(medCompTemp, mcList, new CNIComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareEmpid()));
+                List<MedComp> listTemp = ValneVo.SearchList_GetAllMatching(medCompTemp, mcList, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareEmpid()));
 
                 //add the found to the end of the sorted list and sort to get final list;
                 ValneVo.InsertListIntoSortedList(ref listRes, listTemp, MedComp.CompareAcctidAndStartDateTime(), true);
@@ -399,7 +399,7 @@ namespace normeto.libs
                 // mcsU18 was put in acctid and start-time order by getMedCompList before this
                 // search. Only period records from the first query are searched here, while the
                 // exclusion scan uses the patient's whole history.
-                List<MedComp> medCompsTemp = ValneVo.SearchList_GetAllMatching(medCompTemp, mcsU18, new CNIComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
+                List<MedComp> medCompsTemp = ValneVo.SearchList_GetAllMatching(medCompTemp, mcsU18, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
 
                 int mostRecentSBP = 0;
                 int mostRecentDBP = 0;

@@ -5,6 +5,7 @@ using System.Security.Policy;
 using CCD_SDTC;
 using normeto.opti.utilities;
 using static normeto.libs.NORMETOAdmin;
+using static normeto.libs.ccdConstants;
 using System.Runtime.InteropServices;
 
 namespace normeto.libs
@@ -417,7 +418,7 @@ namespace normeto.libs
                 // The audit entry is written only when a medcomps record exists, and before race
                 // and ethnicity are read from it.
                 alAddWrap.convertAndAdd(DataActionType.Copy, "Copying Race and Ethnicity from MedComps to Cancer CCD", new List<SubDataType>() { SubDataType.Demographics });
-                SelectableItem selectableItem = medcomps[0].getSelectableItemForFid((int)MedComps.pfields.RACE);
+                SelectableItem selectableItem = medcomps[0].getSelectableItemForFid(MedComp.FID_RACE);
                 // getMatching gets the stored item plus the race lists sorted by code and by
                 // description. A match counts only if both its Code and its Text are non-empty.
                 // Otherwise the flag stays false and the null flavor is applied after this block.
@@ -429,7 +430,7 @@ namespace normeto.libs
                     isRaceDesc = true;
                 }
 
-                selectableItem = medcomps[0].getSelectableItemForFid((int)MedComps.pfields.ETHNICITY);
+                selectableItem = medcomps[0].getSelectableItemForFid(MedComp.FID_ETHNICITY);
                 SelectableItem ethnicity = SelectableItem.getMatching(selectableItem, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.getEthnicityDescSortedList());
                 if (ethnicity != null && !String.IsNullOrEmpty(((SelectableObject)ethnicity).Code) && !String.IsNullOrEmpty(ethnicity.Text))
                 {
@@ -1106,7 +1107,7 @@ namespace normeto.libs
                         cd.valueSet = "2.16.840.1.113883.3.88.12.3221.7.4";
                     }
                     else
-                        cd.nullFlavor = CCD_SDTC.ccdWrapper.ni;
+                        cd.nullFlavor = ccdWrapper.ni;
                     _observation.value = new ANY[] { cd };
                     _observation.targetSiteCode = new CD[1];
                     _observation.targetSiteCode[0] = new CD();
@@ -2004,7 +2005,7 @@ namespace normeto.libs
             {
                 // The empty case sets the null flavor on the section itself, besides its one
                 // null-flavored procedure.
-                s.nullFlavor = CCD_SDTC.ccdWrapper.ni;
+                s.nullFlavor = ccdWrapper.ni;
                 s.entry = new POCD_MT000040Entry[1];
                 s.entry[0] = new POCD_MT000040Entry();
                 s.entry[0].Item = new POCD_MT000040Procedure();

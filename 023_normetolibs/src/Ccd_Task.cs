@@ -445,7 +445,7 @@ namespace normeto.libs
 
                 string ccdStr = null;
                 // If the encoding fails, the method returns without sending or showing anything.
-                if (!NORMETOString.EncodeToBase64(ccd, ref ccdStr))
+                if (!NORMETOString.EncodeToBase64(ccd, out ccdStr))
                 {
                     return;
                 }

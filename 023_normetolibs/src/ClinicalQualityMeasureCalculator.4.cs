@@ -276,7 +276,7 @@ namespace normeto.libs
                     entries.Add(this.CreatePatientCharacteristicPayer(payerType));
 
                     // Add POCD to patient results
-                    patientDocumentation.Add(patientOverEighteenWithPOAGDiagnosis.acctid, this.QRDACat1(arg.MeasureInfo.Number, arg, patientRole, entries));
+                    patientDocumentation.Add(patientOverEighteenWithPOAGDiagnosis.acctid, this.QRDACat1("143", arg, patientRole, entries));
 
                     // Increment numerators and denominators
                     result.InitialPatientPopulation.AddWithDemographics(patientOverEighteenWithPOAGDiagnosis, patID, gender, deceased, payerType);
@@ -697,7 +697,7 @@ namespace normeto.libs
                     entries.Add(this.CreatePatientCharacteristicPayer(payerType));
 
                     // Add POCD to patient results
-                    patientDocumentation.Add(patientWithRetinopathyDiagnosis.acctid, this.QRDACat1(arg.MeasureInfo.Number, arg, patientRole, entries));
+                    patientDocumentation.Add(patientWithRetinopathyDiagnosis.acctid, this.QRDACat1("167", arg, patientRole, entries));
 
                     // Increment numerators and denominators
                     result.InitialPatientPopulation.AddWithDemographics(patientWithRetinopathyDiagnosis, patID, gender, deceased, payerType);

@@ -34,7 +34,7 @@ namespace normeto.libs
             AuditLog_RecordAction.AddWrapper wrapper = null;
             // Only a birthdayEnd bound is passed, so any patient at least 18 by StartDate
             // qualifies, with no upper age.
-            List<MedComp> medComps = CNIArray.ToList(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, birthdayEnd: arg.StartDate.AddYears(-18)), false);
+            List<MedComp> medComps = NORMETOArray.ToList(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, bdayStart: null, bdayEnd: arg.StartDate.AddYears(-18)), false);
             medComps = getMedCompList(arg.EmployeeList, medComps);
             MeasureResult result = new MeasureResult();
             result.Denominator = new MeasurePopulation();
@@ -71,7 +71,7 @@ namespace normeto.libs
                                 // period visits only. Add cannot hit a duplicate key because
                                 // patients has unique acctids and the loop breaks after the first
                                 // match.
-                                medcomps.Add(p.acctid, ValneVo.ToArray(ValneVo.SearchList_GetAllMatching(new MedComp(p.acctid), medComps, new ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()))));
+                                medcomps.Add(p.acctid, ValneVo.ToArray(ValneVo.SearchList_GetAllMatching(new MedComp(p.acctid), medComps, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()))));
                                 // The diagnosis is tagged with the ICD9CM code system constant,
                                 // whichever code set the visit used.
                                 diagnoses.Add(p.acctid, CreateDiagnosis(ValueSet.DiabeticRetinopathy.Text, ValueSet.DiabeticRetinopathy.OID, diags[d], ICD9CM, mcs[i].date.Value));
@@ -217,7 +217,7 @@ namespace normeto.libs
                 // population, even with a retinopathy diagnosis.
                 if (sdtcEncounters.Count > 0)
                 {
-                    List<MedComp> mcsSorted = CNIArray.ToList(mcs, false);
+                    List<MedComp> mcsSorted = NORMETOArray.ToList(mcs, false);
                     ValneVo.Sort(ref mcsSorted, MedComp.CompareStartDateTime(), true);
                     POCD_MT000040PatientRole pr = ccdWrap.createPatientRole(p, _comp, this.currentLocation, false, mcsSorted, out wrapper);
                     string fname, lname, bday, insuranceCode;
@@ -278,7 +278,7 @@ namespace normeto.libs
             // The window runs from EndDate minus 76 years plus one day to EndDate minus 18 years.
             // With both ends inclusive this covers patients aged 18 through 75 on EndDate, because
             // someone born exactly 76 years before EndDate falls one day outside.
-            List<MedComp> medComps = CNIArray.ToList(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, birthdayStart: arg.EndDate.AddYears(-76).AddDays(1), birthdayEnd: arg.EndDate.AddYears(-18)), false);
+            List<MedComp> medComps = NORMETOArray.ToList(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, bdayStart: arg.EndDate.AddYears(-76).AddDays(1), bdayEnd: arg.EndDate.AddYears(-18)), false);
             medComps = getMedCompList(arg.EmployeeList, medComps);
             if (ValneVo.NotNullOrEmpty(medComps))
             {
@@ -375,7 +375,7 @@ namespace normeto.libs
             AuditLog_RecordAction.AddWrapper wrapper = null;
             // The age window is anchored on StartDate here, while DiabetesExam anchors the same
             // window on EndDate.
-            List<MedComp> medComps = CNIArray.ToList(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, birthdayStart: arg.StartDate.AddYears(-76).AddDays(1), birthdayEnd: arg.StartDate.AddYears(-18)), false);
+            List<MedComp> medComps = NORMETOArray.ToList(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, bdayStart: arg.StartDate.AddYears(-76).AddDays(1), bdayEnd: arg.StartDate.AddYears(-18)), false);
             medComps = getMedCompList(arg.EmployeeList, medComps);
             MeasureResult result = new MeasureResult();
 
@@ -508,7 +508,7 @@ namespace normeto.libs
                 }
                 if (sdtcEncounters.Count > 0)
                 {
-                    List<MedComp> mcsSorted = CNIArray.ToList(mcs, false);
+                    List<MedComp> mcsSorted = NORMETOArray.ToList(mcs, false);
                     ValneVo.Sort(ref mcsSorted, MedComp.CompareStartDateTime(), true);
                     POCD_MT000040PatientRole pr = ccdWrap.createPatientRole(p, _comp, this.currentLocation, false, mcsSorted, out wrapper);
                     string fname, lname, bday, insuranceCode;

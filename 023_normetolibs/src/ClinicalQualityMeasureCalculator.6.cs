@@ -26,7 +26,7 @@ namespace normeto.libs
 			// allWrap is reused as an out target by every call below. Only the last value written
 			// survives.
 			List<MedComp> initial = normeto.opti.utilities.NORMETOArray.ToList<MedComp>(_admin.getMedComp(arg.StartDate, arg.EndDate, out allWrap), false);
-			initial = this.getMedCompList(arg.EmployeeList, initial);
+			initial = getMedCompList(arg.EmployeeList, initial);
 			MeasureResult result = new MeasureResult();
 			if (ValneVo.NotNullOrEmpty<MedComp>(initial))
 			{
@@ -179,7 +179,7 @@ namespace normeto.libs
 
 			AuditLog_RecordAction.AddWrapper allWrap = null;
 			List<MedComp> initial = normeto.opti.utilities.NORMETOArray.ToList<MedComp>(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, null, arg.StartDate.AddYears(-18)), false);
-			initial = this.getMedCompList(arg.EmployeeList, initial);
+			initial = getMedCompList(arg.EmployeeList, initial);
 
 			MeasureResult result = new MeasureResult();
 			if (ValneVo.NotNullOrEmpty<MedComp>(initial))
@@ -223,7 +223,7 @@ namespace normeto.libs
 							encounterEntries.Add(CreateEncounter(ValueSet.MedicationsEncounter.Text, ValueSet.MedicationsEncounter.OID, med, entry.date));
 
 							var medCount = entry.getMedRecDrugs(out allWrap).Count;
-							var isNoMeds = entry.getBoolValue(processEntry.NO_MEDICATION);
+							var isNoMeds = entry.getBoolValue(MedComp.FID_NO_MEDICATIONS);
 							var activeMedsCount = 0;
 
 							// The order lookup runs only when the entry has neither the
@@ -314,7 +314,7 @@ namespace normeto.libs
 
 			AuditLog_RecordAction.AddWrapper allWrap = null;
 			List<MedComp> initial = normeto.opti.utilities.NORMETOArray.ToList<MedComp>(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, null, arg.StartDate.AddYears(-18)), false);
-			initial = this.getMedCompList(arg.EmployeeList, initial);
+			initial = getMedCompList(arg.EmployeeList, initial);
 
 			MeasureResult result = new MeasureResult();
 			if (ValneVo.NotNullOrEmpty<MedComp>(initial))
@@ -354,7 +354,7 @@ namespace normeto.libs
 							encounterEntries.Add(CreateEncounter(ValueSet.MedicationsEncounter.Text, ValueSet.MedicationsEncounter.OID, med, entry.date));
 
 							var medCount = entry.getMedRecDrugs(out allWrap).Count;
-							var isNoMeds = entry.getBoolValue(processEntry.NO_MEDICATION);
+							var isNoMeds = entry.getBoolValue(MedComp.FID_NO_MEDICATIONS);
 							var activeMedsCount = 0;
 
 							if (!isNoMeds && medCount <= 0)

@@ -92,11 +92,11 @@ namespace normeto.libs
 
                 strObs.reference = new POCD_MT000040Reference[] { new POCD_MT000040Reference() };
                 strObs.reference[0].typeCode = x_ActRelationshipExternalReference.REFR;
-                POCD_MT000040ExternalObservation extObs = new POCD_MT000040ExternalObservation();
-                strObs.reference[0].Item = extObs;
-                extObs.classCode = "OBS";
-                extObs.moodCode = "EVN";
-                extObs.id = new II[] { ccdWrapper.createIdentifier(stratum.Key) };
+                POCD_MT000040ExternalObservation strExtObs = new POCD_MT000040ExternalObservation();
+                strObs.reference[0].Item = strExtObs;
+                strExtObs.classCode = "OBS";
+                strExtObs.moodCode = "EVN";
+                strExtObs.id = new II[] { ccdWrapper.createIdentifier(stratum.Key) };
 
                 entRels.Add(popEntRel);
 

@@ -50,7 +50,7 @@ namespace normeto.libs
         /// compName, phone, email and the fhir server fields keep their defaults: null strings,
         /// false flags and a null organization id.
         /// </summary>
-        public Company_Web(int gartelixId, int? active, int? beta, String cversion, String nversion) : this(gartelixId, active, beta, cversion, nversion, RALNEDORUpdates.OfficeLicenseType.InOffice, CrystalGUI.Version.Standard) { }
+        public Company_Web(int gartelixId, int? active, int? beta, String cversion, String nversion) : this(gartelixId, active, beta, cversion, nversion, RALNEDORUpdates.OfficeLicenseType.InOffice, CrystalGUI.Version.Optometry) { }
         /// <summary>
         /// Licence and business type here are InOffice and Standard when called through the short
         /// constructor.
@@ -300,7 +300,7 @@ namespace normeto.libs
                 // constructor uses.
                 case "license_type": this.officeLicenseType = colVal.value != null && colVal.value is int ? (RALNEDORUpdates.OfficeLicenseType)((int)colVal.value) : RALNEDORUpdates.OfficeLicenseType.InOffice; break;
                 // A null or non-int value falls back to Standard.
-                case "business_sector": this.businessType = colVal.value != null && colVal.value is int ? (CrystalGUI.Version)((int)colVal.value) : CrystalGUI.Version.Standard; break;
+                case "business_sector": this.businessType = colVal.value != null && colVal.value is int ? (CrystalGUI.Version)((int)colVal.value) : CrystalGUI.Version.Optometry; break;
                 case "fhir_server_enabled_remote":   this.fhirServerEnabledRemote = (bool)colVal.value; break;
                 case "fhir_server_enabled_local":    this.fhirServerEnabledLocal = (bool)colVal.value; break;
                 // Anything other than a boxed long, null included, leaves the organization id

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace normeto.libs
 {
-    public class Computer : IContact
+    public class Computer : SelectEmployees_Interfaces.IContact
     {
         #region Data
 

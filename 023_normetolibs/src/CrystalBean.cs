@@ -1274,7 +1274,7 @@ namespace normeto.libs
             if (ret)
             {
                 FileUsers_Local.ObjSqlHandler handler = new FileUsers_Local.ObjSqlHandler();//So we don't need to update the local because its going to be deleted anyways
-                handler.delete(acctid, FileUsers_Local.UserType.Patient);// Delete local record after successfully deleting remote record
+                handler.delete(acctid, FileUsers_Local.UserType.Patient, null);// Delete local record after successfully deleting remote record
                 // Record History
                 PatientPortal_CredentialHistory_Log newCollechist = new PatientPortal_CredentialHistory_Log(acctid,
                     PatientPortal_CredentialHistory_Log.UserType.Patient,
@@ -2292,7 +2292,7 @@ namespace normeto.libs
                 bw.ReportProgress(3, "Writing File");
                 string file = NORMETOAdmin.rootDir + @"\temp\" + filename;
                 CrystalBean.Output("Writing " + filename + " to " + file);
-                VelteRix.File.saveFile(file, data);
+                File.saveFile(file, data);
                 filenames.Add(file);
             }
             DatabaseReader.close(dr);
@@ -2785,7 +2785,7 @@ namespace normeto.libs
                     string file = NORMETOAdmin.rootDir + @"\temp\" + filename;
                     if(bw!=null)bw.ReportProgress(0, "Writing " + filename);
                     CrystalBean.Output("Writing " + filename + " to " + file);
-                    VelteRix.File.saveFile(file, fileData);
+                    File.saveFile(file, fileData);
                     files.Add(file);
                 } while (dr.Read());
             }

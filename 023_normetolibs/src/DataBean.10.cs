@@ -8,9 +8,7 @@ using System.Text;
 using normeto.opti.uts;
 using normeto.opti.aims;
 using normeto.opti.allscript;
-using normeto.opti.cooldoc;
 using normeto.opti.topconrdx;
-using normeto.opti.umls.restful;
 using normeto.opti.utilities;
 using static normeto.libs.NORMETOAdmin;
 using CYDERO;
@@ -18,7 +16,6 @@ using VelteRix;
 using ElteVel;
 using ICSharpCode.SharpZipLib.Zip;
 using MySql.Data.MySqlClient;
-using MySqlCustom;
 using Tamir.SharpSsh;
 using Newtonsoft.Json;
 namespace normeto.libs

@@ -160,12 +160,12 @@ namespace normeto.libs
             hl7Entity.getSelectColumnColl(dbLoc, ref colColl, data);
             bool uniqueValue = true;
             hl7Entity.getBaseColumnNamesAndValues(SqlHandler.SqlActionType.Select, dbLoc, ref queryCondColl, out uniqueValue);
-            hl7Entity.getSubColumnNamesAndValues(SqlHandler.SqlActionType.Select, dbLoc, ref queryCondColl, uniqueValue);
+            hl7Entity.getSubColumnNamesAndValues(SqlHandler.SqlActionType.Select, dbLoc, ref queryCondColl, uniqueValue, data);
             string tableName = hl7EntityGetTableName(dbLoc);
             ExternalDB? eDb = getHieExternalDb(dbLoc);
             //Set limit if necessary
             if (limit != null && limit > 0)
-                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.BindParameter, null, "[LIMIT_VALUE]"));
+                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.Limit, null, "[LIMIT_VALUE]"));
             //Set forceIndex if necessary
             if ((eDb.HasValue && eDb.Value.Equals(ExternalDB.HieDB)) || (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web) &&
                     RensaFen.getAppInfo().LocalWebDb.HasValue && RensaFen.getAppInfo().LocalWebDb.Equals(4)))
@@ -173,7 +173,7 @@ namespace normeto.libs
                 int? indexEnumInt = SqlTableIndex.getBestMatchFromList_indexEnumInt(HL7BaseEntity.SqlTableIndexList_HieWebDb, queryCondColl);
                 if (indexEnumInt.HasValue)
                     queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(
-                        (HL7BaseEntity.Indexes_HieWebDb)indexEnumInt.Value)), null);
+                        (HL7BaseEntity.Indexes_HieWebDb)indexEnumInt.Value)), (List<int?>)null);
             }
             //If selecting from all tables get the list of valid tables before building the
             //select statement
@@ -365,7 +365,7 @@ namespace normeto.libs
                     {
                         success = true;
                         updateWhereCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, 
-                            MeldeVo.GetEnumDescription(HL7BaseEntity.Indexes_HieWebDb.Index_1)), null);
+                            MeldeVo.GetEnumDescription(HL7BaseEntity.Indexes_HieWebDb.Index_1)), (List<int?>)null);
                     }
                 }
                 if (!success)
@@ -376,7 +376,7 @@ namespace normeto.libs
                     {
                         success = true;
                         updateWhereCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex,
-                            MeldeVo.GetEnumDescription(HL7BaseEntity.Indexes_HieWebDb.Index_5)), null);
+                            MeldeVo.GetEnumDescription(HL7BaseEntity.Indexes_HieWebDb.Index_5)), (List<int?>)null);
                     }
                 }
             }
@@ -448,7 +448,7 @@ namespace normeto.libs
             // The delete conditions are built the same way as the select conditions for this
             // entity.
             hl7Entity.getBaseColumnNamesAndValues(SqlHandler.SqlActionType.Select, dbLoc, ref queryCondColl, out uniqueValue);
-            hl7Entity.getSubColumnNamesAndValues(SqlHandler.SqlActionType.Select, dbLoc, ref queryCondColl, uniqueValue);
+            hl7Entity.getSubColumnNamesAndValues(SqlHandler.SqlActionType.Select, dbLoc, ref queryCondColl, uniqueValue, false);
             string tableName = hl7EntityGetTableName(dbLoc);
             long tableIndex = hl7Entity.tableIndex.Value;
             SqlQueryOutput output = SqlHandler.createDeleteStatement(tableName, tableIndex, getFidType(dbLoc), queryCondColl);

@@ -31,9 +31,9 @@ namespace normeto.libs {
 
             SqlColumnCollection colColl = new SqlColumnCollection();
             // The five columns are listed in the same order as the select list below.
-            colColl.colList.Add(new SqlColumn(HL7BaseEntity.SqlTableFields.Id.GetEnumDescription(), (int)DbField.EnumIndex.Id, SqlColumn.DataType.Int64));
+            colColl.colList.Add(new SqlColumn(HL7BaseEntity.SqlTableFields.Id.GetEnumDescription(), (int)HL7BaseEntity.SqlTableFields.Id, SqlColumn.DataType.Int64));
             colColl.colList.Add(new SqlColumn(HL7BaseEntity.SqlTableFields.GarteLixId.GetEnumDescription(), (int)HL7BaseEntity.SqlTableFields.GarteLixId, SqlColumn.DataType.Int32));
-            colColl.colList.Add(new SqlColumn(HL7BaseEntity.SqlTableFields.EntityType.GetEnumDescription(), (int)DbField.EnumIndex.EntityType, SqlColumn.DataType.Int32));
+            colColl.colList.Add(new SqlColumn(HL7BaseEntity.SqlTableFields.EntityType.GetEnumDescription(), (int)HL7BaseEntity.SqlTableFields.EntityType, SqlColumn.DataType.Int32));
             colColl.colList.Add(new SqlColumn(HL7BaseEntity.SqlTableFields.HieType.GetEnumDescription(), (int)HL7BaseEntity.SqlTableFields.HieType, SqlColumn.DataType.Int32));
             colColl.colList.Add(new SqlColumn(HL7BaseEntity.SqlTableFields.LastModifiedDate.GetEnumDescription(), (int)HL7BaseEntity.SqlTableFields.LastModifiedDate, SqlColumn.DataType.DateTime));
 
@@ -74,14 +74,14 @@ namespace normeto.libs {
             string xmlStr = this.getINIdata(79);
             bool? xmlEnabled = null;
             if (!string.IsNullOrEmpty(xmlStr))
-                xmlEnabled = Components.CNIcomponent.getBoolFromXML(xmlStr, "Enabled");
+                xmlEnabled = CNIcomponent.getBoolFromXML(xmlStr, "Enabled");
 
             // A missing XML string or a missing Enabled value falls through to the write below.
             if (xmlEnabled.HasValue)
                 if (enabled.Equals(xmlEnabled.Value))
                     return;
 
-            xmlStr = Components.CNIcomponent.updateXML(xmlStr, "Enabled", enabled);
+            xmlStr = CNIcomponent.updateXML(xmlStr, "Enabled", enabled);
 
             NORMETO_SSH_DB.ExternalDB? externalDb = null;
             this.updateINIFile(79, 1, xmlStr, false, externalDb);
@@ -275,17 +275,17 @@ namespace normeto.libs {
                 }
             if (hasXml)
                 for (int i = 0; i < 1; i++) { //check only one pqrs
-                    string pqrsXml = Components.CNIcomponent.getStrFromXML(xmlStr, "pqrs" + i);
+                    string pqrsXml = CNIcomponent.getStrFromXML(xmlStr, "pqrs" + i);
                     if (string.IsNullOrEmpty(pqrsXml)) continue;
-                    string uniqueName = Components.CNIcomponent.getStrFromXML(pqrsXml, "uniqueName");
+                    string uniqueName = CNIcomponent.getStrFromXML(pqrsXml, "uniqueName");
                     if (string.IsNullOrEmpty(uniqueName)) continue;
-                    string lastModDateStr = Components.CNIcomponent.getStrFromXML(pqrsXml, "lastModDate");
+                    string lastModDateStr = CNIcomponent.getStrFromXML(pqrsXml, "lastModDate");
                     if (string.IsNullOrEmpty(lastModDateStr)) continue;
                     // The date must be eight digits, year then month then day. Any other form
                     // skips the entry.
                     DateTime? lastModDateTime = DateTimeHelpers.Parse(lastModDateStr, "yyyyMMdd");
                     if (!lastModDateTime.HasValue) continue;
-                    bool delete = Components.CNIcomponent.getBoolFromXML(pqrsXml, "delete");
+                    bool delete = CNIcomponent.getBoolFromXML(pqrsXml, "delete");
                     // Deletes every row with this name, whether it is static or not.
                     if (delete)
                         SqlHandler.MainDatabaseHandler().runUpdate("delete from pqrs_defaults where pqrs_default_name = " + validateStr(uniqueName), false);
@@ -302,7 +302,7 @@ namespace normeto.libs {
                                             forceUpdate;
                         if (!doUpdate) continue;
 
-                        string pqrsDefaultXmlStr = Components.CNIcomponent.getStrFromXML(pqrsXml, "xml");
+                        string pqrsDefaultXmlStr = CNIcomponent.getStrFromXML(pqrsXml, "xml");
                         if (string.IsNullOrEmpty(pqrsDefaultXmlStr)) continue;
                         PqrsPresetCollection pqrsPresetCollection = null;
                         try {

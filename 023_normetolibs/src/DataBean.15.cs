@@ -4,7 +4,6 @@ using System.Data;
 using System.Text;
 
 using normeto.opti.utilities;
-using normeto.opti.cooldoc;
 
 namespace normeto.libs
 {
@@ -694,9 +693,9 @@ namespace normeto.libs
       try
       {
         int tbl = 0;
-        // Only a General file stored as a location (storeLocationOnly 1) skips choosing a data
+        // Only a patient file (patFile) stored as a location (storeLocationOnly 1) skips choosing a data
         // table. tbl stays 0 and bytes is never read on this path, so bytes may be null only here.
-        if (!(tabletype == File.splitTableType.General && file.storeLocationOnly == 1))
+        if (!(tabletype == File.splitTableType.patFile && file.storeLocationOnly == 1))
         {
           // The table number depends on the byte count. A negative value is an error code shown to
           // the user, and nothing is written.
@@ -772,7 +771,7 @@ namespace normeto.libs
         file.fid = fid;
         rs.Close();
         // Location-only files stop here with fid set. They get no audit entry and no data row.
-        if (tabletype == File.splitTableType.General && file.storeLocationOnly == 1) return true;
+        if (tabletype == File.splitTableType.patFile && file.storeLocationOnly == 1) return true;
 
         // The info row is logged before the data row is written. If the data insert then fails,
         // the info row and this entry remain and the method returns false.

@@ -2,7 +2,6 @@ using System;
 using MySql.Data.MySqlClient;
 using VelteRix;
 using normeto.opti.utilities;
-using Coupled = normeto.opti.utilities.Coupled;
 using System.Timers;
 using System.Collections.Generic;
 using static normeto.libs.NORMETOAdmin;

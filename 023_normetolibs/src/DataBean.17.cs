@@ -7,7 +7,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
 
-using normeto.opti.umls;
 using normeto.opti.utilities;
 using ImportZenvedexUPCCD;
 
@@ -592,7 +591,7 @@ namespace normeto.libs
             return runDiagQuery(codeType, query.ToString(), bw);
         }
 
-        private List<DiagCode> runDiagQuery(DiagCode.diagType codeType, string query, BackgroundWorker bw)
+        private List<DiagCode> runDiagQuery(DiagCode.diagType codeType, string query, BackgroundWorker bw = null)
         {
             DatabaseReader reader = SqlHandler.MainDatabaseHandler().runQuery(query);
             List<DiagCode> diagCodes = new List<DiagCode>();

@@ -1,6 +1,4 @@
 using normeto.opti.uts;
-using normeto.opti.umls.restful;
-using normeto.opti.umls.models;
 using normeto.libs.Canadian_Claim_Integrations;
 using normeto.libs.Canadian_Claim_Integrations.Objects;
 using normeto.libs.Canadian_Claim_Integrations.Objects.Ohip;

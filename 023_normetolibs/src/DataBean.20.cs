@@ -4,7 +4,6 @@ using System.Data.Common;
 using MySql.Data.MySqlClient;
 using MySql.Data.Types;
 
-using normeto.opti.umls.restful.Model;
 using normeto.opti.utilities;
 using normeto.opti.allscript;
 using normeto.opti.aims;

@@ -10,7 +10,6 @@ using System.Collections.Concurrent;
 using System.Threading.Tasks;
 
 using normeto.opti.utilities;
-using normeto.opti.umls;
 namespace normeto.libs
 {
     public partial class DataBean

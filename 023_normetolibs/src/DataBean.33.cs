@@ -10,8 +10,6 @@ using static normeto.libs.NORMETOAdmin;
 
 using normeto.opti.utilities;
 using System.Data;
-using static Insight3.AuditLog;
-using Pats = normeto.opti.globals.Pats;
 
 namespace normeto.libs
 {

@@ -7,11 +7,8 @@ using System.Windows.Forms;
 using System.Data;
 
 using normeto.opti.utilities;
-using normeto.opti.cooldoc.vsp;//NameProvider
-using normeto.opti.cooldoc.vsp.codes;
 using normeto.opti.allscript;
 using normeto.opti.topconrdx;
-using normeto.opti.umls;
 using normeto.opti.uts;//TermLockup
 namespace normeto.libs
 {

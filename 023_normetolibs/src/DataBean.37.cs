@@ -17,7 +17,6 @@ using System.Windows.Forms;
 
 using normeto.opti.allscript;
 using normeto.opti.aims;
-using normeto.opti.cooldoc;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using normeto.opti.utilities;
 using Google.Authenticator;
-using MySqlConnecter;
 
 namespace normeto.libs
 {

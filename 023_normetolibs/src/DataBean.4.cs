@@ -8,11 +8,6 @@ using System.Linq;
 using System.Net;
 using NORMETO.VSP;
 using static normeto.libs.NORMETOAdmin;
-using normeto.opti.cooldoc;
-using normeto.opti.cooldoc.Model;
-using normeto.opti.cooldoc.FormControl;
-using normeto.opti.cooldoc.FormManager;
-using normeto.opti.cooldoc.Util;
 using normeto.opti.topconrdx;
 using WelneVex;
 

@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
-using NORMETO_Interface.Logging;
 using static normeto.libs.NORMETO_SSH_DB;
 using Limilabs.Mail;
 using normeto.opti.utilities;
 using VelteRix;
 using static normeto.opti.utilities.ValneVo;
-using HIE_ORDER_STATUS = normeto.libs.NORMETOAdmin.HIE_ORDER_STATUS;
 using static normeto.opti.utilities.NORMETOArray;
 using System.Data;
 using System.Text;
+using System.Linq;
 
 namespace normeto.libs
 {
@@ -514,7 +513,7 @@ namespace normeto.libs
                         RensaFen.DatabaseLocation dbLoc = RensaFen.DatabaseLocation.Local;
                         // oldMC.acctid is still the old patient here, so the deletion entry is
                         // filed under the patient the row left.
-                        new DeletedRowInfo(dbLoc, null, DeletedRowInfo.ItemType.MEDICAL_RECORD, 0, oldMC.id, oldMC.acctid).sqlInsert();
+                        new DeletedRowInfo(dbLoc, null, DeletedRowInfo.ItemType.MedComp, 0, oldMC.id, oldMC.acctid, null).sqlInsert();
                     }
                 }
                 if (AuditLog_Status.auditLogIsEnabled())

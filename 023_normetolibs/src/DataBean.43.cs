@@ -14,7 +14,6 @@ using System.CodeDom;
 using System.Security.Cryptography.X509Certificates;
 using System.Web;
 using Google.Authenticator;
-using normeto.opti.umls.restful;
 using normeto.opti.utilities;
 using System.Management;
 using ICSharpCode.SharpZipLib.Zip;

@@ -642,6 +642,14 @@ namespace normeto.libs
         private static List<Field> fieldList = null;
 
         #region MedRec Functions
+        /// <summary>
+        /// The medical-record settings as the program holds them (NORMETOAdmin.Admin.AppDataCont).
+        /// </summary>
+        public static MedRecSettings getMedRecSettings()
+        {
+            return NORMETOAdmin.Admin.AppDataCont.getMedRecSettings();
+        }
+
         public class MedRecSettings 
         {
             private readonly object lockObj = new object();

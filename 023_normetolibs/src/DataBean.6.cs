@@ -225,24 +225,24 @@ namespace normeto.libs
 
 		public string[][] getPMIUpgradeCodeMapForLensEdge()
 		{
-			return createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.Edge));
+			return createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.LensEdge));
 		}
 
 		public string[][] getPMIUpgradeCodeMapForMirrorCoating()
 		{
-			return createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.MirrorSkiCoating));
+			return createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.MirrorSkiCoatingOptions));
 		}
 
 		public string[][] getPMIUpgradeCodeMapForScratchCoating()
 		{
-			return createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.SCR));
+			return createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.ScratchCoatingOptions));
 		}
 
 		public string[][] getPMIUpgradeCodeMapForTint()
 		{
 			// "other" is appended after the table rows, so the result always has one more entry
 			// than the query returns, even when that is none.
-			string[][] map = createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.Tints));
+			string[][] map = createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.Tint));
 			string[][] newMap = new string[map.Length + 1][];
 			map.CopyTo(newMap, 0);
 			newMap[map.Length] = new string[] { "other", "OTHER" };
@@ -251,12 +251,12 @@ namespace normeto.libs
 
 		public string[][] getPMIUpgradeCodeMapForGlassCoating()
 		{
-			return createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.GlassCoating));
+			return createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.GlassCoatingOptions));
 		}
 
 		public string[][] getPMIUpgradeCodeMapForARCoating()
 		{
-			return createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.AR));
+			return createPMIUpgradeMap(getPMIUpgradeCodeQuery(NORMETOWebRequest.DownloadListType.AntiReflectiveCoatingOptions));
 		}
 
 		public string[][] getPMIUpgradeCodeMapForLensStyles()
@@ -288,22 +288,22 @@ namespace normeto.libs
 					// code "ABCD" (length 4) give substring from position 1+6-4=3, which is
 					// "ABCD".
 					return "where l.listType like \"LensStyle%\" and substring(l.listID, 1 + length(l.listID) - length(n.code)) = n.code and length(n.code) > 3;";
-				case NORMETOWebRequest.DownloadListType.AR:
+				case NORMETOWebRequest.DownloadListType.AntiReflectiveCoatingOptions:
 					// An AR name matches after "'N'" becomes "&" and any "(AR Coating A)" to "(AR
 					// Coating D)" suffix is removed. It also matches when the stripped name is the
 					// code table's name prefixed with "*", or when the names are equal.
 					return "where replace(replace(replace(replace(replace(l.name,\"'N'\",\"&\"), \"(AR Coating D)\", \"\"), \"(AR Coating C)\", \"\"), \"(AR Coating B)\", \"\"), \"(AR Coating A)\", \"\") = n.name or replace(replace(replace(replace(l.name, \"(AR Coating D)\", \"\"), \"(AR Coating C)\", \"\"), \"(AR Coating B)\", \"\"), \"(AR Coating A)\", \"\") = concat(\"*\", n.name) or l.name = n.name and l.listType = \"AR\";";
-				case NORMETOWebRequest.DownloadListType.GlassCoating:
+				case NORMETOWebRequest.DownloadListType.GlassCoatingOptions:
 					return "where l.name = n.name and l.listType = \"GlassCoating\";";
-				case NORMETOWebRequest.DownloadListType.Tints:
+				case NORMETOWebRequest.DownloadListType.Tint:
 					return "where l.name = n.name and l.listType = \"Tints\";";
-				case NORMETOWebRequest.DownloadListType.SCR:
+				case NORMETOWebRequest.DownloadListType.ScratchCoatingOptions:
 					return "where l.name = n.name and l.listType = \"SCR\";";
-				case NORMETOWebRequest.DownloadListType.MirrorSkiCoating:
+				case NORMETOWebRequest.DownloadListType.MirrorSkiCoatingOptions:
 					// Mirror names are also tried with the words swapped, so "Solid Gold" can
 					// match "Gold Solid" and "Solid Silver" can match "Silver Solid".
 					return "where l.name=n.name or replace(replace(l.name,\"Solid Gold\", \"Gold Solid\"), \"Solid Silver\", \"Silver Solid\") = n.name and l.listType = \"MirrorSkiCoating\";";
-				case NORMETOWebRequest.DownloadListType.Edge:
+				case NORMETOWebRequest.DownloadListType.LensEdge:
 					// Edge list names may carry a "Edge Treatment - " prefix that the code table's
 					// names lack.
 					return "where l.name = concat(\"Edge Treatment - \", n.name) or l.name = n.name and l.listType = \"Edge\";";

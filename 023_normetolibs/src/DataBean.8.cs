@@ -9,9 +9,7 @@ using normeto.opti;
 using normeto.opti.utilities;
 using normeto.opti.aims;
 using normeto.opti.allscript;
-using normeto.opti.cooldoc;
 using normeto.opti.uts;
-using normeto.opti.umls.restful;
 using static normeto.libs.NORMETO_SSH_DB;
 using static normeto.libs.NORMETOAdmin;
 
@@ -298,7 +296,7 @@ namespace normeto.libs
             runUpdateCreateTable("create table user_log" + userLogCount.ToString() + " (logid bigint(20) default null auto_increment,day date not null default '1000-01-01',time time not null default '00:00:00',action int(11) not null default 0,subaction int(11) not null default 0,empid int(11) default null,computer varchar(100) default null,notes text default null,acctid int(10) unsigned default null,warn tinyint(3) unsigned default null,primary key (logid)) TYPE=MyISAM;");
         }
 
-        public bool addUserLog(int action, int subaction, int empid, string notes, string computer, int acctid, short warn)
+        public bool addUserLog(int action, int subaction, int empid, string notes, string computer, int acctid, short warn = 1)
         {
             // Negative ids are stored as 0.
             if (empid < 0)

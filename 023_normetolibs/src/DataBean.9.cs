@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using normeto.opti.utilities;
 using System.ComponentModel;
-using normeto.opti.umls.webservice;
-using ReflectionLib = normeto.opti.utilities.ReflectionLib;
 
 namespace normeto.libs
 {

@@ -91,10 +91,10 @@ namespace normeto.libs
 					
 					short t = dr.GetInt16(4);
 
-					// An undefined ptype value becomes NORMAL, so the cast below always yields a
+					// An undefined ptype value becomes unknown, so the cast below always yields a
 					// defined printType.
 					if (!Enum.IsDefined(typeof(HCFA_print.printType), (int)t))
-						t = (short)HCFA_print.printType.NORMAL;
+						t = (short)HCFA_print.printType.unknown;
 
 					int bid = dr.GetInt32(5);
 					string notes = getString(dr, 6);

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using normeto.opti.allscript;
 using normeto.opti.aims;
-using normeto.opti.cooldoc;
 using normeto.opti.topconrdx;
-using normeto.opti.umls.restful;
 using normeto.opti.utilities;
 using NORMETOAdmin = normeto.libs.NORMETOAdmin;
 

@@ -155,7 +155,7 @@ namespace normeto.libs
                     // Date only, with no time part, so all rows from one download share the same
                     // value.
                     DateTime now = DateTime.Today.Date;
-                    string tableName = NORMETOWebRequest.getListTypeTableName(NORMETOWebRequest.DownloadListType.Lenses);
+                    string tableName = NORMETOWebRequest.getListTypeTableName(NORMETOWebRequest.DownloadListType.LensStyle);
                     // Delete records that need to be refreshed
                     string sqlu = "DELETE FROM `" + database + "`.`" + tableName + "`";
                     // Everything is deleted, not just changed rows. The table holds only the
@@ -236,7 +236,7 @@ namespace normeto.libs
                        rs.GetString(14), rs.GetString(15), rs.GetString(16), rs.GetString(17), getDate(rs, 18), rs.GetString(19), rs.GetString(20), rs.GetString(21),
                        rs.GetString(22), rs.GetString(23), rs.GetString(24), rs.GetString(25), rs.GetString(26), rs.GetString(27), rs.GetString(28), rs.GetString(29),
                        getDate(rs, 30), getDate(rs, 31), getDate(rs, 32), rs.getBitBool(33), getDate(rs, 34), rs.getBitBool(35), rs.GetString(36), rs.getBitBool(37), getDate(rs, 38));
-                    var misc = oldObj.clone();
+                    var misc = (VspAuthorization)oldObj.Clone();
                     misc.submitDate = submitDate;
                     if (auditLogIsEnabled)
                     {
@@ -278,7 +278,7 @@ namespace normeto.libs
                 {
                     var oldObj = new VspClaimResponse(rs.GetInt32(0), rs.GetString(1), rs.GetString(2), rs.GetString(3),
                        rs.GetString(4), rs.GetString(5), rs.GetString(6), getDate(rs, 7), rs.GetInt32(8));
-                    var misc = oldObj.clone();
+                    var misc = (VspClaimResponse)oldObj.Clone();
                     misc.orderStatus = status;
                     if (auditLogIsEnabled)
                     {
@@ -459,7 +459,7 @@ namespace normeto.libs
                        rs.GetString(22), rs.GetString(23), rs.GetString(24), rs.GetString(25), rs.GetString(26), rs.GetString(27), rs.GetString(28), rs.GetString(29),
                        getDate(rs, 30), getDate(rs, 31), getDate(rs, 32), rs.getBitBool(33), getDate(rs, 34), rs.getBitBool(35), rs.GetString(36), rs.getBitBool(37),
                         getDate(rs, 38));
-                    var misc = oldObj.clone();
+                    var misc = (VspAuthorization)oldObj.Clone();
                     misc.deleted = true;
                     misc.deletedDate = deletedDate;
                     if (auditLogIsEnabled)

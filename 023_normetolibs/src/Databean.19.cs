@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.ComponentModel;
 using System.Linq;
-using MySql.Query;
 using MySql.Data.MySqlClient;
 using normeto.opti.utilities;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using normeto.opti;
-using normeto.opti.cooldoc;
 using normeto.opti.aims;
-using normeto.opti.umls.restful;
 using normeto.opti.topconrdx;
 using normeto.opti.utilities;
 using System.Windows.Forms;

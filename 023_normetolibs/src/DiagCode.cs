@@ -16,11 +16,11 @@ namespace normeto.libs
     /// xml, but never acctid; copy() skips acctid too, while Clone() keeps it.
     /// </summary>
     [Serializable]
-    public class DiagCode : normeto.opti.utilities.IUserListItem, ICloneable
+    public class DiagCode : normeto.libs.IUserListItem, ICloneable
     {
-        public class SubUserListItemEdit : normeto.UserListItemEdit
+        public class SubUserListItemEdit : normeto.libs.UserListItemEdit
         {
-            public SubUserListItemEdit(normeto.UserListCtrl.Settings listCtrlSettings) : base(listCtrlSettings)
+            public SubUserListItemEdit(normeto.libs.UserListCtrl.Settings listCtrlSettings) : base(listCtrlSettings)
             {
 
             }
@@ -345,7 +345,7 @@ namespace normeto.libs
                     codeColl.codeList.Add(code);
                 }
             }
-            else if (codeType.Equals(CodeType.Type.Diagnostics))
+            else if (codeType.Equals(CodeType.Type.Diagnosis))
             {
 
                 // The Diagnostics branch always loads ICD-10 codes, whatever the stored type.

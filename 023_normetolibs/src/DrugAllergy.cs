@@ -468,7 +468,7 @@ namespace normeto.libs
 
         private System.DateTime lastModifiedDateField;
 
-        private normeto.opti.utilities.Code snomedCode;
+        private Code snomedCode;
 
         private bool ignoredSnomedCode;
 
@@ -716,7 +716,7 @@ namespace normeto.libs
             }
         }
 
-        public normeto.opti.utilities.Code SnomedCode
+        public Code SnomedCode
         { get { return snomedCode; } set { snomedCode = value; } }
 
         public bool IgnoreSnomedCode

@@ -1,4 +1,3 @@
-using Limilabs.Mail.Headers;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -137,7 +136,7 @@ namespace normeto.libs{
 
                 message.Subject = subject;
 
-                message.Headers.addFromOther(headerNvc);
+                NORMETONameValueCollection.addFromOther(message.Headers, headerNvc);
 
                 message.Priority = MailPriority.High;
                 message.Body = body;
@@ -367,12 +366,12 @@ namespace normeto.libs{
         /// The id is two dash-free GUIDs, 64 hex characters in all.
         /// </summary>
         public static string addMessageId(System.Collections.Specialized.NameValueCollection nameValueColl) {
-            if (nameValueColl == null || nameValueColl.containsKey("Message-ID"))
+            if (nameValueColl == null || NORMETONameValueCollection.containsKey(nameValueColl, "Message-ID"))
                 return null;
 
             // else
             string messageId = Guid.NewGuid().ToString().Replace("-", string.Empty) + Guid.NewGuid().ToString().Replace("-", string.Empty);
-            if (!nameValueColl.add("Message-ID", messageId))
+            if (!NORMETONameValueCollection.add(nameValueColl, "Message-ID", messageId))
                 return null;
 
             return messageId;

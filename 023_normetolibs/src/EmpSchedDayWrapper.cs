@@ -70,9 +70,9 @@ namespace normeto.libs
             List<EmpSchedDayWrapper> empSchedDayWrapList = new List<EmpSchedDayWrapper>();
             if (retreiveSched)
             {
-                EmpSched[] esArr = admin.getEmpScheds(empid, startDT, endDT, locid, (EmpSched.Mode?)mode);
+                EmpSched[] esArr = admin.getEmpScheds(empid, startDT, endDT, locid, mode);
                 esList = NORMETOArray.ToList(esArr, false);
-                EmpSchedDay[] esdArr = admin.getEmpSchedDays(empid, startDT, endDT, locid, (EmpSched.Mode?)mode);
+                EmpSchedDay[] esdArr = admin.getEmpSchedDays(empid, startDT, endDT, locid, mode);
                 esdList = NORMETOArray.ToList(esdArr, false);
             }
             if (!ValneVo.NotNullOrEmpty(esList) && !ValneVo.NotNullOrEmpty(esdList)) return null;

@@ -192,7 +192,7 @@ namespace normeto.libs
                         // skipped, and the cast accepts any integer. Values are appended to
                         // statusList as it stands; it is not cleared first.
                         string statusXmlBuffer = (string)colVal.value;
-                        List<string> statusXmlStrList = NORMETOString.Split(statusXmlBuffer, new string[]{","});
+                        List<string> statusXmlStrList = NORMETOString.Split(statusXmlBuffer, new string[]{","}, StringSplitOptions.None);
                         if(ValneVo.NotNullOrEmpty(statusXmlStrList)){
                             foreach(string statusStr in statusXmlStrList){
                                 int statusInt = 0;
@@ -1000,12 +1000,12 @@ namespace normeto.libs
                         if (complete != null)
                         {
                             SqlColumn statusCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("status_xml"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
-                            condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(statusCol, ((int)Status.Complete).ToString()), complete.Value ? SqlQueryCondition.Operator.Contains : SqlQueryCondition.Operator.NotContains));
+                            condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(statusCol, "%" + ((int)Status.Complete).ToString() + "%"), complete.Value ? SqlQueryCondition.Operator.Like : SqlQueryCondition.Operator.NotLike));
                         }
                         if (approved != null)
                         {
                             SqlColumn statusCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("status_xml"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
-                            condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(statusCol, ((int)Status.Approved).ToString()), approved.Value ? SqlQueryCondition.Operator.Contains : SqlQueryCondition.Operator.NotContains));
+                            condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(statusCol, "%" + ((int)Status.Approved).ToString() + "%"), approved.Value ? SqlQueryCondition.Operator.Like : SqlQueryCondition.Operator.NotLike));
                         }
                         // return
                         return sqlSelect(null, colColl, condColl, forRefresh);

@@ -181,6 +181,14 @@ namespace normeto.libs
         }
 
         /// <summary>
+        /// A bare record (empid 0, no other data) for use as a search key.
+        /// </summary>
+        public static Employee createLevel1()
+        {
+            return new Employee(0);
+        }
+
+        /// <summary>
         /// Defaults for a new record: empid 0, which primaryKeyIsSet treats as unsaved, and first
         /// and last "NONE", which ToString shows as "NONE". ralnedorMsgShowNotification starts true and
         /// ralnedorMsgAllowSend false.

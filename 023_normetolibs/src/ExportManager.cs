@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.IO;
 
 using normeto.opti.aims;
-using normeto.opti.umls.restful;
 using ICSharpCode.SharpZipLib.Zip;
 using ElteVel;
 
@@ -652,7 +651,7 @@ namespace normeto.libs
                                 string[] parts = Split(altRows[m], "~");
                                 Alert alert = new Alert(existingAcctId, 0, parts[4], (parts[1].Equals("1")), (parts[0].Equals("1")), (parts[2].Equals("1")),
                                     (parts[3].Equals("1")));
-                                NORMETOAdmin.Admin.createAlert(alert);
+                                NORMETOAdmin.Admin.createAlert(alert, null);
                             }
                         }
                         if (rslip)
@@ -715,7 +714,7 @@ namespace normeto.libs
                                 {
                                     ContactOrder con = new ContactOrder(existingAcctId, 0, parseDatePossibleNull(conParts[0]), parseDatePossibleNull(conParts[1]),
                                         conParts[2], parseDatePossibleNull(conParts[3]), conParts[4], (locid ?? 0),
-                                        (conParts.Length >= 7 ? (parseDatePossibleNull(conParts[6])) : (null)));
+                                        (conParts.Length >= 7 ? (parseDatePossibleNull(conParts[6])) : (null)), false, null);
                                     NORMETOAdmin.Admin.createContOrder(con);
                                 }
                             }
@@ -743,7 +742,7 @@ namespace normeto.libs
                                         if (locid != null) scheduleFile[j].locid = (int)locid;
                                         scheduleFile[j].schedid = 0;
                                         scheduleFile[j].acctid = existingAcctId;
-                                        NORMETOAdmin.Admin.updateSched(scheduleFile[j], null);
+                                        NORMETOAdmin.Admin.updateSched(scheduleFile[j], null, false, false);
                                     }
                                 }
                             }

@@ -17,8 +17,8 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using WordsMatching;
 using static VelteRix.NORMETOStackTrace;
-using static NORMETOAdmin;
-using static HIESystem;
+using static normeto.libs.NORMETOAdmin;
+using static normeto.libs.HIESystem;
 
 namespace normeto.libs
 {
@@ -1267,7 +1267,7 @@ namespace normeto.libs
 
                         try
                         {
-                            File.WriteAllText(dftP03Msg_FilePathStr, hl7Rec.msgList[0].Message);
+                            System.IO.File.WriteAllText(dftP03Msg_FilePathStr, hl7Rec.msgList[0].Message);
                         }
                         catch (Exception ex)
                         {
@@ -1705,7 +1705,7 @@ namespace normeto.libs
 
                     try
                     {
-                        File.WriteAllText(dftP03Msg_FilePathStr, nhapiOutput.msg);
+                        System.IO.File.WriteAllText(dftP03Msg_FilePathStr, nhapiOutput.msg);
                     }
                     catch (Exception ex)
                     {

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
 
-using normeto.opti.cooldoc;
 
 using NORMETO.VSP;
 using System.Data.SqlClient;
-using normeto.opti.cooldoc.Fhx;
 using normeto.opti.allscript;
-using normeto.opti.cooldoc.include;
 using static normeto.libs.NORMETOAdmin;
 
 namespace normeto.libs

@@ -595,13 +595,13 @@ namespace normeto.libs
 			if(type!=Field.FieldType.textBox1line && type!=Field.FieldType.dropdownlist) {
 				return false;
 			}
-			return VelteRix.CNIcomponent.getBoolFromXML(data, "b");
+			return CNIcomponent.getBoolFromXML(data, "b");
 		}
 		/// <summary>
 		/// This does not check the field type. It reads the "c" key whatever the type.
 		/// </summary>
 		public MedComp.defaultF9sLinking getDefaultF9Type() {
-			return (MedComp.defaultF9sLinking)VelteRix.CNIcomponent.getIntFromXML(data, "c");
+			return (MedComp.defaultF9sLinking)CNIcomponent.getIntFromXML(data, "c");
 		}
 
 		public static SelectableItem[] getSelectableItemsFromField(Field[] fs ) {
@@ -620,10 +620,10 @@ namespace normeto.libs
 			if(type!=Field.FieldType.textBox1line && type!=Field.FieldType.dropdownlist) {
 				return false;
 			}
-			return VelteRix.CNIcomponent.getBoolFromXML(data, "d");
+			return CNIcomponent.getBoolFromXML(data, "d");
 		}
 		public MedComp.textFieldType getTextFieldType() {
-			return (MedComp.textFieldType)VelteRix.CNIcomponent.getIntFromXML(data, "e");
+			return (MedComp.textFieldType)CNIcomponent.getIntFromXML(data, "e");
 		}
 
 		public bool getNameAndDescription(out string name)

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 
 using normeto.opti.utilities;
 using normeto.opti.uts;
-using normeto.opti.umls.restful;
 
 namespace normeto.libs
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using normeto.opti.utilities;
 using normeto.opti.aims;
-using normeto.opti.umls.restful;
 using normeto.opti.uts;
 
 using System.Xml.Serialization;

@@ -101,7 +101,7 @@ namespace normeto.libs
         {
             // The tag is the field's position as a lowercase letter: Description reads "a",
             // Pos_Cyl_Max reads "j", LensDesc reads "l".
-            return VelteRix.CNIcomponent.getStrFromXML(this.xml, ((char)((int)field + 97)).ToString());
+            return CNIcomponent.getStrFromXML(this.xml, ((char)((int)field + 97)).ToString());
         }
         public long getLValue(RxCode field)
         {

@@ -1258,7 +1258,7 @@ namespace normeto.libs
                         }
                         //sort by the date time column instead of the string column.
                         normeto.opti.utilities.EvvoNixTable.sort(myTable, dateColname, ref myTable_lastSortType, ref myTable_lastSortColumnName,
-                                  ref myTable, EvvoNixTable.SortType.SORT_REVERSE);
+                                  out myTable, EvvoNixTable.SortType.Descending);
                     }
                     catch (Exception ecap)
                     {

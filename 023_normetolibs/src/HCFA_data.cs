@@ -268,7 +268,7 @@ namespace normeto.libs
 		{
 			// Shallow copy: cached arrays and section objects are shared between the clone and the
 			// original. The xml string itself is only replaced, never changed in place.
-			return MemberwiseClone();
+			return this.MemberwiseClone();
 		}
 
 		private static void Output(string s)

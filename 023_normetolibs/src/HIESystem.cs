@@ -813,10 +813,10 @@ namespace normeto.libs
                 byte[] fileContents = null;
                 // Steps run in this order: zip, then Base64, then prefix the MIME headers. Only
                 // the returned string goes on to be encoded.
-                plainCcd = CNIGZip.Zip(plainCcd, ref fileContents, true);
+                plainCcd = CNIGZip.Zip(plainCcd, out fileContents, true);
 
                 string plainText = null;
-                if (!NORMETOString.EncodeToBase64(plainCcd, ref plainText)) return false;
+                if (!NORMETOString.EncodeToBase64(plainCcd, out plainText)) return false;
 
                 StringBuilder neededText = new StringBuilder();
 
@@ -917,7 +917,8 @@ namespace normeto.libs
             [System.ComponentModel.Description("FHIR Server")]
             FHIR_Server,
             [System.ComponentModel.Description("MIPS")]
-            MIPS
+            MIPS,
+            BACKUP
         }
 
         public enum HL72xMessageType

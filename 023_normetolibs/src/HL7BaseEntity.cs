@@ -5,18 +5,11 @@ using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using CHi = CYDERO.HL7Enums;
-using CSq = NORMETO_SQLite;
 using Cts = normeto.opti.topconrdx;
 using Cut = normeto.opti.utilities;
-using Cui = DORSAREN.ComponentHelpers;
 using Cud = normeto.opti.uts;
 using Cms = normeto.opti.allscript;
-using Cue = normeto.opti.utilities.NORMETOEnums;
-using CXe = BRIBERO.XmlHandler;
-using NHC = normeto.libs.NHapiCreator;
 using NHe = NHapi.Model.V251.Message.ADR_A19;
-using NHS = normeto.libs.NHapiSegment;
 using NHs = NHapi.Base;
 using Nx = NHapi.Base;
 using Cj = Newtonsoft.Json.JsonConvert;
@@ -33,7 +26,6 @@ using ST = System.Text;
 
 using SWF = System.Windows.Forms;
 
-using SUI = DORSAREN.ComponentHelpers;
 
 namespace normeto.libs
 {

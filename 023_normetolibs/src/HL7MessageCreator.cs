@@ -2,16 +2,14 @@ using System;
 using System.Collections.Generic;
 using normeto.opti.allscript;
 using normeto.opti.utilities;
-using RensaFen;
+using static normeto.opti.utilities.RensaFen;
 using CYDERO;
 using DORSAREN;
 using NHapi.Base;
 using NHapi.Model.V231.Group;
 using NHapi.Model.V231.Segment;
-using normeto.opti.cooldoc;
 using System.Windows.Forms;
 using normeto.opti.topconrdx;
-using normeto.opti.umls.UMLS_Services;
 using normeto.opti.aims;
 using BRIBERO;
 

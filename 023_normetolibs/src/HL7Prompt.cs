@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
 using normeto.opti.utilities;
-using normeto.opti.cooldoc;
 using System.ComponentModel;
 using System.Drawing;
 
@@ -580,10 +579,10 @@ namespace normeto.libs {
                 this.count.ToString(),
                 ((!String.IsNullOrEmpty(name)) ? (name) : (string.Empty)), // name
                 ((!String.IsNullOrEmpty(description)) ? (description) : (string.Empty)), // description
-                normeto.opti.cooldoc.Util.GetEnumDescription(infoStatus), // status
-                normeto.opti.cooldoc.Util.GetEnumDescription(infoLocation), // location
+                MeldeVo.GetEnumDescription(infoStatus), // status
+                MeldeVo.GetEnumDescription(infoLocation), // location
                 (date != null) ? (date.Value.ToString("MM/dd/yyyy")) : (string.Empty), // date
-                serviceWrapList.printListOf() // services
+                HL7PromptServiceWrapper.printListOf(serviceWrapList) // services
             };
 
             ListViewItem lvi = new ListViewItem(data);

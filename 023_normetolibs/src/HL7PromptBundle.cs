@@ -313,13 +313,13 @@ namespace normeto.libs
                             // A verified patient is found by acctid in the form's bundle and tab
                             // list and removed from both, so it no longer shows as pending.
                             HL7PromptCollection foundHL7PromptColl = ValneVo.SearchList_GetFirstMatching(promptColl, form.promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid(),
-                              false, ref foundAtIndex);
+                              false, out foundAtIndex);
                             if (foundHL7PromptColl != null && foundAtIndex != null)
                             {
                               form.promptBundle.promptCollAcctidSortedList.RemoveAt((int)foundAtIndex);
                               int? tabPageIndex = null;
                               HL7PromptForm.TabPageWrapper tabPageWrap = ValneVo.SearchList_GetFirstMatching(
-                                new HL7PromptForm.TabPageWrapper(promptColl), form.tabPageWrapAcctidSortedList, HL7PromptForm.TabPageWrapper.CompareAcctid(), false, ref tabPageIndex);
+                                new HL7PromptForm.TabPageWrapper(promptColl), form.tabPageWrapAcctidSortedList, HL7PromptForm.TabPageWrapper.CompareAcctid(), false, out tabPageIndex);
                               if (tabPageWrap != null && tabPageIndex != null)
                               {
                                 form.tabPageWrapAcctidSortedList.RemoveAt((int)tabPageIndex);

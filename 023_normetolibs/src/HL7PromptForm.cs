@@ -359,7 +359,7 @@ namespace normeto.libs {
                 if (tabPageWrapAcctidSortedList != null) {
                     lock (tabPageWrapAcctidSortedList) {
                         int? index = null;
-                        TabPageWrapper tabPageWrap = ValneVo.SearchList_GetFirstMatching(new TabPageWrapper(promptCtrl.promptColl), tabPageWrapAcctidSortedList, TabPageWrapper.CompareAcctid(), false, ref index);
+                        TabPageWrapper tabPageWrap = ValneVo.SearchList_GetFirstMatching(new TabPageWrapper(promptCtrl.promptColl), tabPageWrapAcctidSortedList, TabPageWrapper.CompareAcctid(), false, out index);
 
                         if (tabPageWrap != null && index.HasValue) {
                             ValneVo.RemoveAt(tabPageWrapAcctidSortedList, index);
@@ -372,7 +372,7 @@ namespace normeto.libs {
                 if (promptBundle != null) {
                     lock (promptBundle.LockObj) {
                         int? index = null;
-                        HL7PromptCollection hl7PromptColl = ValneVo.SearchList_GetFirstMatching(promptCtrl.promptColl, promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid(), false, ref index);
+                        HL7PromptCollection hl7PromptColl = ValneVo.SearchList_GetFirstMatching(promptCtrl.promptColl, promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid(), false, out index);
 
                         if (hl7PromptColl != null && index.HasValue) {
                             ValneVo.RemoveAt(promptBundle.promptCollAcctidSortedList, index);

@@ -858,7 +858,7 @@ namespace normeto.libs
             if (ignoreOneHealthPort)
             {
               col = new SqlColumn("hie_type", SqlColumn.DataType.Int32);
-              qcList.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)HIESystem.HIE.ONE_HEALTH_PORT), SqlQueryCondition.Operator.NotEqualTo, SqlQueryCondition.ConjunctionOperator.And));
+              qcList.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)HIESystem.HIE.OneHealthPortWashingtonState), SqlQueryCondition.Operator.NotEqualTo, SqlQueryCondition.ConjunctionOperator.And));
             }
             if (FhirServer_DataHandler.MainDataHandler.IntegrationEnabled() == false)
             {
@@ -1618,7 +1618,7 @@ namespace normeto.libs
       aCrit.tableIndex = sa.actionEntityTableIndex;
       aCrit.id = sa.actionEntityId;
       int? currAIdx = null;
-      HL7Action _a = ValneVo.SearchList_GetFirstMatching(aCrit, aList, HL7BaseEntity.CompareTableIndexAndId(), false, ref currAIdx);
+      HL7Action _a = ValneVo.SearchList_GetFirstMatching(aCrit, aList, HL7BaseEntity.CompareTableIndexAndId(), false, out currAIdx);
 
       HL7Patient _p = null;
       if (_a != null)
@@ -1627,7 +1627,7 @@ namespace normeto.libs
         pCrit.tableIndex = _a.itemEntityTableIndex;
         pCrit.id = _a.itemEntityId;
         int? currPIdx = null;
-        _p = ValneVo.SearchList_GetFirstMatching(pCrit, pList, HL7BaseEntity.CompareTableIndexAndId(), false, ref currPIdx);
+        _p = ValneVo.SearchList_GetFirstMatching(pCrit, pList, HL7BaseEntity.CompareTableIndexAndId(), false, out currPIdx);
 
         if (_p == null)
         {
@@ -1646,7 +1646,7 @@ namespace normeto.libs
         spCrit.patientEntityTableIndex = _p.tableIndex;
         spCrit.patientEntityId = _p.id;
         int? currSPIdx = null;
-        HL7ServicePatient sp = ValneVo.SearchList_GetFirstMatching(spCrit, spList_csp_p_sorted, HL7BaseEntity.ComparePatientEntityTableIndexAndId(), false, ref currSPIdx);
+        HL7ServicePatient sp = ValneVo.SearchList_GetFirstMatching(spCrit, spList_csp_p_sorted, HL7BaseEntity.ComparePatientEntityTableIndexAndId(), false, out currSPIdx);
       }
 
       _saWrap.saList = new List<HL7ServiceAction>() { sa };

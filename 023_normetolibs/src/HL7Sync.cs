@@ -7,7 +7,6 @@ using System.Timers;
 using normeto.opti.uts;
 using HL7Listener;
 using ElteVel;
-using NORMETO.VSP.Test;
 using normeto.opti.umls.restful;
 using System.Drawing;
 using Tamir.SharpSsh;
@@ -353,7 +352,7 @@ namespace normeto.libs
 
             // Start up your external data sources
             EyecareLeadersSystem.SystemProp.attemptStartListener();
-            normeto.opti.uts.MI7System.SystemProp.attemptStartListener();
+            MI7System.SystemProp.attemptStartListener();
 
 
             //start up export timer

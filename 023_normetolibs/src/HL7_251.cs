@@ -305,8 +305,8 @@ namespace normeto.libs
             string race = string.Empty, ethnicity = string.Empty;
             if (ValneVo.NotNullOrEmpty(mc))
             {
-                race = mc[0].getValue((int)NORMETOAdmin.FieldIdMedComp.FormRace);
-                ethnicity = mc[0].getValue((int)NORMETOAdmin.FieldIdMedComp.FormEthnicity);
+                race = mc[0].getValue(MedComp.FID_RACE);
+                ethnicity = mc[0].getValue(MedComp.FID_ETHNICITY);
                 List<string> tmpList = null; // keep track of the fields that we're changing, if any
                 if (!string.IsNullOrEmpty(race))
                     ValneVo.Add(ref tmpList, "race");
@@ -1406,7 +1406,7 @@ namespace normeto.libs
             if (string.IsNullOrEmpty(containerHl72xMsg)) return false;
 
             string hl72xMsg = null;
-            if (!NORMETOString.DecodeFromBase64(containerHl72xMsg, ref hl72xMsg)) return false;
+            if (!NORMETOString.DecodeFromBase64(containerHl72xMsg, out hl72xMsg)) return false;
 
             // Every occurrence of OBX counts, including any inside field text. Candidates without
             // a Content-ID header are passed over below.
@@ -1478,11 +1478,11 @@ namespace normeto.libs
             if (string.IsNullOrEmpty(attachmentStr)) return false;
             // now we have something, need to decode it
             string decoded1 = null;
-            if (!NORMETOString.DecodeFromBase64(attachmentStr, ref decoded1)) return false;
+            if (!NORMETOString.DecodeFromBase64(attachmentStr, out decoded1)) return false;
             byte[] outBa = null;
             // The text decoded from base64 goes to UnZip. A null or empty result counts as
             // failure.
-            ccdMsg = CNIGZip.UnZip(decoded1, ref outBa, true);
+            ccdMsg = CNIGZip.UnZip(decoded1, out outBa, true);
             if (string.IsNullOrEmpty(ccdMsg)) return false;
 
             return true;

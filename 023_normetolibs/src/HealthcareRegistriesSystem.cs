@@ -853,17 +853,17 @@ namespace normeto.libs
 
                             string mcsXml = EvvoNixRow.getValueForColumn<string>(row, "xml");
 
-                            // Keys are the MedComp_FieldID value written as a number. The key with
+                            // Keys are the MedComp FID_ value written as a number. The key with
                             // the "r" suffix holds the code and the bare key holds the text: for a
                             // field id N, the race code is read from "Nr" and the race text from
                             // "N".
-                            row["race_code"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Race).ToString() + "r"));
-                            row["race_text"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Race).ToString()));
-                            row["ethnicity_code"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Ethnicity).ToString() + "r"));
-                            row["ethnicity_text"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Ethnicity).ToString()));
-                            row["hba1c"] = EvvoNixRow.cleanValue<decimal?>(CNIcomponent.getDecimalFromXML(mcsXml, ((int)MedComp_FieldID.HbA1c_05).ToString()));
-                            row["referred_in"] = EvvoNixRow.cleanValue<bool>(CNIcomponent.getBoolFromXML(mcsXml, ((int)MedComp_FieldID.ReferredIn_06).ToString()));
-                            row["transitioned_in"] = EvvoNixRow.cleanValue<bool>(CNIcomponent.getBoolFromXML(mcsXml, ((int)MedComp_FieldID.TransitionedIn_07).ToString()));
+                            row["race_code"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, (MedComp.FID_RACE).ToString() + "r"));
+                            row["race_text"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, (MedComp.FID_RACE).ToString()));
+                            row["ethnicity_code"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, (MedComp.FID_ETHNICITY).ToString() + "r"));
+                            row["ethnicity_text"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, (MedComp.FID_ETHNICITY).ToString()));
+                            row["hba1c"] = EvvoNixRow.cleanValue<decimal?>(CNIcomponent.getDecimalFromXML(mcsXml, (MedComp.FID_HBA1C_LAB_TEST_RESULT).ToString()));
+                            row["referred_in"] = EvvoNixRow.cleanValue<bool>(CNIcomponent.getBoolFromXML(mcsXml, (MedComp.FID_REFERRED_IN).ToString()));
+                            row["transitioned_in"] = EvvoNixRow.cleanValue<bool>(CNIcomponent.getBoolFromXML(mcsXml, (MedComp.FID_TRANSITIONED_IN).ToString()));
                             // Left empty when the type has no mapping or no mapped field id.
                             if (va_uncorrected_od != null && va_uncorrected_od.MappedFID.HasValue)
                                 row["va_uncorrected_od"] = EvvoNixRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_uncorrected_od.MappedFID.Value.ToString()));

@@ -133,15 +133,15 @@ namespace normeto.libs
         }
 
         /// <summary>
-        /// This holds the data for submitData below. SyncWrap is typed Hl7Sync.Task.TaskData, not
+        /// This holds the data for submitData below. SyncWrap is typed HL7Sync.Task.TaskData, not
         /// this class's TaskData.
         /// </summary>
         public class TaskData_SubmitData : NORMETOTaskData
         {
-            private Hl7Sync.Task.TaskData syncWrap;
+            private HL7Sync.Task.TaskData syncWrap;
             private HL7ServiceActionWrapper saWrap;
 
-            public Hl7Sync.Task.TaskData SyncWrap { get { return syncWrap; } }
+            public HL7Sync.Task.TaskData SyncWrap { get { return syncWrap; } }
             public HL7ServiceActionWrapper SaWrap { get { return saWrap; } }
 
             /// <summary>
@@ -150,7 +150,7 @@ namespace normeto.libs
             /// </summary>
             public TaskData_SubmitData(NORMETOTaskData.TaskAction taskAction, NORMETOTaskData.TaskCompleted taskCompleted,
                 ThreadWrapper parentThreadWrap,
-                Hl7Sync.Task.TaskData syncWrap, HL7ServiceActionWrapper saWrap) : base(taskAction, taskCompleted, parentThreadWrap, false,
+                HL7Sync.Task.TaskData syncWrap, HL7ServiceActionWrapper saWrap) : base(taskAction, taskCompleted, parentThreadWrap, false,
                 true, //async
                 false, //useWrapperBgWorker
                 null, //customParam
@@ -250,13 +250,13 @@ namespace normeto.libs
                     // The update data is built first because the submit data holds a reference to
                     // it. Submit workers enqueue into that queue after each send.
                     TaskData syncRemote_updateData_taskData = new TaskData(
-                        new TaskAction_QueueBased(sync_remote_updateData),
+                        new NORMETOTaskData.TaskAction_QueueBased(sync_remote_updateData),
                         extData_syncTask.threadWrap,
                         Task.Sync_Remote_UpdateData,
                         saInProgressIdentList_lockObj, saInProgressIdentList);
                     // We use saInProgressIdentList_lockObj and saInProgressIdentList here to "pass" them.
                     TaskData syncRemote_submitData_taskData = new TaskData(
-                        new TaskAction_QueueBased(sync_remote_submitData),
+                        new NORMETOTaskData.TaskAction_QueueBased(sync_remote_submitData),
                         extData_syncTask.threadWrap,
                         Task.Sync_Remote_SubmitData,
                         saInProgressIdentList_lockObj, saInProgressIdentList,
@@ -267,7 +267,7 @@ namespace normeto.libs
                     // extRetrieveData_maxQueueSizeWaitHandle is passed by ref to the submit
                     // queue's start. The loop later waits on whatever handle it holds.
                     syncRemote_submitData_queueBasedTask.runTask_queueBased(syncRemote_submitData_taskData,
-                        NORMETOTask.QueueType.withQueue,
+                        NORMETOTask.QueueType.Queue,
                         ref extRetrieveData_cancelWaitHandle,
                         ref extRetrieveData_maxQueueSizeWaitHandle,
                         null, maxQueueSize, null, 0, null);
@@ -276,7 +276,7 @@ namespace normeto.libs
                     // not to the submit queue's.
                     WaitHandle syncRemote_submitData_maxQueueSizeWaitHandle = null;
                     syncRemote_updateData_queueBasedTask.runTask_queueBased(syncRemote_updateData_taskData,
-                        NORMETOTask.QueueType.withQueue,
+                        NORMETOTask.QueueType.Queue,
                         ref extRetrieveData_cancelWaitHandle,
                         ref syncRemote_submitData_maxQueueSizeWaitHandle,
                         1, maxQueueSize, null, 0, null);
@@ -1204,12 +1204,12 @@ namespace normeto.libs
                     // This run reuses the sync_remote_* workers and their counters, so its items
                     // appear under the remote names in logs.
                     TaskData syncLocal_updateData_taskData = new TaskData(
-                        new TaskAction_QueueBased(sync_remote_updateData),
+                        new NORMETOTaskData.TaskAction_QueueBased(sync_remote_updateData),
                         extData_syncTask.threadWrap,
                         Task.Sync_Remote_UpdateData,
                         saInProgressIdentList_lockObj, saInProgressIdentList);
                     TaskData syncLocal_submitData_taskData = new TaskData(
-                        new TaskAction_QueueBased(sync_remote_submitData),
+                        new NORMETOTaskData.TaskAction_QueueBased(sync_remote_submitData),
                         extData_syncTask.threadWrap,
                         Task.Sync_Remote_SubmitData,
                         saInProgressIdentList_lockObj, saInProgressIdentList,
@@ -1219,7 +1219,7 @@ namespace normeto.libs
                         MeldeVo.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString() + " queue threads");
                     WaitHandle extRetrieveData_maxQueueSizeWaitHandle = null;
                     syncLocal_submitData_queueBasedTask.runTask_queueBased(syncLocal_submitData_taskData,
-                        NORMETOTask.QueueType.withQueue,
+                        NORMETOTask.QueueType.Queue,
                         ref extRetrieveData_cancelWaitHandle,
                         ref extRetrieveData_maxQueueSizeWaitHandle,
                         null, maxQueueSize, null, 0, null);
@@ -1227,7 +1227,7 @@ namespace normeto.libs
                         MeldeVo.GetEnumDescription(syncLocal_updateData_taskData.TaskProp) + " " + syncLocal_updateData_queueBasedTask.GetType().ToString() + " queue thread");
                     WaitHandle syncRemote_submitData_maxQueueSizeWaitHandle = null;
                     syncLocal_updateData_queueBasedTask.runTask_queueBased(syncLocal_updateData_taskData,
-                        NORMETOTask.QueueType.withQueue,
+                        NORMETOTask.QueueType.Queue,
                         ref extRetrieveData_cancelWaitHandle,
                         ref syncRemote_submitData_maxQueueSizeWaitHandle,
                         1, maxQueueSize, null, 0, null);
@@ -1868,12 +1868,12 @@ namespace normeto.libs
 
                     // This also reuses the sync_remote_* workers and the Sync_Remote_* tags.
                     TaskData syncLocalUpload_updateData_taskData = new TaskData(
-                        new TaskAction_QueueBased(sync_remote_updateData),
+                        new NORMETOTaskData.TaskAction_QueueBased(sync_remote_updateData),
                         extData_syncTask.threadWrap,
                         Task.Sync_Remote_UpdateData,
                         saInProgressIdentList_lockObj, saInProgressIdentList);
                     TaskData syncLocalUpload_submitData_taskData = new TaskData(
-                        new TaskAction_QueueBased(sync_remote_submitData),
+                        new NORMETOTaskData.TaskAction_QueueBased(sync_remote_submitData),
                         extData_syncTask.threadWrap,
                         Task.Sync_Remote_SubmitData,
                         saInProgressIdentList_lockObj, saInProgressIdentList,
@@ -1883,7 +1883,7 @@ namespace normeto.libs
                         MeldeVo.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString() + " queue threads");
                     WaitHandle extRetrieveData_maxQueueSizeWaitHandle = null;
                     syncLocalUpload_submitData_queueBasedTask.runTask_queueBased(syncLocalUpload_submitData_taskData,
-                        NORMETOTask.QueueType.withQueue,
+                        NORMETOTask.QueueType.Queue,
                         ref extRetrieveData_cancelWaitHandle,
                         ref extRetrieveData_maxQueueSizeWaitHandle,
                         null, maxQueueSize, null, 0, null);
@@ -1891,7 +1891,7 @@ namespace normeto.libs
                         MeldeVo.GetEnumDescription(syncLocalUpload_updateData_taskData.TaskProp) + " " + syncLocalUpload_updateData_queueBasedTask.GetType().ToString() + " queue thread");
                     WaitHandle syncRemote_submitData_maxQueueSizeWaitHandle = null;
                     syncLocalUpload_updateData_queueBasedTask.runTask_queueBased(syncLocalUpload_updateData_taskData,
-                        NORMETOTask.QueueType.withQueue,
+                        NORMETOTask.QueueType.Queue,
                         ref extRetrieveData_cancelWaitHandle,
                         ref syncRemote_submitData_maxQueueSizeWaitHandle,
                         1, maxQueueSize, null, 0, null);
@@ -2299,7 +2299,7 @@ namespace normeto.libs
 
             HL7ServiceActionWrapper sendingWrapper = extData.SaWrap;
             sendingWrapper.bwWrap = data.threadWrap;
-            Hl7Sync.Task.TaskData outerData = extData.SyncWrap;
+            HL7Sync.Task.TaskData outerData = extData.SyncWrap;
             try
             {
                 // An empty saList returns early, but the finally still signals the countdown.

@@ -16,5 +16,10 @@ namespace NORMETO_Interface
         /// The control of an exam record field anywhere on the page, or null.
         /// </summary>
         Control getMedCompControl(int fid);
+
+        /// <summary>
+        /// Brings the control of the field into view: focused, scrolled to and/or highlighted.
+        /// </summary>
+        void focusOnFieldControl(object sender, int fid, bool focus, bool scrollTo, bool highlight);
     }
 }

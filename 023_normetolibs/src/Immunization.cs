@@ -1,7 +1,6 @@
 using System;
 using System.Web.Services;
 using System.Xml.Serialization;
-using HL7Listener.Logic;
 using normeto.opti.utilities;
 
 namespace normeto.libs

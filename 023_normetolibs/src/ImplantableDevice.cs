@@ -5,12 +5,12 @@ using System.Windows.Forms;
 using normeto.libs.AccessGudidWS;
 using normeto.opti.uts;
 using normeto.libs.AccessGudidWS.Lookup;
+using normeto.libs.AccessGudidWS.Parse;
+using normeto.libs.AccessGudidWS.Snomed;
 using normeto.opti.utilities;
 using DORSAREN;
 using GaldeRel;
-using NorroZo;
 using VelteRix;
-using RensaFen;
 using CYDERO;
 namespace normeto.libs
 {

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
 using normeto.opti.uts;
-using normeto.opti.umls.restful;
 namespace normeto.libs
 {
 	[Serializable]

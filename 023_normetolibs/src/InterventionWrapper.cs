@@ -75,7 +75,7 @@ namespace normeto.libs
         {
             List<interventionWrapper> listInterventions = new List<interventionWrapper>();
 
-            File[] file = admin.getEHRFiles(acctid, NORMETOAdmin.EHRFileType.SURGPROCEDURE, out alAddWrap);
+            File[] file = admin.getEHRFiles(acctid, (int)NORMETOAdmin.EHRFileType.SURGPROCEDURE, out alAddWrap);
 
                 for (int i = 0; i < file.Length; i++)
                 {
@@ -97,7 +97,7 @@ namespace normeto.libs
         {
             //retrieve interventions from cnieditor
             List<interventionWrapper> interventions = new List<interventionWrapper>();
-            File[] file = NORMETOAdmin.Admin.getEHRFiles(acctid, NORMETOAdmin.EHRFileType.SURGPROCEDURE, out alAddWrap);
+            File[] file = NORMETOAdmin.Admin.getEHRFiles(acctid, (int)NORMETOAdmin.EHRFileType.SURGPROCEDURE, out alAddWrap);
 
             for (int i = 0; i < file.Length; i++)
             {

@@ -76,7 +76,7 @@ namespace normeto.libs
 					if(invoice != null && invoice.trans != null && invoice.trans.Count > 0) {
 						foreach(var item in invoice.trans) {
 							if(item.transid.Equals(transid)) {
-								_sprice = item.Total - item.Disc;
+								_sprice = item.Total - item.get_Disc();
 								return _sprice.Value;
 							}
 						}

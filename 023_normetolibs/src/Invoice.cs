@@ -10,6 +10,10 @@ namespace normeto.libs
 	[Serializable]
 	public class Invoice : NORMETOObject
 	{
+		/// <summary>
+		/// The table the audit entries name.
+		/// </summary>
+		public static string tableName = "invoice";
         [NonSerialized][XmlIgnore] private static bool sqlColumnList_isInit = false;
         [NonSerialized][XmlIgnore] private static readonly object sqlColumnList_lockObj = new object();
 
@@ -184,11 +188,11 @@ namespace normeto.libs
 
         public virtual Invoice copy()
         {
-            System.DateTime? date = (System.DateTime)normeto.opti.utilities.CDate.valueOf(this.date.ToString());
+            System.DateTime? date = (System.DateTime)CDate.valueOf(this.date.ToString());
             System.DateTime? void_date = null;
             if (this.void_date != null)
             {
-                void_date = (System.DateTime)normeto.opti.utilities.CDate.valueOf(this.void_date.ToString());
+                void_date = (System.DateTime)CDate.valueOf(this.void_date.ToString());
             }
             // A null xml becomes an empty string. The constructor rebuilds Diags from that copied
             // xml.

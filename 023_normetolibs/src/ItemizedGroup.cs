@@ -41,7 +41,7 @@ namespace normeto.libs
       /// <summary>
       /// Always bound to the local database location.
       /// </summary>
-      public ListContainer() : base(RensaFen.DatabaseLocation.Local) { }
+      public ListContainer() : base(RensaFen.DatabaseLocation.Local, null) { }
 
       // only use static default SqlColumnList
       public bool select(long? id, int? acctid, ItemizedGroup.Lab? lab, string placerOrderNum, string fillerOrderNum, DateTime? lastModDate, bool forRefresh)

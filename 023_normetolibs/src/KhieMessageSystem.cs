@@ -461,7 +461,7 @@ namespace normeto.libs
             
             string filePath_AdtMsg = Path.Combine(outputPath, fileName_AdtMsg);
             
-            using (StreamWriter sw = File.CreateText(filePath_AdtMsg))
+            using (StreamWriter sw = System.IO.File.CreateText(filePath_AdtMsg))
             {
                 sw.WriteLine(aditMsg);
             }

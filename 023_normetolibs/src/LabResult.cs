@@ -19,7 +19,7 @@ namespace normeto.libs {
         public static List<LOINC_Code> GetLoincCodes(int acctid, NORMETOAdmin admin, bool includeRequests, bool includeResults, out AuditLog_RecordAction.AddWrapper alAddWrap) {
             Dictionary<string, LOINC_Code> loincCodes = new Dictionary<string, LOINC_Code>();
 
-            File[] labs = admin.getEHRFiles(acctid, (int)EHRFileType.hl7Lab, out alAddWrap);
+            File[] labs = admin.getEHRFiles(acctid, (int)NORMETOAdmin.EHRFileType.hl7Lab, out alAddWrap);
             AuditLog_RecordAction.AddWrapper.set(alAddWrap, "Lab Result LOINC Codes");
 
             LabResult[] labFiles = Array.ConvertAll(labs, ConvertToLabResult);
@@ -49,7 +49,7 @@ namespace normeto.libs {
         }
         public static LOINC_Code_Val[] GetLoincCodeVals(int acctid, NORMETOAdmin admin, bool includeRequests, bool includeResults) {
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            File[] labs = admin.getEHRFiles(acctid, (int)EHRFileType.hl7Lab, out alAddWrap);
+            File[] labs = admin.getEHRFiles(acctid, (int)NORMETOAdmin.EHRFileType.hl7Lab, out alAddWrap);
 
             LabResult[] labFiles = Array.ConvertAll(labs, ConvertToLabResult);
             var array = new List<LOINC_Code_Val>();

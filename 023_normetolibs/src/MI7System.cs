@@ -1356,7 +1356,7 @@ namespace normeto.libs
 
                             SqlQueryConditionCollection sqcc = new SqlQueryConditionCollection();
                             column = new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.MI7Hl7PatientId), 47, SqlColumn.DataType.String);
-                            List<object> lo = ListUtil.convertListToListOfObject(mi7IdRange);
+                            List<object> lo = ListUtil.convertListToListOfObject<string>(mi7IdRange);
                             sqcc.setColumn(new SqlQueryCondition(new SqlColumnValue(column, lo),
                                 SqlQueryCondition.Operator.In));
 
@@ -1924,7 +1924,7 @@ namespace normeto.libs
                     byte[] fileBytes = System.IO.File.ReadAllBytes(filePath);
                     string fileStr = VelteRix.BasicUtilities.ByteArrayToStr(fileBytes);
                     string fileBase64 = null;
-                    NORMETOString.EncodeToBase64(fileStr, ref fileBase64);
+                    NORMETOString.EncodeToBase64(fileStr, out fileBase64);
                     ed.Data.Value = fileBase64;
                     obx.GetObservationValue(0).Data = ed;
 

@@ -4,7 +4,6 @@ using normeto.opti.utilities;
 using normeto.libs.MassPatientDataQuery_;
 using WelneVex;
 using normeto.libs.MU;
-using normeto.opti.cooldoc;
 using normeto.opti.aims;
 using static normeto.libs.MassPatientDataQuery.Input;
 
@@ -372,7 +371,7 @@ namespace normeto.libs
                             var colColl = input.retrievalTable_colColl_list[i];
                             if (ValneVo.NotNullOrEmpty(input.retrievalTable_colColl_temp_list)) colColl = input.retrievalTable_colColl_temp_list[i];
 
-                            var rowVal = DatabaseReader.getRowValueFromDataRow(dataRow, colColl);
+                            var rowVal = DatabaseReader.getRowValueFromDataRow(dataRow, colColl, null, null, null);
 
                             // Rows that yield no values are skipped, while the rest of the table
                             // is still read.
@@ -382,13 +381,13 @@ namespace normeto.libs
                             if (retrievalTable.Value.Equals(RetrievalTable.Patients))
                             {
                                 var obj = new Patient();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<Patient>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_patient_acctidSorted_list, obj, NORMETOObject.CompareAcctid());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.Mcs))
                             {
                                 var obj = new MedComp();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<MedComp>(colColl, rowVal);
                                 // This list and those below named after acctid and date are
                                 // ordered by id (CompareId), not by the fields in their names.
                                 ValneVo.InsertIntoSortedList(ref output.output_mcs_acctidAndStartDateTimeSorted_list, obj, NORMETOObject.CompareId());
@@ -396,86 +395,86 @@ namespace normeto.libs
                             else if (retrievalTable.Value.Equals(RetrievalTable.Mcrx))
                             {
                                 var obj = new MedComp();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<MedComp>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_mcrx_acctidAndStartDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.EhrFile))
                             {
-                                var obj = new normeto.opti.cooldoc.File();
-                                obj.getFromRowVal(colColl, rowVal);
+                                var obj = new File();
+                                obj.getFromRowVal<File>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.Appts))
                             {
                                 var obj = new Schedule();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<Schedule>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_appt_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.EmpSched))
                             {
                                 var obj = new EmpSched();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<EmpSched>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_empSched_empidAndLocidAndDaySorted_list, obj, EmpSched.CompareEmpidLocidDay());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.EmpSchedDay))
                             {
                                 var obj = new EmpSchedDay();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<EmpSchedDay>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_empSchedDay_empidAndLocidAndDaySorted_list, obj, EmpSchedDay.CompareEmpidLocidDay());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.Invoice))
                             {
                                 var obj = new Invoice();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<Invoice>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_inv_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.TransData))
                             {
                                 var obj = new Trans();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<Trans>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_transData_invoiceIdAndTransIdSorted_list, obj, Trans.CompareInvoiceIdAndTransId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.TransPay))
                             {
                                 var obj = new TransP();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<TransP>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_transPay_invoiceIdAndTransIdSorted_list, obj, TransP.CompareInvoiceIdAndTransId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.FramePageData))
                             {
                                 var obj = new FramePageData();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<FramePageData>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_framePageData_acctidAndFpidSorted_list, obj, FramePageData.CompareAcctidAndFpid());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.ContactOrder))
                             {
                                 var obj = new ContactOrder();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<ContactOrder>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_contactOrder_acctidAndOrderIdSorted_list, obj, FrameOrder.CompareAcctidAndOrderId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.PatFile))
                             {
                                 var obj = new PatFile();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<PatFile>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_patFile_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.PatientPortalCredentialLog))
                             {
                                 var obj = new PatientPortal_CredentialHistory_Log();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<PatientPortal_CredentialHistory_Log>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_patPortalCredentialLog_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.FileUsers_Local))
                             {
                                 var obj = new FileUsers_Local();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<FileUsers_Local>(colColl, rowVal);
                                 // FileUsers_Local rows are appended in read order, not sorted.
                                 ValneVo.Add(ref output.output_fileUsersLocal_acctidAndDateTimeSorted_list, obj);
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.MuRecord))
                             {
                                 var obj = new normeto.libs.MU.MeaningfulUse_Record();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<normeto.libs.MU.MeaningfulUse_Record>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_muRec_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.MuRecord_File))
@@ -487,19 +486,19 @@ namespace normeto.libs
                             else if (retrievalTable.Value.Equals(RetrievalTable.MuRecord_SecureEmail))
                             {
                                 var obj = new normeto.libs.MU.MeaningfulUse_Record_SecureEmail();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<normeto.libs.MU.MeaningfulUse_Record_SecureEmail>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_muRecSecureEmail_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.MuRecord_ePrescribe_Prescription))
                             {
                                 var obj = new normeto.libs.MU.MeaningfulUse_Record_EprescribePrescription();
-                                obj.getFromRowVal(colColl, rowVal);
+                                obj.getFromRowVal<normeto.libs.MU.MeaningfulUse_Record_EprescribePrescription>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.Reminder))
                             {
                                 var rem = new Reminder();
-                                rem.getFromRowVal(colColl, rowVal);
+                                rem.getFromRowVal<Reminder>(colColl, rowVal);
                                 ValneVo.InsertIntoSortedList(ref output.output_reminder_acctidAndDateTimeSorted_list, rem, NORMETOObject.CompareId());
                             }
                         }

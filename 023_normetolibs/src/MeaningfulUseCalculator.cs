@@ -953,9 +953,8 @@ namespace normeto.libs
       foreach (Employee emp in empIdSortedList)
         ValneVo.InsertListIntoSortedList(
           ref medWrapList,
-          CNIArray.ToList(_admin.getMedComp(startDate, endDate, emp.empid, out  wrapMess), /* copy = */ false),
-          MedComp.CompareAcctidAndStartDateTime(),
-          needSorting: true
+          NORMETOArray.ToList(_admin.getMedComp(startDate, endDate, emp.empid, out  wrapMess), /* copy = */ false),
+          MedComp.CompareAcctidAndStartDateTime()
         );
       // Remove test patients (if needed)...
       if (!includeTestPatients
@@ -998,9 +997,9 @@ namespace normeto.libs
       // Remove test patients (if needed)...
       if (!includeTestPatients
        && ValneVo.NotNullOrEmpty(patientIdsOfTestPatients)
-       && CNIArray.NotNullOrEmpty(mu_Array))
+       && NORMETOArray.NotNullOrEmpty(mu_Array))
       {
-        var muList = CNIArray.ToList(mu_Array, /* copy = */ false);
+        var muList = NORMETOArray.ToList(mu_Array, /* copy = */ false);
         for (int muIndex = muList.Count - 1; muIndex >= 0; muIndex--)
         {
           MU_Measure mu = muList[muIndex];
@@ -1200,7 +1199,7 @@ namespace normeto.libs
         // These are all the patient's records from any provider and any date; provider and date
         // filters are applied below. Sorting by empid first keeps each provider's records together
         // for the per-provider search.
-        List<MedComp> comps = CNIArray.ToList(_admin.getMedComp(pat.acctid, out  wrapMess), /* copy = */ false);
+        List<MedComp> comps = NORMETOArray.ToList(_admin.getMedComp(pat.acctid, out  wrapMess), /* copy = */ false);
         ValneVo.Sort(ref comps, MedComp.CompareEmpidAndStartDateTime());
 
         if (_stage == Standard.Stage1)
@@ -1295,10 +1294,9 @@ namespace normeto.libs
             (
               pattern,
               comps,
-              new CNIComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareEmpid())
+              new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareEmpid())
             ),
-            MedComp.CompareStartDateTime(),
-            needSorting: true
+            MedComp.CompareStartDateTime()
           );
         }
 
@@ -2086,13 +2084,12 @@ namespace normeto.libs
         foreach (Employee emp in empIdSortedList)
           ValneVo.InsertListIntoSortedList(
             ref patientsWhoVisited,
-            CNIArray.ToList(
+            NORMETOArray.ToList(
               _admin.getPatientCountRemindersStage2(
                 startDate.Value.AddYears(-2), startDate, emp.empid,
                 out  wrapMess
               ), /* copy = */ false),
-            Patient.CompareAcctid(),
-            needSorting: false
+            Patient.CompareAcctid()
           );
         // Remove test patients (if needed)...
         if (!includeTestPatients
@@ -2154,11 +2151,11 @@ namespace normeto.libs
         // Remove test patients (if needed)...
         if (!includeTestPatients
          && ValneVo.NotNullOrEmpty(patientIdsOfTestPatients)
-         && CNIArray.NotNullOrEmpty(reminderPatients))
+         && NORMETOArray.NotNullOrEmpty(reminderPatients))
         {
           // The patients are copied into a list so removal can run; the array is rebuilt below
           // only if something was removed.
-          List<Patient> reminderList = CNIArray.ToList(reminderPatients, /* copy = */ false);
+          List<Patient> reminderList = NORMETOArray.ToList(reminderPatients, /* copy = */ false);
           for (int rpIndex = reminderList.Count - 1; rpIndex >= 0; rpIndex--)
           {
             Patient pat = reminderList[rpIndex];
@@ -2181,7 +2178,7 @@ namespace normeto.libs
             reminderPatients = ValneVo.ToArray(reminderList);
         }
 
-        if (CNIArray.NotNullOrEmpty(reminderPatients))
+        if (NORMETOArray.NotNullOrEmpty(reminderPatients))
         {
           for (int rpI = 0; rpI < reminderPatients.Length; rpI++)
           {
@@ -2196,7 +2193,7 @@ namespace normeto.libs
             List<MedComp> visits = ValneVo.SearchList_GetAllMatching(
               pattern,
               medWrapList,
-              new CNIComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid())
+              new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid())
             );
 
             if (ValneVo.getCount(visits) > 0)

@@ -468,13 +468,13 @@ namespace normeto.libs
             string[] diagProblems = problemWrapper.getProblemSnomed(this.acctid, NORMETOAdmin.Admin, out alAddWrap);
             LOINC_Code[] loinccodes = LabResult.GetLoincCodes(acctid, NORMETOAdmin.Admin, true, true, out alAddWrap).ToArray();
             List<string> allresults = new List<string>();
-            normeto.opti.medlineplus.MedLinePlus.catalogSearch catsearch = normeto.opti.medlineplus.MedLinePlus.catalogSearch.Diag10;
+            normeto.opti.medlineplus.MedLinePlus.catalogSearch catsearch = normeto.opti.medlineplus.MedLinePlus.catalogSearch.ICD10CM;
             // Encounters on or after the cutover date are searched under Diag10, and earlier ones
             // under Diag9. The catalog is chosen from the encounter start, not the current date.
             if (startDateTime >= new DateTime(2015, 10, 1))
-                catsearch = normeto.opti.medlineplus.MedLinePlus.catalogSearch.Diag10;
+                catsearch = normeto.opti.medlineplus.MedLinePlus.catalogSearch.ICD10CM;
             else
-                catsearch = normeto.opti.medlineplus.MedLinePlus.catalogSearch.Diag9;
+                catsearch = normeto.opti.medlineplus.MedLinePlus.catalogSearch.ICD9;
             if (diagcodes != null)
             {
 
@@ -509,7 +509,7 @@ namespace normeto.libs
                     if (bw != null && bw.CancellationPending) return mrciList;
                     Boolean found = false;
                     for (int j = 0; j < results.Count; j++)
-                        if (results[j].cat == normeto.opti.medlineplus.MedLinePlus.catalogSearch.RxNorm && results[j].code == rxnorms[i])
+                        if (results[j].cat == normeto.opti.medlineplus.MedLinePlus.catalogSearch.RXNORM && results[j].code == rxnorms[i])
                         {
                             if (displayall && results[j].results != null && results[j].results.Length > 0) allresults.AddRange(results[j].results);
                             found = true;
@@ -517,9 +517,9 @@ namespace normeto.libs
 
                     if (!found)
                     {
-                        string[] entries = normeto.opti.medlineplus.MedLinePlus.getEntries(normeto.opti.medlineplus.MedLinePlus.catalogSearch.RxNorm, rxnorms[i], "", language, sex, bday, language);
+                        string[] entries = normeto.opti.medlineplus.MedLinePlus.getEntries(normeto.opti.medlineplus.MedLinePlus.catalogSearch.RXNORM, rxnorms[i], "", language, sex, bday, language);
                         if (entries != null && entries.Length > 0) allresults.AddRange(entries);
-                        results.Add(new onlnineSearchResults(normeto.opti.medlineplus.MedLinePlus.catalogSearch.RxNorm, rxnorms[i], entries));
+                        results.Add(new onlnineSearchResults(normeto.opti.medlineplus.MedLinePlus.catalogSearch.RXNORM, rxnorms[i], entries));
                     }
 
                 }
@@ -534,7 +534,7 @@ namespace normeto.libs
                     if (bw != null && bw.CancellationPending) return mrciList;
                     Boolean found = false;
                     for (int j = 0; j < results.Count; j++)
-                        if (results[j].cat == normeto.opti.medlineplus.MedLinePlus.catalogSearch.RxNorm && results[j].code == diagAlergies[i])
+                        if (results[j].cat == normeto.opti.medlineplus.MedLinePlus.catalogSearch.RXNORM && results[j].code == diagAlergies[i])
                         {
                             if (displayall && results[j].results != null && results[j].results.Length > 0) allresults.AddRange(results[j].results);
                             found = true;
@@ -542,9 +542,9 @@ namespace normeto.libs
 
                     if (!found)
                     {
-                        string[] entries = normeto.opti.medlineplus.MedLinePlus.getEntries(normeto.opti.medlineplus.MedLinePlus.catalogSearch.RxNorm, diagAlergies[i], "", language, sex, bday, language);
+                        string[] entries = normeto.opti.medlineplus.MedLinePlus.getEntries(normeto.opti.medlineplus.MedLinePlus.catalogSearch.RXNORM, diagAlergies[i], "", language, sex, bday, language);
                         if (entries != null && entries.Length > 0) allresults.AddRange(entries);
-                        results.Add(new onlnineSearchResults(normeto.opti.medlineplus.MedLinePlus.catalogSearch.RxNorm, diagAlergies[i], entries));
+                        results.Add(new onlnineSearchResults(normeto.opti.medlineplus.MedLinePlus.catalogSearch.RXNORM, diagAlergies[i], entries));
                     }
                 }
             }
@@ -556,7 +556,7 @@ namespace normeto.libs
                     if (bw != null && bw.CancellationPending) return mrciList;
                     Boolean found = false;
                     for (int j = 0; j < results.Count; j++)
-                        if (results[j].cat == normeto.opti.medlineplus.MedLinePlus.catalogSearch.LOINC && results[j].code == loinccodes[i].Code)
+                        if (results[j].cat == normeto.opti.medlineplus.MedLinePlus.catalogSearch.LIONC && results[j].code == loinccodes[i].Code)
                         {
                             if (displayall && results[j].results != null && results[j].results.Length > 0) allresults.AddRange(results[j].results);
                             found = true;
@@ -564,9 +564,9 @@ namespace normeto.libs
 
                     if (!found)
                     {
-                        string[] entries = normeto.opti.medlineplus.MedLinePlus.getEntries(normeto.opti.medlineplus.MedLinePlus.catalogSearch.LOINC, loinccodes[i].Code, loinccodes[i].Description, language, sex, bday, language);
+                        string[] entries = normeto.opti.medlineplus.MedLinePlus.getEntries(normeto.opti.medlineplus.MedLinePlus.catalogSearch.LIONC, loinccodes[i].Code, loinccodes[i].Description, language, sex, bday, language);
                         if (entries != null && entries.Length > 0) allresults.AddRange(entries);
-                        results.Add(new onlnineSearchResults(normeto.opti.medlineplus.MedLinePlus.catalogSearch.LOINC, loinccodes[i].Code, entries));
+                        results.Add(new onlnineSearchResults(normeto.opti.medlineplus.MedLinePlus.catalogSearch.LIONC, loinccodes[i].Code, entries));
                     }
                 }
             }

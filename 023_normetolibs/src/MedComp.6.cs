@@ -704,7 +704,7 @@ namespace normeto.libs
 				// Empty values and "[]" count as unused.
 				if (string.IsNullOrEmpty(xmlPatternAndValue.value) || xmlPatternAndValue.value.Equals("[]")) continue;
 
-				int? fid = getFidFromPattern(xmlPatternAndValue.pattern);
+				int? fid = CNIcomponent.getFidFromPattern(xmlPatternAndValue.pattern);
 				if (!fid.HasValue) continue;
 
 				Field searchField = new Field();

@@ -109,7 +109,7 @@ namespace normeto.libs
          if (clone == null || !(clone is MedComp_FieldInfo_Collection)) return;
 
          MedComp_FieldInfo_Collection cloneMcFiColl = (MedComp_FieldInfo_Collection)clone;
-         cloneMcFiColl.mcFiFidSortedList = VelteRix.BasicUtilities.cloneList(mcFiFidSortedList, partial, !partial, partial, cloneMcFiColl);
+         cloneMcFiColl.mcFiFidSortedList = VelteRix.BasicUtilities.cloneList(mcFiFidSortedList, partial, !partial, partial, new object[] { cloneMcFiColl });
       }
       #endregion
 

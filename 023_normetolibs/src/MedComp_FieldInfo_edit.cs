@@ -123,8 +123,8 @@ namespace normeto.libs {
                                         string[] itemToAddStrArray = new string[] { 
                                         chosenItem.Code != null ? chosenItem.Code : string.Empty, 
                                         chosenItem.Text != null ? chosenItem.Text : string.Empty, 
-                                        Code.getCodeSystemNameForCodeSystem(chosenItem.CodingSystem, ref codeSystemFound), 
-                                        Code.getCodeSystemForCodeSystemName(chosenItem.CodingSystem, ref codeSystemFound) 
+                                        Code.getCodeSystemNameForCodeSystem(chosenItem.CodingSystem, out codeSystemFound), 
+                                        Code.getCodeSystemForCodeSystemName(chosenItem.CodingSystem, out codeSystemFound) 
                                     };
                                         ListViewItem itemToAdd = new ListViewItem(itemToAddStrArray);
                                         itemToAdd.Tag = chosenItem;

@@ -73,7 +73,8 @@ namespace normeto.libs
         public enum ProcedureType
         {
             Invoice,
-            RALNEDORMedComp
+            RALNEDORMedComp,
+            ACTUAL_PROCEDURE
         }
 
         public DateTime? lastModifiedDate;

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using normeto.opti.utilities;
 using static normeto.libs.IxdeLor;
 using VelteRix;
-using normeto.opti.cooldoc;
 using DORSAREN;
 
 namespace normeto.libs

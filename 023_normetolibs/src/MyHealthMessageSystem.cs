@@ -327,7 +327,7 @@ namespace normeto.libs
                 {
                     // File.CreateText overwrites an existing file, so a repeated message number
                     // replaces the earlier file.
-                    using (StreamWriter sw = File.CreateText(dirPath + @"\adt_" + outputData_adt.msgNum + ".txt"))
+                    using (StreamWriter sw = System.IO.File.CreateText(dirPath + @"\adt_" + outputData_adt.msgNum + ".txt"))
                     {
                         sw.Write(outputData_adt.msg);
                     }
@@ -363,7 +363,7 @@ namespace normeto.libs
                         , null, null, false, saWrap.bwWrap
                         );
                 PatientDataContainer_ValvaRel.PatientDataRetrievalContainer patDataRetCont = new PatientDataContainer_ValvaRel.PatientDataRetrievalContainer(
-                        action.patientAcctid.Value, startOfYear, endOfYear, massPatientDataQueryOutput, NORMETOAdmin.Admin.AppDataCont, saWrap.bwWrap);
+                        action.patientAcctid.Value, startOfYear, endOfYear, massPatientDataQueryOutput, NORMETOAdmin.Admin.AppDataCont, saWrap.bwWrap, true);
 
                 // One QRDA document is made per provider in this list. A provider with no employee
                 // record, or without a valid NPI, is skipped.
@@ -437,7 +437,7 @@ namespace normeto.libs
                         {
                             // A failed XML write is only logged. The HTML copy is still attempted
                             // from the in-memory ccd string.
-                            using (StreamWriter sw = File.CreateText(dirPath + @"\QRDA_Cat1_CCD_" + ccdMsgNum + ".xml"))
+                            using (StreamWriter sw = System.IO.File.CreateText(dirPath + @"\QRDA_Cat1_CCD_" + ccdMsgNum + ".xml"))
                             {
                                 sw.Write(ccd);
                             }
@@ -490,7 +490,7 @@ namespace normeto.libs
                                             // ASCII encoding writes any non-ASCII character in the
                                             // rendered HTML as '?'.
                                             byte[] bytes = System.Text.Encoding.ASCII.GetBytes(output);
-                                            File.WriteAllBytes(String.Concat(dirPath + @"\QRDA_Cat1_CCD_", ccdMsgNum, ".html"), bytes);
+                                            System.IO.File.WriteAllBytes(String.Concat(dirPath + @"\QRDA_Cat1_CCD_", ccdMsgNum, ".html"), bytes);
                                         }
                                     }
                                 }
@@ -539,7 +539,7 @@ namespace normeto.libs
         /// </summary>
         public class SubHL7MessageGenerator : HL7MessageGenerator
         {
-            public SubHL7MessageGenerator() : base(HL7MessageGenerator.GeneratorType.Custom)
+            public SubHL7MessageGenerator() : base(HL7MessageGenerator.GeneratorType.Custom, null, null, null)
             {
             }
 
@@ -915,7 +915,7 @@ namespace normeto.libs
                         string firstName = null;
                         string middleName = null;
                         string lastName = null;
-                        NORMETOString.getNameParts(ins.ContactPerson, ref firstName, ref middleName, ref lastName);
+                        NORMETOString.getNameParts(ins.ContactPerson, out firstName, out middleName, out lastName);
                         HL7FieldValue fv_4 = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.IN1, seg_id, "IN1 Insurance Company Contact Person");
                         fv_4.addFieldValue().setValues("Family Name", lastName);
                         fv_4.addFieldValue().setValues("Given Name", firstName);
@@ -938,7 +938,7 @@ namespace normeto.libs
                         string firstName2 = null;
                         string middleName2 = null;
                         string lastName2 = null;
-                        NORMETOString.getNameParts(pi.Insured_Name, ref firstName2, ref middleName2, ref lastName2);
+                        NORMETOString.getNameParts(pi.Insured_Name, out firstName2, out middleName2, out lastName2);
                         HL7FieldValue fv_10 = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.IN1, seg_id, "IN1 Name of Insured");
                         fv_10.addFieldValue().setValues("Family Name", lastName2);
                         fv_10.addFieldValue().setValues("Given Name", firstName2);
@@ -1090,7 +1090,7 @@ namespace normeto.libs
                         baseCqmStandard.includeAllDataCond.includeAll = true;
 
                         DataCondition cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.DiagnosticStudyPerformed, ref lastId);
-                        ValneVo.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
+                        ValneVo.Add<normeto.libs.CQM.Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.PerformingDiagnosticStudies;
                         cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
                         // Only CPT codes count for this condition. The listed visit codes are
@@ -1168,21 +1168,21 @@ namespace normeto.libs
                         cdc.CodeRangeColl = cdrc2;
 
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.DiagnosticStudyPerformed, ref lastId);
-                        ValneVo.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
+                        ValneVo.Add<normeto.libs.CQM.Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicalEquipmentOrder;
                         cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
                         cdc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                         cdc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.Custom, "2.16.840.1.113883.3.6167.1.4.99"));
 
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.DispositionAct, ref lastId);
-                        ValneVo.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
+                        ValneVo.Add<normeto.libs.CQM.Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
                         cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
                         cdc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                         cdc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.Custom, "2.16.840.1.113883.3.6167.1.4.99"));
 
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.Patient, ref lastId);
-                        ValneVo.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
+                        ValneVo.Add<normeto.libs.CQM.Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedureDevice;
                         cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
                         cdc.boolValueTarget = true;
@@ -1190,7 +1190,7 @@ namespace normeto.libs
                         cdc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.Custom, "2.16.840.1.113883.3.6167.1.4.99"));
 
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.PatientCharacteristic, ref lastId);
-                        ValneVo.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
+                        ValneVo.Add<normeto.libs.CQM.Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedureIntervention;
                         cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
                         cdc.boolValueTarget = true;

@@ -8,10 +8,8 @@ using System.Management;
 
 
 using normeto.opti.utilities;
-using normeto.opti.umls.restful;
 using Microsoft.Win32;
-using normeto.opti.cooldoc.extra;
-using ioFile = normeto.opti.utilities.File;
+using ioFile = normeto.libs.File;
 
 namespace normeto.libs {
     public partial class NORMETOAdmin : NORMETO.VSP.Interface.IAdmin {

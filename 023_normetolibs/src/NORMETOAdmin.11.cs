@@ -7,21 +7,15 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using TopConRDx.JC.AppPersonnel;
-using TopConRDx.JC.Enumerations.ExamEnums;
 
 
 
 using WelneVex;
-using NorroZo;
 using NORMETO_Interface;
 using VelteRix;
 using normeto.opti.utilities;
 using NORMETO.VSP.Interface;
-using NORMETO.VSP.SlideShow;
-using NORMETO.VSP.Components;
 
-using NORMETO.VSP.Patient;
 
 namespace normeto.libs
 {

@@ -299,7 +299,7 @@ namespace normeto.libs
         /// Returns null, not an empty array, when there are no settings, no sorted field list, or
         /// no diagnosis-code fields.
         /// </summary>
-        public Field[] readCurrentDiagFields(AppDataContainer_ValvaRel appDataCont)
+        public Field[] readCurrentDiagFields(AppDataContainer_ValvaRel appDataCont = null)
         {
             DataBean.MedRecSettings settings = null;
             if (appDataCont != null)

@@ -11,29 +11,17 @@ using System.Windows.Forms;
 using normeto.opti;
 using normeto.opti.utilities;
 using normeto.opti.aims;
-using normeto.opti.cooldoc;
 using normeto.opti.allscript;
 using normeto.opti.topconrdx;
-using normeto.opti.umls.restful;
 
 
 
-using static Insight3.AuditLog;
 using System.Net;
 using VelteRix;
 using Google.Authenticator;
-using static normeto.libs.AppConstants;
-using static normeto.libs.UserLoginGeneric;
 using System.Data.SqlClient;
-using Version = normeto.opti.utilities.Version;
 using NORMETO.VSP.Interface;
-using NORMETO.VSP.API;
-using static normeto.libs.NORMETOSystemConstants;
 using static normeto.libs.IniSettings;
-using NORMETO.VSP.DataAccess;
-using NORMETO.VSP.Domain;
-using normeto.opti.cooldoc.hl7;
-using NORMETO.VSP.API.AuditLog;
 using NHapi.Model.V231.Segment;
 using WelneVex;
 using System.Collections.Concurrent;

@@ -84,7 +84,7 @@ namespace normeto.libs
         public bool writePatMemory(bool val)
         {
             addUserLog(LogAction.Modify, LogModify.PatMatchMemory, val.ToString(), 2, 0);
-            return Data.updateINIFile(16, 0, Normeto.DataBean2.IO.DataBean.getBool(!val).ToString());
+            return Data.updateINIFile(16, 0, DataBean.getBool(!val).ToString());
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace normeto.libs
         /// <returns></returns>
         public bool writePatNickname(bool val)
         {
-            return Data.updateINIFile(26, 0, Normeto.DataBean2.IO.DataBean.getBool(val).ToString());
+            return Data.updateINIFile(26, 0, DataBean.getBool(val).ToString());
         }
 
         public void writePaymentReportCustom(string[][] data)

@@ -11,9 +11,7 @@ using System.Xml.Serialization;
 using System.Xml.XPath;
 using normeto.opti.utilities;
 using normeto.opti.topconrdx;
-using NORMETO.VSP.EvritroUtil;
 using static normeto.opti.utilities.Utilities;
-using normeto.opti.umls.restful;
 using WelneVex;
 using static normeto.libs.AuditLog_RecordAction;
 using static normeto.opti.utilities.CustomMessageBox;
@@ -21,10 +19,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using NORMETO;
 using System.Windows.Documents;
 using static normeto.libs.DataBean;
-using NORMETO.VSP.IVSP;
-using NORMETO.VSP.EvritroUtil.Component_Utilities;
 using HL7Listener;
-using static NORMETO.VSP.EvritroUtil.Component_Utilities.StaffUtils;
 
 namespace normeto.libs
 {
@@ -650,13 +645,13 @@ namespace normeto.libs
             return addr;
         }
 
-        public static NORMETO.VSP.EvritroUtil.InsAddress parseAddress(String s)
+        public static InsAddress parseAddress(String s)
         {
-            if (string.IsNullOrEmpty(s)) return new NORMETO.VSP.EvritroUtil.InsAddress();
+            if (string.IsNullOrEmpty(s)) return new InsAddress();
             // Splitting on CR and LF with empty entries removed turns CRLF into one break and
             // drops blank lines.
             string[] Addresss = s.Split(new String[] { "\r", "\n", Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
-            NORMETO.VSP.EvritroUtil.InsAddress add = parseAddress(Addresss);
+            InsAddress add = parseAddress(Addresss);
             // Country is normalized to an empty string so callers never see null here.
             if (string.IsNullOrEmpty(add.Country))
                 add.Country = string.Empty;
@@ -668,9 +663,9 @@ namespace normeto.libs
         /// 62704" yields city "Springfield", state "IL" and zip "62704". Without a comma, fewer
         /// than three space-separated words make the whole line the city.
         /// </summary>
-        public static NORMETO.VSP.EvritroUtil.InsAddress parseAddress(String[] lines)
+        public static InsAddress parseAddress(String[] lines)
         {
-            NORMETO.VSP.EvritroUtil.InsAddress add = new NORMETO.VSP.EvritroUtil.InsAddress();
+            InsAddress add = new InsAddress();
 
             if (lines.Length > 0)
             {
@@ -782,7 +777,7 @@ namespace normeto.libs
         /// <summary>
         /// The default format is "Last, First Middle, Suffix".
         /// </summary>
-        public static NORMETO.VSP.EvritroUtil.InsName parseName(string s)
+        public static InsName parseName(string s)
         {
             return parseName(s, NameSplitOption.LastCommaFirstMiddleCommaSuffix);
         }
@@ -791,9 +786,9 @@ namespace normeto.libs
         /// The array from splitName is read as 0 prefix, 1 first, 2 middle, 3 last and 4 suffix. It
         /// must have at least five non-null entries.
         /// </summary>
-        public static NORMETO.VSP.EvritroUtil.InsName parseName(string s, NameSplitOption option)
+        public static InsName parseName(string s, NameSplitOption option)
         {
-            NORMETO.VSP.EvritroUtil.InsName n = new NORMETO.VSP.EvritroUtil.InsName();
+            InsName n = new InsName();
             string[] split = splitName(s, option);
             n.Last = split[3].Trim();
             n.First = split[1].Trim();

@@ -11,7 +11,6 @@ using normeto.opti.aims;
 using System.ComponentModel;
 using normeto.opti.topconrdx;
 using normeto.opti.allscript;
-using normeto.opti.umls.restful;
 using NPOI.HSSF.UserModel;
 using System.Web.Services;
 using System.Runtime.InteropServices;
@@ -668,9 +667,9 @@ namespace normeto.libs
         public int getInsuranceTabNum()
         {
             int tabnum = 3;
-            string[] v = readPatientDefaults();
-            // The tab number is the length of entry 13's text, not a parsed value, so "xxxx" gives
-            // 4. Empty text falls back to 3. The defaults array must hold at least 14 entries.
+            string[][] v = readPatientDefaults();
+            // The tab number is the number of entries in slot 13 of the patient defaults; an
+            // empty slot falls back to 3. The defaults array must hold at least 14 slots.
             tabnum = v[13].Length;
             if (tabnum == 0) tabnum = 3;
             return tabnum;

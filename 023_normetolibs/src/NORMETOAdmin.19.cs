@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using normeto.opti.cooldoc.Interface;
 using System.Net.Mail;
 
 namespace normeto.libs

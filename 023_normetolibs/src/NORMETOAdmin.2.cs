@@ -637,7 +637,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_Bevel() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.Bevel, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.LensBevel, string.Empty);
 
         }
 
@@ -651,7 +651,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_ARCoating() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.ARCoating, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.AntiReflectiveCoatingOptions, string.Empty);
 
         }
 
@@ -665,7 +665,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_CLMaterial() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.CLMaterial, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.ContactLensMaterial, string.Empty);
 
         }
 
@@ -679,7 +679,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_CLModality() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.CLModality, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.ContactLensModality, string.Empty);
 
         }
 
@@ -693,7 +693,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_CLReasons() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.CLReason, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.ContactLensReasons, string.Empty);
 
         }
 
@@ -707,7 +707,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_CLServices() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.CLService, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.ContactLensServices, string.Empty);
 
         }
 
@@ -749,7 +749,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_Edge() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.Edge, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.LensEdge, string.Empty);
 
         }
 
@@ -796,7 +796,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_ContactLens_Manufacturers() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.Manufacturer, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.ContactLensManufacturers, string.Empty);
 
         }
 
@@ -850,7 +850,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_GlassCoating() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.GlassCoating, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.GlassCoatingOptions, string.Empty);
 
         }
 
@@ -878,7 +878,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_LensType() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.LensType, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.VisionType, string.Empty);
 
         }
 
@@ -930,7 +930,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_MirrorSkiCoating() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.MirrorSkiCoating, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.MirrorSkiCoatingOptions, string.Empty);
 
         }
 
@@ -972,7 +972,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_SCRCoating() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.SCCoating, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.ScratchCoatingOptions, string.Empty);
 
         }
 
@@ -1014,7 +1014,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_Tints() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.LensOption, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.Tint, string.Empty);
 
         }
 
@@ -1028,7 +1028,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_TintSamples() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.TintSampleDescription, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.LensTintTypeSamples, string.Empty);
 
         }
 
@@ -1042,7 +1042,7 @@ namespace normeto.libs {
 
         public DownloadCollection getList_TintType() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.TintMaterialType, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.LensTintType, string.Empty);
 
         }
 
@@ -1056,12 +1056,12 @@ namespace normeto.libs {
 
         public DownloadCollection getList_UVCoating() {
 
-            return getVSP_List(NORMETOWebRequest.DownloadListType.UVCoating, string.Empty);
+            return getVSP_List(NORMETOWebRequest.DownloadListType.UVCoatingOptions, string.Empty);
 
         }
 
         public DownloadCollection getList_Relation() {
-            // Used for list 3 in getList and for DownloadListType.Relation in getVSP_List.
+            // Used for list 3 in getList and for DownloadListType.RelationshipCode in getVSP_List.
             return createFixedCollection(VSP_Catalog_Item.getMemberRelations());
         }
 
@@ -1410,23 +1410,23 @@ namespace normeto.libs {
 
                 // All these kinds share one element type, VSP_Catalog_Lens_Option. They differ
                 // only in the list type passed to the data layer.
-                case NORMETOWebRequest.DownloadListType.LensOption:
+                case NORMETOWebRequest.DownloadListType.Tint:
 
-                case NORMETOWebRequest.DownloadListType.Bevel:
+                case NORMETOWebRequest.DownloadListType.LensBevel:
 
-                case NORMETOWebRequest.DownloadListType.Edge:
+                case NORMETOWebRequest.DownloadListType.LensEdge:
 
-                case NORMETOWebRequest.DownloadListType.UVCoating:
+                case NORMETOWebRequest.DownloadListType.UVCoatingOptions:
 
-                case NORMETOWebRequest.DownloadListType.ARCoating:
+                case NORMETOWebRequest.DownloadListType.AntiReflectiveCoatingOptions:
 
-                case NORMETOWebRequest.DownloadListType.SCCoating:
+                case NORMETOWebRequest.DownloadListType.ScratchCoatingOptions:
 
-                case NORMETOWebRequest.DownloadListType.GlassCoating:
+                case NORMETOWebRequest.DownloadListType.GlassCoatingOptions:
 
-                case NORMETOWebRequest.DownloadListType.MirrorSkiCoating:
+                case NORMETOWebRequest.DownloadListType.MirrorSkiCoatingOptions:
 
-                case NORMETOWebRequest.DownloadListType.TintMaterialType:
+                case NORMETOWebRequest.DownloadListType.LensTintType:
 
                     var lensOptions = Data.getVSP_ListGeneric<VSP_Catalog_Lens_Option>(t, idFilter);
 
@@ -1435,11 +1435,11 @@ namespace normeto.libs {
 
                     break;
 
-                case NORMETOWebRequest.DownloadListType.CLService:
+                case NORMETOWebRequest.DownloadListType.ContactLensServices:
 
-                case NORMETOWebRequest.DownloadListType.CLReason:
+                case NORMETOWebRequest.DownloadListType.ContactLensReasons:
 
-                case NORMETOWebRequest.DownloadListType.CLModality:
+                case NORMETOWebRequest.DownloadListType.ContactLensModality:
 
                     var catalogItems = Data.getVSP_ListGeneric<VSP_Catalog_Item>(t, idFilter);
 
@@ -1450,15 +1450,15 @@ namespace normeto.libs {
 
                 // These types come from the fixed catalogs and are returned at once. idFilter
                 // plays no part for them.
-                case NORMETOWebRequest.DownloadListType.ExamCPT:
+                case NORMETOWebRequest.DownloadListType.ExamCptCodes:
 
                     return getList_ExamCPT();
 
-                case NORMETOWebRequest.DownloadListType.Thickness:
+                case NORMETOWebRequest.DownloadListType.LensThickness:
 
                     return getList_Thickness();
 
-                case NORMETOWebRequest.DownloadListType.FrameManufacturer:
+                case NORMETOWebRequest.DownloadListType.FrameSupplier:
 
                     return getList_FrameSupplier();
 
@@ -1466,23 +1466,23 @@ namespace normeto.libs {
 
                     return getList_FrameType();
 
-                case NORMETOWebRequest.DownloadListType.NosePadStyle:
+                case NORMETOWebRequest.DownloadListType.NosePads:
 
                     return getList_NosePads();
 
-                case NORMETOWebRequest.DownloadListType.SlabOffStyle:
+                case NORMETOWebRequest.DownloadListType.SlabOff:
 
                     return getList_SlabOff();
 
-                case NORMETOWebRequest.DownloadListType.PressOnPrismStyle:
+                case NORMETOWebRequest.DownloadListType.PressOnPrism:
 
                     return getList_PressOnPrism();
 
-                case NORMETOWebRequest.DownloadListType.Relation:
+                case NORMETOWebRequest.DownloadListType.RelationshipCode:
 
                     return getList_Relation();
 
-                case NORMETOWebRequest.DownloadListType.Manufacturer:
+                case NORMETOWebRequest.DownloadListType.ContactLensManufacturers:
 
                     var manufacturers = Data.getVSP_ListGeneric<VSP_Catalog_Manufacturer>(t, idFilter);
 
@@ -1491,7 +1491,7 @@ namespace normeto.libs {
 
                     break;
 
-                case NORMETOWebRequest.DownloadListType.CLMaterial:
+                case NORMETOWebRequest.DownloadListType.ContactLensMaterial:
 
                     var items = Data.getVSP_ListGeneric<VSP_CL_MaterialType>(t, idFilter);
 
@@ -1507,14 +1507,14 @@ namespace normeto.libs {
 
                     break;
 
-                case NORMETOWebRequest.DownloadListType.TintSampleDescription:
+                case NORMETOWebRequest.DownloadListType.LensTintTypeSamples:
 
                     foreach (var item in Data.getVSP_ListGeneric<VSP_Catalog_TintSample>(t, idFilter))
                         dc.Items.Add(new DownloadItem(item));
 
                     break;
 
-                case NORMETOWebRequest.DownloadListType.LensType:
+                case NORMETOWebRequest.DownloadListType.VisionType:
 
                     foreach (var item in Data.getVSP_ListGeneric<VSP_Lens_VisionType>(t, idFilter))
                         dc.Items.Add(new DownloadItem(item));

@@ -1,5 +1,4 @@
 using NORMETO.VSP.Interface;
-using normeto.opti.umls.restful;
 using normeto.opti.utilities;
 using static normeto.libs.MedComp;
 using System;
@@ -594,7 +593,7 @@ namespace normeto.libs
 			return Data.updateINIFile( fid, version, data );
 		}
 
-		public bool updateINIFile( int fid, int version, string data, bool useCbean, ExternalDB? externalDb )
+		public bool updateINIFile( int fid, int version, string data, bool useCbean, ExternalDB? externalDb = null )
 		{
 			return Data.updateINIFile( fid, version, data, useCbean, externalDb );
 		}

@@ -19,7 +19,6 @@ using Newtonsoft.Json;
 using System.Globalization;
 using VelteRix;
 using System.Windows;
-using Google2FA;
 
 namespace normeto.libs
 {
@@ -153,7 +152,7 @@ namespace normeto.libs
 
             for (int i = 0; i < 8; i++)
             {
-                string val = Components.IniSettings.GetIniValue<string>(null, "Mach " + i, null);
+                string val = IniSettings.GetIniValue<string>(null, "Mach " + i, null);
                 if (string.IsNullOrEmpty(val)) continue;
                 string[] showvals = val.Split(',');
                 if (showvals == null || showvals.Length < 1) continue;
@@ -165,7 +164,7 @@ namespace normeto.libs
         {
             // Only the exact string "1" enables it. A missing value or any other value means
             // disabled.
-            string t = (Components.IniSettings.GetIniValue<string>(IniSettings.Settings.Use_Signature_Pad));
+            string t = (IniSettings.GetIniValue<string>(IniSettings.Settings.Use_Signature_Pad));
             if (t == null) return false;
             return t.Equals("1");
         }
@@ -173,7 +172,7 @@ namespace normeto.libs
         {
             // Only the exact string "1" enables it. A missing value or any other value means
             // disabled.
-            string t = (Components.IniSettings.GetIniValue<string>(IniSettings.Settings.Use_iPad));
+            string t = (IniSettings.GetIniValue<string>(IniSettings.Settings.Use_iPad));
             if (t == null) return false;
             return t.Equals("1");
         }

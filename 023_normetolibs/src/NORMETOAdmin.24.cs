@@ -10,11 +10,9 @@ using System.Windows.Forms;
 
 using normeto.opti.utilities;
 using normeto.opti.allscript;
-using normeto.opti.cooldoc;
 using normeto.opti.aims;
 using normeto.opti.topconrdx;
 
-using normeto.opti.umls.restful;
 using normeto.opti.uts;
 
 using NORMETO.VSP.Interface;
@@ -26,7 +24,7 @@ using System.Text.RegularExpressions;
 namespace normeto.libs {
 	public partial class NORMETOAdmin : IAdmin {
         #region canded create methods
-        public normeto.opti.allscript.Schedule[] getSearchTemplates(normeto.opti.allscript.Employee emp, DateTime? date, ScheduleApptType apptType, System.Collections.Generic.List<DayOfWeek> days, int locid, NORMETOTimeSpan[] times, out AuditLog_RecordAction.AddWrapper alWrap) {
+        public Schedule[] getSearchTemplates(Employee emp, DateTime? date, ScheduleApptType apptType, System.Collections.Generic.List<DayOfWeek> days, int locid, NORMETOTimeSpan[] times, out AuditLog_RecordAction.AddWrapper alWrap) {
             // The out parameter must be assigned even when the employee is not schedulable or no
             // day matches. Otherwise it holds the wrapper from the last day queried.
             alWrap = null;
@@ -326,7 +324,7 @@ namespace normeto.libs {
                 }
                 // Every changed field sends its own typed update above. This untyped update is
                 // always sent afterwards for an existing appointment, even when nothing changed.
-                if(schedsync!=null) schedsync.appointmentUpdate(sched);
+                if(schedsync!=null) schedsync.appointmentUpdate(sched, Schedule.ApptLogChange.NONE);
 
                 // Flags are raised only on a false-to-true transition, so re-saving an appointment
                 // that is already checked in or out sends no CHECK_IN, DONE or worklist file
@@ -341,7 +339,7 @@ namespace normeto.libs {
 			if(sched.acctid>1 && System.DateTime.Today.CompareTo(sched.date.Value.Date)==0 && (sched.signedin || po))
 				updateRDX(sched, ps, po);
 
-            List<normeto.opti.allscript.WaitlistEntry> wl = selectWaitlistEntry(null, sched.acctid, sched.locid, 1);
+            List<WaitlistEntry> wl = selectWaitlistEntry(null, sched.acctid, sched.locid, 1);
             // Only the first waitlist entry is shown and removed. The MessageBox means this path
             // must run on the UI thread when allowPrompts is true.
             if(allowPrompts && ValneVo.NotNullOrEmpty(wl))

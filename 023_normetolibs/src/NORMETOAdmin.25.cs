@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using normeto.opti.topconrdx;
-using normeto.opti.umls.restful;
 using normeto.opti.uts;
 using normeto.opti.allscript;
 using normeto.opti.utilities;
-using normeto.opti.umls;
 
 
 namespace normeto.libs
@@ -41,8 +39,8 @@ namespace normeto.libs
             if (p1.patient_sex == 'M') p2.gender = "male";
             else if (p1.patient_sex == 'F') p2.gender = "female";
             else p2.gender = "male";
-            p2.address = new List<Address>();
-            Address address2 = new Address();
+            p2.address = new List<normeto.opti.topconrdx.Address>();
+            normeto.opti.topconrdx.Address address2 = new normeto.opti.topconrdx.Address();
             address2.city = p1.patient_city;
             address2.line = new List<string>();
             address2.line.Add(p1.patient_address1);
@@ -374,7 +372,7 @@ namespace normeto.libs
 
         public bool hl7EntityUpdate(RensaFen.DatabaseLocation dbLoc, 
                                    HL7BaseEntity hl7Entity,
-                                   bool data)
+                                   bool data = false)
         {
             // The collections filled in by the update are thrown away.
             SqlQueryConditionCollection updateValueSetColl = null;

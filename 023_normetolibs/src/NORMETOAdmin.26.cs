@@ -15,12 +15,10 @@ using System.Linq;
 using NORMETO;
 using System.Net;
 
-using NORMETO.VSP.Facilities;
 
 
 using System.Management;
 
-using NORMETO.VSP.Primitives;
 
 using MySql.Data.MySqlClient;
 
@@ -548,7 +546,9 @@ namespace normeto.libs
             [Description("Lab")]
             Lab,
             [Description("Reason")]
-            Reason
+            Reason,
+            [Description("Entire Record")]
+            EntireRecord
         }
 
         /// <summary>
@@ -666,7 +666,9 @@ namespace normeto.libs
             [Description("Print")]
             Print,
             [Description("Copy")]
-            Copy
+            Copy,
+            [Description("Scheduler Patient Access")]
+            SchedulerPatientAccess
         }
 
         /// <summary>
@@ -1044,7 +1046,29 @@ namespace normeto.libs
             reset,
             error,
             debug,
-            setting
+            setting,
+            // The kinds of entry the online-scheduling manager and its settings panel write.
+            SETTINGSPANEL,
+            databaseLog,
+            UnexpectedState,
+            DATABASE,
+            Description,
+            Save,
+            INFO,
+            pause,
+            ClientFunctions,
+            Upload,
+            Disabled,
+            Transaction,
+            ServerFunctions,
+            STATUS,
+            EmployeeActions,
+            DatabaseWrite,
+            BeanError,
+            UpdatePatientID,
+            TheBoringStuff,
+            SaveUpdated,
+            CrystalLogoffLogin
         }
 
         public enum TheAppointmentBookLogType
@@ -1128,6 +1152,11 @@ namespace normeto.libs
         /// 44 bytes in all. The Win32 API expects length to hold that size before the struct is
         /// passed in.
         /// </summary>
+        /// <summary>
+        /// The Win32 show command that maximizes a window (WINDOWPLACEMENT.showCmd).
+        /// </summary>
+        private const int SW_SHOWMAXIMIZED = 3;
+
         [StructLayoutAttribute(LayoutKind.Sequential)]
         private struct WINDOWPLACEMENT
         {
@@ -1145,6 +1174,65 @@ namespace normeto.libs
             public Rectangle rcNormalPosition;
         }
 
-    }
+        #region settings of insight.ini (the Utilities reader)
+        public static bool getBoolIniVal(string name)
+        {
+            return normeto.opti.utilities.Utilities.getBoolIniVal(name);
+        }
+
+        public static string getIniValue(string name)
+        {
+            return normeto.opti.utilities.Utilities.getIniValue(name);
+        }
+
+        public static void setBoolIniValue(string name, bool value)
+        {
+            normeto.opti.utilities.Utilities.setBoolIniValue(name, value);
+        }
+
+        /// <summary>
+        /// Writes the value; with addUserLog the change goes to the user log too.
+        /// </summary>
+        public static void setIniValue(string name, string value, bool addUserLog)
+        {
+            normeto.opti.utilities.Utilities.setIniValue(name, value);
+            if (addUserLog && admin != null) admin.addUserLog((int)LogAction.Modify, 0, name + "=" + value, (short)LogRecord.LogLevel.Basic);
+        }
+        #endregion
+
+        /// <summary>
+        /// The stored file kinds (the ehr file type numbers) under the names the callers use.
+        /// </summary>
+        public enum EHRFileType
+        {
+            hl7Lab = Wrapper.filenumberLabResultFile,
+            SURGPROCEDURE = Wrapper.filenumberIntervention
+        }
+
+        public enum DataSourceTableId
+        {
+            DiagnosticStudy = Wrapper.filenumberDiagnosticStudy
+        }
+
+        /// <summary>
+        /// Table names for the audit log.
+        /// </summary>
+        public static class DataTables
+        {
+            public const string Patient = "patients";
+        }
+
+        /// <summary>
+        /// How changed appointments go to the online scheduler ([EasyAppt] update method); 0, the
+        /// default, chooses by the number of changes.
+        /// </summary>
+        public enum BatchUpdateAppointmentsToSYEMethods
+        {
+            Automatic = 0,
+            OnlyIndividualUpdates = 1,
+            OnlyBackgroundSystem = 2
+        }
+
+}
 
 }

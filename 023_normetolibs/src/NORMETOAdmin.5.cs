@@ -1,7 +1,5 @@
 using normeto.opti.allscript;
-using normeto.opti.cooldoc;
 using normeto.opti.topconrdx;
-using normeto.opti.umls.restful;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
@@ -126,6 +124,9 @@ namespace normeto.libs{
 			return getCbean(false).changePatientStatus(wp,false);
 		}
 		
+		/// <summary>Frame and contact-order log entry types; Log (3) is a status change "old » new", as framesPage writes it.</summary>
+		public enum FrameLogType { Log = 3 }
+
 		public bool addFrameLog(int fpid, int acctid, int type, String xml)
 		{
 			int empid = 0;

@@ -525,7 +525,7 @@ namespace normeto.libs
         /// <returns>String[]</returns>
         public string[] readAllScriptFree()
         {
-            string val = Data.getINIdata((int)INI_Data_Label.ALLSCRIPTS_FREE);
+            string val = Data.getINIdata((int)INI_FID_Types.AllScriptsFree);
             // When nothing is stored, the default supplies only element c, so elements a and b
             // come from a value that lacks them.
             if ((val == null) || (val.Equals("")))
@@ -552,7 +552,7 @@ namespace normeto.libs
         /// <returns>String[]</returns>
         public string[] readAllScriptPaid()
         {
-            string val = Data.getINIdata((int)INI_Data_Label.ALLSCRIPTS_PAID);
+            string val = Data.getINIdata((int)INI_FID_Types.ALLScriptsPaid);
             if ((val == null) || (val.Equals("")))
             {
                 // The default has no element 4, so index 4 comes back as an empty string.

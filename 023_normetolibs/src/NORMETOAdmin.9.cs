@@ -139,7 +139,7 @@ namespace normeto.libs
                     // null otherwise.
                     if (AuditLog_Status.auditLogIsEnabled())
                     {
-                        AuditLog_RecordAction alrLocal = new AuditLog_RecordAction(noteID: acctid, fieldIDList: null, logData: false, dataID: null, effectiveDate: null, dataType: NORMETOAdmin.DataType.Patient, viewType: NORMETOAdmin.DataViewType.None, actionType: NORMETOAdmin.DataActionType.Query, altDataID: null, viewName: null, actionText: null, additionalRecords: null);
+                        AuditLog_RecordAction alrLocal = new AuditLog_RecordAction(acctid: acctid, acctidList: null, allPatients: false, dataId: null, dataDate: null, tableName: null, tableNumber: 0, sqlCommand: null, dataType: NORMETOAdmin.DataType.Patient, viewType: NORMETOAdmin.DataViewType.None, actionType: NORMETOAdmin.DataActionType.Query);
                         alrLocal.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
                         alrLocal.description = "Patient date of birth";
                         alAddWrap = new AuditLog_RecordAction.AddWrapper(alrLocal);
@@ -395,7 +395,7 @@ namespace normeto.libs
                 {
                     if (AuditLog_Status.auditLogIsEnabled())
                     {
-                        AuditLog_RecordAction alrLocal = new AuditLog_RecordAction(noteID: acctid, fieldIDList: null, logData: false, dataID: null, effectiveDate: null, dataType: NORMETOAdmin.DataType.Patient, viewType: NORMETOAdmin.DataViewType.None, actionType: NORMETOAdmin.DataActionType.Query, altDataID: null, viewName: null, actionText: null, additionalRecords: null);
+                        AuditLog_RecordAction alrLocal = new AuditLog_RecordAction(acctid: acctid, acctidList: null, allPatients: false, dataId: null, dataDate: null, tableName: null, tableNumber: 0, sqlCommand: null, dataType: NORMETOAdmin.DataType.Patient, viewType: NORMETOAdmin.DataViewType.None, actionType: NORMETOAdmin.DataActionType.Query);
                         alrLocal.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
                         // Unlike the birthday and phone lookups, this audit record carries no
                         // description.
@@ -436,7 +436,7 @@ namespace normeto.libs
                 {
                     if (AuditLog_Status.auditLogIsEnabled())
                     {
-                        AuditLog_RecordAction alrLocal = new AuditLog_RecordAction(noteID: acctid, fieldIDList: null, logData: false, dataID: null, effectiveDate: null, dataType: NORMETOAdmin.DataType.Patient, viewType: NORMETOAdmin.DataViewType.None, actionType: NORMETOAdmin.DataActionType.Query, altDataID: null, viewName: null, actionText: null, additionalRecords: null);
+                        AuditLog_RecordAction alrLocal = new AuditLog_RecordAction(acctid: acctid, acctidList: null, allPatients: false, dataId: null, dataDate: null, tableName: null, tableNumber: 0, sqlCommand: null, dataType: NORMETOAdmin.DataType.Patient, viewType: NORMETOAdmin.DataViewType.None, actionType: NORMETOAdmin.DataActionType.Query);
                         alrLocal.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
                         alrLocal.description = "Patient phone number";
                         alAddWrap = new AuditLog_RecordAction.AddWrapper(alrLocal);

@@ -21,5 +21,38 @@ namespace normeto.libs
         {
             return addUserLog(action, Convert.ToInt32(subaction), notes, (short)warn, acctid);
         }
+
+        public bool addUserLog(Enum action, Enum subaction, String notes, short warn, int acctid = 0)
+        {
+            return addUserLog(Convert.ToInt32(action), Convert.ToInt32(subaction), notes, warn, acctid);
+        }
+
+        public bool addUserLog(Enum action, Enum subaction, String notes, Enum warn, int acctid)
+        {
+            return addUserLog(Convert.ToInt32(action), Convert.ToInt32(subaction), notes, (short)Convert.ToInt32(warn), acctid);
+        }
+
+        // A call that names neither notes nor a warn level is a basic entry without notes.
+        public bool addUserLog(int action, int subaction)
+        {
+            return addUserLog(action, subaction, null, (short)LogRecord.LogLevel.Basic, 0);
+        }
+
+        // A call that names no warn level is a basic entry.
+        public bool addUserLog(Enum action, Enum subaction, String notes)
+        {
+            return addUserLog(Convert.ToInt32(action), Convert.ToInt32(subaction), notes, (short)LogRecord.LogLevel.Basic, 0);
+        }
+
+        public enum UserLogEntryType
+        {
+            MC_EDIT = 122
+        }
+
+        public enum MedCompModifiers
+        {
+            CompletedOrNot = 1,
+            PhysicianID = 2
+        }
     }
 }

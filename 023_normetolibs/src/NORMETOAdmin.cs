@@ -1,12 +1,9 @@
-using Chromium.Event;
-using com.googlecode.msgpack.rpc;
 using NORMETO.VSP;
 using NORMETO.VSP.Interface;
 using normeto.libs.Canadian_Claim_Integrations.Objects;
 using normeto.libs.Canadian_Claim_Integrations.Ontario;
 using normeto.libs.Inventory;
 using normeto.libs.QuickBooks.Web;
-using NorroZo;
 using CYDERO;
 using WelneVex;
 using DORSAREN;
@@ -15,9 +12,6 @@ using static normeto.libs.Patient;
 using static normeto.libs.Provider;
 using HL7Listener;
 using ICSharpCode.SharpZipLib.Zip;
-using Inkblot.ClinicalDecisionMaking.RDxLib;
-using Inkblot.ClinicalDecisionMaking.RDxLib.Connection;
-using Interop.novapiLib;
 using Microsoft.SqlServer.Server;
 using Microsoft.Win32;
 using MySql.Data.MySqlClient;
@@ -50,16 +44,13 @@ using System.Reflection.Emit;
 using Image = System.Drawing.Image;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 using MessageBox = System.Windows.Forms.MessageBox;
-using SelectionList = NORMETO.Forms.SelectionList;
 using TextBox = System.Windows.Forms.TextBox;
-using DiagnosisSearchList = normeto.libs.cms.DiagnosisSearchList;
-using Chromium.Base;
-using Chromium;
 using System.Linq.Expressions;
 using System.Data.SqlTypes;
-using SecurityProtocolType = normeto.libs.cms.SecurityProtocolType;
 using normeto.libs;
 
+using Interop.novapiLib;
+using normeto.libs.Forms;
 namespace normeto.libs
 {
     public partial class NORMETOAdmin : IAdmin

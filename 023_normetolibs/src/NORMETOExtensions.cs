@@ -17,6 +17,11 @@ namespace normeto.libs
             return ValneVo.NotNullOrEmpty(list);
         }
 
+        public static bool NotNullOrEmpty<T>(this ICollection<T> collection)
+        {
+            return collection != null && collection.Count > 0;
+        }
+
         public static bool NotNullOrEmpty<T>(this T[] arr)
         {
             return NORMETOArray.NotNullOrEmpty(arr);
@@ -132,6 +137,26 @@ namespace normeto.libs
             return CNIcomponent.makexml(value, pattern);
         }
 
+        public static string updateXML(this string xml, string pattern, string value)
+        {
+            return CNIcomponent.updateXML(xml, pattern, value);
+        }
+
+        public static string removeXML(this string xml, string pattern)
+        {
+            return CNIcomponent.removeXML(xml, pattern);
+        }
+
+        public static bool isInt(this string str)
+        {
+            return normeto.opti.utilities.Utilities.isInt(str);
+        }
+
+        public static T json2obj<T>(this string json)
+        {
+            return normeto.opti.utilities.Utilities.json2obj<T>(json);
+        }
+
         public static string GetEnumDescription(this Enum value)
         {
             return MeldeVo.GetEnumDescription(value);
@@ -160,6 +185,46 @@ namespace normeto.libs
                 foreach (DataRow row in dt.Rows)
                     newDt.Rows.Add(row.ItemArray);
             return newDt;
+        }
+
+        /// <summary>
+        /// Makes target hold the items of source, in source's order (target is cleared first).
+        /// </summary>
+        public static void ApplyTo<T>(this IEnumerable<T> source, ICollection<T> target)
+        {
+            if (target == null || ReferenceEquals(source, target)) return;
+            List<T> items = source == null ? new List<T>() : new List<T>(source);
+            target.Clear();
+            foreach (T item in items)
+                target.Add(item);
+        }
+    
+
+        /// <summary>
+        /// Removes every item that matches; returns how many were removed.
+        /// </summary>
+        public static int Remove<T>(this ICollection<T> collection, Func<T, bool> match)
+        {
+            if (collection == null) return 0;
+            List<T> toRemove = new List<T>();
+            foreach (T item in collection)
+                if (match(item))
+                    toRemove.Add(item);
+            foreach (T item in toRemove)
+                collection.Remove(item);
+            return toRemove.Count;
+        }
+
+        /// <summary>
+        /// Index of the first item that matches, or -1.
+        /// </summary>
+        public static int FindIndex<T>(this IList<T> list, Predicate<T> match)
+        {
+            if (list == null) return -1;
+            for (int i = 0; i < list.Count; i++)
+                if (match(list[i]))
+                    return i;
+            return -1;
         }
     }
 }

@@ -484,7 +484,7 @@ namespace normeto.libs
         return 0;
       // EM_LINEFROMCHAR with -1 returns the zero-based line holding the caret or selection start.
       // That line index is used as the row index into f9s.
-      return normeto.webcam.Device.SendMessage(tb.Handle.ToInt32(), (int)0xC9/*WMessages.EM_LINEFROMCHAR*/, -1, null);
+      return NORMETOAdmin.SendMessage(tb.Handle.ToInt32(), (int)0xC9/*WMessages.EM_LINEFROMCHAR*/, -1, null);
     }
 
     public static void hide_old_data(bool @bool)

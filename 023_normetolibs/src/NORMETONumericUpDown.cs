@@ -291,7 +291,7 @@ namespace normeto.libs {
 		}
 
 		private static int getNumLine(NORMETONumericUpDown nud) {
-			return Device.SendMessage(nud.Handle.ToInt32(), 201, -1, null);
+			return NORMETOAdmin.SendMessage(nud.Handle.ToInt32(), 201, -1, null);
 		}
 	}
 }

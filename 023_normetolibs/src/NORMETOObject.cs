@@ -308,7 +308,7 @@ namespace normeto.libs
 	{
 		public NORMETOObject() {}
 		
-		public NORMETOObject(normeto.opti.utilities.RensaFen.DatabaseLocation dbLoc, System.Nullable<NORMETO_SSH_DB.ExternalDB> externalDb) : this()
+		public NORMETOObject(normeto.opti.utilities.RensaFen.DatabaseLocation dbLoc, System.Nullable<NORMETO_SSH_DB.ExternalDB> externalDb = null) : this()
 		{
 			this.dbLoc = dbLoc;
 			this.externalDb = externalDb;
@@ -1379,6 +1379,42 @@ namespace normeto.libs
 		public bool sqlUpdate<T>(bool checkForOutsideSave = false) where T : NORMETOObject, new()
 		{
 			return this.sqlUpdate<T>(null, null, NORMETOAdmin.DataViewType.None, checkForOutsideSave);
+		}
+		public bool sqlUpdate<T>(SqlQueryConditionCollection valueSetColl) where T : NORMETOObject, new()
+		{
+			return this.sqlUpdate<T>(valueSetColl, null);
+		}
+
+		// The calls that name no type save the object as its own runtime type.
+		public bool sqlUpdate(bool checkForOutsideSave)
+		{
+			return callAsOwnType("sqlUpdate", new Type[] { typeof(bool) }, checkForOutsideSave);
+		}
+
+		public bool sqlInsert()
+		{
+			return callAsOwnType("sqlInsert", Type.EmptyTypes);
+		}
+
+		public bool sqlInsert(bool dontGetPrimaryKey)
+		{
+			return callAsOwnType("sqlInsert", new Type[] { typeof(bool) }, dontGetPrimaryKey);
+		}
+
+		private bool callAsOwnType(string name, Type[] paramTypes, params object[] args)
+		{
+			foreach (System.Reflection.MethodInfo m in typeof(NORMETOObject).GetMethods())
+			{
+				if (m.Name != name || !m.IsGenericMethodDefinition) continue;
+				System.Reflection.ParameterInfo[] ps = m.GetParameters();
+				if (ps.Length != paramTypes.Length) continue;
+				bool match = true;
+				for (int i = 0; i < ps.Length; i++)
+					if (ps[i].ParameterType != paramTypes[i]) match = false;
+				if (match)
+					return (bool)m.MakeGenericMethod(GetType()).Invoke(this, args);
+			}
+			throw new MissingMethodException(typeof(NORMETOObject).Name, name);
 		}
 		public bool sqlUpdate<T>(NORMETOAdmin.DataViewType dataViewType, bool checkForOutsideSave = false) where T : NORMETOObject, new()
 		{

@@ -54,7 +54,7 @@ namespace normeto.libs
         /// dbLoc and externalDb are stamped onto every object this container loads. A null or empty
         /// customTableName means T's own table is used.
         /// </summary>
-        public NORMETOObjectListContainer( RensaFen.DatabaseLocation dbLoc, System.Nullable<NORMETO_SSH_DB.ExternalDB> externalDb, string customTableName = null) 
+        public NORMETOObjectListContainer( RensaFen.DatabaseLocation dbLoc, System.Nullable<NORMETO_SSH_DB.ExternalDB> externalDb = null, string customTableName = null) 
         {
             this.dbLoc = dbLoc;
             this.externalDb = externalDb;
@@ -600,6 +600,13 @@ namespace normeto.libs
             return true;
         }
         //******************************
+        /// <summary>
+        /// Reads every row with all of T's columns.
+        /// </summary>
+        public bool sqlSelect()
+        {
+            return sqlSelect(null, null, null);
+        }
         public bool sqlSelect(System.Nullable<Int64> tableNumber, SqlColumnCollection colColl, SqlQueryConditionCollection condColl)
         {
             return sqlSelect(tableNumber, colColl, condColl, false);
@@ -615,7 +622,7 @@ namespace normeto.libs
             return sqlSelect(tableNumber, colColl, condColl, false, null, forRefresh, bwWrap);
         }
         public bool sqlSelect(System.Nullable<Int64> tableNumber, SqlColumnCollection colColl, SqlQueryConditionCollection condColl, bool tablesDesc, 
-            System.Nullable<int> limit, bool forRefresh)
+            System.Nullable<int> limit, bool forRefresh = false)
         {
             return sqlSelect(tableNumber, colColl, condColl, tablesDesc, limit, forRefresh, null);
         }

@@ -130,6 +130,15 @@ namespace normeto.libs
 
 
         /// <summary>
+        /// instance forms of getList, NotNullOrEmpty, getCount and getItemAtIndex for this container
+        /// </summary>
+        public List<T> getList() { return NORMETOObjectListContainer_Base<T>.getList(this); }
+        public bool NotNullOrEmpty() { return NORMETOObjectListContainer_Base<T>.NotNullOrEmpty(this); }
+        public int getCount() { return NORMETOObjectListContainer_Base<T>.getCount(this); }
+        public T getItemAtIndex(int index) { return NORMETOObjectListContainer_Base<T>.getItemAtIndex(this, index); }
+
+
+        /// <summary>
         /// gets count of list in this ListContainer
         /// </summary>
         /// <returns>count of the list in this container</returns>

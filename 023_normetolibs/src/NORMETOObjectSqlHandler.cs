@@ -1,5 +1,6 @@
 using normeto.opti.utilities;
 using System;
+using System.Collections.Generic;
 
 namespace normeto.libs
 {
@@ -22,7 +23,7 @@ namespace normeto.libs
         /// <summary>
         /// A null or empty customTableName means T's own table is used.
         /// </summary>
-        public NORMETOObjectSqlHandler(RensaFen.DatabaseLocation dbLoc, System.Nullable<NORMETO_SSH_DB.ExternalDB> externalDb, string customTableName = null)
+        public NORMETOObjectSqlHandler(RensaFen.DatabaseLocation dbLoc, System.Nullable<NORMETO_SSH_DB.ExternalDB> externalDb = null, string customTableName = null)
         {
             this.dbLoc = dbLoc;
             this.externalDb = externalDb;
@@ -51,6 +52,77 @@ namespace normeto.libs
             sqlOutput = SqlHandler.runStatment(auditLog, NORMETOAdmin.Admin, dbLoc, externalDb, SqlHandler.SqlActionType.Update, null,
                 valueSetColl, sqlOutput.tableWrapList);
             return sqlOutput != null && sqlOutput.success;
+        }
+
+        /// <summary>
+        /// The same update, on the table with this number (an object's sourceTableNumber).
+        /// </summary>
+        protected bool update(long tableNumber, SqlQueryConditionCollection valueSetColl, SqlQueryConditionCollection queryCondColl)
+        {
+            SqlQueryOutput sqlOutput = SqlHandler.createUpdateStatement(getTableName(), tableNumber, null, valueSetColl, queryCondColl);
+            if (sqlOutput == null || !sqlOutput.success)
+                return false;
+            sqlOutput = SqlHandler.runStatment(null, NORMETOAdmin.Admin, dbLoc, externalDb, SqlHandler.SqlActionType.Update, null,
+                valueSetColl, sqlOutput.tableWrapList);
+            return sqlOutput != null && sqlOutput.success;
+        }
+
+        /// <summary>
+        /// Reads colColl from the rows that match queryCondColl. Returns null when the statement
+        /// can't be built.
+        /// </summary>
+        protected SqlQueryOutput select(SqlColumnCollection colColl, SqlQueryConditionCollection queryCondColl, ThreadWrapper bwWrap)
+        {
+            SqlQueryOutput sqlOutput = SqlHandler.createSelectStatement(getTableName(), null, null, null, dbLoc, externalDb, colColl, queryCondColl);
+            if (sqlOutput == null || !sqlOutput.success || sqlOutput.ignoreTables)
+                return null;
+            return SqlHandler.runStatment(null, NORMETOAdmin.Admin, dbLoc, externalDb, SqlHandler.SqlActionType.Select, colColl,
+                queryCondColl, sqlOutput.tableWrapList, bwWrap);
+        }
+
+        /// <summary>
+        /// The same read from the numbered table of a split table.
+        /// </summary>
+        protected SqlQueryOutput select(SqlColumnCollection colColl, SqlQueryConditionCollection queryCondColl, long tableNumber)
+        {
+            return select(colColl, queryCondColl, (long?)tableNumber, null);
+        }
+
+        protected SqlQueryOutput select(SqlColumnCollection colColl, SqlQueryConditionCollection queryCondColl, long? tableNumber, ThreadWrapper bwWrap)
+        {
+            SqlQueryOutput sqlOutput = SqlHandler.createSelectStatement(getTableName(), tableNumber, null, null, dbLoc, externalDb, colColl, queryCondColl);
+            if (sqlOutput == null || !sqlOutput.success || sqlOutput.ignoreTables)
+                return null;
+            return SqlHandler.runStatment(null, NORMETOAdmin.Admin, dbLoc, externalDb, SqlHandler.SqlActionType.Select, colColl,
+                queryCondColl, sqlOutput.tableWrapList, bwWrap);
+        }
+
+        /// <summary>
+        /// Reads colColl with a query built elsewhere, from the table the identifier names.
+        /// </summary>
+        protected SqlQueryOutput select(SqlTableIdentifier tableIdentifier, SqlColumnCollection colColl, string query, ThreadWrapper bwWrap)
+        {
+            SqlQueryOutput sqlOutput = SqlHandler.createSelectStatement(new List<SqlTableIdentifier> { tableIdentifier }, null, dbLoc, externalDb, colColl, query);
+            if (sqlOutput == null || !sqlOutput.success || sqlOutput.ignoreTables)
+                return null;
+            return SqlHandler.runStatment(null, NORMETOAdmin.Admin, dbLoc, externalDb, SqlHandler.SqlActionType.Select, colColl,
+                null, sqlOutput.tableWrapList, bwWrap);
+        }
+
+        /// <summary>
+        /// Deletes the matching rows of the numbered table of a split table.
+        /// </summary>
+        protected bool delete(long tableNumber, SqlQueryConditionCollection queryCondColl, out int rowsAffected)
+        {
+            rowsAffected = 0;
+            SqlQueryOutput sqlOutput = SqlHandler.createDeleteStatement(getTableName(), tableNumber, null, queryCondColl);
+            if (sqlOutput == null || !sqlOutput.success)
+                return false;
+            sqlOutput = SqlHandler.runStatment(null, NORMETOAdmin.Admin, dbLoc, externalDb, SqlHandler.SqlActionType.Delete, sqlOutput.tableWrapList);
+            if (sqlOutput == null)
+                return false;
+            rowsAffected = sqlOutput.rowsAffected;
+            return sqlOutput.success;
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace normeto.libs
 			List<AuditLog_RecordAction.AddWrapper> wrappers = null;
 			pbs = NORMETOAdmin.Admin.getMedRecImage(acctid, out wrappers);
 			// The view is written to the audit log before the images are shown.
-			AuditLog_RecordAction.convertAndAdd2(wrappers, NORMETOAdmin.DataActionType.View, "Displaying");
+			AuditLog_RecordAction.convertAndAdd2(wrappers, NORMETOAdmin.DataActionType.View, "Displaying", null);
 
 			List<ImageNameDesc> inds = new List<ImageNameDesc>();
 			for (int i = 0; i < pbs.Length; i++)

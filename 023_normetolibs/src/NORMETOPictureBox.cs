@@ -10,6 +10,10 @@ namespace normeto.libs
 	{
 		private List<Image> imglist;
 		private EventHandler changeListener;
+		/// <summary>
+		/// The box's tooltip; created by whoever first shows one on it.
+		/// </summary>
+		public ToolTip toolTip;
 
 		public NORMETOPictureBox():base() 
 		{

@@ -370,7 +370,7 @@ namespace normeto.libs
                 #endregion
 
                 NotificationShownRecord.Task.TaskData procData = (NotificationShownRecord.Task.TaskData)data;
-                // currentEmp may be null; then only RecipientType.ALL notifications can qualify.
+                // currentEmp may be null; then only RecipientType.Any notifications can qualify.
                 Employee currentEmp = NORMETOAdmin.Admin.currentEmp;
                 System.DateTime now = NORMETOClock.getNow();
 
@@ -437,11 +437,11 @@ namespace normeto.libs
                 // needs at least one type in common with hieTypeList.
                 foreach(WelneVex.Notification notification in allNotificationList)
                 {
-                    if((notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.ALL) //recipient type check
-                            || (notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.ADMIN)
+                    if((notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.Any) //recipient type check
+                            || (notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.MasterAdmin)
                             && currentEmp != null
                             && currentEmp.master_admin)
-                            || (notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.DOCTOR)
+                            || (notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.Doctor)
                             && currentEmp != null
                             && currentEmp.doctor)
                         )
@@ -513,11 +513,11 @@ namespace normeto.libs
 
                 foreach (WelneVex.Notification notification in qualifiedNotList)
                 {
-                    // An ENABLE_AUDIT_LOG notification is skipped while auditLogIsEnabled()
+                    // A DisableAuditLog notification is skipped while auditLogIsEnabled()
                     // returns false. Because no record is added, it is considered again on the
                     // next run.
                     if (notification.actionType.HasValue
-                        && notification.actionType.Value.Equals(WelneVex.Notification.ActionType.ENABLE_AUDIT_LOG)
+                        && notification.actionType.Value.Equals(WelneVex.Notification.ActionType.DisableAuditLog)
                         && !AuditLog_Status.auditLogIsEnabled())
                         continue;
 
@@ -528,7 +528,7 @@ namespace normeto.libs
                             notification.message + footer.ToString(),
                             true);
                     }
-                    else if (notification.actionType.Value.Equals(WelneVex.Notification.ActionType.ENABLE_AUDIT_LOG))
+                    else if (notification.actionType.Value.Equals(WelneVex.Notification.ActionType.DisableAuditLog))
                     {
                         // Only a return of 1 starts the audit-log Set task. Any other answer still
                         // records the notification as shown.
@@ -645,11 +645,11 @@ namespace normeto.libs
                 {
                     // Must stay the same as the filter in getQualifiedNotificationsNotShownAndShow
                     // so both tasks agree on which notifications qualify.
-                    if ((notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.ALL) //recipient type check
-                            || (notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.ADMIN)
+                    if ((notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.Any) //recipient type check
+                            || (notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.MasterAdmin)
                             && currentEmp != null
                             && currentEmp.master_admin)
-                            || (notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.DOCTOR)
+                            || (notification.recipientTypeList.Contains(WelneVex.Notification.RecipientType.Doctor)
                             && currentEmp != null
                             && currentEmp.doctor)
                         )

@@ -144,7 +144,9 @@ namespace normeto.libs
 		{
 			None,
 			Immunization,
-			ObservationRequest
+			ObservationRequest,
+			ENCOUNTER,
+			ESIGNATURE
 		}
 
 		public enum CodeSelectionType
@@ -765,7 +767,7 @@ namespace normeto.libs
             var rs = sendMessage(r.xml);
             if (rs != null && rs.SUCCESS == "TRUE")
             {
-                int respid = admin.createCLresp(oogpreqid, r.ordernum, rs.OOGP_ORDER_ID, "SUCCESS", NORMETOAdmin.XmlSerializeToString(rs), r.locid, CLProduct.ProductType.OGP);
+                bool respid = admin.createCLresp(oogpreqid, r.ordernum, rs.OOGP_ORDER_ID, "SUCCESS", NORMETOAdmin.XmlSerializeToString(rs), r.locid, CLProduct.ProductType.OGP);
             }
             return rs;
         }
@@ -810,7 +812,7 @@ namespace normeto.libs
             System.IO.StreamReader read = new System.IO.StreamReader(response.GetResponseStream());
             string textback = read.ReadToEnd();
             read.Close();
-            OGPRESPONSE rsp = NORMETOAdmin.Deserialize<OGPRESPONSE>(textback, imss: true);
+            OGPRESPONSE rsp = NORMETOAdmin.Deserialize<OGPRESPONSE>(textback, true);
 
             return rsp;
         }

@@ -10,8 +10,6 @@ namespace normeto.libs
     using DatabaseLocation = RensaFen.DatabaseLocation;
     using Debug = NORMETOLog;
     using ErrorTracker = NORMETOErrorTracker;
-    using File = RennoZa;
-    using AuditLog = AuditLog_RecordAction;
     using HL7Submission = hl7_submission;
     using List = ValneVo;
     using RIM_II = CCD_SDTC.II;
@@ -230,7 +228,7 @@ namespace normeto.libs
 
             bool success = false;
 
-            AuditLog.AddWrapper auditLogWrap = null;
+            AuditLog_RecordAction.AddWrapper auditLogWrap = null;
 
             summaryOfEpisodeNoteCcd_oneHealthPort ccd = new summaryOfEpisodeNoteCcd_oneHealthPort(saWrap.promptColl.acctid);
 
@@ -260,7 +258,7 @@ namespace normeto.libs
             {
                 Debug.printToLog("OneHealthMsgSystem:createMessages - P->acctid:" + saWrap.promptColl.acctid.ToString());
                 // The audit entry is written only after the CCD and header were both produced.
-                AuditLog.convertAndAdd2(auditLogWrap, DataActionType.Copy, "Copying", "in CCD to database");
+                AuditLog_RecordAction.convertAndAdd2(auditLogWrap, DataActionType.Copy, "Copying", "in CCD to database");
             }
 
             return success;
@@ -385,7 +383,7 @@ namespace normeto.libs
                     // The submission record keeps a zipped copy of the XML. The zip is deleted
                     // once its bytes are loaded. If zipping or reading fails, the submission
                     // simply has no data attached, and the XML is still copied out.
-                    File.File preExportFile = new File.File(tempFilePath, true, true, true, true, ref wrap.errorTracker, ref serializedSuccess);
+                    RennoZa.File preExportFile = new RennoZa.File(tempFilePath, true, true, true, true, ref wrap.errorTracker, out serializedSuccess);
                     if (serializedSuccess)
                     {
                         bool zipSuccess;
@@ -394,7 +392,7 @@ namespace normeto.libs
                         zipSuccess = Zip.zip(preExportFile.fullPath, zipFilePath.ToString(), ref wrap.errorTracker);
                         if (zipSuccess)
                         {
-                            File.File zipFile = new File.File(zipFilePath.ToString(), true, true, true, true, ref wrap.errorTracker, ref zipSuccess);
+                            RennoZa.File zipFile = new RennoZa.File(zipFilePath.ToString(), true, true, true, true, ref wrap.errorTracker, out zipSuccess);
                             if (zipSuccess)
                                 mySubmission.setSubmissionData(zipFile.data);
                             zipFile.delete(ref wrap.errorTracker, wrap.bwWrap);
@@ -415,7 +413,7 @@ namespace normeto.libs
                             // Copy timeout is 60 * 1000 ms = 60 s. A failed copy, or an exception
                             // during it, is recorded on the submission as an error with a distinct
                             // code.
-                            success = File.copyFile(tempFilePath, outputFilePath, true, 60 * 1000, ref wrap.errorTracker, wrap.bwWrap);
+                            success = RennoZa.copyFile(tempFilePath, outputFilePath, true, 60 * 1000, ref wrap.errorTracker, wrap.bwWrap);
                             if (!success)
                             {
                                 mySubmission.submissionError = true;
@@ -454,7 +452,7 @@ namespace normeto.libs
                 {
                     Debug.printToLog("OneHealthPortMessageSystem.sendMessages(...): deleting tempory message file (path: " + tempFilePath + ")");
                     ErrorTracker errorTracker = null;
-                    File.delete(tempFilePath, false, 0, ref errorTracker, wrap.bwWrap);
+                    RennoZa.delete(tempFilePath, false, 0, ref errorTracker, wrap.bwWrap);
                 }
                 catch (Exception)
                 {
@@ -544,25 +542,25 @@ namespace normeto.libs
             if (RensaFen.getAppInfo().Config.Equals(RensaFen.WebDatabaseConfig.Release))
                 dbLoc = DatabaseLocation.Local;
 
-            List<File.File> successFileList = null;
+            List<RennoZa.File> successFileList = null;
             // The ini entry overrides the built-in success response folder.
             string wsCDRSfolder = IniSettings.GetIniValue<string>(null, iniFile_inPath_success_entryName, null);
             if (string.IsNullOrEmpty(wsCDRSfolder))
                 wsCDRSfolder = successfulResponsePath;
 
-            File.File.getListForPath(wsCDRSfolder, null, false, false, false, ref successFileList, ref errorTracker, bwWrap);
-            if (List.NotNullOrEmpty<File.File>(successFileList))
+            RennoZa.File.getListForPath(wsCDRSfolder, null, false, false, false, ref successFileList, ref errorTracker, bwWrap);
+            if (List.NotNullOrEmpty<RennoZa.File>(successFileList))
             {
                 // The loop walks backwards, so RemoveAt(i) only shifts entries that have already
                 // been visited. A file is deleted and removed from the list only after its
                 // submission row is updated. Otherwise it stays in the folder and is read again on
                 // the next call.
-                for (int i = List.getCount<File.File>(successFileList) - 1; i >= 0; i--)
+                for (int i = List.getCount<RennoZa.File>(successFileList) - 1; i >= 0; i--)
                 {
                     if (ThreadWrapper.cancelled(bwWrap))
                         return false;
 
-                    File.File file = successFileList[i];
+                    RennoZa.File file = successFileList[i];
                     // Subfolders in the response folder are ignored.
                     if (file.isDirectory.Value)
                         continue;
@@ -576,7 +574,7 @@ namespace normeto.libs
                         if (zipSuccess)
                         {
                             bool zipFileReadSuccess = false;
-                            File.File zipFile = new File.File(zipFilePath.ToString(), true, true, true, true, ref errorTracker, ref zipFileReadSuccess);
+                            RennoZa.File zipFile = new RennoZa.File(zipFilePath.ToString(), true, true, true, true, ref errorTracker, out zipFileReadSuccess);
                             if (zipFileReadSuccess)
                             {
                                 // The success folder records its responses with the error flag
@@ -599,21 +597,21 @@ namespace normeto.libs
             if (ThreadWrapper.cancelled(bwWrap))
                 return false;
 
-            List<File.File> faliureFileList = null;
+            List<RennoZa.File> faliureFileList = null;
             // The ini entry overrides the built-in failure response folder.
             string wsCdrFfolder = IniSettings.GetIniValue<string>(null, iniFile_inPath_failure_entryName, null);
             if (string.IsNullOrEmpty(wsCdrFfolder))
                 wsCdrFfolder = failureResponsePath;
 
-            File.File.getListForPath(wsCdrFfolder, null, false, false, false, ref faliureFileList, ref errorTracker, bwWrap);
-            if (List.NotNullOrEmpty<File.File>(faliureFileList))
+            RennoZa.File.getListForPath(wsCdrFfolder, null, false, false, false, ref faliureFileList, ref errorTracker, bwWrap);
+            if (List.NotNullOrEmpty<RennoZa.File>(faliureFileList))
             {
-                for (int i = List.getCount<File.File>(faliureFileList) - 1; i >= 0; i--)
+                for (int i = List.getCount<RennoZa.File>(faliureFileList) - 1; i >= 0; i--)
                 {
                     if (ThreadWrapper.cancelled(bwWrap))
                         return false;
 
-                    File.File file = faliureFileList[i];
+                    RennoZa.File file = faliureFileList[i];
                     if (file.isDirectory.Value)
                         continue;
 
@@ -626,7 +624,7 @@ namespace normeto.libs
                         if (zipSuccess)
                         {
                             bool zipFileReadSuccess = false;
-                            File.File zipFile = new File.File(zipFilePath.ToString(), true, true, true, true, ref errorTracker, ref zipFileReadSuccess);
+                            RennoZa.File zipFile = new RennoZa.File(zipFilePath.ToString(), true, true, true, true, ref errorTracker, out zipFileReadSuccess);
                             if (zipFileReadSuccess)
                             {
                                 sub.setResponse(file.name, file.extension, NORMETOAdmin.Admin.getWStime(), true, "retrieved submission failure response", zipFile.data);
@@ -646,7 +644,7 @@ namespace normeto.libs
             return true;
         }
 
-        private bool readResponse(File.File file, DatabaseLocation dbLoc, ref ErrorTracker errorTracker, out HL7Submission matchingSubmission)
+        private bool readResponse(RennoZa.File file, DatabaseLocation dbLoc, ref ErrorTracker errorTracker, out HL7Submission matchingSubmission)
         {
             matchingSubmission = null;
 
@@ -672,7 +670,7 @@ namespace normeto.libs
                 return false;
 
             bool readSuccess = false;
-            file.refresh(true, true, true, true, ref errorTracker, ref readSuccess);
+            file.refresh(true, true, true, true, ref errorTracker, out readSuccess);
             if (!readSuccess)
                 return false;
 

@@ -233,7 +233,7 @@ namespace normeto.libs
         public class ListContainer : NORMETOObjectListContainer<Patient>
         {
             public ListContainer()
-                : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Local)
+                : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Local, null)
             {
             }
 
@@ -1849,7 +1849,7 @@ namespace normeto.libs
             alAddWrap = null;
             if (AuditLog_Status.auditLogIsEnabled())
             {
-                AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null);
+                AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                 alAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                 alAction.description = "Patient Demographics";
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(alAction);
@@ -1999,7 +1999,7 @@ namespace normeto.libs
             {
                 if (AuditLog_Status.auditLogIsEnabled())
                 {
-                    AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null);
+                    AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                     alAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                     alAction.description = "Patient Demographics";
                     alAddWrap = new AuditLog_RecordAction.AddWrapper(alAction);
@@ -2309,7 +2309,7 @@ namespace normeto.libs
             if (System.Diagnostics.Process.GetCurrentProcess()?.ProcessName != "GarteLixKiosk" &&
                 AuditLog_Status.auditLogIsEnabled())
             {
-                AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null);
+                AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                 alAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                 alAction.description = "Patient Demographics";
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(alAction);

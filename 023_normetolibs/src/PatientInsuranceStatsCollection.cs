@@ -63,11 +63,11 @@ namespace normeto.libs
 			
 			#region trans/transIns/tranact/taxcert
 			//also get the trans
-			normeto.opti.allscript.AuditLog_RecordAction.AddWrapper tempAuditLogWrapper2 = null;
+			AuditLog_RecordAction.AddWrapper tempAuditLogWrapper2 = null;
 			Trans[] tempTransList2 = admin.getTrans(null, null, null,
 				startDT, endDT, null, out tempAuditLogWrapper2);
 			// Records a View audit entry for the transactions just loaded.
-			normeto.opti.allscript.AuditLog_RecordAction.convertAndAdd2(tempAuditLogWrapper2, NORMETOAdmin.DataActionType.View, "Displaying",
+			AuditLog_RecordAction.convertAndAdd2(tempAuditLogWrapper2, NORMETOAdmin.DataActionType.View, "Displaying",
 				"combined details in list");
 			#endregion
 

@@ -692,10 +692,10 @@ namespace normeto.libs
 				/// being checked.
 				/// </summary>
 				public TaskData(NORMETOTaskData.TaskAction taskAction, NORMETOTaskData.TaskCompleted taskCompleted, bool async, TaskType task)
-					: base(taskAction, taskCompleted, null, false, true)
+					: base(taskAction, taskCompleted, null, false, true, false, null)
 				{ this.async = async; this.task = task; }
 				public TaskData(NORMETOTaskData.TaskAction taskAction, NORMETOTaskData.TaskCompleted taskCompleted, bool async, TaskType task, bool auto)
-					: base(taskAction, taskCompleted, null, false, true)
+					: base(taskAction, taskCompleted, null, false, true, false, null)
 				{ this.async = async; this.task = task; this.auto = auto; }
 				public TaskData(NORMETOTaskData.TaskAction taskAction, NORMETOTaskData.TaskCompleted taskCompleted, bool async, TaskType task, bool auto, TaskComplete taskCompleteDel, List<object> ctrlList)
 					: base(taskAction, taskCompleted, null, false, true, false, ctrlList)

@@ -773,12 +773,12 @@ namespace normeto.libs
             if (patListCont.LastRefreshDateTime == null || importExisting)
             {
                 patListCont.LastRefreshDateTime = dataRetrievalDT;
-                if (!importExisting) patListCont.select(null, acctid, null, false);
+                if (!importExisting) patListCont.select(null, acctid, null, false, null);
             }
             else
             {
                 Patient.ListContainer newCont = new Patient.ListContainer(ignoreAuditLog);
-                newCont.select(null, acctid, patListCont.LastRefreshDateTime, true);
+                newCont.select(null, acctid, patListCont.LastRefreshDateTime, true, null);
                 NORMETOObjectRefresh<Patient> refreshObj = new NORMETOObjectRefresh<Patient>(newCont.list);
                 patListCont.refreshFromUtdList(refreshObj, dataRetrievalDT);
             }
@@ -849,7 +849,7 @@ namespace normeto.libs
                                 diagnosedProblem.importType = MedRecProblem.importDiagType.RALNEDORMedComp;
                                 diag_problem.mcId = mc.id;
                                 diag_problem.id = i+1;
-                                mcDiagAndProbListCont.InsertSorted(diag_problem, DiagInfo.CompareCustom1());
+                                mcDiagAndProbListCont.InsertSorted(diag_problem, null, DiagInfo.CompareCustom1(), false);
                             }
                         }
                     }
@@ -906,7 +906,7 @@ namespace normeto.libs
                                 diagItem.ralnedorSourceType = Wrapper.RalnedorSourceType.MedComp;
                                 diagItem.mcId = modifiedLastMC.id;
                                 diagItem.id = i + 1;
-                                mcDiagListCont.InsertSorted(diagItem, Wrapper.CompareCustom1());
+                                mcDiagListCont.InsertSorted(diagItem, null, Wrapper.CompareCustom1(), false);
                             }
                         }
                     }
@@ -999,7 +999,7 @@ namespace normeto.libs
                                     // Numbered from 1 within each record. A record with three
                                     // problems gives ids 1, 2 and 3.
                                     problemItem.id = i + 1;
-                                    probListCont.InsertSorted(problemItem, Wrapper.CompareCustom1());
+                                    probListCont.InsertSorted(problemItem, null, Wrapper.CompareCustom1(), false);
                                 }
                             }
                         }
@@ -1041,7 +1041,7 @@ namespace normeto.libs
                             // above has run.
                             if (modifiedFile.wrapperObj == null || !(modifiedFile.wrapperObj is problemWrapper)) continue;
                             problemWrapper problemWrapper = (problemWrapper)modifiedFile.wrapperObj;
-                            probListCont.InsertSorted(problemWrapper, Wrapper.CompareCustom1());
+                            probListCont.InsertSorted(problemWrapper, null, Wrapper.CompareCustom1(), false);
                         }
                     }
                 }
@@ -1075,7 +1075,7 @@ namespace normeto.libs
                             probListCont.RemoveAllMatching(problemItem, Wrapper.CompareCustom1());
                             if (modifiedFile.wrapperObj == null || !(modifiedFile.wrapperObj is problemWrapper)) continue;
                             problemWrapper problemWrapper = (problemWrapper)modifiedFile.wrapperObj;
-                            probListCont.InsertSorted(problemWrapper, Wrapper.CompareCustom1());
+                            probListCont.InsertSorted(problemWrapper, null, Wrapper.CompareCustom1(), false);
                         }
                     }
                 }
@@ -1095,7 +1095,7 @@ namespace normeto.libs
             if (probFileListCont.LastRefreshDateTime == null || importExisting)
             {
                 probFileListCont.LastRefreshDateTime = dataRetrievalDT;
-                if (!importExisting) probFileListCont.select(acctid, 17, null, false);
+                if (!importExisting) probFileListCont.select(acctid, 17, null, false, null);
                 else probFileListCont.list = problemFileList;
                 // The list is sorted by identifier before it becomes the modified set.
                 probFileListCont.sort(NORMETOObject.CompareIdentifier());
@@ -1105,10 +1105,10 @@ namespace normeto.libs
             {
                 File.ListContainer newCont = new File.ListContainer();
                 newCont.select(acctid, 17,
-                    probFileListCont.LastRefreshDateTime, true);
+                    probFileListCont.LastRefreshDateTime, true, null);
                 NORMETOObjectRefresh<File> refreshObj = new NORMETOObjectRefresh<File>(newCont.list,
                     new DeletedRowInfoCriteria(2,
-                        acctid, 17));
+                        acctid, 17), false);
                 probFileListCont.refreshFromUtdList(refreshObj, dataRetrievalDT);
             }
             if (NORMETOObjectListContainer_Base<File>.NotNullOrEmpty(probFileListCont) && probFileListCont.modifiedLastList.NotNullOrEmpty())
@@ -1126,7 +1126,7 @@ namespace normeto.libs
                         // Marks the problem as RALNEDOR, which sets it apart from external problems
                         // marked Imported.
                         diag38.importType = MedRecProblem.importDiagType.RALNEDOR;
-                        diag38.source = problemWrapper.SourceType.RALNEDOR.ToString();
+                        diag38.source = normeto.libs.problemWrapper.SourceType.RALNEDOR.ToString();
                     }
                     problemWrapper problemWrapper = new problemWrapper(diag38, acctid);
                     modifiedFile.wrapperObj = problemWrapper;
@@ -1151,7 +1151,7 @@ namespace normeto.libs
             if (probFileExtListCont.LastRefreshDateTime == null)
             {
                 probFileExtListCont.LastRefreshDateTime = nowDateTime;
-                probFileExtListCont.select(acctid, 13, null, false);
+                probFileExtListCont.select(acctid, 13, null, false, null);
                 probFileExtListCont.sort(NORMETOObject.CompareIdentifier());
                 probFileExtListCont.setCurrentListAsModifiedLast();
             }
@@ -1159,10 +1159,10 @@ namespace normeto.libs
             {
                 File.ListContainer newCont = new File.ListContainer(ignoreAuditLog);
                 newCont.select(acctid, 13,
-                    probFileExtListCont.LastRefreshDateTime, true);
+                    probFileExtListCont.LastRefreshDateTime, true, null);
                 NORMETOObjectRefresh<File> refreshObj = new NORMETOObjectRefresh<File>(newCont.list,
                     new DeletedRowInfoCriteria(2,
-                        acctid, 13));
+                        acctid, 13), false);
                 probFileExtListCont.refreshFromUtdList(refreshObj, nowDateTime);
             }
             if (NORMETOObjectListContainer_Base<File>.NotNullOrEmpty(probFileExtListCont) && probFileExtListCont.modifiedLastList.NotNullOrEmpty())
@@ -1176,7 +1176,7 @@ namespace normeto.libs
                     if (diag38 != null)
                     {
                         diag38.importType = MedRecProblem.importDiagType.Imported;
-                        diag38.source = problemWrapper.SourceType.External.ToString();
+                        diag38.source = normeto.libs.problemWrapper.SourceType.External.ToString();
                     }
                     problemWrapper problemWrapper = new problemWrapper(diag38, acctid);
                     modifiedFile.wrapperObj = problemWrapper;
@@ -1268,7 +1268,7 @@ namespace normeto.libs
                 if (medEhrFileListCont.LastRefreshDateTime == null || importExisting)
                 {
                     medEhrFileListCont.LastRefreshDateTime = nowDateTime;
-                    if (!importExisting) medEhrFileListCont.select(acctid, misc2StringList_ehrFileType, null, false);
+                    if (!importExisting) medEhrFileListCont.select(acctid, misc2StringList_ehrFileType, null, false, null);
                     else medEhrFileListCont.list = medicationHistoryFileList;
                     medEhrFileListCont.sort(NORMETOObject.CompareIdentifier());
                     medEhrFileListCont.setCurrentListAsModifiedLast();
@@ -1277,7 +1277,7 @@ namespace normeto.libs
                 {
                     File.ListContainer newCont = new File.ListContainer(ignoreAuditLog);
                     newCont.select(acctid, misc2StringList_ehrFileType, 
-                        medEhrFileListCont.LastRefreshDateTime, true);
+                        medEhrFileListCont.LastRefreshDateTime, true, null);
                     NORMETOObjectRefresh<File> refreshObj = new NORMETOObjectRefresh<File>(newCont.list, 
                         new DeletedRowInfoCriteria(
                             2, 
@@ -1350,7 +1350,7 @@ namespace normeto.libs
                             medListCont.RemoveAllMatching(refreshItem, Wrapper.CompareCustom1());
                     }
                     foreach (orderWrapper refreshItem in refreshList)
-                        medListCont.InsertSorted(refreshItem, Wrapper.CompareCustom1());
+                        medListCont.InsertSorted(refreshItem, null, Wrapper.CompareCustom1(), false);
                 }
             }
             // MedComp drugs are merged only when requested and when MedComp records are loaded.
@@ -1393,7 +1393,7 @@ namespace normeto.libs
                                 orderWrapper.mcId = refreshMc.id;
                                 // Numbered from 1 within each MedComp record.
                                 orderWrapper.id = i + 1;
-                                medListCont.InsertSorted(orderWrapper, Wrapper.CompareCustom1());
+                                medListCont.InsertSorted(orderWrapper, null, Wrapper.CompareCustom1(), false);
                             }
                         }
                     }
@@ -1413,7 +1413,7 @@ namespace normeto.libs
             if (medExternalListCont.LastRefreshDateTime == null)
             {
                 medExternalListCont.LastRefreshDateTime = nowDateTime;
-                medExternalListCont.select(acctid, 14, null, false);
+                medExternalListCont.select(acctid, 14, null, false, null);
                 medExternalListCont.sort(NORMETOObject.CompareIdentifier());
                 medExternalListCont.setCurrentListAsModifiedLast();
             }
@@ -1421,10 +1421,10 @@ namespace normeto.libs
             {
                 File.ListContainer newCont = new File.ListContainer(ignoreAuditLog);
                 newCont.select(acctid, 14,
-                    medExternalListCont.LastRefreshDateTime, true);
+                    medExternalListCont.LastRefreshDateTime, true, null);
                 NORMETOObjectRefresh<File> refreshObj = new NORMETOObjectRefresh<File>(newCont.list,
                     new DeletedRowInfoCriteria(2,
-                        acctid, 14));
+                        acctid, 14), false);
                 medExternalListCont.refreshFromUtdList(refreshObj, nowDateTime);
             }
             if (NORMETOObjectListContainer_Base<File>.NotNullOrEmpty(medExternalListCont) && medExternalListCont.modifiedLastList.NotNullOrEmpty())
@@ -1481,7 +1481,7 @@ namespace normeto.libs
             if (alrgListCont.LastRefreshDateTime == null || importExisting)
             {
                 alrgListCont.LastRefreshDateTime = nowDateTime;
-                if (!importExisting) alrgListCont.select(acctid, misc2StringList_ehrFileType, null, false);
+                if (!importExisting) alrgListCont.select(acctid, misc2StringList_ehrFileType, null, false, null);
                 else alrgListCont.list = drugAllergyFileList;
                 alrgListCont.sort(NORMETOObject.CompareIdentifier());
                 alrgListCont.setCurrentListAsModifiedLast();
@@ -1490,10 +1490,10 @@ namespace normeto.libs
             {
                 File.ListContainer newCont = new File.ListContainer(ignoreAuditLog);
                 newCont.select(acctid, misc2StringList_ehrFileType, 
-                    alrgListCont.LastRefreshDateTime, true);
+                    alrgListCont.LastRefreshDateTime, true, null);
                 NORMETOObjectRefresh<File> refreshObj = new NORMETOObjectRefresh<File>(newCont.list, 
                     new DeletedRowInfoCriteria(2,
-                        acctid, misc2FileIdList_ehrFileType));
+                        acctid, misc2FileIdList_ehrFileType), false);
                 alrgListCont.refreshFromUtdList(refreshObj, nowDateTime);
             }
 
@@ -1527,7 +1527,7 @@ namespace normeto.libs
             if (alrgExtListCont.LastRefreshDateTime == null)
             {
                 alrgExtListCont.LastRefreshDateTime = nowDateTime;
-                alrgExtListCont.select(acctid, 15, null, false);
+                alrgExtListCont.select(acctid, 15, null, false, null);
                 alrgExtListCont.sort(NORMETOObject.CompareIdentifier());
                 alrgExtListCont.setCurrentListAsModifiedLast();
             }
@@ -1535,10 +1535,10 @@ namespace normeto.libs
             {
                 File.ListContainer newCont = new File.ListContainer(ignoreAuditLog);
                 newCont.select(acctid, 15, 
-                    alrgExtListCont.LastRefreshDateTime, true);
+                    alrgExtListCont.LastRefreshDateTime, true, null);
                 NORMETOObjectRefresh<File> refreshObj = new NORMETOObjectRefresh<File>(newCont.list,
                     new DeletedRowInfoCriteria(2,
-                        acctid, 15));
+                        acctid, 15), false);
                 alrgExtListCont.refreshFromUtdList(refreshObj, nowDateTime);
             }
             if (NORMETOObjectListContainer_Base<File>.NotNullOrEmpty(alrgExtListCont) && alrgExtListCont.modifiedLastList.NotNullOrEmpty())
@@ -1650,7 +1650,7 @@ namespace normeto.libs
                 if (obsListCont.LastRefreshDateTime == null || importExisting)
                 {
                     obsListCont.LastRefreshDateTime = nowDateTime;
-                    if (!importExisting) obsListCont.select(acctid, 16, null, false);
+                    if (!importExisting) obsListCont.select(acctid, 16, null, false, null);
                     else obsListCont.list = obsFileList;
                     // The file objects are set before sorting and before the sub-lists are
                     // registered below.
@@ -1665,11 +1665,11 @@ namespace normeto.libs
                 {
                     File.ListContainer newCont = new File.ListContainer(ignoreAuditLog);
                     newCont.select(acctid, 16,
-                        obsListCont.LastRefreshDateTime, true);
+                        obsListCont.LastRefreshDateTime, true, null);
                     newCont.setDataObj();
                     NORMETOObjectRefresh<File> refreshObj = new NORMETOObjectRefresh<File>(newCont.list,
                         new DeletedRowInfoCriteria(2,
-                            acctid, 16));
+                            acctid, 16), false);
                     obsListCont.refreshFromUtdList(refreshObj, nowDateTime);
                 }
             }
@@ -1679,7 +1679,7 @@ namespace normeto.libs
                 if (obsListCont.LastRefreshDateTime == null || importExisting)
                 {
                     obsListCont.LastRefreshDateTime = nowDateTime;
-                    if (!importExisting) obsListCont.select(acctid, 16, nowDateTimeStart, nowDateTimeEnd, null, false);
+                    if (!importExisting) obsListCont.select(acctid, 16, nowDateTimeStart, nowDateTimeEnd, null, false, null);
                     else obsListCont.list = obsFileList;
                     obsListCont.setDataObj();
                     obsListCont.sort(NORMETOObject.CompareIdentifier());
@@ -1693,7 +1693,7 @@ namespace normeto.libs
                     File.ListContainer newCont = new File.ListContainer(ignoreAuditLog);
                     newCont.select(acctid, 16,
                         nowDateTimeStart, nowDateTimeEnd,
-                        obsListCont.LastRefreshDateTime, true);
+                        obsListCont.LastRefreshDateTime, true, null);
                     newCont.setDataObj();
                     NORMETOObjectRefresh<File> refreshObj = new NORMETOObjectRefresh<File>(newCont.list,
                         null, null,
@@ -1719,7 +1719,7 @@ namespace normeto.libs
             if (immzListCont.LastRefreshDateTime == null)
             {
                 immzListCont.LastRefreshDateTime = nowDateTime;
-                immzListCont.select(acctid, 2, null, false);
+                immzListCont.select(acctid, 2, null, false, null);
                 immzListCont.sort(NORMETOObject.CompareIdentifier());
                 immzListCont.setCurrentListAsModifiedLast();
                 ((NORMETOObjectListContainer<File>)immzListCont).addSub(File.CompareCustom4());
@@ -1728,10 +1728,10 @@ namespace normeto.libs
             {
                 File.ListContainer newCont = new File.ListContainer(ignoreAuditLog);
                 newCont.select(acctid, 2,
-                    immzListCont.LastRefreshDateTime, true);
+                    immzListCont.LastRefreshDateTime, true, null);
                 NORMETOObjectRefresh<File> refreshObj = new NORMETOObjectRefresh<File>(newCont.list,
                     new DeletedRowInfoCriteria(2,
-                        acctid, 2));
+                        acctid, 2), false);
                 immzListCont.refreshFromUtdList(refreshObj, nowDateTime);
             }
             if (NORMETOObjectListContainer_Base<File>.NotNullOrEmpty(immzListCont) && immzListCont.modifiedLastList.NotNullOrEmpty())
@@ -1799,7 +1799,7 @@ namespace normeto.libs
                     // modified.
                     newCont.select(acctid, null, null, medCompListCont.LastRefreshDateTime, true, null, null, "last_updated", "desc");
                     NORMETOObjectRefresh<MedComp> refreshObj = new NORMETOObjectRefresh<MedComp>(
-                        newCont.list, new DeletedRowInfoCriteria(1, acctid, null));
+                        newCont.list, new DeletedRowInfoCriteria(1, acctid, (long?)null), false);
                     medCompListCont.refreshFromUtdList(refreshObj, dataRetrievalDT);
                 }
             }
@@ -1822,7 +1822,7 @@ namespace normeto.libs
                     MedComp.ListContainer newCont = new MedComp.ListContainer(ignoreAuditLog);
                     newCont.select(acctid, nowDateTimeStart, nowDateTimeEnd, medCompListCont.LastRefreshDateTime, true, null, null, "last_updated", "desc");
                     NORMETOObjectRefresh<MedComp> refreshObj = new NORMETOObjectRefresh<MedComp>(
-                        newCont.list, null, null, new DeletedRowInfoCriteria(1, acctid, null),
+                        newCont.list, null, null, new DeletedRowInfoCriteria(1, acctid, (long?)null),
                         new DateTimeStartEnd(nowDateTimeStart, nowDateTimeEnd), true);
                     medCompListCont.refreshFromUtdList(refreshObj, dataRetrievalDT);
                 }
@@ -1867,7 +1867,7 @@ namespace normeto.libs
                     MedComp.ListContainer newCont = new MedComp.ListContainer(ignoreAuditLog, MeldeVo.GetEnumDescription(MedComp.Table.mcrx));
                     newCont.select(acctid, null, null, medCompRxListCont.LastRefreshDateTime, true, null, null, "last_updated", "desc");
                     NORMETOObjectRefresh<MedComp> refreshObj = new NORMETOObjectRefresh<MedComp>(
-                        newCont.list, new DeletedRowInfoCriteria(1, acctid, null));
+                        newCont.list, new DeletedRowInfoCriteria(1, acctid, (long?)null), false);
                     medCompRxListCont.refreshFromUtdList(refreshObj, dataRetrievalDT);
                 }
             }
@@ -1888,7 +1888,7 @@ namespace normeto.libs
                     MedComp.ListContainer newCont = new MedComp.ListContainer(ignoreAuditLog, MeldeVo.GetEnumDescription(MedComp.Table.mcrx));
                     newCont.select(acctid, nowDateTimeStart, nowDateTimeEnd, medCompRxListCont.LastRefreshDateTime, true, null, null, "last_updated", "desc");
                     NORMETOObjectRefresh<MedComp> refreshObj = new NORMETOObjectRefresh<MedComp>(
-                        newCont.list, null, null, new DeletedRowInfoCriteria(1, acctid, null),
+                        newCont.list, null, null, new DeletedRowInfoCriteria(1, acctid, (long?)null),
                         new DateTimeStartEnd(nowDateTimeStart, nowDateTimeEnd), true);
                     medCompRxListCont.refreshFromUtdList(refreshObj, dataRetrievalDT);
                 }
@@ -1932,7 +1932,7 @@ namespace normeto.libs
             if (apptListCont.LastRefreshDateTime == null || importExisting)
             {
                 apptListCont.LastRefreshDateTime = dataRetrievalDT;
-                if (!importExisting) apptListCont.select(acctid, null, null, null, false);
+                if (!importExisting) apptListCont.select(acctid, null, null, null, false, null);
                 apptListCont.sort(NORMETOObject.CompareIdentifier());
                 apptListCont.setCurrentListAsModifiedLast();
                 ((NORMETOObjectListContainer<Schedule>)apptListCont).addSub(Schedule.CompareCustom1());
@@ -1940,7 +1940,7 @@ namespace normeto.libs
             else
             {
                 Schedule.ListContainer newCont = new Schedule.ListContainer(ignoreAuditLog);
-                newCont.select(acctid, null, null, apptListCont.LastRefreshDateTime, true);
+                newCont.select(acctid, null, null, apptListCont.LastRefreshDateTime, true, null);
                 NORMETOObjectRefresh<Schedule> refreshObj = new NORMETOObjectRefresh<Schedule>(newCont.list);
                 apptListCont.refreshFromUtdList(refreshObj, dataRetrievalDT);
             }

@@ -16,7 +16,7 @@ namespace normeto.libs
     public class ProfessionalReferralList : NORMETOObjectListContainer<ProfessionalReferral>
     {
         public ProfessionalReferralList()
-            : base(RensaFen.DatabaseLocation.Local)
+            : base(RensaFen.DatabaseLocation.Local, null)
         {
 
         }

@@ -71,11 +71,21 @@ namespace normeto.libs
             CM_NDL,
             CM_EIP,
             EI,
-            HD
+            HD,
+            ORC_OrderingProvider,
+            ORC_PlacerGroupNumber,
+            ORC_EnterersLocation,
+            OBR24_DiagnosticServSectId,
+            OBR29_ParentItem,
+            OBR29_Technician,
+            ABNORMALFLAG,
+            NATUREOFABNORMALTEST,
+            PRODUCERSREFERENCE,
+            RESPONSIBLEOBSERVER
         }
 
         /// <summary>
-        /// None is last (4). A default-constructed Provider has EnteredBy (0), not None.
+        /// None is 4. A default-constructed Provider has EnteredBy (0), not None.
         /// </summary>
         public enum DataType : int
         {
@@ -83,7 +93,13 @@ namespace normeto.libs
             OrderingProvider,
             AdminProvider,
             AdminLocation,
-            None
+            None,
+            ENTERING_ORG,
+            XCN,
+            XCN_Physician,
+            HL7_Record,
+            HL7_PL,
+            HL7_CE
         }
 
         public Type type;
@@ -310,15 +326,15 @@ namespace normeto.libs
                     if (item is Provider)
                         editItem = (Provider)item;
 
-                itemAction = editItem == null ? ItemAction.NEW : ItemAction.EDIT;
+                itemAction = editItem == null ? ItemAction.Added : ItemAction.Edited;
                 repPage_providerAdd frm = new repPage_providerAdd((repPage_providerAdd.Settings)editFormSettings, editItem, null);
                 // On Cancel the action becomes NONE and item keeps its previous value.
                 if (frm.ShowDialog().Equals(System.Windows.Forms.DialogResult.Cancel))
                 {
-                    itemAction = ItemAction.NONE;
+                    itemAction = ItemAction.None;
                 }
                 else
-                    item = frm.Item;
+                    item = (IUserListItem)frm.Item;
             }
 
         }

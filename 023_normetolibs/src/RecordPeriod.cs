@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using NPOI.SS.UserModel;
+using Export;
 
 namespace normeto.libs
 {
@@ -311,7 +312,7 @@ namespace normeto.libs
 				ExcelWorkbook excelWb = new ExcelWorkbook();
 				createSheetDataTable(sheetName, excelWb, statTypeInfo, dateList, totalStats, startDate, endDate);
 				bool isValidStreamFile = false;
-				excelWb.outputFile(fileName, ref isValidStreamFile);
+				excelWb.outputFile(fileName, out isValidStreamFile);
 				if (isValidStreamFile) AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to Excel file");
 			}
 			catch (Exception)

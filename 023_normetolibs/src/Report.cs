@@ -40,8 +40,8 @@ namespace normeto.libs
 				// when isVision() is false.
 				if (!CrystalGUI.isVision() && (reportType == ReportType.ContactLens || reportType == ReportType.Frames || reportType == ReportType.VisionWebFrames || reportType == ReportType.CriticalCriteria || reportType == ReportType.EmployeeSales || reportType == ReportType.VspEligibleMembers))
 					return Visibility.Collapsed;
-				// Hearing Aid is shown only in the VAPP and VIDEO versions.
-				if (CrystalGUI.currentVersion != CrystalGUI.Version.VAPP && CrystalGUI.currentVersion != CrystalGUI.Version.VIDEO && reportType == ReportType.HearingAid)
+				// Hearing Aid is shown only in the VisionAudio and Audio versions.
+				if (CrystalGUI.currentVersion != CrystalGUI.Version.VisionAudio && CrystalGUI.currentVersion != CrystalGUI.Version.Audio && reportType == ReportType.HearingAid)
 					return Visibility.Collapsed;
 				// The three Profit Keeper reports are hidden together unless Enable_ProfitKeeper
 				// is set in the ini settings.
@@ -255,10 +255,10 @@ namespace normeto.libs
 				});
 			}
 
-			// Hearing Aid is excluded only when both checks hold, so it stays listed for VAPP or
-			// VIDEO.
-			if (CrystalGUI.currentVersion != CrystalGUI.Version.VAPP &&
-				CrystalGUI.currentVersion != CrystalGUI.Version.VIDEO)
+			// Hearing Aid is excluded only when both checks hold, so it stays listed for VisionAudio or
+			// Audio.
+			if (CrystalGUI.currentVersion != CrystalGUI.Version.VisionAudio &&
+				CrystalGUI.currentVersion != CrystalGUI.Version.Audio)
 			{
 				excludeReports.Add(ReportType.HearingAid);
 			}

@@ -23,7 +23,7 @@ namespace normeto.libs
     public List<int> confSchedidList = null; //list of other schedule ids which conflict with this appt (this is only used in situations like "Schedule/Location" conflict or similar, where a match being present on an appt. would not automatically adjust the conflicting appt.)
     //When the status list has this appt. as ConflictResolved/ScheduleConflict - then this list would be filled with the appt. with which this appt. is conflicting.
     //When the status list has this appt. as ApptConflict or ScheduleLocationConflict - then this list would be filled with the appts. with which this appt. is conflicting.
-    public NORMETOObject.OutsideSave outsideSave = NORMETOObject.OutsideSave.False;
+    public NORMETOObject.OutsideSave outsideSave = NORMETOObject.OutsideSave.None;
 
     /// <summary>
     /// Each comparer is built on first request and reused after that. Creation isn't locked, so two

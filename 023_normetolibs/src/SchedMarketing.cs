@@ -44,7 +44,7 @@ namespace normeto.libs
 
         public static SchedMarketing[] getSchedMarketing(string schedDefs)
         {
-            string xml = RensaFen.CNIcomponent.getStrFromXML(schedDefs, "market");
+            string xml = CNIcomponent.getStrFromXML(schedDefs, "market");
             // Without a "market" setting this returns null, not an empty array.
             if (!string.IsNullOrEmpty(xml))
             {

@@ -5,7 +5,6 @@ using System.IO;
 using System.Text;
 
 using normeto.opti.allscript;
-using normeto.opti.cooldoc;
 
 using normeto.opti.utilities;
 using System.Linq;
@@ -1723,7 +1722,7 @@ namespace normeto.libs
                 case "ecl_imw_appt_data":
                     // The stored blob is gzip-compressed binary serialisation of the appointment
                     // data, so it must be unzipped before deserialising.
-                    this.eclImwApptData = NORMETOAdmin.BinaryDeserializeFromString<EyecareLeadersSystem.AppointmentData>(normeto.opti.utilities.CNIGZip.UnZip((byte[])colVal.value));
+                    this.eclImwApptData = NORMETOAdmin.BinaryDeserializeFromString<EyecareLeadersSystem.AppointmentData>(CNIGZip.UnZip((byte[])colVal.value));
                     break;
                 case "mi7_hl7_appt_id":
                     this.mi7Hl7ApptId = (string)colVal.value;

@@ -236,7 +236,7 @@ namespace normeto.libs
             
 			int currSel = comboBoxGroups.SelectedIndex;
 			comboBoxGroups.Items.Clear();
-			if (ValneVo.IsNullOrEmpty(empGroups))
+			if (!ValneVo.NotNullOrEmpty(empGroups))
 			{
 				comboBoxGroups.Visible = false;
 			}

@@ -74,13 +74,13 @@ namespace normeto.libs
 			{
 				int a;
 				// No WHERE clause, so the cached HL7 XML is cleared on every patient row.
-				a = normeto.opti.allscript.NORMETOAdmin.Admin.runUpdate("update patients set patient_hl7_xml = null");
+				a = NORMETOAdmin.Admin.runUpdate("update patients set patient_hl7_xml = null");
 				List<SqlTableWrapper> tables;
 
 				//Instead of checking if the HL7BaseEntities because the INIDATA might be incorrect instead check just getTables
 				tables = SqlHandler.getTables(
 						HL7BaseEntity.tableName,
-						normeto.opti.allscript.NORMETOAdmin.INI_FID_Types.HL7Entity_Count,
+						NORMETOAdmin.INI_FID_Types.HL7Entity_Count,
 						RensaFen.DatabaseLocation.Local
 					);
 				if (tables != null && tables.Count > 0)
@@ -88,27 +88,27 @@ namespace normeto.libs
 					foreach (SqlTableWrapper table in tables)
 					{
 						// Each table is emptied and then dropped.
-						a = normeto.opti.allscript.NORMETOAdmin.Admin.runUpdate("truncate table " + table.tableNameRaw);
-						a = normeto.opti.allscript.NORMETOAdmin.Admin.runUpdate("drop table " + table.tableNameRaw);
+						a = NORMETOAdmin.Admin.runUpdate("truncate table " + table.tableNameRaw);
+						a = NORMETOAdmin.Admin.runUpdate("drop table " + table.tableNameRaw);
 					}
 				}
 				// The count is reset even when no tables were found.
-				normeto.opti.allscript.NORMETOAdmin.Admin.writeINIData(normeto.opti.allscript.NORMETOAdmin.INI_FID_Types.HL7Entity_Count, string.Empty);
+				NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.HL7Entity_Count, string.Empty);
 
 				tables = SqlHandler.getTables(
 						HL7BaseEntity.tableName2,
-						normeto.opti.allscript.NORMETOAdmin.INI_FID_Types.HL7Entity2_Count,
+						NORMETOAdmin.INI_FID_Types.HL7Entity2_Count,
 						RensaFen.DatabaseLocation.Local
 					);
 				if (tables != null && tables.Count > 0)
 				{
 					foreach (SqlTableWrapper table in tables)
 					{
-						a = normeto.opti.allscript.NORMETOAdmin.Admin.runUpdate("truncate table " + table.tableNameRaw);
-						a = normeto.opti.allscript.NORMETOAdmin.Admin.runUpdate("drop table " + table.tableNameRaw);
+						a = NORMETOAdmin.Admin.runUpdate("truncate table " + table.tableNameRaw);
+						a = NORMETOAdmin.Admin.runUpdate("drop table " + table.tableNameRaw);
 					}
 				}
-				normeto.opti.allscript.NORMETOAdmin.Admin.writeINIData(normeto.opti.allscript.NORMETOAdmin.INI_FID_Types.HL7Entity2_Count, string.Empty);
+				NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.HL7Entity2_Count, string.Empty);
 			}
 		}
 

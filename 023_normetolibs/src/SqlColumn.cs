@@ -198,6 +198,14 @@ namespace normeto.libs
             return NameComparer;
         }
 
+        /// <summary>
+        /// Orders by table (namespaceStr), then by column name.
+        /// </summary>
+        public static System.Collections.Generic.IComparer<SqlColumn> CompareTable_SqlColumnNameAttribute()
+        {
+            return new ComparerClasses.CompareTableAndName();
+        }
+
         public static System.Collections.Generic.IComparer<SqlColumn> CompareDataType()
         {
             if (DataTypeComparer == null)
@@ -215,6 +223,15 @@ namespace normeto.libs
                     // Culture-sensitive string comparison; a null name sorts first. Null columns
                     // throw.
                     return string.Compare(a.name, b.name);
+                }
+            }
+
+            public class CompareTableAndName : System.Collections.Generic.IComparer<SqlColumn>
+            {
+                public int Compare(SqlColumn a, SqlColumn b)
+                {
+                    int c = string.Compare(a.namespaceStr, b.namespaceStr);
+                    return c != 0 ? c : string.Compare(a.name, b.name);
                 }
             }
 

@@ -1177,6 +1177,14 @@ namespace normeto.libs
         }
 
         /// <summary>
+        /// The identifiers of the local database's tables of this name, no INI file type.
+        /// </summary>
+        public static List<SqlTableIdentifier> getTableIdentifiers(string tableName, bool selecting = true)
+        {
+            return getTableIdentifiers(tableName, selecting, null, RensaFen.DatabaseLocation.Local, null);
+        }
+
+        /// <summary>
         /// Works the same way as getTables, with the same 5-minute cache and insert race. It
         /// returns identifiers marked with the selecting flag instead of wrappers. Changes to the
         /// caching rules need to be made in both methods.

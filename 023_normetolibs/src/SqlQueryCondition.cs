@@ -68,7 +68,7 @@ namespace normeto.libs
             this.tableIndex = tableIndex;
         }
 
-        public SqlQueryCondition(string name, object value, int? enumInt, SqlColumn.DataType? dataType, ConjunctionOperator? conjunctionOperator, int? index)
+        public SqlQueryCondition(string name, object value, int? enumInt, SqlColumn.DataType? dataType, ConjunctionOperator? conjunctionOperator, int? index = null)
             : this(name, value, enumInt, dataType, null, conjunctionOperator, false, index)
         {
         }
@@ -94,7 +94,7 @@ namespace normeto.libs
             this.value = value;
         }
 
-        public SqlQueryCondition(ParameterType paramType, List<SqlColumn> colList, object value, int? index)
+        public SqlQueryCondition(ParameterType paramType, List<SqlColumn> colList, object value, int? index = null)
         {
             this.paramType = paramType;
             this.colList = colList;

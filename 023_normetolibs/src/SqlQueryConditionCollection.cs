@@ -59,6 +59,10 @@ namespace normeto.libs
         {
             return this.setColumn(sqlColWrap, null, null, null, null, indexList);
         }
+        public bool setColumn(SqlQueryCondition sqlColWrap, SqlQueryCondition.ConjunctionOperator? conjOp)
+        {
+            return this.setColumn(sqlColWrap, null, null, null, conjOp, null);
+        }
         public bool setColumn(SqlQueryCondition sqlColWrap, SqlQueryCondition.ConjunctionOperator? conjOp, List<int?> indexList)
         {
             return this.setColumn(sqlColWrap, null, null, null, conjOp, indexList);

@@ -170,7 +170,7 @@ namespace normeto.libs {
 						// The format comes from columnValueFormats by index. That array is not
 						// extended when UI columns are appended, so those columns rely on
 						// getItemAtIndex coping with an index past the end.
-						strArr[i] = NORMETOTimeSpan.print(((TimeSpan) values[i]), NORMETOArray.getItemAtIndex<NORMETOTimeSpan.PrintFormat?, object>(statTypeInfo.columnValueFormats, i));
+						strArr[i] = NORMETOTimeSpan.print(((TimeSpan) values[i]), (NORMETOTimeSpan.PrintFormat?)NORMETOArray.getItemAtIndex<object>(statTypeInfo.columnValueFormats, i));
 					}
 				}
 			} catch (Exception) {}
@@ -332,7 +332,7 @@ namespace normeto.libs {
 							totalList.Add(pibConflict);
 							insuranceSubStatsList.Add(pibConflict);
 						} else {
-							List<PatientBasic> totalPatListConflicts = ValneVo.CastListToBase(totalList);
+							List<PatientBasic> totalPatListConflicts = ValneVo.CastListToBase<PatientInsurancePatientBasic, PatientBasic>(totalList);
 						
 							int? patInsuranceConflictIndex = null;
 							PatientInsurancePatientBasic pibExists = (PatientInsurancePatientBasic) ValneVo.SearchList_GetFirstMatching(new PatientBasic(pibConflict.acctid), totalPatListConflicts, PatientBasic.CompareAcctid(), false, out patInsuranceConflictIndex);
@@ -397,10 +397,10 @@ namespace normeto.libs {
 							totalList.Add(pibConflict);
 							criteriaSubStatsList.Add(pibConflict);
 						} else {
-							List<PatientBasic> totalPatListConflicts = ValneVo.CastListToBase(totalList);
+							List<PatientBasic> totalPatListConflicts = ValneVo.CastListToBase<CriticalCriteriaPatientBasic, PatientBasic>(totalList);
 						
 							int? patCriticalCriteriaConflictIndex = null;
-							PatientBasic pibExistsBasic = ValneVo.SearchList_GetFirstMatching(new PatientBasic(pibConflict.acctid), totalPatListConflicts, PatientBasic.CompareAcctid(), false, ref patCriticalCriteriaConflictIndex);
+							PatientBasic pibExistsBasic = ValneVo.SearchList_GetFirstMatching(new PatientBasic(pibConflict.acctid), totalPatListConflicts, PatientBasic.CompareAcctid(), false, out patCriticalCriteriaConflictIndex);
 							
 							// When the search finds no match but also gives no index, the patient
 							// is neither inserted nor counted.

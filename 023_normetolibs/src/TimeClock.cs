@@ -224,7 +224,7 @@ namespace normeto.libs
       esdWrapList = new List<EmpSchedDayWrapper>(esdWrapIList);
 
       EmpTimeClock.ListContainer etcLC = new EmpTimeClock.ListContainer();
-      etcLC.sqlSelect(empid, locid, startDateTime, endDateTime);
+      etcLC.sqlSelect(empid, locid, startDateTime, endDateTime, null, null, false);
       if (etcLC.NotNullOrEmpty())
       {
         foreach (EmpTimeClock etc in etcLC.list) etcWrapList.Add(new EmpTimeClockWrapper(etc));

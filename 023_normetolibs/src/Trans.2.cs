@@ -125,6 +125,10 @@ namespace normeto.libs
 	[Serializable]
 	public class TransP : NORMETOObject, IEquatable<TransP>, ICloneable
 	{
+		/// <summary>
+		/// The table the audit entries name.
+		/// </summary>
+		public static string tableName = "trans_pay";
 
 		public int cashierid;
 		

@@ -118,11 +118,11 @@ namespace normeto.libs
           // both are zero, 3 is returned.
           if (getIns() != 0)
           {
-              return (int)payType.Insurance;
+              return (int)Invoice.paidby.Insurance;
           }
           else if (getPat() != 0)
           {
-              return (int)payType.Patient;
+              return (int)Invoice.paidby.Patient;
           }
           return 3;
       }

@@ -169,4 +169,142 @@ namespace normeto.libs
             Required = 3
         }
     }
+    // The kinds and actions the other user-log calls name (NORMETOAdmin.15, .23, .24, .25,
+    // DataBean, EmpTimeClock). Actions go on from LogClass's numbers; subactions count from 1.
+    // The number a call passes as its warn level must lie between 1 and 3 to be written.
+
+    public enum LogAction
+    {
+        Modify = 114
+    }
+
+    public enum LogModify
+    {
+        PatMatchMemory = 1,
+        SchedulerColor = 2,
+        SchedulerPageDefs = 3,
+        VWURL = 4,
+        VWXML = 5
+    }
+
+    public enum LogCategory
+    {
+        Patient = LogClass.Patient,
+        Appointment = 115
+    }
+
+    public enum LogDetail
+    {
+        New = 1,
+        Update = 2,
+        Change = 3
+    }
+
+    /// <summary>
+    /// The warn level of an entry about a patient or an appointment.
+    /// </summary>
+    public enum LogSpec
+    {
+        Patient = 2
+    }
+
+    public enum USER_LOG_TYPE
+    {
+        WAIT_LIST = 116
+    }
+
+    /// <summary>
+    /// DELETE is also passed as the warn level of a deleted wait-list entry, so it stays within 1 to 3.
+    /// </summary>
+    public enum USER_LOG_ACTION
+    {
+        INSERT = 1,
+        UPDATE = 2,
+        DELETE = 3
+    }
+
+    public static class Log_Enums
+    {
+        public enum Log_Modules
+        {
+            SchedWorld = 117,
+            SchedSearch = 118
+        }
+
+        /// <summary>
+        /// Passed as the warn level of a scheduler entry.
+        /// </summary>
+        public enum Log_Category
+        {
+            Info_Kind = 1,
+            Report_Numeric = 2,
+            Report_Character = 3
+        }
+    }
+
+    public static class Schedule_Log_Enums
+    {
+        public enum Action
+        {
+            Delete_Entry = 1,
+            Delete_Recurring_Entry = 2,
+            Clicked_Next = 3
+        }
+    }
+
+    public enum logIconEnum
+    {
+        normeto_medical_misc = 119
+    }
+
+    public enum log_action
+    {
+        add = 1,
+        edit = 2
+    }
+
+    /// <summary>
+    /// Passed as the warn level of an entry about a claim of the medical billing service.
+    /// </summary>
+    public enum SpecialUserLogColumn
+    {
+        mcs = 3
+    }
+
+    public static class LogInfo
+    {
+        public enum AppForm
+        {
+            View_Timeclock = 121
+        }
+
+        public enum Action
+        {
+            Signin = 1,
+            SystemSignIn = 2,
+            Timeclock = 3,
+            SystemSignOut = 4
+        }
+    }
+
+    /// <summary>
+    /// The action types of the claim web log (cad_audit_log.action). GetAll is no action: it
+    /// selects every entry.
+    /// </summary>
+    public enum webActionType
+    {
+        [System.ComponentModel.Description("All")]
+        GetAll = 0
+    }
+
+    /// <summary>
+    /// User-log actions of the administration tasks, written as plain numbers.
+    /// </summary>
+    public static class AdminTask
+    {
+        /// <summary>
+        /// A setting of the ini files changed (subaction 3: the value written).
+        /// </summary>
+        public const int UpdateConfigFiles = 126;
+    }
 }

@@ -15,8 +15,8 @@ namespace normeto.libs
             if (!String.IsNullOrEmpty(_officePhone))
             {
                 // The token request runs before the office lookup.
-                NORMETO.VSP.VSPConnection.getAccessToken(_officePhone);
-                office = NORMETO.VSP.NORMETOWebRequest.getOffice(_officePhone);
+                NORMETO.VSP.VSPConnection.getAccessToken(_officePhone, null);
+                office = NORMETO.VSP.NORMETOWebRequest.getOffice(_officePhone, null);
             }
             this.useCompanyID = useCompanyID; 
         }

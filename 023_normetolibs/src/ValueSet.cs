@@ -6,7 +6,6 @@ namespace normeto.libs
 {
     using normeto.libs.CQM;
     using normeto.opti.utilities;
-    using normeto.opti.cooldoc;
 
 
     /// <summary>

@@ -25,6 +25,19 @@ namespace normeto.libs
                 return createString(title);
             }
 
+            protected virtual II[] generateSectionHeader_templateId()
+            {
+                return null;
+            }
+
+            /// <summary>
+            /// The section code is the LOINC code that SectionCode names.
+            /// </summary>
+            protected virtual CE generateSectionHeader_code()
+            {
+                return createCodeE(SectionCode, "2.16.840.1.113883.6.1", null, null, null);
+            }
+
             // 
             // This is to deal with uninitialized sections
             // Sometimes a section won't have any entries but contain just a reason why there is nothing to see
@@ -80,7 +93,7 @@ namespace normeto.libs
             }
 
 
-            protected void initSection(List<POCD_MT000040Entry> entryList, List<object> itemList, StrucDocText text, bool blank) { // blank add the blank section (like nullflavor for 1/nki)
+            protected void initSection(List<POCD_MT000040Entry> entryList, List<object> itemList = null, StrucDocText text = null, bool blank = false) { // blank add the blank section (like nullflavor for 1/nki)
 
                 // Proceeds only when blank is requested or at least one list has content. A
                 // non-blank call with both lists null or empty creates nothing and changes

@@ -786,6 +786,11 @@ namespace normeto.libs {
             }
             public measureSection(ccdWrapper parentCcdWrap) : base(parentCcdWrap) { }
 
+            protected virtual II[] measureEntry_templateId()
+            {
+                return null;
+            }
+
             // --------
             #region section header generation
 

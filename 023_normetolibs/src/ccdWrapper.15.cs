@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 
 using CCD_SDTC;
-using normeto.opti.cooldoc;
 using normeto.opti.aims;
 using normeto.libs.CQM;
 using normeto.opti.utilities;

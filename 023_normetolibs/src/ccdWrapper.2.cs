@@ -13,10 +13,7 @@ using Object = System.Object;
 
 using ValneVo = normeto.opti.utilities.ValneVo;
 using NORMETOString = normeto.opti.utilities.NORMETOString;
-using NORMETOSearchCriteria = normeto.opti.utilities.NORMETOSearchCriteria;
-using NORMETORef = normeto.libs.NORMETORef;
 using SelectableItem = normeto.opti.utilities.SelectableItem;
-using SX_Text = normeto.opti.utilities.Searching.Criteria.SX_Text;
 
 namespace normeto.libs
 {
@@ -41,7 +38,7 @@ namespace normeto.libs
       // Load Med recs
       if (bw != null) bw.ReportProgress(0, "Loading Med Recs");
       MedComp[] mecs = NORMETOAdmin.Admin.getMedComp(this.acctid, out alAddWrap1);
-      MedData.Patient pat = NORMETOAdmin.Admin.getPatient(this.acctid, out alAddWrap1);
+      Patient pat = NORMETOAdmin.Admin.getPatient(this.acctid, out alAddWrap1);
 
       // Load Templates
       Dictionary<String, Field[]> fieldDict = new Dictionary<String, Field[]>();
@@ -116,46 +113,46 @@ namespace normeto.libs
       List<NORMETOLocation> locs = NORMETOAdmin.Admin.AppDataCont.getLocations(false, false);
       NORMETOLocation loc = ValneVo.SearchList_GetFirstMatching<NORMETOLocation>(new NORMETOLocation(NORMETOAdmin.Admin.locid), locs, NORMETOLocation.CompareLocid());
 
-      ccd.title = this.createString("Encounter Summary");
+      ccd.title = createString("Encounter Summary");
 
-      ccd.realmCode = new CS[] { this.usRealmCode() };
-      ccd.typeId = this.createRootTypeId();
+      ccd.realmCode = new CS[] { usRealmCode() };
+      ccd.typeId = createRootTypeId();
 
       List<II> templateIdList = new List<II>();
-      templateIdList.Add(this.createIdentifier("2.16.840.1.113883.10.20.22.1.1", ""));
-      templateIdList.Add(this.createIdentifier("2.16.840.1.113883.10.20.22.1.2", ""));
+      templateIdList.Add(createIdentifier("2.16.840.1.113883.10.20.22.1.1", ""));
+      templateIdList.Add(createIdentifier("2.16.840.1.113883.10.20.22.1.2", ""));
 
       // R2.1 keeps the unversioned template ids and adds dated ones beside them.
       if (Version.Equals("R2.1"))
       {
-        templateIdList.Add(this.createIdentifier("2.16.840.1.113883.10.20.22.1.1", null, "2015-08-01"));
-        templateIdList.Add(this.createIdentifier("2.16.840.1.113883.10.20.22.1.2", null, "2015-08-01"));
+        templateIdList.Add(createIdentifier("2.16.840.1.113883.10.20.22.1.1", null, "2015-08-01"));
+        templateIdList.Add(createIdentifier("2.16.840.1.113883.10.20.22.1.2", null, "2015-08-01"));
       }
 
       ccd.templateId = templateIdList.ToArray();
 
-      ccd.id = this.createIdentifier(new SelectableItem("Encounter Summary", "Crystal Practice Management", "2.16.840.1.113883.19"));
-      ccd.code = this.createCodeE("34133-9", "2.16.840.1.113883.6.1", "LOINC", "Summarization of episode note");
+      ccd.id = createIdentifier(new SelectableItem("Encounter Summary", "Crystal Practice Management", "2.16.840.1.113883.19"));
+      ccd.code = createCodeE("34133-9", "2.16.840.1.113883.6.1", "LOINC", "Summarization of episode note");
       ccd.effectiveTime = this.createTimestamp(DateTime.Now);
-      ccd.languageCode = this.englishLanguage();
-      ccd.confidentialityCode = this.createCodeE(new SelectableItem("N", "Normal", "2.16.840.1.113883.5.25"));
+      ccd.languageCode = englishLanguage();
+      ccd.confidentialityCode = createCodeE(new SelectableItem("N", "Normal", "2.16.840.1.113883.5.25"));
 
       // Covers midnight today up to now. The same interval is shared by the encounter and the
       // service event.
-      IVL_TS timeInterval = this.createTimeIntervalWithDateTime(DateTime.Today, DateTime.Now);
+      IVL_TS timeInterval = createTimeIntervalWithDateTime(DateTime.Today, DateTime.Now);
 
       POCD_MT000040InformationRecipient informationRecipient = new POCD_MT000040InformationRecipient();
       informationRecipient.intendedRecipient = this.createIntendedRecipient(referraldoc);
       ccd.informationRecipient = new POCD_MT000040InformationRecipient[] { informationRecipient };
 
       // One all-null code fills both code slots of the encompassing encounter.
-      CE code = this.createCodeE(null, null, null, null);  // no responsibility, fnType, etc.
+      CE code = createCodeE(null, null, null, null);  // no responsibility, fnType, etc.
 
       POCD_MT000040Component1 component1 = new POCD_MT000040Component1();
 
       List<POCD_MT000040EncounterParticipant> encounterParticipantList = new List<POCD_MT000040EncounterParticipant>();
       encounterParticipantList.Add(this.createCCDEncounterParticipant(provider, comp, loc));
-      component1.encompassingEncounter = this.createCCDEncompEncounter(code, timeInterval, code, encounterParticipantList);
+      component1.encompassingEncounter = createCCDEncompEncounter(code, timeInterval, code, encounterParticipantList);
 
       ccd.componentOf = component1;
 
@@ -167,7 +164,7 @@ namespace normeto.libs
       POCD_MT000040RecordTarget recordTarget = new POCD_MT000040RecordTarget();
 
       AuditLog_RecordAction.AddWrapper patientAddWrap = null;
-      MedData.Patient patient = NORMETOAdmin.Admin.getPatient(acctid, out patientAddWrap);
+      Patient patient = NORMETOAdmin.Admin.getPatient(acctid, out patientAddWrap);
       recordTarget.patientRole = this.createPatientRole(patient, comp, loc, true, null, out patientAddWrap);
       AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref this.alAddWrap, patientAddWrap);
       ccd.recordTarget = new POCD_MT000040RecordTarget[] { recordTarget };
@@ -183,7 +180,7 @@ namespace normeto.libs
       POCD_MT000040LegalAuthenticator legalAuthenticator = new POCD_MT000040LegalAuthenticator();
 
       legalAuthenticator.time = ccd.effectiveTime;
-      legalAuthenticator.signatureCode = this.createCodeS("S");
+      legalAuthenticator.signatureCode = createCodeS("S");
       // The legal authenticator shares the informant's assigned entity; it is null if that Item is
       // some other type.
       legalAuthenticator.assignedEntity = ccd.informant[0].Item as POCD_MT000040AssignedEntity;
@@ -230,6 +227,25 @@ namespace normeto.libs
       this.summaryloaded = false;
       this.load();
       return this.ccd;
+    }
+
+    /// <summary>
+    /// Fills the ccd field. A document type overrides load, create and createHeader; the base
+    /// document gets its header only.
+    /// </summary>
+    protected virtual void load()
+    {
+      create();
+    }
+
+    protected virtual POCD_MT000040ClinicalDocument create()
+    {
+      createHeader();
+      return this.ccd;
+    }
+
+    protected virtual void createHeader()
+    {
     }
 
     public String getCCDxmlString()

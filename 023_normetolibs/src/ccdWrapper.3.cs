@@ -259,7 +259,7 @@ namespace normeto.libs {
                         int? foundIndex = null;
                         // A stored status with the same code replaces the one taken from this
                         // visit's field. Stored records win over visit values for a shared code.
-                        smokingStatusWrapper match = ValneVo.SearchList_GetFirstMatching<smokingStatusWrapper>(saved, visitSmoking, smokingStatusWrapper.CompareCode(), false, ref foundIndex);
+                        smokingStatusWrapper match = ValneVo.SearchList_GetFirstMatching<smokingStatusWrapper>(saved, visitSmoking, smokingStatusWrapper.CompareCode(), false, out foundIndex);
                         if (match != null && foundIndex.HasValue) ValneVo.RemoveAt<smokingStatusWrapper>(visitSmoking, foundIndex.Value);
                         ValneVo.InsertIntoSortedList<smokingStatusWrapper>(ref visitSmoking, saved, smokingStatusWrapper.CompareCode());
                     }

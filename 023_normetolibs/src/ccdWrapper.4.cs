@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using normeto.opti.aims;
-using normeto.opti.cooldoc;
 using normeto.opti.utilities;
 
 using CCDx = CCD_SDTC;

@@ -230,7 +230,7 @@ namespace normeto.libs {
 			return createIdentifier(root, name, null);
 		}
 		
-		public static CCD_SDTC.II createIdentifier(string root, string name, string extension) {
+		public static CCD_SDTC.II createIdentifier(string root, string name = null, string extension = null) {
 			return createIdentifier(root, name, extension, false);
 		}
 		public static CCD_SDTC.II createIdentifier(string root, string name, string extension, bool removeSymbolsFromExtension) {
@@ -333,8 +333,8 @@ namespace normeto.libs {
 
 		//CD and CE are the same type format - ccda srd 2.0; they are two options of many regarding how to CODE data/information elements
 		
-		public static CCD_SDTC.CD createCode(string code, string codeSystem, string systemName, string display) {
-			return createCode(code, codeSystem, systemName, display, null, null);
+		public static CCD_SDTC.CD createCode(string code, string codeSystem = null, string codeSystemName = null, string displayName = null) {
+			return createCode(code, codeSystem, codeSystemName, displayName, null, null);
 		}
 		
 		public static CCD_SDTC.CD createCode(string code, string codeSystem, string systemName, string display, string valueSet, string nullflavor) {
@@ -363,8 +363,8 @@ namespace normeto.libs {
 			return item!= null ? createCodeE(item.Code, item.CodingSystem, SelectableItem.ToString(SelectableItem.codeSystems, item.CodingSystem), item.Text, valueSet) : createCodeE(null, null, null, null, valueSet);
 		}
 		
-		public static CCD_SDTC.CE createCodeE(string code, string codeSystem, string systemName, string display) {
-			return createCodeE(code, codeSystem, systemName, display, null);
+		public static CCD_SDTC.CE createCodeE(string code, string codeSystem, string codeSystemName, string displayName) {
+			return createCodeE(code, codeSystem, codeSystemName, displayName, null);
 		}
 		
 		public static CCD_SDTC.CE createCodeE(string code, string codeSystem, string systemName, string display, string valueSet) {
@@ -530,6 +530,8 @@ namespace normeto.libs {
 		 #endregion
 		
 		
+		public static readonly string ni = "NI";
+		
 		public static CCD_SDTC.CD notApplicable() {
 			CCD_SDTC.CD item = new CCD_SDTC.CD();
 			item.nullFlavor = "NA";
@@ -626,7 +628,7 @@ namespace normeto.libs {
 			return createTimestamp(time, null, false);
 		}
 		
-		public static CCD_SDTC.TS createTimestamp(DateTime? time, string format, bool reverseOffset) {
+		public static CCD_SDTC.TS createTimestamp(DateTime? time, string format, bool reverseOffset = false) {
 			return createTimestamp(formatTime(time, format, reverseOffset));
 		}
 		
@@ -689,7 +691,7 @@ namespace normeto.libs {
 		}
 		
 		
-		public CCD_SDTC.IVL_TS createTimeIntervalWithLow(DateTime? startDate, bool allowNullFlavor, int nullFlavorLevel) {
+		public CCD_SDTC.IVL_TS createTimeIntervalWithLow(DateTime? startDate, bool allowNullFlavor = true, int nullFlavorLevel = 1) {
 			return createTimeIntervalWithLow(startDate, allowNullFlavor, nullFlavorLevel, null);
 		}
 		public CCD_SDTC.IVL_TS createTimeIntervalWithLow(DateTime? startDate, bool allowNullFlavor, int nullFlavorLevel, string format) {
@@ -739,7 +741,7 @@ namespace normeto.libs {
 			return createTimeIntervalWithLowHigh2(startDate, endDate, allowNullFlavor, null, nullFlavorLevel, forceLow, forceHigh, format, this.DateFormatReverseOffset, debug);
 		}
 		
-		public CCD_SDTC.IVL_TS createTimeIntervalWithLowHigh(DateTime? startDate, DateTime? endDate, bool allowNullFlavor, string nullFlavor, int nullFlavorLevel, bool forceLow, bool forceHigh) {
+		public CCD_SDTC.IVL_TS createTimeIntervalWithLowHigh(DateTime? startDate, DateTime? endDate, bool allowNullFlavor = true, string nullFlavor = null, int nullFlavorLevel = 1, bool forceLow = true, bool forceHigh = true) {
 			string format = this.BodyEffectiveTimeLongDateFormat;
 			return createTimeIntervalWithLowHigh2(startDate, endDate, allowNullFlavor, nullFlavor, nullFlavorLevel, forceLow, forceHigh, format, this.DateFormatReverseOffset, debug);
 		}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using normeto.opti.utilities;
 using normeto.opti.allscript;
-using normeto.opti.cooldoc;
 
 namespace normeto.libs
 {
@@ -312,7 +311,7 @@ namespace normeto.libs
             return strucDocList;
         }
 
-        protected virtual POCD_MT000040Person createPerson(InsName name, string type)
+        protected virtual POCD_MT000040Person createPerson(InsName name, string type = null)
         {
             POCD_MT000040Person result = new POCD_MT000040Person();
             // The person's name always gets the legal use "L".
@@ -328,7 +327,7 @@ namespace normeto.libs
         /// Name, address and phone come from the location when it supplies them, and otherwise from
         /// the company. Country always comes from the company.
         /// </summary>
-        protected virtual POCD_MT000040Organization createOrganization(Company comp, normeto.opti.restful.NORMETOLocation loc)
+        protected virtual POCD_MT000040Organization createOrganization(Company comp, NORMETOLocation loc)
         {
             POCD_MT000040Organization pocd = new POCD_MT000040Organization();
             if (loc != null && !string.IsNullOrWhiteSpace(loc.CompanyName)) pocd.name = new ON[] { createNameOrganization(new InsName(loc.CompanyName)) };
@@ -364,7 +363,7 @@ namespace normeto.libs
         /// Same rules as the Company overload. The only difference is that the fallback NPI is
         /// taken directly from comp.npi.
         /// </summary>
-        protected virtual POCD_MT000040Organization createOrganization(OtherCompany comp, normeto.opti.restful.NORMETOLocation loc)
+        protected virtual POCD_MT000040Organization createOrganization(OtherCompany comp, NORMETOLocation loc)
         {
             POCD_MT000040Organization pocd = new POCD_MT000040Organization();
             if (loc != null && !string.IsNullOrWhiteSpace(loc.CompanyName)) pocd.name = new ON[] { createNameOrganization(new InsName(loc.CompanyName)) };
@@ -414,7 +413,7 @@ namespace normeto.libs
             result.raceCode = race;
             result.raceCode1 = raceMoreGranular;
             result.ethnicGroupCode = ethnicity;
-            result.ethnicGroup1Code = ethnicMoreGranular;
+            result.ethnicGroupCode1 = ethnicMoreGranular;
             result.languageCommunication = new POCD_MT000040LanguageCommunication[] { createLanguageCommunication(language) };
             return result;
         }

@@ -763,7 +763,7 @@ namespace normeto.libs
 				// The reason gets a code only when a code string exists. The code system name is
 				// looked up from the code system.
 				if( mrpReason.code != null && !string.IsNullOrEmpty( mrpReason.code.CodeStr ) )
-					obs.code = createCode( mrpReason.code.CodeStr, mrpReason.code.CodeSystem, Code.getCodeSystemNameForCodeSystem( mrpReason.code.CodeSystem, ref hasOid ), mrpReason.code.Description );
+					obs.code = createCode( mrpReason.code.CodeStr, mrpReason.code.CodeSystem, Code.getCodeSystemNameForCodeSystem( mrpReason.code.CodeSystem, out hasOid ), mrpReason.code.Description );
 				if( !string.IsNullOrEmpty( mrpReason.narrative ) )
 				{
 					ED narrative = new ED();
@@ -806,7 +806,7 @@ namespace normeto.libs
 				bool hasOid = false;
 				// A code is set only when the procedure exists and has a code string.
 				if( mrpProcedure.Procedure != null && !string.IsNullOrEmpty( mrpProcedure.Procedure.Code ) )
-					entryObj.code = createCode( mrpProcedure.Procedure.Code, mrpProcedure.Procedure.CodingSystem, Code.getCodeSystemNameForCodeSystem( mrpProcedure.Procedure.CodingSystem, ref hasOid ), mrpProcedure.Procedure.Text );
+					entryObj.code = createCode( mrpProcedure.Procedure.Code, mrpProcedure.Procedure.CodingSystem, Code.getCodeSystemNameForCodeSystem( mrpProcedure.Procedure.CodingSystem, out hasOid ), mrpProcedure.Procedure.Text );
 
 				entryObj.statusCode = createCodeS( "active" );
 

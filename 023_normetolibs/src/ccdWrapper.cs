@@ -1,4 +1,3 @@
-using normeto.opti.cooldoc;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
@@ -156,7 +155,7 @@ namespace normeto.libs
             try
             {
                 bool fieldWasIgnored = false;
-                IxdeLor.ObjectReflection obj = new IxdeLor.ObjectReflection(null, null, this.ccd, null, ref fieldWasIgnored);
+                IxdeLor.ObjectReflection obj = new IxdeLor.ObjectReflection(null, null, this.ccd, null, out fieldWasIgnored);
                 if (fieldWasIgnored)
                     obj.cleanAllStringValuesForXmlSerialization();
             }
@@ -274,8 +273,8 @@ namespace normeto.libs
             // The document time also serves as the signing time of the legal authenticator and the
             // authenticator.
             ccd.effectiveTime = this.createTimestamp(System.DateTime.Now);
-            ccd.languageCode = this.englishLanguage();
-            ccd.confidentialityCode = this.confidentialityCode();
+            ccd.languageCode = englishLanguage();
+            ccd.confidentialityCode = confidentialityCode();
 
             CCD_SDTC.POCD_MT000040RecordTarget recordTarget = new CCD_SDTC.POCD_MT000040RecordTarget();
             alAddWrap = null;
@@ -452,14 +451,14 @@ namespace normeto.libs
             CCD_SDTC.POCD_MT000040LegalAuthenticator la = new CCD_SDTC.POCD_MT000040LegalAuthenticator();
             ccd.legalAuthenticator = la;
             la.time = ccd.effectiveTime;
-            la.signatureCode = this.createCodeS(CCD_SDTC.participationSignature.S.ToString());
+            la.signatureCode = createCodeS(CCD_SDTC.participationSignature.S.ToString());
             // This reads the informant added first, which is the provider's, not one from the
             // visit's table.
             la.assignedEntity = ccd.informant[0].Item as CCD_SDTC.POCD_MT000040AssignedEntity;
             CCD_SDTC.POCD_MT000040Authenticator authenticator_1 = new CCD_SDTC.POCD_MT000040Authenticator();
             ccd.authenticator = new CCD_SDTC.POCD_MT000040Authenticator[] { authenticator_1 };
             authenticator_1.time = ccd.effectiveTime;
-            authenticator_1.signatureCode = this.createCodeS(CCD_SDTC.participationSignature.S.ToString());
+            authenticator_1.signatureCode = createCodeS(CCD_SDTC.participationSignature.S.ToString());
             authenticator_1.assignedEntity = ccd.informant[0].Item as CCD_SDTC.POCD_MT000040AssignedEntity;
 
             List<CCD_SDTC.POCD_MT000040Participant1> partList = null;
@@ -522,7 +521,7 @@ namespace normeto.libs
                             insAddress.Zip = zip;
                             insAddress.Country = country;
 
-                            relatedEntity.addr = new CCD_SDTC.AD[] { this.createAddress(insAddress) };
+                            relatedEntity.addr = new CCD_SDTC.AD[] { this.createAddress(insAddress, "H") };
                         }
                         ValneVo.Add<CCD_SDTC.POCD_MT000040Participant1>(ref partList, part);
                         wasAdded_informant = true;
@@ -545,7 +544,7 @@ namespace normeto.libs
             if (!dtEnd.HasValue)
                 dtEnd = dtStart;
 
-            CCD_SDTC.IVL_TS timeInterval = this.createTimeIntervalWithDateTime(dtStart, dtEnd);
+            CCD_SDTC.IVL_TS timeInterval = createTimeIntervalWithDateTime(dtStart, dtEnd);
 
             // begin CCD.documentationOf
             CCD_SDTC.POCD_MT000040DocumentationOf documentationOf = new CCD_SDTC.POCD_MT000040DocumentationOf();

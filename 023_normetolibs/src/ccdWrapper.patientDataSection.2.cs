@@ -642,7 +642,7 @@ namespace normeto.libs
                 public List<EntryWrapper> entryWrapList;
 
                 public EntryWrapperCollection(Cqm.CqmStandard standard,
-                    Cqm.MeasureType? measureType)
+                    Cqm.MeasureType? measureType = null)
                 {
                     this.standard = standard;
                     this.measureType = measureType;

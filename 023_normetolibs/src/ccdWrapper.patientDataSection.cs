@@ -300,6 +300,14 @@ namespace normeto.libs
             }
 
             /// <summary>
+            /// Data types whose child wrappers become RSON relationships; null by default.
+            /// </summary>
+            protected virtual List<CQM.EnumTypes_CQM.DataType> communicationFromProviderToProvider_reasonObservation_dataTypes()
+            {
+                return null;
+            }
+
+            /// <summary>
             /// Data types whose child wrappers become REFR relationships; null by default.
             /// </summary>
             protected virtual List<CQM.EnumTypes_CQM.DataType> communicationFromProviderToProvider_referringObservation_dataTypes()

@@ -1,4 +1,5 @@
 using opti = normeto.opti.utilities;
+using normeto.opti.utilities;
 using c = normeto.opti.utilities.ValneVo;
 using arr = normeto.opti.utilities.NORMETOArray;
 using List = System.Collections.Generic.List<string>;
@@ -69,7 +70,7 @@ namespace normeto.libs
                                 reason = code_cd.displayName;
                                 if (string.IsNullOrEmpty(reason))
                                 {
-                                    reason = SelectableObject.ToString(opti.SelectableItem.vitalsign, code_cd.code);
+                                    reason = SelectableObject.ToString(SelectableItem.vitalsign, code_cd.code);
                                 }
                                 if (string.IsNullOrEmpty(reason))
                                     reason = code_cd.code;
@@ -170,7 +171,7 @@ namespace normeto.libs
              * @param type - The type (string) of the vital sign
              * @return - The vital sign observation (as a POCD_MT000040Observation)
              */
-            private CCD_SDTC.POCD_MT000040Observation createVitalSignObservation(DateTime time, string value, string units, opti.SelectableItem type, CCD_SDTC.POCD_MT000040Author author)
+            private CCD_SDTC.POCD_MT000040Observation createVitalSignObservation(DateTime time, string value, string units, SelectableItem type, CCD_SDTC.POCD_MT000040Author author)
             {
                 CCD_SDTC.PQ value_pq = createPQ(value, units);
                 CCD_SDTC.CD type_cd = createCode(type);
@@ -206,7 +207,7 @@ namespace normeto.libs
              * @param value - The vital sign value (as a PQ)
              * @param time - The vital sign time taken
              */
-            private CCD_SDTC.POCD_MT000040Observation createCCDVitalSignObservation(CCD_SDTC.CD type, CCD_SDTC.PQ value, CCD_SDTC.IVL_TS time, CCD_SDTC.POCD_MT000040Author author, int? count)
+            private CCD_SDTC.POCD_MT000040Observation createCCDVitalSignObservation(CCD_SDTC.CD type, CCD_SDTC.PQ value, CCD_SDTC.IVL_TS time, CCD_SDTC.POCD_MT000040Author author = null, int? count = null)
             {
                 List<CCD_SDTC.II> identifiers = null;
                 c.Add(ref identifiers, createIdentifier("2.16.840.1.113883.10.20.22.4.27"));
@@ -263,11 +264,11 @@ namespace normeto.libs
             protected override void generateBlank()
             {
                 //Create a default value
-                opti.SelectableItem defValue = new opti.SelectableItem("266927001", null);
+                SelectableItem defValue = new SelectableItem("266927001", null);
 
                 // The default smoking status is found by code in the smoking status list, compared
                 // with the code comparer.
-                opti.SelectableItem smpType = c.SearchList_GetFirstMatching(defValue, opti.SelectableItem.getSmokingStatusCodeSortedList(), opti.SelectableItem.CompareCode());
+                SelectableItem smpType = c.SearchList_GetFirstMatching(defValue, SelectableItem.getSmokingStatusCodeSortedList(), SelectableItem.CompareCode());
 
                 CCD_SDTC.CD type_cd = createCode(smpType);
                 // The blank observation has an empty low bound and today as its high bound.
@@ -319,7 +320,7 @@ namespace normeto.libs
                             if (!string.IsNullOrEmpty(value_cd.displayName))
                                 value = value_cd.displayName;
                             if (string.IsNullOrEmpty(value))
-                                value = SelectableObject.ToString(opti.SelectableItem.problemType, value_cd.code);
+                                value = SelectableObject.ToString(SelectableItem.problemType, value_cd.code);
                             if (string.IsNullOrEmpty(value))
                                 value = value_cd.code;
                             else if (!string.IsNullOrEmpty(value_cd.code))
@@ -363,7 +364,7 @@ namespace normeto.libs
                 section.templateId = c.ToArray(identifiers);
             }
 
-            public void addSmokingStatus(DateTime time, string value, string units, opti.SelectableItem type, CCD_SDTC.POCD_MT000040Author author, DateTime? startDate, DateTime? endDate)
+            public void addSmokingStatus(DateTime time, string value, string units, SelectableItem type, CCD_SDTC.POCD_MT000040Author author, DateTime? startDate, DateTime? endDate)
             {
                 List<CCD_SDTC.II> templateIdList = null;
                 CCD_SDTC.CD code = null;
@@ -574,7 +575,7 @@ namespace normeto.libs
                                         // only when the code is empty or the lookup returned the
                                         // code itself. For example, code "X1" with no match and
                                         // displayName "Glucose" gives "Glucose (X1)".
-                                        type = SelectableObject.ToString(opti.SelectableItem.problemType, type_cd.code);
+                                        type = SelectableObject.ToString(SelectableItem.problemType, type_cd.code);
                                         if ((string.IsNullOrEmpty(type_cd.code) || type_cd.code.Equals(type)) && !string.IsNullOrEmpty(type_cd.displayName))
                                             type = type_cd.displayName;
 
@@ -720,9 +721,9 @@ namespace normeto.libs
                         List<CCD_SDTC.POCD_MT000040Component4> components = null;
                         foreach (ObservationResult obsResult in obsReq.Results)
                         {
-                            opti.SelectableItem type = null;
+                            SelectableItem type = null;
                             if (obsResult.ObsID != null && !string.IsNullOrEmpty(obsResult.ObsID.Code))
-                                type = new opti.SelectableItem(obsResult.ObsID.Code, obsResult.ObsID.Name, obsResult.ObsID.CodingSystem);
+                                type = new SelectableItem(obsResult.ObsID.Code, obsResult.ObsID.Name, obsResult.ObsID.CodingSystem);
                             else
                             {
                                 continue;//if test code is empty, it is not a valid test

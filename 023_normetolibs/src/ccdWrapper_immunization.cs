@@ -130,12 +130,12 @@ namespace normeto.libs
                     CCD_SDTC.POCD_MT000040Material material = new CCD_SDTC.POCD_MT000040Material();
                     if (!String.IsNullOrEmpty(i.Lot)) { material.lotNumberText = new CCD_SDTC.ST(); material.lotNumberText.Text = new String[] { i.Lot }; }
                     bool isSnomed = false;
-                    CCD_SDTC.CE medCode = ccdWrapper.createCodeE(i.ID.Code, i.ID.CodingSystem, Code.getCodeSystemNameForCodeSystem(i.ID.CodingSystem, ref isSnomed), i.ID.Name);
+                    CCD_SDTC.CE medCode = ccdWrapper.createCodeE(i.ID.Code, i.ID.CodingSystem, Code.getCodeSystemNameForCodeSystem(i.ID.CodingSystem, out isSnomed), i.ID.Name);
                     // The administered code is added as a translation only for administered
                     // records that have both a code and a coding system.
                     if (administered && i.AdministeredId != null && !string.IsNullOrEmpty(i.AdministeredId.Code) && !string.IsNullOrEmpty(i.AdministeredId.CodingSystem))
                     {
-                        CCD_SDTC.CD transMedCode = ccdWrapper.createCode(i.AdministeredId.Code, i.AdministeredId.CodingSystem, Code.getCodeSystemNameForCodeSystem(i.AdministeredId.CodingSystem, ref isSnomed), i.AdministeredId.Name);
+                        CCD_SDTC.CD transMedCode = ccdWrapper.createCode(i.AdministeredId.Code, i.AdministeredId.CodingSystem, Code.getCodeSystemNameForCodeSystem(i.AdministeredId.CodingSystem, out isSnomed), i.AdministeredId.Name);
                         medCode.translation = new CCD_SDTC.CD[] { transMedCode };
                     }
                     material.code = medCode;
@@ -308,7 +308,7 @@ namespace normeto.libs
                                 //Create table row for matched object and field
                                 List<ccdWrapper.Reference> currentReferenceList = VelteRix.BasicUtilities.cloneList<ccdWrapper.Reference>(ReferenceList, true, false, true);
                                 // Each row's references get the entry's zero-based position i.
-                                ccdWrapper.Reference.SetIndexForAll(currentReferenceList, new Nullable<int>(i));
+                                ccdWrapper.Reference.SetIndexForAll(currentReferenceList, i);
                                 rowList.Add(ccdWrapper.createHTMLTableRow(new String[] { dateStr, medName.ToString(), dose, status, additionalNotes }, currentReferenceList));
                     }
                 }

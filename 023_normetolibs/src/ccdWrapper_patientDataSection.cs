@@ -132,7 +132,7 @@ namespace normeto.libs
                         }
                     }
 
-                    rows.Add(createHTMLTableRow(values: new string[] { 
+                    rows.Add(createHTMLTableRow(new string[] { 
                                                                     startDate != null ? startDate : string.Empty, 
                                                                     endDate != null ? endDate : string.Empty, 
                                                                     rowData.dataElement != null ? rowData.dataElement : string.Empty,
@@ -174,7 +174,7 @@ namespace normeto.libs
                     if (!cqmCalc.singleStandard.HasValue || !cqmCalc.singleStandard.Value.Equals(EnumTypes_CQM.CqmStandard._2016_CMS_eCQMs))
                         theadValueList.Add("Measure(s)");
 
-                    StrucDocThead thead = createHTMLTableHeader(values: theadValueList.ToArray());
+                    StrucDocThead thead = createHTMLTableHeader(theadValueList.ToArray());
                         
                     List<StrucDocTr> rowColl = new List<StrucDocTr>();
                     generateHtml_addRowData(eCqmDataEntryWrapColl.entryWrapList, ref rowColl);

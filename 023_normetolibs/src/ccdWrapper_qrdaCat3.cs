@@ -164,7 +164,7 @@ namespace normeto.libs
                                                             // The five demographic breakdowns appear only when
                                                             // their type is in the parent's DemogStatTypeList.
                                                             // Stat types outside these five are always listed.
-                                                            if ((item5.statsType.Equals(EnumTypes_CQM.StatsType.Sex) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Race) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Ethnicity) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Payer) || item5.statsType.Equals(EnumTypes_CQM.StatsType.MedicaidStatus)) && !ValneVo.Contains(list6, item5.statsType))
+                                                            if ((item5.statsType.Equals(EnumTypes_CQM.StatsType.Gender) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Race) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Ethnicity) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Payer) || item5.statsType.Equals(EnumTypes_CQM.StatsType.MedicaidStatus)) && !ValneVo.Contains(list6, item5.statsType))
                                                             {
                                                                 continue;
                                                             }

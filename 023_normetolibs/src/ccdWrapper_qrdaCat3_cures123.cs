@@ -274,12 +274,12 @@ namespace normeto.libs
                             extObsEntryVal.moodCode = "EVN";
                             extObsEntryVal.id = new II[] { ccdWrapper.createIdentifier(ident_2a_2.identifierStr) };
                         }
-                        else if (stats.statsType.Equals(EnumTypes_CQM.StatsType.Sex))
+                        else if (stats.statsType.Equals(EnumTypes_CQM.StatsType.Gender))
                         {
                             // Sex rows are skipped unless sex was requested and the row has a
                             // value. The value is used as the AdministrativeSex code as it stands,
                             // with no lookup.
-                            if (demogStatTypeList == null || !demogStatTypeList.Contains(EnumTypes_CQM.StatsType.Sex))  
+                            if (demogStatTypeList == null || !demogStatTypeList.Contains(EnumTypes_CQM.StatsType.Gender))  
                             {
                                 continue;
                             }
@@ -363,11 +363,11 @@ namespace normeto.libs
                             arrThirdVal_1.translation = new CD[] { arrThirdVal_1_2 };
                             arrThirdVal = new ANY[] { arrThirdVal_1 };
                         }
-                        else if (stats.statsType.Equals(EnumTypes_CQM.StatsType.Zip))
+                        else if (stats.statsType.Equals(EnumTypes_CQM.StatsType.ZipCode))
                         {
                             // Postal-code rows are left out for any MIPS submission and when the
                             // value is empty. They carry a single template id.
-                            if (demogStatTypeList == null || !demogStatTypeList.Contains(EnumTypes_CQM.StatsType.Zip) || parentCcdWrap.MipsSubmissionType.HasValue || string.IsNullOrEmpty(stats.targetStrValue))
+                            if (demogStatTypeList == null || !demogStatTypeList.Contains(EnumTypes_CQM.StatsType.ZipCode) || parentCcdWrap.MipsSubmissionType.HasValue || string.IsNullOrEmpty(stats.targetStrValue))
                             {
                                 continue;
                             }

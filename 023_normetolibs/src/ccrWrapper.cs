@@ -1112,7 +1112,7 @@ namespace normeto.libs {
 
 			//set the CodedDescriptionType and assign the code section
 			prod.ProductName = new CodedDescriptionType();
-			prod.ProductName.Code = new List<CodeType>();
+			prod.ProductName.Code = new List<CCR.CodeType>();
 			//to be safe, assign the RxNorm code here first
 			if (!String.IsNullOrEmpty(code)) {
 				// The exact text "RxNorm" is what getRXNorm and extractMed search for. The
@@ -1466,7 +1466,7 @@ namespace normeto.libs {
 					t.TestResult.Units.Unit = units;
 				}
 				if (!String.IsNullOrEmpty(test_loinc)) {
-					t.TestResult.Code = new List<CodeType>();
+					t.TestResult.Code = new List<CCR.CodeType>();
 					t.TestResult.Code.Add(getCCRCodeType(test_loinc, "LOINC"));
 				}
 			}

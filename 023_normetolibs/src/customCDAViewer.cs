@@ -1,5 +1,4 @@
 using CCD_SDTC;
-using normeto.opti.cooldoc;
 using normeto.opti.utilities;
 using System;
 using System.Collections;

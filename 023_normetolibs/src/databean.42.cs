@@ -10,8 +10,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Web.Services;
 using normeto.libs;
-using normeto.opti.umls.extras;
-using normeto.opti.umls.restful;
 using normeto.opti.utilities;
 using static normeto.libs.NORMETOAdmin;
 using normeto.opti.aims;
@@ -97,12 +95,11 @@ namespace normeto.libs {
       if (count < 1) return false;
       
       if (AuditLog_Status.auditLogIsEnabled() && mpBefore0 != null) {
-        AuditLog_RecordAction alRA = new AuditLog_RecordAction(acctid,  mrd: mpBefore0.startDateTime, 
-                                                  tableName: "mcs", rid: 0L,
-                                                  queryStr: querySb.ToString(), type: NORMETOAdmin.DataType.MedComp, 
-                                                  action: NORMETOAdmin.DataActionType.Update,
-                                                  tableNameFound: tableNameFound0, actionFound: actionFound0,
-                                                  before: mpBefore0, after: mpAfter0);
+        AuditLog_RecordAction alRA = new AuditLog_RecordAction(acctid, acctidList: null, allPatients: false, dataId: null, dataDate: mpBefore0.startDateTime, 
+                                                  tableName: "mcs", tableNumber: 0L,
+                                                  sqlCommand: querySb.ToString(), dataType: NORMETOAdmin.DataType.MedComp, viewType: NORMETOAdmin.DataViewType.None,
+                                                  actionType: NORMETOAdmin.DataActionType.Update,
+                                                  preDataObj: mpBefore0, postDataObj: mpAfter0);
         AuditLog_RecordAction.add(alRA);
       }
 
@@ -112,12 +109,11 @@ namespace normeto.libs {
       count = SqlHandler.MainDatabaseHandler().runUpdate(querySb.ToString(), false);
       // The mcrx change is logged only when a row changed and a record was read before the update.
       if (AuditLog_Status.auditLogIsEnabled() && count > 0 && mpBefore != null) {
-        AuditLog_RecordAction alRA = new AuditLog_RecordAction(acctid,  mrd: mpBefore.startDateTime, 
-                                                  tableName: "mcrx", rid: 0L,
-                                                  queryStr: querySb.ToString(), type: NORMETOAdmin.DataType.MedCompRx, 
-                                                  action: NORMETOAdmin.DataActionType.Update,
-                                                  tableNameFound: tableNameFound, actionFound: actionFound,
-                                                  before: mpBefore, after: mpAfter);
+        AuditLog_RecordAction alRA = new AuditLog_RecordAction(acctid, acctidList: null, allPatients: false, dataId: null, dataDate: mpBefore.startDateTime, 
+                                                  tableName: "mcrx", tableNumber: 0L,
+                                                  sqlCommand: querySb.ToString(), dataType: NORMETOAdmin.DataType.MedCompRx, viewType: NORMETOAdmin.DataViewType.None,
+                                                  actionType: NORMETOAdmin.DataActionType.Update,
+                                                  preDataObj: mpBefore, postDataObj: mpAfter);
         AuditLog_RecordAction.add(alRA);
       }
 
@@ -195,10 +191,10 @@ namespace normeto.libs {
         queryStringBuilder.Append("1");
       for (int i = 0; i < texts.Length; ++i) {
         queryStringBuilder.Append(" and (");
-        if (dtype == diagsearchtype.default_setting || dtype == diagsearchtype.code)
+        if (dtype == diagsearchtype.both || dtype == diagsearchtype.code)
           queryStringBuilder.Append("i.code like " + validateStr(texts[i], true, (dtype == diagsearchtype.code ? false : true)));
         if (dtype == diagsearchtype.both) queryStringBuilder.Append(" or ");
-        if (dtype == diagsearchtype.default_setting || dtype == diagsearchtype.diag)
+        if (dtype == diagsearchtype.both || dtype == diagsearchtype.diag)
           queryStringBuilder.Append("i.diag like " + validateStr(texts[i], true, true));
         queryStringBuilder.Append(")");        
       }
@@ -290,7 +286,7 @@ namespace normeto.libs {
         .Append("select patient_hl7_xml from patients where acctid=")
         .Append(acctid)
         .Append(" limit 1");
-      if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.add(acctid, tableName: "patients", rid: 0L, type: NORMETOAdmin.DataType.Patient, queryStr: query.ToString(), action: DataActionType.Query);
+      if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.add(acctid, dataId: null, tableName: "patients", tableNumber: 0L, dataType: NORMETOAdmin.DataType.Patient, sqlCommand: query.ToString(), actionType: DataActionType.Query);
       DatabaseReader reader = SqlHandler.MainDatabaseHandler().runQuery(query.ToString());
       if (reader == null || !reader.Read()) {
         DatabaseReader.close(reader);
@@ -416,10 +412,10 @@ namespace normeto.libs {
       // contiguous range that the search below returns as lower and upper indexes.
       List<Trans> transList = getTransForAcctid(_invs, ignoreAuditLog, _bw, out alAddWrapTrans);
       ValneVo.Parallel<Trans> pTrans = new ValneVo.Parallel<Trans>();
-      transList = pTrans.Sort(transList, Trans.CompareInvoiceIdAndTransId(), maxDOP:maxDOP);
+      transList = pTrans.Sort(transList, Trans.CompareInvoiceIdAndTransId(), null, maxDegreeOfParallelism:maxDOP);
       List<TransP> transpList = getTransPForAcctid(_invs, ignoreAuditLog, _bw, out alAddWrapTransP, date);
       ValneVo.Parallel<TransP> pTransP = new ValneVo.Parallel<TransP>();
-      transpList = pTransP.Sort(transpList, TransP.CompareInvoiceIdAndTransId(), maxDOP:maxDOP);
+      transpList = pTransP.Sort(transpList, TransP.CompareInvoiceIdAndTransId(), null, maxDegreeOfParallelism:maxDOP);
       
       object lockObj = null;    // lock objects and stop watch not used if null
       Stopwatch sw = null;      // if bw null          
@@ -656,9 +652,9 @@ namespace normeto.libs {
     public bool employeeSelect(SqlColumnCollection colColl/*columns*/, SqlQueryConditionCollection condColl/*conditions*/,
       out List<Employee> empList) {
       empList = null;
-      SqlQueryOutput nonSpecificOutput = SqlHandler.createSelectStatement(Employee.tableName,
-                                                        dbLocation: RensaFen.DatabaseLocation.Local,
-                                                        columns: colColl, conditionColl: condColl);
+      SqlQueryOutput nonSpecificOutput = SqlHandler.createSelectStatement(Employee.tableName, null, null, null,
+                                                        RensaFen.DatabaseLocation.Local, null,
+                                                        colColl, condColl);
 
       if (nonSpecificOutput.ignoreTables) return (false);
       if (!nonSpecificOutput.success) throw (new ApplicationException());       // the conversion failed            
@@ -672,8 +668,8 @@ namespace normeto.libs {
 
     public bool employeeUpdate(SqlQueryConditionCollection valueSetColl /*sets*/, SqlQueryConditionCollection condColl /*conditions*/,
                                     ThreadWrapper threadWrap = null) {
-      SqlQueryOutput updSpecialOutput = SqlHandler.createUpdateStatement(Employee.tableName,
-                                                    values: valueSetColl, conditionColl: condColl);
+      SqlQueryOutput updSpecialOutput = SqlHandler.createUpdateStatement(Employee.tableName, null, null,
+                                                    valueSetColl, condColl);
       if (updSpecialOutput.ignoreTables) return (false);
       if (!updSpecialOutput.success) throw (new ApplicationException());       // the conversion failed            
       updSpecialOutput = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Local, null,
@@ -696,9 +692,9 @@ namespace normeto.libs {
       condColl.setColumn(new SqlQueryCondition(
                           MeldeVo.GetEnumDescription(Patient.SqlTableFields.IsTestPatient), true,
                           45, SqlColumn.DataType.Bool));
-      SqlQueryOutput nonSpecificOutput = SqlHandler.createSelectStatement(Patient.tableName,
-                                                        dbLocation: RensaFen.DatabaseLocation.Local,
-                                                        columns: colColl, conditionColl: condColl);
+      SqlQueryOutput nonSpecificOutput = SqlHandler.createSelectStatement(Patient.tableName, null, null, null,
+                                                        RensaFen.DatabaseLocation.Local, null,
+                                                        colColl, condColl);
       if (nonSpecificOutput.ignoreTables) return (false);
       if (!nonSpecificOutput.success) throw (new Exception());       // the conversion failed            
       nonSpecificOutput = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Local, null,

@@ -116,10 +116,10 @@ namespace normeto.libs {
       Array.Copy(d2, 0, arr, d1.Length, d2.Length);
       return arr;
     }
-    public static void displayGraphs(graphHelp[] helps, Icon ico, int width, int height, NORMETO_Data.MedComp[] mcArr, AuditLog_RecordAction.AddWrapper alAddWrapMcArr) {
+    public static void displayGraphs(graphHelp[] helps, Icon ico, int width, int height, MedComp[] mcArr, AuditLog_RecordAction.AddWrapper alAddWrapMcArr) {
       List<DateVal[]> dvals = new List<DateVal[]>();
       for (int i=0; i<helps.Length; i++) {
-        dvals.Add(NORMETO_Data.MedComp.getDVals(mcArr, helps[i].fid));
+        dvals.Add(MedComp.getDVals(mcArr, helps[i].fid));
       }
       // The view is logged before the window opens, even when helps is empty.
       AuditLog_RecordAction.convertAndAdd(alAddWrapMcArr, NORMETOAdmin.DataActionType.View, "Displaying graphs from MedComps");

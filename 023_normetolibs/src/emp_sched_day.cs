@@ -4,7 +4,6 @@ using System.Text;
 using System.Data.Sql;
 
 using normeto.opti.utilities;
-using normeto.opti.cooldoc;
 using System.Collections;
 using System.Xml.Serialization;
 

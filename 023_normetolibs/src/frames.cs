@@ -6,7 +6,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 using normeto.opti.utilities;
-using normeto.opti.umls.restful;
 using normeto.opti.aims;
 using normeto.opti.topconrdx;
 

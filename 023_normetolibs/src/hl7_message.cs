@@ -10,9 +10,8 @@ using normeto.opti.uts;
 
 
 using normeto.opti.allscript;
-using normeto.opti.cooldoc;
 
-using NORMETOAdmin = normeto.opti.utilities.NORMETOAdmin;
+using NORMETOAdmin = normeto.libs.NORMETOAdmin;
 
 using System.Xml.Serialization;
 

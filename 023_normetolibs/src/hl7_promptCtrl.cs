@@ -111,7 +111,7 @@ namespace normeto.libs
             }
 
             //Patient appointment today
-            List<AuditLog_RecordAction.AddWrapper> tmpLogWrapperList2 = null;
+            AuditLog_RecordAction.AddWrapper tmpLogWrapperList2 = null;
             Schedule apptToday = NORMETOAdmin.Admin.getApptToday( promptColl.acctid, out tmpLogWrapperList2 );
             if ( apptToday == null )
             {

@@ -30,10 +30,10 @@ namespace normeto.libs
             DateTime? submissionDateTime,
             bool? submissionError,
             string submissionStatusStr,
-            byte[] fileData,
-            DateTime? responseDateTime,
-            bool? responseError,
-            string responseStatusStr
+            byte[] fileData = null,
+            DateTime? responseDateTime = null,
+            bool? responseError = null,
+            string responseStatusStr = null
         ) : this()
         {
             this.dbLoc = dbLoc;

@@ -28,6 +28,8 @@ namespace normeto.libs
         public loadMainEventArgs(Utilities.mwtype _type, int _acctid, DateTime? _date)
             : this(_type, _acctid, 0, _date) { }
 
+        public loadMainEventArgs(Utilities.mwtype _type, int _acctid, int _invoiceid) : this(_type, _acctid, _invoiceid, null) { }
+
         public loadMainEventArgs(Utilities.mwtype _type, int _acctid, int _invoiceid, DateTime? _date)
             : this(_type, _acctid, _invoiceid, _date, null) { }
 

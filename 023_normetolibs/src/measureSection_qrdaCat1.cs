@@ -5,7 +5,6 @@ using CCD_SDTC;
 using normeto.opti.utilities;
 using normeto.libs;
 using normeto.libs.CQM;
-using static normeto.opti.utilities.NORMETOContent;
 
 namespace normeto.libs
 {

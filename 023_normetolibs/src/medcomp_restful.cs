@@ -21,10 +21,8 @@ using static normeto.libs.IxdeLor;
 
 using normeto.opti.allscript;
 using normeto.opti.aims;
-using normeto.opti.cooldoc;
 using ICSharpCode.SharpZipLib.Zip;
 using normeto.opti.topconrdx;
-using normeto.opti.umls.restful;
 
 namespace normeto.libs
 {
@@ -181,15 +179,15 @@ namespace normeto.libs
                     foreach (CLProduct.listvals vals in Enum.GetValues(typeof(CLProduct.listvals)))
                     {
                         string val = "";
-                        if (vals == CLProduct.listvals.manufacturer) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_MANUFACTURER");
-                        else if (vals == CLProduct.listvals.series) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_SERIES");
-                        else if (vals == CLProduct.listvals.power) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_SPHERE");
-                        else if (vals == CLProduct.listvals.cylinder) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_CYLINDER");
-                        else if (vals == CLProduct.listvals.axis) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_AXIS");
-                        else if (vals == CLProduct.listvals.addition) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_ADD");
-                        else if (vals == CLProduct.listvals.basecurve) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_BASE_CURVE");
-                        else if (vals == CLProduct.listvals.diameter) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_DIAMETER");
-                        else if (vals == CLProduct.listvals.color) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_TINT");
+                        if (vals == CLProduct.listvals.MAN) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_MANUFACTURER");
+                        else if (vals == CLProduct.listvals.SERIES) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_SERIES");
+                        else if (vals == CLProduct.listvals.SPH) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_SPHERE");
+                        else if (vals == CLProduct.listvals.CYL) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_CYLINDER");
+                        else if (vals == CLProduct.listvals.AXIS) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_AXIS");
+                        else if (vals == CLProduct.listvals.ADD) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_ADD");
+                        else if (vals == CLProduct.listvals.BC) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_BASE_CURVE");
+                        else if (vals == CLProduct.listvals.DIAM) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_DIAMETER");
+                        else if (vals == CLProduct.listvals.COLOR) val = CNIcomponent.getStrFromXML(clxml, EyeType.ToString() + "_TINT");
                         if (!string.IsNullOrEmpty(val))
                         {
                             product.setVal(vals, val);

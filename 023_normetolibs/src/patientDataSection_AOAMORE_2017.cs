@@ -9,7 +9,6 @@ using normeto.libs.CQM;
 using CCD_SDTC;
 
 using System.Windows.Forms;
-using normeto.opti.cooldoc;
 
 namespace normeto.libs
 {

@@ -220,9 +220,9 @@ namespace normeto.libs
                         itemOrig = (HL7_ID)item;
                 // determine the type of action
                 if (itemOrig == null)
-                    itemAction = ItemAction.add;
+                    itemAction = ItemAction.Added;
                 else
-                    itemAction = ItemAction.edit;
+                    itemAction = ItemAction.Edited;
                 // display the form
                 repPage_providerAdd form = new repPage_providerAdd((repPage_providerAdd.Settings)editFormSettings, itemOrig, null);
                 // check the result
@@ -230,7 +230,7 @@ namespace normeto.libs
                 {
                     // Cancel leaves item unchanged and clears the action. Any other dialog result
                     // replaces item with form.Item.
-                    itemAction = ItemAction.none;
+                    itemAction = ItemAction.None;
                     return;
                 }
                 // create the item to hold the values
@@ -316,15 +316,15 @@ namespace normeto.libs
                         itemOrig = (HL7_CM)item;
                 // determine the type of action
                 if (itemOrig == null)
-                    itemAction = ItemAction.add;
+                    itemAction = ItemAction.Added;
                 else
-                    itemAction = ItemAction.edit;
+                    itemAction = ItemAction.Edited;
                 // display the form
                 repPage_providerAdd form = new repPage_providerAdd((repPage_providerAdd.Settings)editFormSettings, itemOrig, null);
                 // check the result
                 if (form.ShowDialog().Equals(DialogResult.Cancel))
                 {
-                    itemAction = ItemAction.none;
+                    itemAction = ItemAction.None;
                     return;
                 }
                 // create the item to hold the values
@@ -654,15 +654,15 @@ namespace normeto.libs
                         itemOrig = (HL7_CM_NDL)item;
                 // determine the type of action
                 if (itemOrig == null)
-                    itemAction = ItemAction.add;
+                    itemAction = ItemAction.Added;
                 else
-                    itemAction = ItemAction.edit;
+                    itemAction = ItemAction.Edited;
                 // display the form
                 repPage_providerAdd form = new repPage_providerAdd((repPage_providerAdd.Settings)editFormSettings, itemOrig, null);
                 // check the result
                 if (form.ShowDialog().Equals(DialogResult.Cancel))
                 {
-                    itemAction = ItemAction.none;
+                    itemAction = ItemAction.None;
                     return;
                 }
                 // create the item to hold the values

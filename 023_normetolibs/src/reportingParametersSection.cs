@@ -199,7 +199,7 @@ namespace normeto.libs
                     lowTime = stats.dataWrap.startDate;
                     lowFlavor = true;
                 }
-                else if (stats.occurrenceType.Value.Equals(EnumTypes_CQM.StatOccurrenceType.End))
+                else if (stats.occurrenceType.Value.Equals(EnumTypes_CQM.StatOccurrenceType.Last))
                 {
                     highTime = stats.dataWrap.startDate;
                     highFlavor = true;

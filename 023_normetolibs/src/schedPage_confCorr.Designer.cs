@@ -1,4 +1,3 @@
-using normeto.opti.cooldoc;
 using normeto.opti.utilities;
 
 namespace normeto.libs

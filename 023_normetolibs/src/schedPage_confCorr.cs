@@ -1,4 +1,3 @@
-using normeto.opti.cooldoc;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;

@@ -26,6 +26,7 @@ namespace normeto.libs
             BUTTON,
             DROPDOWN,
             CODEDDropDown,
+            RADIO,
         }
 
         public int width;
@@ -35,6 +36,29 @@ namespace normeto.libs
         public colType type;
         public string Data;
         public string mappingname;
+        public bool autoComplete;
+
+        /// <summary>
+        /// The format the column shows its dates in (DefaultCellStyle.Format).
+        /// </summary>
+        public string dateFormat;
+        public bool showUpDown;
+
+        /// <summary>
+        /// The grid column last built by Column.
+        /// </summary>
+        [XmlIgnore]
+        public DataGridViewColumn dc;
+
+        /// <summary>
+        /// The choices of a drop-down given as a table (DisplayMember/ValueMember name its columns).
+        /// </summary>
+        [XmlIgnore]
+        public DataTable dataSource;
+        [XmlIgnore]
+        public string displayMember;
+        [XmlIgnore]
+        public string valueMember;
 
         /// <summary>
         /// The type of the DataTable column; null gives a plain (string) column.
@@ -43,6 +67,11 @@ namespace normeto.libs
         public Type dataType;
 
         public serialDataGridViewColumn()
+        {
+        }
+
+        public serialDataGridViewColumn(colType type, int width, string mappingname, string text)
+            : this(type, width, mappingname, text, (string)null)
         {
         }
 
@@ -69,6 +98,21 @@ namespace normeto.libs
         public serialDataGridViewColumn(colType type, int width, string mappingname, string text, SelectableItem[] items, bool enabled)
             : this(type, width, mappingname, text, itemsToData(null, items), enabled)
         {
+        }
+
+        public serialDataGridViewColumn(colType type, int width, string mappingname, string text, SelectableItem[] items, bool enabled, bool autoComplete)
+            : this(type, width, mappingname, text, items, enabled)
+        {
+            this.autoComplete = autoComplete;
+        }
+
+        public serialDataGridViewColumn(colType type, int width, string mappingname, string text, DataTable items, Type valueType, string displayMember, string valueMember, bool enabled)
+            : this(type, width, mappingname, text, (string)null, enabled)
+        {
+            this.dataSource = items;
+            this.dataType = valueType;
+            this.displayMember = displayMember;
+            this.valueMember = valueMember;
         }
 
         private static string itemsToData(string[] items, SelectableItem[] codedItems)
@@ -100,12 +144,23 @@ namespace normeto.libs
                     case colType.CHECKBOX:
                         col = new DataGridViewCheckBoxColumn();
                         break;
+                    case colType.RADIO:
+                        col = new RadioColumn();
+                        break;
                     case colType.BUTTON:
                         col = new DataGridViewButtonColumn() { Text = text, UseColumnTextForButtonValue = true };
                         break;
                     case colType.DROPDOWN:
                     case colType.CODEDDropDown:
                         DataGridViewComboBoxColumn combo = new DataGridViewComboBoxColumn();
+                        if (dataSource != null)
+                        {
+                            combo.DataSource = dataSource;
+                            combo.ValueMember = valueMember;
+                            combo.DisplayMember = displayMember;
+                            col = combo;
+                            break;
+                        }
                         DataTable choices = new DataTable("items");
                         choices.Columns.Add("Code", typeof(string));
                         choices.Columns.Add("Description", typeof(string));
@@ -116,6 +171,13 @@ namespace normeto.libs
                         combo.ValueMember = "Code";
                         combo.DisplayMember = "Description";
                         col = combo;
+                        break;
+                    case colType.DATE:
+                    case colType.DATE_NULLABLE:
+                        if (!string.IsNullOrEmpty(dateFormat))
+                            col = new CalendarColumn(dateFormat, showUpDown, type == colType.DATE_NULLABLE);
+                        else
+                            col = new DataGridViewTextBoxColumn();
                         break;
                     default:
                         col = new DataGridViewTextBoxColumn();
@@ -132,6 +194,9 @@ namespace normeto.libs
                 else
                     col.Visible = false;
                 col.ReadOnly = !enabled;
+                if (!string.IsNullOrEmpty(dateFormat))
+                    col.DefaultCellStyle.Format = dateFormat;
+                dc = col;
                 return col;
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using normeto.opti.cooldoc;
 using normeto.opti.utilities;
 
 namespace normeto.libs {

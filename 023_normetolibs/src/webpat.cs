@@ -351,7 +351,7 @@ namespace normeto.libs
             {
                 stringBuilder.Append(WebPat.getWebVal(WebPat.patternList[i].xmlpattern, WebPat.patternList[i].webpattern, xml));
             }
-            return new Patient(acctid, 0, WebPat.getVal("Last", xml), WebPat.getVal("First", xml), WebPat.getVal("Middle", xml), WebPat.getVal("Address1", xml), WebPat.getVal("Address2", xml), WebPat.getVal("City", xml), WebPat.getVal("State", xml), WebPat.getVal("ZipCode", xml), c, WebPat.getVal("Suffix", xml), WebPat.getVal("Title", xml), WebPat.getVal("Home", xml), WebPat.getVal("Work", xml), WebPat.getVal("NickName", xml), WebPat.getVal("SSN", xml), WebPat.getDate("Bday", xml), stringBuilder.ToString());
+            return new Patient(acctid, 0, WebPat.getVal("Last", xml), WebPat.getVal("First", xml), WebPat.getVal("Middle", xml), WebPat.getVal("Address1", xml), WebPat.getVal("Address2", xml), WebPat.getVal("City", xml), WebPat.getVal("State", xml), WebPat.getVal("ZipCode", xml), c, WebPat.getVal("Suffix", xml), WebPat.getVal("Title", xml), WebPat.getVal("Home", xml), WebPat.getVal("Work", xml), WebPat.getVal("NickName", xml), WebPat.getVal("SSN", xml), WebPat.getDate("Bday", xml), stringBuilder.ToString(), 0, 0, 0, 0, null, null, 0, '\0', null, 'L', string.Empty);
         }
         /// <summary>
         /// Turns a missing tag into an empty string, so callers can test Length without a null

@@ -15,6 +15,10 @@ namespace ImportZenvedexUPCCD
     /// </summary>
     public class Frame : InventoryClass
     {
+        /// <summary>
+        /// The code the frame was looked up by (an RFID tag), kept while it is on screen.
+        /// </summary>
+        public string temp_item_id;
         public string A;
         public string B;
         public string ED;
@@ -67,7 +71,7 @@ namespace ImportZenvedexUPCCD
         /// Letters match the positions in getXML. a, c, m to p, r, t, u and v are not read here.
         /// </summary>
         public Frame(int id, int quant, long upc, bool isDeleted, string xml)
-            : base(id, quant, upc, xml, InventoryItemType.Frame, isDeleted)
+            : base(id, quant, upc, xml, normeto.libs.InventoryItemType.Frame, isDeleted)
         {
             collection = getValue(xml, "b");
             color = getValue(xml, "d");
@@ -110,7 +114,7 @@ namespace ImportZenvedexUPCCD
             string color, string material, string style, string eye,
             string dbl, string tmpls, string A, string B, string ED,
             string notes, string memo, string searchText, string gender, bool isDeleted, bool consignment)
-            : base(id, quant, upc, null, InventoryItemType.Frame, isDeleted)
+            : base(id, quant, upc, null, normeto.libs.InventoryItemType.Frame, isDeleted)
         {
             this.pprice = pprice;
             this.bbprice = bbprice;
@@ -415,6 +419,20 @@ namespace ImportZenvedexUPCCD
                 }
             }
         }
+        /// <summary>
+        /// The frame a sale was of: the one among frames with the UPC in the sale's description, else the
+        /// frame the database holds for that UPC.
+        /// </summary>
+        public static Frame getFrame(Trans trans, Frame[] frames, NORMETOAdmin admin)
+        {
+            long upc = trans.getUPC();
+            if (frames != null)
+                foreach (Frame frame in frames)
+                    if (frame != null && frame.UpcNum == upc)
+                        return frame;
+            return admin.getFrame(upc.ToString(), true);
+        }
+
         public static IComparer<Frame> CompareUpc()
         {
             // Created on first call and reused after that. The comparer keeps no state.

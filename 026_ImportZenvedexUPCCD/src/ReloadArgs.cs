@@ -1,4 +1,5 @@
 using System;
+using normeto.libs;
 
 namespace ImportZenvedexUPCCD {
     public class ReloadArgs : EventArgs {

@@ -55,7 +55,7 @@ namespace ImportZenvedexUPCCD {
             if (string.IsNullOrEmpty(encrypted)) {
                 return string.Empty;
             } else {
-                RijndaelEnhanced rijndael = new RijndaelEnhanced(passPhrase, passPhrase + passPhrase);
+                normeto.libs.RijndaelEnhanced rijndael = new normeto.libs.RijndaelEnhanced(passPhrase, passPhrase + passPhrase);
                 return rijndael.Decrypt(encrypted);
             }
         }
@@ -553,7 +553,7 @@ namespace ImportZenvedexUPCCD {
                 do {
                     try {
                         Frame f = getFrame(dr);
-                        f.itemType = InventoryItemType.Frame;
+                        f.itemType = normeto.libs.InventoryItemType.Frame;
                         frames.Add(f);
                     } catch(Exception) { }
                 } while (dr.Read());

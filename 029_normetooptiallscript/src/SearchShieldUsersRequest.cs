@@ -24,7 +24,7 @@ namespace normeto.opti.allscript {
         private string licenseIDField;
         private string firstNameField;
         private string lastNameField;
-        private Status userStatusField;
+        private ShieldUserStatus userStatusField;
         public string AccountID {
             get {
                 return this.accountIDField;
@@ -125,7 +125,7 @@ namespace normeto.opti.allscript {
             }
         }
         
-        public Status userStatus {
+        public ShieldUserStatus userStatus {
             get {
                 return this.userStatusField;
             }

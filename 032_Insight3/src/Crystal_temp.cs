@@ -27,14 +27,14 @@ namespace Insight3
 		public string defaultText;
 		public string[] options;
 
-		public KioskWizardPageWrapper(KioskWizardPageType _type, string _topText, string _defaultText, string[] _options)
+		public KioskWizardPageWrapper(KioskWizardPageType _type, string _topText, string _defaultText = null, string[] options = null)
 		{
 			this.type = _type;
 			this.topText = _topText;
 			this.defaultText = _defaultText;
 			// The caller's array is kept by reference, not copied, so later changes to it show
 			// here.
-			this.options = _options;
+			this.options = options;
 		}
 	}
 

@@ -894,11 +894,11 @@ namespace Callaren
                     {
                         if (p[i] != null)
                             g_text = Patient.getInfo(p[i].acctid, p[i].patient_first_name + " " + p[i].patient_last_name,
-                                p[i].patient_address1, p[i].patient_address2, p[i].patient_city, p[i].patient_state, p[i].patient_zip, ref al);
+                                p[i].patient_address1, p[i].patient_address2, p[i].patient_city, p[i].patient_state, p[i].patient_zip, out al);
                     }
                     else
                     {
-                        g_text = p[i].getBillingInfo(ref al);
+                        g_text = p[i].getBillingInfo(out al);
                     }
                     // Account ids of zero or below are left out of the audit list.
                     if (p[i].acctid > 0)

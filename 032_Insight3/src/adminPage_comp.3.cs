@@ -122,10 +122,10 @@ namespace Insight3
             this.chkPromptClosing = new System.Windows.Forms.CheckBox();
             this.chkTurnOffMessaging = new System.Windows.Forms.CheckBox();
             this.chkSSNonOnlinePatForm = new System.Windows.Forms.CheckBox();
-            this.hl7GB = new CNIGroupBox();
+            this.hl7GB = new NORMETOGroupBox();
             this.hl7FacilityTypeCmbBx = new System.Windows.Forms.ComboBox();
             this.hl7FacilityTypeLbl = new System.Windows.Forms.Label();
-            this.ralnedorMessagingGB = new CNIGroupBox();
+            this.ralnedorMessagingGB = new NORMETOGroupBox();
             this.imMsgRefreshNUD = new System.Windows.Forms.NumericUpDown();
             this.mailMsgRefreshNUD = new System.Windows.Forms.NumericUpDown();
             this.imMsgRefreshLbl = new System.Windows.Forms.Label();

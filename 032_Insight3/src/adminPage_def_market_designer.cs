@@ -45,17 +45,17 @@ namespace Insight3 {
             this.comboBoxRadBtn = new System.Windows.Forms.RadioButton();
             this.textBoxRadBtn = new System.Windows.Forms.RadioButton();
             this.editPanel = new normeto.libs.NORMETOPanel();
-            this.comboBoxModeGB = new normeto.libs.CNIGroupBox();
+            this.comboBoxModeGB = new normeto.libs.NORMETOGroupBox();
             this.marketNameLV = new System.Windows.Forms.ListView();
             this.columnHeader10 = new System.Windows.Forms.ColumnHeader();
             this.addBtn = new System.Windows.Forms.Button();
             this.editBtn = new System.Windows.Forms.Button();
             this.deleteBtn = new System.Windows.Forms.Button();
-            this.checkBoxModeGB = new normeto.libs.CNIGroupBox();
+            this.checkBoxModeGB = new normeto.libs.NORMETOGroupBox();
             this.checkBoxModeTB = new normeto.libs.NORMETOTextBox();
             this.marketNameLbl = new CNILabel();
             this.checkBoxModeLbl = new CNILabel();
-            this.textBoxModeGB = new normeto.libs.CNIGroupBox();
+            this.textBoxModeGB = new normeto.libs.NORMETOGroupBox();
             this.textBoxModeLbl = new CNILabel();
             this.marketBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.marketingContextMenu.SuspendLayout();
@@ -399,7 +399,7 @@ namespace Insight3 {
         /// comboBoxModeGB, checkBoxModeGB and textBoxModeGB share one location and size inside
         /// editPanel. load makes exactly one of them visible.
         /// </summary>
-        private normeto.libs.CNIGroupBox comboBoxModeGB;
+        private normeto.libs.NORMETOGroupBox comboBoxModeGB;
         private normeto.libs.NORMETOPanel mainPanel;
         private System.Windows.Forms.ListView marketNameLV;
         private System.Windows.Forms.ColumnHeader columnHeader10;
@@ -411,11 +411,11 @@ namespace Insight3 {
         private System.Windows.Forms.RadioButton checkBoxRadBtn;
         private System.Windows.Forms.RadioButton textBoxRadBtn;
         private System.Windows.Forms.RadioButton comboBoxRadBtn;
-        private normeto.libs.CNIGroupBox textBoxModeGB;
+        private normeto.libs.NORMETOGroupBox textBoxModeGB;
         private normeto.libs.NORMETOPanel modePanel;
         private normeto.libs.NORMETOPanel editPanel;
         private CNILabel textBoxModeLbl;
-        private normeto.libs.CNIGroupBox checkBoxModeGB;
+        private normeto.libs.NORMETOGroupBox checkBoxModeGB;
         private normeto.libs.NORMETOTextBox checkBoxModeTB;
         private CNILabel marketNameLbl;
         private CNILabel checkBoxModeLbl;

@@ -1,4 +1,5 @@
 using normeto.libs;
+using Crystal;
 using static normeto.libs.EyecareLeadersSystem;
 using static normeto.libs.MI7System;
 using static normeto.libs.MI7System.DataHandler;

@@ -193,7 +193,7 @@ namespace Insight3
 			this.label137 = new System.Windows.Forms.Label();
 			this.button52 = new System.Windows.Forms.Button();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.dviRemoGB = new normeto.libs.CNIGroupBox();
+			this.dviRemoGB = new normeto.libs.NORMETOGroupBox();
 			this.groupBox10 = new System.Windows.Forms.GroupBox();
 			this.dviDefs1 = new System.Windows.Forms.ComboBox();
 			this.dviDefs3 = new System.Windows.Forms.ComboBox();
@@ -294,7 +294,7 @@ namespace Insight3
 			this.label5 = new System.Windows.Forms.Label();
 			this.label28 = new System.Windows.Forms.Label();
 			this.tabPage8 = new System.Windows.Forms.TabPage();
-			this.cniGroupBox4 = new normeto.libs.CNIGroupBox();
+			this.cniGroupBox4 = new normeto.libs.NORMETOGroupBox();
 			this.M2Muser = new normeto.libs.NORMETOTextBox();
 			this.M2MPass = new normeto.libs.NORMETOTextBox();
 			this.M2MLoc = new System.Windows.Forms.ComboBox();
@@ -303,7 +303,7 @@ namespace Insight3
 			this.label120 = new System.Windows.Forms.Label();
 			this.label121 = new System.Windows.Forms.Label();
 			this.pictureBox21 = new System.Windows.Forms.PictureBox();
-			this.cniGroupBox3 = new normeto.libs.CNIGroupBox();
+			this.cniGroupBox3 = new normeto.libs.NORMETOGroupBox();
 			this.label113 = new System.Windows.Forms.Label();
 			this.label118 = new System.Windows.Forms.Label();
 			this.optikamUser = new normeto.libs.NORMETOTextBox();
@@ -311,11 +311,11 @@ namespace Insight3
 			this.radioEnableOptikam = new System.Windows.Forms.RadioButton();
 			this.pictureBox20 = new System.Windows.Forms.PictureBox();
 			this.optikamDays = new System.Windows.Forms.NumericUpDown();
-			this.cniGroupBox2 = new normeto.libs.CNIGroupBox();
+			this.cniGroupBox2 = new normeto.libs.NORMETOGroupBox();
 			this.radioDisableLensferry = new System.Windows.Forms.RadioButton();
 			this.radioEnableLensferry = new System.Windows.Forms.RadioButton();
 			this.pictureBox19 = new System.Windows.Forms.PictureBox();
-			this.cniGroupBox1 = new normeto.libs.CNIGroupBox();
+			this.cniGroupBox1 = new normeto.libs.NORMETOGroupBox();
 			this.button42 = new System.Windows.Forms.Button();
 			this.label112 = new System.Windows.Forms.Label();
 			this.label105 = new System.Windows.Forms.Label();
@@ -324,7 +324,7 @@ namespace Insight3
 			this.eyecarrotEmp = new System.Windows.Forms.ComboBox();
 			this.label111 = new System.Windows.Forms.Label();
 			this.pictureBox18 = new System.Windows.Forms.PictureBox();
-			this.zfGB = new normeto.libs.CNIGroupBox();
+			this.zfGB = new normeto.libs.NORMETOGroupBox();
 			this.zfSaveBtn = new System.Windows.Forms.Button();
 			this.zfOtherSettingsGB = new System.Windows.Forms.GroupBox();
 			this.zfHelpPatIdMinNumofDigitsBtn = new System.Windows.Forms.Button();
@@ -375,7 +375,7 @@ namespace Insight3
 			this.lvClaimsPortal = new System.Windows.Forms.ListView();
 			this.columnHeader34 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader35 = new System.Windows.Forms.ColumnHeader();
-			this.eCwMi7_Gb = new normeto.libs.CNIGroupBox();
+			this.eCwMi7_Gb = new normeto.libs.NORMETOGroupBox();
 			this.eCwMi7_remoteListenerPort_Nud = new System.Windows.Forms.NumericUpDown();
 			this.eCwMi7_remoteListenerPort_Lbl = new normeto.libs.CNILabel();
 			this.eCwMi7_localListenerIp_Tb = new System.Windows.Forms.TextBox();
@@ -388,7 +388,7 @@ namespace Insight3
 			this.eCwMi7_save_Btn = new System.Windows.Forms.Button();
 			this.eCwMi7_enable_Cb = new normeto.libs.NORMETOCheckBox();
 			this.eCwMi7_eCwLogo_Pb = new System.Windows.Forms.PictureBox();
-			this.eclGb = new normeto.libs.CNIGroupBox();
+			this.eclGb = new normeto.libs.NORMETOGroupBox();
 			this.eclImw_remoteListenerPort_Nud = new System.Windows.Forms.NumericUpDown();
 			this.eclImw_remoteListenerPort_Lbl = new normeto.libs.CNILabel();
 			this.eclImw_localListenerIp_Tb = new System.Windows.Forms.TextBox();
@@ -401,7 +401,7 @@ namespace Insight3
 			this.eclSaveBtn = new System.Windows.Forms.Button();
 			this.eclEnableCb = new normeto.libs.NORMETOCheckBox();
 			this.eclLogo = new System.Windows.Forms.PictureBox();
-			this.ellkayProgenityGB = new normeto.libs.CNIGroupBox();
+			this.ellkayProgenityGB = new normeto.libs.NORMETOGroupBox();
 			this.ellkayProgenityInterval2Lbl = new normeto.libs.CNILabel();
 			this.ellkayProgenityInterval3Lbl = new normeto.libs.CNILabel();
 			this.ellkayProgenityIntervalLbl = new normeto.libs.CNILabel();
@@ -415,7 +415,7 @@ namespace Insight3
 			this.ellkayLogoPB = new System.Windows.Forms.PictureBox();
 			this.scrollLbl = new normeto.libs.CNILabel();
 			this.hieTP = new System.Windows.Forms.TabPage();
-			this.oneHealthPortGB = new normeto.libs.CNIGroupBox();
+			this.oneHealthPortGB = new normeto.libs.NORMETOGroupBox();
 			this.oneHealthPortCompanyNameTB = new System.Windows.Forms.TextBox();
 			this.oneHealthPortCompanyNameLbl = new normeto.libs.CNILabel();
 			this.oneHealthPortTinTB = new System.Windows.Forms.TextBox();
@@ -426,7 +426,7 @@ namespace Insight3
 			this.oneHealthPortNpiLbl = new normeto.libs.CNILabel();
 			this.oneHealthPortEnableCB = new normeto.libs.NORMETOCheckBox();
 			this.oneHealthPortLogoPB = new System.Windows.Forms.PictureBox();
-			this.aoaMoreGB = new normeto.libs.CNIGroupBox();
+			this.aoaMoreGB = new normeto.libs.NORMETOGroupBox();
 			this.muMeasuresLnkLbl = new System.Windows.Forms.LinkLabel();
 			this.cqmDocLnkLbl = new System.Windows.Forms.LinkLabel();
 			this.aoaMoreCompanyNameTB = new System.Windows.Forms.TextBox();
@@ -439,12 +439,12 @@ namespace Insight3
 			this.aoaMoreNpiLbl = new normeto.libs.CNILabel();
 			this.aoaMoreEnableCB = new normeto.libs.NORMETOCheckBox();
 			this.aoaMoreLogoPB = new System.Windows.Forms.PictureBox();
-			this.myHealthGB = new normeto.libs.CNIGroupBox();
+			this.myHealthGB = new normeto.libs.NORMETOGroupBox();
 			this.myHealthSaveBtn = new System.Windows.Forms.Button();
 			this.myHealthHelpBtn = new System.Windows.Forms.Button();
 			this.myHealthEnableCB = new normeto.libs.NORMETOCheckBox();
 			this.myHealthLogoPB = new System.Windows.Forms.PictureBox();
-			this.khieGB = new normeto.libs.CNIGroupBox();
+			this.khieGB = new normeto.libs.NORMETOGroupBox();
 			this.khieUseChiefComplaintTbsLbl = new normeto.libs.CNILabel();
 			this.khieUseChiefComplaintTbsCB = new normeto.libs.NORMETOCheckBox();
 			this.cniLabel1 = new normeto.libs.CNILabel();
@@ -567,7 +567,7 @@ namespace Insight3
 			this.btnKioskEdit = new System.Windows.Forms.Button();
 			this.button45 = new System.Windows.Forms.Button();
 			this.secureMessaging_tp = new System.Windows.Forms.TabPage();
-			this.kno2_gb = new normeto.libs.CNIGroupBox();
+			this.kno2_gb = new normeto.libs.NORMETOGroupBox();
 			this.kno2_interval2_lbl = new normeto.libs.CNILabel();
 			this.kno2_interval3_lbl = new normeto.libs.CNILabel();
 			this.kno2_interval_lbl = new normeto.libs.CNILabel();

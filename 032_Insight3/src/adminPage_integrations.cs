@@ -282,7 +282,7 @@ namespace Insight3
 		private Label label31;
 		private System.Windows.Forms.GroupBox groupBox2;
 		private System.Windows.Forms.TabPage tabPage8;
-		private normeto.libs.CNIGroupBox zfGB;
+		private normeto.libs.NORMETOGroupBox zfGB;
 		private System.Windows.Forms.Label zfEmpLbl;
 		private System.Windows.Forms.ComboBox zfEmpCmbBx;
 		private normeto.libs.NORMETOTextBox zfPasswordTB;
@@ -316,7 +316,7 @@ namespace Insight3
 		private normeto.libs.NORMETOCheckBox zfPatIdMinNumofDigitsCB;
 		private System.Windows.Forms.Button zfHelpPatIdMinNumofDigitsBtn;
 		private System.Windows.Forms.TabPage hieTP;
-		private normeto.libs.CNIGroupBox khieGB;
+		private normeto.libs.NORMETOGroupBox khieGB;
 		private System.Windows.Forms.TextBox khieNpiTB;
 		private System.Windows.Forms.TextBox khiePartLocIdTB;
 		private System.Windows.Forms.TextBox khieBusinessNameTB;
@@ -368,7 +368,7 @@ namespace Insight3
 		private System.Windows.Forms.ColumnHeader columnHeader30;
 		private System.Windows.Forms.ColumnHeader columnHeader31;
 		private System.Windows.Forms.Button button25;
-		private normeto.libs.CNIGroupBox dviRemoGB;
+		private normeto.libs.NORMETOGroupBox dviRemoGB;
 		private System.Windows.Forms.GroupBox groupBox10;
 		private System.Windows.Forms.ComboBox dviDefs1;
 		private System.Windows.Forms.ComboBox dviDefs3;
@@ -399,7 +399,7 @@ namespace Insight3
 		private CNILabel cniLabel1;
 		private System.Windows.Forms.Button zfSaveBtn;
 		private System.Windows.Forms.TabPage other2Tp;
-		private normeto.libs.CNIGroupBox ellkayProgenityGB;
+		private normeto.libs.NORMETOGroupBox ellkayProgenityGB;
 		private System.Windows.Forms.PictureBox progenityLogoPB;
 		private System.Windows.Forms.PictureBox ellkayLogoPB;
 		private System.Windows.Forms.Button ellkayProgenitySaveBtn;
@@ -415,7 +415,7 @@ namespace Insight3
 		private normeto.libs.NORMETOCheckBox myHealthEnableCB;
 		private System.Windows.Forms.PictureBox myHealthLogoPB;
 		private System.Windows.Forms.Button myHealthSaveBtn;
-		private normeto.libs.CNIGroupBox myHealthGB;
+		private normeto.libs.NORMETOGroupBox myHealthGB;
 		private TabPage tabPage7;
 		private Label label19;
 		private TextBox csUserKey;
@@ -502,7 +502,7 @@ namespace Insight3
 		/// Starts at 0 until assigned.
 		/// </summary>
 		private int currentEmpEC;
-		private normeto.libs.CNIGroupBox aoaMoreGB;
+		private normeto.libs.NORMETOGroupBox aoaMoreGB;
 		private TextBox aoaMoreTinTB;
 		private CNILabel aoaMoreTinLbl;
 		private Button aoaMoreSaveBtn;
@@ -513,7 +513,7 @@ namespace Insight3
 		private PictureBox aoaMoreLogoPB;
 		private TextBox aoaMoreCompanyNameTB;
 		private CNILabel aoaMoreCompanyNameLbl;
-		private normeto.libs.CNIGroupBox oneHealthPortGB;
+		private normeto.libs.NORMETOGroupBox oneHealthPortGB;
 		private TextBox oneHealthPortCompanyNameTB;
 		private CNILabel oneHealthPortCompanyNameLbl;
 		private TextBox oneHealthPortTinTB;
@@ -576,7 +576,7 @@ namespace Insight3
 		/// </summary>
 		public normeto.libs.Billing[] bs;
 		private Panel panel3;
-		private normeto.libs.CNIGroupBox cniGroupBox1;
+		private normeto.libs.NORMETOGroupBox cniGroupBox1;
 		private Button button42;
 		private Label label112;
 		private Label label105;
@@ -585,11 +585,11 @@ namespace Insight3
 		private ComboBox eyecarrotEmp;
 		private Label label111;
 		private PictureBox pictureBox18;
-		private normeto.libs.CNIGroupBox cniGroupBox2;
+		private normeto.libs.NORMETOGroupBox cniGroupBox2;
 		private PictureBox pictureBox19;
 		private RadioButton radioDisableLensferry;
 		private RadioButton radioEnableLensferry;
-		private normeto.libs.CNIGroupBox cniGroupBox3;
+		private normeto.libs.NORMETOGroupBox cniGroupBox3;
 		private RadioButton radioButton5;
 		private RadioButton radioEnableOptikam;
 		private PictureBox pictureBox20;
@@ -597,7 +597,7 @@ namespace Insight3
 		private normeto.libs.NORMETOTextBox optikamUser;
 		private Label label113;
 		private NumericUpDown optikamDays;
-		private normeto.libs.CNIGroupBox cniGroupBox4;
+		private normeto.libs.NORMETOGroupBox cniGroupBox4;
 		private normeto.libs.NORMETOTextBox M2Muser;
 		private normeto.libs.NORMETOTextBox M2MPass;
 		private ComboBox M2MLoc;
@@ -648,7 +648,7 @@ namespace Insight3
 		private Button button52;
 		private Button btnKioskEdit;
 		private LinkLabel muMeasuresLnkLbl;
-		private normeto.libs.CNIGroupBox eclGb;
+		private normeto.libs.NORMETOGroupBox eclGb;
 		private PictureBox eclIMedicWareLogo;
 		private Button eclSaveBtn;
 		private normeto.libs.NORMETOCheckBox eclEnableCb;
@@ -656,7 +656,7 @@ namespace Insight3
 		private RadioButton useCodeSafeActive;
 		private GroupBox groupBoxKiosk;
 		private Label lblTestKioskNote;
-		private normeto.libs.CNIGroupBox eCwMi7_Gb;
+		private normeto.libs.NORMETOGroupBox eCwMi7_Gb;
 		private NumericUpDown eCwMi7_localListenerPort_Nud;
 		private CNILabel eCwMi7_localListenerPort_Lbl;
 		private TextBox eCwMi7_remoteListenerIp_Tb;
@@ -667,7 +667,7 @@ namespace Insight3
 		private PictureBox eCwMi7_eCwLogo_Pb;
 		private CNILabel scrollLbl;
 		private TabPage secureMessaging_tp;
-		private normeto.libs.CNIGroupBox kno2_gb;
+		private normeto.libs.NORMETOGroupBox kno2_gb;
 		private Button kno2_save_btn;
 		private normeto.libs.NORMETOCheckBox kno2_enable_cb;
 		private PictureBox kno2_logo_pb;

@@ -19,6 +19,8 @@ namespace Insight3 {
 		Button button3;
 		IContainer components = null;
 		///--------------------------------------------------------------------------------
+		/// <summary>The room's instrument name, which this dialog does not edit; kept as it was.</summary>
+		private string rdxName = "";
 		public adminPage_sched_pu2(RoomInfo ri, EventHandler _eh) {
 			eh = _eh;
 			InitializeComponent();
@@ -31,6 +33,7 @@ namespace Insight3 {
 				// Throws if alertTime is outside 0..300, the spinner's range.
 				numericUpDown1.Value = ri.alertTime;
 				textBox1.Text = ri.name;
+				rdxName = ri.rdxName;
 			} else {
 				button1.BackColor = Color.White;
 				button2.BackColor = Color.Black;
@@ -80,7 +83,7 @@ namespace Insight3 {
 		void button3_Click(object sender, EventArgs e) {
 			// The room is passed as the sender with null args. Its colours come from the text box
 			// preview, not the buttons.
-			eh(new RoomInfo(textBox1.Text, textBox1.ForeColor.ToArgb(), textBox1.BackColor.ToArgb(), (int)numericUpDown1.Value), null);
+			eh(new RoomInfo(textBox1.Text, textBox1.ForeColor.ToArgb(), textBox1.BackColor.ToArgb(), (int)numericUpDown1.Value, rdxName), null);
 			Close();
 		}
 		///--------------------------------------------------------------------------------

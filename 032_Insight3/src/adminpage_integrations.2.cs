@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using ZenviBex;
 using normeto.libs;
+using Crystal;
 using System.Drawing;
 using normeto.opti.utilities;
 using VelteRix;

@@ -1,7 +1,6 @@
 using System;
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.opti.cooldoc;
 
 namespace Insight3
 {

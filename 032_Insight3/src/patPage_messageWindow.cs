@@ -244,7 +244,7 @@ namespace Insight3
                     int? doctorEmpId = null;
                     DateTime dt = normeto.libs.NORMETOClock.getNow();
                     // dt is passed by ref, so the records use whatever date attempt leaves in it.
-                    normeto.libs.doctorOwnershipAssignment.attempt(acctid, ref doctorEmpId, ref assistingEmpId, ref dt);
+                    normeto.libs.doctorOwnershipAssignment.attempt(acctid, out doctorEmpId, out assistingEmpId, ref dt);
                     foreach (normeto.libs.MU.MeaningfulUse_Record.DataType dataType in datatypes)
                     {
                         // Nullable .Value throws InvalidOperationException if attempt leaves

@@ -8,6 +8,7 @@ namespace Insight3
     using System.Text;
     using System.Windows.Forms;
     using normeto.libs;
+    using Crystal;
     using normeto.opti.utilities;
     using Callaren;
     using VelteRix;

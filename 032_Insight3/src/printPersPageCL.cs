@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Text;
 using normeto.libs;
+using Crystal;
 using static normeto.libs.ClassHelpers;
 using normeto.opti.utilities;
 using VelteRix;

@@ -9,7 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 namespace Insight3
 {
-    using CNI_WPF_UI;
+    using NORMETO_WPF_UI;
     using normeto.libs;
     using normeto.opti.utilities;
     using Callaren;

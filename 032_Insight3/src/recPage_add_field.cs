@@ -78,7 +78,7 @@ namespace Insight3
                 System.Windows.Forms.GroupBox gb = null;
 
                 if (Utilities.recPage_edit_mode)
-                    gb = new CNIGroupBox();
+                    gb = new NORMETOGroupBox();
                 else
                     gb = new System.Windows.Forms.GroupBox();
 

@@ -213,8 +213,8 @@ namespace Insight3
 				button10.Enabled = false;
 				button11.Enabled = false;
 			}
-			dataGridTextBoxColumn3.Color = Color.LightBlue;
-            dataGridTextBoxColumn4.Color = Color.LightBlue;
+			dataGridTextBoxColumn3.set_Color(Color.LightBlue);
+            dataGridTextBoxColumn4.set_Color(Color.LightBlue);
 			// The form shows itself; callers only construct it.
 			this.Show();
 		}

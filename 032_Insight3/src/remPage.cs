@@ -8,9 +8,9 @@ using normeto.libs;
 using System.Collections.Generic;
 using System.Linq;
 using normeto.opti.utilities;
-using CNI_WPF_UI;
-using CNI_WPF_UI.Objects;
-using CNI_WPF_UI.CustomBaseControls.SubControls;
+using NORMETO_WPF_UI;
+using NORMETO_WPF_UI.Objects;
+using NORMETO_WPF_UI.CustomBaseControls.SubControls;
 using System.Drawing.Drawing2D;
 using VelteRix;
 
@@ -208,7 +208,7 @@ namespace Insight3
                     if(comboEmployeeFilter.Items[i] is Employee && admin.currentEmp.empid==((Employee) comboEmployeeFilter.Items[i]).empid) {
                         // The handler is detached while the current employee is preselected, so
                         // the selection raises no reload.
-                        CNI_WPF_UI.UI_ComboBox.selectedIndexChanged filterHandler=new CNI_WPF_UI.UI_ComboBox.selectedIndexChanged(comboEmployeeFilter_SelectedIndexChanged);
+                        NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged filterHandler=new NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged(comboEmployeeFilter_SelectedIndexChanged);
                         comboEmployeeFilter.SelectedIndexChanged-=filterHandler;
                         comboEmployeeFilter.SelectedIndex=i;
                         comboEmployeeFilter.SelectedIndexChanged+=filterHandler;
@@ -1006,7 +1006,7 @@ namespace Insight3
             this.type.Name = "type";
             this.type.Size = new System.Drawing.Size(259, 27);
             this.type.TabIndex = 6;
-            this.type.SelectedIndexChanged += new CNI_WPF_UI.UI_ComboBox.selectedIndexChanged(this.type_SelectedIndexChanged);
+            this.type.SelectedIndexChanged += new NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged(this.type_SelectedIndexChanged);
             // 
             // lblTaskList
             // 
@@ -1084,7 +1084,7 @@ namespace Insight3
             // btnRecurringTask
             // 
             this.btnRecurringTask.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnRecurringTask.GradientOptions = CNI_WPF_UI.CustomBaseControls.UI_WPF_Button.GradientOptions.Normal;
+            this.btnRecurringTask.GradientOptions = NORMETO_WPF_UI.CustomBaseControls.UI_WPF_Button.GradientOptions.Normal;
             this.btnRecurringTask.Font = new System.Drawing.Font("Arial", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.btnRecurringTask.ForeColor = System.Drawing.Color.Navy;
             this.btnRecurringTask.Location = new System.Drawing.Point(771, 531);
@@ -1102,7 +1102,7 @@ namespace Insight3
             this.comboEmployee.Size = new System.Drawing.Size(261, 27);
             this.comboEmployee.Sorted = true;
             this.comboEmployee.TabIndex = 3;
-            this.comboEmployee.SelectedIndexChanged += new CNI_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboEmployee_SelectedIndexChanged);
+            this.comboEmployee.SelectedIndexChanged += new NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboEmployee_SelectedIndexChanged);
             // 
             // lblEmployee
             // 
@@ -1142,7 +1142,7 @@ namespace Insight3
             this.comboEmployeeFilter.Size = new System.Drawing.Size(192, 27);
             this.comboEmployeeFilter.Sorted = true;
             this.comboEmployeeFilter.TabIndex = 16;
-            this.comboEmployeeFilter.SelectedIndexChanged += new CNI_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboEmployeeFilter_SelectedIndexChanged);
+            this.comboEmployeeFilter.SelectedIndexChanged += new NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboEmployeeFilter_SelectedIndexChanged);
             // 
             // linkLabelClear1
             // 
@@ -1227,7 +1227,7 @@ namespace Insight3
             this.cmbLocation.Size = new System.Drawing.Size(192, 27);
             this.cmbLocation.TabIndex = 15;
             this.cmbLocation.Visible = false;
-            this.cmbLocation.SelectedIndexChanged += new CNI_WPF_UI.UI_ComboBox.selectedIndexChanged(this.cmbLocation_SelectedIndexChanged);
+            this.cmbLocation.SelectedIndexChanged += new NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged(this.cmbLocation_SelectedIndexChanged);
             // 
             // lblDisplayTasksLoc
             // 
@@ -1335,7 +1335,7 @@ namespace Insight3
             // btnSearchTasks
             // 
             this.btnSearchTasks.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnSearchTasks.GradientOptions = CNI_WPF_UI.CustomBaseControls.UI_WPF_Button.GradientOptions.Normal;
+            this.btnSearchTasks.GradientOptions = NORMETO_WPF_UI.CustomBaseControls.UI_WPF_Button.GradientOptions.Normal;
             this.btnSearchTasks.Font = new System.Drawing.Font("Arial", 9.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.btnSearchTasks.ForeColor = System.Drawing.Color.Navy;
             this.btnSearchTasks.Location = new System.Drawing.Point(874, 318);
@@ -1366,7 +1366,7 @@ namespace Insight3
             this.comboEmpGroups.Size = new System.Drawing.Size(91, 24);
             this.comboEmpGroups.TabIndex = 38;
             this.comboEmpGroups.Visible = false;
-            this.comboEmpGroups.SelectedIndexChanged += new CNI_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboBoxGroups_SelectedIndexChanged);
+            this.comboEmpGroups.SelectedIndexChanged += new NORMETO_WPF_UI.UI_ComboBox.selectedIndexChanged(this.comboBoxGroups_SelectedIndexChanged);
             // 
             // duedate
             // 

@@ -11,6 +11,7 @@ using System.Drawing.Printing;
 using System.Collections;
 using System.Drawing;
 using normeto.opti.eyecarrot;
+using Patient = normeto.libs.Patient;
 using VelteRix;
 using Utilities = normeto.opti.utilities.Utilities;
 

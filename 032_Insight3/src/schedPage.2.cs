@@ -134,7 +134,7 @@ namespace Insight3
                     // into the catch below, and no correspondence notes are added for any row.
                     ii[i] = int.Parse(s[i][65]);
                 }
-                Utilities3.addCorrespondanceNotes(ii, "");
+                Callaren.Utilities3.addCorrespondanceNotes(ii, "");
 
 
             }

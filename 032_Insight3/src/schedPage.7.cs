@@ -315,7 +315,7 @@ namespace Insight3
 
         public void AddCorrespondanceNotes(int[] _acctids, string text)
         {
-            Utilities3.addCorrespondanceNotes(_acctids, "");
+            Callaren.Utilities3.addCorrespondanceNotes(_acctids, "");
         }
 
         #endregion ISchedPage Functions

@@ -240,7 +240,7 @@ namespace Insight3 {
         private bool displayLastAppts;
         #endregion
 
-        public schedPage(NORMETOAdmin admin, Form form, MenuHolder mh) : this(admin, form, mh, null)
+        public schedPage(NORMETOAdmin admin, Form form, Callaren.MenuHolder mh) : this(admin, form, mh, null)
         {
 
         }
@@ -249,11 +249,11 @@ namespace Insight3 {
         /// d, when given, is the date the page opens on. The shorter constructor passes null to
         /// open on today.
         /// </summary>
-        public schedPage(normeto.libs.NORMETOAdmin admin, Form form, MenuHolder mh, DateTime? d) : base(admin, mh)
+        public schedPage(normeto.libs.NORMETOAdmin admin, Form form, Callaren.MenuHolder mh, DateTime? d) : base(admin, mh)
         {
             pageType = normeto.opti.utilities.Utilities.mwtype.Scheduler;
 
-            if (NORMETOAdmin.UseWpfScheduler) {
+            if (admin.UseWpfScheduler) {
                 // built new scheduler
                 // skip rest of the initialization and use preconfigured Wpf Usercontrol
 
@@ -482,7 +482,7 @@ namespace Insight3 {
             NORMETOAdmin.UseWpfScheduler = !NORMETOAdmin.UseWpfScheduler;
             // The ini key stores the opposite of the flag: "useOldSched" is true when the new
             // scheduler is off.
-            NORMETOAdmin.setBoolIniValue("useOldSched", !NORMETOAdmin.UseWpfScheduler);
+            NORMETOAdmin.setBoolIniValue("useOldSched", !admin.UseWpfScheduler);
 
             // The flag is flipped first, so the Scheduler main page reloaded here on the UI thread
             // sees the new value.

@@ -1,3 +1,5 @@
+using normeto.libs;
+
 namespace Insight3
 {
     partial class schedPage_waitlist
@@ -34,7 +36,7 @@ namespace Insight3
             this.button2 = new System.Windows.Forms.Button();
             this.button3 = new System.Windows.Forms.Button();
             this.locationLabel = new CNILabel();
-            this.waitlistEntryGB = new normeto.libs.CNIGroupBox();
+            this.waitlistEntryGB = new normeto.libs.NORMETOGroupBox();
             this.callStatusRTB = new normeto.opti.utilities.NORMETORichTextBox();
             this.button1 = new System.Windows.Forms.Button();
             this.dateTimePicker1 = new System.Windows.Forms.DateTimePicker();
@@ -46,7 +48,7 @@ namespace Insight3
             this.primContact = new normeto.libs.NORMETOTextBox();
             this.wlLocationCmbBx = new System.Windows.Forms.ComboBox();
             this.patSearchBtn = new System.Windows.Forms.Button();
-            this.cniGroupBox1 = new normeto.libs.CNIGroupBox();
+            this.cniGroupBox1 = new normeto.libs.NORMETOGroupBox();
             this.sundayCB = new normeto.libs.NORMETOCheckBox();
             this.saturdayCB = new normeto.libs.NORMETOCheckBox();
             this.anyDayCB = new normeto.libs.NORMETOCheckBox();
@@ -55,7 +57,7 @@ namespace Insight3
             this.fridaysCB = new normeto.libs.NORMETOCheckBox();
             this.wednesdaysCB = new normeto.libs.NORMETOCheckBox();
             this.thursdaysCB = new normeto.libs.NORMETOCheckBox();
-            this.timeOfDayGB = new normeto.libs.CNIGroupBox();
+            this.timeOfDayGB = new normeto.libs.NORMETOGroupBox();
             this.anyTimeCB = new normeto.libs.NORMETOCheckBox();
             this.morningsCB = new normeto.libs.NORMETOCheckBox();
             this.afternoonsCB = new normeto.libs.NORMETOCheckBox();
@@ -668,7 +670,7 @@ namespace Insight3
         private System.Windows.Forms.ColumnHeader idColumn;
         private System.Windows.Forms.ColumnHeader patientNameColumn;
         private System.Windows.Forms.ColumnHeader notesColumn;
-        private normeto.libs.CNIGroupBox waitlistEntryGB;
+        private normeto.libs.NORMETOGroupBox waitlistEntryGB;
         private System.Windows.Forms.Button convertBtn;
         private System.Windows.Forms.Button addSaveBtn;
         private System.Windows.Forms.Label notesLbl;
@@ -679,13 +681,13 @@ namespace Insight3
         private System.Windows.Forms.Button newBtn;
         private System.Windows.Forms.Label label1;
         private normeto.libs.NORMETOCheckBox morningsCB;
-        private normeto.libs.CNIGroupBox cniGroupBox1;
+        private normeto.libs.NORMETOGroupBox cniGroupBox1;
         private normeto.libs.NORMETOCheckBox mondaysCB;
         private normeto.libs.NORMETOCheckBox tuesdaysCB;
         private normeto.libs.NORMETOCheckBox fridaysCB;
         private normeto.libs.NORMETOCheckBox wednesdaysCB;
         private normeto.libs.NORMETOCheckBox thursdaysCB;
-        private normeto.libs.CNIGroupBox timeOfDayGB;
+        private normeto.libs.NORMETOGroupBox timeOfDayGB;
         private normeto.libs.NORMETOCheckBox afternoonsCB;
         private System.Windows.Forms.ColumnHeader dateColumn;
         private System.Windows.Forms.Button patSearchBtn;

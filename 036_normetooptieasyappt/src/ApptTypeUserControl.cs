@@ -40,7 +40,7 @@ namespace normeto.opti.easyappt {
 			var sameDateLYEnd = sameDateLYStart.AddDays( 6 );
 
 			var adminA = new libs.AuditLog_RecordAction.AddWrapper();
-			var appts = libs.NORMETOAdmin.Admin.getScheds( 1, ref adminA );
+			var appts = libs.NORMETOAdmin.Admin.getScheds( 1, out adminA );
 
 			// create a list of appointments for each day of this week
 			var sundayAppts = new List<libs.Schedule>();

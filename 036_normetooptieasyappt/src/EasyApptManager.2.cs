@@ -42,7 +42,7 @@ namespace normeto.opti.easyappt
 
             if (emps == null || emps.Length < 1)
             {
-                CustomMessageBox.ShowBox("SYE Info", "You must enable at least 1 provider");
+                normeto.opti.utilities.CustomMessageBox.ShowBox("SYE Info", "You must enable at least 1 provider");
                 // Returns before WaitOne, so the finally block's Release is not reached for an
                 // empty employee list.
                 return;
@@ -200,14 +200,14 @@ namespace normeto.opti.easyappt
                         if (worker != null) worker.ReportProgress(85);
                         StringBuilder sb = new StringBuilder();
                         foreach (OnlineProvider op in onlineProviders) sb.Append(op.last_name).Append(", ");
-                        log(NORMETOAdmin.ScheduleYourExamLogType.Info, "Batch " + onlineProviders.Count.ToString() + " Providers: " + sb.ToString());
+                        log(NORMETOAdmin.ScheduleYourExamLogType.INFO, "Batch " + onlineProviders.Count.ToString() + " Providers: " + sb.ToString());
                         // The site's whole provider set is replaced: delete, then upload once
                         // plain and once with the 5 and sync-days arguments. Each step must report
                         // exactly the list's count, or the batch fails. Nothing restores deleted
                         // rows if a later upload throws.
                         if (!bean.deleteProviders() || bean.batchUpload(onlineProviders) != onlineProviders.Count || bean.batchUpload(onlineProviders, 5, EasyApptManager.sync_days_into_the_future) != onlineProviders.Count)
                         {
-                            log(NORMETOAdmin.ScheduleYourExamLogType.Error, "Batch " + onlineProviders.Count.ToString() + "Error adding Providers to Appointment website");
+                            log(NORMETOAdmin.ScheduleYourExamLogType.error, "Batch " + onlineProviders.Count.ToString() + "Error adding Providers to Appointment website");
                             throw new ApplicationException("Error adding Providers to Appointment website");
                         }
                         if (worker != null) worker.ReportProgress(90);
@@ -303,7 +303,7 @@ namespace normeto.opti.easyappt
 
             if (emps == null || emps.Length < 1)
             {
-                CustomMessageBox.ShowBox("SYE Info", "You must enable at least 1 provider");
+                normeto.opti.utilities.CustomMessageBox.ShowBox("SYE Info", "You must enable at least 1 provider");
                 return;
             }
 
@@ -389,7 +389,7 @@ namespace normeto.opti.easyappt
                     catch (Exception err)
                     {
                         string msg = emp.getSchedName() + " encountered some errors. ";
-                        log(NORMETOAdmin.ScheduleYourExamLogType.Error, msg + Environment.NewLine + Logger.ExceptionString(err, false));
+                        log(NORMETOAdmin.ScheduleYourExamLogType.error, msg + Environment.NewLine + Logger.ExceptionString(err, false));
                         Logger.MessageBoxShow(msg + Environment.NewLine + err.Message, msg);
                         // Any employee failure marks the connection as disconnected, but the loop
                         // continues.
@@ -421,7 +421,7 @@ namespace normeto.opti.easyappt
         /// </summary>
         private void addProvider(OnlineProvider p)
         {
-            log(NORMETOAdmin.ScheduleYourExamLogType.Info, "Upload provider:" + toString((OnlinePerson)p));
+            log(NORMETOAdmin.ScheduleYourExamLogType.INFO, "Upload provider:" + toString((OnlinePerson)p));
             if (!bean.addProvider(p, 5, EasyApptManager.sync_days_into_the_future)) throw new ApplicationException("Error adding Provider as USER on website");
             // Inactive providers are uploaded as users only, so their existing plans and
             // exceptions on the site are left untouched.
@@ -510,7 +510,7 @@ namespace normeto.opti.easyappt
                 }
                 catch (Exception err)
                 {
-                    log(NORMETOAdmin.ScheduleYourExamLogType.Error, Logger.ExceptionString(err, false));
+                    log(NORMETOAdmin.ScheduleYourExamLogType.error, Logger.ExceptionString(err, false));
                     throw new ApplicationException("Error deleting Providers ongoing schedule from website DB", err);
                 }
 
@@ -531,7 +531,7 @@ namespace normeto.opti.easyappt
                         }
                         catch (Exception err)
                         {
-                            log(NORMETOAdmin.ScheduleYourExamLogType.Error, Logger.ExceptionString(err, false));
+                            log(NORMETOAdmin.ScheduleYourExamLogType.error, Logger.ExceptionString(err, false));
                             throw new ApplicationException("Error adding Providers ongoing schedule", err);
                         }
                     }
@@ -548,7 +548,7 @@ namespace normeto.opti.easyappt
                     }
                     catch (Exception err)
                     {
-                        log(NORMETOAdmin.ScheduleYourExamLogType.Error, Logger.ExceptionString(err, false));
+                        log(NORMETOAdmin.ScheduleYourExamLogType.error, Logger.ExceptionString(err, false));
                         throw new ApplicationException("Error adding batch ongoing schedules", err);
                     }
                 }
@@ -559,7 +559,7 @@ namespace normeto.opti.easyappt
             }
             catch (Exception err)
             {
-                log(NORMETOAdmin.ScheduleYourExamLogType.Error, Logger.ExceptionString(err, false));
+                log(NORMETOAdmin.ScheduleYourExamLogType.error, Logger.ExceptionString(err, false));
                 throw new ApplicationException("Error adding Providers Schedule Ongoing Plan to Appointment website", err);
             }
             //done with providers plans
@@ -578,7 +578,7 @@ namespace normeto.opti.easyappt
                 }
                 catch (Exception err)
                 {
-                    log(NORMETOAdmin.ScheduleYourExamLogType.Error, Logger.ExceptionString(err, false));
+                    log(NORMETOAdmin.ScheduleYourExamLogType.error, Logger.ExceptionString(err, false));
                     throw new ApplicationException("Error deleteing Providers schedule exceptions from website", err);
                 }
 
@@ -595,7 +595,7 @@ namespace normeto.opti.easyappt
                 }
                 catch (Exception err)
                 {
-                    log(NORMETOAdmin.ScheduleYourExamLogType.Error, Logger.ExceptionString(err, false));
+                    log(NORMETOAdmin.ScheduleYourExamLogType.error, Logger.ExceptionString(err, false));
                     throw new ApplicationException("Error adding Providers Schedule Exceptions to website", err);
                 }
             }
@@ -605,7 +605,7 @@ namespace normeto.opti.easyappt
             }
             catch (Exception err)
             {
-                log(NORMETOAdmin.ScheduleYourExamLogType.Error, Logger.ExceptionString(err, false));
+                log(NORMETOAdmin.ScheduleYourExamLogType.error, Logger.ExceptionString(err, false));
                 throw new ApplicationException("Error adding Providers Schedule Exceptions to Appointment website", err);
             }
         }

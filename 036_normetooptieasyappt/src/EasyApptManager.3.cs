@@ -241,7 +241,7 @@ namespace normeto.opti.easyappt
                 // The window starts five days back so that recent past appointments still appear
                 // online.
                 DateTime? minimum = DateTime.Today.AddDays(-5);
-                normeto.libs.Schedule[] addArr = admin.getScheds4Online(minimum, null, ref auditLogging);
+                normeto.libs.Schedule[] addArr = admin.getScheds4Online(minimum, null, out auditLogging);
                 if (bw != null) bw.ReportProgress(15);
                 foreach (normeto.libs.Schedule a in addArr)
                     arr.Add(a);
@@ -255,14 +255,14 @@ namespace normeto.opti.easyappt
             {
                 // Cancelled, deleted and acctid 1 schedules are not uploaded. They are still
                 // passed to setUploadedTime below.
-                if (!normeto.libs.Schedule.SchedStatus.Cancelled.Equals(s.getSchedStatus()) && !s.deleted && s.acctid != 1)
+                if (!normeto.libs.Schedule.SchedStatus.canceled.Equals(s.getSchedStatus()) && !s.deleted && s.acctid != 1)
                 {
                     OnlineAppointment appt = toOnlineAppointment(s);
                     onlineAppts.Add(appt);
                     // Each patient is looked up and uploaded once per customer id, however many
                     // appointments they have.
                     if (recordedCustomerIDs.Contains(appt.customerid)) continue;
-                    Patient patient = admin.getPatient(appt.customerid, ref auditLogging);
+                    Patient patient = admin.getPatient(appt.customerid, out auditLogging);
                     OnlinePerson p = toOnlinePatient(patient);
                     // If the patient record is missing, the appointment is attached to
                     // blank_customer. The id is not recorded, so each later appointment for the
@@ -358,14 +358,14 @@ namespace normeto.opti.easyappt
                     }
                     catch (Exception ex)
                     {
-                        log(NORMETOAdmin.ScheduleYourExamLogType.Error, "Error updating upload time\n" + toString(ss) + "\n" + Logger.ExceptionString(ex, false));
+                        log(NORMETOAdmin.ScheduleYourExamLogType.error, "Error updating upload time\n" + toString(ss) + "\n" + Logger.ExceptionString(ex, false));
                         Logger.WriteError(ex);
                     }
                 }
             }
             catch (Exception ex)
             {
-                log(NORMETOAdmin.ScheduleYourExamLogType.Error, "Error updating upload time\n" + Logger.ExceptionString(ex, false));
+                log(NORMETOAdmin.ScheduleYourExamLogType.error, "Error updating upload time\n" + Logger.ExceptionString(ex, false));
                 Logger.WriteError(ex);
             }
         }
@@ -385,7 +385,7 @@ namespace normeto.opti.easyappt
             }
 
             DateTime? minimum = DateTime.Today.AddDays(-5);
-            normeto.libs.Schedule[] updateArr = admin.getScheds4Online(minimum, null, ref auditLogging);
+            normeto.libs.Schedule[] updateArr = admin.getScheds4Online(minimum, null, out auditLogging);
             if (bw != null) bw.ReportProgress(15);
 
             List<normeto.libs.Schedule> updates = new List<normeto.libs.Schedule>();
@@ -394,7 +394,7 @@ namespace normeto.opti.easyappt
             {
                 // A schedule is skipped if its lastModifiedDate is no later than its stored
                 // "uploaded" time. A missing or unparsable upload time means it is always sent.
-                if (!normeto.libs.Schedule.SchedStatus.Cancelled.Equals(dat.getSchedStatus()) && !dat.deleted && !(dat.acctid == 1))
+                if (!normeto.libs.Schedule.SchedStatus.canceled.Equals(dat.getSchedStatus()) && !dat.deleted && !(dat.acctid == 1))
                 {
                     if (!string.IsNullOrEmpty(dat.easyappt_xml))
                     {
@@ -405,7 +405,7 @@ namespace normeto.opti.easyappt
                     }
                     updates.Add(dat);
                 }
-                else if ((normeto.libs.Schedule.SchedStatus.Cancelled.Equals(dat.getSchedStatus()) || dat.deleted) && !(dat.acctid == 1))
+                else if ((normeto.libs.Schedule.SchedStatus.canceled.Equals(dat.getSchedStatus()) || dat.deleted) && !(dat.acctid == 1))
                 {
                     if (!string.IsNullOrEmpty(dat.easyappt_xml))
                     {
@@ -631,7 +631,7 @@ namespace normeto.opti.easyappt
                 EA_Enable enable = json2obj<EA_Enable>(beanEnabled);
                 if (enable == null)
                 {
-                    CustomMessageBox.ShowBox("Error", "Failed to deserialize EA_Enable data.", true);
+                    normeto.opti.utilities.CustomMessageBox.ShowBox("Error", "Failed to deserialize EA_Enable data.", true);
                     return false;
                 }
                 else if (enable.enabled.Equals(t) && enable.disabler != null && enable.disabler.Equals(disablerString()) && enable.manually.Equals(manually)) return true;
@@ -661,7 +661,7 @@ namespace normeto.opti.easyappt
                         string message = "You are trying to attempting to enable a function that was turned off at " +
                             enable.since.ToShortTimeString() + " by " + (enable.manually ? "user" : "machine") + " " + enable.disabler + ".  " +
                             "Continuing may cause problems with the Online Scheduler.  It is recommended that you Abort this attempt.";
-                        DialogResult ans = CustomMessageBox.ShowBox("Warning", message, MessageBoxButtons.AbortRetryIgnore);
+                        DialogResult ans = normeto.opti.utilities.CustomMessageBox.ShowBox("Warning", message, MessageBoxButtons.AbortRetryIgnore);
                         switch (ans)
                         {
                             case DialogResult.Abort: return false;
@@ -803,7 +803,7 @@ namespace normeto.opti.easyappt
         /// </summary>
         private void promptForGmailToken(String email, int cpmid)
         {
-            if (DialogResult.Yes.Equals(CustomMessageBox.ShowBox("Authorize online scheduler to use " + email,
+            if (DialogResult.Yes.Equals(normeto.opti.utilities.CustomMessageBox.ShowBox("Authorize online scheduler to use " + email,
                 "You have not yet authorized the sending through GMail.  \"Yes\" will open your browser window and allow you to log" +
                 " into your GMail account and ALLOW bookings.example to send email messages on your behalf.\n\n" +
                 "MAKE SURE YOU ARE LOGGING IN AS " + email, MessageBoxButtons.YesNoCancel)))
@@ -842,7 +842,7 @@ namespace normeto.opti.easyappt
             }
             if (!okToConnect())
             {
-                log(NORMETOAdmin.ScheduleYourExamLogType.Error, "Trying to add appointment but not OK to connect.");
+                log(NORMETOAdmin.ScheduleYourExamLogType.error, "Trying to add appointment but not OK to connect.");
                 // Marking the data out of sync leaves the addition to a later resync.
                 this.setOutOfSync(true);
                 return;
@@ -882,7 +882,7 @@ namespace normeto.opti.easyappt
                     }
                     catch (Exception ex)
                     {
-                        log(NORMETOAdmin.ScheduleYourExamLogType.Error, "Error updating upload time\n" + toString(s) + "\n" + Logger.ExceptionString(ex, false));
+                        log(NORMETOAdmin.ScheduleYourExamLogType.error, "Error updating upload time\n" + toString(s) + "\n" + Logger.ExceptionString(ex, false));
                         Logger.WriteError(ex);
                     }
 
@@ -890,7 +890,7 @@ namespace normeto.opti.easyappt
                     Patient patient = null;
                     if (s.acctid > 1)
                     {
-                        patient = admin.getPatient(s.acctid, ref auditLogging);
+                        patient = admin.getPatient(s.acctid, out auditLogging);
                         if (patient != null)
                         {
                             OnlinePerson p = toOnlinePatient(patient);
@@ -906,7 +906,7 @@ namespace normeto.opti.easyappt
                         }
                         else
                         {
-                            log(NORMETOAdmin.ScheduleYourExamLogType.Error, "Patient Missing\n" + toString(s));
+                            log(NORMETOAdmin.ScheduleYourExamLogType.error, "Patient Missing\n" + toString(s));
                         }
                     }
                 }
@@ -934,7 +934,7 @@ namespace normeto.opti.easyappt
             if ((-5) == admin.currentEmp.empid) return;
             if (!okToConnect())
             {
-                log(NORMETOAdmin.ScheduleYourExamLogType.Error, "Trying to update appointment change but not OK to connect.");
+                log(NORMETOAdmin.ScheduleYourExamLogType.error, "Trying to update appointment change but not OK to connect.");
                 this.setOutOfSync(true);
                 return;
             }

@@ -51,9 +51,9 @@ namespace normeto.opti.easyappt
                     case Schedule.ApptLogChange.update_priority:
                         break;
                     case Schedule.ApptLogChange.complete_change:
-                        // A completion removes the appointment online. appointmentCancel starts a
+                        // A completion (signed out) removes the appointment online. appointmentCancel starts a
                         // separate worker, which waits for this job to release the gate.
-                        if (Schedule.SchedStatus.COMPLETED.Equals(s.getSchedStatus()))
+                        if (Schedule.SchedStatus.signedout.Equals(s.getSchedStatus()))
                             appointmentCancel(s);
                         break;
                     default:
@@ -107,7 +107,7 @@ namespace normeto.opti.easyappt
                 Schedule s = (Schedule)e.Argument;
                 try
                 {
-                    if (!Schedule.SchedStatus.COMPLETED.Equals(s.getSchedStatus()))
+                    if (!Schedule.SchedStatus.signedout.Equals(s.getSchedStatus()))
                     {
                         OnlineAppointment a = toOnlineAppointment(s);
                         if (s.acctid == 1) //never upload NewPatient
@@ -153,7 +153,7 @@ namespace normeto.opti.easyappt
 
                             // The patient is sent after the appointment, with the same
                             // update-then-add rule.
-                            Patient p = admin.getPatient(s.acctid, ref aw);
+                            Patient p = admin.getPatient(s.acctid, out aw);
                             if (p != null)
                             {
                                 OnlinePerson onlinePatient = toOnlinePatient(p);
@@ -338,7 +338,7 @@ namespace normeto.opti.easyappt
             // applies the NextDownloadAfter window.
             if (force)
             {
-                log(NORMETOAdmin.ScheduleYourExamLogType.Check, "Force Check");
+                log(NORMETOAdmin.ScheduleYourExamLogType.check, "Force Check");
 
                 BackgroundWorker worker = new BackgroundWorker();
                 worker.DoWork += downloadDelayShort;
@@ -434,7 +434,7 @@ namespace normeto.opti.easyappt
                     // The unavailable notice is shown only while messageShown is false. Later
                     // failures only log.
                     if(!messageShown)
-                        CustomMessageBox.ShowBox("The Online Scheduler appears to be unavailable.  Continued attempts to connect will be made.  Please check your internet connection to make sure it is working.", "Error connecting to Online Scheduler");
+                        normeto.opti.utilities.CustomMessageBox.ShowBox("The Online Scheduler appears to be unavailable.  Continued attempts to connect will be made.  Please check your internet connection to make sure it is working.", "Error connecting to Online Scheduler");
                     messageShown = true;
                 }
                 else
@@ -618,10 +618,10 @@ namespace normeto.opti.easyappt
                         EasyApptSettings.setValue(EasyApptSettings.Settings.GmailAddress, email_user, false);
                         EasyApptSettings.setValue(EasyApptSettings.Settings.GmailRefreshToken, email_refresh_token,false); //setting this will trigger the reconnect mail client
 
-                        CustomMessageBox.ShowBox("SYE Info", "GMail Token updated.");
+                        normeto.opti.utilities.CustomMessageBox.ShowBox("SYE Info", "GMail Token updated.");
                     }
                     else
-                        CustomMessageBox.ShowBox("SYE Info", "GMail Token has not changed.");
+                        normeto.opti.utilities.CustomMessageBox.ShowBox("SYE Info", "GMail Token has not changed.");
                 }
                 finally
                 {
@@ -633,7 +633,7 @@ namespace normeto.opti.easyappt
                 }
             }
             else
-                CustomMessageBox.ShowBox("SYE Info", "GMail Token is empty.");
+                normeto.opti.utilities.CustomMessageBox.ShowBox("SYE Info", "GMail Token is empty.");
         }
 
         private static bool isDoingSomething()
@@ -775,7 +775,7 @@ namespace normeto.opti.easyappt
 
                     try
                     {
-                        log(NORMETOAdmin.ScheduleYourExamLogType.Check, "Doing the download to check for changes");
+                        log(NORMETOAdmin.ScheduleYourExamLogType.check, "Doing the download to check for changes");
                         List<OnlineAppointment> appts = bean.getAppointmentChanges(lastDownload);
                         if (appts.Count > 0)
                         {
@@ -791,7 +791,7 @@ namespace normeto.opti.easyappt
                                 StringBuilder clientMsg = new StringBuilder();
                                 clientMsg.AppendLine("Downloaded " + appts.Count + " changes from online scheduling website:").AppendLine();
                                 Logger.Write(clientMsg.ToString());
-                                log(NORMETOAdmin.ScheduleYourExamLogType.Download, "Downloaded " + appts.Count + " appointments");
+                                log(NORMETOAdmin.ScheduleYourExamLogType.download, "Downloaded " + appts.Count + " appointments");
 
                                 List<EA_Location_Message> messages = new List<EA_Location_Message>();
                                 foreach (OnlineAppointment a in appts)
@@ -1036,7 +1036,7 @@ namespace normeto.opti.easyappt
                 else
                 {
                     OnlinePerson np = bean.getPatient(a.customerid);
-                    log(NORMETOAdmin.ScheduleYourExamLogType.Download, "Online Patient: " + toString(np));
+                    log(NORMETOAdmin.ScheduleYourExamLogType.download, "Online Patient: " + toString(np));
                     if (np != null)
                     {
                         patientAdd(np, a.providerid, a.locationid);
@@ -1070,7 +1070,7 @@ namespace normeto.opti.easyappt
             Schedule s = toSchedule(a);
 
             string insurance = string.Empty;
-            Patient p = admin.getPatient(a.customerid, ref wr);
+            Patient p = admin.getPatient(a.customerid, out wr);
             if (string.IsNullOrEmpty(insurance))
             {
                 if (p != null)
@@ -1080,7 +1080,7 @@ namespace normeto.opti.easyappt
                     {
                         preferString = "\r\nPrefer: " + p.getValue("LL");
                     }
-                    insurance = (p.getName(ref wr) +
+                    insurance = (p.getName(out wr) +
                     "\r\nCell:" + NORMETOAdmin.displayPh(p.getValue("MM"), true) +
                     "\r\nHm:" + NORMETOAdmin.displayPh(p.patient_home_phone, true) +
                     "\r\nWk:" + NORMETOAdmin.displayPh(p.patient_work_phone, true) +

@@ -16,7 +16,7 @@ namespace normeto.opti.easyappt
             AuditLog_RecordAction.AddWrapper ulrw = null;
             // A download counts as a duplicate when any appointment for the same account on the
             // same date has an equal time, whatever its provider.
-            foreach (Schedule other in admin.getScheds(s.acctid, s.date, ref ulrw))
+            foreach (Schedule other in admin.getScheds(s.acctid, s.date, out ulrw))
             {
                 if (NORMETOAdmin.areEqualTime(other.time, s.time))
                     return true;
@@ -140,7 +140,7 @@ namespace normeto.opti.easyappt
         private void saveInsuranceToPat(Schedule s)
         {
             AuditLog_RecordAction.AddWrapper ulrw = null;
-            Patient p = admin.getPatient(s.acctid, ref ulrw);
+            Patient p = admin.getPatient(s.acctid, out ulrw);
             if (p != null)
                 saveInsuranceToPat(s.notes, p);
         }
@@ -157,13 +157,13 @@ namespace normeto.opti.easyappt
                         return;
                     Patient originalPat = pat.Clone();
 
-                    string insInfo = pat.getValue(Patient.pfields.Insurance);
+                    string insInfo = pat.getValue(Patient.pfields.ins_notes);
                     if (!string.IsNullOrEmpty(insInfo))
                         insInfo = Environment.NewLine + insInfo;
                     // The new entry goes before the old insurance text, so the newest is on top.
                     // Its form is the date, then " Updated Online.", a tab, and the extracted
                     // info.
-                    pat.setPatValue(Patient.pfields.Insurance, DateTime.Today.ToShortDateString() + " Updated Online." + "\t" + extractInsuranceInfo(notes) + insInfo);
+                    pat.setPatValue(Patient.pfields.ins_notes, DateTime.Today.ToShortDateString() + " Updated Online." + "\t" + extractInsuranceInfo(notes) + insInfo);
                     admin.updatePatient(pat, originalPat, true);
                 }
             }
@@ -226,15 +226,15 @@ namespace normeto.opti.easyappt
             if (string.IsNullOrEmpty(o.first_name)) o.first_name = " ";
             if (string.IsNullOrEmpty(o.phone_number)) o.phone_number = string.Empty;
 
-            Patient[] resultPats = admin.getPatsWhere(o.first_name, o.last_name, o.birthdate, string.Empty, ref ulrw, true); //didn't count distinct, so need more work to compare
+            Patient[] resultPats = admin.getPatsWhere(o.first_name, o.last_name, o.birthdate, string.Empty, out ulrw, true); //didn't count distinct, so need more work to compare
             // An existing patient is reused only when exactly one record matches name and
             // birthdate. Zero or several matches create a new record.
             if (resultPats != null && resultPats.Length == 1)
             {
                 log(NORMETOAdmin.ScheduleYourExamLogType.Save, "Existing Patient found:" + o.last_name + "," + o.first_name + " " + o.birthdate.GetValueOrDefault().ToShortDateString());
                 p = resultPats[0];
-                p.setPatValue(Patient.pfields.patCellular, Utilities.displayPhone(o.mobile_number, Utilities.DisplayPhoneType.DashDELIMS));
-                p.setPatValue(Patient.pfields.patEmail, o.email);
+                p.setPatValue(Patient.pfields.cellPhone, Utilities.displayPhone(o.mobile_number, Utilities.DisplayPhoneType.DashDELIMS));
+                p.setPatValue(Patient.pfields.Email_Address, o.email);
             }
             else
             { // create new customer
@@ -263,7 +263,7 @@ namespace normeto.opti.easyappt
                         // recall is made and the website keeps its own patient ID.
                         if (p.acctid == 0)
                         {
-                            log(NORMETOAdmin.ScheduleYourExamLogType.UnexpectedState, NORMETOAdmin.Admin.getExternalSearchHandler().getExternalSystemName() + " returned acctid=0:" + p.getName(ref ulrw));
+                            log(NORMETOAdmin.ScheduleYourExamLogType.UnexpectedState, NORMETOAdmin.Admin.getExternalSearchHandler().getExternalSystemName() + " returned acctid=0:" + p.getName(out ulrw));
                             Logger.MessageBoxShow("Problem Creating Patient in " + NORMETOAdmin.Admin.getExternalSearchHandler().getExternalSystemName(), "Please Try Again");
                             return;
                         }
@@ -309,7 +309,7 @@ namespace normeto.opti.easyappt
 
                 // After creation, a search by name and age that finds more than one record marks
                 // the online person's notes as a possible duplicate.
-                Patient[] samePats = admin.getPatsWhere(o.first_name, o.last_name, NORMETOAdmin.getAge(o.birthdate), null, ref ulrw);
+                Patient[] samePats = admin.getPatsWhere(o.first_name, o.last_name, NORMETOAdmin.getAge(o.birthdate), null, out ulrw);
                 if (samePats != null && samePats.Length > 1)
                     if (string.IsNullOrEmpty(o.notes))
                         o.notes = "Possible Duplicate Record";
@@ -318,7 +318,7 @@ namespace normeto.opti.easyappt
             }
             if (p != null)
             {
-                log(NORMETOAdmin.ScheduleYourExamLogType.UpdatePatientID, "Update Patient id: " + p.getName(ref ulrw) + " old:" + o.id + " new: " + p.acctid);
+                log(NORMETOAdmin.ScheduleYourExamLogType.UpdatePatientID, "Update Patient id: " + p.getName(out ulrw) + " old:" + o.id + " new: " + p.acctid);
                 // The website's patient ID is replaced with the local acctid. o.id is then changed
                 // too, so later steps for this booking use the local ID.
                 if (!bean.updatePatientID(o.id, p.acctid))

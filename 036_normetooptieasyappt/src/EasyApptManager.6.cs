@@ -13,30 +13,30 @@ namespace normeto.opti.easyappt
     public partial class EasyApptManager : normeto.libs.IExternalAppointmentSync, IExternalProviderScheduleSync
     {
         /// <summary>
-        /// Closed and Unavailable both become Unavailable, and Normal and any unlisted status
+        /// template and blockout both become Unavailable, and unconfirmed and any unlisted status
         /// become Active, so the online status cannot always be turned back into the original.
         /// </summary>
         public static OnlineAppointment.Status toOnlineAppointmentStatus(Schedule.SchedStatus s)
         {
             switch(s)
             {
-                case Schedule.SchedStatus.Unavailable:
+                case Schedule.SchedStatus.blockout:
                     return OnlineAppointment.Status.Unavailable;
-                case Schedule.SchedStatus.Cancel:
+                case Schedule.SchedStatus.canceled:
                     return OnlineAppointment.Status.Canceled;
-                case Schedule.SchedStatus.Confirmed:
+                case Schedule.SchedStatus.confirmed:
                     return OnlineAppointment.Status.Confirmed;
-                case Schedule.SchedStatus.Notify:
+                case Schedule.SchedStatus.leftmessage:
                     return OnlineAppointment.Status.Notified;
-                case Schedule.SchedStatus.Missed:
+                case Schedule.SchedStatus.missed:
                     return OnlineAppointment.Status.Missed;
-                case Schedule.SchedStatus.SignedIn:
+                case Schedule.SchedStatus.signedin:
                     return OnlineAppointment.Status.SignedIn;
-                case Schedule.SchedStatus.SignedOut:
+                case Schedule.SchedStatus.signedout:
                     return OnlineAppointment.Status.SignedOut;
-                case Schedule.SchedStatus.Closed:
+                case Schedule.SchedStatus.template:
                     return OnlineAppointment.Status.Unavailable;
-                case Schedule.SchedStatus.Normal:
+                case Schedule.SchedStatus.unconfirmed:
                     return OnlineAppointment.Status.Active;
                 default:
                     return OnlineAppointment.Status.Active;
@@ -271,8 +271,8 @@ namespace normeto.opti.easyappt
                 pat.patient_zip = customer.zip;
                 pat.birthday = customer.birthdate;
                 pat.patient_home_phone = Utilities.displayPhone(customer.phone_number);
-                pat.setPatValue(Patient.pfields.CellPhone, Utilities.displayPhone(customer.mobile_number));
-                pat.setPatValue(Patient.pfields.InternetEmailAddr, customer.email);
+                pat.setPatValue(Patient.pfields.cellPhone, Utilities.displayPhone(customer.mobile_number));
+                pat.setPatValue(Patient.pfields.Email_Address, customer.email);
                 // The email and text-message flags are always set to "Y", even when the address or
                 // number is empty.
                 pat.setPatValue(Patient.pfields.Email, "Y");
@@ -336,7 +336,7 @@ namespace normeto.opti.easyappt
             AuditLog_RecordAction.AddWrapper wrapper = null;
 
             if(NORMETOAdmin.Admin != null) {
-                MedComp m = NORMETOAdmin.Admin.getLastMedComp(p.acctid, null, ref wrapper);
+                MedComp m = NORMETOAdmin.Admin.getLastMedComp(p.acctid, null, out wrapper);
 
                 if(m != null) {
                     // The field key is the CustomerLanguage number followed by "r". Square

@@ -63,7 +63,7 @@ namespace normeto.opti.easyappt
         }
         public void log(Exception e)
         {
-            log(NORMETOAdmin.ScheduleYourExamLogType.ERROR,
+            log(NORMETOAdmin.ScheduleYourExamLogType.error,
                 Logger.ExceptionString(e, false));
         }
 
@@ -743,7 +743,7 @@ namespace normeto.opti.easyappt
             catch (Exception ex)
             {
                 Logger.WriteError(ex);
-                log(NORMETOAdmin.ScheduleYourExamLogType.ERROR,
+                log(NORMETOAdmin.ScheduleYourExamLogType.error,
                     Logger.ExceptionString(ex, false));
             }
         }

@@ -11,7 +11,8 @@ namespace normeto.libs
         Disabled,
         OK,
         EnabledOn_Another_Computer,
-        Removed
+        Removed,
+        Waiting
     }
 
     /// <summary>

@@ -1245,7 +1245,7 @@ namespace Insurance837
 						int patientid = 0;
 						AuditLog_RecordAction.AddWrapper auditItem = null;
 
-                        var inv = NORMETOAdmin.Admin.getInvoice(claimId, ref auditItem);
+                        var inv = NORMETOAdmin.Admin.getInvoice(claimId, out auditItem);
                         if (inv != null)
                             patientid = inv.acctid;
                         else // terminate processing the claim
@@ -1255,7 +1255,7 @@ namespace Insurance837
                             continue;
                         }
                         
-						var patient = NORMETOAdmin.Admin.getPatient(patientid, ref auditItem);
+						var patient = NORMETOAdmin.Admin.getPatient(patientid, out auditItem);
 						currentClaim.Patient.Name.First = patient.patient_first_name;
 						currentClaim.Patient.Name.Last = patient.patient_last_name;
 

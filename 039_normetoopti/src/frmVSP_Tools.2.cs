@@ -38,7 +38,7 @@ namespace normeto.opti
 
             // getPatient fills alAddWrapPatient, which is used for this audit entry. It is used
             // again in loadVSP_MembershipInfo when the patient is the primary insured.
-            patient = admin.getPatient(acctid, ref alAddWrapPatient);
+            patient = admin.getPatient(acctid, out alAddWrapPatient);
             
             if (AuditLog_Status.auditLogIsEnabled())
                 AuditLog_RecordAction.convertAndAdd(alAddWrapPatient, NORMETOAdmin.DataActionType.View, "Displaying Patient Demographics", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics }, null);
@@ -108,7 +108,7 @@ namespace normeto.opti
                     Logger.Write(LoggingLevel.Debug3, "frmVSP_Tools admin.getInsurance(patient.getInsuranceId(" + insuranceIndex.ToString() + ")); returned \"" + vspInsurance?.ToString() + "\"");
                     runForm = true;
                     AuditLog_RecordAction.AddWrapper alw = null;
-                    Text = "VSP Information - " + patient.getName(false, true, ref alw);
+                    Text = "VSP Information - " + patient.getName(false, true, out alw);
                     if (AuditLog_Status.auditLogIsEnabled())
                         AuditLog_RecordAction.convertAndAdd2(alw, NORMETOAdmin.DataActionType.View, "Displaying", "in Form Title Bar");
                     
@@ -164,7 +164,7 @@ namespace normeto.opti
             // "12345678".
             memberID = patient.getVspId(insuranceIndex);
             string tempMemberID = patient.getMemberID(insuranceIndex);
-            authNum = patient.getPatientInsValue(Patient.ifields.vspAuthCode, insuranceIndex);
+            authNum = patient.getPatientInsValue(Patient.ifields.auth_number, insuranceIndex);
             if (!String.IsNullOrEmpty(authNum))
                 txtAuthNum.Text = authNum;
 
@@ -183,7 +183,7 @@ namespace normeto.opti
                 // When it is empty, primaryMember is not assigned here.
                 String tempId = patient.getInsuredAcctid(insuranceIndex);
                 if (String.Empty != tempId)
-                    primaryMember = admin.getPatient(int.Parse(tempId), ref alw);
+                    primaryMember = admin.getPatient(int.Parse(tempId), out alw);
 
                 if (AuditLog_Status.auditLogIsEnabled())
                     AuditLog_RecordAction.convertAndAdd(alw, NORMETOAdmin.DataActionType.View, "Displaying Patient Demographics", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics }, null);
@@ -210,7 +210,7 @@ namespace normeto.opti
 
             // Only the exact value "1" takes the member name from the insured-name field. Any
             // other value, including null, uses the primary member's record.
-            if (!String.Equals(patient.getPatientInsValue(Patient.ifields.NameRel, insuranceIndex, false), "1"))
+            if (!String.Equals(patient.getPatientInsValue(Patient.ifields.p_InsRelation, insuranceIndex, false), "1"))
             {
                 txtFirstName.Text = primaryMember.patient_first_name;
                 txtLastName.Text = primaryMember.patient_last_name;
@@ -227,7 +227,7 @@ namespace normeto.opti
                 // The insured name is read as "Last, First". "Doe, Jane" gives last "Doe" and
                 // first "Jane", and any text after a second comma is ignored. With no comma only
                 // the last name is filled and the user is warned.
-                String[] nameParts = patient.getInsuredName(insuranceIndex, ref alDebug).Split(',');
+                String[] nameParts = patient.getInsuredName(insuranceIndex, out alDebug).Split(',');
                 if (AuditLog_Status.auditLogIsEnabled())
                     AuditLog_RecordAction.convertAndAdd2(alDebug, NORMETOAdmin.DataActionType.View, "Displaying");
                 if (nameParts.Length > 1)
@@ -260,7 +260,7 @@ namespace normeto.opti
             {
                 AuditLog_RecordAction auditBox = new AuditLog_RecordAction(
 patient.acctid, null, false, null, null, "patients", 0,
-null, NORMETOAdmin.DataType.Demographics, NORMETOAdmin.DataViewType.Undefined, NORMETOAdmin.DataActionType.View);
+null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View);
                 auditBox.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics };
                 auditBox.description = "Displaying Patient Demographics";
                 AuditLog_RecordAction.add(auditBox);
@@ -273,24 +273,24 @@ null, NORMETOAdmin.DataType.Demographics, NORMETOAdmin.DataViewType.Undefined, N
             if (patientRelation != "Member")
                 txtAuthMemberName.Text = patient.getValue(insChar + "f");
             else
-                txtAuthMemberName.Text = patient.getName(false, true, ref alDebug);
+                txtAuthMemberName.Text = patient.getName(false, true, out alDebug);
 
             txtAuthMemberID.Text = memberID;
-            txtAuthPatientName.Text = patient.getName(false, true, ref alDebug);
+            txtAuthPatientName.Text = patient.getName(false, true, out alDebug);
             cdRelationAuth.Text = patientRelation;
             txtMemberAddress.Text = patient.patient_address1;
             txtMemberCity.Text = patient.patient_city;
             txtMemberState.Text = patient.patient_state;
             txtMemberZip.Text = patient.patient_zip;
             // set comboBenefit
-            MemberBenefit eligibility = admin.getEligibilityLast(patient.acctid, ref alDebug);
+            MemberBenefit eligibility = admin.getEligibilityLast(patient.acctid, out alDebug);
             // An Id of 0 means no eligibility is on record, and the benefit combo is then left
             // unfilled.
             if (eligibility.Id != 0)
             {
                 mostRecentEligibilityID = eligibility.Id;
                 List<AuditLog_RecordAction.AddWrapper> alMemberBenefits = null;
-                List<Benefit> mbs = admin.getBenefits(mostRecentEligibilityID, ref alMemberBenefits);
+                List<Benefit> mbs = admin.getBenefits(mostRecentEligibilityID, out alMemberBenefits);
                 if (AuditLog_Status.auditLogIsEnabled())
                     AuditLog_RecordAction.convertAndAdd2(alMemberBenefits, NORMETOAdmin.DataActionType.View, "Displaying list of", "in ComboBox");
                 // A benefit is listed only if at least one of its services has
@@ -315,7 +315,7 @@ null, NORMETOAdmin.DataType.Demographics, NORMETOAdmin.DataViewType.Undefined, N
             // without clearing the combo, and the Contains check keeps repeated loads from adding
             // the same identifier twice.
             if (authorizations == null)
-                authorizations = admin.getAuthorizations(patient.acctid, ref alDebug);
+                authorizations = admin.getAuthorizations(patient.acctid, out alDebug);
             if (authorizations.Count > 0)
             {
                 if (AuditLog_Status.auditLogIsEnabled())
@@ -343,7 +343,7 @@ null, NORMETOAdmin.DataType.Demographics, NORMETOAdmin.DataViewType.Undefined, N
             {
                 AuditLog_RecordAction auditBox = new AuditLog_RecordAction(
 patient.acctid, null, false, null, null, "patients", 0,
-null, NORMETOAdmin.DataType.Demographics, NORMETOAdmin.DataViewType.Undefined, NORMETOAdmin.DataActionType.View);
+null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View);
                 auditBox.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics };
                 auditBox.description = "Displaying Patient Demographics";
                 AuditLog_RecordAction.add(auditBox);

@@ -457,8 +457,8 @@ namespace normeto.opti
 							// The patient is cloned before the authorization number and expiry are
 							// written, so updatePatient receives both the old and the new state.
 							Patient oldPatient = this.patient.Clone();
-							this.patient.setPatientInsValue(Patient.ifields.authNum, this.insuranceIndex, serviceRequestReply.vsrNumber);
-							this.patient.setPatientInsValue(Patient.ifields.ins_auth_exp, this.insuranceIndex, serviceRequestReply.expirationDate);
+							this.patient.setPatientInsValue(Patient.ifields.auth_number, this.insuranceIndex, serviceRequestReply.vsrNumber);
+							this.patient.setPatientInsValue(Patient.ifields.auth_expire_date, this.insuranceIndex, serviceRequestReply.expirationDate);
 							admin.updatePatient(this.patient, oldPatient);
 
 							// The array grows by one and the new reply goes last. Two stored

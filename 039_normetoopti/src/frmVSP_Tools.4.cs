@@ -388,10 +388,10 @@ namespace normeto.opti
                 if (this.listViewSavedAuths.Items == null || this.listViewSavedAuths.Items.Count == 0 || sender != null)
                 {
                     AuditLog_RecordAction.AddWrapper out_actions = null;
-                    savedRequests = this.admin.getVSP_SavedServiceRequests(((NORMETOObject)this.patient).acctid, ref out_actions);
+                    savedRequests = this.admin.getVSP_SavedServiceRequests(((NORMETOObject)this.patient).acctid, out out_actions);
                     if (AuditLog_Status.auditLogIsEnabled())
                     {
-                        AuditLog_RecordAction.convertAndAdd(out_actions, NORMETOAdmin.DataActionType.action_CodedLookup, "Displaying VSP Authorizations in list", (List<NORMETOAdmin.SubDataType>)null, (List<NORMETOAdmin.DataType>)null);
+                        AuditLog_RecordAction.convertAndAdd(out_actions, NORMETOAdmin.DataActionType.Query, "Displaying VSP Authorizations in list", (List<NORMETOAdmin.SubDataType>)null, (List<NORMETOAdmin.DataType>)null);
                     }
                     if (savedRequests != null && savedRequests.Count > 0)
                     {
@@ -505,7 +505,7 @@ namespace normeto.opti
                 this.loadPulledServiceRequests();
                 if (AuditLog_Status.auditLogIsEnabled())
                 {
-                    AuditLog_RecordAction.convertAndAdd2(out_actions_patient, NORMETOAdmin.DataActionType.action_CodedLookup, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(out_actions_patient, NORMETOAdmin.DataActionType.Query, "Displaying", "in list");
                 }
                 foreach (VSP_ServiceRequest pulledRequest in this.chosenPatientServiceRequests)
                 {
@@ -627,14 +627,14 @@ namespace normeto.opti
         private void btnWellVisionPlan_Click(object sender, EventArgs e)
         {
             AuditLog_RecordAction.AddWrapper out_actions = null;
-            string eligReport = this.admin.getEligReport(this.mostRecentEligibilityID, ref out_actions);
+            string eligReport = this.admin.getEligReport(this.mostRecentEligibilityID, out out_actions);
             new displayHTML(eligReport, out_actions).ShowDialog();
         }
 
         private void button4_Click(object sender, EventArgs e)
         {
             List<AuditLog_RecordAction.AddWrapper> out_actions = null;
-            DataSet allFields = this.admin.getEligibility_AllFields(this.mostRecentEligibilityID, ref out_actions);
+            DataSet allFields = this.admin.getEligibility_AllFields(this.mostRecentEligibilityID, out out_actions);
         }
 
         private void clearStatusTab()

@@ -21,7 +21,7 @@ namespace normeto.opti
             {
 
                 AuditLog_RecordAction.AddWrapper alAddWrapPatient = null;
-                Patient p = admin.getPatient(acctid, ref alAddWrapPatient);
+                Patient p = admin.getPatient(acctid, out alAddWrapPatient);
                 if (p == null || insuranceIndex < 0)
                     return;
                 // Snapshot before any edits; updatePatient receives it as the prior state.
@@ -67,7 +67,7 @@ namespace normeto.opti
                             Pat[] pats = null;
                             if (p.family_id != 0)
                             {
-                                pats = admin.getLinkedPats(p.family_id, ref alAddWrapPatient);
+                                pats = admin.getLinkedPats(p.family_id, out alAddWrapPatient);
                             }
 
                             AuditLog_RecordAction.AddWrapper alAddWrapPrimaryp = null;
@@ -83,7 +83,7 @@ namespace normeto.opti
                                     // subscriber.
                                     if (lfName == member.MemberName)
                                     {
-                                        pPrimary = admin.getPatient(pats[i].acctid, ref alAddWrapPrimaryp);
+                                        pPrimary = admin.getPatient(pats[i].acctid, out alAddWrapPrimaryp);
                                         break;
                                     }
                                 }
@@ -354,7 +354,7 @@ namespace normeto.opti
                             {
                                 // Only Yes overwrites the patient's own name, birthday and ID; No
                                 // and Cancel skip those edits, but the update below still runs.
-                                if (DialogResult.Yes.Equals(MessageBox.Show(this, "Warning!! You are about to replace \n\n[" + this.patient.getName(false, true, ref this.alAddWrapPatient) + "] " + Utilities.displayDate(this.patient.birthday, "yyyy-MM-dd") + "\n\nwith\n\n[" + subscriber.name.ToLastCommaFirstString() + "] " + subscriber.dateOfBirth, "Changing Patient record", MessageBoxButtons.YesNoCancel)))
+                                if (DialogResult.Yes.Equals(MessageBox.Show(this, "Warning!! You are about to replace \n\n[" + this.patient.getName(false, true, out this.alAddWrapPatient) + "] " + Utilities.displayDate(this.patient.birthday, "yyyy-MM-dd") + "\n\nwith\n\n[" + subscriber.name.ToLastCommaFirstString() + "] " + subscriber.dateOfBirth, "Changing Patient record", MessageBoxButtons.YesNoCancel)))
                                 {
                                     this.patient.patient_first_name = subscriber.name.firstName;
                                     this.patient.patient_last_name = subscriber.name.lastName;

@@ -6,6 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Utilities = normeto.opti.utilities.Utilities;
+using Resources = normeto.opti.renlato.Properties.Resources;
 
 namespace normeto.opti.renlato
 {
@@ -207,9 +209,9 @@ namespace normeto.opti.renlato
             if (rs == null) return p;
 
             AuditLog_RecordAction.AddWrapper adwpat = null;
-            Patient ipat = NORMETOAdmin.Admin.getPatient(rs.acctid, ref adwpat);
+            Patient ipat = NORMETOAdmin.Admin.getPatient(rs.acctid, out adwpat);
 
-            AuditLog_RecordAction.convertAndAdd(adwpat, NORMETOAdmin.DataActionType.NONE, "Copying Patient's RALNEDOR internal acctid and Eppointment ID to RenlaTo Interface Diagnosis", new List<NORMETOAdmin.SubDataType>(), null);
+            AuditLog_RecordAction.convertAndAdd(adwpat, NORMETOAdmin.DataActionType.None, "Copying Patient's RALNEDOR internal acctid and Eppointment ID to RenlaTo Interface Diagnosis", new List<NORMETOAdmin.SubDataType>(), null);
 
             string[][] diags = rs.getDiags();
             List<InterfaceDiagnosis.IntDiagCodes> vdiag = new List<InterfaceDiagnosis.IntDiagCodes>();
@@ -329,9 +331,9 @@ namespace normeto.opti.renlato
             }
 
             AuditLog_RecordAction.AddWrapper adwpat = null;
-            Patient ipat = NORMETOAdmin.Admin.getPatient(rs.acctid, ref adwpat);
+            Patient ipat = NORMETOAdmin.Admin.getPatient(rs.acctid, out adwpat);
 
-            AuditLog_RecordAction.convertAndAdd(adwpat, NORMETOAdmin.DataActionType.NONE, "Copying Patient's RALNEDOR internal acctid and Eppointment ID to RenlaTo Interface Procedure", new List<NORMETOAdmin.SubDataType>(), null);
+            AuditLog_RecordAction.convertAndAdd(adwpat, NORMETOAdmin.DataActionType.None, "Copying Patient's RALNEDOR internal acctid and Eppointment ID to RenlaTo Interface Procedure", new List<NORMETOAdmin.SubDataType>(), null);
 
             // Set the service etc.
             p.patientIdEMR = ipat.acctid;
@@ -583,7 +585,7 @@ namespace normeto.opti.renlato
             }
 
             AuditLog_RecordAction.AddWrapper adwmc = null;
-            var spxml = mc.getValue("SP", false, null, ref adwmc);
+            var spxml = mc.getValue("SP", false, null, out adwmc);
             bool changed = false;
             bool error = false;
             if (!string.IsNullOrEmpty(spxml))
@@ -705,7 +707,7 @@ namespace normeto.opti.renlato
             }
             if (changed) mc.xml = CNIcomponent.updateXML(mc.xml, "SP", spxml);
 
-            var clxml = mc.getValue("CL", false, null, ref adwmc);
+            var clxml = mc.getValue("CL", false, null, out adwmc);
             if (!string.IsNullOrEmpty(clxml))
             {
                 // Contact lens slots CL0 to CL2 are sent as rxType cl1 to cl3.

@@ -44,6 +44,7 @@ namespace normeto.libs
     public interface IExternalInsuranceSupplier
     {
         List<Insurance> getExternalInsurance();
+        bool areEqual(Insurance a, Insurance b);
     }
 
     public interface IExternalContactsSupplier

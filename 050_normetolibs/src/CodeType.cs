@@ -24,12 +24,24 @@ namespace normeto.libs
             Progenity,
             Problem,
             System,
-            SnomedCoreProblem
+            SnomedCoreProblem,
+            ICD9_CM,
+            Cancellation,
+            CPT,
+            ICD_10_CM,
+            RX_NORM,
+            UMLS_IMMUNIZATIONS,
+            ALL_IN_UMLS_DB,
+            Procedure,
+            OBSERVATION_METHOD,
+            Longitudinal_Code_Title,
+            ICD10_Code_Title
         }
         public enum SubType
         {
             None,
-            PqrsMeasure
+            PqrsMeasure,
+            ProfFee
         }
         public enum GarteLix_Db_Code_Tables
         {

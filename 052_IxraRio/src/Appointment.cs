@@ -216,7 +216,7 @@ namespace IxraRio
 					else
 					{
 						var wrapper = null as AuditLog_RecordAction.AddWrapper;
-						var appts = NORMETOAdmin.Admin.getNextExams(AccountId, DateTime.Today, ref wrapper);
+						var appts = NORMETOAdmin.Admin.getNextExams(AccountId, DateTime.Today, out wrapper);
 						_futureAppointments.Clear();
 						if(appts != null)
 							for(int i = 0; i < appts.Length; i++)
@@ -347,7 +347,7 @@ namespace IxraRio
 					else
 					{
 						var wrapper = null as AuditLog_RecordAction.AddWrapper;
-						var appts = NORMETOAdmin.Admin.getLastExams(AccountId, ref wrapper);
+						var appts = NORMETOAdmin.Admin.getLastExams(AccountId, out wrapper);
 						_previousAppointments.Clear();
 						if(appts != null)
 							for(int i = 0; i < appts.Length; i++)
@@ -547,7 +547,7 @@ namespace IxraRio
 				if(rowIndex != null)
 				{
 					// Update schedule time
-					Time = Scheduler.GetTimeFromRowIndex(companySchedule, newEmployeeSchedule, rowIndex.Value, roundDownToNearestHour: true, shouldZeroOutSeconds: true);
+					Time = Scheduler.GetTimeFromRowIndex(companySchedule, newEmployeeSchedule, rowIndex.Value, true, true);
 				}
 				if(newEmployeeSchedule != null)
 				{
@@ -584,13 +584,13 @@ namespace IxraRio
 					// A database write happens only when the schedule differs from the snapshot.
 					if(!Schedule.Equals(backup?.Schedule))
 					{
-						var status = NORMETOAdmin.Admin.updateSched(Schedule, backup?.Schedule);
-						if(status == NORMETOAdmin.UpdateStatus.networkIssueOccurred)
+						var status = NORMETOAdmin.Admin.updateSched(Schedule, backup?.Schedule, false, true);
+						if(status == NORMETOAdmin.UpdateStatus.Failed)
 						{
 							CustomMessageBox.ShowBox("Failed", "Appointment Update/Create Failed.");
 							return false;
 						}
-						if(status == NORMETOAdmin.UpdateStatus.updatedBeforeTimestamp)
+						if(status == NORMETOAdmin.UpdateStatus.Conflict)
 						{
 							// Button 1 overwrites the stored record, using the freshly read record
 							// as the old state. Button 2 drops local edits, reloads the record and
@@ -600,7 +600,7 @@ namespace IxraRio
 							{
 								// Update whole appointment in database
 								var latestSchedule = NORMETOAdmin.Admin.getSched(Schedule.schedid);
-								status = NORMETOAdmin.Admin.updateSched(Schedule, latestSchedule, overWriteTimestamp: true);
+								status = NORMETOAdmin.Admin.updateSched(Schedule, latestSchedule, false, true, ignoreLastModified: true);
 							}
 							else if(result == 2)
 							{
@@ -1052,7 +1052,7 @@ namespace IxraRio
 			if(this.Schedule.schedid != 0)
 			{
 				var wrapper = null as AuditLog_RecordAction.AddWrapper;
-				var logs = NORMETOAdmin.Admin.getApptLog(this.Schedule.schedid, ref wrapper);
+				var logs = NORMETOAdmin.Admin.getApptLog(this.Schedule.schedid, out wrapper);
 				if(normeto.libs.AuditLog_Status.auditLogIsEnabled())
 					AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
 				for(int i = 0; i < logs.Length; i++)
@@ -1294,7 +1294,7 @@ namespace IxraRio
 		{
 			var results = new List<Schedule>();
 			var wrapper = null as AuditLog_RecordAction.AddWrapper;
-			var s = NORMETOAdmin.Admin.getScheds(appt.acctid, ref wrapper);
+			var s = NORMETOAdmin.Admin.getScheds(appt.acctid, out wrapper);
 			foreach(var i in s)
 			{
 				if(appt.date != null)
@@ -1311,7 +1311,7 @@ namespace IxraRio
 		{
 			var results = new List<Schedule>();
 			var wrapper = null as AuditLog_RecordAction.AddWrapper;
-			var scheds = NORMETOAdmin.Admin.getScheddEmp(s.date, s.locid, s.empid, ref wrapper);
+			var scheds = NORMETOAdmin.Admin.getScheddEmp(s.date, s.locid, s.empid, out wrapper);
 			// Only live bookings count: other appointments that are not deleted, not the
 			// placeholder account, not showed and not cancelled, and that have a start time.
 			foreach(Schedule i in scheds)
@@ -1346,7 +1346,7 @@ namespace IxraRio
 				string input = Scheduler.Settings.CustomAppointmentText;
 				var optionalWrapper = null as List<AuditLog_RecordAction.AddWrapper>;
 				if(!Scheduler.Settings.IsDefaultAppointmentTextUsed && !string.IsNullOrEmpty(input) && Flag < Scheduler.Settings.Flags.Count && Flag >= 0)
-					text = LinkedFields.getCustomString(input, Schedule, Scheduler.Settings.AllAppointmentTypes.ToArray(), Patient, NORMETOAdmin.Admin, Scheduler.Settings.Providers.ToArray(), Scheduler.Settings.Flags[Flag], Scheduler.Settings.Flags[Flag], false, Scheduler.Settings.CustomApptDisplayDataCont, ref optionalWrapper, Scheduler.Settings.Marketing);
+					text = LinkedFields.getCustomString(input, Schedule, Scheduler.Settings.AllAppointmentTypes.ToArray(), Patient, NORMETOAdmin.Admin, Scheduler.Settings.Providers.ToArray(), Scheduler.Settings.Flags[Flag], Scheduler.Settings.Flags[Flag], false, Scheduler.Settings.CustomApptDisplayDataCont, out optionalWrapper, Scheduler.Settings.Marketing);
 				else
 				{
 					text = PatientName;

@@ -255,7 +255,7 @@ namespace IxraRio
                 if (Settings.IsEmpViewLimitedToSelf)
                 {
                     empScheds.RemoveAll(e => e._empid != NORMETOAdmin.Admin.currentEmp.empid);
-                    appts = NORMETOAdmin.Admin.getScheddEmp(Scheduler.MainViewModel.SelectedDate, Scheduler.MainViewModel.SelectedLocation, NORMETOAdmin.Admin.currentEmp.empid, ref alAddWrapAppts).ToList();
+                    appts = NORMETOAdmin.Admin.getScheddEmp(Scheduler.MainViewModel.SelectedDate, Scheduler.MainViewModel.SelectedLocation, NORMETOAdmin.Admin.currentEmp.empid, out alAddWrapAppts).ToList();
                 }
                 else
                 {
@@ -268,7 +268,7 @@ namespace IxraRio
                         empScheds = empScheds.OrderBy(s => Settings.ProviderDisplayOrder.IndexOf(s.empid)).ToList();
                     }
 
-                    appts = NORMETOAdmin.Admin.getSchedd(Scheduler.MainViewModel.SelectedDate, Scheduler.MainViewModel.SelectedLocation, ref alAddWrapAppts).ToList();
+                    appts = NORMETOAdmin.Admin.getSchedd(Scheduler.MainViewModel.SelectedDate, Scheduler.MainViewModel.SelectedLocation, out alAddWrapAppts).ToList();
                 }
 
                 if (appointmentSync != null)
@@ -298,7 +298,7 @@ namespace IxraRio
                 if (Settings.IsEmpViewLimitedToSelf)
                 {
                     es = NORMETOAdmin.Admin.getEmpSchedWeek(NORMETOAdmin.Admin.currentEmp, CompanyStartTime, Scheduler.MainViewModel.SelectedLocation);
-                    appts = NORMETOAdmin.Admin.getWeeklySchedule(sOW, NORMETOAdmin.Admin.currentEmp.empid, Scheduler.MainViewModel.SelectedLocation, ref alAddWrapAppts).ToList();
+                    appts = NORMETOAdmin.Admin.getWeeklySchedule(sOW, NORMETOAdmin.Admin.currentEmp.empid, Scheduler.MainViewModel.SelectedLocation, out alAddWrapAppts).ToList();
                 }
                 else
                 {
@@ -326,7 +326,7 @@ namespace IxraRio
                         }
                     }
 
-                    appts = NORMETOAdmin.Admin.getWeeklySchedule(sOW, Scheduler.MainViewModel.SelectedEmployee.empid, Scheduler.MainViewModel.SelectedLocation, ref alAddWrapAppts).ToList();
+                    appts = NORMETOAdmin.Admin.getWeeklySchedule(sOW, Scheduler.MainViewModel.SelectedEmployee.empid, Scheduler.MainViewModel.SelectedLocation, out alAddWrapAppts).ToList();
                 }
 
                 for ( int i = 0; i < 7; i++ )
@@ -383,7 +383,7 @@ namespace IxraRio
 
 
                 // Get one month of schedules for the selected employee
-                normeto.libs.Schedule[] scheds = NORMETOAdmin.Admin.getMonthlySchedule( normeto.libs.NORMETOAdmin.convertDTtoSQL( firstDay ), Scheduler.MainViewModel.SelectedEmployee.empid, Scheduler.MainViewModel.SelectedLocation, ref alAddWrapAppts );
+                normeto.libs.Schedule[] scheds = NORMETOAdmin.Admin.getMonthlySchedule( normeto.libs.NORMETOAdmin.convertDTtoSQL( firstDay ), Scheduler.MainViewModel.SelectedEmployee.empid, Scheduler.MainViewModel.SelectedLocation, out alAddWrapAppts );
 
                 // Need to get the number of appointments per day to show in each of the days in monthly view
                 int[] numApptsForDay = new int[daysInMonth];

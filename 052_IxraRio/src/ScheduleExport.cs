@@ -152,7 +152,7 @@ namespace IxraRio
             if (Scheduler.Settings.CustomApptDisplayDataCont == null)
                 Scheduler.Settings.CustomApptDisplayDataCont = new normeto.libs.LinkedFields.CustomString_DataContainer();
 
-            return LinkedFields.getPatApptValues(pat, s, Scheduler.Settings.AppointmentTypes.ToArray(), Scheduler.Settings.Providers.ToArray(), null, ins, ins1, ins2, doc, NORMETOAdmin.Admin, Scheduler.Settings.Flags[1], Scheduler.Settings.Flags[2], patIns, patIns1, patIns2, pcp, getportal, Scheduler.Settings.CustomApptDisplayDataCont, ref alAddWrap, Scheduler.Settings.Marketing);
+            return LinkedFields.getPatApptValues(pat, s, Scheduler.Settings.AppointmentTypes.ToArray(), Scheduler.Settings.Providers.ToArray(), null, ins, ins1, ins2, doc, NORMETOAdmin.Admin, Scheduler.Settings.Flags[1], Scheduler.Settings.Flags[2], patIns, patIns1, patIns2, pcp, getportal, Scheduler.Settings.CustomApptDisplayDataCont, out alAddWrap, Scheduler.Settings.Marketing);
         }
 
         private normeto.libs.Insurance GetInsurance(int insid)

@@ -557,7 +557,7 @@ namespace IxraRio {
                 // one and the appointment has a patient. Otherwise the name (or notes) is printed
                 // with the alerts in brackets.
                 if (printScheduleInDisplayView && Scheduler.Settings != null && !string.IsNullOrEmpty(Scheduler.Settings.CustomAppointmentText) && currAppt.Patient != null) {
-                    var queryResult = LinkedFields.getCustomString(Scheduler.Settings.CustomAppointmentText, currAppt.Schedule, Scheduler.Settings.AllAppointmentTypes.ToArray(), currAppt.Patient, NORMETOAdmin.Admin, Scheduler.Settings.Providers.ToArray(), Scheduler.Settings.Flags[currAppt.Flag], Scheduler.Settings.Flags[currAppt.Flag], false, Scheduler.Settings.CustomApptDisplayDataCont, ref auditRecords, Scheduler.Settings.Marketing);
+                    var queryResult = LinkedFields.getCustomString(Scheduler.Settings.CustomAppointmentText, currAppt.Schedule, Scheduler.Settings.AllAppointmentTypes.ToArray(), currAppt.Patient, NORMETOAdmin.Admin, Scheduler.Settings.Providers.ToArray(), Scheduler.Settings.Flags[currAppt.Flag], Scheduler.Settings.Flags[currAppt.Flag], false, Scheduler.Settings.CustomApptDisplayDataCont, out auditRecords, Scheduler.Settings.Marketing);
                     apptStrings.Append(queryResult);
                 }
                 else {

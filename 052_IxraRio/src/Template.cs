@@ -580,7 +580,7 @@ namespace IxraRio
 
                 // The lookup fills result by ref, and result is then written to the audit log as a
                 // display action.
-                Frame_Log[] appointmentLog = Admin.getApptLog(this.Schedule.schedid, ref result);
+                Frame_Log[] appointmentLog = Admin.getApptLog(this.Schedule.schedid, out result);
 
                 AuditLog_RecordAction.convertAndAdd2(
                     result, NORMETOAdmin.DataActionType.display, "Displaying", "in list");

@@ -1298,6 +1298,22 @@ namespace normeto.opti.utilities
             return firstMatch;
         }
 
+        /// <summary>
+        /// Finds the run of items equal to searchCriteria in a list sorted by comparer: lower and
+        /// upper are the first and last index of the run. False, with both -1, when none matches.
+        /// </summary>
+        public static bool search<T>(List<T> list, T searchCriteria, IComparer<T> comparer, out int lower, out int upper)
+        {
+            lower = upper = -1;
+            if (list == null || list.Count == 0) return false;
+            int index = list.BinarySearch(searchCriteria, comparer);
+            if (index < 0) return false;
+            lower = upper = index;
+            while (lower > 0 && comparer.Compare(list[lower - 1], searchCriteria) == 0) lower--;
+            while (upper < list.Count - 1 && comparer.Compare(list[upper + 1], searchCriteria) == 0) upper++;
+            return true;
+        }
+
         public static List<T> SearchList_GetAllMatching<T>(T searchCriteria, List<T> list, IComparer<T> comparer)
         {
             bool sorted = true; // Defaulting to true because this is the more common case.

@@ -96,7 +96,66 @@ namespace NORMETO.VSP {
             [Description("n/a")]
             Newsletter,
             [Description("n/a")]
-            RelationshipCode
+            RelationshipCode,
+
+            // The lists of the VSP catalog that the practice's catalog tables (NORMETOAdmin.getList)
+            // are filled from; their catalog paths are not known here, so they carry no path.
+            [Description("n/a")]
+            VSP_Catalog_Lenses,
+            [Description("n/a")]
+            VSP_Catalog_Lens_VisionType,
+            [Description("n/a")]
+            VSP_Catalog_Lens_MaterialType,
+            [Description("n/a")]
+            VSP_Catalog_Lens_Manufacturer,
+            [Description("n/a")]
+            VSP_Catalog_UPC_Codes,
+            [Description("n/a")]
+            VSP_Catalog_Thickness,
+            [Description("n/a")]
+            VSP_Catalog_TreatmentType_Anti_reflective,
+            [Description("n/a")]
+            VSP_Catalog_TreatmentType_Anti_scratch,
+            [Description("n/a")]
+            VSP_Catalog_TreatmentType_Aspheric,
+            [Description("n/a")]
+            VSP_Catalog_TreatmentType_Colored,
+            [Description("n/a")]
+            VSP_Catalog_TreatmentType_Diamond_Hard,
+            [Description("n/a")]
+            VSP_Catalog_TreatmentType_Mirror_coat,
+            [Description("n/a")]
+            VSP_Catalog_TreatmentType_Oil_Treatment,
+            [Description("n/a")]
+            VSP_Catalog_TreatmentType_Photochromic,
+            [Description("n/a")]
+            VSP_Catalog_TreatmentType_Polarized,
+            [Description("n/a")]
+            VSP_Catalog_TreatmentType_Ultraviolet,
+            [Description("n/a")]
+            VSP_Catalog_CL_MaterialType,
+            [Description("n/a")]
+            VSP_Catalog_CL_ColorGroup,
+            [Description("n/a")]
+            VSP_Catalog_CL_BrandName,
+            [Description("n/a")]
+            VSP_Catalog_Exams_CPT,
+            [Description("n/a")]
+            VSP_Catalog_Exams_ICD,
+            [Description("n/a")]
+            VSP_Catalog_Frame_Supplier,
+            [Description("n/a")]
+            VSP_Catalog_Frame_Type,
+            [Description("n/a")]
+            VSP_Catalog_Frame_Shape,
+            [Description("n/a")]
+            VSP_Catalog_Frame_Color,
+            [Description("n/a")]
+            VSP_Catalog_Frame_NosePads,
+            [Description("n/a")]
+            VSP_Catalog_Frame_SlabOff,
+            [Description("n/a")]
+            VSP_Catalog_Frame_PressOnPrism
         }
         #endregion
 

@@ -23,7 +23,7 @@ namespace IxdaVo
             IsInitialized = true;
         }
     }
-    public class InventorySettings:CNI_WPF_UI.ObservableObject
+    public class InventorySettings:NORMETO_WPF_UI.ObservableObject
     {
         public System.Collections.ObjectModel.ObservableCollection<Employee> Employees { get; } = new System.Collections.ObjectModel.ObservableCollection<Employee>();
         public System.Collections.ObjectModel.ObservableCollection<NORMETOLocation> Locations { get; } = new System.Collections.ObjectModel.ObservableCollection<NORMETOLocation>();

@@ -60,8 +60,7 @@ namespace PrineVex {
 			End,
 			PivotStart,
 			PivotEnd,
-			LeftEdge,
-			MeasurementPeriodStart
+			LeftEdge
 		}
 		
 		public enum TimeType {

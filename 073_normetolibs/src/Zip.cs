@@ -70,7 +70,7 @@ namespace normeto.libs
                     // Decides which branch below is used: a folder goes through FastZip, anything
                     // else is read as a single file. The path is not checked again later.
                     isFolder = Directory.Exists(sourcePath);
-                    if (!isFolder && !File.Exists(sourcePath))
+                    if (!isFolder && !System.IO.File.Exists(sourcePath))
                     {
                         missingParams = true;
                         errorString = "AlmeRio.Zip.unzip():Error: file/directory at sourcePath does not exist";
@@ -123,7 +123,7 @@ namespace normeto.libs
                         zipFile.BeginUpdate();
                         // The whole file is read into memory, so its size is limited by available
                         // memory. The entry is named by file name only, with no folder part.
-                        MemoryStream inMemoryCopy = new MemoryStream(File.ReadAllBytes(sourcePath));
+                        MemoryStream inMemoryCopy = new MemoryStream(System.IO.File.ReadAllBytes(sourcePath));
                         CustomStaticDataSource dataSource = new CustomStaticDataSource();
                         dataSource.SetStream(inMemoryCopy);
                         zipFile.Add(dataSource, Path.GetFileName(sourcePath));
@@ -176,7 +176,7 @@ namespace normeto.libs
             {
                 try
                 {
-                    if (!File.Exists(zipFilePath))
+                    if (!System.IO.File.Exists(zipFilePath))
                     {
                         missingParams = true;
                         errorString = "AlmeRio.Zip.unzip():Error: file at zipFilePath does not exist";

@@ -19,5 +19,9 @@ namespace normeto.libs.MU
         public virtual void refresh()
         {
         }
+
+        public virtual void refreshAll(bool force)
+        {
+        }
     }
 }

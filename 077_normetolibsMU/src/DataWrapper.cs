@@ -208,7 +208,7 @@ namespace normeto.libs.MU
         /// <summary>
         /// parent, parentData, fid, the codes and the dates other than start and end stay unset.
         /// </summary>
-        public DataWrapper(Nullable<EnumTypes.DataType> dataType, object data, Nullable<int> acctid, Nullable<int> locid, Nullable<int> empid, Nullable<DateTime> startDate, Nullable<DateTime> endDate)
+        public DataWrapper(Nullable<EnumTypes.DataType> dataType, object data, Nullable<int> acctid, Nullable<int> locid, Nullable<int> empid, Nullable<DateTime> startDate, Nullable<DateTime> endDate = null)
             : this()
         {
             this.dataType = dataType;

@@ -32,7 +32,10 @@ namespace normeto.libs.MU
             TransitionedIn,
             ReferredIn,
             New,
-            SeenBefore
+            SeenBefore,
+            Unknown,
+            Never,
+            Historical
         }
         #endregion
 

@@ -86,7 +86,11 @@ namespace normeto.libs.MU
             CpoeDiagnosticImaging,
 
             [DescriptionAttribute("Receive and Reconcile (15)")]
-            ReceiveAndReconcile
+            ReceiveAndReconcile,
+
+            PatientLoggedIntoOnlinePatientPortal,
+            PatientViewedDownloadedOrTransmittedToThird,
+            PatientAccessVisitRelatedHealthInformationThroughAPI
         }
 
         public enum MeasurePortion

@@ -74,7 +74,7 @@ namespace Kno2.ApiTestClient.Core.Resources
         public string PdfFileName { get; set; }
         public byte[] PdfFileBytes { get; set; }
         public bool IsPreviewAvailable { get; set; }
-        public string SenderOrganizationId { get; set; }
+        public int? SenderOrganizationId { get; set; }
         public AttachmentMetaResource AttachmentMeta { get; set; }
 
         /// <summary>The file name of the native file, else of the PDF.</summary>
@@ -138,6 +138,7 @@ namespace Kno2.ApiTestClient.Core.Resources
     {
         public string id { get; set; }
         public string name { get; set; }
+        public string classificationCode { get; set; }
     }
 
     public class ReleasetypeRoot

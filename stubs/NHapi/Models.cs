@@ -19,6 +19,7 @@ namespace NHapi.Model.V251
     {
         public ID(IMessage message) : base(message) { }
         public ID(IMessage message, string description) : base(message) { }
+        public ID(IMessage message, int table) : base(message) { }
     }
 }
 
@@ -28,6 +29,7 @@ namespace NHapi.Model.V251
     {
         public IS(IMessage message) : base(message) { }
         public IS(IMessage message, string description) : base(message) { }
+        public IS(IMessage message, int table) : base(message) { }
     }
 }
 
@@ -980,6 +982,58 @@ namespace NHapi.Model.V251.Datatype
     }
 }
 
+namespace NHapi.Model.V251.Datatype
+{
+    public class LA2 : AbstractComposite
+    {
+        public LA2(IMessage message) : base(message) { }
+        public LA2(IMessage message, string description) : base(message) { }
+
+        protected override Func<IMessage, IType>[] ComponentFactories
+        {
+            get
+            {
+                return new Func<IMessage, IType>[]
+                {
+                    m => new global::NHapi.Model.V251.IS(m),
+                    m => new global::NHapi.Model.V251.IS(m),
+                    m => new global::NHapi.Model.V251.IS(m),
+                    m => new global::NHapi.Model.V251.Datatype.HD(m),
+                    m => new global::NHapi.Model.V251.IS(m),
+                    m => new global::NHapi.Model.V251.IS(m),
+                    m => new global::NHapi.Model.V251.IS(m),
+                    m => new global::NHapi.Model.V251.IS(m),
+                    m => new global::NHapi.Model.V251.ST(m),
+                    m => new global::NHapi.Model.V251.ST(m),
+                    m => new global::NHapi.Model.V251.ST(m),
+                    m => new global::NHapi.Model.V251.ST(m),
+                    m => new global::NHapi.Model.V251.ST(m),
+                    m => new global::NHapi.Model.V251.ID(m),
+                    m => new global::NHapi.Model.V251.ID(m),
+                    m => new global::NHapi.Model.V251.ST(m),
+                };
+            }
+        }
+
+        public global::NHapi.Model.V251.IS PointOfCare { get { return Comp<global::NHapi.Model.V251.IS>(0); } }
+        public global::NHapi.Model.V251.IS Room { get { return Comp<global::NHapi.Model.V251.IS>(1); } }
+        public global::NHapi.Model.V251.IS Bed { get { return Comp<global::NHapi.Model.V251.IS>(2); } }
+        public global::NHapi.Model.V251.Datatype.HD Facility { get { return Comp<global::NHapi.Model.V251.Datatype.HD>(3); } }
+        public global::NHapi.Model.V251.IS LocationStatus { get { return Comp<global::NHapi.Model.V251.IS>(4); } }
+        public global::NHapi.Model.V251.IS PatientLocationType { get { return Comp<global::NHapi.Model.V251.IS>(5); } }
+        public global::NHapi.Model.V251.IS Building { get { return Comp<global::NHapi.Model.V251.IS>(6); } }
+        public global::NHapi.Model.V251.IS Floor { get { return Comp<global::NHapi.Model.V251.IS>(7); } }
+        public global::NHapi.Model.V251.ST StreetAddress { get { return Comp<global::NHapi.Model.V251.ST>(8); } }
+        public global::NHapi.Model.V251.ST OtherDesignation { get { return Comp<global::NHapi.Model.V251.ST>(9); } }
+        public global::NHapi.Model.V251.ST City { get { return Comp<global::NHapi.Model.V251.ST>(10); } }
+        public global::NHapi.Model.V251.ST StateOrProvince { get { return Comp<global::NHapi.Model.V251.ST>(11); } }
+        public global::NHapi.Model.V251.ST ZipOrPostalCode { get { return Comp<global::NHapi.Model.V251.ST>(12); } }
+        public global::NHapi.Model.V251.ID Country { get { return Comp<global::NHapi.Model.V251.ID>(13); } }
+        public global::NHapi.Model.V251.ID AddressType { get { return Comp<global::NHapi.Model.V251.ID>(14); } }
+        public global::NHapi.Model.V251.ST OtherGeographicDesignation { get { return Comp<global::NHapi.Model.V251.ST>(15); } }
+    }
+}
+
 namespace NHapi.Model.V251.Segment
 {
     public class MSH : AbstractSegment
@@ -1817,6 +1871,19 @@ namespace NHapi.Model.V251.Segment
             add(m => new global::NHapi.Model.V251.Datatype.CE(m));
             add(m => new global::NHapi.Model.V251.NM(m));
             add(m => new global::NHapi.Model.V251.Datatype.CE(m));
+            add(m => new global::NHapi.Model.V251.Datatype.CE(m));
+            add(m => new global::NHapi.Model.V251.Datatype.CE(m));
+            add(m => new global::NHapi.Model.V251.Datatype.XCN(m));
+            add(m => new global::NHapi.Model.V251.Datatype.LA2(m));
+            add(m => new global::NHapi.Model.V251.ST(m));
+            add(m => new global::NHapi.Model.V251.NM(m));
+            add(m => new global::NHapi.Model.V251.Datatype.CE(m));
+            add(m => new global::NHapi.Model.V251.ST(m));
+            add(m => new global::NHapi.Model.V251.Datatype.TS(m));
+            add(m => new global::NHapi.Model.V251.Datatype.CE(m));
+            add(m => new global::NHapi.Model.V251.Datatype.CE(m));
+            add(m => new global::NHapi.Model.V251.Datatype.CE(m));
+            add(m => new global::NHapi.Model.V251.ID(m));
         }
 
         public global::NHapi.Model.V251.NM GiveSubIDCounter { get { return GetTypedField<global::NHapi.Model.V251.NM>(1, 0); } }
@@ -1826,6 +1893,33 @@ namespace NHapi.Model.V251.Segment
         public global::NHapi.Model.V251.Datatype.CE AdministeredCode { get { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(5, 0); } }
         public global::NHapi.Model.V251.NM AdministeredAmount { get { return GetTypedField<global::NHapi.Model.V251.NM>(6, 0); } }
         public global::NHapi.Model.V251.Datatype.CE AdministeredUnits { get { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(7, 0); } }
+        public global::NHapi.Model.V251.Datatype.CE AdministeredDosageForm { get { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(8, 0); } }
+        public global::NHapi.Model.V251.Datatype.CE GetAdministrationNotes(int rep) { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(9, rep); }
+        public global::NHapi.Model.V251.Datatype.CE[] GetAdministrationNotes() { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(9); }
+        public int AdministrationNotesRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(9); } }
+        public global::NHapi.Model.V251.Datatype.XCN GetAdministeringProvider(int rep) { return GetTypedField<global::NHapi.Model.V251.Datatype.XCN>(10, rep); }
+        public global::NHapi.Model.V251.Datatype.XCN[] GetAdministeringProvider() { return GetTypedField<global::NHapi.Model.V251.Datatype.XCN>(10); }
+        public int AdministeringProviderRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(10); } }
+        public global::NHapi.Model.V251.Datatype.LA2 AdministeredAtLocation { get { return GetTypedField<global::NHapi.Model.V251.Datatype.LA2>(11, 0); } }
+        public global::NHapi.Model.V251.ST AdministeredPerTimeUnit { get { return GetTypedField<global::NHapi.Model.V251.ST>(12, 0); } }
+        public global::NHapi.Model.V251.NM AdministeredStrength { get { return GetTypedField<global::NHapi.Model.V251.NM>(13, 0); } }
+        public global::NHapi.Model.V251.Datatype.CE AdministeredStrengthUnits { get { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(14, 0); } }
+        public global::NHapi.Model.V251.ST GetSubstanceLotNumber(int rep) { return GetTypedField<global::NHapi.Model.V251.ST>(15, rep); }
+        public global::NHapi.Model.V251.ST[] GetSubstanceLotNumber() { return GetTypedField<global::NHapi.Model.V251.ST>(15); }
+        public int SubstanceLotNumberRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(15); } }
+        public global::NHapi.Model.V251.Datatype.TS GetSubstanceExpirationDate(int rep) { return GetTypedField<global::NHapi.Model.V251.Datatype.TS>(16, rep); }
+        public global::NHapi.Model.V251.Datatype.TS[] GetSubstanceExpirationDate() { return GetTypedField<global::NHapi.Model.V251.Datatype.TS>(16); }
+        public int SubstanceExpirationDateRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(16); } }
+        public global::NHapi.Model.V251.Datatype.CE GetSubstanceManufacturerName(int rep) { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(17, rep); }
+        public global::NHapi.Model.V251.Datatype.CE[] GetSubstanceManufacturerName() { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(17); }
+        public int SubstanceManufacturerNameRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(17); } }
+        public global::NHapi.Model.V251.Datatype.CE GetSubstanceTreatmentRefusalReason(int rep) { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(18, rep); }
+        public global::NHapi.Model.V251.Datatype.CE[] GetSubstanceTreatmentRefusalReason() { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(18); }
+        public int SubstanceTreatmentRefusalReasonRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(18); } }
+        public global::NHapi.Model.V251.Datatype.CE GetIndication(int rep) { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(19, rep); }
+        public global::NHapi.Model.V251.Datatype.CE[] GetIndication() { return GetTypedField<global::NHapi.Model.V251.Datatype.CE>(19); }
+        public int IndicationRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(19); } }
+        public global::NHapi.Model.V251.ID CompletionStatus { get { return GetTypedField<global::NHapi.Model.V251.ID>(20, 0); } }
     }
 }
 
@@ -2467,6 +2561,7 @@ namespace NHapi.Model.V231
     {
         public ID(IMessage message) : base(message) { }
         public ID(IMessage message, string description) : base(message) { }
+        public ID(IMessage message, int table) : base(message) { }
     }
 }
 
@@ -2476,6 +2571,7 @@ namespace NHapi.Model.V231
     {
         public IS(IMessage message) : base(message) { }
         public IS(IMessage message, string description) : base(message) { }
+        public IS(IMessage message, int table) : base(message) { }
     }
 }
 
@@ -3068,6 +3164,34 @@ namespace NHapi.Model.V231.Datatype
     }
 }
 
+namespace NHapi.Model.V231.Datatype
+{
+    public class EI : AbstractComposite
+    {
+        public EI(IMessage message) : base(message) { }
+        public EI(IMessage message, string description) : base(message) { }
+
+        protected override Func<IMessage, IType>[] ComponentFactories
+        {
+            get
+            {
+                return new Func<IMessage, IType>[]
+                {
+                    m => new global::NHapi.Model.V231.ST(m),
+                    m => new global::NHapi.Model.V231.IS(m),
+                    m => new global::NHapi.Model.V231.ST(m),
+                    m => new global::NHapi.Model.V231.ID(m),
+                };
+            }
+        }
+
+        public global::NHapi.Model.V231.ST EntityIdentifier { get { return Comp<global::NHapi.Model.V231.ST>(0); } }
+        public global::NHapi.Model.V231.IS NamespaceID { get { return Comp<global::NHapi.Model.V231.IS>(1); } }
+        public global::NHapi.Model.V231.ST UniversalID { get { return Comp<global::NHapi.Model.V231.ST>(2); } }
+        public global::NHapi.Model.V231.ID UniversalIDType { get { return Comp<global::NHapi.Model.V231.ID>(3); } }
+    }
+}
+
 namespace NHapi.Model.V231.Segment
 {
     public class MSH : AbstractSegment
@@ -3446,12 +3570,50 @@ namespace NHapi.Model.V231.Segment
             add(m => new global::NHapi.Model.V231.IS(m));
             add(m => new global::NHapi.Model.V231.ID(m));
             add(m => new global::NHapi.Model.V231.Datatype.TS(m));
+            add(m => new global::NHapi.Model.V231.Datatype.XCN(m));
+            add(m => new global::NHapi.Model.V231.Datatype.TS(m));
+            add(m => new global::NHapi.Model.V231.Datatype.TS(m));
+            add(m => new global::NHapi.Model.V231.Datatype.TS(m));
+            add(m => new global::NHapi.Model.V231.Datatype.XCN(m));
+            add(m => new global::NHapi.Model.V231.Datatype.XCN(m));
+            add(m => new global::NHapi.Model.V231.Datatype.XCN(m));
+            add(m => new global::NHapi.Model.V231.Datatype.EI(m));
+            add(m => new global::NHapi.Model.V231.ST(m));
+            add(m => new global::NHapi.Model.V231.Datatype.EI(m));
+            add(m => new global::NHapi.Model.V231.Datatype.EI(m));
+            add(m => new global::NHapi.Model.V231.ST(m));
+            add(m => new global::NHapi.Model.V231.ID(m));
         }
 
         public global::NHapi.Model.V231.SI SetIDTXA { get { return GetTypedField<global::NHapi.Model.V231.SI>(1, 0); } }
         public global::NHapi.Model.V231.IS DocumentType { get { return GetTypedField<global::NHapi.Model.V231.IS>(2, 0); } }
         public global::NHapi.Model.V231.ID DocumentContentPresentation { get { return GetTypedField<global::NHapi.Model.V231.ID>(3, 0); } }
         public global::NHapi.Model.V231.Datatype.TS ActivityDateTime { get { return GetTypedField<global::NHapi.Model.V231.Datatype.TS>(4, 0); } }
+        public global::NHapi.Model.V231.Datatype.XCN GetPrimaryActivityProviderCodeName(int rep) { return GetTypedField<global::NHapi.Model.V231.Datatype.XCN>(5, rep); }
+        public global::NHapi.Model.V231.Datatype.XCN[] GetPrimaryActivityProviderCodeName() { return GetTypedField<global::NHapi.Model.V231.Datatype.XCN>(5); }
+        public int PrimaryActivityProviderCodeNameRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(5); } }
+        public global::NHapi.Model.V231.Datatype.TS OriginationDateTime { get { return GetTypedField<global::NHapi.Model.V231.Datatype.TS>(6, 0); } }
+        public global::NHapi.Model.V231.Datatype.TS TranscriptionDateTime { get { return GetTypedField<global::NHapi.Model.V231.Datatype.TS>(7, 0); } }
+        public global::NHapi.Model.V231.Datatype.TS GetEditDateTime(int rep) { return GetTypedField<global::NHapi.Model.V231.Datatype.TS>(8, rep); }
+        public global::NHapi.Model.V231.Datatype.TS[] GetEditDateTime() { return GetTypedField<global::NHapi.Model.V231.Datatype.TS>(8); }
+        public int EditDateTimeRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(8); } }
+        public global::NHapi.Model.V231.Datatype.XCN GetOriginatorCodeName(int rep) { return GetTypedField<global::NHapi.Model.V231.Datatype.XCN>(9, rep); }
+        public global::NHapi.Model.V231.Datatype.XCN[] GetOriginatorCodeName() { return GetTypedField<global::NHapi.Model.V231.Datatype.XCN>(9); }
+        public int OriginatorCodeNameRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(9); } }
+        public global::NHapi.Model.V231.Datatype.XCN GetAssignedDocumentAuthenticator(int rep) { return GetTypedField<global::NHapi.Model.V231.Datatype.XCN>(10, rep); }
+        public global::NHapi.Model.V231.Datatype.XCN[] GetAssignedDocumentAuthenticator() { return GetTypedField<global::NHapi.Model.V231.Datatype.XCN>(10); }
+        public int AssignedDocumentAuthenticatorRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(10); } }
+        public global::NHapi.Model.V231.Datatype.XCN GetTranscriptionistCodeName(int rep) { return GetTypedField<global::NHapi.Model.V231.Datatype.XCN>(11, rep); }
+        public global::NHapi.Model.V231.Datatype.XCN[] GetTranscriptionistCodeName() { return GetTypedField<global::NHapi.Model.V231.Datatype.XCN>(11); }
+        public int TranscriptionistCodeNameRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(11); } }
+        public global::NHapi.Model.V231.Datatype.EI UniqueDocumentNumber { get { return GetTypedField<global::NHapi.Model.V231.Datatype.EI>(12, 0); } }
+        public global::NHapi.Model.V231.ST ParentDocumentNumber { get { return GetTypedField<global::NHapi.Model.V231.ST>(13, 0); } }
+        public global::NHapi.Model.V231.Datatype.EI GetPlacerOrderNumber(int rep) { return GetTypedField<global::NHapi.Model.V231.Datatype.EI>(14, rep); }
+        public global::NHapi.Model.V231.Datatype.EI[] GetPlacerOrderNumber() { return GetTypedField<global::NHapi.Model.V231.Datatype.EI>(14); }
+        public int PlacerOrderNumberRepetitionsUsed { get { return GetTotalFieldRepetitionsUsed(14); } }
+        public global::NHapi.Model.V231.Datatype.EI FillerOrderNumber { get { return GetTypedField<global::NHapi.Model.V231.Datatype.EI>(15, 0); } }
+        public global::NHapi.Model.V231.ST UniqueDocumentFileName { get { return GetTypedField<global::NHapi.Model.V231.ST>(16, 0); } }
+        public global::NHapi.Model.V231.ID DocumentCompletionStatus { get { return GetTypedField<global::NHapi.Model.V231.ID>(17, 0); } }
     }
 }
 
@@ -3556,6 +3718,7 @@ namespace NHapi.Model.V23
     {
         public ID(IMessage message) : base(message) { }
         public ID(IMessage message, string description) : base(message) { }
+        public ID(IMessage message, int table) : base(message) { }
     }
 }
 
@@ -3565,6 +3728,7 @@ namespace NHapi.Model.V23
     {
         public IS(IMessage message) : base(message) { }
         public IS(IMessage message, string description) : base(message) { }
+        public IS(IMessage message, int table) : base(message) { }
     }
 }
 

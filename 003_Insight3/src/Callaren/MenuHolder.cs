@@ -1,21 +1,29 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using normeto.libs.Interface;
 
 namespace Callaren
 {
     /// <summary>
     /// The main window's menu as the pages see it: a page adds its own menus when it is shown and
     /// removes them when it closes, and finds the main window's menus ("File > Print Options",
-    /// "Support", "Import / Export") by their text.
+    /// "Support", "Import / Export") by their text. The main window derives from it; the pages
+    /// check that it is a live Control before they touch its menus.
     /// </summary>
-    public class MenuHolder
+    public class MenuHolder : Form, IMenuHolder
     {
-        public Menu menu;
-
-        public MenuHolder(Menu _menu)
+        private Menu menu
         {
-            menu = _menu;
+            get
+            {
+                if (this.Menu == null) this.Menu = new MainMenu();
+                return this.Menu;
+            }
+        }
+
+        public MenuHolder()
+        {
         }
 
         public void AddMenuItem(MenuItem mi)

@@ -324,8 +324,8 @@ namespace Callaren.DirectMail_Base_UI
             {
                 DirectMail_Task task = new DirectMail_Task(true);
                 DirectMail_Task.TaskData taskData = new DirectMail_Task.TaskData(DirectMail_Task.retrieveContacts, DirectMail_Task.taskCompleted, DirectMail_Task.Task.RetrieveContacts, true,
-                    DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj, DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
-                    DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list, DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
+                    DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj, DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                    DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list, DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
                     new DirectMail_Task.TaskData.TaskComplete(load_complete),
                     new List<object>(new LoadingProgressCtrl[] { loadingProgressCtrl }));
 
@@ -335,10 +335,10 @@ namespace Callaren.DirectMail_Base_UI
             {
                 Kno2_Task task = new Kno2_Task(true);
                 Kno2_Task.TaskData taskData = new Kno2_Task.TaskData(Kno2_Task.retrieveContacts, Kno2_Task.taskCompleted, Kno2_Task.Task.RetrieveContacts, true,
-                    Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
-                    Kno2_DataHandler_AbeoLibs.MainDataHandler.contactRolodexList_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactRolodexList,
-                    Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList,
-                    Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list, Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
+                    Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj, Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                    Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj, Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList,
+                    Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj, Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList,
+                    Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list, Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
                     new Kno2_Task.TaskData.TaskComplete(load_complete),
                     new List<object>(new LoadingProgressCtrl[] { loadingProgressCtrl }));
 
@@ -374,9 +374,9 @@ namespace Callaren.DirectMail_Base_UI
                     {
                         DirectMail_Base_Contact match = null;
                         if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
-                            match = NORMETOObjectListContainer_Base<DirectMail_Contact>.search_getFirstMatching((DirectMail_Contact)outsideContact, DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, NORMETOObject.CompareId());
+                            match = NORMETOObjectListContainer_Base<DirectMail_Contact>.search_getFirstMatching((DirectMail_Contact)outsideContact, DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont, NORMETOObject.CompareId());
                         else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
-                            match = NORMETOObjectListContainer_Base<Kno2_Contact>.search_getFirstMatching((Kno2_Contact)outsideContact, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, NORMETOObject.CompareId());
+                            match = NORMETOObjectListContainer_Base<Kno2_Contact>.search_getFirstMatching((Kno2_Contact)outsideContact, Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont, NORMETOObject.CompareId());
 
                         if (match != null)
                             loadContact(match);
@@ -417,11 +417,11 @@ namespace Callaren.DirectMail_Base_UI
 
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
-                lock (DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont)
+                lock (DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont)
                 {
-                    if (NORMETOObjectListContainer_Base<DirectMail_Contact>.NotNullOrEmpty(DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont))
+                    if (NORMETOObjectListContainer_Base<DirectMail_Contact>.NotNullOrEmpty(DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont))
                     {
-                        foreach (DirectMail_Contact contact in DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont.list)
+                        foreach (DirectMail_Contact contact in DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont.list)
                         {
                             lviSubItemsArr = new string[] { contact.getDescription(), contact.company_name, contact.email_address };
 
@@ -437,11 +437,11 @@ namespace Callaren.DirectMail_Base_UI
             }
             else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
             {
-                lock (Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont)
+                lock (Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont)
                 {
-                    if (NORMETOObjectListContainer_Base<Kno2_Contact>.NotNullOrEmpty(Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont))
+                    if (NORMETOObjectListContainer_Base<Kno2_Contact>.NotNullOrEmpty(Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont))
                     {
-                        foreach (Kno2_Contact contact in Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont.list)
+                        foreach (Kno2_Contact contact in Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont.list)
                         {
                             lviSubItemsArr = new string[] { contact.getDescription(), contact.company_name, contact.email_address, contact.fax_number };
 
@@ -564,18 +564,18 @@ namespace Callaren.DirectMail_Base_UI
                 {
                     if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                     {
-                        lock (DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj)
+                        lock (DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj)
                         {
                             // The in-memory copy is removed by id only after the database delete
                             // succeeds. This keeps the list and storage in step before the reload.
-                            NORMETOObjectListContainer<DirectMail_Contact>.RemoveAllMatching(DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, (DirectMail_Contact)currentContact, NORMETOObject.CompareId());
+                            NORMETOObjectListContainer<DirectMail_Contact>.RemoveAllMatching(DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont, (DirectMail_Contact)currentContact, NORMETOObject.CompareId());
                         }
                     }
                     else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                     {
-                        lock (Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj)
+                        lock (Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj)
                         {
-                            NORMETOObjectListContainer<Kno2_Contact>.RemoveAllMatching(Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, (Kno2_Contact)currentContact, NORMETOObject.CompareId());
+                            NORMETOObjectListContainer<Kno2_Contact>.RemoveAllMatching(Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont, (Kno2_Contact)currentContact, NORMETOObject.CompareId());
                         }
                     }
 

@@ -20,7 +20,6 @@ using DataGridViewCell = System.Windows.Forms.DataGridViewCell;
 using DataGridViewCheckBoxColumn = System.Windows.Forms.DataGridViewCheckBoxColumn;
 using DataGridViewComboBoxColumn = System.Windows.Forms.DataGridViewComboBoxColumn;
 using DataGridViewComboBoxDisplayStyle = System.Windows.Forms.DataGridViewComboBoxDisplayStyle;
-using DataGridViewHorizontalAlignment = System.Windows.Forms.DataGridViewHorizontalAlignment;
 using DataGridViewSelectionMode = System.Windows.Forms.DataGridViewSelectionMode;
 using DataGridViewTextBoxColumn = System.Windows.Forms.DataGridViewTextBoxColumn;
 using Keys = System.Windows.Forms.Keys;
@@ -52,7 +51,7 @@ namespace Callaren.DirectMail_Base_UI {
                 if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) msg = new DirectMail.DirectMail_Message();
                 else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) msg = new Kno2_Message();
 
-                msg.origApp = DirectMail_Base_Message.OriginatingApplication.InsightClient;
+                msg.origApp = DirectMail_Base_Message.OriginatingApplication.GarteLix;
 
                 msg.isDraft = true;
             }
@@ -85,9 +84,9 @@ namespace Callaren.DirectMail_Base_UI {
                 // from the release type chosen in subject_cmbBx.
                 subject_tb.ReadOnly = (mode.Equals(DirectMail_Base_Message.Mode.DirectMail) && !msg.isDraft) || mode.Equals(DirectMail_Base_Message.Mode.Kno2);
                 composeTp_showHeaders_btn.Visible =
-                    composeTp_showHeaders_btn.Enabled = mode.Equals(DirectMail_Base_Message.Mode.DirectMail) && !msg.isDraft && msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.XdmClient);
+                    composeTp_showHeaders_btn.Enabled = mode.Equals(DirectMail_Base_Message.Mode.DirectMail) && !msg.isDraft && msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.GarteLix);
                 refresh_releaseTypes_btn.Visible = mode.Equals(DirectMail_Base_Message.Mode.Kno2) && msg.isDraft && !readOnly;
-                composeTp_markAsUnread_btn.Visible = !msg.isDraft && msg.isSent && msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.XdmClient);
+                composeTp_markAsUnread_btn.Visible = !msg.isDraft && msg.isSent && msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.GarteLix);
 
                 if (!msg.isDraft) {
                     from_existingMsg_dgv.SelectionMode = DataGridViewSelectionMode.CellSelect;
@@ -164,7 +163,7 @@ namespace Callaren.DirectMail_Base_UI {
                 // Read acknowledgement is logged only for received XdmClient messages that are
                 // saved, not drafts, marked sent, and only when a current employee with empid 0 or
                 // higher is known.
-                if (msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.XdmClient) && !msg.isDraft && msg.isSent && NORMETOAdmin.Admin.currentEmp != null && NORMETOAdmin.Admin.currentEmp.empid >= 0) {
+                if (msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.GarteLix) && !msg.isDraft && msg.isSent && NORMETOAdmin.Admin.currentEmp != null && NORMETOAdmin.Admin.currentEmp.empid >= 0) {
                     if (!(msg.toAddressList.NotNullOrEmpty())) {
                         StringBuilder logSb = new StringBuilder();
                         logSb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: msg.toAddressList is null or empty");
@@ -188,7 +187,7 @@ namespace Callaren.DirectMail_Base_UI {
                         string checkAddress = null;
 
                         //Check IMAP credentials first
-                        Email imapSettings_forTest = DirectMail.DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(false);
+                        Email imapSettings_forTest = DirectMail.DirectMail_DataHandler_ValvaRel.MainDataHandler.ImapSettings(false);
                         // The IMAP account address is preferred over SMTP, and for each, a valid
                         // username is preferred over fromEmail.
                         if (imapSettings_forTest != null) {
@@ -199,7 +198,7 @@ namespace Callaren.DirectMail_Base_UI {
 
                         //If IMAP credentials were not set, check SMTP credentials
                         if (string.IsNullOrEmpty(checkAddress)) {
-                            Email smtpSettings_forTest = DirectMail.DirectMail_DataHandler_AbeoLibs.MainDataHandler.SmtpSettings(false);
+                            Email smtpSettings_forTest = DirectMail.DirectMail_DataHandler_ValvaRel.MainDataHandler.SmtpSettings(false);
                             if (smtpSettings_forTest != null) {
                                 if (NORMETOEmail.testEmailAddressIsValid(smtpSettings_forTest.username)) checkAddress = smtpSettings_forTest.username;
                                 else if (NORMETOEmail.testEmailAddressIsValid(smtpSettings_forTest.fromEmail)) checkAddress = smtpSettings_forTest.fromEmail;
@@ -242,7 +241,7 @@ namespace Callaren.DirectMail_Base_UI {
                         addLog.message_id = msg.id.Value;
 
                         addLog.actionType = DirectMail_Base_Message_User_Action.ActionType.Read;
-                        addLog.userType = DirectMail_Base_Message_User_Action.UserType.Receiver;
+                        addLog.userType = DirectMail_Base_Message_User_Action.UserType.Direct_Address;
                         addLog.empid = NORMETOAdmin.Admin.currentEmp.empid;
                         // The generic type has to match the concrete action class created for the
                         // mode.
@@ -257,7 +256,7 @@ namespace Callaren.DirectMail_Base_UI {
                             addLog.message_id = msg.id.Value;
 
                             addLog.actionType = DirectMail_Base_Message_User_Action.ActionType.Read;
-                            addLog.userType = DirectMail_Base_Message_User_Action.UserType.To;
+                            addLog.userType = DirectMail_Base_Message_User_Action.UserType.Direct_Address;
                             addLog.directAddress = address;
                             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) addLog.sqlInsert<DirectMail.DirectMail_Message_User_Action>(true);
                             else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) addLog.sqlInsert<Kno2_Message_User_Action>(true);
@@ -358,7 +357,7 @@ namespace Callaren.DirectMail_Base_UI {
             });
 
             //If the message was saved and came from XDM, generate xdm attachments from the xml attachments on a separate thread
-            if (composeTp_message.id.HasValue && composeTp_message.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.XdmClient) && savedAttachments.NotNullOrEmpty()) {
+            if (composeTp_message.id.HasValue && composeTp_message.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.GarteLix) && savedAttachments.NotNullOrEmpty()) {
                 // The task runner is created once under the lock, so concurrent loads share it;
                 // one task is queued per saved attachment.
                 lock (generateAndSaveXdmFilesFromXmlAttachments_task_lockObj) {
@@ -369,7 +368,7 @@ namespace Callaren.DirectMail_Base_UI {
                         DirectMail_Base_TaskData taskData = new DirectMail_Base_TaskData(
                             new NORMETOTaskData.TaskAction(DirectMail_Base_Task.generateAndSaveXdmFilesFromXmlAttachments),
                             new NORMETOTaskData.TaskCompleted(generateAndSaveXdmFilesFromXmlAttachments_completed),
-                            DirectMail_Base_TaskData.Task.GenerateXdmFilesFromXml,
+                            DirectMail_Base_TaskData.Task.GenerateAndSaveXdmFilesFromXmlAttachments,
                             true, mode, composeTp_message, savedAttachment, (List<DirectMail_Base_MessageAttachment_Data>)null);
                         generateAndSaveXdmFilesFromXmlAttachments_task.runTask(taskData);
                     }
@@ -418,7 +417,7 @@ namespace Callaren.DirectMail_Base_UI {
             else {
                 if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) msg = new DirectMail.DirectMail_Message();
                 else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) msg = new Kno2_Message();
-                msg.origApp = DirectMail_Base_Message.OriginatingApplication.InsightClient;
+                msg.origApp = DirectMail_Base_Message.OriginatingApplication.GarteLix;
             }
 
             //// Message Data

@@ -60,13 +60,13 @@ namespace Callaren.DirectMail_Base_UI
             // empty.
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) {
                 String email = null;
-                Email imapEmail = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(true);
+                Email imapEmail = DirectMail_DataHandler_ValvaRel.MainDataHandler.ImapSettings(true);
                 if (imapEmail != null) {
                     if (NORMETOEmail.testEmailAddressIsValid(imapEmail.username)) email = imapEmail.username;
                     else if (NORMETOEmail.testEmailAddressIsValid(imapEmail.fromEmail)) email = imapEmail.fromEmail;
                 }
                 if (String.IsNullOrEmpty(email)) {
-                    Email smtpEmail = DirectMail_DataHandler_AbeoLibs.MainDataHandler.SmtpSettings(true);
+                    Email smtpEmail = DirectMail_DataHandler_ValvaRel.MainDataHandler.SmtpSettings(true);
                     if (smtpEmail != null) {
                         if (NORMETOEmail.testEmailAddressIsValid(smtpEmail.username)) email = smtpEmail.username;
                         else if (NORMETOEmail.testEmailAddressIsValid(smtpEmail.fromEmail)) email = smtpEmail.fromEmail;
@@ -124,16 +124,13 @@ namespace Callaren.DirectMail_Base_UI
             {
                 if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                 {
-                    // In both modes the from grid and the to grid get the same table object. The
-                    // row handlers attached to to_dgv_dt therefore also fire for rows in the from
-                    // grid.
-                    from_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
-                    to_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
+                    from_dgv_dt = DirectMail_Base_Contact.get_existingMessage_toOrFrom_dt<DirectMail_Contact>();
+                    to_dgv_dt = DirectMail_Base_Contact.get_existingMessage_toOrFrom_dt<DirectMail_Contact>();
                 }
                 else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                 {
-                    from_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
-                    to_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
+                    from_dgv_dt = DirectMail_Base_Contact.get_existingMessage_toOrFrom_dt<Kno2_Contact>();
+                    to_dgv_dt = DirectMail_Base_Contact.get_existingMessage_toOrFrom_dt<Kno2_Contact>();
                 }
   
                 to_dgv_dt.TableNewRow += to_dgv_dt_TableNewRow;
@@ -162,18 +159,18 @@ namespace Callaren.DirectMail_Base_UI
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) {
                 // load hands this same lock object to the contact retrieval task. Reading under it
                 // keeps this read from overlapping that task's use of the list.
-                lock (DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj) {
-                    contactList = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont.getNewList().CastToType<normeto.libs.DirectMail.DirectMail_Contact, DirectMail_Base_Contact>();
+                lock (DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj) {
+                    contactList = DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont.getNewList().CastToType<normeto.libs.DirectMail.DirectMail_Contact, DirectMail_Base_Contact>();
                 }
                 // A default-constructed contact is added at its place in id order, so the list
                 // stays sorted by id.
-                contactList.InsertIntoSortedList<DirectMail_Base_Contact>(new normeto.libs.DirectMail.DirectMail_Contact(), NORMETOObject.CompareId<DirectMail_Base_Contact>());
+                ValneVo.InsertIntoSortedList<DirectMail_Base_Contact>(ref contactList, new normeto.libs.DirectMail.DirectMail_Contact(), NORMETOObject.CompareId());
             }
             else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
-                lock (Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj) {
-                    contactList = Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList.getNewList().CastToType<Kno2_Contact, DirectMail_Base_Contact>();
+                lock (Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj) {
+                    contactList = Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList.getNewList().CastToType<Kno2_Contact, DirectMail_Base_Contact>();
                 }
-                contactList.InsertIntoSortedList<DirectMail_Base_Contact>(new Kno2_Contact(), NORMETOObject.CompareId<DirectMail_Base_Contact>());
+                ValneVo.InsertIntoSortedList<DirectMail_Base_Contact>(ref contactList, new Kno2_Contact(), NORMETOObject.CompareId());
             }
         }
 
@@ -283,7 +280,7 @@ namespace Callaren.DirectMail_Base_UI
 
                 DirectMail_Task.TaskData taskData =
                     new DirectMail_Task.TaskData(DirectMail_Task.retrieveContacts, DirectMail_Task.taskCompleted, DirectMail_Task.Task.RetrieveContacts, true
-                        , DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj, DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list, DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list
+                        , DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj, DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont, DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list, DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list
                         , load_3, new List<object>(new object[] { loadingCtrl }));
 
                 directMail_Task.runTask(taskData);
@@ -297,7 +294,7 @@ namespace Callaren.DirectMail_Base_UI
 
                 Kno2_Task.TaskData taskData =
                     new Kno2_Task.TaskData(Kno2_Task.retrieveContacts, Kno2_Task.taskCompleted, Kno2_Task.Task.RetrieveContacts, true
-                        , Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, Kno2_DataHandler_AbeoLibs.MainDataHandler.contactRolodexList_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactRolodexList, Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList, Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list, Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list
+                        , Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj, Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont, Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj, Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList, Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj, Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList, Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list, Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list
                         , load_2, new List<object>(new object[] { loadingCtrl }));
 
                 kno2_Task.runTask(taskData);
@@ -305,7 +302,7 @@ namespace Callaren.DirectMail_Base_UI
         }
         void load_2(NORMETOTaskData data)
         {
-            LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
+            LoadingProgressCtrl loadingCtrl = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
             // If the overlay is not in the task data, a new one is created on the UI thread so the
             // rest of the chain still has one.
             if (loadingCtrl == null) {
@@ -331,7 +328,7 @@ namespace Callaren.DirectMail_Base_UI
             }
         }
         void load_3(NORMETOTaskData data) {
-            LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
+            LoadingProgressCtrl loadingCtrl = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
 
             if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
             {
@@ -396,7 +393,7 @@ namespace Callaren.DirectMail_Base_UI
         /// next step.
         /// </summary>
         void retrieveMessages_complete(NORMETOTaskData data) {
-            LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
+            LoadingProgressCtrl loadingCtrl = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
 
             bool cancelledByUser = ThreadWrapper.cancelledByUser(data.threadWrap);
             bool error = NORMETOErrorTracker.containsFatalError(data.errorTracker);
@@ -443,7 +440,7 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         void checkDelivieryStatus_complete(NORMETOTaskData data)
         {
-            LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
+            LoadingProgressCtrl loadingCtrl = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
 
             bool cancelledByUser = ThreadWrapper.cancelledByUser(data.threadWrap);
             bool error = NORMETOErrorTracker.containsFatalError(data.errorTracker);

@@ -75,7 +75,7 @@ namespace Callaren.DirectMail_Base_UI
             // These defaults apply if no folder radio button is checked, leaving every address
             // list null.
             DirectMail_Base_Message.MessageSearchMode messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Inbox;
-            DirectMail_Base_Message.OriginatingApplication originatingApplication = DirectMail_Base_Message.OriginatingApplication.external;
+            DirectMail_Base_Message.OriginatingApplication originatingApplication = DirectMail_Base_Message.OriginatingApplication.DirectMail;
 
             List<String> draftMessage_fromAddress_list = null;
             List<String> inboxMessage_recipientAddress_list = null;
@@ -131,7 +131,7 @@ namespace Callaren.DirectMail_Base_UI
             Email imapSettings = null;
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
-                imapSettings = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(true);
+                imapSettings = DirectMail_DataHandler_ValvaRel.MainDataHandler.ImapSettings(true);
                 if (imapSettings != null)
                 {
                     if (NORMETOEmail.testEmailAddressIsValid(imapSettings.username))
@@ -142,7 +142,7 @@ namespace Callaren.DirectMail_Base_UI
 
                 if (String.IsNullOrEmpty(primaryAddress))
                 {
-                    Email smtpSettings = DirectMail_DataHandler_AbeoLibs.MainDataHandler.SmtpSettings(true);
+                    Email smtpSettings = DirectMail_DataHandler_ValvaRel.MainDataHandler.SmtpSettings(true);
                     if (smtpSettings != null)
                     {
                         if (NORMETOEmail.testEmailAddressIsValid(smtpSettings.username))
@@ -159,7 +159,7 @@ namespace Callaren.DirectMail_Base_UI
 
             if (inbox_radBtn_Checked)
             {
-                originatingApplication = DirectMail_Base_Message.OriginatingApplication.external;
+                originatingApplication = DirectMail_Base_Message.OriginatingApplication.DirectMail;
                 messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Inbox;
 
                 if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
@@ -177,7 +177,7 @@ namespace Callaren.DirectMail_Base_UI
                 // only the address filter is applied.
                 if (directAddress_only_cb_Checked)
                 {
-                    messageSearchMode = DirectMail_Base_Message.MessageSearchMode.inbox_toCcBcc_address_nonTrash_orNull;
+                    messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Inbox;
 
                     if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                         ValneVo.Add(ref inboxMessage_recipientAddress_nonCCBCC_list, primaryAddress);
@@ -192,7 +192,7 @@ namespace Callaren.DirectMail_Base_UI
                 }
                 else if (emp_only_cb_Checked)
                 {
-                    messageSearchMode = DirectMail_Base_Message.MessageSearchMode.inbox_toCcBcc_address_nonTrash_orNull;
+                    messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Inbox;
                     // With no current employee, inboxMessage_recipientEmpid stays null while the
                     // narrower search mode is still set.
                     if (NORMETOAdmin.Admin.currentEmp != null)
@@ -201,7 +201,7 @@ namespace Callaren.DirectMail_Base_UI
             }
             else if (draft_radBtn_Checked)
             {
-                originatingApplication = DirectMail_Base_Message.OriginatingApplication.internal_noSend;
+                originatingApplication = DirectMail_Base_Message.OriginatingApplication.GarteLix;
                 messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Draft;
 
                 if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
@@ -217,7 +217,7 @@ namespace Callaren.DirectMail_Base_UI
             }
             else if (sent_radBtn_Checked)
             {
-                originatingApplication = DirectMail_Base_Message.OriginatingApplication.internal_noSend;
+                originatingApplication = DirectMail_Base_Message.OriginatingApplication.GarteLix;
                 // Sent shares the sender list used for drafts, since both are filtered by the
                 // account they came from.
                 messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Sent;
@@ -235,7 +235,7 @@ namespace Callaren.DirectMail_Base_UI
             }
             else if (trash_radBtn_Checked)
             {
-                originatingApplication = DirectMail_Base_Message.OriginatingApplication.external;
+                originatingApplication = DirectMail_Base_Message.OriginatingApplication.DirectMail;
                 // Trash keeps the trashed search mode whatever the checkboxes are, and, unlike the
                 // inbox, fills no plain recipient list.
                 messageSearchMode = DirectMail_Base_Message.MessageSearchMode.Deleted;
@@ -268,7 +268,7 @@ namespace Callaren.DirectMail_Base_UI
                 DirectMail_Task.TaskData directMail_taskData = new DirectMail_Task.TaskData(
                      new NORMETOTaskData.TaskAction(DirectMail_Task.retrieveMessages),
                      new NORMETOTaskData.TaskCompleted(DirectMail_Task.taskCompleted),
-                     DirectMail_Task.Task.taskType_messageRetrieval_all,
+                     DirectMail_Task.Task.RetrieveMessages,
                      data == null,
                      directMail_msgListCont,
                      patAcctidSortedList,
@@ -290,7 +290,7 @@ namespace Callaren.DirectMail_Base_UI
                 Kno2_Task.TaskData kno2_taskData = new Kno2_Task.TaskData(
                     new NORMETOTaskData.TaskAction(Kno2_Task.retrieveMessages),
                     new NORMETOTaskData.TaskCompleted(Kno2_Task.taskCompleted),
-                    Kno2_Task.Task.taskType_messageRetrieval_all,
+                    Kno2_Task.Task.RetrieveMessages,
                     data == null,
                     kno2_msgListCont,
                     patAcctidSortedList,
@@ -567,12 +567,12 @@ namespace Callaren.DirectMail_Base_UI
                     DirectMail_Task.TaskData directMail_taskData = new DirectMail_Task.TaskData(
                          new NORMETOTaskData.TaskAction(DirectMail_Task.retrieveContacts),
                          new NORMETOTaskData.TaskCompleted(DirectMail_Task.taskCompleted),
-                         DirectMail_Task.Task.taskType_all,
+                         DirectMail_Task.Task.RetrieveContacts,
                          true,
-                         DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
-                         DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
-                         DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
-                         DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
+                         DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                         DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                         DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                         DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
                          messages_lv_DoubleClick_complete,
                          new List<Object>(new Object[] { loadingProgressCtrl }));
                     task.runTask(directMail_taskData);
@@ -583,16 +583,16 @@ namespace Callaren.DirectMail_Base_UI
                     Kno2_Task.TaskData kno2_taskData = new Kno2_Task.TaskData(
                           new NORMETOTaskData.TaskAction(Kno2_Task.retrieveContacts),
                           new NORMETOTaskData.TaskCompleted(Kno2_Task.taskCompleted),
-                          Kno2_Task.Task.taskType_all,
+                          Kno2_Task.Task.RetrieveContacts,
                           true,
-                          Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
-                          Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
-                          Kno2_DataHandler_AbeoLibs.MainDataHandler.contactRolodexList_lockObj,
-                          Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactRolodexList,
-                          Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj,
-                          Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList,
-                          Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
-                          Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
+                          Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                          Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                          Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj,
+                          Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList,
+                          Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj,
+                          Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList,
+                          Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                          Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
                           messages_lv_DoubleClick_complete,
                           new List<Object>(new Object[] { loadingProgressCtrl }));
                     task.runTask(kno2_taskData);

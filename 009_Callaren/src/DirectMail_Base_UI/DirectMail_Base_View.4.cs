@@ -134,7 +134,7 @@ namespace Callaren.DirectMail_Base_UI
 
 			Kno2_Task.TaskData td = new Kno2_Task.TaskData(Kno2_Task.checkSentMessagesDeliveryStatus,
 			                                               Kno2_Task.taskCompleted,
-			                                               Kno2_Task.Task.CHECK_SENT_DELIVERY_STATUS,
+			                                               Kno2_Task.Task.CheckSentMessagesDeliveryStatus,
 			                                               true,
 			                                               msgs,
 			                                               checkDeliveryStatusOfSelectedMessages_complete,
@@ -220,7 +220,7 @@ namespace Callaren.DirectMail_Base_UI
 
 				// attempt fills loc_id and user_id by ref and may also change when. The .Value
 				// reads below throw if either one is still null.
-				doctorOwnershipAssignment.attempt(msg.acctid, ref loc_id, ref user_id, ref when);
+				doctorOwnershipAssignment.attempt(msg.acctid, out loc_id, out user_id, ref when);
 
 				// Record MU, we don't care if this succeeds or not
 				AuditLog_RecordAction.AddWrapper muAuditWrapper = null;
@@ -408,7 +408,7 @@ namespace Callaren.DirectMail_Base_UI
 
 				// Only sent, non-draft messages that originated in ACUITY get a record. Any other
 				// message is skipped without notice.
-				if(msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.ACUITY) && msg.isDraft == false && msg.isSent == true)
+				if(msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.GarteLix) && msg.isDraft == false && msg.isSent == true)
 				{
 					DirectMail_Base_Message_User_Action dbmUa = null;
 					if(mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
@@ -420,7 +420,7 @@ namespace Callaren.DirectMail_Base_UI
 					// must come from the same message.
 					dbmUa.message_tableNumber = msg.sourceTableNumber;
 					dbmUa.message_id = msg.id.Value;
-					dbmUa.actionType = DirectMail_Base_Message_User_Action.ActionType.HAVE_OPENED;
+					dbmUa.actionType = DirectMail_Base_Message_User_Action.ActionType.Read;
 					dbmUa.userType = DirectMail_Base_Message_User_Action.UserType.GarteLix_Emp;
 					dbmUa.empid = NORMETOAdmin.Admin.currentEmp.empid;
 
@@ -461,7 +461,7 @@ namespace Callaren.DirectMail_Base_UI
 					return;
 				}
 
-				if(msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.ACUITY) && msg.isDraft == false && msg.isSent == true)
+				if(msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.GarteLix) && msg.isDraft == false && msg.isSent == true)
 				{
 					// A message with no recipients stops the loop. Records written for earlier
 					// messages stay.
@@ -487,7 +487,7 @@ namespace Callaren.DirectMail_Base_UI
 						// The account's own address is the first valid one found in this order:
 						// IMAP username, IMAP fromEmail, SMTP username, SMTP fromEmail. At most
 						// one address is recorded, and only if it is among the recipients.
-						Email imap = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(false);
+						Email imap = DirectMail_DataHandler_ValvaRel.MainDataHandler.ImapSettings(false);
 						if(imap != null) {
 							if(NORMETOEmail.testEmailAddressIsValid(imap.username))
 								test_imapEmailAddress = imap.username;
@@ -496,7 +496,7 @@ namespace Callaren.DirectMail_Base_UI
 						}
 						
 						if(String.IsNullOrEmpty(test_imapEmailAddress)) {
-							Email smtp = DirectMail_DataHandler_AbeoLibs.MainDataHandler.SmtpSettings(false);
+							Email smtp = DirectMail_DataHandler_ValvaRel.MainDataHandler.SmtpSettings(false);
 							if(smtp != null) {
 								if(NORMETOEmail.testEmailAddressIsValid(smtp.username))
 									test_imapEmailAddress = smtp.username;
@@ -544,7 +544,7 @@ namespace Callaren.DirectMail_Base_UI
 							
 							dbmUa.message_tableNumber = msg.sourceTableNumber;
 							dbmUa.message_id = msg.id.Value;
-							dbmUa.actionType = DirectMail_Base_Message_User_Action.ActionType.HAVE_OPENED;
+							dbmUa.actionType = DirectMail_Base_Message_User_Action.ActionType.Read;
 							dbmUa.userType = DirectMail_Base_Message_User_Action.UserType.Direct_Address;
 							dbmUa.directAddress = directAddress;
 						

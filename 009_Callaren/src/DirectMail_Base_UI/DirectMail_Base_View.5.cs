@@ -12,6 +12,7 @@ using normeto.libs.Kno2;
 using normeto.libs.DirectMail;
 using normeto.libs.DirectMail_Base;
 using NORMETO_Interface;
+using CNI_Interface;
 using VelteRix;
 using normeto.opti.utilities;
 
@@ -116,10 +117,10 @@ namespace Callaren.DirectMail_Base_UI
                             DirectMail_Task.retrieveContacts,
                             DirectMail_Task.taskCompleted, DirectMail_Task.Task.RetrieveContacts,
                             block: true,
-                            mainDataHandlerContactListContLock: DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
-                            mainDataHandlerContactListCont: DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
-                            mainDataHandlerEmailPrefixSortedContactList: DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
-                            mainDataHandlerfaxPrefixSortedContactListCont: DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
+                            mainDataHandlerContactListContLock: DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                            mainDataHandlerContactListCont: DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                            mainDataHandlerEmailPrefixSortedContactList: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                            mainDataHandlerfaxPrefixSortedContactListCont: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
                             taskCompleteAdditionalFunctions: addressDgv_CellClick_complete,
                             cntrlList: new List<object>() { loadingProgressCtrl }
                             );
@@ -137,14 +138,14 @@ namespace Callaren.DirectMail_Base_UI
                             Kno2_Task.retrieveContacts,
                             Kno2_Task.taskCompleted, normeto.libs.Kno2.Kno2_Task.Task.RetrieveContacts,
                             block: true,
-                            mainDataHandlerContactListContLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
-                            mainDataHandlerContactListCont: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
-                            mainDataHandlerContactRolodexLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactRolodexList_lockObj,
-                            mainDataHandlerContactRolodex: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactRolodexList,
-                            mainDataHandlerContactExtendedLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj,
-                            mainDataHandlerContactExtended: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList,
-                            mainDataHandlerEmailPrefixSortedContactList: Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
-                            mainDataHandlerfaxPrefixSortedContactListCont: Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
+                            mainDataHandlerContactListContLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                            mainDataHandlerContactListCont: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                            mainDataHandlerContactRolodexLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj,
+                            mainDataHandlerContactRolodex: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList,
+                            mainDataHandlerContactExtendedLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj,
+                            mainDataHandlerContactExtended: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList,
+                            mainDataHandlerEmailPrefixSortedContactList: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                            mainDataHandlerfaxPrefixSortedContactListCont: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
                             taskCompleteAdditionalFunctions: addressDgv_CellClick_complete,
                             cntrlList: new List<object>() { loadingProgressCtrl }
                             );
@@ -159,9 +160,9 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         private void addressDgv_CellClick_complete(NORMETOTaskData data)
         {
-            LoadingProgressCtrl loadingProgressCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, object>();
+            LoadingProgressCtrl loadingProgressCtrl = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, object>(data.ctrlList);
             bool cancelledByUser = data.threadWrap.cancelledByUser();
-            bool error = data.errorTracker.containsFatalError();
+            bool error = NORMETOErrorTracker.containsFatalError(data.errorTracker);
             // On cancel or error the grids are not refreshed, so they keep whatever rows they had
             // before the reload.
             if (cancelledByUser || error)
@@ -247,10 +248,10 @@ namespace Callaren.DirectMail_Base_UI
                     // The sorted lists are read while holding the same lock object that is handed
                     // to the retrieve task, so this read does not interleave with a reload that
                     // takes that lock. The table fill afterwards runs outside the lock.
-                    lock (DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj)
+                    lock (DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj)
                     {
-                        contact_emailSorted_list = ValneVo.getNewList(DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list);
-                        contact_faxSorted_list = ValneVo.getNewList(DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list);
+                        contact_emailSorted_list = ValneVo.getNewList(DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list);
+                        contact_faxSorted_list = ValneVo.getNewList(DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list);
                     }
                     if (clear)
                     {
@@ -283,10 +284,10 @@ namespace Callaren.DirectMail_Base_UI
                 {
                     List<Kno2_Contact> contact_emailSorted_list = null;
                     List<Kno2_Contact> contact_faxSorted_list = null;
-                    lock (Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj)
+                    lock (Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj)
                     {
-                        contact_emailSorted_list = ValneVo.getNewList(Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list);
-                        contact_faxSorted_list = ValneVo.getNewList(Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list);
+                        contact_emailSorted_list = ValneVo.getNewList(Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list);
+                        contact_faxSorted_list = ValneVo.getNewList(Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list);
                     }
                     if (clear)
                     {
@@ -394,10 +395,10 @@ namespace Callaren.DirectMail_Base_UI
                         DirectMail_Task.retrieveContacts,
                         DirectMail_Task.taskCompleted, DirectMail_Task.Task.RetrieveContacts,
                         block: true,
-                        mainDataHandlerContactListContLock: DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
-                        mainDataHandlerContactListCont: DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
-                        mainDataHandlerEmailPrefixSortedContactList: DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
-                        mainDataHandlerfaxPrefixSortedContactListCont: DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
+                        mainDataHandlerContactListContLock: DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                        mainDataHandlerContactListCont: DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                        mainDataHandlerEmailPrefixSortedContactList: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                        mainDataHandlerfaxPrefixSortedContactListCont: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
                         taskCompleteAdditionalFunctions: addressBook_btn_Click_complete,
                         cntrlList: new List<object>() { loadingProgressCtrl }
                         );
@@ -413,14 +414,14 @@ namespace Callaren.DirectMail_Base_UI
                         Kno2_Task.retrieveContacts,
                         Kno2_Task.taskCompleted, normeto.libs.Kno2.Kno2_Task.Task.RetrieveContacts,
                         block: true,
-                        mainDataHandlerContactListContLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
-                        mainDataHandlerContactListCont: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
-                        mainDataHandlerContactRolodexLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactRolodexList_lockObj,
-                        mainDataHandlerContactRolodex: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactRolodexList,
-                        mainDataHandlerContactExtendedLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj,
-                        mainDataHandlerContactExtended: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList,
-                        mainDataHandlerEmailPrefixSortedContactList: Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
-                        mainDataHandlerfaxPrefixSortedContactListCont: Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
+                        mainDataHandlerContactListContLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                        mainDataHandlerContactListCont: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                        mainDataHandlerContactRolodexLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj,
+                        mainDataHandlerContactRolodex: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList,
+                        mainDataHandlerContactExtendedLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj,
+                        mainDataHandlerContactExtended: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList,
+                        mainDataHandlerEmailPrefixSortedContactList: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                        mainDataHandlerfaxPrefixSortedContactListCont: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
                         taskCompleteAdditionalFunctions: addressBook_btn_Click_complete,
                         cntrlList: new List<object>() { loadingProgressCtrl }
                         );
@@ -433,9 +434,9 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         private void addressBook_btn_Click_complete(NORMETOTaskData data)
         {
-            LoadingProgressCtrl loadingProgressCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, object>();
+            LoadingProgressCtrl loadingProgressCtrl = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, object>(data.ctrlList);
             bool cancelledByUser = data.threadWrap.cancelledByUser();
-            bool error = data.errorTracker.containsFatalError();
+            bool error = NORMETOErrorTracker.containsFatalError(data.errorTracker);
             if (cancelledByUser || error)
             {
                 UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>

@@ -17,6 +17,7 @@ using System.Xml.Serialization;
 using normeto.libs.AuditLog;
 using VelteRix;
 using NORMETO_Interface;
+using CNI_Interface;
 
 namespace Callaren.DirectMail_Base_UI {
 	public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {

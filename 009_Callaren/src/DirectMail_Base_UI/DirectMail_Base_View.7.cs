@@ -94,7 +94,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 			if (referenceOtherMessageCcd) {
 				PopupNotifier.Popup(null, "Help", "Double-click a message in the list to view it, then double-click a referral CCD attachment in the attachment list to select it as the document that you're responding to.", null);
 				var selectExistingAttachment = new DirectMail_Base_View(mode, null, readOnly: true, selectionMode: DirectMail_Base_Message.SelectionMode.Single,
-				                                                        selectedSubMode_attachment: DirectMail_Base_Message.SubSelectionMode_Attachment.Disabled, selectedSubMode_attachment_CCD: DirectMail_Base_Message.SubSelectionMode_Attachment_CCD.Referral);
+				                                                        subSelectionMode: DirectMail_Base_Message.SubSelectionMode_Attachment.Disabled, sub2SelectionMode: DirectMail_Base_Message.SubSelectionMode_Attachment_CCD.Referral);
 
 				// Modal. Closing it without double-clicking a referral CCD attachment leaves
 				// SelectedCcd null and ends the action silently.
@@ -111,10 +111,10 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 				// A CCD counts as a referral only if a documentationOf entry has the fixed
 				// service-event code and an id with the fixed root and a non-empty extension. The
 				// first such entry wins.
-				if (sourceCcd.documentationOf.notNullOrEmpty())
+				if (sourceCcd.documentationOf.NotNullOrEmpty())
 					for (var j = 0; j < sourceCcd.documentationOf.Length; j++) {
 						var docOf = sourceCcd.documentationOf[j];
-						if (docOf.serviceEvent == null || docOf.serviceEvent.code == null || !string.Equals(docOf.serviceEvent.code.code, "3457005") || !docOf.serviceEvent.id.notNullOrEmpty()) continue;
+						if (docOf.serviceEvent == null || docOf.serviceEvent.code == null || !string.Equals(docOf.serviceEvent.code.code, "3457005") || !docOf.serviceEvent.id.NotNullOrEmpty()) continue;
 
 						var codeId = false;
 						for (var k = 0; k < docOf.serviceEvent.id.Length; k++) {
@@ -155,7 +155,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 			var ccdWrapper = ccdWrapper_R21.Load(composeTp_message.acctid, Admin.getEmployee(composeTp_selectedPatient.getPrimaryDrEmpid()), out auditActionWrapper);
 			// The read is audit-logged before generation, so it is recorded even when generation
 			// then fails.
-			AuditLog_RecordAction.convertAndAdd2(auditActionWrapper, DataActionType.readOnly, "Copying", "in CCD to file");
+			AuditLog_RecordAction.convertAndAdd2(auditActionWrapper, DataActionType.View, "Copying", "in CCD to file");
 			var ccdCreationDate = Admin.getCurrentDate();
 
 			// Outside the referral path ccdCreationSetParam is null, so no referring party or
@@ -221,7 +221,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 					DirectMail_Base_MessageAttachment attachment = null;
 					// Only Direct and Kno2 modes produce an attachment. In any other mode nothing
 					// is added.
-					if (mode.Equals(DirectMail_Base_Message.Mode.Direct)) attachment = DirectMail_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate);
+					if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) attachment = DirectMail_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate);
 					else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) attachment = Kno2_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate, "CCD");
 
 					if (attachment != null) {
@@ -236,7 +236,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 					attachmentBytes = Encoding.ASCII.GetBytes(ccdHtmlString);
 
 					attachment = null;
-					if (mode.Equals(DirectMail_Base_Message.Mode.Direct)) attachment = DirectMail_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate);
+					if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) attachment = DirectMail_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate);
 					else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) attachment = Kno2_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate, "CCD");
 
 					if (attachment != null) {
@@ -377,7 +377,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 			// The whole PDF is read into memory and becomes the attachment content.
 			var pdfBytes = System.IO.File.ReadAllBytes(pdfPath);
 			DirectMail_Base_MessageAttachment attachment = null;
-			if (mode.Equals(DirectMail_Base_Message.Mode.Direct)) attachment = DirectMail_MessageAttachment.generateFrom(fileName, pdfBytes, thisDate);
+			if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) attachment = DirectMail_MessageAttachment.generateFrom(fileName, pdfBytes, thisDate);
 			else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) attachment = Kno2_MessageAttachment.generateFrom(fileName, pdfBytes, thisDate);
 
 			if (attachment != null) composeTp_messageAttachmentList.Add(attachment);

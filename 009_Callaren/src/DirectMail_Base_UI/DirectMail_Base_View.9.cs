@@ -330,7 +330,7 @@ namespace Callaren.DirectMail_Base_UI
 
             // "For me" and "For receiving addresses" only appear for sent, non-draft messages that
             // originated in Insight. Every other message offers only "For all".
-            if (this.composeTp_message.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.Insight)
+            if (this.composeTp_message.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.GarteLix)
                 && !this.composeTp_message.isDraft
                 && this.composeTp_message.isSent)
             {
@@ -397,7 +397,7 @@ namespace Callaren.DirectMail_Base_UI
             msg_actn.message_tableNumber = this.composeTp_message.sourceTableNumber;
             msg_actn.message_id = this.composeTp_message.id.Value;
             msg_actn.actionType = DirectMail_Base_Message_User_Action.ActionType.Deleted;
-            msg_actn.userType = DirectMail_Base_Message_User_Action.UserType.Insight;
+            msg_actn.userType = DirectMail_Base_Message_User_Action.UserType.GarteLix_Emp;
             msg_actn.empid = Admin.currentEmp.empid;
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
@@ -446,7 +446,7 @@ namespace Callaren.DirectMail_Base_UI
                 // The local address is the first valid one in this order: IMAP username, IMAP
                 // fromEmail, SMTP username, SMTP fromEmail. SMTP is only consulted when neither
                 // IMAP value is a valid address.
-                Email imapSettings = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(false);
+                Email imapSettings = DirectMail_DataHandler_ValvaRel.MainDataHandler.ImapSettings(false);
                 if (!(imapSettings is null))
                 {
                     if (NORMETOEmail.testEmailAddressIsValid(imapSettings.username))
@@ -460,7 +460,7 @@ namespace Callaren.DirectMail_Base_UI
                 }
                 if (string.IsNullOrEmpty(compare))
                 {
-                    Email smtpSettings = DirectMail_DataHandler_AbeoLibs.MainDataHandler.SmtpSettings(false);
+                    Email smtpSettings = DirectMail_DataHandler_ValvaRel.MainDataHandler.SmtpSettings(false);
                     if (!(smtpSettings is null))
                     {
                         if (NORMETOEmail.testEmailAddressIsValid(smtpSettings.username))
@@ -522,7 +522,7 @@ namespace Callaren.DirectMail_Base_UI
                     msg_actn.actionType = DirectMail_Base_Message_User_Action.ActionType.Deleted;
                     // Recipient actions are keyed by directAddress, not by empid, so each
                     // receiving address gets its own Deleted row.
-                    msg_actn.userType = DirectMail_Base_Message_User_Action.UserType.Recipient;
+                    msg_actn.userType = DirectMail_Base_Message_User_Action.UserType.Direct_Address;
                     msg_actn.directAddress = addr;
                     if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                     {

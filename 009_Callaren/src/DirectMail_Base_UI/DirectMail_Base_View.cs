@@ -9,6 +9,7 @@ using BRIBERO;
 using normeto.libs.DirectMail;
 using normeto.opti.utilities;
 using normeto.opti.allscript;
+using Patient = normeto.libs.Patient;
 using normeto.libs.Kno2;
 using normeto.libs.DirectMail_Base;
 using System.Resources;
@@ -41,7 +42,7 @@ namespace Callaren.DirectMail_Base_UI
         public static void show(DirectMail_Base_Message.Mode mode = DirectMail_Base_Message.Mode.DirectMail,
             DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.Messages,
             DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.Messages_Inbox,
-            DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.All,
+            DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.None,
             int acctid = 0,
             bool attachSocCcd = false,
             bool attachSocCcd_referral = false,
@@ -81,7 +82,7 @@ namespace Callaren.DirectMail_Base_UI
 
                         // The data handler is pointed at the window only when the window is first
                         // created. A reopened window is the same instance, so it needs no update.
-                        DirectMail_DataHandler_AbeoLibs.IDirectMailView = mainForm_directMail;
+                        DirectMail_DataHandler_ValvaRel.IDirectMailView = mainForm_directMail;
                     }
                     else
                     {
@@ -130,7 +131,7 @@ namespace Callaren.DirectMail_Base_UI
                             mainForm_kno2.BringToFront();
                         }));
 
-                        Kno2_DataHandler_AbeoLibs.IKnow2View = mainForm_kno2;
+                        Kno2_DataHandler_ValvaRel.IKnow2View = mainForm_kno2;
                     }
                     else
                     {
@@ -388,7 +389,7 @@ namespace Callaren.DirectMail_Base_UI
 
             DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.Messages,
             DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.Messages_Inbox,
-            DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.All,
+            DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.None,
             int acctid = 0,
             bool attachSocCcd = false,
             bool attachSocCcd_referral = false,
@@ -495,7 +496,7 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         private void init(DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.Messages,
                 DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.Messages_Inbox,
-                DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.All,
+                DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.None,
                 int acctid = 0,
                 bool attachSocCcd = false,
                 bool attachSocCcd_referral = false,
@@ -547,10 +548,10 @@ namespace Callaren.DirectMail_Base_UI
                                                                                   taskCompleted: DirectMail_Task.taskCompleted,
                                                                                   taskType: DirectMail_Task.Task.RetrieveContacts,
                                                                                   shouldCheckForFatalErrorsInTaskCompleted: true,
-                                                                                  data1: DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
-                                                                                  data2: DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
-                                                                                  data3: DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
-                                                                                  data4: DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
+                                                                                  data1: DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                                                                                  data2: DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                                                                                  data3: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                                                                                  data4: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
                                                                                   continueTask: refreshContacts_complete,
                                                                                   ctrlList: new List<object>() { loadingProgressCtrl });
                 directMail_task.runTask(taskData);
@@ -565,14 +566,14 @@ namespace Callaren.DirectMail_Base_UI
                                                                       taskCompleted: Kno2_Task.taskCompleted,
                                                                       taskType: Kno2_Task.Task.RetrieveContacts,
                                                                       shouldCheckForFatalErrorsInTaskCompleted: true,
-                                                                      data1: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
-                                                                      data2: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
-                                                                      data3: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactRolodexList_lockObj,
-                                                                      data4: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactRolodexList,
-                                                                      data5: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj,
-                                                                      data6: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList,
-                                                                      data7: Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
-                                                                      data8: Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
+                                                                      data1: Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                                                                      data2: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                                                                      data3: Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj,
+                                                                      data4: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList,
+                                                                      data5: Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj,
+                                                                      data6: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList,
+                                                                      data7: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                                                                      data8: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
                                                                       continueTask: refreshContacts_complete,
                                                                       ctrlList: new List<object>() { loadingProgressCtrl });
                 kno2_task.runTask(taskData);

@@ -649,7 +649,7 @@ namespace Callaren.StatusBar
         {
             // This opens the prompt in editing mode for the most recent bundle; the MR light does
             // the same.
-            HL7PromptForm.init(true, HL7PromptForm.Mode.editing, hl7PromptBundle, false);
+            HL7PromptForm.init(true, HL7PromptForm.Mode.HIE, hl7PromptBundle, false);
         }
 
         /// <summary>
@@ -692,7 +692,7 @@ namespace Callaren.StatusBar
 
         private void mrStatusLightBtn_Click(Object sender, System.EventArgs e)
         {
-            HL7PromptForm.init(true, HL7PromptForm.Mode.editing, hl7PromptBundle, false);
+            HL7PromptForm.init(true, HL7PromptForm.Mode.HIE, hl7PromptBundle, false);
         }
 
         /// <summary>

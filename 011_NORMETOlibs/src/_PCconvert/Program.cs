@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using normeto.libs;
 using System.Collections.Generic;
 using _PCconvert.exe.Properties;
+using File = System.IO.File;
+using Resources = _PCconvert.exe.Properties.Resources;
 
 namespace _PCconvert
 {
@@ -33,6 +35,7 @@ namespace _PCconvert
         NORMETOAdmin normeto;
         string xml4pc=null;
         Patient[] ps;
+        AuditLog_RecordAction.AddWrapper aw;
 
         
         /// <summary>
@@ -260,7 +263,7 @@ namespace _PCconvert
         {
             ScheduleApptType[] types = ScheduleApptType.getScheduleApptTypes(sDefs);
             for (int i = 0; i < types.Length; i++)
-                if (types[i].typeid == s.typec-1)
+                if (types[i].typeid == s.Typec-1)
                     return types[i].text;
             return "";
         }
@@ -272,7 +275,7 @@ namespace _PCconvert
         Patient getPatient(int acctid)
         {
             if (ps == null)
-                ps = normeto.getPats();            
+                ps = normeto.getPats(null, null, out aw);            
             for (int i = 0; i < ps.Length; i++)
                 if (ps[i].acctid == acctid)
                     return ps[i];
@@ -292,7 +295,7 @@ namespace _PCconvert
             StringBuilder sb = new StringBuilder();
             sb.Append("Date,Time,ApptID,LocationID,PatientID,Last,First,Length,Provider,Reason,Home,Work,Cell,Other,Email,Preferred Contact Method,SSN,DOB,Gender,Address1,Address2,City,State,Zip,Insurance ID,Insurance Carrier,Insurance Type,Last Visit,Appointment Status,Recall Date, Recall Reason,Visit ID,Showed Up,Pre-Appointment,Confirmed,Left Message");
             sb.Append("\r\n");
-            Schedule[] scheds = normeto.getAllScheds(System.DateTime.Today.AddDays(-30), System.DateTime.Today.AddMonths(4),-1);
+            Schedule[] scheds = normeto.getAllScheds(System.DateTime.Today.AddDays(-30), System.DateTime.Today.AddMonths(4), null, null, null, out aw);
             Employee[] edre = normeto.getAllEmps();
             Insurance[] ins = normeto.getInsurances();
             RecallType[] rtype = normeto.getRecallTypes();
@@ -390,12 +393,12 @@ namespace _PCconvert
                     vals[25] = getInsurance(ins, insid);
                     vals[26] = "";
                     vals[27] = NORMETOAdmin.displayDate(p.last_exam);
-                    vals[28] = scheds[i].getSchedTypeStr();
+                    vals[28] = Schedule.statusString(scheds[i].getSchedStatus());
                     PatRecall[] recalls = null;
                     // Recalls are queried only for real accounts above 1, so the placeholder
                     // patient gets blank recall columns. Only the first recall returned is used.
                     if (p.acctid > 1)
-                        recalls = normeto.getRecalls(p.acctid);
+                        recalls = normeto.getRecalls(p.acctid, out aw);
                     if (recalls != null && recalls.Length > 0)
                     {
                         vals[29] = NORMETOAdmin.displayDate(recalls[0].date);
@@ -504,7 +507,7 @@ namespace _PCconvert
                     // Reuses the patient cache that the appointment export may already have
                     // filled.
                     if (ps == null)
-                        ps = normeto.getPats();
+                        ps = normeto.getPats(null, null, out aw);
                     pats = ps;
                     Insurance[] ins = normeto.getInsurances();
                     RecallType[] rtype = normeto.getRecallTypes();
@@ -551,7 +554,7 @@ namespace _PCconvert
                                 vals[23] = getRecallReason(rtype, recalls[j].rtid);
                                 break;
                             }
-                        vals[24] = p.last_updated;
+                        vals[24] = p.lastModifiedDateTime.ToString();
                         sw.Write(outputResults(vals));
                         // Flushing each row keeps the rows already written if a later row throws.
                         // The exception itself is only logged in debug mode.
@@ -602,7 +605,7 @@ namespace _PCconvert
                     Employee[] edre = normeto.getAllEmps();
                     Patient[] pats=null;
                     if (ps == null)
-                        ps = normeto.getPats();
+                        ps = normeto.getPats(null, null, out aw);
                     pats = ps;
 
                     PatRecall[] recalls = normeto.getRecalls();
@@ -693,7 +696,7 @@ namespace _PCconvert
 
             //get the frames
             String status = getFrameStatus();
-            FramePageData[] fpds = normeto.getFramePageData(status);
+            FramePageData[] fpds = normeto.getFramePageData(status, out aw);
             for (int i = 0; i < fpds.Length; i++)
             {
                 // Orders without a positive account id, or for missing or inactive patients, are
@@ -731,7 +734,7 @@ namespace _PCconvert
                 sb.Append(outputResults(vals));
             }
             String cstatus = getContStatus();
-            ContactOrder[] cons = normeto.getContOrders(cstatus);
+            ContactOrder[] cons = normeto.getContOrders(cstatus, out aw);
             for (int i = 0; i < cons.Length; i++)
             {
                 if (cons[i].acctid < 1 )
@@ -822,7 +825,7 @@ namespace _PCconvert
         /// </summary>
         public String getFrameStatusChange(FramePageData fpd, String status)
         {
-            String ret = normeto.getFrameStatusChange(fpd.acctid, fpd.fpid, status);
+            String ret = normeto.getFrameStatusChange(fpd.acctid, fpd.fpid, status, out aw);
             if (ret == null)
                 return NORMETOAdmin.displayDate(fpd.day) + " 12:00";
             else
@@ -834,7 +837,7 @@ namespace _PCconvert
         /// </summary>
         public String getContStatusChange(ContactOrder fpd, String status)
         {   //called for each CL
-            String ret = normeto.getContStatusChange(fpd.acctid, fpd.fpid, status);
+            String ret = normeto.getContStatusChange(fpd.acctid, fpd.fpid, status, out aw);
             if (ret == null)
                 return NORMETOAdmin.displayDate(fpd.orderDt) + " 12:00";
             else

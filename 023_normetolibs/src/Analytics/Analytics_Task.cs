@@ -91,7 +91,7 @@ namespace normeto.libs.Analytics
                             CustomerAnalytics.ListContainer customerAnalyticsList = new CustomerAnalytics.ListContainer();
                             // An existing row for this practice's gartelixid decides between
                             // update and insert.
-                            customerAnalyticsList.select(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates().gartelixid);
+                            customerAnalyticsList.select(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates().gartelixid, null);
                             bool success = false;
                             if (CustomerAnalytics.ListContainer.NotNullOrEmpty(customerAnalyticsList))
                                 success = customerAnalytics.sqlUpdate<CustomerAnalytics>();
@@ -351,9 +351,9 @@ namespace normeto.libs.Analytics
                             NORMETOAdmin.mainPageCntrl,
                             (MethodInvoker)delegate
                             {
-                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.OneAnswerEach, "MIPS Attestation Survey", "Are you going to be attesting for MIPS?",
+                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.SelectSingleOption, "MIPS Attestation Survey", "Are you going to be attesting for MIPS?",
                                     new string[3] { "Yes", "Not Sure", "No" },
-                                    prevSelIndex, true, ref freeTextValue);
+                                    prevSelIndex, true, out freeTextValue);
                             }
                         );
                     }
@@ -363,9 +363,9 @@ namespace normeto.libs.Analytics
                             NORMETOAdmin.mainPageCntrl,
                             (MethodInvoker)delegate
                             {
-                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.OneAnswerEach, "MIPS Attestation Survey", "Why are you attesting for MIPS?",
+                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.SelectSingleOption, "MIPS Attestation Survey", "Why are you attesting for MIPS?",
                                     new string[] { "Required", "Future Requirement", "Interest", "Other" },
-                                    prevSelIndex, true, ref freeTextValue);
+                                    prevSelIndex, true, out freeTextValue);
                             }
                         );
                     }
@@ -378,10 +378,10 @@ namespace normeto.libs.Analytics
                             NORMETOAdmin.mainPageCntrl,
                             (MethodInvoker)delegate
                             {
-                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.OneAnswerEach, "Immunization Registries Survey",
+                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.SelectSingleOption, "Immunization Registries Survey",
                                     "Are there any immunization registries pulling data from your GarteLix database?" + Environment.NewLine + Environment.NewLine + postSurveyWarning_str,
                                     new string[3] { "Yes", "Not Sure", "No" },
-                                    prevSelIndex, true, ref freeTextValue);
+                                    prevSelIndex, true, out freeTextValue);
                             }
                         );
                     }
@@ -391,10 +391,10 @@ namespace normeto.libs.Analytics
                             NORMETOAdmin.mainPageCntrl,
                             (MethodInvoker)delegate
                             {
-                                // DirectAnswer has no option list and no prior selection, so a
+                                // EnterNumericValue has no option list and no prior selection, so a
                                 // previous answer is not pre-filled here.
-                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.DirectAnswer, "Immunization Registries Survey",
-                                    "How many immunization registries are pulling data from your GarteLix database?" + Environment.NewLine + Environment.NewLine + postSurveyWarning_str, null, null, true, ref freeTextValue);
+                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.EnterNumericValue, "Immunization Registries Survey",
+                                    "How many immunization registries are pulling data from your GarteLix database?" + Environment.NewLine + Environment.NewLine + postSurveyWarning_str, null, null, true, out freeTextValue);
                             }
                         );
                     }
@@ -407,10 +407,10 @@ namespace normeto.libs.Analytics
                             NORMETOAdmin.mainPageCntrl,
                             (MethodInvoker)delegate
                             {
-                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.OneAnswerEach, "GarteLix API Survey",
+                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.SelectSingleOption, "GarteLix API Survey",
                                     "Are they any 3rd parties pulling data from your GarteLix database with the GarteLix API?" + Environment.NewLine + Environment.NewLine + postSurveyWarning_str,
                                     new string[3] { "Yes", "Not Sure", "No" },
-                                    prevSelIndex, true, ref freeTextValue);
+                                    prevSelIndex, true, out freeTextValue);
                             }
                         );
                     }
@@ -420,8 +420,8 @@ namespace normeto.libs.Analytics
                             NORMETOAdmin.mainPageCntrl,
                             (MethodInvoker)delegate
                             {
-                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.DirectAnswer, "GarteLix API Survey",
-                                    "How many 3rd parties are pulling data from your GarteLix database with the GarteLix API?" + Environment.NewLine + Environment.NewLine + postSurveyWarning_str, null, null, true, ref freeTextValue);
+                                data2.result = SurveyBox.ShowBox(SurveyBox.Mode.EnterNumericValue, "GarteLix API Survey",
+                                    "How many 3rd parties are pulling data from your GarteLix database with the GarteLix API?" + Environment.NewLine + Environment.NewLine + postSurveyWarning_str, null, null, true, out freeTextValue);
                             }
                         );
                     }

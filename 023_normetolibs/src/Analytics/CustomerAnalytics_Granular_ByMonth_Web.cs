@@ -69,12 +69,12 @@ namespace normeto.libs.Analytics
         {
             get
             {
-                if (normeto.opti.utilities.ValneVo.Null_Or_Empty<SqlColumn>(ref sqlColumnList))
+                if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty<SqlColumn>(sqlColumnList))
                 {
                     lock (sqlColumnList_lockObj)
                     {
                         // Because once lock is released another instance may have initialized the property already
-                        if (normeto.opti.utilities.ValneVo.Null_Or_Empty<SqlColumn>(ref sqlColumnList))
+                        if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty<SqlColumn>(sqlColumnList))
                         {
                             // This assignment and the fill below happen inside the lock, and only
                             // when the list is null or empty.
@@ -448,7 +448,7 @@ namespace normeto.libs.Analytics
                 // locally, and it is always saved.
                 customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
-                val = directMailObjSqlHandler.getCount_totalReceivedOrSent(normeto.libs.DirectMail_Base.DirectMail_Base_Message.MessageSearchMode.Sent, loop_startDate, loop_endDate);
+                val = directMailObjSqlHandler.getCount_totalReceivedOrSent(normeto.libs.DirectMail_Base.DirectMail_Base_Message.MessageSearchMode.Sent, loop_startDate, loop_endDate, null);
                 // A month is counted again and sent only when there is no local row yet, the
                 // stored row was taken before the month ended, or the new count is higher. For
                 // example, a completed month stored at 40 that now counts 38 or 40 is neither
@@ -466,7 +466,7 @@ namespace normeto.libs.Analytics
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 // This is a total count of records. The distinct-account count of the same data is
                 // 0 -> 9 below.
-                val = meaningfulUse_Record_SecureEmail_SqlHandler.getCount(null, null, null, null, null, normeto.libs.MU.MeaningfulUse_Record.DataType.SummaryOfCareTransmitted, loop_startDate, loop_endDate);
+                val = meaningfulUse_Record_SecureEmail_SqlHandler.getCount(null, null, null, null, null, normeto.libs.MU.MeaningfulUse_Record.DataType.SummaryOfCareTransmitted, loop_startDate, loop_endDate, null);
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 2, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
@@ -478,7 +478,7 @@ namespace normeto.libs.Analytics
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 3, loop_startDate.Month, loop_startDate.Year);
                 customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
-                val = directMailObjSqlHandler.getCount_totalReceivedOrSent(normeto.libs.DirectMail_Base.DirectMail_Base_Message.MessageSearchMode.Inbox, loop_startDate, loop_endDate);
+                val = directMailObjSqlHandler.getCount_totalReceivedOrSent(normeto.libs.DirectMail_Base.DirectMail_Base_Message.MessageSearchMode.Inbox, loop_startDate, loop_endDate, null);
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 3, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
@@ -490,7 +490,7 @@ namespace normeto.libs.Analytics
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 7, loop_startDate.Month, loop_startDate.Year);
                 customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
-                val = meaningfulUse_Record_SecureEmail_SqlHandler.getCount(null, null, null, null, null, normeto.libs.MU.MeaningfulUse_Record.DataType.SummaryOfCareReceived, loop_startDate, loop_endDate);
+                val = meaningfulUse_Record_SecureEmail_SqlHandler.getCount(null, null, null, null, null, normeto.libs.MU.MeaningfulUse_Record.DataType.SummaryOfCareReceived, loop_startDate, loop_endDate, null);
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 7, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
@@ -502,7 +502,7 @@ namespace normeto.libs.Analytics
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 8, loop_startDate.Month, loop_startDate.Year);
                 customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
-                val = meaningfulUse_Record_SqlHandler.getCount(null, null, null, null, null, normeto.libs.MU.MeaningfulUse_Record.DataType.SummaryOfCareIncorporated, loop_startDate, loop_endDate);
+                val = meaningfulUse_Record_SqlHandler.getCount(null, null, null, null, null, normeto.libs.MU.MeaningfulUse_Record.DataType.SummaryOfCareIncorporated, loop_startDate, loop_endDate, null);
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 8, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
@@ -516,7 +516,7 @@ namespace normeto.libs.Analytics
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 // This counts distinct accounts rather than records. For example, five summaries
                 // sent to three accounts gives 5 under 0 -> 2 and 3 under 0 -> 9.
-                val = meaningfulUse_Record_SecureEmail_SqlHandler.getCount("count(distinct(acctid))", null, null, null, null, normeto.libs.MU.MeaningfulUse_Record.DataType.SummaryOfCareTransmitted, loop_startDate, loop_endDate);
+                val = meaningfulUse_Record_SecureEmail_SqlHandler.getCount("count(distinct(acctid))", null, null, null, null, normeto.libs.MU.MeaningfulUse_Record.DataType.SummaryOfCareTransmitted, loop_startDate, loop_endDate, null);
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 9, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
@@ -563,7 +563,7 @@ namespace normeto.libs.Analytics
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 // The true argument is the same for both portal counts. Only the user type
                 // separates 4 -> 0 from 4 -> 1.
-                val = patientPortal_CredentialHistoryLog_SqlHandler.getCount(PatientPortal_CredentialHistory_Log.UserType.Patient, true, loop_startDate, loop_endDate);
+                val = patientPortal_CredentialHistoryLog_SqlHandler.getCount(PatientPortal_CredentialHistory_Log.UserType.Patient, true, loop_startDate, loop_endDate, null);
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(4, 0, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
@@ -575,7 +575,7 @@ namespace normeto.libs.Analytics
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(4, 1, loop_startDate.Month, loop_startDate.Year);
                 customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
-                val = patientPortal_CredentialHistoryLog_SqlHandler.getCount(PatientPortal_CredentialHistory_Log.UserType.AuthUser, true, loop_startDate, loop_endDate);
+                val = patientPortal_CredentialHistoryLog_SqlHandler.getCount(PatientPortal_CredentialHistory_Log.UserType.AuthUser, true, loop_startDate, loop_endDate, null);
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(4, 1, loop_startDate.Month, loop_startDate.Year, val, completeMonth);

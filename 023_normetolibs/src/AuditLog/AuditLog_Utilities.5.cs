@@ -439,7 +439,7 @@ namespace normeto.libs.AuditLog
                         #endregion //update counter
                     };
 
-                ThreadWrapper.run(taskData2_.threadWrap, worker);
+                worker(taskData2_, queueItem);
             }
 
             /// <summary>
@@ -928,7 +928,7 @@ namespace normeto.libs.AuditLog
                         }
                     };
 
-                ThreadWrapper.run(taskData2_.threadWrap, worker);
+                worker(taskData2_, queueItem);
             }
 
             /// <summary>

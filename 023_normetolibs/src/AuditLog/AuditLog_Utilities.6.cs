@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using System.Windows.Threading;
 using normeto.opti;
 using normeto.opti.aims;
-using normeto.opti.cooldoc;
 using NHapi.Base;
 using NHapi.Base.Model;
 using NHapi.Model.V231.Message;

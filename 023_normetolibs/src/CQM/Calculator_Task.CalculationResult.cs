@@ -80,12 +80,12 @@ namespace normeto.libs.CQM
 
                         // Six portions are prepared. Stratification is not among them because
                         // stratum counts live inside each portion's collections.
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.NumeratorPortion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.NumeratorExclusionPortion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.PopulationCriteria; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.DenominatorPortion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.DenominatorExclusionPortion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.DenominatorExceptionPortion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.Numerator; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.NumeratorExclusion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.InitialPopulation; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.Denominator; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.DenominatorExclusion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.DenominatorException; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
 
                         if (ValneVo.NotNullOrEmpty(dataCondList))
                         {
@@ -180,19 +180,19 @@ namespace normeto.libs.CQM
                             if (measureSpecSmallFound == null) continue;
 
                             DataCondition_Small dataCond = new DataCondition_Small();
-                            dataCond.cqmPortionType = MeasurePortion.NumeratorPortion;
+                            dataCond.cqmPortionType = MeasurePortion.Numerator;
                             DataCondition_Small foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
                             if (foundCond != null && foundCond.result.HasValue && foundCond.result.Value) measureSpec.numeratorCount++;
-                            dataCond.cqmPortionType = MeasurePortion.NumeratorExclusionPortion;
+                            dataCond.cqmPortionType = MeasurePortion.NumeratorExclusion;
                             foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
                             if (foundCond != null && foundCond.result.HasValue && foundCond.result.Value) measureSpec.numeratorExclusionCount++;
-                            dataCond.cqmPortionType = MeasurePortion.DenominatorPortion;
+                            dataCond.cqmPortionType = MeasurePortion.Denominator;
                             foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
                             if (foundCond != null && foundCond.result.HasValue && foundCond.result.Value) measureSpec.denominatorCount++;
-                            dataCond.cqmPortionType = MeasurePortion.DenominatorExclusionPortion;
+                            dataCond.cqmPortionType = MeasurePortion.DenominatorExclusion;
                             foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
                             if (foundCond != null && foundCond.result.HasValue && foundCond.result.Value) measureSpec.denominatorExclusionCount++;
-                            dataCond.cqmPortionType = MeasurePortion.DenominatorExceptionPortion;
+                            dataCond.cqmPortionType = MeasurePortion.DenominatorException;
                             foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
                             if (foundCond != null && foundCond.result.HasValue && foundCond.result.Value) measureSpec.denominatorExceptionCount++;
                         }
@@ -251,14 +251,14 @@ namespace normeto.libs.CQM
                 // Beginning and End facility stats. Their encounters are filled in by
                 // calculateMeasureResultTotals_patients_3.
                 List<Stats> irppSplitStatsSortedList = null;
-                ValneVo.InsertIntoSortedList(ref irppSplitStatsSortedList, new Stats(StatsType.Facility, StatOccurrenceType.Beginning), Stats.CompareAll());
-                ValneVo.InsertIntoSortedList(ref irppSplitStatsSortedList, new Stats(StatsType.Facility, StatOccurrenceType.End), Stats.CompareAll());
+                ValneVo.InsertIntoSortedList(ref irppSplitStatsSortedList, new Stats(StatsType.Encounter, StatOccurrenceType.First), Stats.CompareAll());
+                ValneVo.InsertIntoSortedList(ref irppSplitStatsSortedList, new Stats(StatsType.Encounter, StatOccurrenceType.Last), Stats.CompareAll());
 
                 List<Stats> statsSortedList = null;
                 // Sex stats for "M" and "F" are always added; they are matched against
                 // patient_sex.ToString().
-                ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Sex, "M"), Stats.CompareAll());
-                ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Sex, "F"), Stats.CompareAll());
+                ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Gender, "M"), Stats.CompareAll());
+                ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Gender, "F"), Stats.CompareAll());
                 if (ValneVo.NotNullOrEmpty(ethnicityList))
                 {
                     foreach (String code in ethnicityList) ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Ethnicity, code), Stats.CompareAll());
@@ -290,14 +290,14 @@ namespace normeto.libs.CQM
                     {
                         foreach (String code in modifiedList)
                         {
-                            ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Payor, code, mipsSubmissionType.HasValue), Stats.CompareAll());
+                            ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Payer, code, mipsSubmissionType.HasValue), Stats.CompareAll());
                         }
                     }
                 }
 
                 if (ValneVo.NotNullOrEmpty(zipList))
                 {
-                    foreach (String zip in zipList) ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Zip, zip), Stats.CompareAll());
+                    foreach (String zip in zipList) ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.ZipCode, zip), Stats.CompareAll());
                 }
 
                 // Adds the facility stats to each standard, then adds the demographic stats to
@@ -314,22 +314,22 @@ namespace normeto.libs.CQM
                         dataCond.cqmPortionType = MeasurePortion.Stratification;
                         DataCondition foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         dataCond = new DataCondition();
-                        dataCond.cqmPortionType = MeasurePortion.NumeratorPortion;
+                        dataCond.cqmPortionType = MeasurePortion.Numerator;
                         foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         ValneVo.Add(ref measurePortionList, foundCond);
-                        dataCond.cqmPortionType = MeasurePortion.NumeratorExclusionPortion;
+                        dataCond.cqmPortionType = MeasurePortion.NumeratorExclusion;
                         foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         ValneVo.Add(ref measurePortionList, foundCond);
-                        dataCond.cqmPortionType = MeasurePortion.PopulationCriteria;
+                        dataCond.cqmPortionType = MeasurePortion.InitialPopulation;
                         foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         ValneVo.Add(ref measurePortionList, foundCond);
-                        dataCond.cqmPortionType = MeasurePortion.DenominatorPortion;
+                        dataCond.cqmPortionType = MeasurePortion.Denominator;
                         foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         ValneVo.Add(ref measurePortionList, foundCond);
-                        dataCond.cqmPortionType = MeasurePortion.DenominatorExclusionPortion;
+                        dataCond.cqmPortionType = MeasurePortion.DenominatorExclusion;
                         foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         ValneVo.Add(ref measurePortionList, foundCond);
-                        dataCond.cqmPortionType = MeasurePortion.DenominatorExceptionPortion;
+                        dataCond.cqmPortionType = MeasurePortion.DenominatorException;
                         foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         ValneVo.Add(ref measurePortionList, foundCond);
 
@@ -370,22 +370,22 @@ namespace normeto.libs.CQM
                         DataCondition foundCond_strat = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
 
                         dataCond = new DataCondition();
-                        dataCond.cqmPortionType = MeasurePortion.NumeratorPortion;
+                        dataCond.cqmPortionType = MeasurePortion.Numerator;
                         DataCondition foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
-                        dataCond.cqmPortionType = MeasurePortion.NumeratorExclusionPortion;
+                        dataCond.cqmPortionType = MeasurePortion.NumeratorExclusion;
                         foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
-                        dataCond.cqmPortionType = MeasurePortion.PopulationCriteria;
+                        dataCond.cqmPortionType = MeasurePortion.InitialPopulation;
                         foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
-                        dataCond.cqmPortionType = MeasurePortion.DenominatorPortion;
+                        dataCond.cqmPortionType = MeasurePortion.Denominator;
                         foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
-                        dataCond.cqmPortionType = MeasurePortion.DenominatorExclusionPortion;
+                        dataCond.cqmPortionType = MeasurePortion.DenominatorExclusion;
                         foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
-                        dataCond.cqmPortionType = MeasurePortion.DenominatorExceptionPortion;
+                        dataCond.cqmPortionType = MeasurePortion.DenominatorException;
                         foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
                     }
@@ -434,7 +434,7 @@ namespace normeto.libs.CQM
 
                             // Only Facility is handled here. The other stats types are counted in
                             // calculateMeasureResultTotals_patients_4.
-                            if (statsType.Equals(StatsType.Facility))
+                            if (statsType.Equals(StatsType.Encounter))
                             {
                                 List<DataWrapper> matchingDataWrapList = null;
                                 calculateMeasureResultTotals_patients_3_1(stand, patientResult, DataType.Encounter, QrdaCat1EntryType.EncounterPerformed, ref matchingDataWrapList, DataWrapper.CompareStartDate(), bwWrap);
@@ -472,21 +472,21 @@ namespace normeto.libs.CQM
                 foreach (Stats stats in stand.statsColl.list)
                 {
                     if (ThreadWrapper.cancelled(bwWrap)) return;
-                    if (stats.statsType.Equals(StatsType.Facility))
+                    if (stats.statsType.Equals(StatsType.Encounter))
                     {
                         if (!ValneVo.NotNullOrEmpty(matchingDataWrapSortedList)) continue;
 
                         // Stats without an occurrenceType are left alone.
                         if (stats.occurrenceType.HasValue)
                         {
-                            if (stats.occurrenceType.Value.Equals(StatOccurrenceType.Beginning))
+                            if (stats.occurrenceType.Value.Equals(StatOccurrenceType.First))
                             {
                                 DataWrapper posDataWrap = ValneVo.getValueAtIndex(matchingDataWrapSortedList, 0);
                                 // Replaced only by an earlier start, so the value survives later
                                 // calls that bring later encounters.
                                 if (stats.dataWrap == null || posDataWrap.startDate.Value < stats.dataWrap.startDate.Value) stats.dataWrap = posDataWrap;
                             }
-                            else if (stats.occurrenceType.Value.Equals(StatOccurrenceType.End))
+                            else if (stats.occurrenceType.Value.Equals(StatOccurrenceType.Last))
                             {
                                 DataWrapper posDataWrap = ValneVo.getValueAtIndex(matchingDataWrapSortedList, ValneVo.getCount(matchingDataWrapSortedList) - 1);
                                 // Likewise, replaced only by a later start.
@@ -630,7 +630,7 @@ namespace normeto.libs.CQM
                                     // Only Sex, Ethnicity, Race, Payor and Zip are matched here.
                                     // Other types are skipped, and strata are counted below.
                                     bool match = false;
-                                    if (stats.statsType.Equals(StatsType.Sex))
+                                    if (stats.statsType.Equals(StatsType.Gender))
                                     {
                                         if (patientResult.CalculatorSmall.PatientDataCont.PatientProp != null && object.Equals(patientResult.CalculatorSmall.PatientDataCont.PatientProp.patient_sex.ToString(), stats.targetStrValue)) match = true;
                                     }
@@ -642,7 +642,7 @@ namespace normeto.libs.CQM
                                     {
                                         if (ValneVo.NotNullOrEmpty(patientResult.CalculatorSmall.PatientDataCont.raceSiList) && string.Equals(patientResult.CalculatorSmall.PatientDataCont.raceSiList[0].Code, stats.targetStrValue)) match = true;
                                     }
-                                    else if (stats.statsType.Equals(StatsType.Payor))
+                                    else if (stats.statsType.Equals(StatsType.Payer))
                                     {
                                         List<Insurance> insList = Insurance.getListForIdList(patientResult.CalculatorSmall.PatientDataCont.insIdList, patientResult.CalculatorSmall.AppDataCont.getInsurances(false, false));
                                         // No insurances means no payer match, and continue moves
@@ -658,7 +658,7 @@ namespace normeto.libs.CQM
 
                                         if (insFound != null) match = true;
                                     }
-                                    else if (stats.statsType.Equals(StatsType.Zip))
+                                    else if (stats.statsType.Equals(StatsType.ZipCode))
                                     {
                                         if (!String.IsNullOrEmpty(stats.targetStrValue) && patientResult.CalculatorSmall.PatientDataCont.PatientProp != null && String.Equals(stats.targetStrValue, patientResult.CalculatorSmall.PatientDataCont.PatientProp.patient_zip)) match = true;
                                     }

@@ -8,7 +8,7 @@ using normeto.libs.Analytics;
 using static normeto.libs.MassPatientDataQuery;
 using normeto.opti.utilities;
 
-using RensaFen;
+using static normeto.opti.utilities.RensaFen;
 using CYDERO;
 using VelteRix;
 

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-using RensaFen;
+using static normeto.opti.utilities.RensaFen;
 using CYDERO;
 using VelteRix;
 

@@ -102,9 +102,9 @@ namespace normeto.libs.CQM
             // standards: a base one and an aoaMore one whose Parent is the base. Each is given its
             // own TemplateClone() result for the settings, because counts and rates are later
             // written onto the specs of every standard.
-            if (taskData.CqmStandard.Equals(EnumTypes_CQM.CqmStandard.CMS))
+            if (taskData.CqmStandard.Equals(EnumTypes_CQM.CqmStandard.MeaningfulUse))
             {
-                parentStand = new CqmStandard(EnumTypes_CQM.CqmStandard.CMS, new List<MeasureType>(new MeasureType[] { MeasureType.Ecqm, MeasureType.Cqm }), taskData.MeasureSettingsColl, taskData.ReportingPeriodProp);
+                parentStand = new CqmStandard(EnumTypes_CQM.CqmStandard.MeaningfulUse, new List<MeasureType>(new MeasureType[] { MeasureType.eCqm, MeasureType.Cqm }), taskData.MeasureSettingsColl, taskData.ReportingPeriodProp);
                 parentStand.includeAllTriggered = true;
                 ValneVo.Add(ref standList, parentStand);
             }
@@ -200,11 +200,11 @@ namespace normeto.libs.CQM
                     // and maxQueueSize; with a pull size of 100 these are 900 and 1000.
                     // acctidList.Count is passed to both because each patient yields one item in
                     // each queue.
-                    calcTask.runTask_queueBased(calcTaskData, QueueType.Throttled, ref cancelHandle, ref calcQueueReadyHandle, null, maxQueueSize - taskData.NumberOfPatientsToPullAtATime, maxQueueSize, acctidList.Count, null);
+                    calcTask.runTask_queueBased(calcTaskData, QueueType.Queue, ref cancelHandle, ref calcQueueReadyHandle, null, maxQueueSize - taskData.NumberOfPatientsToPullAtATime, maxQueueSize, acctidList.Count, null);
                     // Totals update counters on the shared calcResult with plain ++ and no lock.
                     // Any change to how this queue is consumed must keep those updates from
                     // running at the same time.
-                    totalTask.runTask_queueBased(totalTaskData, QueueType.Throttled, ref cancelHandle, ref totalQueueReadyHandle, 1, maxQueueSize - taskData.NumberOfPatientsToPullAtATime, maxQueueSize, acctidList.Count, null);
+                    totalTask.runTask_queueBased(totalTaskData, QueueType.Queue, ref cancelHandle, ref totalQueueReadyHandle, 1, maxQueueSize - taskData.NumberOfPatientsToPullAtATime, maxQueueSize, acctidList.Count, null);
                     // Both queues were given the same cancelHandle by ref. Storing it on
                     // threadWrap makes the outer thread wrapper hold the same handle the loop
                     // below waits on.
@@ -532,7 +532,7 @@ namespace normeto.libs.CQM
             }
             else
             {
-                taskData.OutputDirectory.refresh(true, true, true, false, ref taskData.errorTracker, ref directoryExists, false);
+                taskData.OutputDirectory.refresh(true, true, true, false, ref taskData.errorTracker, out directoryExists, false);
                 if (!directoryExists)
                 {
                     paramError = true;
@@ -647,7 +647,7 @@ namespace normeto.libs.CQM
             }
             else
             {
-                taskData.OutputDirectory.refresh(true, true, true, false, ref taskData.errorTracker, ref directoryExists, false);
+                taskData.OutputDirectory.refresh(true, true, true, false, ref taskData.errorTracker, out directoryExists, false);
                 if (!directoryExists)
                 {
                     paramError = true;
@@ -673,9 +673,9 @@ namespace normeto.libs.CQM
             long templateCloneCounter = 0;
             CqmStandard parentStand = null;
             List<CqmStandard> standList = null;
-            if (taskData.CqmStandard.Equals(EnumTypes_CQM.CqmStandard.CMS))
+            if (taskData.CqmStandard.Equals(EnumTypes_CQM.CqmStandard.MeaningfulUse))
             {
-                parentStand = new CqmStandard(EnumTypes_CQM.CqmStandard.CMS, new List<MeasureType>(new MeasureType[] { MeasureType.Ecqm, MeasureType.Cqm }), taskData.MeasureSettingsColl, taskData.ReportingPeriodProp);
+                parentStand = new CqmStandard(EnumTypes_CQM.CqmStandard.MeaningfulUse, new List<MeasureType>(new MeasureType[] { MeasureType.eCqm, MeasureType.Cqm }), taskData.MeasureSettingsColl, taskData.ReportingPeriodProp);
                 parentStand.includeAllTriggered = true;
                 ValneVo.Add(ref standList, parentStand);
             }
@@ -726,7 +726,7 @@ namespace normeto.libs.CQM
                     // The queue is Standard, with maxQueueSize as its only limit.
                     WaitHandle cancelHandle = new ManualResetEvent(false);
                     WaitHandle queueReadyHandle = null;
-                    patientTask.runTask_queueBased(patientTaskData, QueueType.Standard, ref cancelHandle, ref queueReadyHandle, null, maxQueueSize, null, taskData.AcctidList.Count, null);
+                    patientTask.runTask_queueBased(patientTaskData, QueueType.Queue, ref cancelHandle, ref queueReadyHandle, null, maxQueueSize, null, taskData.AcctidList.Count, null);
                     taskData.threadWrap.cancelWaitHandle = cancelHandle;
                     progTrack.TotalActions = taskData.AcctidList.Count;
 

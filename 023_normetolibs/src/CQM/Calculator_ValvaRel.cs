@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using normeto.opti.umls.restful;
 
 namespace normeto.libs.CQM
 {

@@ -159,19 +159,19 @@ namespace normeto.libs.CQM {
         retrievalType,
         retrievalMethod,
         retrievalTableList,
-        columnCollList: null,
+        retrievalTable_colColl_list: null,
         joinOnTableList,
-        df: now,
-        df_retrievalMethod: null,
-        df_filter: now,
-        dataRetrieval_startDate: billing_dataRetrieval_startDate,
-        dataRetrieval_endDate: billing_dataRetrieval_endDate,
+        tomorrow_startDate: now,
+        dataRetrieval_startDate: null,
+        dataRetrieval_endDate: now,
+        billing_dataRetrieval_startDate: billing_dataRetrieval_startDate,
+        billing_dataRetrieval_endDate: billing_dataRetrieval_endDate,
         appt_dataRetrieval_startDate: appt_dataRetrieval_startDate,
         encounter_startDate: encounter_startDate,
         encounter_endDate: encounter_endDate,
         acctidList: acctidList,
-        empidList_join: join_empidList,
-        empidList_retrieval: retrieval_empidList,
+        join_empidList: join_empidList,
+        retrieval_empidList: retrieval_empidList,
         includeTestPatients: includeTestPatients,
         bwWrap: bwWrap
         );
@@ -203,19 +203,19 @@ namespace normeto.libs.CQM {
           retrievalType,
           retrievalMethod,
           retrievalTableList,
-          columnCollList: null,
+          retrievalTable_colColl_list: null,
           joinOnTableList,
-          df: now,
-          df_retrievalMethod: null,
-          df_filter: now,
-          dataRetrieval_startDate: billing_dataRetrieval_startDate,
-          dataRetrieval_endDate: billing_dataRetrieval_endDate,
+          tomorrow_startDate: now,
+          dataRetrieval_startDate: null,
+          dataRetrieval_endDate: now,
+          billing_dataRetrieval_startDate: billing_dataRetrieval_startDate,
+          billing_dataRetrieval_endDate: billing_dataRetrieval_endDate,
           appt_dataRetrieval_startDate: appt_dataRetrieval_startDate,
           encounter_startDate: encounter_startDate,
           encounter_endDate: encounter_endDate,
           acctidList: acctidList,
-          empidList_join: join_empidList,
-          empidList_retrieval: retrieval_empidList,
+          join_empidList: join_empidList,
+          retrieval_empidList: retrieval_empidList,
           includeTestPatients: includeTestPatients,
           bwWrap: bwWrap
           );
@@ -370,7 +370,7 @@ namespace normeto.libs.CQM {
         List<int> tempFidList = new List<int>();
         tempFidList.Add((int)NORMETOAdmin.MedComp_FieldIDs.DOB);
         tempFidList.Add((int)NORMETOAdmin.MedComp_FieldIDs.Gender);
-        tempFidList.Add((int)NORMETOAdmin.MedComp_FieldIDs.Race);
+        tempFidList.Add(MedComp.FID_RACE);
         mcs_demog_fieldWrapList = MedComp.getValues(appDataCont, mcs_dateTimeDescSorted_list, 
           logAddWrapper1, fidList: tempFidList, "r", null, false, true, 
           out logAddWrapper2);
@@ -404,21 +404,21 @@ namespace normeto.libs.CQM {
         // Each kind is picked out of the misc-and-date sorted list by a probe File that carries
         // only the misc value.
         File matchingFile = new File();
-        matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.MedHist;
+        matchingFile.misc = Wrapper.filenumberMedicationHistory;
         ehrFile_medHist_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
 
         matchingFile = new File();
-        matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Prob;
+        matchingFile.misc = Wrapper.filenumberProblem;
         ehrFile_prob_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
 
         matchingFile = new File();
-        matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Proc;
+        matchingFile.misc = Wrapper.filenumberProcedure;
         ehrFile_proc_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         // A second copy of the procedure files is re-sorted by empid and then date for per-doctor
@@ -429,7 +429,7 @@ namespace normeto.libs.CQM {
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
-        matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Intervention;
+        matchingFile.misc = Wrapper.filenumberIntervention;
         ehrFile_intervention_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         ehrFile_intervention_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
@@ -439,7 +439,7 @@ namespace normeto.libs.CQM {
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
-        matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.LabTest;
+        matchingFile.misc = Wrapper.filenumberOrder;
         ehrFile_labTest_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         ehrFile_labTest_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
@@ -449,7 +449,7 @@ namespace normeto.libs.CQM {
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
-        matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.LabResult;
+        matchingFile.misc = Wrapper.filenumberLabResult;
         ehrFile_labResult_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         ehrFile_labResult_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
@@ -459,19 +459,19 @@ namespace normeto.libs.CQM {
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
-        matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.SmokingStatus;
+        matchingFile.misc = Wrapper.filenumberSmokingStatus;
         ehrFile_smokingStatus_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
 
 
         matchingFile = new File();
-        matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Allergy;
+        matchingFile.misc = Wrapper.filenumberDrugAllergy;
         ehrFile_allergy_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
-        matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.DiagnosticStudy;
+        matchingFile.misc = Wrapper.filenumberDiagnosticStudy;
         ehrFile_diagnosticStudy_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         ehrFile_diagnosticStudy_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
@@ -481,7 +481,7 @@ namespace normeto.libs.CQM {
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
-        matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Immunization;
+        matchingFile.misc = Wrapper.filenumberImmunization;
         ehrFile_immunization_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         ehrFile_immunization_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
@@ -491,7 +491,7 @@ namespace normeto.libs.CQM {
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
-        matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Device;
+        matchingFile.misc = Wrapper.filenumberDevice;
         ehrFile_device_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         ehrFile_device_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
@@ -563,7 +563,7 @@ namespace normeto.libs.CQM {
             if (actualEmp == null) {
 
             }
-            else if (actualEmp.doctor && NORMETO_String.NpiValidator.validate(actualEmp.npi)) {
+            else if (actualEmp.doctor && NORMETOString.NpiValidator.validate(actualEmp.npi)) {
               continue;
             }
 

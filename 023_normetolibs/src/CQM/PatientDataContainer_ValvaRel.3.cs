@@ -24,7 +24,7 @@ namespace normeto.libs.CQM
 
 				// Compares by day only. A same-day record linked to a doctor is returned at once,
 				// before any time differences are weighed.
-				T rec_matchingDate = ValneVo.SearchList_GetFirstMatching(searchFor, dateTimeSortedList, NORMETOObject.CompareDateDay(), false, ref firstMatchIndex);
+				T rec_matchingDate = ValneVo.SearchList_GetFirstMatching(searchFor, dateTimeSortedList, NORMETOObject.CompareDateDay(), false, out firstMatchIndex);
 				if(recordEmpidSetToDoc(rec_matchingDate))
 					return rec_matchingDate;
 

@@ -317,7 +317,7 @@ namespace normeto.libs.CQM
             #region Get Patient Name from dataWraps
 
             searchDw = new DataWrapper_ValvaRel();
-            searchDw.dataType = EnumTypes_CQM.DataType.lastname;
+            searchDw.dataType = EnumTypes_CQM.DataType.LastName;
 
             // Only the first item of each data type counts for matching.
             dw = lastNameDw = ValneVo.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
@@ -332,7 +332,7 @@ namespace normeto.libs.CQM
 
 
             searchDw = new DataWrapper_ValvaRel();
-            searchDw.dataType = EnumTypes_CQM.DataType.firstname;
+            searchDw.dataType = EnumTypes_CQM.DataType.FirstName;
 
             dw = firstNameDw = ValneVo.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -351,7 +351,7 @@ namespace normeto.libs.CQM
             #region Get Patient Gender from dataWraps
 
             searchDw = new DataWrapper_ValvaRel();
-            searchDw.dataType = EnumTypes_CQM.DataType.gender;
+            searchDw.dataType = EnumTypes_CQM.DataType.Gender;
 
             dw = ValneVo.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -365,7 +365,7 @@ namespace normeto.libs.CQM
             #region Get Patient DateOfBirth from dataWraps
 
             searchDw = new DataWrapper_ValvaRel();
-            searchDw.dataType = EnumTypes_CQM.DataType.dob;
+            searchDw.dataType = EnumTypes_CQM.DataType.BirthDateTime;
 
             dw = ValneVo.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -381,7 +381,7 @@ namespace normeto.libs.CQM
             #region Get Patient Address from dataWraps
 
             searchDw = new DataWrapper_ValvaRel();
-            searchDw.dataType = EnumTypes_CQM.DataType.address;
+            searchDw.dataType = EnumTypes_CQM.DataType.StreetAddress;
 
             dw = ValneVo.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -491,8 +491,8 @@ namespace normeto.libs.CQM
 
             import2(dataCont, progressTracker, procWrap);
 
-            DataWrapper.getImportStatusFromList(dataWrapList, ref itemsSelectedCount, ref itemsImportedCount,
-                ref itemsErrorCount, ref itemsDuplicateCount);
+            DataWrapper.getImportStatusFromList(dataWrapList, out itemsSelectedCount, out itemsImportedCount,
+                out itemsErrorCount, out itemsDuplicateCount);
         }
 
 
@@ -563,7 +563,7 @@ namespace normeto.libs.CQM
             #region Patient names
 
             // First Name
-            tmpDw.dataType = EnumTypes_CQM.DataType.firstname;
+            tmpDw.dataType = EnumTypes_CQM.DataType.FirstName;
             dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
             
             // Every demographic field follows one pattern. Only a selected, non-empty item counts,
@@ -591,7 +591,7 @@ namespace normeto.libs.CQM
 
 
             // Last Name
-            tmpDw.dataType = EnumTypes_CQM.DataType.lastname;
+            tmpDw.dataType = EnumTypes_CQM.DataType.LastName;
             dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
@@ -616,7 +616,7 @@ namespace normeto.libs.CQM
             #region Patient demographics
 
             // Gender
-            tmpDw.dataType = EnumTypes_CQM.DataType.gender;
+            tmpDw.dataType = EnumTypes_CQM.DataType.Gender;
             dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
@@ -646,7 +646,7 @@ namespace normeto.libs.CQM
 
 
             // DoB and Time
-            tmpDw.dataType = EnumTypes_CQM.DataType.dob;
+            tmpDw.dataType = EnumTypes_CQM.DataType.BirthDateTime;
             dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             // The date of birth feeds two fields, birthday and birthTime, and each is compared on
@@ -701,7 +701,7 @@ namespace normeto.libs.CQM
 
 
             // Address
-            tmpDw.dataType = EnumTypes_CQM.DataType.address;
+            tmpDw.dataType = EnumTypes_CQM.DataType.StreetAddress;
             // All address items are joined in file order with ", ". "12 Main St" and "Apt 4" give
             // "12 Main St, Apt 4". The whole string is compared with patient_address1, and any
             // difference marks every joined item Imported.
@@ -778,7 +778,7 @@ namespace normeto.libs.CQM
             }
 
 
-            tmpDw.dataType = EnumTypes_CQM.DataType.city;
+            tmpDw.dataType = EnumTypes_CQM.DataType.City;
             dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
@@ -798,7 +798,7 @@ namespace normeto.libs.CQM
             }
 
 
-            tmpDw.dataType = EnumTypes_CQM.DataType.state;
+            tmpDw.dataType = EnumTypes_CQM.DataType.State;
             dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
@@ -818,7 +818,7 @@ namespace normeto.libs.CQM
             }
 
 
-            tmpDw.dataType = EnumTypes_CQM.DataType.postalcode;
+            tmpDw.dataType = EnumTypes_CQM.DataType.ZipCode;
             dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
@@ -838,7 +838,7 @@ namespace normeto.libs.CQM
             }
 
 
-            tmpDw.dataType = EnumTypes_CQM.DataType.country;
+            tmpDw.dataType = EnumTypes_CQM.DataType.Country;
             dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
@@ -868,7 +868,7 @@ namespace normeto.libs.CQM
             #region Patient contact info
 
             // Home Phone
-            tmpDw.dataType = EnumTypes_CQM.DataType.phone;
+            tmpDw.dataType = EnumTypes_CQM.DataType.HomePhone;
             dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
             
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
@@ -896,7 +896,7 @@ namespace normeto.libs.CQM
 
 
             // Work Phone
-            tmpDw.dataType = EnumTypes_CQM.DataType.workPhone;
+            tmpDw.dataType = EnumTypes_CQM.DataType.WorkPhone;
             dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
@@ -1062,7 +1062,7 @@ namespace normeto.libs.CQM
                 #region race and ethnicity
             
                 List<DataWrapper> dwListForAdd = null;
-                tmpDw.dataType = EnumTypes_CQM.DataType.race;
+                tmpDw.dataType = EnumTypes_CQM.DataType.Race;
                 dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
                 if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
                 {
@@ -1101,7 +1101,7 @@ namespace normeto.libs.CQM
                     else NORMETOErrorTracker.addStr(ref dw.errorTracker, "invalid patient race code", true);
                 }
 
-                tmpDw.dataType = EnumTypes_CQM.DataType.ethnicity;
+                tmpDw.dataType = EnumTypes_CQM.DataType.Ethnicity;
                 dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
                 if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
                 {
@@ -1136,7 +1136,7 @@ namespace normeto.libs.CQM
                     else NORMETOErrorTracker.addStr(ref dw.errorTracker, "invalid patient ethnicity code", true);
                 }
 
-                tmpDw.dataType = EnumTypes_CQM.DataType.language;
+                tmpDw.dataType = EnumTypes_CQM.DataType.Language;
                 dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
                 if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
                 {
@@ -1199,7 +1199,7 @@ namespace normeto.libs.CQM
                     {
                         bool bestMcChanged = false;
 
-                        if(aDw.dataType.Value.Equals(EnumTypes_CQM.DataType.race))
+                        if(aDw.dataType.Value.Equals(EnumTypes_CQM.DataType.Race))
                         {
                             // Reads the code from aDw.Code rather than the data string checked
                             // above. An empty CodeStr skips the item, which then keeps no status.
@@ -1221,7 +1221,7 @@ namespace normeto.libs.CQM
                             bestMcChanged = true;
                             mcDw.Modified = true;
                         }
-                        else if(aDw.dataType.Value.Equals(EnumTypes_CQM.DataType.ethnicity))
+                        else if(aDw.dataType.Value.Equals(EnumTypes_CQM.DataType.Ethnicity))
                         {
                             if(aDw == null || string.IsNullOrEmpty(aDw.Code.CodeStr)) continue;
 
@@ -1241,7 +1241,7 @@ namespace normeto.libs.CQM
                             bestMcChanged = true;
                             mcDw.Modified = true;
                         }
-                        else if(aDw.dataType.Value.Equals(EnumTypes_CQM.DataType.language))
+                        else if(aDw.dataType.Value.Equals(EnumTypes_CQM.DataType.Language))
                         {
                             if(aDw == null || string.IsNullOrEmpty(aDw.Code.CodeStr)) continue;
 
@@ -1282,12 +1282,12 @@ namespace normeto.libs.CQM
                 matchingDataWrapList = null;
                 List<DataWrapper> matchingDataWrapList2 = null;
                 tmpDw = new DataWrapper_ValvaRel();
-                tmpDw.dataType = EnumTypes_CQM.DataType.procedure;
+                tmpDw.dataType = EnumTypes_CQM.DataType.Procedure;
                 matchingDataWrapList2 = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
                 ValneVo.InsertListIntoSortedList(ref matchingDataWrapList, matchingDataWrapList2, DataWrapper.CompareDataTypeAndId(), false);
 
                 tmpDw = new DataWrapper_ValvaRel();
-                tmpDw.dataType = EnumTypes_CQM.DataType.encounter;
+                tmpDw.dataType = EnumTypes_CQM.DataType.Encounter;
 
                 matchingDataWrapList2 = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
                 ValneVo.InsertListIntoSortedList(ref matchingDataWrapList, matchingDataWrapList2, DataWrapper.CompareDataTypeAndId(), false);
@@ -1303,11 +1303,11 @@ namespace normeto.libs.CQM
                 List<problemWrapper> prob_Wrap_list = null;
                 List<problemWrapper> prob_Wrap_startDateSortedList = null;
 
-                tmpDw.dataType = EnumTypes_CQM.DataType.problemdiagnosis;
+                tmpDw.dataType = EnumTypes_CQM.DataType.Diagnosis;
 
                 ValneVo.AddRange(ref matchingDataWrapList, ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType()));
 
-                tmpDw.dataType = EnumTypes_CQM.DataType.symptom;
+                tmpDw.dataType = EnumTypes_CQM.DataType.Symptom;
 
                 ValneVo.AddRange(ref matchingDataWrapList, ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType()));
 
@@ -1345,9 +1345,9 @@ namespace normeto.libs.CQM
                         SelectableItem dxTypeSi = null;
 
                         // The problem type follows the item's data type: diagnosis or symptom.
-                        if(matchingDw.dataType.Equals(normeto.opti.utilities.EnumTypes_CQM.DataType.problemdiagnosis))
+                        if(matchingDw.dataType.Equals(EnumTypes_CQM.DataType.Diagnosis))
                             dxTypeSi = new SelectableItem("282291009", "Diagnosis", "2.16.840.1.113883.6.96");
-                        else if(matchingDw.dataType.Equals(normeto.opti.utilities.EnumTypes_CQM.DataType.symptom))
+                        else if(matchingDw.dataType.Equals(EnumTypes_CQM.DataType.Symptom))
                             dxTypeSi = new SelectableItem("418799008", "Symptom", "2.16.840.1.113883.6.96");
 
 
@@ -1423,7 +1423,7 @@ namespace normeto.libs.CQM
                 List<orderWrapper> orderWrap_RxCodeStartDateSortedList = null;
 
                 tmpDw = new DataWrapper_ValvaRel();
-                tmpDw.dataType = EnumTypes_CQM.DataType.medication;
+                tmpDw.dataType = EnumTypes_CQM.DataType.MedicationActive;
 
                 matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -1482,7 +1482,7 @@ namespace normeto.libs.CQM
                                     int occurances = 0;
                                     if(!int.TryParse(nv.Value, out occurances)) continue;
 
-                                    directions.Rate = new TimePeriod();
+                                    directions.Rate = new normeto.libs.TimePeriod();
                                     directions.Rate.Period = nv.Unit;
                                     directions.Rate.Occurances = occurances;
                                 }
@@ -1508,7 +1508,7 @@ namespace normeto.libs.CQM
                         if(ValneVo.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
                         {
                             DataWrapper reasonCodeDw = new DataWrapper();
-                            reasonCodeDw.dataType = EnumTypes_CQM.DataType.reason;
+                            reasonCodeDw.dataType = EnumTypes_CQM.DataType.Reason;
 
                             List<DataWrapper> searchList = ValneVo.SearchList_GetAllMatching(reasonCodeDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
 
@@ -1557,7 +1557,7 @@ namespace normeto.libs.CQM
                         bo.Status = ValneVo.SearchList_GetFirstMatching(new SelectableItem("55561003"), SelectableItem.getMedstatusCodeSortedList(), SelectableItem.CompareCode()).Code;
 
 
-                        orderWrapper orderWrap_new = new orderWrapper(7, bo, patient.acctid);
+                        orderWrapper orderWrap_new = new orderWrapper(7, bo, patient.acctid, null);
 
                         orderWrapper orderWrap_match = null;
 
@@ -1614,7 +1614,7 @@ namespace normeto.libs.CQM
 
 
                 tmpDw = new DataWrapper_ValvaRel();
-                tmpDw.dataType = EnumTypes_CQM.DataType.medication_order;
+                tmpDw.dataType = EnumTypes_CQM.DataType.MedicationOrder;
 
                 matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -1653,7 +1653,7 @@ namespace normeto.libs.CQM
                                     int occurances = 0;
                                     if(!int.TryParse(nv.Value, out occurances)) continue;
 
-                                    directions.Rate = new TimePeriod();
+                                    directions.Rate = new normeto.libs.TimePeriod();
                                     directions.Rate.Period = nv.Unit;
                                     directions.Rate.Occurances = occurances;
                                 }
@@ -1679,7 +1679,7 @@ namespace normeto.libs.CQM
                         if(ValneVo.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
                         {
                             DataWrapper reasonCodeDw = new DataWrapper();
-                            reasonCodeDw.dataType = EnumTypes_CQM.DataType.reason;
+                            reasonCodeDw.dataType = EnumTypes_CQM.DataType.Reason;
 
                             List<DataWrapper> searchList = ValneVo.SearchList_GetAllMatching(reasonCodeDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
 
@@ -1799,7 +1799,7 @@ namespace normeto.libs.CQM
                 // && binds tighter than ||, so a listed code such as "8302-2" matches whatever
                 // value set it carries. The code-range tests apply only when there is no value
                 // set.
-                tmpDw.dataType = EnumTypes_CQM.DataType.treatment;
+                tmpDw.dataType = EnumTypes_CQM.DataType.PhysicalExamPerformed;
 
                 matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -1862,7 +1862,7 @@ namespace normeto.libs.CQM
                             setMedCompFieldStartAndEndDate(mcDw, -18, matchingDw);
 
                             tmpDw = new DataWrapper();
-                            tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                             // A reason on a BMI item is stored as a code in field -177.
                             DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
@@ -1877,7 +1877,7 @@ namespace normeto.libs.CQM
 
                 // Screening
 
-                tmpDw.dataType = EnumTypes_CQM.DataType.screening;
+                tmpDw.dataType = EnumTypes_CQM.DataType.Screening;
 
                 matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -1931,7 +1931,7 @@ namespace normeto.libs.CQM
 
                             if(ValneVo.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
                             {
-                                tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                                tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                                 DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
@@ -1969,7 +1969,7 @@ namespace normeto.libs.CQM
 
                             if(ValneVo.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
                             {
-                                tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                                tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                                 DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
@@ -2013,7 +2013,7 @@ namespace normeto.libs.CQM
                             {
                                 DataWrapper reasonDw = null;
 
-                                tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                                tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                                 reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
@@ -2021,7 +2021,7 @@ namespace normeto.libs.CQM
                                     setMedCompFieldStartAndEndDate(mcDw, -148, reasonDw);
                                 }
 
-                                tmpDw.dataType = EnumTypes_CQM.DataType.macularEdemaFindingPresent;
+                                tmpDw.dataType = EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType;
                                 reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
@@ -2029,7 +2029,7 @@ namespace normeto.libs.CQM
                                     setMedCompFieldStartAndEndDate(mcDw, -171, reasonDw);
                                 }
 
-                                tmpDw.dataType = EnumTypes_CQM.DataType.macularEdemaFindingAbsent;
+                                tmpDw.dataType = EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType;
                                 reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
@@ -2037,7 +2037,7 @@ namespace normeto.libs.CQM
                                     setMedCompFieldStartAndEndDate(mcDw, -179, reasonDw);
                                 }
 
-                                tmpDw.dataType = EnumTypes_CQM.DataType.levelOfSeverityOfRetinopathyFinding;
+                                tmpDw.dataType = EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType;
                                 reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
@@ -2053,7 +2053,7 @@ namespace normeto.libs.CQM
                 // Tobacco use screening
 
                 tmpDw = new DataWrapper_ValvaRel();
-                tmpDw.dataType = EnumTypes_CQM.DataType.tobacco_use_screening;
+                tmpDw.dataType = EnumTypes_CQM.DataType.TobaccoUseScreening;
 
                 matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -2080,7 +2080,7 @@ namespace normeto.libs.CQM
                             setMedCompFieldStartAndEndDate(mcDw, -138, matchingDw);
 
                             tmpDw = new DataWrapper();
-                            tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                             DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
@@ -2093,7 +2093,7 @@ namespace normeto.libs.CQM
 
 
                 tmpDw = new DataWrapper_ValvaRel();
-                tmpDw.dataType = EnumTypes_CQM.DataType.tobacco_use_assessment;
+                tmpDw.dataType = EnumTypes_CQM.DataType.AssessmentPerformed;
 
                 matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -2117,7 +2117,7 @@ namespace normeto.libs.CQM
                             setMedCompFieldStartAndEndDate(mcDw, -138, matchingDw);
 
                             tmpDw = new DataWrapper();
-                            tmpDw.dataType = EnumTypes_CQM.DataType.tobacco_user;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.TobaccoUse;
                             DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
@@ -2125,7 +2125,7 @@ namespace normeto.libs.CQM
                                 setMedCompFieldStartAndEndDate(mcDw, -147, reasonDw);
                             }
 
-                            tmpDw.dataType = EnumTypes_CQM.DataType.tobacco_non_user;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.TobaccoNonUser;
                             reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
@@ -2133,7 +2133,7 @@ namespace normeto.libs.CQM
                                 setMedCompFieldStartAndEndDate(mcDw, -145, reasonDw);
                             }
 
-                            tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                             reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
@@ -2153,7 +2153,7 @@ namespace normeto.libs.CQM
 
 
                 tmpDw = new DataWrapper_ValvaRel();
-                tmpDw.dataType = EnumTypes_CQM.DataType.intervention;
+                tmpDw.dataType = EnumTypes_CQM.DataType.InterventionPerformed;
 
                 matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -2207,12 +2207,12 @@ namespace normeto.libs.CQM
                             // branch below.
                             MedRecIntervention mrIntervention = new MedRecIntervention(null, matchingDw.Code, matchingDw.translationCodeList, matchingDw.startDate, matchingDw.startDate, matchingDw.endDate, null, null, null, null);
 
-                            interventionWrapper intv_Wrap_new = new interventionWrapper(mrIntervention, patient.acctid);
+                            interventionWrapper intv_Wrap_new = new interventionWrapper(mrIntervention, patient.acctid, null);
 
                             #region look for reason
 
                             tmpDw = new DataWrapper();
-                            tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
 
                             List<DataWrapper> matchingSubDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
 
@@ -2398,7 +2398,7 @@ namespace normeto.libs.CQM
 
 
                 tmpDw = new DataWrapper_ValvaRel();
-                tmpDw.dataType = EnumTypes_CQM.DataType.counseling_notdone;
+                tmpDw.dataType = EnumTypes_CQM.DataType.ReasonTobaccoUseCessationCounselingNotDone;
 
                 matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -2419,7 +2419,7 @@ namespace normeto.libs.CQM
                             setMedCompFieldStartAndEndDate(mcDw, -144, matchingDw);
 
                             tmpDw = new DataWrapper();
-                            tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                             DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
@@ -2467,12 +2467,12 @@ namespace normeto.libs.CQM
                             // Dates go into other slots than in the intervention branch above.
                             MedRecIntervention mrIntervention = new MedRecIntervention(null, matchingDw.Code, matchingDw.translationCodeList, matchingDw.startDate, null, null, matchingDw.startDate, matchingDw.endDate, null, null);
 
-                            interventionWrapper intv_Wrap_new = new interventionWrapper(mrIntervention, patient.acctid);
+                            interventionWrapper intv_Wrap_new = new interventionWrapper(mrIntervention, patient.acctid, null);
 
                             #region look for reason
 
                             tmpDw = new DataWrapper();
-                            tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
 
                             List<DataWrapper> matchingSubDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
 
@@ -2643,7 +2643,7 @@ namespace normeto.libs.CQM
                 #region Devices
 
                 // tmpDw here is whichever search key was last assigned; only dataType matters.
-                tmpDw.dataType = EnumTypes_CQM.DataType.device;
+                tmpDw.dataType = EnumTypes_CQM.DataType.DeviceApplied;
 
                 List<DataWrapper> device_dwList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -2669,7 +2669,7 @@ namespace normeto.libs.CQM
                         // procedures use another slot.
                         MedRecDevice mrDevice = new MedRecDevice(null, aDw.Code, aDw.translationCodeList, aDw.startDate, aDw.startDate, null);
 
-                        deviceWrapper deviceWrap_new = new deviceWrapper(mrDevice, patient.acctid);
+                        deviceWrapper deviceWrap_new = new deviceWrapper(mrDevice, patient.acctid, null);
 
                         List<deviceWrapper> dateDeviceWrapList = ValneVo.SearchList_GetAllMatching(deviceWrap_new, deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
 
@@ -2727,7 +2727,7 @@ namespace normeto.libs.CQM
                 #region Macular Edema
     
                 tmpDw = new DataWrapper_ValvaRel();
-                tmpDw.dataType = EnumTypes_CQM.DataType.communication;
+                tmpDw.dataType = EnumTypes_CQM.DataType.CommunicationFromProviderToProvider;
 
                 matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -2755,7 +2755,7 @@ namespace normeto.libs.CQM
                             setMedCompFieldStartAndEndDate(mcDw, -190, matchingDw);
 
                             tmpDw = new DataWrapper();
-                            tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                             DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
@@ -2773,7 +2773,7 @@ namespace normeto.libs.CQM
                             setMedCompFieldStartAndEndDate(mcDw, -189, matchingDw);
 
                             tmpDw = new DataWrapper();
-                            tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                             DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
@@ -2791,7 +2791,7 @@ namespace normeto.libs.CQM
                             setMedCompFieldStartAndEndDate(mcDw, -188, matchingDw);
 
                             tmpDw = new DataWrapper();
-                            tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                             DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
@@ -2814,12 +2814,12 @@ namespace normeto.libs.CQM
                             DataWrapper reasonDw = null;
                             tmpDw = new DataWrapper();
 
-                            tmpDw.dataType = EnumTypes_CQM.DataType.macularEdemaFindingAbsent;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType;
                             reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null && reasonDw.Code != null)
                             {
                                 tmpDw = new DataWrapper();
-                                tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                                tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                                 DataWrapper reasonDw2 = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw2 != null)
                                 {
@@ -2842,12 +2842,12 @@ namespace normeto.libs.CQM
                             }
 
 
-                            tmpDw.dataType = EnumTypes_CQM.DataType.macularEdemaFindingPresent;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType;
                             reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null && reasonDw.Code != null)
                             { 
                                 tmpDw = new DataWrapper();
-                                tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                                tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                                 DataWrapper reasonDw2 = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw2 != null)
                                 {
@@ -2866,12 +2866,12 @@ namespace normeto.libs.CQM
                             }
 
 
-                            tmpDw.dataType = EnumTypes_CQM.DataType.levelOfSeverityOfRetinopathyFinding;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType;
                             reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null && reasonDw.Code != null)
                             {
                                 tmpDw = new DataWrapper();
-                                tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                                tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                                 DataWrapper reasonDw2 = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw2 != null)
                                 {
@@ -2890,7 +2890,7 @@ namespace normeto.libs.CQM
                             }
 
 
-                            tmpDw.dataType = EnumTypes_CQM.DataType.consultantReport;
+                            tmpDw.dataType = EnumTypes_CQM.DataType.ConsultationReport;
                             reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null && reasonDw.Code != null && !string.IsNullOrEmpty(reasonDw.Code.CodeStr))
                             {
@@ -2909,7 +2909,7 @@ namespace normeto.libs.CQM
                 #region Tobacco use
 
                 tmpDw = new DataWrapper_ValvaRel();
-                tmpDw.dataType = EnumTypes_CQM.DataType.tobacco_use;
+                tmpDw.dataType = EnumTypes_CQM.DataType.TobaccoUse;
 
                 matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -2944,7 +2944,7 @@ namespace normeto.libs.CQM
                 #region Insurance
 
                 tmpDw = new DataWrapper_ValvaRel();
-                tmpDw.dataType = EnumTypes_CQM.DataType.payer;
+                tmpDw.dataType = EnumTypes_CQM.DataType.PatientCharacteristicPayer;
 
                 matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
@@ -2964,8 +2964,8 @@ namespace normeto.libs.CQM
                         Insurance insKey = null;
 
                         // The plan id is preferred over the insurer id as the lookup key.
-                        if(insPlanId > 0) insKey = new Insurance(insPlanId);
-                        else if(insId > 0) insKey = new Insurance(insId);
+                        if(insPlanId > 0) insKey = new Insurance(insPlanId, null);
+                        else if(insId > 0) insKey = new Insurance(insId, null);
 
                         // Looked up in the task's insurance list, not the database.
                         if(insKey != null) ins = ValneVo.SearchList_GetFirstMatching(insKey, procWrap.insuranceIdSortedList, Insurance.CompareId());
@@ -2983,10 +2983,10 @@ namespace normeto.libs.CQM
                             {
                                 if(ins.ParentId > 0)
                                 {
-                                    patientDw.PatientProp.setPatientInsValue(Patient.ifields.p_insid, 0, ins.ParentId.ToString());
-                                    patientDw.PatientProp.setPatientInsValue(Patient.ifields.p_planid, 0, ins.insid.ToString());
+                                    patientDw.PatientProp.setPatientInsValue(Patient.ifields.insid, 0, ins.ParentId.ToString());
+                                    patientDw.PatientProp.setPatientInsValue(Patient.ifields.insplanid, 0, ins.insid.ToString());
                                 }
-                                else patientDw.PatientProp.setPatientInsValue(Patient.ifields.p_insid, 0, ins.insid.ToString());
+                                else patientDw.PatientProp.setPatientInsValue(Patient.ifields.insid, 0, ins.insid.ToString());
 
                                 matchingDw.Imported = true;
                                 patientDw.Modified = true;
@@ -2998,7 +2998,7 @@ namespace normeto.libs.CQM
                                 // "Temp Insurance" carrying the code is created. It is added to
                                 // the task's list, where the id lookup above finds it for later
                                 // items in this task.
-                                ins = new Insurance(0);
+                                ins = new Insurance(0, null);
                                 ins.Name = "Temp Insurance";
                                 ins.hl7PayerTypeCode = matchingDw.ValueCode.CodeStr;
 
@@ -3006,7 +3006,7 @@ namespace normeto.libs.CQM
                                 {
                                     ValneVo.InsertIntoSortedList(ref procWrap.insuranceIdSortedList, ins, Insurance.CompareId());
 
-                                    patientDw.PatientProp.setPatientInsValue(Patient.ifields.p_insid, 0, ins.insid.ToString());
+                                    patientDw.PatientProp.setPatientInsValue(Patient.ifields.insid, 0, ins.insid.ToString());
 
                                     matchingDw.Imported = true;
                                     patientDw.Modified = true;
@@ -3147,7 +3147,7 @@ namespace normeto.libs.CQM
                     setMedCompFieldStartAndEndDate(mcDw, -187, matchingDw);
 
                     tmpDw = new DataWrapper();
-                    tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                    tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
                     DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                     if(reasonDw != null)
                     {
@@ -3177,7 +3177,7 @@ namespace normeto.libs.CQM
 
 
                     tmpDw = new DataWrapper();
-                    tmpDw.dataType = EnumTypes_CQM.DataType.deviceset;
+                    tmpDw.dataType = EnumTypes_CQM.DataType.DeviceApplied;
 
                     DataWrapper devDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
 
@@ -3202,7 +3202,7 @@ namespace normeto.libs.CQM
                         // The start date takes a different slot here than in plain device items.
                         MedRecDevice mrDevice = new MedRecDevice(null, devDw.Code, devDw.translationCodeList, devDw.startDate, null, devDw.startDate);
 
-                        deviceWrapper deviceWrap_new = new deviceWrapper(mrDevice, patient.acctid);
+                        deviceWrapper deviceWrap_new = new deviceWrapper(mrDevice, patient.acctid, null);
 
                         List<deviceWrapper> dateDeviceWrapList = ValneVo.SearchList_GetAllMatching(deviceWrap_new, deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
 
@@ -3258,10 +3258,10 @@ namespace normeto.libs.CQM
                     MedRecProcedure medRecProc = new MedRecProcedure(dummyFid, null, maxiCodeSi, matchingDw.translationCodeList, matchingDw.startDate, MedRecProcedure.ProcedureType.RALNEDORMedComp,
                         null, matchingDw.startDate, matchingDw.endDate);
 
-                    procedureWrapper procWrap_new = new procedureWrapper(medRecProc, patient.acctid);
+                    procedureWrapper procWrap_new = new procedureWrapper(medRecProc, patient.acctid, null);
 
 
-                    tmpDw.dataType = EnumTypes_CQM.DataType.reason;
+                    tmpDw.dataType = EnumTypes_CQM.DataType.Reason;
 
                     // Any reason code is stored as the reason-not-done, without a list check.
                     DataWrapper resDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
@@ -3269,7 +3269,7 @@ namespace normeto.libs.CQM
                         medRecProc.reasonNotDoneCode = resDw.Code.CodeStr;
 
 
-                    tmpDw.dataType = EnumTypes_CQM.DataType.dischargeDisposition;
+                    tmpDw.dataType = EnumTypes_CQM.DataType.DischargeDisposition;
 
                     DataWrapper disDwDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                     if(disDwDw != null && disDwDw.Code != null && !string.IsNullOrEmpty(disDwDw.Code.CodeStr))

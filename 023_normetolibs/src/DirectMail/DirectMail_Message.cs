@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Linq;
-using Limilabs.Client.POP3;
 using Limilabs.Client.IMAP;
 using Limilabs.Mail;
 using Limilabs.Mail.Headers;
@@ -249,8 +248,8 @@ namespace normeto.libs.DirectMail
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Select)) {
 				// Select queries get a forced index: Index_4 when the id is not part of the query,
 				// primary otherwise.
-				if (idNotIncluded) queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Index_4)), null);
-				else queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Primary)), null);
+				if (idNotIncluded) queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Index_4)));
+				else queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Primary)));
 			}
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
 				derivedColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("directmail_id"), this.SqlColumnList, SqlColumn.CompareName());

@@ -15,6 +15,7 @@ using normeto.libs.DirectMail_Base;
 using ICSharpCode.SharpZipLib.Zip;
 using VelteRix;
 using Limilabs.Mail;
+using CCD = CCD_SDTC;
 
 namespace normeto.libs.DirectMail
 {

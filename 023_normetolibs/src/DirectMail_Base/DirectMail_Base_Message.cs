@@ -452,7 +452,7 @@ namespace normeto.libs.DirectMail_Base
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.patientZip)));
 
                 column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_attachment_ident_data"), SqlColumnList, SqlColumn.CompareName());
-                queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString<List<DirectMail_Base_MessageAttachment_Identifier>>(this.attachmentIdentList, null)))));
+                queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString<List<DirectMail_Base_MessageAttachment_Identifier>>(this.attachmentIdentList)))));
 
                 column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_request_for_soc_ccd"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.isRequestForSummaryofCareCcd)));
@@ -619,7 +619,7 @@ namespace normeto.libs.DirectMail_Base
                                         ;
                             if (userAction_empid.HasValue)
                             {
-                                queryBuilder.Append(" and ").Append(tableIdent_message_userAction.alias).Append(".user_type = ").Append((int)DirectMail_Base_Message_User_Action.UserType.User)
+                                queryBuilder.Append(" and ").Append(tableIdent_message_userAction.alias).Append(".user_type = ").Append((int)DirectMail_Base_Message_User_Action.UserType.GarteLix_Emp)
                                             .Append(" and ").Append(tableIdent_message_userAction.alias).Append(".empid = ").Append(userAction_empid.Value)
                                             .Append(" and (")
                                               .Append(tableIdent_message_userAction.alias).Append(".direct_address is null")
@@ -662,7 +662,7 @@ namespace normeto.libs.DirectMail_Base
                                             ;
                                 if (userAction_empid.HasValue)
                                 {
-                                    queryBuilder.Append(" and ").Append(tableIdent_message_userAction_unread.alias).Append(".user_type = ").Append((int)DirectMail_Base_Message_User_Action.UserType.User)
+                                    queryBuilder.Append(" and ").Append(tableIdent_message_userAction_unread.alias).Append(".user_type = ").Append((int)DirectMail_Base_Message_User_Action.UserType.GarteLix_Emp)
                                                 .Append(" and ").Append(tableIdent_message_userAction_unread.alias).Append(".empid = ").Append(userAction_empid)
                                                 .Append(" and (")
                                                   .Append(tableIdent_message_userAction_unread.alias).Append(".direct_address is null")
@@ -854,10 +854,13 @@ namespace normeto.libs.DirectMail_Base
         public enum SelectionMode
         {
              Attachment
+            ,Single
+            ,Selector
         }
         public enum SubSelectionMode_Attachment
         {
              CCD      
+            ,Disabled
         }
         public enum SubSelectionMode_Attachment_CCD
         {
@@ -962,7 +965,7 @@ namespace normeto.libs.DirectMail_Base
                                     ;
                         if (unreadOrDeleted_empid.HasValue)
                         {
-                            queryBuilder.Append(" and ").Append(tableIdent_message_userAction.alias).Append(".user_type = ").Append((int)DirectMail_Base_Message_User_Action.UserType.User)
+                            queryBuilder.Append(" and ").Append(tableIdent_message_userAction.alias).Append(".user_type = ").Append((int)DirectMail_Base_Message_User_Action.UserType.GarteLix_Emp)
                                         .Append(" and ").Append(tableIdent_message_userAction.alias).Append(".empid = ").Append(unreadOrDeleted_empid.Value)
                                         .Append(" and (")
                                           .Append(tableIdent_message_userAction.alias).Append(".direct_address is null")
@@ -1171,7 +1174,7 @@ namespace normeto.libs.DirectMail_Base
                                         .Append(" on ("             )
                                           .Append(tableIdent_message_reference.alias).Append(".message_id = ").Append(tableIdent_message.alias).Append(".id")
                                          .Append(" and ").Append(tableIdent_message_reference.alias).Append(".message_table_number = ").Append(tableIdent_message.tableNumber.Value)
-                                         .Append(" and ").Append(tableIdent_message_reference.alias).Append(".delivery_status = ").Append((int)DirectMail_Base_Message_Reference.DeliveryStatus.Success)
+                                         .Append(" and ").Append(tableIdent_message_reference.alias).Append(".delivery_status = ").Append((int)DirectMail_Base_Message_Reference.DeliveryStatusType.Delivered)
                                         ;
                             queryBuilder.Append(")");
                         }

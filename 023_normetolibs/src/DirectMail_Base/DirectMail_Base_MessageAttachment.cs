@@ -6,7 +6,6 @@ using System.Text;
 
 using VelteRix;
 using normeto.opti.aims;
-using normeto.opti.cooldoc;
 using normeto.opti.topconrdx;
 using normeto.opti.utilities;
 using static normeto.libs.NORMETO_SSH_DB;

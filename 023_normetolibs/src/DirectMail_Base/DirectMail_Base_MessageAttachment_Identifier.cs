@@ -46,7 +46,7 @@ namespace normeto.libs.DirectMail_Base
         /// the same DocumentType. Returns null rather than an empty list when the resource is null
         /// or neither file qualifies.
         /// </summary>
-        public static List<DirectMail_Base_MessageAttachment_Identifier> generateFrom(Kno2.ApiTestClient.Core.Resources.AttachmentResource attachmentResource)
+        public static List<DirectMail_Base_MessageAttachment_Identifier> generateFrom(global::Kno2.ApiTestClient.Core.Resources.AttachmentResource attachmentResource)
         {
             if (attachmentResource == null)
             {

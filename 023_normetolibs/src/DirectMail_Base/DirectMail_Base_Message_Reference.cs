@@ -305,7 +305,7 @@ namespace normeto.libs.DirectMail_Base
             /// Each null or empty argument is left out of the filter. With all four missing, the
             /// select has no conditions.
             /// </summary>
-            public bool select(Nullable<Int64> message_tableNumber, Nullable<Int64> message_id, string directMail_id, string to_address)
+            public bool select(Nullable<Int64> message_tableNumber, Nullable<Int64> message_id, string directMail_id, string to_address = null)
             {
                 SqlColumn matchColumn = null;
                 // The select gets its own copy of the column list rather than the shared one.

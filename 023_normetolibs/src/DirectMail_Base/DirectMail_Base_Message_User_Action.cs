@@ -6,7 +6,6 @@ using normeto.opti.utilities;
 using System.Xml.Serialization;
 using normeto.opti.uts;
 using System.ComponentModel;
-using normeto.libs.Interfaces;
 using normeto.opti.aims;
 
 #endregion
@@ -138,7 +137,8 @@ namespace normeto.libs.DirectMail_Base
         public enum ActionType
         {
             Read,
-            Deleted
+            Deleted,
+            Unread
         }
 
         public enum UserType

@@ -131,7 +131,7 @@ namespace normeto.libs.FHIR_Server
             var container = new Company_Web.ListContainer();
 
             // The first row returned for this practice's cpmid is taken as its company settings.
-            if (!container.select(sqlColumns, cpmid))
+            if (!container.select(sqlColumns, cpmid, null))
                 return false;
 
             Company_Web comp = container.list[0];
@@ -185,7 +185,7 @@ namespace normeto.libs.FHIR_Server
 
             // A record without an id is new and is inserted. One with an id is updated in place.
             if (!s.id.HasValue)
-                success = NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.Web, s);
+                success = NORMETOAdmin.Admin.hl7EntityInsert(RensaFen.DatabaseLocation.Web, s, false);
             else
                 success = NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Web, s);
 
@@ -355,7 +355,7 @@ namespace normeto.libs.FHIR_Server
 
                 Employee tmpEmp = new Employee();
                 // All employees are loaded once and searched by empid for every candidate.
-                var empList = NORMETOAdmin.Admin.AppDataCont.getEmployeesAll();
+                var empList = NORMETOAdmin.Admin.AppDataCont.getEmployeesAll(false);
                 
 
                 // Visits are sorted by medical_record_date in descending order. The first row is
@@ -459,7 +459,7 @@ namespace normeto.libs.FHIR_Server
                 // document naming them is uploaded.
                 var task = new FhirServer_Task();
                 var task_data = new FhirServer_Task.TaskData(
-                    FhirServer_Task.checkProvider, FhirServer_Task.TaskType.CheckProvider);
+                    FhirServer_Task.checkProvider, FhirServer_Task.TaskType.CheckProvider, false);
 
                 task_data.empid = provider.empid;
                 task_data.organizationId = FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).organizationId.Value;
@@ -490,7 +490,7 @@ namespace normeto.libs.FHIR_Server
                 // email failure as an error.
                 var task = new FhirServer_Task();
                 var task_data = new FhirServer_Task.TaskData(
-                    FhirServer_Task.checkPatient, FhirServer_Task.TaskType.CheckPatient);
+                    FhirServer_Task.checkPatient, FhirServer_Task.TaskType.CheckPatient, false);
 
                 task_data.acctid = sa.patientAcctid.Value;
                 task_data.organizationId = FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).organizationId.Value;
@@ -586,7 +586,7 @@ namespace normeto.libs.FHIR_Server
             {
                 ccdWrapper ccd = null;
 
-                Specialty specialty = null;
+                Employee specialty = null;
                 AuditLog_RecordAction.AddWrapper stanResList_wrapper = null;
                 try
                 {
@@ -646,7 +646,7 @@ namespace normeto.libs.FHIR_Server
                 string base64 = null;
                 // The encoded document is stored in data1Str. sendMessages decodes it to check it
                 // deserializes, then uploads the still-encoded string.
-                if (!NORMETOString.EncodeToBase64(ccdaXml, ref base64))
+                if (!NORMETOString.EncodeToBase64(ccdaXml, out base64))
                 {
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + sa.print() + " failed to encode string to Base64", System.Drawing.Color.DarkRed);
                     return false;
@@ -710,7 +710,7 @@ namespace normeto.libs.FHIR_Server
             bool invalidData = false;
 
             string ccda_xmlStr = null;
-            if (!NORMETOString.DecodeFromBase64(sa.data1Str, ref ccda_xmlStr) ||
+            if (!NORMETOString.DecodeFromBase64(sa.data1Str, out ccda_xmlStr) ||
                 String.IsNullOrEmpty(ccda_xmlStr))
             {
                 NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + sa.print() + " Error: failed to decode string from Base64", System.Drawing.Color.DarkRed);
@@ -758,7 +758,7 @@ namespace normeto.libs.FHIR_Server
                         d.patientLastName,
                         d.patientDateOfBirth,
                         d.patientSex,
-                        ref response);
+                        out response);
                 }
                 catch (Exception exception)
                 {

@@ -8,7 +8,6 @@ using normeto.opti.utilities;
 using static VelteRix.NORMETOStackTrace;
 using static normeto.opti.utilities.NORMETOErrorTracker;
 using static normeto.opti.utilities.NORMETOLog;
-using static NORMETOAdmin.Admin.AppDataCont;
 using static normeto.opti.utilities.NORMETOString;
 using static VelteRix.NORMETO_System_Exception;
 using static normeto.opti.utilities.ThreadWrapper;
@@ -234,7 +233,7 @@ namespace normeto.libs.FHIR_Server
                     FhirServer_User_Local.SqlColumnListStatic, SqlColumn.CompareName());
                 fhirServerUserLocal_SqlConditions.setColumn(new SqlQueryCondition(
                     new SqlColumnValue(fhirServerUserLocal_sent_email_SqlColumn, newFhirServerUserLocal.sent_email)));
-                if (!newFhirServerUserLocal.sqlUpdate<FhirServer_User_Local>(fhirServerUserLocal_SqlConditions))
+                if (!newFhirServerUserLocal.sqlUpdate<FhirServer_User_Local>(fhirServerUserLocal_SqlConditions, null))
                 {
                     sb = new StringBuilder();
                     sb.Append(getTypeAndMethodStr(true)).Append("Error: Failed to update FhirServer_User_Local->sent_email before resetting password (empid: " + d.empid + ").");
@@ -425,7 +424,7 @@ namespace normeto.libs.FHIR_Server
                     FhirServer_User_Local.SqlColumnListStatic, SqlColumn.CompareName());
                 fhirServerUserLocal_SqlConditions.setColumn(new SqlQueryCondition(
                     new SqlColumnValue(fhirServerUserLocal_sent_email_SqlColumn, fhirServerUserLocal.sent_email)));
-                if (!fhirServerUserLocal.sqlUpdate<FhirServer_User_Local>(fhirServerUserLocal_SqlConditions))
+                if (!fhirServerUserLocal.sqlUpdate<FhirServer_User_Local>(fhirServerUserLocal_SqlConditions, null))
                 {
                     sb = new StringBuilder();
                     sb.Append(getTypeAndMethodStr(true)).Append("Error: Failed to update FhirServer_User_Local->sent_email before resetting password (acctid: " + d.acctid + ").");
@@ -522,7 +521,7 @@ namespace normeto.libs.FHIR_Server
                     d.emailFailureIsError ? d.errorTracker : null);
                 subd.password = eml_password;
                 subd.locid = locid;
-                subd.comp = getCompany(false, false);
+                subd.comp = NORMETOAdmin.Admin.AppDataCont.getCompany(false, false);
                 fhirServerTask.runTask(subd);
                 if (containsFatalError(subd.errorTracker))
                 {
@@ -543,7 +542,7 @@ namespace normeto.libs.FHIR_Server
                     fhirServerUserLocal_SqlConditions.setColumn(new SqlQueryCondition(
                         new SqlColumnValue(fhirServerUserLocal_sent_email_SqlColumn, fhirServerUserLocal.sent_email)));
                     fhirServerUserLocal_SqlConditions.disableAutoColumn = true;
-                    if (!fhirServerUserLocal.sqlUpdate<FhirServer_User_Local>(fhirServerUserLocal_SqlConditions))
+                    if (!fhirServerUserLocal.sqlUpdate<FhirServer_User_Local>(fhirServerUserLocal_SqlConditions, null))
                     {
                         sb = new StringBuilder();
                         sb.Append(getTypeAndMethodStr(true)).Append("Error: Failed to update FhirServer_User_Local->sent_email after sending email with FHIR Server access for patient (acctid: " + d.acctid + ").");
@@ -774,12 +773,12 @@ namespace normeto.libs.FHIR_Server
                 try
                 {
                     FHIR_API.APIToBeCalledByEHR.CreateUserAPI2(
-                        FhirServer_DataHandler.FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserUsername, NORMETOAdmin.decrypt(NORMETOAdmin.FhirServerIntegration_CompanyApiUserEncryptionKey, FhirServer_DataHandler.FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserPassword),
+                        FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserUsername, NORMETOAdmin.decrypt(NORMETOAdmin.FhirServerIntegration_CompanyApiUserEncryptionKey, FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserPassword),
 
                         d.username, d.password, d.username, d.fullName, d.firstName, d.lastName, d.emailAddress,
                         (d.active ? "1" : "0"), d.userType, d.dateOfBirth, d.sex,
                         d.organizationId.ToString(), d.userIdFromEhr,
-                        ref response
+                        out response
                         );
                 }
                 catch (Exception ex)
@@ -914,12 +913,12 @@ namespace normeto.libs.FHIR_Server
             try
             {
                 FHIR_API.APIToBeCalledByEHR.UpdateUserAPI2(
-                    FhirServer_DataHandler.FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserUsername, NORMETOAdmin.decrypt(NORMETOAdmin.FhirServerIntegration_CompanyApiUserEncryptionKey, FhirServer_DataHandler.FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserPassword),
+                    FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserUsername, NORMETOAdmin.decrypt(NORMETOAdmin.FhirServerIntegration_CompanyApiUserEncryptionKey, FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserPassword),
 
                     d.username, d.password, d.username, d.fullName, d.firstName, d.lastName, d.emailAddress,
                     (d.active ? "1" : "0"), d.userType, d.dateOfBirth, d.sex,
                     d.organizationId.ToString(), d.userIdFromEhr,
-                    ref response
+                    out response
                     );
             }
             catch (Exception ex)
@@ -949,7 +948,7 @@ namespace normeto.libs.FHIR_Server
                 FhirServer_User_Local.SqlColumnListStatic, SqlColumn.CompareName());
             fhirServerUserLocal_WhereClause.setColumn(new SqlQueryCondition(
                 new SqlColumnValue(fhirServerUserLocal_column, d.fhirServerUserLocal.date)));
-            if (!d.fhirServerUserLocal.sqlUpdate<FhirServer_User_Local>(fhirServerUserLocal_WhereClause))
+            if (!d.fhirServerUserLocal.sqlUpdate<FhirServer_User_Local>(fhirServerUserLocal_WhereClause, null))
             {
                 sb = new StringBuilder(getTypeAndMethodStr(true) + "Error: failed to update fhir_server_user_local after updating FHIR Server User on FHIR Server");
                 identifier = sb.ToString();
@@ -1089,7 +1088,7 @@ namespace normeto.libs.FHIR_Server
             FhirServer_Task fhirServerTask_checkProvider = new FhirServer_Task();
             TaskData d_checkProvider = new TaskData(checkProvider, TaskType.CheckProvider, false, d.errorTracker);
             d_checkProvider.empid = doctor.empid;
-            d_checkProvider.organizationId = FhirServer_DataHandler.FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).organizationId.Value;
+            d_checkProvider.organizationId = FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).organizationId.Value;
             fhirServerTask_checkProvider.runTask(d_checkProvider);
             if (!d_checkProvider.Success || containsFatalError(d.errorTracker))
             {
@@ -1107,7 +1106,7 @@ namespace normeto.libs.FHIR_Server
             FhirServer_Task fhirServerTask_checkPatient = new FhirServer_Task();
             TaskData d_checkPatient = new TaskData(checkPatient, TaskType.CheckPatient, false, d.errorTracker);
             d_checkPatient.acctid = d.acctid;
-            d_checkPatient.organizationId = FhirServer_DataHandler.FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).organizationId.Value;
+            d_checkPatient.organizationId = FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).organizationId.Value;
             d_checkPatient.emailFailureIsError = false;
             d_checkPatient.updatePassword = d.updatePassword;
             d_checkPatient.outputUserCredentials = d.outputUserCredentials;
@@ -1167,7 +1166,7 @@ namespace normeto.libs.FHIR_Server
             string documentAuthorDeviceSoftware = NORMETOAdmin.Admin.getGarteLixID().ToString();
             string documentAuthorDeviceModel = NORMETOAdmin.Admin.getGarteLixID().ToString();
             string userType = "api";
-            string organizationId = FhirServer_DataHandler.FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).organizationId.Value.ToString();
+            string organizationId = FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).organizationId.Value.ToString();
             string userIdFromEhr = d.acctid.ToString();
             string coverageUserIdFromEhr = d.acctid.ToString();
             string firstName = getAlphaNumericStr(patient.patient_first_name, false, false, 40);
@@ -1179,10 +1178,10 @@ namespace normeto.libs.FHIR_Server
             AuditLog_RecordAction.AddWrapper auditRecord_AddWrapper = null;
             DateTime documentDateTimeOccurred = NORMETOClock.getNow();
 
-            NORMETO.CCDA.ccdWrapper ccdWrapper = null;
+            normeto.libs.ccdWrapper ccdWrapper = null;
             try
             {
-                ccdWrapper = NORMETO.CCDA.ccdWrapper_R21.Load(d.acctid, null, out auditRecord_AddWrapper);
+                ccdWrapper = normeto.libs.ccdWrapper_R21.Load(d.acctid, null, out auditRecord_AddWrapper);
             }
             catch (Exception ex)
             {
@@ -1236,7 +1235,7 @@ namespace normeto.libs.FHIR_Server
             if (auditRecord_AddWrapper1 != null)
                 auditRecord_AddWrapper = auditRecord_AddWrapper1;
             string base64_ccdaXml = null;
-            if (!EncodeToBase64(ccdaXml, ref base64_ccdaXml))
+            if (!EncodeToBase64(ccdaXml, out base64_ccdaXml))
             {
                 identifier = getTypeAndMethodStr(true) + d.acctid.ToString() + " failed to encode string to Base64";
                 NORMETOLog.printToLog(identifier, Color.DarkRed);
@@ -1260,7 +1259,7 @@ namespace normeto.libs.FHIR_Server
             #region check Base64 encoded CCDA
 
             string decoded = null;
-            if (!DecodeFromBase64(base64_ccdaXml, ref decoded) || string.IsNullOrEmpty(decoded))
+            if (!DecodeFromBase64(base64_ccdaXml, out decoded) || string.IsNullOrEmpty(decoded))
             {
                 identifier = getTypeAndMethodStr(true) + d.acctid.ToString() + " Error: failed to decode string from Base64";
                 NORMETOLog.printToLog(identifier, Color.DarkRed);
@@ -1274,13 +1273,13 @@ namespace normeto.libs.FHIR_Server
             try
             {
                 FHIR_API.APIToBeCalledByEHR.SendCCDAAPI2(
-                    FhirServer_DataHandler.FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserUsername, NORMETOAdmin.decrypt(NORMETOAdmin.FhirServerIntegration_CompanyApiUserEncryptionKey, FhirServer_DataHandler.FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserPassword),
+                    FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserUsername, NORMETOAdmin.decrypt(NORMETOAdmin.FhirServerIntegration_CompanyApiUserEncryptionKey, FhirServer_DataHandler.MainDataHandler.IntegrationSettingsRemote(false, false).apiUserPassword),
 
                     base64_ccdaXml, originalIdRoot, documentCode, documentDate, documentAuthorName, documentAuthorNpi,
                     documentAuthorDeviceSoftware, documentAuthorDeviceModel, userType,
                     organizationId, userIdFromEhr, coverageUserIdFromEhr,
                     firstName, lastName, dateOfBirth, sex,
-                    ref response
+                    out response
                     );
             }
             catch (Exception ex)

@@ -6,7 +6,6 @@ using System.Data;
 using System.Xml.Serialization;
 using System.Runtime.CompilerServices;
 using System.CodeDom;
-using NorroZo;
 using normeto.libs;
 using normeto.opti.utilities;
 using static normeto.libs.NORMETO_SSH_DB;

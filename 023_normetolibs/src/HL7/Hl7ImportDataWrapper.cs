@@ -1159,7 +1159,7 @@ namespace normeto.libs.HL7
                                 int? eyeSegIndex = null;
                                 // Eye rows are looked up from the index just after this Z01, so
                                 // they have to follow their Z01 in the message.
-                                int eyeSegIndexIndex = ValneVo.SearchList_GetFirstMatching(segIndex + 1, z02SegList, NORMETOInt.CompareNormal(), false, ref eyeSegIndex, -1);
+                                int eyeSegIndexIndex = ValneVo.SearchList_GetFirstMatching(segIndex + 1, z02SegList, NORMETOInt.CompareNormal(), false, out eyeSegIndex, -1);
                                 if (eyeSegIndexIndex != -1 && eyeSegIndex.HasValue)
                                 {
                                     //for od and os
@@ -1616,7 +1616,7 @@ namespace normeto.libs.HL7
                                 }
 
                                 int? eyeSegIndex = null;
-                                int eyeSegIndexIndex = ValneVo.SearchList_GetFirstMatching(segIndex + 1, z03SegList, NORMETOInt.CompareNormal(), false, ref eyeSegIndex, -1);
+                                int eyeSegIndexIndex = ValneVo.SearchList_GetFirstMatching(segIndex + 1, z03SegList, NORMETOInt.CompareNormal(), false, out eyeSegIndex, -1);
                                 if (eyeSegIndexIndex != -1 && eyeSegIndex.HasValue)
                                 {
                                     //for od and os

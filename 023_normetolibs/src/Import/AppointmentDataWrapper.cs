@@ -356,7 +356,7 @@ namespace normeto.libs.Import
             
         }
 
-        public AppointmentDataWrapper(AppointmentDataWrapperCollection parentApptWrapColl, string idStr, NORMETOErrorTracker errorTracker)
+        public AppointmentDataWrapper(AppointmentDataWrapperCollection parentApptWrapColl, string idStr, NORMETOErrorTracker errorTracker = null)
         {
             this.errorTracker = errorTracker;
             this.parentApptWrapColl = parentApptWrapColl;

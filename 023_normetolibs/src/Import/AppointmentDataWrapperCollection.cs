@@ -22,7 +22,7 @@ namespace normeto.libs.Import
         #endregion
 
         #region Constructor
-        public AppointmentDataWrapperCollection(Import.Mode mode, MatchApptToExisting matchApptToExistingDel, NORMETOErrorTracker errorTracker)
+        public AppointmentDataWrapperCollection(Import.Mode mode, MatchApptToExisting matchApptToExistingDel = null, NORMETOErrorTracker errorTracker = null)
         {
             this.errorTracker = errorTracker;
             this.mode = mode;

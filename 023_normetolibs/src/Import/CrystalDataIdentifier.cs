@@ -54,7 +54,7 @@ namespace normeto.libs.Import
         /// </summary>
         public CrystalDataIdentifier() : base() { }
 
-        public CrystalDataIdentifier(CrystalDataType dataType
+        public CrystalDataIdentifier(Import.CrystalDataType dataType
             , long? patTableNumber
             , long? patId
             , long? tableNumber

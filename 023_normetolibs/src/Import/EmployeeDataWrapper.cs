@@ -5,6 +5,7 @@ namespace normeto.libs.Import
     using System.Text;
 
     using normeto.opti.utilities;
+    using static normeto.libs.Import.Import;
     using normeto.opti.aims;
 
     /// <summary>
@@ -100,7 +101,7 @@ namespace normeto.libs.Import
             // Writes only when there is no stored counterpart or object.Equals finds a difference.
             if ((empData_exist == null) || (!object.Equals(this.emp, empData_exist.emp)))
             {
-                if (this.emp.sqlUpdate() == false)
+                if (this.emp.sqlUpdate<Employee>() == false)
                 {
                     strBuilder_err = new StringBuilder("Failed to update employee");
                     NORMETOLog.printToLog(strBuilder_err.ToString());

@@ -1,5 +1,4 @@
 using normeto.libs.RX;
-using normeto.opti.cooldoc;
 using NORMETO.VSP;
 using normeto.libs;
 using normeto.opti.aims;
@@ -83,7 +82,8 @@ namespace normeto.libs.Import
         {
             None,
             EyecareLeadersXiMedicalWare,
-            EClinicalWorksXMI7
+            EClinicalWorksXMI7,
+            UserImportFromMessage
         }
 
         public class Task : normeto.opti.utilities.NORMETOTask

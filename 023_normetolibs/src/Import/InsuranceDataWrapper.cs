@@ -111,7 +111,7 @@ namespace normeto.libs.Import
             
         }
 
-        public InsuranceDataWrapper(InsuranceDataWrapperCollection parentInsDataWrapColl, string idStr, NORMETOErrorTracker errorTracker)
+        public InsuranceDataWrapper(InsuranceDataWrapperCollection parentInsDataWrapColl, string idStr, NORMETOErrorTracker errorTracker = null)
         {
             this.errorTracker = errorTracker;
             this.parentInsDataWrapColl = parentInsDataWrapColl;

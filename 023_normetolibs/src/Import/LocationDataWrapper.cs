@@ -5,6 +5,7 @@ namespace normeto.libs.Import
     using System.Text;
 
     using normeto.opti.utilities;
+    using static normeto.libs.Import.Import;
     using normeto.opti.aims;
 
     /// <summary>
@@ -99,7 +100,7 @@ namespace normeto.libs.Import
             // Writes only when there is no stored counterpart or object.Equals finds a difference.
             if ((locData_exist == null) || (!object.Equals(this.location, locData_exist.location)))
             {
-                if (this.location.sqlUpdate() == false)
+                if (this.location.sqlUpdate<NORMETOLocation>() == false)
                 {
                     strBuilder_err = new StringBuilder("Failed to update location");
                     NORMETOLog.printToLog(strBuilder_err.ToString());

@@ -7,6 +7,7 @@ namespace normeto.libs.Import
     using System.Text;
 
     using normeto.opti.utilities;
+    using static normeto.libs.Import.Import;
     using normeto.libs.RX;
 
     /// <summary>
@@ -134,7 +135,7 @@ namespace normeto.libs.Import
             {
                 // The query runs only for a stored account (acctid above zero).
                 MedComp.ListContainer listCont = new MedComp.ListContainer(true, tableName);
-                listCont.select(acctid, dateTime);
+                listCont.select(acctid, dateTime, null);
                 listCont.sort(MedComp.CompareStartDateTime(), false);
                 matchingMedComp = listCont.search_getFirstMatching(medComp, MedComp.CompareStartDateTime());
                 // When the query result has no exact time match, its last sorted entry is used.
@@ -171,12 +172,12 @@ namespace normeto.libs.Import
             PatientDataWrapper clone = new PatientDataWrapper();
             clone.ImportType = importType;
             clone.Pat = new Patient();
-            clone.Pat.Copy<Patient>(pat, true, true);
+            clone.Pat.Copy(pat, true, true);
             clone.setPatientInsurances();
-            MedCompDateSortedList.ForEach(m => clone.MedCompDateSortedList.Add(new MedComp(mc => { mc.Copy<MedComp>(m, true, true); })));
-            MedCompDateSortedList_save.ForEach(m => clone.MedCompDateSortedList_save.Add(new MedComp(mc => { mc.Copy<MedComp>(m, true, true); })));
-            MedCompRxDateSortedList.ForEach(m => clone.MedCompRxDateSortedList.Add(new MedComp(mc => { mc.Copy<MedComp>(m, true, true); })));
-            MedCompRxDateSortedList_save.ForEach(m => clone.MedCompRxDateSortedList_save.Add(new MedComp(mc => { mc.Copy<MedComp>(m, true, true); })));
+            MedCompDateSortedList.ForEach(m => clone.MedCompDateSortedList.Add(new MedComp(mc => { mc.Copy(m, true, true); })));
+            MedCompDateSortedList_save.ForEach(m => clone.MedCompDateSortedList_save.Add(new MedComp(mc => { mc.Copy(m, true, true); })));
+            MedCompRxDateSortedList.ForEach(m => clone.MedCompRxDateSortedList.Add(new MedComp(mc => { mc.Copy(m, true, true); })));
+            MedCompRxDateSortedList_save.ForEach(m => clone.MedCompRxDateSortedList_save.Add(new MedComp(mc => { mc.Copy(m, true, true); })));
             clone.setMedCompRxes(false);
             return clone;
         }
@@ -229,7 +230,7 @@ namespace normeto.libs.Import
                 pat.setPatientInsurances();
                 if ((patData_exist == null) || (!object.Equals(this.pat, patData_exist.pat)))
                 {
-                    if (this.pat.sqlUpdate() == false)
+                    if (this.pat.sqlUpdate<Patient>() == false)
                     {
                         strBuilder_err = new StringBuilder("Failed to update patient");
                         NORMETOLog.printToLog(strBuilder_err.ToString());

@@ -49,7 +49,7 @@ namespace normeto.libs.Inventory
         /// Converts legacy frame, contact and misc records into snapshot rows and compresses them
         /// immediately. A null list is stored as an empty section.
         /// </summary>
-        public SnapshotV1(DateTimeOffset dateTime, string name, IList<normeto.libs.Frame> frames, IList<normeto.libs.Contact> contacts, IList<InventoryClass> miscs)
+        public SnapshotV1(DateTimeOffset dateTime, string name, IList<ImportZenvedexUPCCD.Frame> frames, IList<normeto.libs.Contact> contacts, IList<InventoryClass> miscs)
         {
             this.DateTime = dateTime;
             this.Name = name;

@@ -123,8 +123,8 @@ namespace normeto.libs.Inventory {
     /// the sale price, cniframeid the item id, searchText the SKU and pnum the purchase invoice
     /// number.
     /// </summary>
-    public static normeto.libs.Frame ToLegacyFrame(SnapshotV1Frame frame) {
-      var convertedFrame = new normeto.libs.Frame();
+    public static ImportZenvedexUPCCD.Frame ToLegacyFrame(SnapshotV1Frame frame) {
+      var convertedFrame = new ImportZenvedexUPCCD.Frame();
       var quantityA = frame.Quantities.GetAtLocation(1) ?? 0;
       var reorderQuantityA = frame.ReorderQuantities.GetAtLocation(1) ?? 0;
       var locXml = SnapshotV1.BuildLocXml(frame.Quantities, frame.ReorderQuantities);
@@ -167,7 +167,7 @@ namespace normeto.libs.Inventory {
     /// Inverse of ToLegacyFrame. Location 1 is taken from getQuant and getReorder first, then the
     /// legacy location XML is applied.
     /// </summary>
-    public static SnapshotV1Frame FromLegacyFrame(normeto.libs.Frame frame) {
+    public static SnapshotV1Frame FromLegacyFrame(ImportZenvedexUPCCD.Frame frame) {
       var snapV1Frame = new SnapshotV1Frame();
       snapV1Frame.Quantities.AddAtLocation(1, frame.getQuant(1));
       snapV1Frame.ReorderQuantities.AddAtLocation(1, frame.getReorder(1));

@@ -403,8 +403,8 @@ namespace normeto.libs.Kno2
          {
             // When the id is not part of the query, Select forces the index named by Index_4's
             // description; otherwise it forces the primary index.
-            if (idNotIncluded) queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_4)), null);
-            else queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Primary)), null);
+            if (idNotIncluded) queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_4)));
+            else queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Primary)));
          }
 
          if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
@@ -449,7 +449,7 @@ namespace normeto.libs.Kno2
          colColl = new SqlColumnCollection();
          condColl = new SqlQueryConditionCollection();
          // Id lookups always force Index_4, the same index a Select without the id uses.
-         condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_4)), null);
+         condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_4)));
          base.getSqlSelectIdColumnInfo(ref colColl, ref condColl);
       }
 

@@ -53,13 +53,13 @@ namespace normeto.libs.Kno2
             }
             else return;
 
-            this.sqlUpdate<Kno2_MessageAttachment>(queryCondColl);
+            this.sqlUpdate<Kno2_MessageAttachment>(queryCondColl, null);
         }
 
 
 
         // STATIC GENERATEFROM FUNCTIONS
-        public static List<Kno2_MessageAttachment> generateFrom(Kno2_Message kno2_msg, List<Kno2.ApiTestClient.Core.Resources.AttachmentResource> attachmentResourceList)
+        public static List<Kno2_MessageAttachment> generateFrom(Kno2_Message kno2_msg, List<global::Kno2.ApiTestClient.Core.Resources.AttachmentResource> attachmentResourceList)
         {
             // Each service attachment yields up to two rows, one for the native file and one for
             // the PDF. A row is made only when that file has both a name and bytes. Both rows
@@ -69,7 +69,7 @@ namespace normeto.libs.Kno2
                 return null;
 
             List<Kno2_MessageAttachment> kno2_attachments = null;
-            foreach (Kno2.ApiTestClient.Core.Resources.AttachmentResource attachmentResource in attachmentResourceList)
+            foreach (global::Kno2.ApiTestClient.Core.Resources.AttachmentResource attachmentResource in attachmentResourceList)
             {
                 // "native" fileData/fileName
                 if (!String.IsNullOrEmpty(attachmentResource.NativeFileName) && NORMETOArray.NotNullOrEmpty(attachmentResource.NativeFileBytes))
@@ -88,7 +88,7 @@ namespace normeto.libs.Kno2
                     // The clone keeps the service record's metadata. Its byte arrays are cleared
                     // so attachment_resource_data does not hold the file a second time. fileData
                     // is read from the incoming resource, not from the clone.
-                    kno2_attachment.attachmentResource = VelteRix.BasicUtilities.clone<Kno2.ApiTestClient.Core.Resources.AttachmentResource>(attachmentResource, true, true);
+                    kno2_attachment.attachmentResource = VelteRix.BasicUtilities.clone<global::Kno2.ApiTestClient.Core.Resources.AttachmentResource>(attachmentResource, true, true);
                         kno2_attachment.attachmentResource.NativeFileBytes = null;
                         kno2_attachment.attachmentResource.PdfFileBytes = null;
                     kno2_attachment.fileData = attachmentResource.NativeFileBytes;
@@ -120,7 +120,7 @@ namespace normeto.libs.Kno2
                     kno2_attachment.fileName = attachmentResource.PdfFileName;
                     kno2_attachment.sizeInBytes = attachmentResource.PdfFileBytes.Length;
                     // Same clone and clear as for the native file.
-                    kno2_attachment.attachmentResource = VelteRix.BasicUtilities.clone<Kno2.ApiTestClient.Core.Resources.AttachmentResource>(attachmentResource, true, true);
+                    kno2_attachment.attachmentResource = VelteRix.BasicUtilities.clone<global::Kno2.ApiTestClient.Core.Resources.AttachmentResource>(attachmentResource, true, true);
                         kno2_attachment.attachmentResource.NativeFileBytes = null;
                         kno2_attachment.attachmentResource.PdfFileBytes = null;
                     kno2_attachment.fileData = attachmentResource.PdfFileBytes;
@@ -139,17 +139,17 @@ namespace normeto.libs.Kno2
             return kno2_attachments;
         }
 
-        public static List<ZenviBex.Kno2_Message_Attachment_ValvaRel> generateFrom(List<Kno2_MessageAttachment> messageAttachmentList)
+        public static List<ZenviBex.Kno2_Message_Attachment_SolvatorLibs> generateFrom(List<Kno2_MessageAttachment> messageAttachmentList)
         {
-            // Maps stored attachments to Kno2_Message_Attachment_ValvaRel entries. Key, sender
+            // Maps stored attachments to Kno2_Message_Attachment_SolvatorLibs entries. Key, sender
             // organization and the service record are not carried over. Returns null for a null or
             // empty list.
             if (!ValneVo.NotNullOrEmpty(messageAttachmentList)) return null;
 
-            List<ZenviBex.Kno2_Message_Attachment_ValvaRel> messageAttachments = null;
+            List<ZenviBex.Kno2_Message_Attachment_SolvatorLibs> messageAttachments = null;
             foreach (Kno2_MessageAttachment indvMessageAttachment in messageAttachmentList)
             {
-                ZenviBex.Kno2_Message_Attachment_ValvaRel messageAttachment = new ZenviBex.Kno2_Message_Attachment_ValvaRel();
+                ZenviBex.Kno2_Message_Attachment_SolvatorLibs messageAttachment = new ZenviBex.Kno2_Message_Attachment_SolvatorLibs();
 
                 // For an unsaved attachment, gartelix_sourceTableNumber and gartelix_id keep
                 // their defaults.
@@ -169,7 +169,7 @@ namespace normeto.libs.Kno2
                 // The byte array itself is shared, not copied.
                 messageAttachment.fileData = indvMessageAttachment.fileData;
 
-                ValneVo.Add<ZenviBex.Kno2_Message_Attachment_ValvaRel>(ref messageAttachments, messageAttachment);
+                ValneVo.Add<ZenviBex.Kno2_Message_Attachment_SolvatorLibs>(ref messageAttachments, messageAttachment);
             }
 
             return messageAttachments;
@@ -181,7 +181,7 @@ namespace normeto.libs.Kno2
         public static Kno2_MessageAttachment generateFrom(
             String fileName, Byte[] fileData,
             DateTime? fileCreatedDateTime,
-            String documentType, Kno2.ApiTestClient.Core.Resources.Confidentiality confidentiality)
+            String documentType, global::Kno2.ApiTestClient.Core.Resources.Confidentiality confidentiality)
         {
             // Builds an attachment from local file data. message_tableNumber, message_id and id
             // are left unset here.
@@ -217,9 +217,9 @@ namespace normeto.libs.Kno2
                 }
             }
         [XmlIgnore]
-        public Kno2.ApiTestClient.Core.FileType fileType;
+        public global::Kno2.ApiTestClient.Core.FileType fileType;
         [XmlIgnore]
-        public Kno2.ApiTestClient.Core.Resources.Confidentiality confidentiality;
+        public global::Kno2.ApiTestClient.Core.Resources.Confidentiality confidentiality;
             [XmlIgnore]
             public String ConfidentialityStr
             {
@@ -230,10 +230,10 @@ namespace normeto.libs.Kno2
                     // Normal, Important or Critical; any other text leaves confidentiality
                     // unchanged.
                     if (value == null) return;
-                    Kno2.ApiTestClient.Core.Resources.Confidentiality tmp = this.confidentiality;
-                    if (value.Equals(Kno2.ApiTestClient.Core.Resources.Confidentiality.Normal.GetEnumDescription())) this.confidentiality = Kno2.ApiTestClient.Core.Resources.Confidentiality.Normal;
-                    else if (value.Equals(Kno2.ApiTestClient.Core.Resources.Confidentiality.Important.GetEnumDescription())) this.confidentiality = Kno2.ApiTestClient.Core.Resources.Confidentiality.Important;
-                    else if (value.Equals(Kno2.ApiTestClient.Core.Resources.Confidentiality.Critical.GetEnumDescription())) this.confidentiality = Kno2.ApiTestClient.Core.Resources.Confidentiality.Critical;
+                    global::Kno2.ApiTestClient.Core.Resources.Confidentiality tmp = this.confidentiality;
+                    if (value.Equals(global::Kno2.ApiTestClient.Core.Resources.Confidentiality.Normal.GetEnumDescription())) this.confidentiality = global::Kno2.ApiTestClient.Core.Resources.Confidentiality.Normal;
+                    else if (value.Equals(global::Kno2.ApiTestClient.Core.Resources.Confidentiality.Important.GetEnumDescription())) this.confidentiality = global::Kno2.ApiTestClient.Core.Resources.Confidentiality.Important;
+                    else if (value.Equals(global::Kno2.ApiTestClient.Core.Resources.Confidentiality.Critical.GetEnumDescription())) this.confidentiality = global::Kno2.ApiTestClient.Core.Resources.Confidentiality.Critical;
                     // Notifies only when the value actually changed.
                     if (!Object.Equals(tmp, this.confidentiality))
                         NotifyPropertyChanged("ConfidentialityStr");
@@ -242,7 +242,7 @@ namespace normeto.libs.Kno2
         [XmlIgnore]
         public Int32? senderOrganizationId;
         [XmlIgnore]
-        public Kno2.ApiTestClient.Core.Resources.AttachmentResource attachmentResource;
+        public global::Kno2.ApiTestClient.Core.Resources.AttachmentResource attachmentResource;
 
 
         // Equality / Copy
@@ -387,12 +387,12 @@ namespace normeto.libs.Kno2
                 case "document_type": this.documentType = (String)colVal.value; break;
                 // The stored Int32 is unboxed straight to the enum, so a boxed value of another
                 // numeric type makes the cast throw.
-                case "confidentiality": this.confidentiality = (Kno2.ApiTestClient.Core.Resources.Confidentiality)colVal.value; break;
+                case "confidentiality": this.confidentiality = (global::Kno2.ApiTestClient.Core.Resources.Confidentiality)colVal.value; break;
                 case "sender_organization_id": this.senderOrganizationId = (Int32?)colVal.value; break;
 
                 // Reverses the write in getDerivedSqlValues: unzip first, then deserialize the
                 // binary string.
-                case "attachment_resource_data": this.attachmentResource = NORMETOAdmin.BinaryDeserializeFromString<Kno2.ApiTestClient.Core.Resources.AttachmentResource>(CNIGZip.UnZip((Byte[])colVal.value)); break;
+                case "attachment_resource_data": this.attachmentResource = NORMETOAdmin.BinaryDeserializeFromString<global::Kno2.ApiTestClient.Core.Resources.AttachmentResource>(CNIGZip.UnZip((Byte[])colVal.value)); break;
 
                 // Columns not named here are handled by the base class.
                 default: base.setMemberFromSqlValue(col, colVal); break;

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using VelteRix;
 using normeto.libs.DirectMail_Base;
-using static normeto.libs.DirectMail_Base.EnumTypes_DirectMail_Base;
 using normeto.opti.utilities;
 
 namespace normeto.libs.Kno2

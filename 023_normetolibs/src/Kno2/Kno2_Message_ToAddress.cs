@@ -20,7 +20,7 @@ namespace normeto.libs.Kno2
         {
         }
 
-        public static List<Kno2_Message_ToAddress> generateFrom(Kno2_Message msg, Kno2.ApiTestClient.Core.Resources.MessageResource msgResource)
+        public static List<Kno2_Message_ToAddress> generateFrom(Kno2_Message msg, global::Kno2.ApiTestClient.Core.Resources.MessageResource msgResource)
         {
             // Each row needs the message id, so an unsaved message yields nothing. Returns null
             // rather than an empty list when the message is unsaved, ToAddress is empty or the

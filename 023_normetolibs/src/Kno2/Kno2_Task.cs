@@ -602,8 +602,8 @@ namespace normeto.libs.Kno2
                 List<API_MessageResource> messageResourceList_temp = null;
                 if (!Kno2_Handler.MainInstance.retrieveMessages(
                     config,
-                    maxResults: 10,
-                    messageResourceList: ref messageResourceList_temp,
+                    messageLimit: 10,
+                    messageList: out messageResourceList_temp,
                     errorTracker: ref data2.errorTracker
                 ))
                 {
@@ -660,7 +660,7 @@ namespace normeto.libs.Kno2
                     // This first duplicate check runs before anything is written. A message that
                     // is already stored is only marked imported on the service and dropped from
                     // the batch. That way it is neither inserted twice nor fetched again as new.
-                    if (messageObjSqlHandler.getCount(message.origApp, message.directmail_id, considerIdClash: true, threadWrap: data2.threadWrap) > 0)
+                    if (messageObjSqlHandler.getCount(message.origApp, message.directmail_id, complete: true, bwWrap: data2.threadWrap) > 0)
                     {
                         Kno2_Handler.MainInstance.setMessagesAsImported(
                             config,
@@ -689,7 +689,7 @@ namespace normeto.libs.Kno2
                     // check and this insert. A count above 1 means both rows exist. This copy is
                     // then deleted and the message is still marked imported, while the other row
                     // is kept.
-                    if (messageObjSqlHandler.getCount(message.origApp, message.directmail_id, considerIdClash: true, threadWrap: data2.threadWrap) > 1)
+                    if (messageObjSqlHandler.getCount(message.origApp, message.directmail_id, complete: true, bwWrap: data2.threadWrap) > 1)
                     {
                         if (!message.sqlDelete())
                         {
@@ -1081,11 +1081,11 @@ namespace normeto.libs.Kno2
             List<API_MessageResource> messageResourceList_sendReport = null;
             // Converts the attachments, with the file bytes loaded above, into the handler's
             // attachment type for sending.
-            List<Kno2_Message_Attachment_ValvaRel> kno2_MessageAttachmentList_2 = Kno2_MessageAttachment.generateFrom(data2.MessageAttachmentList);
+            List<Kno2_Message_Attachment_SolvatorLibs> kno2_MessageAttachmentList_2 = Kno2_MessageAttachment.generateFrom(data2.MessageAttachmentList);
             // The send time comes from the workstation clock just before sending. It is the value
             // later written to the date column.
             data2.Message.date = NORMETOAdmin.Admin.getWStime();
-            if (!Kno2_Handler.MainInstance.sendMessage(config, data2.MessageResourceProp, kno2_MessageAttachmentList_2, ref messageResourceList_sendReport, ref data2.errorTracker))
+            if (!Kno2_Handler.MainInstance.sendMessage(config, data2.MessageResourceProp, kno2_MessageAttachmentList_2, out messageResourceList_sendReport, ref data2.errorTracker))
             {
                 errMsg = new StringBuilder();
                 errMsg.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("failed to send Kno2 Message");
@@ -1175,7 +1175,7 @@ namespace normeto.libs.Kno2
                 col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
                 rowCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, data2.Message.id.Value)));
 
-                if (!data2.Message.sqlUpdate<Kno2_Message>(colCond, rowCond, parentInclusive: false, logEntry: false))
+                if (!data2.Message.sqlUpdate<Kno2_Message>(colCond, rowCond, ignoreOutsideSaveAndAuditLog: true))
                 {
                     errMsg = new StringBuilder();
                     errMsg.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("failed to update Kno2 Message after sending");
@@ -1188,7 +1188,7 @@ namespace normeto.libs.Kno2
             else
             {
                 #region Insert
-                if (!data2.Message.sqlInsert<Kno2_Message>(parentInclusive: false))
+                if (!data2.Message.sqlInsert<Kno2_Message>())
                 {
                     errMsg = new StringBuilder();
                     errMsg.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("failed to insert Kno2 Message after sending");
@@ -1232,7 +1232,7 @@ namespace normeto.libs.Kno2
             // id.Value throws if the insert above left the message id unset.
             rowCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, data2.Message.id.Value)));
 
-            if (!data2.Message.sqlUpdate<Kno2_Message>(colCond, rowCond, parentInclusive: false, logEntry: false))
+            if (!data2.Message.sqlUpdate<Kno2_Message>(colCond, rowCond, ignoreOutsideSaveAndAuditLog: true))
             {
                 errMsg = new StringBuilder();
                 errMsg.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("failed to update Kno2 Message with Message Reference Data after sending");
@@ -1270,7 +1270,7 @@ namespace normeto.libs.Kno2
                         col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), Kno2_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                         rowCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, messageAttachment.id.Value)));
 
-                        if (!messageAttachment.sqlUpdate<Kno2_MessageAttachment>(colCond, rowCond, parentInclusive: false, logEntry: false))
+                        if (!messageAttachment.sqlUpdate<Kno2_MessageAttachment>(colCond, rowCond, ignoreOutsideSaveAndAuditLog: true))
                         {
                             errMsg = new StringBuilder();
                             errMsg.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("failed to update Kno2 Message Attachment row");
@@ -1283,7 +1283,7 @@ namespace normeto.libs.Kno2
                     else
                     {
                         #region Insert
-                        if (!messageAttachment.sqlInsert<Kno2_MessageAttachment>(parentInclusive: false))
+                        if (!messageAttachment.sqlInsert<Kno2_MessageAttachment>())
                         {
                             errMsg = new StringBuilder();
                             errMsg.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("failed to insert Kno2 Message Attachment row");
@@ -1307,7 +1307,7 @@ namespace normeto.libs.Kno2
                         foreach (Kno2_MessageAttachment_Data messageAttachmentData in messageAttachmentDataList)
                         {
                             messageAttachmentData.complete = true;
-                            if (!messageAttachmentData.sqlInsert<Kno2_MessageAttachment_Data>(parentInclusive: true))
+                            if (!messageAttachmentData.sqlInsert<Kno2_MessageAttachment_Data>())
                             {
                                 errMsg = new StringBuilder();
                                 errMsg.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("failed to insert Kno2 Message Attachment Data row");
@@ -1555,7 +1555,7 @@ namespace normeto.libs.Kno2
                     config,
                     message,
                     ref data2.errorTracker,
-                    ref status
+                    out status
                 ))
                 {
                     errMsg = new StringBuilder();
@@ -1686,10 +1686,9 @@ namespace normeto.libs.Kno2
             }
 
             if (!data2.Message.sqlUpdate<Kno2_Message>(
-                colCond: colCond,
-                rowCond: null,
-                parentInclusive: false,
-                logEntry: false
+                valueSetColl: colCond,
+                queryCondColl: null,
+                ignoreOutsideSaveAndAuditLog: true
             ))
             {
                 errMsg = new StringBuilder();
@@ -1720,10 +1719,9 @@ namespace normeto.libs.Kno2
                 condition = new SqlQueryCondition(new SqlColumnValue(col6, reference.pinged_count));
                 colCond.setColumn(condition);
                 if (!reference.sqlUpdate<Kno2_Message_Reference>(
-                    colCond: colCond,
-                    rowCond: null,
-                    parentInclusive: false,
-                    logEntry: false
+                    valueSetColl: colCond,
+                    queryCondColl: null,
+                    ignoreOutsideSaveAndAuditLog: true
                 ))
                 {
                     errMsg = new StringBuilder();
@@ -2148,8 +2146,8 @@ namespace normeto.libs.Kno2
                 #region Retrieve from Kno2 API
                 API_ReleasetypeRoot apiReleasetypeRoot = null;
                 if (!Kno2_Handler.MainInstance.retrieveReleaseTypes(
-                        config: config,
-                        releasetypeRoot: ref apiReleasetypeRoot,
+                        apiConfig: config,
+                        releaseTypeRoot: out apiReleasetypeRoot,
                         errorTracker: ref data2.errorTracker
                     ))
                 {
@@ -2281,7 +2279,7 @@ namespace normeto.libs.Kno2
 
             #region Find address list
             API_DocumentSourceResource[] documentSourceResourceArray = null;
-            if (!Kno2_Handler.MainInstance.retrieveAddresses(config, ref documentSourceResourceArray, ref data2.errorTracker)) return;
+            if (!Kno2_Handler.MainInstance.retrieveAddresses(config, out documentSourceResourceArray, ref data2.errorTracker)) return;
 
             data2.DocumentSourceResourceList = NORMETOArray.ToList(documentSourceResourceArray);
             #endregion

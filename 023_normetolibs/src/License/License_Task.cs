@@ -1,9 +1,7 @@
 using normeto.opti.allscript;
 using normeto.opti.aims;
-using normeto.opti.cooldoc;
 using normeto.opti.topconrdx;
 using normeto.opti.uts;
-using normeto.opti.umls.restful;
 using normeto.opti.utilities;
 using System;
 using System.Linq;
@@ -345,7 +343,7 @@ namespace normeto.libs.License
                 queryColumns.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fhir_server_api_user_password"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
 
                 Company_Web.ListContainer list = new Company_Web.ListContainer();
-                if (!list.select(queryColumns, gartelixid))
+                if (!list.select(queryColumns, gartelixid, null))
                     return false;
 
                 // Takes the first row, relying on a successful select having returned at least

@@ -204,7 +204,7 @@ namespace normeto.libs.MU
                 AppDataContainer_ValvaRel appDataCont = new AppDataContainer_ValvaRel(true);
 
                 // retrieve records necessary for e-prescribing metrics
-                if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ElectronicPrescribing))
+                if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ePrescribing))
                 {
                     // This group uses only explicitly selected patients and never consults
                     // AllPatients. When AllPatients is true and nothing is selected, this list
@@ -218,11 +218,11 @@ namespace normeto.libs.MU
                     // below filters MeasureSpecList the same way, so a patient found in several
                     // groups is evaluated once per group, each time against a different set of
                     // measures.
-                    List<MeaningfulUseMeasureSpec> measureSpecList = taskData.MeasureSpecList.Where(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ElectronicPrescribing).ToList();
+                    List<MeaningfulUseMeasureSpec> measureSpecList = taskData.MeasureSpecList.Where(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ePrescribing).ToList();
 
                     List<RetrievalTable> retrievalTables = new List<RetrievalTable>();
                     retrievalTables.Add(RetrievalTable.Mcs);
-                    if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ElectronicPrescribing))
+                    if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ePrescribing))
                         retrievalTables.Add(RetrievalTable.MuRecord_ePrescribe_Prescription);
                     // One query covers the whole group. Unlike the other groups, e-prescribing
                     // data is fetched once for all patients before batching, and the same output
@@ -266,7 +266,7 @@ namespace normeto.libs.MU
                                 // prescription.
                                 EPrescribe_Prescription ePrescribePrescription = new EPrescribe_Prescription(prescription.controlSchedule.HasValue && prescription.controlSchedule.Value > 0, true,
                                     prescription.transmissionMethodEnum.Equals(MeaningfulUse_Record_EprescribePrescription.TransmissionMethodEnum.Sent), true);
-                                DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.EPrescribePrescription, ePrescribePrescription, prescription.acctid, prescription.locid, prescription.empid, prescription.rxDate, null);
+                                DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.EPrescribe_Prescription, ePrescribePrescription, prescription.acctid, prescription.locid, prescription.empid, prescription.rxDate, null);
                                 ValneVo.Add<DataWrapper>(ref dataWrapList_noPatAssoc, dataWrap);
                             }
 
@@ -310,7 +310,7 @@ namespace normeto.libs.MU
                             // returned. After this call the queue's cancel event replaces
                             // threadWrap.cancelWaitHandle, so a cancel reaches whichever group's
                             // queue is currently running.
-                            calcPatientProc.runTask_queueBased(calcPatientData, QueueType.ManualReset_DequeueOccursOnStop,
+                            calcPatientProc.runTask_queueBased(calcPatientData, QueueType.Queue,
                                 ref queueCanceledResetEvent, ref queueWillAddActionsWaitHandle, null, maxQueueSize,
                                 null, acctidList.Count);
 
@@ -408,15 +408,15 @@ namespace normeto.libs.MU
                 }
 
                 // retrieve records necessary for generic messaging/provider patient portal metrics
-                if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ProvidePatientAccess ||
-                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.ProviderPatientEducation ||
-                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.SecureElectronicMessaging ||
-                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientGeneratedHealthDataIncorporated ||
-                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareSent ||
-                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareReceived ||
-                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.ClinicalInformationReconciliation ||
+                if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientElectronicAccess ||
+                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientEducation ||
+                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.SecureMessaging ||
+                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientGeneratedHealthData ||
+                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.TransitionsOfCare ||
+                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndIncorportate ||
+                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.MedicationClinicalReconciliation ||
                     m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientAccessVisitRelatedHealthInformationThroughAPI ||
-                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareIncorporated))
+                    m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndReconcile))
                 {
                     List<int> acctids = null;
                     // In all-patients mode the acctids come from the database, limited to the
@@ -432,7 +432,7 @@ namespace normeto.libs.MU
                         MassPatientDataQuery.Output massPatDataQuery = PatientDataContainer_ValvaRel.run_massPatientDataQuery(
                             MassPatientDataQuery.Input.RetrievalType.Acctid,
                             MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
-                            new List<MassPatientDataQuery.Input.JoinOnTable>() { MassPatientDataQuery.Input.JoinOnTable.None },
+                            new List<MassPatientDataQuery.Input.JoinOnTable>(),
                             null, null, null, null, null, null, null, null,
                             taskData.ReportingPeriodProp.startDate, taskData.ReportingPeriodProp.endDate, null, null,
                             null, taskData.ReportingPeriodProp.endDate, null, null, empidList, null,
@@ -449,15 +449,15 @@ namespace normeto.libs.MU
                     {
                         // Same measure set as the group condition above, so workers here never
                         // evaluate measures from other groups.
-                        List<MeaningfulUseMeasureSpec> measureSpecList = taskData.MeasureSpecList.Where(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ProvidePatientAccess ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.ProviderPatientEducation ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.SecureElectronicMessaging ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientGeneratedHealthDataIncorporated ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareSent ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareReceived ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.ClinicalInformationReconciliation ||
+                        List<MeaningfulUseMeasureSpec> measureSpecList = taskData.MeasureSpecList.Where(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientElectronicAccess ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientEducation ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.SecureMessaging ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientGeneratedHealthData ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.TransitionsOfCare ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndIncorportate ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.MedicationClinicalReconciliation ||
                         m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientAccessVisitRelatedHealthInformationThroughAPI ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareIncorporated).ToList();
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndReconcile).ToList();
 
                         List<string> temp = null;
                         foreach (MeaningfulUseMeasureSpec spec in measureSpecList)
@@ -480,49 +480,49 @@ namespace normeto.libs.MU
                         // ProvidePatientAccess on its own, so those add no mu-record or file
                         // tables here. SummaryOfCareSent is handled by the secure-email block
                         // below, and ProvidePatientAccess by the extra file query per batch.
-                        if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ProvidePatientAccess ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.ProviderPatientEducation ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.SecureElectronicMessaging ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientGeneratedHealthDataIncorporated ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareReceived ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.ClinicalInformationReconciliation ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareIncorporated))
+                        if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientElectronicAccess ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientEducation ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.SecureMessaging ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientGeneratedHealthData ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndIncorportate ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.MedicationClinicalReconciliation ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndReconcile))
                         {
-                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.SecureElectronicMessaging ||
-                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientGeneratedHealthDataIncorporated ||
-                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareReceived ||
-                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.ClinicalInformationReconciliation ||
-                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareIncorporated))
+                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.SecureMessaging ||
+                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientGeneratedHealthData ||
+                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndIncorportate ||
+                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.MedicationClinicalReconciliation ||
+                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndReconcile))
                                 retrievalTables.Add(RetrievalTable.MuRecord);
-                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ProviderPatientEducation))
+                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientEducation))
                             {
                                 retrievalTables.Add(RetrievalTable.PatFile);
                                 retrievalTables.Add(RetrievalTable.MuRecord_File);
                                 muRecFileTypes.Add(MeaningfulUse_Record.DataType.ProviderGavePatientOrAuthRepAccessToData);
                                 filter_inOrEx_userType = true;
                             }
-                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.SecureElectronicMessaging))
+                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.SecureMessaging))
                             {
                                 retrievalTables.Add(RetrievalTable.Reminder);
                                 muRecordTypes.Add(MeaningfulUse_Record.DataType.ProviderSendsSecureMessageToPatientOrAuthRep);
                                 muRecordTypes.Add(MeaningfulUse_Record.DataType.ProviderSendsSecureMessageReplyToPatientOrAuthRep);
                                 muRecordTypes.Add(MeaningfulUse_Record.DataType.ProviderSendsSecureMessageToProviderIncludingPatientOrAuthRep);
                             }
-                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientGeneratedHealthDataIncorporated))
+                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientGeneratedHealthData))
                             {
                                 muRecordTypes.Add(MeaningfulUse_Record.DataType.PatientGeneratedHealthDataIncorporated);
                             }
                             // Both SummaryOfCareReceived and SummaryOfCareIncorporated need the
                             // incorporated record type.
-                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareReceived ||
-                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareIncorporated))
+                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndIncorportate ||
+                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndReconcile))
                             {
                                 muRecordTypes.Add(MeaningfulUse_Record.DataType.SummaryOfCareIncorporated);
                             }
                             // SummaryOfCareIncorporated also pulls all three reconciliation types,
                             // not only ClinicalInformationReconciliation.
-                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ClinicalInformationReconciliation ||
-                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareIncorporated))
+                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.MedicationClinicalReconciliation ||
+                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndReconcile))
                             {
                                 muRecordTypes.Add(MeaningfulUse_Record.DataType.MedicationReconciliation);
                                 muRecordTypes.Add(MeaningfulUse_Record.DataType.MedicationAllergyReconciliation);
@@ -531,21 +531,21 @@ namespace normeto.libs.MU
                         }
                         // SummaryOfCareReceived asks for both the request-transmitted and the
                         // received secure-email types. Incorporated asks only for received.
-                        if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareSent ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareReceived ||
-                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareIncorporated))
+                        if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.TransitionsOfCare ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndIncorportate ||
+                        m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndReconcile))
                         {
                             retrievalTables.Add(RetrievalTable.MuRecord_SecureEmail);
-                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareSent))
+                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.TransitionsOfCare))
                             {
                                 secureEmailTypes.Add(MeaningfulUse_Record.DataType.SummaryOfCareTransmitted);
                             }
-                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareReceived))
+                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndIncorportate))
                             {
                                 secureEmailTypes.Add(MeaningfulUse_Record.DataType.SummaryOfCareRequestTransmitted);
                             }
-                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareReceived ||
-                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareIncorporated))
+                            if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndIncorportate ||
+                            m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndReconcile))
                             {
                                 secureEmailTypes.Add(MeaningfulUse_Record.DataType.SummaryOfCareReceived);
                             }
@@ -562,7 +562,7 @@ namespace normeto.libs.MU
                             WaitHandle queueCanceledResetEvent = new ManualResetEvent(false);
                             WaitHandle queueWillAddActionsWaitHandle = null;
                             // START...
-                            calcPatientProc.runTask_queueBased(calcPatientData, QueueType.ManualReset_DequeueOccursOnStop,
+                            calcPatientProc.runTask_queueBased(calcPatientData, QueueType.Queue,
                                 ref queueCanceledResetEvent, ref queueWillAddActionsWaitHandle, null, maxQueueSize,
                                 null, acctids.Count);
 
@@ -612,9 +612,9 @@ namespace normeto.libs.MU
 
                                 // add more data if additional measures are needed to be calculated
                                 if (taskData.MeasureSpecList.Any(m => 
-                                m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareReceived ||
-                                m.MeasureTypeProp.Value == EnumTypes.MeasureType.ClinicalInformationReconciliation ||
-                                m.MeasureTypeProp.Value == EnumTypes.MeasureType.SummaryOfCareIncorporated))
+                                m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndIncorportate ||
+                                m.MeasureTypeProp.Value == EnumTypes.MeasureType.MedicationClinicalReconciliation ||
+                                m.MeasureTypeProp.Value == EnumTypes.MeasureType.ReceiveAndReconcile))
                                 {
                                     // Works on a copy of the static mcs column list with five
                                     // named columns removed. The static list is left as it is for
@@ -649,8 +649,8 @@ namespace normeto.libs.MU
                                 }
 
                                 if (taskData.MeasureSpecList.Any(m => 
-                                m.MeasureTypeProp.Value == EnumTypes.MeasureType.ProvidePatientAccess ||
-                                m.MeasureTypeProp.Value == EnumTypes.MeasureType.ProviderPatientEducation))
+                                m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientElectronicAccess ||
+                                m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientEducation))
                                 {
                                     List<RetrievalTable> retrievalTables2 = new List<RetrievalTable>();
                                     retrievalTables2.Add(RetrievalTable.PatientPortalCredentialLog);
@@ -679,7 +679,7 @@ namespace normeto.libs.MU
                                 // ProvidePatientAccess gets access-given file records from a
                                 // separate query. Patient education already requests that type in
                                 // the main query through muRecFileTypes.
-                                if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ProvidePatientAccess))
+                                if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientElectronicAccess))
                                 {
                                     List<RetrievalTable> retrievalTables2 = new List<RetrievalTable>();
                                     List<MeaningfulUse_Record.DataType> dataTypes = new List<MeaningfulUse_Record.DataType>();
@@ -810,7 +810,7 @@ namespace normeto.libs.MU
 
                             WaitHandle queueCanceledResetEvent = new ManualResetEvent(false);
                             WaitHandle queueWillAddActionsWaitHandle = null;
-                            calcPatientProc.runTask_queueBased(calcPatientData, QueueType.ManualReset_DequeueOccursOnStop,
+                            calcPatientProc.runTask_queueBased(calcPatientData, QueueType.Queue,
                                 ref queueCanceledResetEvent, ref queueWillAddActionsWaitHandle, null, maxQueueSize,
                                 null, patientAcctidSortedList.Count);
 
@@ -893,7 +893,7 @@ namespace normeto.libs.MU
                 }
 
                 // retrieve records necessary for view/download/transmit metrics
-                if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ViewDownloadOrTransmit))
+                if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ViewDownloadAndTransmit))
                 {
                     List<int> acctids = null;
                     // portalAcctids limits which acctids get patient-portal log rows. In
@@ -910,7 +910,7 @@ namespace normeto.libs.MU
                         MassPatientDataQuery.Output massPatDataQuery = PatientDataContainer_ValvaRel.run_massPatientDataQuery(
                             MassPatientDataQuery.Input.RetrievalType.Acctid,
                             MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
-                            new List<MassPatientDataQuery.Input.JoinOnTable>() { MassPatientDataQuery.Input.JoinOnTable.None },
+                            new List<MassPatientDataQuery.Input.JoinOnTable>(),
                             null, null, null, null, null, null, null, null,
                             taskData.ReportingPeriodProp.startDate, taskData.ReportingPeriodProp.endDate, taskData.ReportingPeriodProp.startDate, taskData.ReportingPeriodProp.endDate,
                             taskData.ReportingPeriodProp.startDate, taskData.ReportingPeriodProp.endDate, null,
@@ -939,7 +939,7 @@ namespace normeto.libs.MU
                     // if patients were found
                     if (ValneVo.NotNullOrEmpty(acctids))
                     {
-                        List<MeaningfulUseMeasureSpec> measureSpecList = taskData.MeasureSpecList.Where(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ViewDownloadOrTransmit).ToList();
+                        List<MeaningfulUseMeasureSpec> measureSpecList = taskData.MeasureSpecList.Where(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ViewDownloadAndTransmit).ToList();
 
                         List<string> temp = null;
                         foreach (MeaningfulUseMeasureSpec spec in measureSpecList)
@@ -952,7 +952,7 @@ namespace normeto.libs.MU
                         retrievalTables.Add(RetrievalTable.Mcs);
                         // The API-access record type is the only mu-record type this group
                         // requests.
-                        if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ViewDownloadOrTransmit))
+                        if (taskData.MeasureSpecList.Any(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ViewDownloadAndTransmit))
                         {
                             retrievalTables.Add(RetrievalTable.MuRecord);
                             muRecordTypes.Add(MeaningfulUse_Record.DataType.PatientAccessedHealthInformationThroughAPI);
@@ -968,7 +968,7 @@ namespace normeto.libs.MU
 
                             WaitHandle queueCanceledResetEvent = new ManualResetEvent(false);
                             WaitHandle queueWillAddActionsWaitHandle = null;
-                            calcPatientProc.runTask_queueBased(calcPatientData, QueueType.ManualReset_DequeueOccursOnStop,
+                            calcPatientProc.runTask_queueBased(calcPatientData, QueueType.Queue,
                                 ref queueCanceledResetEvent, ref queueWillAddActionsWaitHandle, null, maxQueueSize,
                                 null, acctids.Count);
 
@@ -1018,7 +1018,7 @@ namespace normeto.libs.MU
                                     // in the portal list. An empty intersection leaves this
                                     // batch's output without portal rows.
                                     IEnumerable<int> acctidList__ = portalAcctids.Join(acctidList_, acctid => acctid, acctid2 => acctid2, (acctid, acctid2) => acctid);
-                                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty<int>(acctidList__))
+                                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty<int>(acctidList__))
                                     {
                                         normeto.libs.PatientLog_Web.ListContainer patientLogPatientPortalListContainer = new normeto.libs.PatientLog_Web.ListContainer();
                                         patientLogPatientPortalListContainer.select(normeto.libs.NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid, locidSortedList,
@@ -1429,7 +1429,7 @@ namespace normeto.libs.MU
                 }
                 // Nothing matched, so the method returns without touching patientIdentList and the
                 // caller keeps whatever it held before.
-                if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty<normeto.libs.MU.Entity.Patient>(entityPatientFiltered))
+                if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty<normeto.libs.MU.Entity.Patient>(entityPatientFiltered))
                     return;
 
                 List<PatientIdentification> patientIdentList = new List<PatientIdentification>();
@@ -1488,7 +1488,7 @@ namespace normeto.libs.MU
                         WaitHandle queueWillAddActionsWaitHandle = null;
                         // The last argument is the count of distinct acctids to be queued. This
                         // queue's cancel event then becomes threadWrap.cancelWaitHandle.
-                        calcPatientProc.runTask_queueBased(calcPatientData, QueueType.ManualReset_DequeueOccursOnStop,
+                        calcPatientProc.runTask_queueBased(calcPatientData, QueueType.Queue,
                             ref queueCanceledResetEvent, ref queueWillAddActionsWaitHandle, null, maxQueueSize,
                             null, acctidSortedList.Count);
 
@@ -1521,7 +1521,7 @@ namespace normeto.libs.MU
 
                             // retrieve master list of Patients
                             MassPatientDataQuery.Input massPatDataQuery_patient_input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable, new List<RetrievalTable>() { RetrievalTable.Patient },
+                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable, new List<RetrievalTable>() { RetrievalTable.Patients },
                                 new List<SqlColumnCollection>() { colList_patients_sqlCol }, (List<MassPatientDataQuery.Input.JoinOnTable>)null,
                                 now, null, null, null, null, null, null, null,
                                 acctidList_, (List<int>)null, (List<int>)null,
@@ -1595,7 +1595,7 @@ namespace normeto.libs.MU
                 return;
             bool criticalError = false;
             // This emptiness check enumerates the deferred filter from getPatientResults again.
-            if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty<normeto.libs.MU.Entity.Patient>(taskData.PatientEntityList))
+            if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty<normeto.libs.MU.Entity.Patient>(taskData.PatientEntityList))
             {
                 criticalError = true;
                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: PatientEntityList is null or empty";
@@ -1647,7 +1647,7 @@ namespace normeto.libs.MU
                 normeto.libs.MU.Entity.Patient patientEntity = null;
                 // Enumerates the deferred filter once more, so the entity found reflects the
                 // results as they stand now.
-                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty<normeto.libs.MU.Entity.Patient>(taskData.PatientEntityList))
+                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty<normeto.libs.MU.Entity.Patient>(taskData.PatientEntityList))
                     patientEntity = taskData.PatientEntityList.Where(p => p.id == acctid).FirstOrDefault();
 
                 if (patientEntity == null)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using normeto.opti.utilities;
+using static normeto.opti.utilities.ValneVo;
 using normeto.libs;
 using System.Drawing;
 using System.Security.AccessControl;
@@ -272,7 +273,7 @@ namespace normeto.libs.MU
                                     true
                                 );
                                 DataWrapper dataWrap = new DataWrapper(
-                                    EnumTypes.DataType.EprescribePrescription,
+                                    EnumTypes.DataType.EPrescribe_Prescription,
                                     muRecEprescribePrescription_rxCond,
                                     muRecEprescribePrescription.acctid,
                                     muRecEprescribePrescription.locid,
@@ -433,7 +434,7 @@ namespace normeto.libs.MU
                                     foreach (BasicOrder bscOrder in bscOrderList)
                                     {
 
-                                        DataWrapper medAdmin = new DataWrapper(EnumTypes.DataType.MedicationAdministration, null, medComp.acctid, medComp.locid, medComp.empid, medComp.startDateTime, null);
+                                        DataWrapper medAdmin = new DataWrapper(EnumTypes.DataType.MedicationOrder, null, medComp.acctid, medComp.locid, medComp.empid, medComp.startDateTime, null);
                                         medAdmin.boolValue = true;
 
                                         ValneVo.Add(ref dataWrapListIdSorted, medAdmin);
@@ -454,13 +455,13 @@ namespace normeto.libs.MU
                 foreach (int docEmpid in docEmpidSortedList)
                 {
                     IEnumerable<DataWrapper> encounterDataWrapList_empid = encounterDataWrapList.Where(d => d.empid.HasValue && d.empid.Value.Equals(docEmpid));
-                    if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty<DataWrapper>(encounterDataWrapList_empid))
+                    if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty<DataWrapper>(encounterDataWrapList_empid))
                         continue;
 
                     foreach (int locid in locidSortedList)
                     {
                         IEnumerable<DataWrapper> encounterDataWrapList_empidAndLocid = encounterDataWrapList_empid.Where(d => d.locid.HasValue && d.locid.Value.Equals(locid));
-                        if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty<DataWrapper>(encounterDataWrapList_empidAndLocid))
+                        if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty<DataWrapper>(encounterDataWrapList_empidAndLocid))
                             continue;
 
                         encounterDataWrapList_empidAndLocid = encounterDataWrapList_empidAndLocid.OrderBy(d => d.startDate);
@@ -650,7 +651,7 @@ namespace normeto.libs.MU
             foreach (int docEmpid in docEmpidSortedList)
             {
                 IEnumerable<DataWrapper> encounterDataWrapList_empid = null;
-                if (DorsaNex.CNIIEnumberable.NotNullOrEmpty<DataWrapper>(encounterDataWrapList))
+                if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty<DataWrapper>(encounterDataWrapList))
                 {
                     encounterDataWrapList_empid = encounterDataWrapList.Where(d => d.empid.HasValue && d.empid.Value.Equals(docEmpid));
                 }
@@ -664,7 +665,7 @@ namespace normeto.libs.MU
                     muRecSecureEmail_busy.locid = locid;
                     muRecSecureEmail_busy.dataType = MeaningfulUse_Record.DataType.SummaryOfCareReceived;
                     List<MeaningfulUse_Record_SecureEmail> muRecSecureEmail_recdSummOfCare_List = SearchList_GetAllMatching<MeaningfulUse_Record_SecureEmail>(muRecSecureEmail_busy, patDataRetrievalCont.muRecSecureEmail_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list, MeaningfulUse_Record.CompareEmpidAndLocidAndDataType());
-                    if (!DorsaNex.CNIIEnumberable.NotNullOrEmpty<MeaningfulUse_Record_SecureEmail>(muRecSecureEmail_recdSummOfCare_List))
+                    if (!global::DorsaNex.CNIIEnumberable.NotNullOrEmpty<MeaningfulUse_Record_SecureEmail>(muRecSecureEmail_recdSummOfCare_List))
                         continue;
 
                     muRec_busy = new MeaningfulUse_Record();
@@ -707,7 +708,7 @@ namespace normeto.libs.MU
                     ValneVo.Sort(ref muRecProblemListTask_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
 
                     List<DataWrapper> encounterDataWrapList_empidAndLocid = null;
-                    if (DorsaNex.CNIIEnumberable.NotNullOrEmpty<DataWrapper>(encounterDataWrapList_empid))
+                    if (global::DorsaNex.CNIIEnumberable.NotNullOrEmpty<DataWrapper>(encounterDataWrapList_empid))
                     {
                         encounterDataWrapList_empidAndLocid = encounterDataWrapList_empid.Where(d => d.locid.HasValue && d.locid.Value.Equals(locid)).ToList();
                     }
@@ -740,7 +741,7 @@ namespace normeto.libs.MU
                         // email gives exactly one entry. This holds even when a later continue
                         // skips its encounter link or its reconciliation matching, and the entry
                         // then keeps whatever fields were already set on it.
-                        DataWrapper electSummCareRec_dataWrap = new DataWrapper(EnumTypes.DataType.ElectronicSummaryOfCareRecord_Received, electSumCareRec, muRec_curr.acctid, muRec_curr.locid, muRec_curr.empid, muRec_curr.date);
+                        DataWrapper electSummCareRec_dataWrap = new DataWrapper(EnumTypes.DataType.SummaryOfCareReceived, electSumCareRec, muRec_curr.acctid, muRec_curr.locid, muRec_curr.empid, muRec_curr.date);
                         ValneVo.Add(ref dataWrapListIdSorted, electSummCareRec_dataWrap);
 
                         DataWrapper encounterDataWrap = null;
@@ -752,7 +753,7 @@ namespace normeto.libs.MU
                             int? encounterDataWrapListMatchingIdx = null;
                             // No position from the search means this received summary gets no
                             // encounter, and its reconciliation matching is skipped.
-                            ValneVo.SearchList_GetFirstMatching(dataWrap_busy, encounterDataWrapList_empidAndLocid, DataWrapper.CompareStartDateTime(), false, ref encounterDataWrapListMatchingIdx);
+                            ValneVo.SearchList_GetFirstMatching(dataWrap_busy, encounterDataWrapList_empidAndLocid, DataWrapper.CompareStartDateTime(), false, out encounterDataWrapListMatchingIdx);
                             if (!encounterDataWrapListMatchingIdx.HasValue)
                                 continue;
 
@@ -876,7 +877,7 @@ namespace normeto.libs.MU
                             else muRec_busy.date = muRec_curr.date.Value;
 
                             int? medRecon_curr_index = null;
-                            ValneVo.SearchList_GetFirstMatching(muRec_busy, muRecMedRecon_tempMedReconList, NORMETOObject.CompareDate(), false, ref medRecon_curr_index);
+                            ValneVo.SearchList_GetFirstMatching(muRec_busy, muRecMedRecon_tempMedReconList, NORMETOObject.CompareDate(), false, out medRecon_curr_index);
 
                             if (medRecon_curr_index == null)
                                 continue;
@@ -983,7 +984,7 @@ namespace normeto.libs.MU
                             else muRec_busy.date = muRec_curr.date.Value;
 
                             int? medAllergy_curr_index = null;
-                            ValneVo.SearchList_GetFirstMatching(muRec_busy, muRecAllergyAlert_tempAllergyListList, NORMETOObject.CompareDate(), false, ref medAllergy_curr_index);
+                            ValneVo.SearchList_GetFirstMatching(muRec_busy, muRecAllergyAlert_tempAllergyListList, NORMETOObject.CompareDate(), false, out medAllergy_curr_index);
 
                             if (medAllergy_curr_index == null)
                                 continue;
@@ -1086,7 +1087,7 @@ namespace normeto.libs.MU
                             else muRec_busy.date = muRec_curr.date.Value;
 
                             int? problemListTask_curr_index = null;
-                            ValneVo.SearchList_GetFirstMatching(muRec_busy, muRecProblemList_tempProblemListList, NORMETOObject.CompareDate(), false, ref problemListTask_curr_index);
+                            ValneVo.SearchList_GetFirstMatching(muRec_busy, muRecProblemList_tempProblemListList, NORMETOObject.CompareDate(), false, out problemListTask_curr_index);
 
                             if (problemListTask_curr_index == null)
                                 continue;
@@ -1179,7 +1180,7 @@ namespace normeto.libs.MU
                 foreach (PatientPortal_CredentialHistory_Log patPortalCredentialLog in patDataRetrievalCont.patPortalCredentialLog_dateTimeSorted_list)
                 {
                     PatientPortalAndApiAccess ppaaa_cond = new PatientPortalAndApiAccess(patPortalCredentialLog.userType, patPortalCredentialLog.refid);
-                    DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.PatientPortalAccessStatus, ppaaa_cond, patPortalCredentialLog.acctid, null, null, patPortalCredentialLog.date);
+                    DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.PatientPortalAndApiAccess, ppaaa_cond, patPortalCredentialLog.acctid, null, null, patPortalCredentialLog.date);
                     dataWrap.boolValue = patPortalCredentialLog.gainedAccess;
                     ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                 }
@@ -1191,7 +1192,7 @@ namespace normeto.libs.MU
                     PatientPortalAndApiAccess ppaaa_cond = new PatientPortalAndApiAccess(fileUsersLocal.userType, fileUsersLocal.refid);
                     // Local file users always count as access. They are dated by their date, or
                     // else by their creation time.
-                    DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.PatientPortalAccessStatus, ppaaa_cond, fileUsersLocal.acctid, null, null, (fileUsersLocal.date.HasValue ? fileUsersLocal.date : fileUsersLocal.createdDateTime));
+                    DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.PatientPortalAndApiAccess, ppaaa_cond, fileUsersLocal.acctid, null, null, (fileUsersLocal.date.HasValue ? fileUsersLocal.date : fileUsersLocal.createdDateTime));
 
                     dataWrap.boolValue = true;
 
@@ -1235,7 +1236,7 @@ namespace normeto.libs.MU
 
                             mcs_bsFieldsObj.startDateTime = encounter_startDT_muRecFile;
                             int? drlocid_Idx = null;
-                            ValneVo.SearchList_GetFirstMatching(mcs_bsFieldsObj, patDataRetrievalCont.mcs_dateTimeSorted_list, MedComp.CompareStartDateTime(), false, ref drlocid_Idx);
+                            ValneVo.SearchList_GetFirstMatching(mcs_bsFieldsObj, patDataRetrievalCont.mcs_dateTimeSorted_list, MedComp.CompareStartDateTime(), false, out drlocid_Idx);
 
                             if (!drlocid_Idx.HasValue)
                                 continue;
@@ -1395,7 +1396,7 @@ namespace normeto.libs.MU
                                 {
                                     // The health-information entry runs from the handout date to
                                     // the date the file was deleted.
-                                    DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.CommonAvenueStyle_PatientHealthInfoAcessOrTransmit, null, muRec_handout.acctid, muRec_handout.locid, muRec_handout.empid, muRec_handout.date, muRec_handout.destFileDeletedDate);
+                                    DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.PatientPortal_PatientHealthInformation, null, muRec_handout.acctid, muRec_handout.locid, muRec_handout.empid, muRec_handout.date, muRec_handout.destFileDeletedDate);
                                     ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                                 }
 
@@ -1406,7 +1407,7 @@ namespace normeto.libs.MU
                                             true, 
                                             true
                                         );
-                                    DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.InternetPatientSpecificEducationResourceIdentified, patEducRes_cond, muRec_handout.acctid, muRec_handout.locid, muRec_handout.empid, muRec_handout.date, muRec_handout.destFileDeletedDate);
+                                    DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.PatientPortal_PatientSpecificEducationResource, patEducRes_cond, muRec_handout.acctid, muRec_handout.locid, muRec_handout.empid, muRec_handout.date, muRec_handout.destFileDeletedDate);
                                     // The identified date wins over the handout date for both the
                                     // secondary and the main start.
                                     if (muRec_handout.educationResourceIdentifiedDate.HasValue)
@@ -1444,7 +1445,7 @@ namespace normeto.libs.MU
                                         patFile.identifiedAsPatientSpecificEducationResource, 
                                         patFile.uploadedForPatient
                                     );
-                                DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.UploadedForPatient, patEducRes_cond, patFile.acctid, patFile.locid, patFile.empid, patFile.uploadedForPatientDate);
+                                DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.PatientSpecificEducationResource, patEducRes_cond, patFile.acctid, patFile.locid, patFile.empid, patFile.uploadedForPatientDate);
                                 // startDate2 takes the identified date even when that is null. The
                                 // main start falls back to the upload date and stays unset when
                                 // both are missing.
@@ -1491,7 +1492,7 @@ namespace normeto.libs.MU
                         // Same rule as for handouts: the medical record needs a location above 0
                         // and must start at or before the log's date, and the smallest gap wins.
                         // Only the location is taken; the log's doctor is left as it is.
-                        ValneVo.SearchList_GetFirstMatching(mcs_bsFieldsObj, patDataRetrievalCont.mcs_dateTimeSorted_list, MedComp.CompareStartDateTime(), false, ref insertionIdx);
+                        ValneVo.SearchList_GetFirstMatching(mcs_bsFieldsObj, patDataRetrievalCont.mcs_dateTimeSorted_list, MedComp.CompareStartDateTime(), false, out insertionIdx);
 
                         if (!insertionIdx.HasValue)
                             continue;
@@ -1576,7 +1577,7 @@ namespace normeto.libs.MU
                                 if (!(patientLogPatientPortal.action >= 2) || !(patientLogPatientPortal.action <= 5))
                                     continue;
 
-                                DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_WebBasedSummOfCareEdchdAndAtchd, null, patientLogPatientPortal.acctid, patientLogPatientPortal.locid, patientLogPatientPortal.empid, patientLogPatientPortal.date);
+                                DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.PatientOrAuthRep_VDT, null, patientLogPatientPortal.acctid, patientLogPatientPortal.locid, patientLogPatientPortal.empid, patientLogPatientPortal.date);
                                 ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
@@ -1604,7 +1605,7 @@ namespace normeto.libs.MU
                     {
                         foreach (MeaningfulUse_Record muRec_secMessHelper in muRecSecMessingHelperList)
                         {
-                            DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_SecureMessagingHelper, null, muRec_secMessHelper.acctid, muRec_secMessHelper.locid, muRec_secMessHelper.empid, muRec_secMessHelper.date);
+                            DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.PatientOrAuthRep_AccessedAPI, null, muRec_secMessHelper.acctid, muRec_secMessHelper.locid, muRec_secMessHelper.empid, muRec_secMessHelper.date);
                             ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                         }
                     }
@@ -1634,12 +1635,12 @@ namespace normeto.libs.MU
                                 // name a third party.
                                 SecureMessage secMess_cond = new SecureMessage
                                 (
-                                    SecureMessage.EntityType.Doctor_or_otherStaff,
-                                    SecureMessage.EntityType.PatientOrAuthOrFam,
+                                    SecureMessage.EntityType.Provider,
+                                    SecureMessage.EntityType.PatientOrAuthRep,
                                     null,
                                     false
                                 );
-                                DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_SecureMessaging, secMess_cond, muRec_secXmitToPat.acctid, muRec_secXmitToPat.locid, muRec_secXmitToPat.empid, muRec_secXmitToPat.date);
+                                DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.SecureMessage, secMess_cond, muRec_secXmitToPat.acctid, muRec_secXmitToPat.locid, muRec_secXmitToPat.empid, muRec_secXmitToPat.date);
                                 ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
@@ -1655,12 +1656,12 @@ namespace normeto.libs.MU
                             {
                                 SecureMessage secMess_cond = new SecureMessage
                                 (
-                                    SecureMessage.EntityType.Doctor_or_otherStaff,
-                                    SecureMessage.EntityType.PatientOrAuthOrFam,
+                                    SecureMessage.EntityType.Provider,
+                                    SecureMessage.EntityType.PatientOrAuthRep,
                                     null,
                                     true
                                 );
-                                DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_SecureMessaging, secMess_cond, muRec_secReplyToPat.acctid, muRec_secReplyToPat.locid, muRec_secReplyToPat.empid, muRec_secReplyToPat.date);
+                                DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.SecureMessage, secMess_cond, muRec_secReplyToPat.acctid, muRec_secReplyToPat.locid, muRec_secReplyToPat.empid, muRec_secReplyToPat.date);
                                 ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
@@ -1676,12 +1677,12 @@ namespace normeto.libs.MU
                             {
                                 SecureMessage secMess_cond = new SecureMessage
                                 (
-                                    SecureMessage.EntityType.Doctor_or_otherStaff,
-                                    SecureMessage.EntityType.PatientOrAuthOrFam,
-                                    SecureMessage.EntityType.Doctor_or_otherStaff,
+                                    SecureMessage.EntityType.Provider,
+                                    SecureMessage.EntityType.PatientOrAuthRep,
+                                    SecureMessage.EntityType.Provider,
                                     false
                                 );
-                                DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_SecureMessaging, secMess_cond, muRec_secXmitAndIncludePatInXmitToProv.acctid, muRec_secXmitAndIncludePatInXmitToProv.locid, muRec_secXmitAndIncludePatInXmitToProv.empid, muRec_secXmitAndIncludePatInXmitToProv.date);
+                                DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.SecureMessage, secMess_cond, muRec_secXmitAndIncludePatInXmitToProv.acctid, muRec_secXmitAndIncludePatInXmitToProv.locid, muRec_secXmitAndIncludePatInXmitToProv.empid, muRec_secXmitAndIncludePatInXmitToProv.date);
                                 ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
@@ -1710,12 +1711,12 @@ namespace normeto.libs.MU
 
                                 SecureMessage secMess_cond = new SecureMessage
                                 (
-                                    SecureMessage.EntityType.PatientOrAuthOrFam,
-                                    SecureMessage.EntityType.Doctor_or_otherStaff,
+                                    SecureMessage.EntityType.PatientOrAuthRep,
+                                    SecureMessage.EntityType.Provider,
                                     null,
                                     false
                                 );
-                                DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_SecureMessaging, null, remdr.acctid, remdr.locid, remdr.empid, remdr.msgDateTime);
+                                DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.SecureMessage, null, remdr.acctid, remdr.locid, remdr.empid, remdr.msgDateTime);
                                 ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
@@ -1740,7 +1741,7 @@ namespace normeto.libs.MU
                         {
                             foreach (MeaningfulUse_Record muRec_pgHealthData in muRecHealthGenData)
                             {
-                                DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_MinnHIN_PatientHealthDataGeneration, null, muRec_pgHealthData.acctid, muRec_pgHealthData.locid, muRec_pgHealthData.empid, muRec_pgHealthData.date);
+                                DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.PatientGeneratedHealthData, null, muRec_pgHealthData.acctid, muRec_pgHealthData.locid, muRec_pgHealthData.empid, muRec_pgHealthData.date);
                                 ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
@@ -1767,7 +1768,7 @@ namespace normeto.libs.MU
                                 // The receipt flag of each transmitted summary is passed into its
                                 // record condition.
                                 ElectronicSummaryOfCareRecord elecSumOfCareRec_cond = new ElectronicSummaryOfCareRecord(muRecSecureEmail_xmitd.receiptReceived);
-                                DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_ElectSummOfCareHNTransmitted, elecSumOfCareRec_cond, muRecSecureEmail_xmitd.acctid, muRecSecureEmail_xmitd.locid, muRecSecureEmail_xmitd.empid, muRecSecureEmail_xmitd.date);
+                                DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.SummaryOfCareRecordCreatedAndTransmitted, elecSumOfCareRec_cond, muRecSecureEmail_xmitd.acctid, muRecSecureEmail_xmitd.locid, muRecSecureEmail_xmitd.empid, muRecSecureEmail_xmitd.date);
                                 ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
@@ -1808,11 +1809,11 @@ namespace normeto.libs.MU
                             // gives no entry.
                             if (bscLab.Type.Equals("Laboratory"))
                             {
-                                dt_cond = EnumTypes.DataType.QrdaDataTypes_Lab_OrganizerChild;
+                                dt_cond = EnumTypes.DataType.LaboratoryOrder;
                             }
                             else if (bscLab.Type.Equals("Radiology/Imaging"))
                             {
-                                dt_cond = EnumTypes.DataType.QrdaDataTypes_RadTest_OrganizerChild;
+                                dt_cond = EnumTypes.DataType.RadiologyOrder;
                             }
                             else continue;
 
@@ -2179,12 +2180,12 @@ namespace normeto.libs.MU
                         int empid = docEmpidList[i];
                         Employee busyEmp = new Employee();
                         busyEmp.empid = empid;
-                        Employee matchingEmp = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(busyEmp, appDataCont.employeeList, Employee.CompareEmpid());
+                        Employee matchingEmp = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(busyEmp, appDataCont.getEmployees(false), Employee.CompareEmpid());
                         if
                         (
                             matchingEmp == null ||
                             !matchingEmp.doctor ||
-                            !NORMETO_String.NpiValidator.validate(matchingEmp.npi)
+                            !NORMETOString.NpiValidator.validate(matchingEmp.npi)
                         )
                         {
                             normeto.opti.utilities.ValneVo.RemoveAt(docEmpidList, i);
@@ -2291,7 +2292,7 @@ namespace normeto.libs.MU
                 T srchObj = new T();
                 srchObj.date = file.date;
                 int? dateTimeSortedList_matchingIdx = null;
-                T dateTimeSortedList_match = ValneVo.SearchList_GetFirstMatching(srchObj, dateTimeSortedList, normeto.libs.NORMETOObject.CompareDateDay(), false, ref dateTimeSortedList_matchingIdx);
+                T dateTimeSortedList_match = ValneVo.SearchList_GetFirstMatching(srchObj, dateTimeSortedList, normeto.libs.NORMETOObject.CompareDateDay(), false, out dateTimeSortedList_matchingIdx);
 
                 if (recordEmpidSetToDoc(dateTimeSortedList_match))
                     return dateTimeSortedList_match;
@@ -2380,7 +2381,7 @@ namespace normeto.libs.MU
                 
                 Employee emp_busy = new Employee();
                 emp_busy.empid = rec.empid;
-                Employee emp_preMatch = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(emp_busy, appDataCont.employeeList, Employee.CompareEmpid());
+                Employee emp_preMatch = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(emp_busy, appDataCont.getEmployees(false), Employee.CompareEmpid());
                 if (emp_preMatch == null || !emp_preMatch.doctor)
                     return false;
                 return true;

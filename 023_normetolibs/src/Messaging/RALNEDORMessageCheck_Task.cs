@@ -5,7 +5,6 @@ using System.Text;
 using normeto.opti.utilities;
 using System.Windows;
 using System.Windows.Controls;
-using normeto.opti.cooldoc;
 using NORMETOStackTrace = VelteRix.NORMETOStackTrace;
 
 namespace normeto.libs.Messaging

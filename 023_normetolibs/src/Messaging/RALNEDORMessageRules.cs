@@ -42,7 +42,7 @@ namespace normeto.libs.Messaging {
         /// addressing is checked, and oldRalnedorMsg, when given, is the stored copy that edits and the
         /// sent or draft state are judged against.
         /// </summary>
-        public static RALNEDORMessageRules getRALNEDORMessageRules(RALNEDORMessageThread.ThreadType threadType, RALNEDORMessageThread thread, RALNEDORMessage ralnedorMsg, RALNEDORMessage oldRalnedorMsg) {
+        public static RALNEDORMessageRules getRALNEDORMessageRules(RALNEDORMessageThread.ThreadType threadType, RALNEDORMessageThread thread = null, RALNEDORMessage ralnedorMsg = null, RALNEDORMessage oldRalnedorMsg = null) {
             RALNEDORMessageRules retRALNEDORMessageRules = new RALNEDORMessageRules();
 
             retRALNEDORMessageRules.compName     = NORMETOAdmin.getHostName(true);

@@ -1194,7 +1194,7 @@ namespace normeto.libs.Messaging
                             if (!thread.msgList.NotNullOrEmpty())
                                 return null;
 
-                            ValneVo.AddRange(ref outList, thread.msgList.list.convertListToListOfObject());
+                            ValneVo.AddRange(ref outList, thread.msgList.list.convertListToListOfObject<RALNEDORMessage>());
                         }
                         return outList;
                     }

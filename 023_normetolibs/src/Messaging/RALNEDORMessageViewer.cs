@@ -472,7 +472,7 @@ namespace normeto.libs.Messaging
                                 // already in the shared list. That entry is looked up and used
                                 // instead, so every caller works on one RALNEDORMessageThread object
                                 // per thread and its one MsgList.
-                                if (!RALNEDORMessageDataHandler.DataHandler.MailThreadList.InsertSorted(selThread, NORMETOObject.CompareId()))
+                                if (!RALNEDORMessageDataHandler.DataHandler.MailThreadList.InsertSorted(selThread, NORMETOObject.CompareId(), false))
                                     selThread = NORMETOObjectListContainer_Base<RALNEDORMessageThread>.search_getFirstMatching(tempThread, RALNEDORMessageDataHandler.DataHandler.MailThreadList, NORMETOObject.CompareId());
                             }
                         }
@@ -493,7 +493,7 @@ namespace normeto.libs.Messaging
                                 msgList.LastRefreshDateTime = NORMETOClock.getNow();
                                 RALNEDORMessageList list_1 = new RALNEDORMessageList(RALNEDORMessageThread.ThreadType.Mail);
                                 list_1.select(RALNEDORMessageList.MessageSearchMode.SelThreadId, new long?(selThread.sourceTableNumber), new long?(selThread.id.Value), null, null, null, null, null, null, new DateTime?(), new DateTime?(), new DateTime?(), false, null, null, false, null, true);
-                                msgList.InsertSorted(list_1.list, NORMETOObject.CompareIdentifier());
+                                msgList.InsertSorted(list_1.list, NORMETOObject.CompareIdentifier(), false);
                             }
                             else
                             {
@@ -501,7 +501,7 @@ namespace normeto.libs.Messaging
                                 RALNEDORMessageList list_1 = new RALNEDORMessageList(RALNEDORMessageThread.ThreadType.Mail);
                                 RALNEDORMessageList list_2 = new RALNEDORMessageList(RALNEDORMessageThread.ThreadType.Mail);
                                 list_2.select(RALNEDORMessageList.MessageSearchMode.SelThreadId, new long?(selThread.sourceTableNumber), new long?(selThread.id.Value), null, null, null, null, null, null, new DateTime?(), new DateTime?(), msgList.LastRefreshDateTime, true, null, null, false, null, true);
-                                list_1.InsertSorted(list_2.list, NORMETOObject.CompareIdentifier());
+                                list_1.InsertSorted(list_2.list, NORMETOObject.CompareIdentifier(), false);
 
                                 NORMETOObjectRefresh<RALNEDORMessage> refreshObj = new NORMETOObjectRefresh<RALNEDORMessage>(list_1.list);
                                 msgList.refreshFromUtdList(refreshObj, now);
@@ -518,7 +518,7 @@ namespace normeto.libs.Messaging
             {
                 lock (selThread.msgList_lockObj)
                 {
-                    selThread.MsgList.InsertSorted(ralnedorMsg, NORMETOObject.CompareId());
+                    selThread.MsgList.InsertSorted(ralnedorMsg, NORMETOObject.CompareId(), false);
                 }
             }
             selRalnedorMsg = ralnedorMsg;
@@ -578,7 +578,7 @@ namespace normeto.libs.Messaging
             if (procWrap == null)
                 throw new Exception();
             bool cancelledByUser = false;
-            bool cancelled = ThreadWrapper.cancelled(procWrap.threadWrap, ref cancelledByUser);
+            bool cancelled = ThreadWrapper.cancelled(procWrap.threadWrap, out cancelledByUser);
             bool error = NORMETOErrorTracker.containsFatalError(procWrap.errorTracker);
             if (!cancelled && !cancelledByUser && !error)
             {

@@ -577,7 +577,7 @@ namespace normeto.libs.Messaging
                         // Employees are inserted by entity type then empid, and machines by entity
                         // type, empid and name. Entity type comes first in both, so employees and
                         // machines stay in separate runs of the list.
-                        InsertSorted(member, RALNEDORMessage_Thread_Member.CompareEntityTypeAndEmpid(), autoIdIfApplicable: false);
+                        InsertSorted(member, RALNEDORMessage_Thread_Member.CompareEntityTypeAndEmpid(), false);
                     }
                 }
 
@@ -592,7 +592,7 @@ namespace normeto.libs.Messaging
                             member.thread_tableNumber = thread.sourceTableNumber;
                             member.thread_id = thread.id.Value;
                         }
-                        InsertSorted(member, RALNEDORMessage_Thread_Member.CompareEntityTypeAndEmpidAndComputerName(), autoIdIfApplicable: false);
+                        InsertSorted(member, RALNEDORMessage_Thread_Member.CompareEntityTypeAndEmpidAndComputerName(), false);
                     }
                 }
             }
@@ -619,7 +619,7 @@ namespace normeto.libs.Messaging
 
                         // An empid of 0 passes the constructor check in add2 but is never returned
                         // here.
-                        ValneVo.InsertIntoSortedList(ref empidList, member.empid, NORMETOInt.CompareNormal(), autoIdIfApplicable: false);
+                        ValneVo.InsertIntoSortedList(ref empidList, member.empid, NORMETOInt.CompareNormal());
                     }
                 }
 
@@ -642,7 +642,7 @@ namespace normeto.libs.Messaging
                         else if (string.IsNullOrEmpty(member.computerName))
                             continue;
 
-                        ValneVo.InsertIntoSortedList(ref computerNameList, member.computerName, NORMETOString.CompareNormal(), autoIdIfApplicable: false);
+                        ValneVo.InsertIntoSortedList(ref computerNameList, member.computerName, NORMETOString.CompareNormal());
                     }
                 }
 
@@ -662,7 +662,7 @@ namespace normeto.libs.Messaging
                     return string.Empty;
 
                 // Fetched once per call rather than once per member.
-                List<Employee> aTPMEmpList = Admin.AppDataCont.getEmployeesAll(autoAddToProList: false, forceSqlSelect: false);
+                List<Employee> aTPMEmpList = Admin.AppDataCont.getEmployeesAll(false);
                 List<string> nameList = null;
 
                 foreach (RALNEDORMessage_Thread_Member member in list)
@@ -689,7 +689,7 @@ namespace normeto.libs.Messaging
                     if (string.IsNullOrEmpty(mStr))
                         continue;
 
-                    ValneVo.InsertIntoSortedList(ref nameList, mStr, NORMETOString.CompareNormal(), autoIdIfApplicable: false);
+                    ValneVo.InsertIntoSortedList(ref nameList, mStr, NORMETOString.CompareNormal());
                 }
 
                 return NORMETOString.getStrFromList(nameList, ", ");
@@ -1014,7 +1014,7 @@ namespace normeto.libs.Messaging
 
                 System.Collections.Generic.List<long> tableNumberList = null;
                 foreach (RALNEDORMessage_Thread_Member member in list)
-                    ValneVo.InsertIntoSortedList(ref tableNumberList, member.sourceTableNumber, autoIdIfApplicable: false, compar: NORMETOLong.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref tableNumberList, member.sourceTableNumber, NORMETOLong.CompareNormal());
 
                 // Reached only if collecting the table numbers produced nothing from a non-empty
                 // list.

@@ -806,7 +806,7 @@ namespace normeto.libs.Messaging_v1
         /// or empty threadList adds no thread filter. Every thread in the list must have an id,
         /// because id.Value is read without a check. limit is passed straight to sqlSelect.
         /// </summary>
-        public bool select(RALNEDORMessageThread.Type? threadType, List<RALNEDORMessageThread> threadList, int? lessThanPortedToVersionNumber, int? limit)
+        public bool select(RALNEDORMessageThread.Type? threadType, List<RALNEDORMessageThread> threadList, int? lessThanPortedToVersionNumber, int? limit = null)
         {
             SqlColumnCollection localSelectColumnColl;
             SqlQueryConditionCollection localWhereConditionColl;

@@ -269,7 +269,7 @@ namespace normeto.libs.Messaging_v1
         /// </summary>
         public enum Type
         {
-            Mail, InstantMessage
+            Mail, InstantMessage, Consult
         }
     }
 
@@ -316,7 +316,7 @@ namespace normeto.libs.Messaging_v1
                     new List<int?>() {0, 1});
             }
 
-            return sqlSelect(null, colColl, queryCondColl, false, limit);
+            return sqlSelect(null, colColl, queryCondColl, false, limit, false);
         }
     }
 }

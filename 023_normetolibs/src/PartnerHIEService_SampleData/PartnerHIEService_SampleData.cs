@@ -188,4 +188,8 @@ namespace PartnerHIEService_SampleData {
             }
         }
     }
+
+    public delegate void SendHIEMessageCompletedEventHandler(object sender, SendHIEMessageCompletedEventArgs e);
+
+    public delegate void SendHIEMessageWithTimeInsensitivityCompletedEventHandler(object sender, SendHIEMessageWithTimeInsensitivityCompletedEventArgs e);
 }

@@ -686,7 +686,7 @@ namespace normeto.libs.Update
 				List<int> enabledList = null;
 				List<int> disabledList = null;
 
-				List<HIESystem.HIESystem> hieSystemList = HIESystem.HIESystem.AllHieSystemsList;
+				List<HIESystem> hieSystemList = HIESystem.AllHieSystemsList;
 
 				if (ValneVo.NotNullOrEmpty(hieSystemList))
 				{

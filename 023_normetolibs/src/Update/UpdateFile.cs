@@ -10,7 +10,6 @@ using System.Xml.Serialization;
 
 using MySql.Data.MySqlClient;
 using static normeto.libs.SqlHandler;
-using normeto.libs.Interface;
 using normeto.opti.utilities;
 
 
@@ -266,7 +265,7 @@ namespace normeto.libs.Update
       // The piece list is cloned before the base copy, with the partialClone flag deciding the
       // clone mode and this object passed as the owner argument.
       updateFilePieceList = VelteRix.BasicUtilities.cloneList(source.updateFilePieceList,
-        partialClone, !partialClone, partialClone, this);
+        partialClone, !partialClone, partialClone, new object[] { this });
 
       base.BaseCopy(source, copyId, partialClone);
     }

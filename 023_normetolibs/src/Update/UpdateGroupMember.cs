@@ -265,7 +265,7 @@ namespace normeto.libs.Update
 					, new List<SqlColumn>(new[]
 						{
 							col
-						}), "desc", SqlQueryCondition.Order.Desc));
+						}), "desc"));
 
 				return sqlSelect(null, colColl, queryCondColl, true, 1, false, bwWrap);
 			}

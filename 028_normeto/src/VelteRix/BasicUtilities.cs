@@ -154,6 +154,14 @@ namespace VelteRix
             }
             catch (Exception) { }
         }
+        /// <summary>
+        /// Disposes every item of the array; null items and a null array are skipped.
+        /// </summary>
+        public static void Dispose<T>(T[] arr) where T : IDisposable
+        {
+            if (arr == null) return;
+            foreach (T item in arr) Dispose(item);
+        }
         public static T DeepClone<T>(T obj)
         {
             if (obj == null) return default(T);

@@ -821,5 +821,29 @@ namespace normeto.opti.utilities
             if (ComparerIgnoreCase == null) ComparerIgnoreCase = new ComparerClasses.CompareIgnoreCase();
             return ComparerIgnoreCase;
         }
+
+        /// <summary>
+        /// An NPI is ten digits whose last digit is the Luhn check digit of "80840" followed by the
+        /// first nine.
+        /// </summary>
+        public static class NpiValidator
+        {
+            public static bool validate(string npi)
+            {
+                if (npi == null || npi.Length != 10) return false;
+                string digits = "80840" + npi;
+                int sum = 0;
+                bool dbl = false;
+                for (int i = digits.Length - 1; i >= 0; i--)
+                {
+                    if (digits[i] < '0' || digits[i] > '9') return false;
+                    int d = digits[i] - '0';
+                    if (dbl) { d *= 2; if (d > 9) d -= 9; }
+                    sum += d;
+                    dbl = !dbl;
+                }
+                return sum % 10 == 0;
+            }
+        }
     }
 }

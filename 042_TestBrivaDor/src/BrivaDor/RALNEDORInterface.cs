@@ -25,7 +25,7 @@ namespace BrivaDor
             if (acctid != 0)
             {
                 AuditLog_RecordAction.AddWrapper wrapper = null;
-                Patient p = getAdmin().getPatient(acctid, ref wrapper);
+                Patient p = getAdmin().getPatient(acctid, out wrapper);
                 if (p == null)
                     return -1;
 
@@ -45,7 +45,7 @@ namespace BrivaDor
                 // The patient's name and phone numbers are prepended to the caller's notes. Trim
                 // drops surrounding whitespace from this header before the caller's text follows
                 // on a new line.
-                notes = (p.getName(ref wrapper) + "\r\n"
+                notes = (p.getName(out wrapper) + "\r\n"
                     + "Cell:" + NORMETOAdmin.displayPh(p.getValue("MM"), true) + "\r\n"
                     + "Hm:" + NORMETOAdmin.displayPh(p.patient_home_phone, true) + "\r\n"
                     + "Wk:" + NORMETOAdmin.displayPh(p.patient_work_phone, true) + "\r\n"
@@ -66,7 +66,7 @@ namespace BrivaDor
             sched.Typec = type;
             sched.alerts = alerts;
             // schedid is read from the same object after a successful save.
-            if (getAdmin().updateSched(sched, null) == NORMETOAdmin.UpdateStatus.SUCCESS)
+            if (getAdmin().updateSched(sched, null, false, false) == NORMETOAdmin.UpdateStatus.Success)
                 return sched.schedid;
             return -1;
         }
@@ -158,7 +158,7 @@ namespace BrivaDor
                 if (!String.Equals(sched.notes.Trim(), ""))
                     sched.notes += "\r\n";
                 sched.notes += "Confirmed by " + name + " on " + confirmedDate;
-                admin.updateSched(sched, oldsched);
+                admin.updateSched(sched, oldsched, false, false);
                 writeLog("confirmed");
             }
             catch (Exception e)
@@ -195,7 +195,7 @@ namespace BrivaDor
             if (!String.Equals(sched.notes.Trim(), ""))
                 sched.notes += "\r\n";
             sched.notes += "Left Message by " + name + " on " + leftDate;
-            admin.updateSched(sched, oldsched);
+            admin.updateSched(sched, oldsched, false, false);
             writeLog("left message");
             return true;
         }
@@ -219,7 +219,7 @@ namespace BrivaDor
             if (!String.Equals(sched.notes.Trim(), ""))
                 sched.notes += "\r\n";
             sched.notes += "Canceled by " + name + " on " + cancelDate;
-            admin.updateSched(sched, oldsched);
+            admin.updateSched(sched, oldsched, false, false);
             return true;
         }
 
@@ -240,7 +240,7 @@ namespace BrivaDor
             }
             NORMETOAdmin admin = getAdmin();
             AuditLog_RecordAction.AddWrapper wrapper = null;
-            FramePageData fpd = admin.getFramePageData(acctid, fpid, ref wrapper);
+            FramePageData fpd = admin.getFramePageData(acctid, fpid, out wrapper);
             // An unchanged status returns false, so no-op updates write no log entry.
             if (fpd == null || string.Equals(fpd.status, status))
                 return false;
@@ -273,7 +273,7 @@ namespace BrivaDor
             }
             NORMETOAdmin admin = getAdmin();
             AuditLog_RecordAction.AddWrapper wrapper = null;
-            ContactOrder fpd = admin.getContOrder(acctid, fpid, ref wrapper);
+            ContactOrder fpd = admin.getContOrder(acctid, fpid, out wrapper);
             if (fpd == null || string.Equals(fpd.status, status))
                 return false;
             string current_status = fpd.status;
@@ -316,12 +316,12 @@ namespace BrivaDor
             p.patient_state = getStrVal(state);
             p.patient_zip = getStrVal(zip);
             p.birthday = birthday;
-            p.setPatValue(Patient.pfields.patient_alerts, getStrVal(alerts));
+            p.setPatValue(Patient.pfields.alert_comments, getStrVal(alerts));
             p.setPatValue(Patient.pfields.patient_empl_company, getStrVal(email));
             p.patient_home_phone = getStrVal(homeph);
             p.patient_work_phone = getStrVal(workph);
-            p.setPatValue(Patient.pfields.patient_cell_phone, getStrVal(cellph));
-            p.setPatValue(Patient.pfields.other_phone, getStrVal(otherph));
+            p.setPatValue(Patient.pfields.cellPhone, getStrVal(cellph));
+            p.setPatValue(Patient.pfields.patient_other_phone, getStrVal(otherph));
             p.patient_sex = sex;
 
             // A location id of 0 falls back to location 1.
@@ -352,7 +352,7 @@ namespace BrivaDor
             tempVal = Array.Find(defects[12], isDefault);
             if (tempVal != null)
             {
-                p.setPatValue(Patient.pfields.patient_preferred_contact, tempVal.Substring(1, 1));
+                p.setPatValue(Patient.pfields.pref_contact, tempVal.Substring(1, 1));
             }
             int res = admin.createPatient(p);
             // A negative result from createPatient is passed through. Otherwise res is the new

@@ -161,25 +161,25 @@ namespace IxraRio.Models
                 {
                     switch(externalApptSync.getSyncStatus())
                     {
-                        case AppointmentSyncStatus.ENABLED:
+                        case AppointmentSyncStatus.OK:
                             {
                                 syncStatus = SyncStatus.Enabled;
                             }
                             break;
 
-                        case AppointmentSyncStatus.DISABLED:
+                        case AppointmentSyncStatus.Disabled:
                             {
                                 syncStatus = SyncStatus.Disabled;
                             }
                             break;
 
-                        case AppointmentSyncStatus.WAITING:
+                        case AppointmentSyncStatus.Waiting:
                             {
                                 syncStatus = SyncStatus.Waiting;
                             }
                             break;
 
-                        case AppointmentSyncStatus.ON_OTHERS_SCREEN:
+                        case AppointmentSyncStatus.EnabledOn_Another_Computer:
                             {
                                 syncStatus = SyncStatus.WaitingOnOther;
                             }
@@ -252,7 +252,7 @@ namespace IxraRio.Models
                         Scheduler.MainViewModel.SelectedLocation,
                         lastDatabaseCheckDT,
                         false,
-                        ref alAddWrapAppts);
+                        out alAddWrapAppts);
 
                 // Taken after the query returns; the next pass asks for changes since then.
                 lastDatabaseCheckDT = NORMETOClock.getNow();

@@ -266,7 +266,7 @@ namespace IxraRio.ViewModels {
 				if(Appointment.Schedule.date.HasValue && Appointment.Schedule.time.HasValue) {
 					// Adds only the hour and minute of the time to the date. For example, a date
 					// at midnight with a time of 14:35:50 gives that date at 14:35.
-					Scheduler.Settings.SchedPage.ShowPatientWaitList(CompanySchedule, NORMETOAdmin.Admin, Appointment.AccountId, Appointment.Schedule.locid, Appointment.Schedule.date.Value.AddHours(Appointment.Schedule.time.Value.Hour).AddMinutes(Appointment.Schedule.time.Value.Minute));
+					Scheduler.Settings.SchedPage.ShowPatientWaitList(NORMETOAdmin.Admin, Appointment.AccountId, Appointment.Schedule.locid, Appointment.Schedule.date.Value.AddHours(Appointment.Schedule.time.Value.Hour).AddMinutes(Appointment.Schedule.time.Value.Minute));
 					return;
 				}
 			}

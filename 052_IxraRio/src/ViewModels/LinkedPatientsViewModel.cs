@@ -53,7 +53,7 @@ namespace IxraRio.ViewModels
                 // Passed by ref so the lookup can set it. The same value then goes to every row
                 // for its audit entries.
                 AuditLog_RecordAction.AddWrapper wrapper = null;
-                var patients = NORMETOAdmin.Admin.getLinkedPats(patient.family_id, patient.acctid, ref wrapper);
+                var patients = NORMETOAdmin.Admin.getLinkedPats(patient.family_id, patient.acctid, out wrapper);
 
                 // Clear first so rows are replaced rather than appended.
                 Patients.Clear();

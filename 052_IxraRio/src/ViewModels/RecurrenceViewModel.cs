@@ -1144,7 +1144,7 @@ namespace IxraRio.ViewModels
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
 
             Schedules.Clear();
-            Schedules.AddRange(normetoAdmin.getSchedsRecurring(schedule.Schedule.reschedid, schedule.Schedule.date, ref auditWrapper));
+            Schedules.AddRange(normetoAdmin.getSchedsRecurring(schedule.Schedule.reschedid, schedule.Schedule.date, out auditWrapper));
             foreach (var appt in Schedules)
             {
                 // Cloned before the edits, so updateSched receives the previous values alongside

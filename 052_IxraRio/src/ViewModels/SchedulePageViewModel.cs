@@ -653,7 +653,7 @@ namespace IxraRio.ViewModels
                 {
                     // The waitlist is opened for the schedule currently on the page, with the
                     // current admin context.
-                    Scheduler.Settings.SchedPage.ShowPatientWaitList(CompanySchedule, Admin);
+                    Scheduler.Settings.SchedPage.ShowPatientWaitList(Admin, 0, 0, null);
                 });
                 }
             }
@@ -709,18 +709,18 @@ namespace IxraRio.ViewModels
                     switch (view)
                         {
                         case CalendarViewType.Daily:
-                            CompanySchedule.LoadCompSchedule(loadForSingleDate: false, isFullScheduleLoad: true);
+                            CompanySchedule.LoadCompSchedule(false, true);
                             SetRowTimeFocusAction?.Invoke();
                             break;
 
                         case CalendarViewType.Weekly:
-                            CompanySchedule.LoadCompSchedule(loadForSingleDate: false, isFullScheduleLoad: true);
+                            CompanySchedule.LoadCompSchedule(false, true);
                             SetRowTimeFocusAction?.Invoke();
                             break;
 
                         // Monthly loads without moving focus to the row time.
                         case CalendarViewType.Monthly:
-                            CompanySchedule.LoadCompSchedule(loadForSingleDate: false, isFullScheduleLoad: true);
+                            CompanySchedule.LoadCompSchedule(false, true);
                             break;
 
                         // Search openings loads nothing here; switching only changes which pane is

@@ -399,13 +399,13 @@ namespace IxraRio.ViewModels
             if (SearchBy == SearchByType.Availability)
             {
                 scheds.AddRange(NORMETOAdmin.Admin.getSearchSched(emp, date, duration, days, SearchDurationInterval,
-                    Scheduler.MainViewModel.SelectedLocation, times.ToArray(), ref alAddWrap));
+                    Scheduler.MainViewModel.SelectedLocation, times.ToArray(), out alAddWrap));
             }
             else if (SearchBy == SearchByType.Template)
             {
                 scheds.AddRange(NORMETOAdmin.Admin.getSearchTemplates(emp, date, apptType,
                     Days.Where(d => d.IsSelected).Select(d => d.DayOfWeek).ToList(), 
-                    Scheduler.MainViewModel.SelectedLocation, times.ToArray(), ref alAddWrap));
+                    Scheduler.MainViewModel.SelectedLocation, times.ToArray(), out alAddWrap));
             }
         }
 

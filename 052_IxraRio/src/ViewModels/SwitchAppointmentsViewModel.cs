@@ -104,7 +104,7 @@ namespace IxraRio.ViewModels
                 // the new one.
                 Schedule schOld = (Schedule)sch.Clone();
                 sch.empid = OtherEmployeeSelected.empid;
-                updateSuccess = NORMETOAdmin.Admin.updateSched(sch, schOld, true, false, false) == NORMETOAdmin.UpdateStatus.SUCCESS;
+                updateSuccess = NORMETOAdmin.Admin.updateSched(sch, schOld, true, false, false) == NORMETOAdmin.UpdateStatus.Success;
             }
 
             if (updateSuccess)

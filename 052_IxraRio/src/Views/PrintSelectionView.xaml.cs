@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using normeto.libs;
 using System.Windows;
 using System.Windows.Controls;
 

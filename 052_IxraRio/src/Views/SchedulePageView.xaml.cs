@@ -153,7 +153,7 @@ namespace IxraRio.Views
         /// </summary>
         private void PrintSchedule(bool printScheduleInDisplayView, int fontSize = 12)
         {
-            this.viewModel.CompanySchedule.LoadCompSchedule(refreshSchedule: false);
+            this.viewModel.CompanySchedule.LoadCompSchedule(false);
 
             if (this.viewModel.SelectedCalendarView == SchedulePageViewModel.CalendarViewType.Monthly || this.viewModel.SelectedCalendarView == SchedulePageViewModel.CalendarViewType.SearchOpenings)
             {
@@ -424,6 +424,43 @@ namespace IxraRio.Views
                 this.IsStartupAtAllLocationsEnabledMenuItem.Click -= this.IsStartupAtAllLocationsEnabledMenuItem_Click;
         }
 
+        /// <summary>
+        /// Attaches the Click handlers that DisconnectMenuItems detaches.
+        /// </summary>
+        public void ConnectMenuItems()
+        {
+            this.IsWeekendHiddenMenuItem.Click += this.IsWeekendHiddenMenuItem_Click;
+            this.IsInvoiceVisibleMenuItem.Click += this.IsInvoiceVisibleMenuItem_Click;
+            this.IsShowHideByStatusVisibleMenuItem.Click += this.IsShowHideByStatusVisibleMenuItem_Click;
+            this.IsOnlineFormModifiedStatusVisibleMenuItem.Click += this.IsOnlineFormModifiedStatusVisibleMenuItem_Click;
+            this.IsApptTypeViewEnabledByDefaultMenuItem.Click += this.IsApptTypeViewEnabledByDefaultMenuItem_Click;
+            this.IsFullViewEnabledByDefaultMenuItem.Click += this.IsFullViewEnabledByDefaultMenuItem_Click;
+            this.DisplayFontSizeSmallMenuItem.Click += this.DisplayFontSizeMenuItem_Click;
+            this.DisplayFontSizeMediumMenuItem.Click += this.DisplayFontSizeMenuItem_Click;
+            this.DisplayFontSizeLargeMenuItem.Click += this.DisplayFontSizeMenuItem_Click;
+            this.ExportSendOfficeMenuItem.Click += this.ExportSendOfficeMenuItem_Click;
+            this.ExportEmailOfficeMenuItem.Click += this.ExportEmailOfficeMenuItem_Click;
+            this.ExportIcsMenuItem.Click += this.ExportIcsMenuItem_Click;
+            this.IsDefaultAppointmentTextUsedMenuItem.Click += this.IsDefaultAppointmentTextUsedMenuItem_Click;
+            this.IsOnlineSchedulerMessagesHiddenMenuItem.Click += this.IsOnlineSchedulerMessagesHiddenMenuItem_Click;
+            this.IsMissedAppointmentsHiddenMenuItem.Click += this.IsMissedAppointmentsHiddenMenuItem_Click;
+            this.IsCanceledAppointmentsHiddenMenuItem.Click += this.IsCanceledAppointmentsHiddenMenuItem_Click;
+            this.IsYearOutAppointmentsHiddenMenuItem.Click += this.IsYearOutAppointmentsHiddenMenuItem_Click;
+            this.IsScheduleDescriptionsHiddenMenuItem.Click += this.IsScheduleDescriptionsHiddenMenuItem_Click;
+            this.PrintScheduleMenuItem.Click += this.PrintScheduleMenuItem_Click;
+            this.PrintScheduleDisplayViewMenuItem.Click += this.PrintScheduleDisplayViewMenuItem_Click;
+            this.PrintFontSizeSmallestMenuItem.Click += this.PrintFontSizeMenuItem_Click;
+            this.PrintFontSizeSmallerMenuItem.Click += this.PrintFontSizeMenuItem_Click;
+            this.PrintFontSizeMediumMenuItem.Click += this.PrintFontSizeMenuItem_Click;
+            this.PrintFontSizeLargerMenuItem.Click += this.PrintFontSizeMenuItem_Click;
+            this.PrintFontSizeLargestMenuItem.Click += this.PrintFontSizeMenuItem_Click;
+            this.WaitingListMenuItem.Click += this.WaitingListMenuItem_Click;
+            this.ScheduleHelpGuideMenuItem.Click += this.ScheduleHelpGuideMenuItem_Click;
+
+            if (this.IsStartupAtAllLocationsEnabledMenuItem != null)
+                this.IsStartupAtAllLocationsEnabledMenuItem.Click += this.IsStartupAtAllLocationsEnabledMenuItem_Click;
+        }
+
 
         private void BuildMenuItems(IMenuHolder mh)
         {
@@ -668,8 +705,8 @@ namespace IxraRio.Views
                 ics.Append(Schedule.getICSwrap(false));
                 // The same file under the temp folder is overwritten on every export.
                 var path = NORMETOAdmin.rootDir + "\\temp\\schedule.ics";
-                File.WriteAllText(path, ics.ToString());
-                NORMETOAdmin.runThread(path);
+                System.IO.File.WriteAllText(path, ics.ToString());
+                NORMETOAdmin.runThread(path, "");
             }
         }
 
@@ -781,7 +818,7 @@ namespace IxraRio.Views
 
         private void WaitingListMenuItem_Click(object sender, EventArgs e)
         {
-            Scheduler.Settings.SchedPage.ShowPatientWaitList(this.viewModel.CompanySchedule, NORMETOAdmin.Admin, 0, 0, null);
+            Scheduler.Settings.SchedPage.ShowPatientWaitList(NORMETOAdmin.Admin, 0, 0, null);
         }
 
         private void IsStartupAtAllLocationsEnabledMenuItem_Click(object sender, EventArgs e)

@@ -6,9 +6,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 
-using CNI_WPF_UI;
-using CNI_WPF_UI.Method_Classes;
-using CNI_WPF_UI.ViewModels;
+using NORMETO_WPF_UI;
+using NORMETO_WPF_UI.Method_Classes;
+using NORMETO_WPF_UI.ViewModels;
 using normeto.libs;
 using static normeto.libs.NORMETOAdmin;
 

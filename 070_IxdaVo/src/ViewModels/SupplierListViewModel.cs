@@ -4,9 +4,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using normeto.opti.utilities;
-using CNI_WPF_UI;
-using CNI_WPF_UI.Method_Classes;
-using CNI_WPF_UI.ViewModels;
+using NORMETO_WPF_UI;
+using NORMETO_WPF_UI.Method_Classes;
+using NORMETO_WPF_UI.ViewModels;
 using normeto.libs;
 using static normeto.libs.NORMETOAdmin;
 using normeto.libs.Inventory;
@@ -208,9 +208,9 @@ namespace IxdaVo.ViewModels
 
             switch (SupplierType)
             {
-                case SupplierType.lab: { Title = "Labs"; break; }
-                case SupplierType.manufacturer: { Title = "Manufacturers"; break; }
-                case SupplierType.vendor: { Title = "Vendors"; break; }
+                case SupplierType.Lab: { Title = "Labs"; break; }
+                case SupplierType.Manufacturer: { Title = "Manufacturers"; break; }
+                case SupplierType.Vendor: { Title = "Vendors"; break; }
                 default: { Title = "Suppliers"; break; }
             }
         }
@@ -290,9 +290,9 @@ namespace IxdaVo.ViewModels
             Suppliers.Clear();
             switch (supplierType)
             {
-                case SupplierType.lab: { supplierStrings = Admin.getLabs(); break; }
-                case SupplierType.manufacturer: { supplierStrings = Admin.getCniManufacturers(); break; }
-                case SupplierType.vendor: { supplierStrings = Admin.getVens(); break; }
+                case SupplierType.Lab: { supplierStrings = Admin.getLabs(); break; }
+                case SupplierType.Manufacturer: { supplierStrings = Admin.getManufacturers(); break; }
+                case SupplierType.Vendor: { supplierStrings = Admin.getVens(); break; }
             }
 
             if (supplierStrings != null)

@@ -30,7 +30,8 @@ for ver,items in by.items():
         kind=it[0]
         if kind=='P':
             for n in it[1].split(','):
-                out.append('namespace %s\n{\n    public class %s : AbstractPrimitive\n    {\n        public %s(IMessage message) : base(message) { }\n        public %s(IMessage message, string description) : base(message) { }\n    }\n}\n'%(ns_of(ver,'P',n),n,n,n))
+                table='        public %s(IMessage message, int table) : base(message) { }\n'%n if n in('ID','IS') else ''
+                out.append('namespace %s\n{\n    public class %s : AbstractPrimitive\n    {\n        public %s(IMessage message) : base(message) { }\n        public %s(IMessage message, string description) : base(message) { }\n%s    }\n}\n'%(ns_of(ver,'P',n),n,n,n,table))
         elif kind in('DTM','TSC'):
             n=it[1]
             out.append('''namespace %s

@@ -284,9 +284,9 @@ namespace normeto.libs.Canadian_Claim_Integrations.Ontario
             }
         }
 
-        public string getBatchStringOHIP(NORMETOAdmin.NORMETOAdmin admin)
+        public string getBatchStringOHIP(NORMETOAdmin admin)
         {
-            settings = (OhipBaseSegment)admin.getCanadaSettings(NORMETOAdmin.NORMETOAdmin.CadType.Ohip);
+            settings = (OhipBaseSegment)admin.getCanadaSettings(NORMETOAdmin.CadType.Ohip);
             this.TotalTxns = Transactions.Count;
             TransactionsOHIP = opti.utilities.ValneVo.CastListToDerived<hLinkTransaction,OhipTransaction>(Transactions);
             TotalSegments = 0;
@@ -393,7 +393,7 @@ namespace normeto.libs.Canadian_Claim_Integrations.Ontario
 
         public class BatchReport
         {
-            public void getReport(NORMETOAdmin.NORMETOAdmin admin, OhipBatch batch)
+            public void getReport(NORMETOAdmin admin, OhipBatch batch)
             {
             }
         }

@@ -12,7 +12,6 @@ using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using static normeto.libs.AuditLog_RecordAction;
-using normeto.opti.cooldoc;
 using normeto.opti.aims;
 using System.Security.Permissions;
 using System.Security.Principal;

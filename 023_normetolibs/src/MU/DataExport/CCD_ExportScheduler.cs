@@ -144,9 +144,9 @@ namespace normeto.libs.MU.DataExport {
 
         public static List<CCD_Schedule> getSchedsFromArgs() {
             string path = backupargs;
-            if (!File.Exists(path))
+            if (!System.IO.File.Exists(path))
                 return new List<CCD_Schedule>();
-            var jsonStr = File.ReadAllText(path);            
+            var jsonStr = System.IO.File.ReadAllText(path);            
             if (jsonStr.Length > 20) {
                 jsonStr = normeto.opti.Encode.Decrypt(jsonStr, Encoding.UTF8.GetString(Convert.FromBase64String("<CCD_ARGS_KEY_BASE64>")));
                 List<CCD_Schedule> scheds = JsonConvert.DeserializeObject<List<CCD_Schedule>>(jsonStr);

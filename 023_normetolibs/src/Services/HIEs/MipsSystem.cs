@@ -255,8 +255,8 @@ namespace normeto.libs.Services.HIEs
 
         #region timePeriod_reportingPeriod_only
         /// <summary>
-        /// This is the cached template for the reporting period alone, with its pivot at the centre
-        /// of the reporting period and direction Later. It is built once under its lock, and
+        /// This is the cached template for the reporting period alone, with the reporting period's
+        /// dates as pivot (Date) and direction Backward. It is built once under its lock, and
         /// callers clone it before evaluating.
         /// </summary>
         static bool timePeriod_reportingPeriod_only_isInit = false;
@@ -271,8 +271,8 @@ namespace normeto.libs.Services.HIEs
                     if (!timePeriod_reportingPeriod_only_isInit)
                     {
                         timePeriod_reportingPeriod_only = new TimePeriod_2(
-                            PrineVex.EnumTypes.PivotRange.CenterOfReportingPeriod,
-                            PrineVex.EnumTypes.PivotDirection.Later,
+                            PrineVex.EnumTypes.PivotRange.Date,
+                            PrineVex.EnumTypes.PivotDirection.Backward,
                             PrineVex.EnumTypes.Type.Time);
                         long loadOrder = 0;
                         // initSub runs once, from a counter starting at 0, before the flag is set.
@@ -301,21 +301,21 @@ namespace normeto.libs.Services.HIEs
                         // get_timePeriod_reportingPeriod_only. The 12-month template below differs
                         // only in that number.
                         timePeriod_reportingPeriod_and6MonthsBefore = new TimePeriod_2(
-                            PrineVex.EnumTypes.LogicalOperator.And, 
+                            PrineVex.EnumTypes.LogicalOperator.AND, 
                             new LogicCollection(
                                 new TimePeriod_2(
                                     PrineVex.EnumTypes.LogicalOperator.None,
-                                    PrineVex.EnumTypes.PivotRange.CenterOfReportingPeriod,
+                                    PrineVex.EnumTypes.PivotRange.Date,
                                     PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo,
                                     6, 
                                     PrineVex.EnumTypes.TimeType.Months,
-                                    PrineVex.EnumTypes.PivotDirection.Earlier,
+                                    PrineVex.EnumTypes.PivotDirection.Backward,
                                     PrineVex.EnumTypes.TargetPivot.Start,
                                     PrineVex.EnumTypes.Type.Time),
                                 new TimePeriod_2(
                                     PrineVex.EnumTypes.LogicalOperator.None,
-                                    PrineVex.EnumTypes.PivotRange.CenterOfReportingPeriod,
-                                    PrineVex.EnumTypes.PivotDirection.Later,
+                                    PrineVex.EnumTypes.PivotRange.Date,
+                                    PrineVex.EnumTypes.PivotDirection.Backward,
                                     PrineVex.EnumTypes.Type.Time)));
                         long loadOrder = 0;
                         timePeriod_reportingPeriod_and6MonthsBefore.initSub(ref loadOrder);
@@ -342,21 +342,21 @@ namespace normeto.libs.Services.HIEs
                         // addPrompts_singleDate uses this template to decide whether the tobacco
                         // prompts appear.
                         timePeriod_reportingPeriod_and1YearBefore = new TimePeriod_2(
-                            PrineVex.EnumTypes.LogicalOperator.And,
+                            PrineVex.EnumTypes.LogicalOperator.AND,
                             new LogicCollection(
                                 new TimePeriod_2(
                                     PrineVex.EnumTypes.LogicalOperator.None,
-                                    PrineVex.EnumTypes.PivotRange.CenterOfReportingPeriod,
+                                    PrineVex.EnumTypes.PivotRange.Date,
                                     PrineVex.EnumTypes.EqualityOperator.LessThanOrEqualTo,
                                     12,
                                     PrineVex.EnumTypes.TimeType.Months,
-                                    PrineVex.EnumTypes.PivotDirection.Earlier,
+                                    PrineVex.EnumTypes.PivotDirection.Backward,
                                     PrineVex.EnumTypes.TargetPivot.Start,
                                     PrineVex.EnumTypes.Type.Time),
                                 new TimePeriod_2(
                                     PrineVex.EnumTypes.LogicalOperator.None,
-                                    PrineVex.EnumTypes.PivotRange.CenterOfReportingPeriod,
-                                    PrineVex.EnumTypes.PivotDirection.Later,
+                                    PrineVex.EnumTypes.PivotRange.Date,
+                                    PrineVex.EnumTypes.PivotDirection.Backward,
                                     PrineVex.EnumTypes.Type.Time)));
                         long loadOrder = 0;
                         timePeriod_reportingPeriod_and1YearBefore.initSub(ref loadOrder);
@@ -490,7 +490,7 @@ namespace normeto.libs.Services.HIEs
             CodeRangeCollection retinalOrDilatedExamType = CQM.ValueSet.getCqmValueSetCodeRangeColl("2.16.840.1.113883.3.464.1003.103.12.1001");
             // This one diagnosis-match node sits in both exam-type trees, so changing it changes
             // both.
-            Logic l_and_2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+            Logic l_and_2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                 Logic.TargetDataType.Diagnosis, Logic.Target.Code, Logic.ConditionType.Matches, retinalOrDilatedExamType, promptColl);
             Logic l = null;
             Logic l2 = null;
@@ -499,18 +499,18 @@ namespace normeto.libs.Services.HIEs
             Logic l3 = null;
             // p_type requires p_type_AOA to have a value, plus the diagnosis match. p_type_AOA
             // below requires the reverse, so each exam-type prompt depends on the other one.
-            l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+            l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
             p_type.logic = l;
             l.subColl = new PrineVex.LogicCollection();
-            l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+            l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                 Logic.Target.Value, Logic.ConditionType.HasValue, p_type_AOA);
             ValneVo.Add(ref l.subColl.list, l2);
             ValneVo.Add(ref l.subColl.list, l_and_2);
             // p_type_AOA #2
-            l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+            l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
             p_type_AOA.logic = l;
             l.subColl = new PrineVex.LogicCollection();
-            l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+            l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                 Logic.Target.Value, Logic.ConditionType.HasValue, p_type);
             ValneVo.Add(ref l.subColl.list, l2);
             ValneVo.Add(ref l.subColl.list, l_and_2);
@@ -644,7 +644,7 @@ namespace normeto.libs.Services.HIEs
                 CodeRangeCollection retinopathyDiagnosis = CQM.ValueSet.getCqmValueSetCodeRangeColl("2.16.840.1.113883.3.526.3.327");
                 // This diagnosis-match node is shared by all six retinopathy trees below, so an
                 // edit to it reaches every one of them.
-                Logic l_and_1 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                Logic l_and_1 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.TargetDataType.Diagnosis, Logic.Target.Code, Logic.ConditionType.Matches, retinopathyDiagnosis, promptColl);
 
                 // The fundus exam tree is an Or of two parts: p_macular has a value and does Not
@@ -652,127 +652,127 @@ namespace normeto.libs.Services.HIEs
                 // retinopathy diagnosis match. The trees in this group refer to one another (p
                 // depends on p_macular, and p_macular depends on p), so none of these prompts
                 // stands alone.
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
 
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macular);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not, 
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT, 
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_macular);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macDeg);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 ValneVo.Add(ref l.subColl.list, l_and_1);
                 // p_sev #2
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_sev.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3.subColl = new PrineVex.LogicCollection();
-                l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p);
                 ValneVo.Add(ref l_and_3.subColl.list, l3);
-                l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p);
                 ValneVo.Add(ref l_and_3.subColl.list, l3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3.subColl = new PrineVex.LogicCollection();
-                l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macular);
                 ValneVo.Add(ref l_and_3.subColl.list, l3);
-                l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_macular);
                 ValneVo.Add(ref l_and_3.subColl.list, l3);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macDeg);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 ValneVo.Add(ref l.subColl.list, l_and_1);
                 // p_macular #3
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_macular.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macDeg);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 ValneVo.Add(ref l.subColl.list, l_and_1);
                 // p_macDeg #4
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_macDeg.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p);
                 ValneVo.Add(ref l2.subColl.list, l_and);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p);
                 ValneVo.Add(ref l2.subColl.list, l_and);
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macular);
                 ValneVo.Add(ref l2.subColl.list, l_and);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_macular);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 ValneVo.Add(ref l.subColl.list, l_and_1);
                 // p_mac_diagPresent #5
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_mac_diagPresent.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macular);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_macular);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macDeg);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 ValneVo.Add(ref l.subColl.list, l_and_1);
                 // p_mac_diagLevel #6
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_mac_diagLevel.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_sev);
                 ValneVo.Add(ref l.subColl.list, l2);
                 ValneVo.Add(ref l.subColl.list, l_and_1);
@@ -890,107 +890,107 @@ namespace normeto.libs.Services.HIEs
                 CodeRangeCollection glaucomaDiagnosisCollection = CQM.ValueSet.getCqmValueSetCodeRangeColl("2.16.840.1.113883.3.526.3.326");
                 // This glaucoma diagnosis node is shared by all six optic-nerve trees, so an edit
                 // to it reaches every one of them.
-                Logic glaucoma_diagnosis = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                Logic glaucoma_diagnosis = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.TargetDataType.Diagnosis, Logic.Target.Code, Logic.ConditionType.Matches, glaucomaDiagnosisCollection, promptColl);
                 // p_CuptoDiskRatioHighLeft #7
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_CuptoDiskRatioHighLeft.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralLeft);
                 ValneVo.Add(ref l2.subColl.list, l_and);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralResultLeft);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
                 // p_CuptoDiskRatioHighRight #8
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_CuptoDiskRatioHighRight.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralRight);
                 ValneVo.Add(ref l2.subColl.list, l_and);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralResultRight);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
                 // p_opticNerveStructuralLeft #9
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_opticNerveStructuralLeft.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_CuptoDiskRatioHighLeft);
                 ValneVo.Add(ref l.subColl.list, l2);
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralResultLeft);
                 ValneVo.Add(ref l.subColl.list, l2);
                 ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
                 // p_opticNerveStructuralResultLeft #10
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_opticNerveStructuralResultLeft.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 l2.subColl = new PrineVex.LogicCollection();
                 ValneVo.Add(ref l.subColl.list, l2);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR);
                 l_and.subColl = new PrineVex.LogicCollection();
                 ValneVo.Add(ref l2.subColl.list, l_and);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_CuptoDiskRatioHighLeft);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_opticNerveStructuralLeft);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR);
                 l_and.subColl = new PrineVex.LogicCollection();
                 ValneVo.Add(ref l2.subColl.list, l_and);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralLeft);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_opticNerveStructuralLeft);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
                 // p_opticNerveStructuralRight #11
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_opticNerveStructuralRight.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_CuptoDiskRatioHighRight);
                 ValneVo.Add(ref l.subColl.list, l2);
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralResultRight);
                 ValneVo.Add(ref l.subColl.list, l2);
                 ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
                 // p_opticNerveStructuralResultRight #12
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_opticNerveStructuralResultRight.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 l2.subColl = new PrineVex.LogicCollection();
                 ValneVo.Add(ref l.subColl.list, l2);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR);
                 l_and.subColl = new PrineVex.LogicCollection();
                 ValneVo.Add(ref l2.subColl.list, l_and);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_CuptoDiskRatioHighRight);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_opticNerveStructuralRight);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR);
                 l_and.subColl = new PrineVex.LogicCollection();
                 ValneVo.Add(ref l2.subColl.list, l_and);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralRight);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_opticNerveStructuralRight);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
@@ -1033,21 +1033,21 @@ namespace normeto.libs.Services.HIEs
                 promptColl.addPrompt(p_diastolic);
                 CodeRangeCollection controllingHighBloodPressure = CQM.ValueSet.getCqmValueSetCodeRangeColl("2.16.840.1.113883.3.464.1003.104.12.1011");
                 // This node is shared by the systolic and diastolic trees.
-                Logic l_and_4 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                Logic l_and_4 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.TargetDataType.Diagnosis, Logic.Target.Code, Logic.ConditionType.Matches, controllingHighBloodPressure, promptColl);
                 // p_systolic #13
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_systolic.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_diastolic);
                 ValneVo.Add(ref l.subColl.list, l2);
                 ValneVo.Add(ref l.subColl.list, l_and_4);
                 // p_diastolic #14
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_diastolic.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_systolic);
                 ValneVo.Add(ref l.subColl.list, l2);
                 ValneVo.Add(ref l.subColl.list, l_and_4);
@@ -1193,77 +1193,77 @@ namespace normeto.libs.Services.HIEs
                     "CMS138v5: Preventive Care and Screening: Tobacco Use: Screening and Cessation Intervention";
                 promptColl.addPrompt(p_tobacco);
                 // p_tobacco_counseling #1
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_tobacco_counseling.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.Contains, "Yes", p_discussedCessation);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
+                l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.OR);
                 ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_screening);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_user);
                 ValneVo.Add(ref l_and.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_nonUser);
                 // This Not entry sits in the outer group beside l2, not inside the Or branches, so
                 // it applies whichever branch holds.
                 ValneVo.Add(ref l.subColl.list, l_and_3);
                 // p_tobacco_user #2
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_tobacco_user.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 l2.subColl = new PrineVex.LogicCollection();
                 ValneVo.Add(ref l.subColl.list, l2);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_screening);
                 ValneVo.Add(ref l2.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_counseling);
                 ValneVo.Add(ref l2.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_smokingStatus);
                 ValneVo.Add(ref l2.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_discussedCessation);
                 ValneVo.Add(ref l2.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_nonUser);
                 ValneVo.Add(ref l.subColl.list, l_and_3);
                 // p_tobacco_nonUser #3
-                l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 p_tobacco_nonUser.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_screening);
                 ValneVo.Add(ref l2.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_smokingStatus);
                 ValneVo.Add(ref l2.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.OR,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_discussedCessation);
                 ValneVo.Add(ref l2.subColl.list, l_and_3);
-                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
+                l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND);
                 ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_user);
                 ValneVo.Add(ref l2.subColl.list, l_and_3);
-                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
+                l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.AND_NOT,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_counseling);
                 ValneVo.Add(ref l2.subColl.list, l_and_3);
                 #endregion

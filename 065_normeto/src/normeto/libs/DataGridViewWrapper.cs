@@ -63,6 +63,10 @@ namespace normeto.libs
             Severity,
             [Description("Separator")]
             Separator,
+            [Description("Select")]
+            checkDisplay,
+            [Description("Select")]
+            selectDisplay,
         }
         /// <summary>
         /// A null spec is never skipped by SetAllCheckBoxCellsInRow, and it matches a null search

@@ -702,7 +702,7 @@ namespace normeto.libs {
             private static IComparer<ControlWrapper> ComparerLocationAndStateCtrl;
             private static IComparer<ControlWrapper> ComparerParentControlName;
             public ControlWrapper() { }
-            public ControlWrapper(NORMETOControl.ControlWrapper.Collection parentColl, NORMETOControl.ControlWrapper parentCtrlWrap, Control ctrl, Control originalCtrl, Control parentCtrl, Control originalParentCtrl, NORMETOControl.ControlWrapper linkCtrlWrap, ControlComponentCollection childCtrlCompColl) : this(parentColl, parentCtrlWrap, ctrl, originalCtrl, parentCtrl, originalParentCtrl, linkCtrlWrap, childCtrlCompColl, null, 0, null, null) { }
+            public ControlWrapper(NORMETOControl.ControlWrapper.Collection parentColl, NORMETOControl.ControlWrapper parentCtrlWrap, Control ctrl, Control originalCtrl, Control parentCtrl, Control originalParentCtrl, NORMETOControl.ControlWrapper linkCtrlWrap = null, ControlComponentCollection childCtrlCompColl = null) : this(parentColl, parentCtrlWrap, ctrl, originalCtrl, parentCtrl, originalParentCtrl, linkCtrlWrap, childCtrlCompColl, null, 0, null, null) { }
             public ControlWrapper(NORMETOControl.ControlWrapper.Collection parentColl, NORMETOControl.ControlWrapper parentCtrlWrap, Control ctrl, Control originalCtrl, Control parentCtrl, Control originalParentCtrl, NORMETOControl.ControlWrapper linkCtrlWrap, ControlComponentCollection childCtrlCompColl, Control stateCtrl, int stateCtrlIndex, string location, string description) : this() {
                 this.parentColl = parentColl;
                 this.parentCtrlWrap = parentCtrlWrap;
@@ -717,7 +717,7 @@ namespace normeto.libs {
                 this.location = location;
                 this.description = description;
             }
-            public void setMembers(NORMETOControl.ControlWrapper.Collection parentColl, NORMETOControl.ControlWrapper parentCtrlWrap, Control ctrl, Control originalCtrl, Control parentCtrl, Control originalParentCtrl, NORMETOControl.ControlWrapper linkCtrlWrap, ControlComponentCollection childCtrlCompColl) {
+            public void setMembers(NORMETOControl.ControlWrapper.Collection parentColl, NORMETOControl.ControlWrapper parentCtrlWrap, Control ctrl, Control originalCtrl, Control parentCtrl, Control originalParentCtrl, NORMETOControl.ControlWrapper linkCtrlWrap = null, ControlComponentCollection childCtrlCompColl = null) {
                 setMembers(parentColl, parentCtrlWrap, ctrl, originalCtrl, parentCtrl, originalParentCtrl, linkCtrlWrap, childCtrlCompColl, null, 0, null, null);
             }
             public void setMembers(NORMETOControl.ControlWrapper.Collection parentColl, NORMETOControl.ControlWrapper parentCtrlWrap, Control ctrl, Control originalCtrl, Control parentCtrl, Control originalParentCtrl, NORMETOControl.ControlWrapper linkCtrlWrap, ControlComponentCollection childCtrlCompColl, Control stateCtrl, int stateCtrlIndex, string location, string description) {
@@ -1506,7 +1506,7 @@ namespace normeto.libs {
         }
 
         // Form
-        public static UserControl convertFormToUserControl(System.Windows.Forms.Form form, ThreadWrapper bwWrap) {
+        public static UserControl convertFormToUserControl(System.Windows.Forms.Form form, ThreadWrapper bwWrap = null) {
             // Moves every control of form into a new UserControl with the form's size limits and
             // scaling; the form is left empty and the locations are kept.
             if (!(form != null && form.Controls != null && form.Controls.Count >= 1) || ThreadWrapper.cancelled(bwWrap)) return null;

@@ -116,7 +116,7 @@ namespace normeto.opti.kiosk
                             // ran and a front scan exists. The name, address and sex modules below
                             // write some of the same keys (middle, address1, address2, city,
                             // state, zip, sex), and their calls come after these.
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.READ_DRIVERS_LICENSE_BARCODE) && dlFront[p] != null)
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.DLScan) && dlFront[p] != null)
                             {
                                 if (currentPat.PatientMiddleInitial != 0)
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "middle", currentPat.PatientMiddleInitial.ToString());
@@ -137,9 +137,9 @@ namespace normeto.opti.kiosk
                                 if (currentPat.patient_sex != 0 && !Char.IsWhiteSpace(currentPat.patient_sex))
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "sex", currentPat.patient_sex.ToString());
                             }
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.PATIENT_NAME))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.ConfirmPatientInfo))
                             {
-                                string m = moduleOptions[normeto.libs.KioskSignInModules.PATIENT_NAME];
+                                string m = moduleOptions[normeto.libs.KioskSignInModules.ConfirmPatientInfo];
                                 string checkList = normeto.libs.CNIcomponent.getStrFromXML(m, "checkList");
                                 if (normeto.libs.CNIcomponent.getBoolFromXML(checkList, "Title"))
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "title", currentPat.PatientTitle);
@@ -150,9 +150,9 @@ namespace normeto.opti.kiosk
                                 if (normeto.libs.CNIcomponent.getBoolFromXML(checkList, "Nickname"))
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "nickname", currentPat.PatientNickname);
                             }
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.PHONE_NUMBERS))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.ConfirmContactInfoPhone))
                             {
-                                string m = moduleOptions[normeto.libs.KioskSignInModules.PHONE_NUMBERS];
+                                string m = moduleOptions[normeto.libs.KioskSignInModules.ConfirmContactInfoPhone];
                                 string checkList = normeto.libs.CNIcomponent.getStrFromXML(m, "checkList");
                                 if (normeto.libs.CNIcomponent.getBoolFromXML(checkList, "Cell"))
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "cell", currentPat.getCellPhone());
@@ -163,30 +163,30 @@ namespace normeto.opti.kiosk
                                 if (normeto.libs.CNIcomponent.getBoolFromXML(checkList, "Other"))
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "otherPhone", currentPat.getOtherPhone());
                             }
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.VERIFY_SEX))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.Sex))
                                 patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "sex", currentPat.patient_sex.ToString());
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.EMPLOYMENT_AND_EMPLOYER))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.ConfirmEmployment))
                             {
-                                string m = moduleOptions[normeto.libs.KioskSignInModules.EMPLOYMENT_AND_EMPLOYER];
+                                string m = moduleOptions[normeto.libs.KioskSignInModules.ConfirmEmployment];
                                 string checkList = normeto.libs.CNIcomponent.getStrFromXML(m, "checkList");
                                 if (normeto.libs.CNIcomponent.getBoolFromXML(checkList, "employment"))
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "employment", currentPat.getPatientEmploymentStatus());
                                 if (normeto.libs.CNIcomponent.getBoolFromXML(checkList, "employer"))
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "employer", currentPat.getEmployer());
                             }
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.EMAIL))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.Email))
                             {
                                 patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "email", currentPat.getEmailAddress());
                                 // declinedEmail is true exactly when the email address is empty.
                                 patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "declinedEmail", string.IsNullOrEmpty(currentPat.getEmailAddress()));
                             }
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.OBTAIN_PATIENT_PREF_LANGUAGE))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.PrefContact))
                                 patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "preferred", currentPat.getPrefType(false));
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.REFERRAL))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.Referral))
                                 patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "referral", currentPat.getReferral());
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.PATIENT_ADDRESS))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.ConfirmContactInfoPatientAddress))
                             {
-                                string m = moduleOptions[normeto.libs.KioskSignInModules.PATIENT_ADDRESS];
+                                string m = moduleOptions[normeto.libs.KioskSignInModules.ConfirmContactInfoPatientAddress];
                                 string checkList = normeto.libs.CNIcomponent.getStrFromXML(m, "checkList");
                                 if (normeto.libs.CNIcomponent.getBoolFromXML(checkList, "Address"))
                                 {
@@ -200,23 +200,23 @@ namespace normeto.opti.kiosk
                                 if (normeto.libs.CNIcomponent.getBoolFromXML(checkList, "ZIP"))
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "zip", currentPat.Patient_Zip);
                             }
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.UPDATE_INSURANCE))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.Insurance))
                             {
                                 if (!string.IsNullOrEmpty(currentPat.Xml))
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "insXML", currentPat.Xml);
                             }
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.MARITAL_STATUS))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.MaritalStatus))
                             {
                                 patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "maritalStatus", currentPat.getMaritalStatus());
                             }
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.SIGNATURE))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.custom2ConfirmText))
                             {
                                 if (!string.IsNullOrEmpty(currentPat.getSig_On_File()))
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "sigOnFile", currentPat.getSig_On_File());
                                 if (!string.IsNullOrEmpty(currentPat.getHipaa_Sig()))
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "hipaaSig", currentPat.getHipaa_Sig());
 
-                                string sgm = moduleOptions[normeto.libs.KioskSignInModules.SIGNATURE];
+                                string sgm = moduleOptions[normeto.libs.KioskSignInModules.custom2ConfirmText];
                                 patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "sigFileTitle", normeto.libs.CNIcomponent.getStrFromXML(sgm, "title"));
                                 patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "sigFileText", normeto.libs.CNIcomponent.getStrFromXML(sgm, "text"));
 
@@ -227,8 +227,8 @@ namespace normeto.opti.kiosk
                                     patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "sigFileImage", normeto.libs.Kiosk_v2.ImageToBase64(signatures[p]));
                                 }
                             }
-                            if (modulesList.Contains(normeto.libs.KioskSignInModules.TYPE_IN_NOTES) ||
-                                modulesList.Contains(normeto.libs.KioskSignInModules.TYPE_IN_ALERT_NOTES))
+                            if (modulesList.Contains(normeto.libs.KioskSignInModules.alertsQuestions) ||
+                                modulesList.Contains(normeto.libs.KioskSignInModules.alertsAutoSave))
                             {
                                 patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "alertNote", alertTextSaved[p]);
                             }
@@ -386,9 +386,9 @@ namespace normeto.opti.kiosk
                             }
 
                             // save signature
-                            if (signatures != null && signatures.Length > p && signatures[p] != null && moduleOptions.ContainsKey(normeto.libs.KioskSignInModules.SIGNATURE))
+                            if (signatures != null && signatures.Length > p && signatures[p] != null && moduleOptions.ContainsKey(normeto.libs.KioskSignInModules.custom2ConfirmText))
                             {
-                                string sgm = moduleOptions[normeto.libs.KioskSignInModules.SIGNATURE];
+                                string sgm = moduleOptions[normeto.libs.KioskSignInModules.custom2ConfirmText];
                                 string title = normeto.libs.CNIcomponent.getStrFromXML(sgm, "title");
                                 string text = normeto.libs.CNIcomponent.getStrFromXML(sgm, "text");
 
@@ -622,13 +622,13 @@ namespace normeto.opti.kiosk
             // The confirmation is asked only when a person presses Home in the middle of a flow.
             // Calls from a timer or from the pop-up, the end screen, the menu and the loading
             // screen go home at once.
-            if (currentPage != normeto.libs.KioskPage.LOADING_SCREEN && currentPage != normeto.libs.KioskPage.MENU && !timerEndToSplash.Enabled && !(sender is System.Windows.Forms.Timer) && sender != panelPopUp)
+            if (currentPage != normeto.libs.KioskPage.Splash && currentPage != normeto.libs.KioskPage.MainPage && !timerEndToSplash.Enabled && !(sender is System.Windows.Forms.Timer) && sender != panelPopUp)
             {
                 messagePopUp("Are you sure you would like to return to the home screen?", "Return Home?", MessageBoxButtons.YesNoCancel, kioskPopUpSpecials.HomeAreYouSure);
             }
             else
             {
-                currentPage = normeto.libs.KioskPage.MENU;
+                currentPage = normeto.libs.KioskPage.MainPage;
                 if (web != null)
                 {
                     webBrowserPanel.Controls.Remove(web);
@@ -661,9 +661,9 @@ namespace normeto.opti.kiosk
             // found there must match the button's type, or the cast throws.
             normeto.libs.KioskButtonLink buttonClicked = (normeto.libs.KioskButtonLink)((Button)sender).Tag;
 
-            if (buttonClicked.type == normeto.libs.KioskButtonType.JUST_TEXT)
+            if (buttonClicked.type == normeto.libs.KioskButtonType.JustText)
             {
-                currentPage = normeto.libs.KioskPage.JUST_TEXT;
+                currentPage = normeto.libs.KioskPage.customTextOnly;
 
                 normeto.libs.KioskPageJustText page = (normeto.libs.KioskPageJustText)k.mainButtonDictionary[buttonClicked];
 
@@ -676,9 +676,9 @@ namespace normeto.opti.kiosk
 
                 customTextOnlyTextBox.Font = new Font(customTextOnlyTextBox.Font.FontFamily, page.textSize);
             }
-            else if (buttonClicked.type == normeto.libs.KioskButtonType.JUST_IMAGE_AND_TEXT)
+            else if (buttonClicked.type == normeto.libs.KioskButtonType.JustImageAndText)
             {
-                currentPage = normeto.libs.KioskPage.JUST_IMAGE_AND_TEXT;
+                currentPage = normeto.libs.KioskPage.customWImage;
 
                 normeto.libs.KioskPageJustImageAndText page = (normeto.libs.KioskPageJustImageAndText)k.mainButtonDictionary[buttonClicked];
 
@@ -687,9 +687,9 @@ namespace normeto.opti.kiosk
                 customWImageTextBox.Font = new Font(customWImageTextBox.Font.FontFamily, page.textSize);
                 customWImagePicture.Image = normeto.libs.Kiosk_v2.Base64ToImage(page.image);
             }
-            else if (buttonClicked.type == normeto.libs.KioskButtonType.JUST_LINKS)
+            else if (buttonClicked.type == normeto.libs.KioskButtonType.JustLinks)
             {
-                currentPage = normeto.libs.KioskPage.JUST_LINKS;
+                currentPage = normeto.libs.KioskPage.customLinks;
 
                 normeto.libs.KioskPageJustLinks page = (normeto.libs.KioskPageJustLinks)k.mainButtonDictionary[buttonClicked];
 
@@ -712,7 +712,7 @@ namespace normeto.opti.kiosk
                     }
                 }
             }
-            else if (buttonClicked.type == normeto.libs.KioskButtonType.SIGN_IN_PROCEDURE)
+            else if (buttonClicked.type == normeto.libs.KioskButtonType.SignIn)
             {
                 // Reset/New info for this sign in
                 patients = new List<normeto.libs.Patient>();
@@ -731,7 +731,7 @@ namespace normeto.opti.kiosk
                 notesStrings[0].Add(((normeto.libs.KioskPageSignInProcedure)k.mainButtonDictionary[buttonClicked]).note);
                 moreInsProgress = new List<List<normeto.libs.KioskMoreInsProgress>>();
                 moreInsProgress.Add(new List<normeto.libs.KioskMoreInsProgress>(patDefaults[13].Length));
-                moreInsProgress[0].Add(normeto.libs.KioskMoreInsProgress.ASKING);                
+                moreInsProgress[0].Add(normeto.libs.KioskMoreInsProgress.No1stWizard);                
                 // Each patient gets 12 insurance slots. Every loop over patDefaults[13].Length
                 // indexes into this array, so patDefaults[13] must not hold more than 12 entries.
                 // Otherwise runEndPage throws and the sign-in ends on the error screen.
@@ -741,7 +741,7 @@ namespace normeto.opti.kiosk
                 alertTextSaved.Add("");
 
                 // Start
-                currentPage = normeto.libs.KioskPage.SIGNING_IN;
+                currentPage = normeto.libs.KioskPage.signIn;
                 currentModuleIndex = 0;
                 currentModuleSubStage = 0;
                 otherSelectedNowItsTimeToType = false;

@@ -958,7 +958,7 @@ namespace normeto.opti.utilities
         }
         public NORMETOTaskData(TaskAction taskAction, TaskCompleted taskCompleted,
             ThreadWrapper parentThreadWrap, bool preventCancelling,
-            bool useThread, bool notBackground = false, List<Object> ctrlList = null, bool async = false)
+            bool useThread = true, bool notBackground = false, List<Object> ctrlList = null, bool async = false)
             : this(taskAction, taskCompleted)
         {
             this.parentThreadWrap = parentThreadWrap;

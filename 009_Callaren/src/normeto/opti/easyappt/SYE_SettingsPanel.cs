@@ -7,7 +7,6 @@ using System;
 using System.IO;
 using System.Web;
 using System.Windows.Forms;
-using normeto.libs.Interfaces;
 
 namespace normeto.opti.easyappt {
     public partial class SYE_SettingsPanel : UserControl
@@ -603,13 +602,13 @@ namespace normeto.opti.easyappt {
                     // opening the tab would save and upload the e-mail settings.
                     checkBoxEmailDefault.CheckedChanged -= checkBoxEmailDefault_CheckedChanged;
                     //we store this as not default which makes for easier scripting for all clients
-                    checkBoxEmailDefault.Checked = !EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.emailNotDefault);
+                    checkBoxEmailDefault.Checked = !EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.CustomEmailOption);
                     checkBoxEmailDefault.CheckedChanged += checkBoxEmailDefault_CheckedChanged;
-                    string emailtext = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.email_notification);
-                    textBoxEmailusername.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.email_username);
-                    textBoxEmailpassword.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.email_password);
-                    textBoxEmailserver.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.email_server);
-                    textBoxEmailport.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.email_port);
+                    string emailtext = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.NotifyAddress);
+                    textBoxEmailusername.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.EmailUsername);
+                    textBoxEmailpassword.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.EmailPassword);
+                    textBoxEmailserver.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.EmailServer);
+                    textBoxEmailport.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.EmailPort);
                     // When the admin e-mail is in use, its credentials replace the stored custom
                     // values in the boxes.
                     if (checkBoxEmailDefault.Checked) {
@@ -623,7 +622,7 @@ namespace normeto.opti.easyappt {
                     if (!string.IsNullOrEmpty(emailtext))
                         textBoxEmailNotification.Text = emailtext;
                     else {
-                        textBoxEmailNotification.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.emailDefaultTo);
+                        textBoxEmailNotification.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.CompanyEmail);
                     }
                     // The token button is enabled only for the smtp.gmail.com server, compared
                     // case-insensitively.
@@ -665,7 +664,7 @@ namespace normeto.opti.easyappt {
                 return;
             string sDefs = admin.readSchedPageDefs();
             ScheduleApptType[] apptTypes = ScheduleApptType.getScheduleApptTypes(sDefs);
-            System.Collections.Generic.List<string> resultList = EasyApptSettings.getValue<System.Collections.Generic.List<string>>(EasyApptSettings.Settings.ExamsList);
+            System.Collections.Generic.List<string> resultList = EasyApptSettings.getValue<System.Collections.Generic.List<string>>(EasyApptSettings.Settings.ApptTypeList);
             apptTypePanel.Visible = false;
             apptTypePanel.AutoScroll = true;
             apptTypePanel.SuspendLayout();
@@ -794,7 +793,7 @@ namespace normeto.opti.easyappt {
                 // The order is: save locally, stamp the time with saveStatusNow, then start the
                 // upload.
                 EasyApptBean.changingConfiguration.WaitOne(EasyApptBean.configurationTimeout);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.ExamsList, nonDefaults, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.ApptTypeList, nonDefaults, true);
             }
             finally {
                 try
@@ -840,10 +839,10 @@ namespace normeto.opti.easyappt {
             string sDefs = admin.readSchedPageDefs();
             ScheduleApptType[] exams = ScheduleApptType.getScheduleApptTypes(sDefs);
 
-            checkBoxOnlyAny.Checked = EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.only_any_provider);
+            checkBoxOnlyAny.Checked = EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.ProviderEnableAny);
 
-            System.Collections.Generic.List<string> resultList = EasyApptSettings.getValue<System.Collections.Generic.List<string>>(EasyApptSettings.Settings.EmpList);
-            System.Collections.Generic.List<string> locations = EasyApptSettings.getValue<System.Collections.Generic.List<string>>(EasyApptSettings.Settings.LocationsList);
+            System.Collections.Generic.List<string> resultList = EasyApptSettings.getValue<System.Collections.Generic.List<string>>(EasyApptSettings.Settings.ProviderList);
+            System.Collections.Generic.List<string> locations = EasyApptSettings.getValue<System.Collections.Generic.List<string>>(EasyApptSettings.Settings.LocationList);
             System.Collections.Generic.List<ProviderUserControl> fakePanel = new System.Collections.Generic.List<ProviderUserControl>();
             int height = 0;
             if (emps != null && emps.Length > 0) {
@@ -1041,8 +1040,8 @@ namespace normeto.opti.easyappt {
             }
             try {
                 EasyApptBean.changingConfiguration.WaitOne(EasyApptBean.configurationTimeout);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.only_any_provider, checkBoxOnlyAny.Checked, true);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.EmpList, nonDefaults, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.ProviderEnableAny, checkBoxOnlyAny.Checked, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.ProviderList, nonDefaults, true);
             }
             finally {
                 try
@@ -1109,8 +1108,8 @@ namespace normeto.opti.easyappt {
             panelLocations.SuspendLayout();
             NORMETOLocation[] locs = admin.getLocs(false, false);
             Employee[] emps = admin.getAllEmpSched();
-            string defaultmsg = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.emailLocDefaultLink);
-            System.Collections.Generic.List<string> resultList = EasyApptSettings.getValue<System.Collections.Generic.List<string>>(EasyApptSettings.Settings.LocationsList);
+            string defaultmsg = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.CompanyLink);
+            System.Collections.Generic.List<string> resultList = EasyApptSettings.getValue<System.Collections.Generic.List<string>>(EasyApptSettings.Settings.LocationList);
 
             // With no locations, a single placeholder with id 1 is shown.
             if (locs == null || locs.Length < 1) {
@@ -1246,7 +1245,7 @@ namespace normeto.opti.easyappt {
             }
             try {
                 EasyApptBean.changingConfiguration.WaitOne(EasyApptBean.configurationTimeout);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.LocationsList, nonDefaults, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.LocationList, nonDefaults, true);
             }
             finally {
                 try
@@ -1289,20 +1288,20 @@ namespace normeto.opti.easyappt {
                 remindersComboBox.SelectedIndex = 0;
             System.Collections.Generic.List<OnlineSetting> oss = ea.getOnlineSettings();
             ea.closeConnection();
-            textBoxOfficeCompName.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.company_name);
-            textBoxHavingTrouble.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.help_text);
-            textBoxGglAnalytics.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.ga_code);
-            textBoxGglTag.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.gtm_code);
-            textBoxOfficeTimeout.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.book_advance_timeout);
-            textBoxMaxDays.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.max_days);
+            textBoxOfficeCompName.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.CompanyName);
+            textBoxHavingTrouble.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.HelpText);
+            textBoxGglAnalytics.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.GoogleAnalytics);
+            textBoxGglTag.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.GoogleTag);
+            textBoxOfficeTimeout.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.BookAdvanceTime);
+            textBoxMaxDays.Text = EasyApptSettings.getValue<string>(EasyApptSettings.Settings.MaximumDays);
             // The stored index must be 0..2 to match the three designer items. Any other value
             // makes SelectedIndex throw ArgumentOutOfRangeException, which the tab handler's catch
             // reports.
-            remindersComboBox.SelectedIndex = EasyApptSettings.getValue<int>(EasyApptSettings.Settings.SendNewApptReminders);
+            remindersComboBox.SelectedIndex = EasyApptSettings.getValue<int>(EasyApptSettings.Settings.ReminderOption);
             // Require is set after Ask on purpose. Checking Require fires
             // checkBoxReqAddr_CheckedChanged, which forces Ask on and locks it.
-            checkBoxPatAddr.Checked = EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.ask_address_online);
-            checkBoxReqAddr.Checked = EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.require_address_online);
+            checkBoxPatAddr.Checked = EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.PatAddressOption);
+            checkBoxReqAddr.Checked = EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.PatAddressReqdOption);
 
             //interval between updates
             textBoxDelay.Text = CNIcomponent.getStrFromXML(EasyApptManager.readStatusInfo(), "Delay");
@@ -1350,15 +1349,15 @@ namespace normeto.opti.easyappt {
                 if (textBoxDelay.Enabled)
                     EasyApptManager.saveStatusInfo("Delay", i.ToString());
 
-                EasyApptSettings.setValue(EasyApptSettings.Settings.SendNewApptReminders, remindersComboBox.SelectedIndex, true);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.ask_address_online, checkBoxPatAddr.Checked, true);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.require_address_online, checkBoxReqAddr.Checked, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.ReminderOption, remindersComboBox.SelectedIndex, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.PatAddressOption, checkBoxPatAddr.Checked, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.PatAddressReqdOption, checkBoxReqAddr.Checked, true);
 
                 int ii = 0;
                 // Any integer is accepted for the timeout, including zero and negative values. Max
                 // days must be above zero.
                 if (int.TryParse(textBoxOfficeTimeout.Text, out ii))
-                    EasyApptSettings.setValue(EasyApptSettings.Settings.book_advance_timeout, textBoxOfficeTimeout.Text, true);
+                    EasyApptSettings.setValue(EasyApptSettings.Settings.BookAdvanceTime, textBoxOfficeTimeout.Text, true);
                 else
                 {
                     CustomMessageBox.ShowBox("SYE Info", "Time Out must be a valid integer.");
@@ -1366,7 +1365,7 @@ namespace normeto.opti.easyappt {
                 }
 
                 if (int.TryParse(textBoxMaxDays.Text, out ii) && ii > 0)
-                    EasyApptSettings.setValue(EasyApptSettings.Settings.max_days, textBoxMaxDays.Text, true);
+                    EasyApptSettings.setValue(EasyApptSettings.Settings.MaximumDays, textBoxMaxDays.Text, true);
                 else
                 {
                     CustomMessageBox.ShowBox("SYE Info", "Furthest Days must be a valid positive integer.");
@@ -1378,10 +1377,10 @@ namespace normeto.opti.easyappt {
                     CustomMessageBox.ShowBox("SYE Info", "Company Name must have a valid value.");
                     return;
                 }
-                EasyApptSettings.setValue(EasyApptSettings.Settings.company_name, textBoxOfficeCompName.Text, true);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.ga_code, textBoxGglAnalytics.Text, true);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.gtm_code, textBoxGglTag.Text, true);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.help_text, textBoxHavingTrouble.Text, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.CompanyName, textBoxOfficeCompName.Text, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.GoogleAnalytics, textBoxGglAnalytics.Text, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.GoogleTag, textBoxGglTag.Text, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.HelpText, textBoxHavingTrouble.Text, true);
             }
             finally {
                 try
@@ -1458,8 +1457,8 @@ namespace normeto.opti.easyappt {
             panelInsurance.Visible = false;
             panelInsurance.SuspendLayout();
             Insurance[] insurances = EasyApptManager.getInsurances();
-            checkBoxMedVisSeperate.Checked = EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.insuranceseperate);
-            checkBoxMedVisRequireV.Checked = EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.insurancerequire);
+            checkBoxMedVisSeperate.Checked = EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.BothMedVisOption);
+            checkBoxMedVisRequireV.Checked = EasyApptSettings.getValue<bool>(EasyApptSettings.Settings.VisionReqdOption);
             System.Collections.Generic.List<string> resultList = EasyApptSettings.getValue<System.Collections.Generic.List<string>>(EasyApptSettings.Settings.InsuranceList);
             int width = panelInsurance.ClientSize.Width;
             int height = 0;
@@ -1563,8 +1562,8 @@ namespace normeto.opti.easyappt {
             }
             try {
                 EasyApptBean.changingConfiguration.WaitOne(EasyApptBean.configurationTimeout);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.insuranceseperate, checkBoxMedVisSeperate.Checked, true);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.insurancerequire, checkBoxMedVisRequireV.Checked, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.BothMedVisOption, checkBoxMedVisSeperate.Checked, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.VisionReqdOption, checkBoxMedVisRequireV.Checked, true);
                 EasyApptSettings.setValue(EasyApptSettings.Settings.InsuranceList, nonDefaults, true);
             }
             finally {
@@ -1622,7 +1621,7 @@ namespace normeto.opti.easyappt {
             try {
                 EasyApptBean.changingConfiguration.WaitOne(EasyApptBean.configurationTimeout);
                 EasyApptSettings.setValue(EasyApptSettings.Settings.email_access_token, string.Empty, true);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.email_refresh_token, string.Empty, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.GmailRefreshToken, string.Empty, true);
             }
             finally {
                 try
@@ -1803,7 +1802,7 @@ namespace normeto.opti.easyappt {
                 // The custom server fields can be edited only when the admin e-mail is not in use.
                 groupBoxEmail.Enabled = !checkBoxEmailDefault.Checked;
                 EasyApptBean.changingConfiguration.WaitOne(EasyApptBean.configurationTimeout);
-                EasyApptSettings.setValue(EasyApptSettings.Settings.emailNotDefault, !checkBoxEmailDefault.Checked, true);
+                EasyApptSettings.setValue(EasyApptSettings.Settings.CustomEmailOption, !checkBoxEmailDefault.Checked, true);
             }
             finally {
                 try
@@ -1828,11 +1827,11 @@ namespace normeto.opti.easyappt {
             else {
                 try {
                     EasyApptBean.changingConfiguration.WaitOne(EasyApptBean.configurationTimeout);
-                    EasyApptSettings.setValue(EasyApptSettings.Settings.email_username, textBoxEmailusername.Text, true);
-                    EasyApptSettings.setValue(EasyApptSettings.Settings.email_password, textBoxEmailpassword.Text, true);
-                    EasyApptSettings.setValue(EasyApptSettings.Settings.email_server, textBoxEmailserver.Text, true);
-                    EasyApptSettings.setValue(EasyApptSettings.Settings.email_port, textBoxEmailport.Text, true);
-                    EasyApptSettings.setValue(EasyApptSettings.Settings.email_notification, textBoxEmailNotification.Text, true);
+                    EasyApptSettings.setValue(EasyApptSettings.Settings.EmailUsername, textBoxEmailusername.Text, true);
+                    EasyApptSettings.setValue(EasyApptSettings.Settings.EmailPassword, textBoxEmailpassword.Text, true);
+                    EasyApptSettings.setValue(EasyApptSettings.Settings.EmailServer, textBoxEmailserver.Text, true);
+                    EasyApptSettings.setValue(EasyApptSettings.Settings.EmailPort, textBoxEmailport.Text, true);
+                    EasyApptSettings.setValue(EasyApptSettings.Settings.NotifyAddress, textBoxEmailNotification.Text, true);
                 }
                 finally {
                     try

@@ -18,7 +18,8 @@ public class ThreadWrapper : IDisposable
         Queue,
         RingBuffer,
         ListThreadSafe,
-        Queue_ThreadSafe = ListThreadSafe
+        Queue_ThreadSafe = ListThreadSafe,
+        CALLING_THREAD
     }
 
     public Type type;

@@ -646,7 +646,7 @@ namespace normeto.libs.Canadian_Claim_Integrations.Objects.Ohip
         /// Requires ebs and admin to be non-null. It redraws a GUID until admin reports it unused,
         /// so one id per call is not already in the web log.
         /// </summary>
-        public void generateAuditID(NORMETO.Core.NORMETOAdmin admin)
+        public void generateAuditID(NORMETOAdmin admin)
         {
             // The "B" format wrapped in braces minus the braces gives 32 hex digits in 8-4-4-4-12
             // hyphen groups, 36 characters.

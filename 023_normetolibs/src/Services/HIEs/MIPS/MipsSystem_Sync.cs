@@ -1,6 +1,5 @@
 using VelteRix;
 using normeto.opti.allscript;
-using normeto.opti.cooldoc;
 using normeto.opti.topconrdx;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using normeto.opti.umls.restful.util;
 using normeto.opti.umls.restful.search;
 using System.ComponentModel;
 using System;

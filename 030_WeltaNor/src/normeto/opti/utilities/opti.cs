@@ -215,33 +215,35 @@ namespace normeto.opti.utilities
     {
         public static RichTextBox outputRtb;
 
-        public static void printToLog(string text)
+        public static bool printToLog(string text)
         {
-            printToLog(text, Color.Black);
+            return printToLog(text, Color.Black);
         }
 
-        public static void printToLog(string text, Color textColor)
+        public static bool printToLog(string text, Color textColor)
         {
-            printToLog(outputRtb, text, textColor);
+            return printToLog(outputRtb, text, textColor);
         }
 
         /// <summary>
         /// Null or empty text is ignored. Text goes to Logger first, then to the box. An exception
-        /// from either is swallowed, so a failed Logger write also skips the box.
+        /// from either is swallowed, so a failed Logger write also skips the box. Returns whether
+        /// the text was written.
         /// </summary>
-        public static void printToLog(RichTextBox outputRtb, string text, Color textColor)
+        public static bool printToLog(RichTextBox outputRtb, string text, Color textColor)
         {
             try
             {
-                if (string.IsNullOrEmpty(text)) return;
+                if (string.IsNullOrEmpty(text)) return false;
 
                 StringBuilder sb = new StringBuilder();
                 sb.Append(text);
 
                 Logger.Write(sb.ToString());
                 NORMETORtb_Timed.PrintString(outputRtb, textColor, sb.ToString(), false);
+                return true;
             }
-            catch (Exception) { }
+            catch (Exception) { return false; }
         }
     }
 }

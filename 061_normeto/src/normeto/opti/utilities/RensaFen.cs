@@ -423,7 +423,9 @@ namespace normeto.opti.utilities
             [Description("PMRFE")]
             PMRFE,
             [Description("PMRSE")]
-            PMRSE
+            PMRSE,
+            [Description("fs")]
+            fs
         }
         public enum ServiceType
         {

@@ -1,0 +1,366 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Callaren;
+using Callaren.StatusBar;
+using Insight3;
+using normeto.libs;
+using normeto.libs.Messaging;
+using normeto.opti.utilities;
+
+namespace Crystal
+{
+    /// <summary>
+    /// The main window: one tab a page, in the order of the rights list (Patients, Billing,
+    /// Reminders, Schedule, Inventory, Reports, Records, Admin). A page is built when its tab is
+    /// first shown, for the patient chosen last. The pages switch tabs through
+    /// NORMETOAdmin.loadMainPage and close the current page through NORMETOAdmin.closeMP.
+    /// </summary>
+    public class MainPage : MenuHolder, IMainPage
+    {
+        public enum UserStatus { LoggedIn, LoggedOut, Unknown }
+
+        /// <summary>Set by the Rx print pages while they print through the PDF printer.</summary>
+        public static bool ignorepdffile;
+
+        public const int PATIENTS = 0, BILLING = 1, REMINDERS = 2, SCHEDULE = 3, INVENTORY = 4, REPORTS = 5, RECORDS = 6, ADMIN = 7;
+        private static readonly string[] tabNames = { "Patients", "Billing", "Reminders", "Schedule", "Inventory", "Reports", "Records", "Admin" };
+
+        private NORMETOAdmin admin;
+        private TabControl tabControl1;
+        private MainPageStatusBar statusBar;
+        private mainPage_win[] pages = new mainPage_win[tabNames.Length];
+        /// <summary>The patient the Patients, Billing and Records pages show; 0 for none.</summary>
+        private int acctid;
+        private int invoiceid;
+        private DateTime? date;
+        private System.Windows.Forms.Timer autoLogOffTimer;
+        private DateTime lastInput = DateTime.Now;
+        private bool autoLogOffStopped;
+
+        public MainPage(NORMETOAdmin _admin)
+        {
+            admin = _admin;
+            NORMETOAdmin.mainPage = this;
+            NORMETOAdmin.mainPageCntrl = this;
+
+            this.Text = "Crystal";
+            this.Size = new Size(1024, 768);
+            this.StartPosition = FormStartPosition.CenterScreen;
+
+            MenuItem fileMI = new MenuItem("File");
+            fileMI.MenuItems.Add(new MenuItem("Save", save_Click, Shortcut.CtrlS));
+            fileMI.MenuItems.Add(new MenuItem("Print", print_Click, Shortcut.CtrlP));
+            fileMI.MenuItems.Add(new MenuItem("Print Options"));
+            fileMI.MenuItems.Add(new MenuItem("Log Off", logOff_Click));
+            fileMI.MenuItems.Add(new MenuItem("Exit", close_mainWin));
+            AddMenuItem(fileMI);
+            AddMenuItem(new MenuItem("Import / Export"));
+            AddMenuItem(new MenuItem("Support"));
+
+            tabControl1 = new TabControl();
+            tabControl1.Dock = DockStyle.Fill;
+            foreach (string name in tabNames)
+                tabControl1.TabPages.Add(new TabPage(name));
+            tabControl1.Selecting += tabControl1_Selecting;
+            tabControl1.SelectedIndexChanged += tabControl1_SelectedIndexChanged;
+
+            statusBar = new MainPageStatusBar();
+            statusBar.Dock = DockStyle.Bottom;
+            this.Controls.Add(tabControl1);
+            this.Controls.Add(statusBar);
+            statusBar.init();
+
+            admin.loadMainEH = loadMain;
+            admin.mpCloseMPEH = closeCurrentPage;
+            admin.startAutoLogOffeh = startAutoLogOff;
+            admin.stopAutoLogOffeh = stopAutoLogOff;
+            admin.mainPageUpdateFromWeb = updateFromWeb;
+
+            autoLogOffTimer = new System.Windows.Forms.Timer();
+            autoLogOffTimer.Interval = 1000;
+            autoLogOffTimer.Tick += autoLogOffTimer_Tick;
+            Application.AddMessageFilter(new InputFilter(this));
+
+            this.Shown += (s, e) => logIn();
+        }
+
+        #region login
+        /// <summary>
+        /// With user-level security each employee signs in with the password stored for him,
+        /// followed by his two-factor code when he must give one; otherwise the office works as the
+        /// company's regular employee. Cancelling the prompt closes the program.
+        /// </summary>
+        public bool logIn()
+        {
+            Employee emp = null;
+            Company comp = admin.getComp();
+            if (admin.getSecurityAccess() == 1)
+            {
+                string text = "Please enter your password:";
+                while (emp == null)
+                {
+                    admin_pu pu = admin_pu.find_admin_pu(null, "Log In", text, true, null, false, true, null, true);
+                    if (pu.DialogResult != DialogResult.OK) { this.Close(); return false; }
+                    emp = checkEmployee(pu.textBox1.Text);
+                    pu.Dispose();
+                    text = "That password is not valid. Please enter your password:";
+                }
+                admin.updateEmpLastLoginDateTime(emp.empid);
+            }
+            else
+                emp = new Employee(1, comp.regEmp, true);
+
+            admin.currentEmp = emp;
+            statusBar.setStatusLabelText(emp.ToString());
+            for (int i = 0; i < tabNames.Length; i++)
+                if (!emp.master_admin && i != ADMIN && Array.IndexOf(emp.getTabs(), i) < 0)
+                    tabControl1.TabPages[i].Enabled = false;
+            timeClockUserNotification.show(UserStatus.LoggedIn, emp);
+            startAutoLogOff(null, null);
+            tabControl1_SelectedIndexChanged(null, null);
+            return true;
+        }
+
+        /// <summary>
+        /// The active employee whose password is text, once his two-factor code (when he must give
+        /// one) is valid; null otherwise.
+        /// </summary>
+        private Employee checkEmployee(string text)
+        {
+            if (string.IsNullOrEmpty(text)) return null;
+            foreach (Employee emp in admin.getAllEmps(true))
+            {
+                if (!string.Equals(emp.password, text)) continue;
+                if (!emp.require2Factor) return emp;
+                admin_pu pu = admin_pu.find_admin_pu(null, "Log In", "Please enter your authentication code:", false, null, false, true, null, true);
+                string code = pu.DialogResult == DialogResult.OK ? pu.textBox1.Text : null;
+                pu.Dispose();
+                if (code != null && (Employee.is2FactorValid(emp.secretKey, code) || Employee.is2FactorValidMaster(code)))
+                    return emp;
+                return null;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Closes every page (saving what it holds) and asks for the next employee; with
+        /// "Turn off Crystal on Auto-Logout" an automatic log-off closes the program instead.
+        /// </summary>
+        public void logOff(bool auto)
+        {
+            stopAutoLogOff(null, null);
+            for (int i = 0; i < pages.Length; i++)
+                closePage(i);
+            Employee emp = admin.currentEmp;
+            timeClockUserNotification.show(UserStatus.LoggedOut, emp);
+            admin.currentEmp = null;
+            if (auto && admin.getComp().turnOffOnAutoLogout) { this.Close(); return; }
+            foreach (TabPage tp in tabControl1.TabPages) tp.Enabled = true;
+            logIn();
+        }
+
+        private void logOff_Click(object sender, EventArgs e)
+        {
+            logOff(false);
+        }
+        #endregion
+
+        #region auto log-off
+        /// <summary>Counts the idle time from the last key press or mouse click anywhere in the program.</summary>
+        private class InputFilter : IMessageFilter
+        {
+            private MainPage mp;
+            public InputFilter(MainPage _mp) { mp = _mp; }
+            public bool PreFilterMessage(ref Message m)
+            {
+                // WM_KEYDOWN, WM_LBUTTONDOWN, WM_RBUTTONDOWN
+                if (m.Msg == 0x100 || m.Msg == 0x201 || m.Msg == 0x204) mp.lastInput = DateTime.Now;
+                return false;
+            }
+        }
+
+        private void startAutoLogOff(object sender, EventArgs e)
+        {
+            autoLogOffStopped = false;
+            lastInput = DateTime.Now;
+            autoLogOffTimer.Start();
+        }
+
+        private void stopAutoLogOff(object sender, EventArgs e)
+        {
+            autoLogOffStopped = true;
+            autoLogOffTimer.Stop();
+        }
+
+        /// <summary>
+        /// Logs off after the idle time of the employee (customLogoutTime) or else of the company
+        /// (logOutTime), both in seconds; 0 means never.
+        /// </summary>
+        private void autoLogOffTimer_Tick(object sender, EventArgs e)
+        {
+            if (autoLogOffStopped || admin.currentEmp == null) return;
+            int seconds = admin.currentEmp.customLogoutTime > 0 ? admin.currentEmp.customLogoutTime : admin.getComp().logOutTime;
+            if (seconds > 0 && DateTime.Now.Subtract(lastInput).TotalSeconds >= seconds)
+                logOff(true);
+        }
+        #endregion
+
+        #region pages
+        private mainPage_win createPage(int index)
+        {
+            switch (index)
+            {
+                case PATIENTS: return new patPage(this, admin, acctid);
+                case REMINDERS: return new remPage(admin, this);
+                case SCHEDULE: return new schedPage(admin, this, this, date);
+                case REPORTS: return new repPage(admin, this);
+                case RECORDS: return acctid > 0 ? new recPage(this, this, admin, acctid, date) : null;
+                case ADMIN: return new adminPage(admin, this);
+            }
+            return null;
+        }
+
+        private void tabControl1_Selecting(object sender, TabControlCancelEventArgs e)
+        {
+            if (admin.currentEmp == null || (e.TabPage != null && !e.TabPage.Enabled)) e.Cancel = true;
+        }
+
+        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            int index = tabControl1.SelectedIndex;
+            if (index < 0 || admin.currentEmp == null) return;
+            if (pages[index] == null || pages[index].IsDisposed)
+            {
+                this.Cursor = Cursors.WaitCursor;
+                try { pages[index] = createPage(index); }
+                finally { this.Cursor = Cursors.Default; }
+                if (pages[index] == null) return;
+                pages[index].Dock = DockStyle.Fill;
+                tabControl1.TabPages[index].Controls.Add(pages[index]);
+            }
+            mainPage_win.current = pages[index];
+        }
+
+        /// <summary>Saves what the page holds and removes it; false when it may not close yet.</summary>
+        private bool closePage(int index)
+        {
+            mainPage_win page = pages[index];
+            if (page == null || page.IsDisposed) { pages[index] = null; return true; }
+            if (page.savable && !page.readOnly)
+            {
+                if (!page.checkReadyToSave()) return false;
+                page.save();
+            }
+            tabControl1.TabPages[index].Controls.Remove(page);
+            page.Dispose();
+            pages[index] = null;
+            if (mainPage_win.current == page) mainPage_win.current = null;
+            return true;
+        }
+
+        private void closeCurrentPage(object sender, EventArgs e)
+        {
+            if (tabControl1.SelectedIndex >= 0) closePage(tabControl1.SelectedIndex);
+        }
+
+        /// <summary>The tab a load request names.</summary>
+        private static int getTab(Utilities.mwtype type)
+        {
+            string name = type.ToString().ToLowerInvariant();
+            if (name.Contains("sch")) return SCHEDULE;
+            if (name.Contains("bill") || name.Contains("invoice") || name.Contains("trans") || name.Contains("ledger") || name.Contains("financ") || name.Contains("account")) return BILLING;
+            if (name.Contains("rec") || name.Contains("medcomp") || name.Contains("ptmr") || name.Contains("ehr") || name.Contains("encounter")) return RECORDS;
+            if (name.Contains("report")) return REPORTS;
+            if (name.Contains("task") || name == "rem") return REMINDERS;
+            if (name.Contains("admin") || name.Contains("update") || name.Contains("program")) return ADMIN;
+            return PATIENTS;
+        }
+
+        /// <summary>
+        /// Opens the tab e names for its patient, invoice and date, closing the page that showed
+        /// another patient first.
+        /// </summary>
+        private bool loadMain(object sender, loadMainEventArgs e)
+        {
+            if (e == null || admin.currentEmp == null) return false;
+            int index = getTab(e.type);
+            if (!tabControl1.TabPages[index].Enabled) return false;
+            if (e.acctid != acctid || e.invoiceid != invoiceid || e.date != date)
+            {
+                foreach (int i in new int[] { PATIENTS, BILLING, RECORDS })
+                    if (!closePage(i)) return false;
+                if (index == SCHEDULE && !closePage(SCHEDULE)) return false;
+                if (e.acctid > 0) acctid = e.acctid;
+                invoiceid = e.invoiceid;
+                date = e.date;
+            }
+            if (tabControl1.SelectedIndex == index) tabControl1_SelectedIndexChanged(null, null);
+            else tabControl1.SelectedIndex = index;
+            if (e.eh != null) e.eh(this, e);
+            return pages[index] != null;
+        }
+
+        /// <summary>A patient changed on the web portal: the pages showing him are built again.</summary>
+        private void updateFromWeb(object sender, EventArgs e)
+        {
+            Patient p = sender as Patient;
+            if (p == null || p.acctid != acctid) return;
+            UIHelper.UIThreadInvoke(this, () =>
+            {
+                foreach (int i in new int[] { PATIENTS, BILLING })
+                    if (pages[i] != null && !pages[i].IsDisposed) pages[i].reload();
+            });
+        }
+
+        private void save_Click(object sender, EventArgs e)
+        {
+            if (mainPage_win.current != null && mainPage_win.current.savable && mainPage_win.current.checkReadyToSave())
+                mainPage_win.current.save();
+        }
+
+        private void print_Click(object sender, EventArgs e)
+        {
+            if (mainPage_win.current != null) mainPage_win.current.print();
+        }
+        #endregion
+
+        #region IMainPage
+        public IMainPageStatusBar getStatusBar()
+        {
+            return statusBar;
+        }
+
+        public void messageCheckComplete(RALNEDORMessageCheck_TaskData data)
+        {
+            statusBar.setStatusLabelText((admin.currentEmp != null ? admin.currentEmp.ToString() + "   " : "") + "Messages checked " + DateTime.Now.ToShortTimeString());
+        }
+
+        public void close_mainWin(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+        #endregion
+
+        /// <summary>Shows whether the Kno2 integration is reachable.</summary>
+        public void kno2Integration_updateUi(bool enabled)
+        {
+            statusBar.setStatusLabelText("Kno2 " + (enabled ? "connected" : "not connected"));
+        }
+
+        /// <summary>Shows whether the MI7 integration is reachable.</summary>
+        public void mi7Integration_updateUi(bool enabled)
+        {
+            statusBar.setStatusLabelText("MI7 " + (enabled ? "connected" : "not connected"));
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            for (int i = 0; i < pages.Length; i++)
+                if (!closePage(i)) { e.Cancel = true; return; }
+            if (admin.currentEmp != null)
+                timeClockUserNotification.show(UserStatus.LoggedOut, admin.currentEmp);
+            base.OnFormClosing(e);
+        }
+    }
+}

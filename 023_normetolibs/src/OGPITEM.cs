@@ -1,0 +1,37 @@
+using System;
+using System.Xml.Serialization;
+
+namespace normeto.libs
+{
+    /// <summary>
+    /// The ORDER element of an OGPMESSAGE: its id, shipping and line items.
+    /// </summary>
+    [Serializable]
+    public class MESSAGEORDER
+    {
+        public string ID;
+        public MESSAGEORDERSHIPPING SHIPPING;
+
+        public OGPITEM[] LINE_ITEMS;
+    }
+
+    [Serializable]
+    public class MESSAGEORDERSHIPPING
+    {
+        /// <summary>"Y" ships direct to the patient.</summary>
+        public string DTP;
+    }
+
+    /// <summary>
+    /// One line item of an OGP order.
+    /// </summary>
+    [Serializable]
+    public class OGPITEM
+    {
+        public sbyte LINE_NO;
+        public int LINE_ID;
+        public string PATIENT;
+        public string UPC;
+        public int QTY;
+    }
+}

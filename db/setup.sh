@@ -1,0 +1,9 @@
+#!/bin/bash
+# Starts MariaDB on this machine and loads the practice database (db/schema.sql) with the user that db/insight.ini names.
+cd "$(dirname "$0")"
+service mariadb start >/dev/null 2>&1 || service mysql start >/dev/null 2>&1 || (mysqld_safe >/dev/null 2>&1 &)
+for i in $(seq 30); do mariadb -e "SELECT 1" >/dev/null 2>&1 && break; sleep 1; done
+mariadb -e "DROP DATABASE IF EXISTS insight; CREATE DATABASE insight;
+  CREATE USER IF NOT EXISTS 'crystal'@'127.0.0.1' IDENTIFIED BY 'crystal'; CREATE USER IF NOT EXISTS 'crystal'@'localhost' IDENTIFIED BY 'crystal';
+  GRANT ALL ON insight.* TO 'crystal'@'127.0.0.1'; GRANT ALL ON insight.* TO 'crystal'@'localhost'; SET GLOBAL sql_mode='';"
+mariadb insight < schema.sql
