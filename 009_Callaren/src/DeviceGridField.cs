@@ -148,9 +148,9 @@ namespace Callaren
                 if (Columns[e.ColumnIndex].Name.Equals("Find Code"))
                 {
                     List<DataRetrievalWrapper> findCodeWrapperList = null;
-                    foreach (FileName vsFile in Cqm_ValueSets_FileList)
+                    foreach (FileName vsFile in get_Cqm_ValueSets_FileList())
                     {
-                        DataRetrievalWrapper wrapper = new DataRetrievalWrapper(vsFile, TableName.ValueSet, new List<string>() { "2.16.840.1.113883.3.464.1003.118.12.1300" });
+                        DataRetrievalWrapper wrapper = new DataRetrievalWrapper(vsFile, TableName.cqmValueSetCodes, new List<string>() { "2.16.840.1.113883.3.464.1003.118.12.1300" });
                         ValneVo.Add(ref findCodeWrapperList, wrapper);
                     }
                     List<normeto.libs.CodeType.GarteLix_Db_Code_Tables> findCodeSourceTypeCodeTableList = null;
@@ -274,7 +274,7 @@ namespace Callaren
 
                     string codeDescription = row.getStringValueForColumn("Description");
                     string codeSystem = row.getStringValueForColumn("Code System");
-                    SelectableItem item = new SelectableItem(codeStr, codeDescription, codeSystem, valueSet);
+                    SelectableItem item = new SelectableItem(codeStr, codeDescription, codeSystem, valueSet, null);
                     Code code = new Code(codeStr, codeDescription, null, codeSystem, null, null);
 
                     string orderedDateStr = row.getStringValueForColumn("Ordered Date");

@@ -93,7 +93,7 @@ namespace Callaren
                 {
 
                     AuditLog_RecordAction.AddWrapper alAddWrap2 = null;
-                    patCurr = new PatientWithInfo(admin.getPatient(acctid, out alAddWrap2), "current");
+                    patCurr = new PatientWithInfo(admin.getPatient(acctid, out alAddWrap2), "current", false);
                 }
             }
             catch (Exception)
@@ -113,10 +113,10 @@ namespace Callaren
                     // The current patient already has its own row, so it is left out of the
                     // matches.
                     if (pat.acctid != patCurr.pat.acctid)
-                        matchingPats.Add(new PatientWithInfo(pat, "matching"));
+                        matchingPats.Add(new PatientWithInfo(pat, "matching", false));
                 }
                 else
-                    matchingPats.Add(new PatientWithInfo(pat, "matching"));
+                    matchingPats.Add(new PatientWithInfo(pat, "matching", false));
             }
 
             setupDgv(matchingDgv);
@@ -242,7 +242,7 @@ namespace Callaren
                 pats.RemoveAll(searchedPat => !ReferenceEquals(pat, searchedPat) && pat.acctid == searchedPat.acctid);
 
                 if (!found)
-                { patInfoList.Add(new PatientWithInfo(pat, "matching")); }
+                { patInfoList.Add(new PatientWithInfo(pat, "matching", false)); }
             }
 
             //Removing missing patients, if check boxes were checked
@@ -281,7 +281,7 @@ namespace Callaren
                 // stays null and is passed on as null to the data calls below.
                 if (auditLogIsOn)
                 {
-                AuditLog_RecordAction al = new AuditLog_RecordAction(pat.pat.acctid, filenumber: "patients", dataType: NORMETOAdmin.DataType.Patient, dataViewType: NORMETOAdmin.DataViewType.PatientPage, dataActionType: NORMETOAdmin.DataActionType.Copy);
+                AuditLog_RecordAction al = new AuditLog_RecordAction(pat.pat.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.PatientPage, NORMETOAdmin.DataActionType.Copy);
                 
                 al.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
@@ -903,7 +903,7 @@ namespace Callaren
             {
                 med.filenumber = 14;
                 med.acctid = acctid;
-                admin.saveMedicationExternal(selectedPat.acctid, med, sendUpdate: true);
+                admin.saveMedicationExternal(selectedPat.acctid, med, false);
             }
             foreach (drugallergyWrapper alrg in algrs)
                 admin.saveAllergyExternal(selectedPat.acctid, alrg);

@@ -85,7 +85,7 @@ namespace Callaren
                             // listed here shows "Unknown".
                             if (hl7Rec.type.Equals(hl7_record.hl7_record_type.ORUR01) || hl7Rec.type.Equals(hl7_record.hl7_record_type.OMI23)
                                 || hl7Rec.type.Equals(hl7_record.hl7_record_type.MFN) || hl7Rec.type.Equals(hl7_record.hl7_record_type.RQA)) tempItemText = "Imported";
-                            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Rx_New)) tempItemText = "Exported";
+                            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.OMP09)) tempItemText = "Exported";
                             temp[1] = tempItemText;
                             // The format is month/day/four-digit year with a 12-hour clock and
                             // AM/PM. A missing date leaves the cell blank.

@@ -600,7 +600,7 @@ namespace Callaren
 				// positive account id.
 				if (saveAudit && scw.newAppt.acctid > 0 && scw.newAppt.schedid > 0)
 				{
-					AuditLog_RecordAction ralAppt = new AuditLog_RecordAction(scw.newAppt.acctid, appt_pki: scw.newAppt.schedid, dataTableName: "appts", dataType: NORMETOAdmin.DataType.Appointment, dataViewType: NORMETOAdmin.DataViewType.Appointment, dataActionType: NORMETOAdmin.DataActionType.View);
+					AuditLog_RecordAction ralAppt = new AuditLog_RecordAction(scw.newAppt.acctid, null, false, scw.newAppt.schedid, null, "appts", 0, null, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataViewType.Appointment, NORMETOAdmin.DataActionType.View);
 					ralAppt.description = "Displaying Appointment details in Grid";
 					AuditLog_RecordAction.add(ralAppt);
 				}

@@ -368,7 +368,7 @@ namespace Callaren
 													{
 														foreach(ItemInfo subItemInfo in obx.ItemInfoList)
 														{
-															if(!subItemInfo.parentType.Equals(ItemInfo.ParentType.ehrFile))
+															if(!subItemInfo.parentType.Equals(ItemInfo.ParentType.fileWithData))
 																continue;
 
 															// A failed retrieve stops the remaining file entries

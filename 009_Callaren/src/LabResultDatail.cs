@@ -1083,7 +1083,7 @@ namespace Callaren
         {
             LabResult r = LabObject;
             string xmlString = NORMETOAdmin.XmlSerializeToString(r);
-            treeview tv = new treeview( xmlString, "LabResult" );
+            normeto.cc.worldpay.treeview tv = new normeto.cc.worldpay.treeview( xmlString, "LabResult" );
             tv.Text = "Lab Result";
         }
 

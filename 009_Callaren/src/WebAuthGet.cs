@@ -307,7 +307,7 @@ namespace Callaren
 
                 // The username is URL-encoded so that characters such as & or = cannot split the
                 // form fields.
-                String cont = Utilities.sendWebData("https://portal.example/PatientPortal.jsp", "POST", "gartelixid=" + NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid.ToString() + "&action=resetpassword&username=" + HttpUtility.UrlEncode(authUser.Text));
+                String cont = Utilities.sendWebData("https://portal.example/PatientPortal.jsp", "POST", "gartelixid=" + NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid.ToString() + "&action=resetpassword&username=" + HttpUtility.UrlEncode(authUser.Text), "application/x-www-form-urlencoded");
                 // A null reply counts as failure. NUL characters are removed before looking for
                 // the success phrase.
                 if (cont != null && cont.Replace("\0", "").Contains("Password Reset Email Sent"))

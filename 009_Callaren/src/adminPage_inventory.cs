@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Frame = ImportZenvedexUPCCD.Frame;
 
 namespace Callaren
 {
@@ -27,7 +28,7 @@ namespace Callaren
             this.admin = _admin;
             // Stored PROBE settings with a value under key "a" show the M2M upload and save
             // buttons.
-            string data = admin.getThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.PROBE, admin.locid);
+            string data = admin.getThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.m2m, admin.locid);
             if (!String.IsNullOrEmpty(data))
             {
                 if (!string.IsNullOrEmpty(CNIcomponent.getStrFromXML(data, "a")))
@@ -40,7 +41,7 @@ namespace Callaren
             // When AIMS settings are present, tags come from the partner system. RFID use is
             // forced on, and local code generation and item rebuilds are disabled. The settings
             // XML is kept in button5.Tag for resync_ALL.
-            data = admin.getThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.AIMS, admin.locid);
+            data = admin.getThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.simplyrfid, admin.locid);
             if (!String.IsNullOrEmpty(data))
             {
                 if (!string.IsNullOrEmpty(CNIcomponent.getStrFromXML(data, "a")))
@@ -117,8 +118,8 @@ namespace Callaren
         }
 
         /// <summary>
-        /// Rebuilds item records so that each frame's InDB count equals its stock count. flag marks
-        /// the items accounted for, and any item still unflagged at the end is marked Lost.
+        /// Rebuilds item records so that each frame's Active count equals its stock count. flag marks
+        /// the items accounted for, and any item still unflagged at the end is marked Inactive.
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
@@ -147,7 +148,7 @@ namespace Callaren
                     }
                 }
                 int framequant = frames[i].getQuant(0);
-                // A negative stock count is treated as zero, so every InDB item of that frame
+                // A negative stock count is treated as zero, so every Active item of that frame
                 // becomes surplus.
                 if (framequant < 0) framequant = 0;
 
@@ -156,7 +157,7 @@ namespace Callaren
 
                 if (invquant > framequant)
                 {
-                    // Example: 5 InDB items against a stock of 3 marks the first 2 InDB items Lost
+                    // Example: 5 Active items against a stock of 3 marks the first 2 Active items Inactive
                     // and leaves 3 flagged.
                     int remainder = invquant - frames[i].getQuant(0);
                     for(int j=0;remainder>0 && j<objs.Length;j++)
@@ -174,7 +175,7 @@ namespace Callaren
                 {
                     int remainder = framequant - invquant;
                     // New items are written straight to the database and are not in
-                    // inventoryItems, so the Lost pass below does not touch them.
+                    // inventoryItems, so the Inactive pass below does not touch them.
                     for(int j=0;j<remainder;j++)
                         admin.updateInventoryItem(new InventoryObject(0, InventoryItemType.Frame, frames[i].cniframeid, frames[i].UpcNum, DateTime.Now, DateTime.Now, "", InventoryItemStatus.Active));
                 }
@@ -183,7 +184,7 @@ namespace Callaren
             foreach (InventoryObject io in inventoryItems)
             {
                 // This catches items whose frame was not returned by getAllFrames(false), and
-                // items in any status other than InDB.
+                // items in any status other than Active.
                 if (!io.flag)
                 {
                     if (io.Status != InventoryItemStatus.Inactive)
@@ -363,7 +364,7 @@ namespace Callaren
         /// Frames are loaded once and cached for the life of the page. The first frame with a
         /// matching UPC wins.
         /// </summary>
-        public normeto.libs.Frame getFrame(long upc)
+        public Frame getFrame(long upc)
         {
             if (frames == null)
                 frames = admin.getAllFrames(true);
@@ -424,7 +425,7 @@ namespace Callaren
         }
         /// <summary>
         /// Builds the upload payload. It first reruns the item rebuild and code generation so every
-        /// row has an RFID. It then includes only rows whose Status is InDB and whose UPC matches a
+        /// row has an RFID. It then includes only rows whose Status is Active and whose UPC matches a
         /// frame.
         /// </summary>
         private M2MLogin getM2M()
@@ -433,7 +434,7 @@ namespace Callaren
             login.login = new Login();
             // Credentials come from the PROBE settings: key "a" is the email and key "b" the
             // password.
-            string data = admin.getThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.PROBE, admin.locid);
+            string data = admin.getThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.m2m, admin.locid);
             login.login.email = CNIcomponent.getStrFromXML(data, "a");
             login.login.password = CNIcomponent.getStrFromXML(data, "b");
 
@@ -511,7 +512,7 @@ namespace Callaren
                 bool externalPriceOnly = CNIcomponent.getBoolFromXML(url, "j");
 
                 Dictionary<long, Frame> frames = new Dictionary<long, Frame>();
-                normeto.libs.Frame[] currentFrames = admin.getAllFrames(true);
+                Frame[] currentFrames = admin.getAllFrames(true);
                 // Keeps one frame per UPC. Its stock is zeroed at location 1, or at every location
                 // when multi-location, so stock is rebuilt purely from the tag count.
                 foreach (Frame f in currentFrames)
@@ -614,7 +615,7 @@ namespace Callaren
                 DateTime now = DateTime.UtcNow;
                 // Records the sync time in UTC under key "f" of the AIMS settings.
                 url = CNIcomponent.updateXML(url, "f", now.ToString());
-                admin.saveThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.AIMS, admin.locid, url);
+                admin.saveThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.simplyrfid, admin.locid, url);
                 
             }
             catch (Exception ex)
@@ -650,7 +651,7 @@ namespace Callaren
 
         private void button6_Click(object sender, EventArgs e)
         {
-            normeto.libs.NORMETOAdmin.Admin.syncAims(syncPROBE: true);
+            normeto.libs.NORMETOAdmin.Admin.syncAims(prompts: true);
             inventoryItems = admin.getInventoryItems();
             adminPage_inv_Load(null, null);
         }

@@ -825,7 +825,7 @@ namespace Callaren
                 // ctrlWrap is non-null here because the read-only check at the top returns when it
                 // is null. An unrecognised type leaves logControl null, and nothing opens.
                 if (this.readOnly && logControl!=null)
-                    logControl.setAndInit(null, null, null, this, this.ctrlWrap.parentColl.dataVersionType, this.ctrlWrap.parentColl, this.ctrlWrap, this.carePlanGF, null, cpData);
+                    logControl.setAndInit(null, null, null, this, this.ctrlWrap.parentColl.dataVersionType, this.ctrlWrap.parentColl, this.ctrlWrap, this.carePlanGF, null, cpData, null);
             }
 
         }

@@ -58,7 +58,7 @@ namespace Callaren
             Invoice[] invs = NORMETOAdmin.Admin.getInvoices(acctid, null, true, out wrap, out wrap1, out wrap2);
 
 
-            string apptTypcStr = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.ScheduleApptType);
+            string apptTypcStr = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.ScheduleDefaults);
             ScheduleApptType[] appTyps = ScheduleApptType.getActiveScheduleApptTypes(apptTypcStr);
             int allotedTime = 0;
 

@@ -13,7 +13,6 @@ using normeto.opti.utilities;
 using Utilities = normeto.opti.utilities.Utilities;
 using form = System.Windows.Forms.Form;
 using utilities = normeto.opti.utilities;
-using abeo = DORSAREN.Utilities;
 using DORSAREN;
 using GaldeRel;
 using System.Text.RegularExpressions;
@@ -774,7 +773,7 @@ namespace Callaren
                 // "OHIPBatch". hLink keeps its mixed case as "hLinkBatch".
                 string rootstring = Enum.GetName(typeof(NORMETOAdmin.CadType), curType).ToUpper() + "Batch";
                 if (curType == NORMETOAdmin.CadType.Hlink) rootstring = "hLinkBatch";
-                treeview f = new treeview(NORMETOAdmin.XmlSerializeToString(batch), rootstring);
+                normeto.cc.worldpay.treeview f = new normeto.cc.worldpay.treeview(NORMETOAdmin.XmlSerializeToString(batch), rootstring);
             }
             else
             {

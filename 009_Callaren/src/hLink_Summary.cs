@@ -106,7 +106,7 @@ namespace Callaren
             if (transaction1 == null)
                 return;
             hLinkTransaction transaction2 = transaction1.Clone();
-            // The copy's Id is cleared and its status set to Incomplete, so it does not carry the
+            // The copy's Id is cleared and its status set to Pending, so it does not carry the
             // sent claim's record id or status.
             transaction2.Id = 0L;
             transaction2.CreateDate = DateTime.Now;

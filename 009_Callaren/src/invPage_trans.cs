@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
 using VelteRix;
+using Frame = ImportZenvedexUPCCD.Frame;
 
 namespace Callaren
 {
@@ -228,7 +229,7 @@ namespace Callaren
 
             //get items
             List<InventoryObject> items = null;
-            // This path asks the user to pick Available items from stock for a removal. If some
+            // This path asks the user to pick Active items from stock for a removal. If some
             // were already selected, only the shortfall is requested: quantity 5 with 2 selected
             // asks for 3.
             if (isRemoval() && ((!checkItems.Checked && checkItems.Enabled) || (checkItems.Checked && !itemsSelected)))
@@ -243,7 +244,7 @@ namespace Callaren
                 {
                     foreach (InventoryObject i in items)
                     {
-                        // Picked items become Sold whichever removal type is chosen.
+                        // Picked items become Inactive whichever removal type is chosen.
                         i.Status = InventoryItemStatus.Inactive;
                     }
                 }

@@ -153,7 +153,7 @@ namespace Callaren
                     }
                     else if (contents.Contains("ContinuityOfCareRecord"))
                     {
-                        XmlTextReader reader = new XmlTextReader(new StringReader(Resources.ccr));
+                        XmlTextReader reader = new XmlTextReader(new StringReader(EHR_Import_Export.Properties.Resources.cda));
                         XslCompiledTransform transform = new XslCompiledTransform();
                         transform.Load(reader, XsltSettings.TrustedXslt, new XmlUrlResolver());
                         StringWriter sw = new StringWriter();
@@ -184,7 +184,7 @@ namespace Callaren
             addAllergies = _addAllergies;
             addMedications = _addMedications;
             ccr = _ccr;
-            XmlTextReader reader = new XmlTextReader(new StringReader(Resources.ccr));
+            XmlTextReader reader = new XmlTextReader(new StringReader(EHR_Import_Export.Properties.Resources.cda));
             XslCompiledTransform transform = new XslCompiledTransform();
             transform.Load(reader, XsltSettings.TrustedXslt, new XmlUrlResolver());
             StringWriter sw = new StringWriter();
@@ -235,7 +235,7 @@ namespace Callaren
         private void print(object sender, EventArgs e)
         {
             webBrowser1.Print();
-            admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.RecordsProvidedToAnotherProvider, acctid);
+            admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.RecordsProvidedToAnotherProvider, new int[] { acctid });
         }
 
         private void saveCCR(object sender, EventArgs e)
@@ -245,7 +245,7 @@ namespace Callaren
             if (saveFileDialog1.ShowDialog().Equals(DialogResult.OK))
             {
                 System.IO.File.WriteAllText(saveFileDialog1.FileName, ccr);
-                admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.RecordsProvidedToAnotherProvider, acctid);
+                admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.RecordsProvidedToAnotherProvider, new int[] { acctid });
             }
         }
 
@@ -311,7 +311,7 @@ namespace Callaren
                                     allergy.StartDate = getDateCCR(alert);
                                     list_allergies.Add(allergy);
                                     drugallergyWrapper da_wrap = new drugallergyWrapper(allergy, acctid);
-                                    da_wrap.save(NORMETOAdmin.DataViewType.File);
+                                    da_wrap.save(NORMETOAdmin.DataViewType.DrugAllergyHistory);
                                 }
                             }
                         }
@@ -430,7 +430,7 @@ namespace Callaren
                     {
                         foreach (StructuredProductType product in agent.Products)
                         {
-                            foreach (CodeType code in product.Description.Code)
+                            foreach (CCR.CodeType code in product.Description.Code)
                             {
                                 if (db == null)
                                     db = new normeto.libs.RxNorm.DBManagerService();
@@ -535,7 +535,7 @@ namespace Callaren
             ContinuityOfCareRecord o = NORMETOAdmin.Deserialize<ContinuityOfCareRecord>(ccr, true); //deserialize ccr
             if (o == null)
                 return;
-            ccrWrapper ccrWrapper = new ccrWrapper(o, acctid); //create ccrwrapper to access methods
+            ccrWrapper ccrWrapper = new ccrWrapper(o, acctid, null); //create ccrwrapper to access methods
             AuditLog_RecordAction.AddWrapper addWrap;
             List<orderWrapper> existingOrders = orderWrapper.retrieveMedicationsFromDatabase(acctid, out addWrap);
             AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.Update, "Copying Medications to CCR");
@@ -578,7 +578,7 @@ namespace Callaren
                         if (existing == null)
                         {
                             orderWrapper order = new orderWrapper(bo, acctid);
-                            order.save(); //no import flag it shows up in med list already
+                            order.save(NORMETOAdmin.DataViewType.RecordsPage, false); //no import flag it shows up in med list already
                             importedList.Add(getInfo(bo));
                         }
                         else
@@ -637,7 +637,7 @@ namespace Callaren
 
         public void loadCCD(string ccd)
         {
-            XmlTextReader reader = new XmlTextReader(new StringReader(Resources.ccd));
+            XmlTextReader reader = new XmlTextReader(new StringReader(EHR_Import_Export.Properties.Resources.cda));
             XslCompiledTransform transform = new XslCompiledTransform();
             transform.Load(reader, XsltSettings.TrustedXslt, new XmlUrlResolver());
             StringWriter sw = new StringWriter();

@@ -313,14 +313,14 @@ namespace Callaren
 			// comparer.
 			ValneVo.Sort(ref empIdSortedList, Employee.CompareEmpid());
 
-			empDT = Employee.getDT(empIdSortedList);
+			empDT = Employee.getDT(empIdSortedList, false);
 			// Each combo gets its own BindingContext so its selection is tracked separately.
 			emp_cmbBx.BindingContext = new BindingContext();
 			emp_cmbBx.DataSource = empDT;
 			emp_cmbBx.DisplayMember = "EmpName";
 			emp_cmbBx.ValueMember = "Empid";
 
-			clinicalNoteTypeEnumDT = MeldeVo.enumToDataTable(typeof(ClinicalNote.ClinicalNoteTypeEnum));
+			clinicalNoteTypeEnumDT = MeldeVo.enumToDataTable(typeof(ClinicalNote.ClinicalNoteTypeEnum), false);
 
 			type_cmbBx.BindingContext = new BindingContext();
 			type_cmbBx.DataSource = clinicalNoteTypeEnumDT;

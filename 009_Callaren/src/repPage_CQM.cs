@@ -21,7 +21,7 @@ namespace Callaren
 	public partial class repPage_CQM : Form
 	{
 		normeto.libs.NORMETOAdmin admin;
-        Standard meaningfulUseStage;
+        normeto.libs.Standard meaningfulUseStage;
 		DateTime startDate, endDate;
 
         ClinicalQualityMeasureCalculator cqmCalculator;
@@ -42,7 +42,7 @@ namespace Callaren
         private int page = 0;
         private int richtexboxprint_num = 0;
 
-		public repPage_CQM(NORMETOAdmin admin, DateTime? startDate, DateTime? endDate, Standard stage)
+		public repPage_CQM(NORMETOAdmin admin, DateTime? startDate, DateTime? endDate, normeto.libs.Standard stage)
 		{
             normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			
@@ -864,7 +864,7 @@ namespace Callaren
 
 			// For this stage, the XML summary is rendered in a browser using the embedded
 			// stylesheet, and nothing is printed.
-			if (meaningfulUseStage == Standard.HealthITreg)
+			if (meaningfulUseStage == normeto.libs.Standard.HealthITreg)
 			{
 				ResultBrowser resultBrowser = new ResultBrowser();
 

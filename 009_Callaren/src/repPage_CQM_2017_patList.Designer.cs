@@ -249,14 +249,14 @@ namespace Callaren
 
         private void exportExcelBtn_Click(object sender, EventArgs e)
         {
-            Callaren.Export.ExcelWorkbook wb = new ExcelWorkbook();
+            Export.ExcelWorkbook wb = new Export.ExcelWorkbook();
             wb.addSheet(lv, "GarteLix-CQMReport-PatientList");
             wb.outputFile("GarteLix-CQMReport-PatientList");
         }
 
         private void exportCsvBtn_Click(object sender, EventArgs e)
         {
-            normeto.libs.Utilities2.printToFile(lv, "GarteLix-CQMReport-PatientList", null, null);
+            normeto.libs.Utilities2.printToFile(lv, "GarteLix-CQMReport-PatientList", null, (AuditLog_RecordAction.AddWrapper)null);
         }
 
         private void printBtn_Click(object sender, EventArgs e)

@@ -712,7 +712,7 @@ namespace Callaren
             PatientDataImport matchedPatientDataImport = ValneVo.SearchList_GetFirstMatching(searchingPatientDataImport, patientDataImportResultList, PatientDataImport.CompareId());
             if (matchedPatientDataImport == null || !ValneVo.NotNullOrEmpty<DataWrapper>(matchedPatientDataImport.DataWrapList)) return;            
 			List<ListViewItem> lviList = null;
-            foreach (DataWrapper_AbeoLibs dataWrap in matchedPatientDataImport.DataWrapList)
+            foreach (DataWrapper_ValvaRel dataWrap in matchedPatientDataImport.DataWrapList)
             {
                 // Items flagged ignore are left out of the result list.
                 if (dataWrap.ignore) continue;

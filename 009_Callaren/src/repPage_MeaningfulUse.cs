@@ -33,7 +33,7 @@ namespace Callaren
 		/// runs. Any standard other than the two Meaningful Use stages, MIPS included, gets the
 		/// default title text.
 		/// </summary>
-		public repPage_MeaningfulUse(NORMETOAdmin admin, DateTime? startDate, DateTime? endDate, Standard stage)
+		public repPage_MeaningfulUse(NORMETOAdmin admin, DateTime? startDate, DateTime? endDate, normeto.libs.Standard stage)
 		{
 			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			this.admin = admin;
@@ -45,10 +45,10 @@ namespace Callaren
 			string stageStr;
 			switch (stage)
 			{
-				case Standard.MeaningfulUseStage2:
+				case normeto.libs.Standard.Stage2:
 					stageStr = "Stage 2";
 					break;
-				case Standard.MeaningfulUseStage1:
+				case normeto.libs.Standard.Stage1:
 					stageStr = "Stage 1";
 					break;
 				default:
@@ -608,11 +608,11 @@ namespace Callaren
 
             var labelText = new StringBuilder();
             labelText.Append("Meaningful Use Report: ");
-		    if (muse.Stage.Equals(Standard.MeaningfulUseStage1))
+		    if (muse.Stage.Equals(normeto.libs.Standard.Stage1))
                 labelText.Append("Stage 1");
-		    else if (muse.Stage.Equals(Standard.MeaningfulUseStage2))
+		    else if (muse.Stage.Equals(normeto.libs.Standard.Stage2))
 		        labelText.Append("Stage 2");
-            else if (muse.Stage.Equals(Standard.MIPS))
+            else if (muse.Stage.Equals(normeto.libs.Standard.MIPS))
             {
                 labelText.Append("MIPS ");
                 if (mipsGroupRadBtn.Checked)

@@ -1413,7 +1413,7 @@ namespace Callaren
                         bw.ReportProgress(update > 1 ? update : 1, pat.patient_last_name);
 
                         int empid = pat.getPrimaryDrEmpid();
-                        ccdWrapper cwrap = new ccdWrapper(null, pat.acctid, NORMETOAdmin.Admin.getEmployee(empid));
+                        ccdWrapper cwrap = new ccdWrapper(pat.acctid, NORMETOAdmin.Admin.getEmployee(empid));
                         // This gives names such as Last_First_19800102.xml. With no birthday the
                         // name ends in "_".
                         string file = string.Join("_", new string[] { pat.patient_last_name, pat.patient_first_name, (pat.birthday != null ? pat.birthday.Value.ToString("yyyyMMdd") : string.Empty)});

@@ -101,7 +101,7 @@ namespace Callaren
             //VACCINE type
             ValneVo.AddRange(ref immzHistSiList, SelectableItem.cvx.ToList());
             ValneVo.Sort(ref immzHistSiList, SelectableItem.CompareText());
-            immzHistSiDt = SelectableItemExtension.getDT("ImmzHistSiTable", immzHistSiList);
+            immzHistSiDt = SelectableItemExtension.getDT("ImmzHistSiTable", immzHistSiList, false);
             immzHistSiBs = new BindingSource();
             immzHistSiBs.DataSource = immzHistSiDt;
             immzHistCodeCmbBx.DataSource = immzHistSiBs;
@@ -123,7 +123,7 @@ namespace Callaren
             immzAdminCodeUserCtrl.TitleLblText = "Code:";
             immzAdminCodeUserCtrl.searchType = CodeUserCtrlVertical.SearchType.RxNormCodeFinder;
             //Fill in the boxes with selectable items///////////////////////////
-            vacManufacturer.Items.AddRange(SelectableItem.mvx);
+            vacManufacturer.Items.AddRange(SelectableItem.VaccineManufacturers);
             // The designer fills several of these boxes with placeholder items, so each one is
             // cleared before the real code set is added.
             completionStatusComboBox.Items.Clear();

@@ -9,6 +9,7 @@ using normeto.libs;
 using normeto.opti.utilities;
 using Utilities = normeto.opti.utilities.Utilities;
 using VelteRix;
+using Frame = ImportZenvedexUPCCD.Frame;
 
 namespace Callaren
 {
@@ -517,7 +518,7 @@ namespace Callaren
 
                 //Com Box
                 comboSearchBox.Items.Clear();
-                comboSearchBox.Items.AddRange(Enum.GetNames(typeof(InventoryFrameType)));
+                comboSearchBox.Items.AddRange(Enum.GetNames(typeof(ImportZenvedexUPCCD.InventoryFrameType)));
             }
             else if (comboUpcType.Text == InventoryItemType.Contact.ToString())
             {
@@ -530,7 +531,7 @@ namespace Callaren
                 dgvTrans.Columns["FrameCollection"].Visible = false;
 
                 comboSearchBox.Items.Clear();
-                comboSearchBox.Items.AddRange(Enum.GetNames(typeof(InventoryContactType)));
+                comboSearchBox.Items.AddRange(Enum.GetNames(typeof(ImportZenvedexUPCCD.InventoryContactType)));
             }
             else if (comboUpcType.Text == InventoryItemType.Misc.ToString())
             {
@@ -542,7 +543,7 @@ namespace Callaren
                 dgvTrans.Columns["Brand"].Visible = true;
 
                 comboSearchBox.Items.Clear();
-                comboSearchBox.Items.AddRange(Enum.GetNames(typeof(InventoryMiscType)));
+                comboSearchBox.Items.AddRange(Enum.GetNames(typeof(ImportZenvedexUPCCD.InventoryMiscType)));
             }
             else // Reset the columns
             {

@@ -598,7 +598,7 @@ namespace Callaren
                 {
                     if (!existing)
                     {
-                        Admin.saveObservation(acctid, obs);
+                        Admin.saveObservation(acctid, obs, null);
                         Admin.addUserLog(39, 1, "Observation added", (short)Admin.AuditLog_EntrySev.INFO, acctid);
                     }
                     else
@@ -609,7 +609,7 @@ namespace Callaren
                 }
 
                 // The patient sync runs for every parent type, after any encounter write.
-                NORMETOAdmin.hl7SyncPatient(acctid);
+                NORMETOAdmin.hl7SyncPatient(acctid, null);
 
                 // callback
                 if (codeAdded != null) codeAdded(this, new ObsCodeAddedEventArgs(obs, existing));

@@ -290,7 +290,7 @@ namespace Callaren
                         // The whole Observation is serialized and written back under its fid. This
                         // only happens when the status actually differs.
                         admin.updateEhrFile(obs.fid, normeto.libs.Wrapper.StrToByteArray(normeto.libs.NORMETOAdmin.Serialize<Observation>(obs)),
-                            (int)EhrFiles.Enum.OBS, NORMETOAdmin.DataViewType.Observation, pat.acctid);
+                            Wrapper.filenumberObservation, NORMETOAdmin.DataViewType.Observation, pat.acctid);
 
                         // The row is rebuilt so the Result Status column shows the new value. It
                         // is appended at the end and the selection is lost.

@@ -207,7 +207,7 @@ namespace Callaren {
             string name = this.listView1.SelectedItems[0].SubItems[0].Text;
             string type = this.listView1.SelectedItems[0].SubItems[1].Text;
             if (type == "Lab" || type == "Manufacturer" || type == "Vendor") {
-                Inventory.SupplierType st;
+                normeto.libs.Inventory.SupplierType st;
                 // The type text must match a SupplierType name exactly; if parsing fails, the
                 // double-click does nothing.
                 if (Enum.TryParse(type, out st)) {

@@ -345,7 +345,7 @@ namespace Callaren
 				refreshDcodes = _refreshDcodes;
 			}
 			this.csxml = admin.getINIData(NORMETOAdmin.INI_FID_Types.CodeSafe);
-			this.btnCodeSafe.Visible =  CSPanel.getUseCodeSafe(this.csxml, admin.locid);
+			this.btnCodeSafe.Visible =  normeto.opti.codesafe.CSPanel.getUseCodeSafe(this.csxml, admin.locid);
 
 			// The constructor shows the editable form itself.
 			if (!this.readOnly)

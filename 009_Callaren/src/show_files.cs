@@ -126,7 +126,7 @@ public class show_files : System.Windows.Forms.Form {
 							File file = (File) lvi.Tag;
 							// storeLocationOnly == 1 means only a path is stored. That path is
 							// passed on unchanged and logged as a view. Other files are fetched as
-							// bytes, written to a local copy, and logged as save_local.
+							// bytes, written to a local copy, and logged as Copy.
 							if (file.storeLocationOnly == 1) {
 								if (AuditLog_Status.auditLogIsEnabled()) {
 									AuditLog_RecordAction ara = new AuditLog_RecordAction(file.acctid, null, false, file.fid, null, File.getDataTable((File.splitTableType) file.misc), 0L, null, File.getFileDataDataType((File.splitTableType) file.misc), NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);

@@ -388,7 +388,7 @@ namespace normeto.libs {
 				"patient_nickname, ssn, birthday, balance, xml, ins_balance, recall_type, active, eppointid, last_update, ws_updated, locid, patient_name_type, patient_countyparish_code, last_exam, "+
 				"last_paid, last_frame, last_cl, last_update_date_hl7, last_update_type_hl7, last_update_mergedacct_hl7, deathIndicator, deathDateTime, hl7OptinIndicator, hl7OptinDateTime, "+
 				"patient_birth_time, is_test_patient, last_modified_online_forms_history";
-			if (MelvoDexSystem.SystemProp.IntegrationActiveForCurrentUser.Value)
+			if (EyecareLeadersSystem.SystemProp.IntegrationActiveForCurrentUser.Value)
 				PATIENT_ALL_FIELDS+=", melvodex_hl7_patient_id";
 			// Each column name is preceded by exactly one space and contains none, so replacing
 			// spaces prefixes every column: with "p" the list starts "p.acctid,p.family_id".
@@ -401,7 +401,7 @@ namespace normeto.libs {
 			// Must equal the number of columns getPatientStr returns: 43, or 44 when the
 			// integration column is appended.
 			int ret=43;
-			if (MelvoDexSystem.SystemProp.IntegrationActiveForCurrentUser.Value) ret++;
+			if (EyecareLeadersSystem.SystemProp.IntegrationActiveForCurrentUser.Value) ret++;
 			return ret;
 		}
 
@@ -484,8 +484,8 @@ namespace normeto.libs {
 		   p.LastModified_OnlineFormsHistory=dr.GetDateTime(42,row);
 		   // Column 43 exists only when getPatientStr appended it under the same flag, so both
 		   // checks must stay identical.
-		   if (MelvoDexSystem.SystemProp.IntegrationActiveForCurrentUser.Value)
-				p.MelvoDexHl7PatientId=dr.GetString(43,row);
+		   if (EyecareLeadersSystem.SystemProp.IntegrationActiveForCurrentUser.Value)
+				p.EyecareLeadersHl7PatientId=dr.GetString(43,row);
 			return p;
 		}
 		bool getBitBool(MySql.Data.MySqlClient.MySqlDataReader dr,int column) {
@@ -627,7 +627,7 @@ namespace normeto.libs {
 				actives="active=1 and ";
 			}
 			var query=new StringBuilder("select acctid, family_id, patient_title,patient_last_name,patient_first_name,patient_middle_name,patient_suffix,birthday,ssn,patient_nickname,patient_home_phone,active,0,patient_address1,eppointid, balance,ins_balance,last_exam,locid");
-			if (MelvoDexSystem.SystemProp.IntegrationActive)
+			if (EyecareLeadersSystem.SystemProp.IntegrationActive)
 				query.Append(",melvodex_hl7_patient_id");
 			query.Append(" from patients where ")
 				.Append(actives);

@@ -27,7 +27,7 @@ namespace normeto.libs
             if (!active & inactive) ac = "active=0 and"; else if (active && !inactive) ac = "active=1 and";
 
             StringBuilder sb = new StringBuilder("select acctid, family_id, patient_title,patient_last_name,patient_first_name,patient_middle_name,patient_suffix,birthday,ssn,patient_nickname,patient_home_phone,active,0,patient_address1,eppointid, balance,ins_balance,last_exam,locid");
-            if(SystemProp.IntegrationActive)
+            if(EyecareLeadersSystem.SystemProp.IntegrationActive)
                 sb.Append(",melvodex_hl7_patient_id");
             sb.Append(", replace(patient_last_name,' ','') as last, replace(patient_first_name,' ','') as first from patients where ");
             sb.Append(ac);
@@ -249,8 +249,8 @@ namespace normeto.libs
             DateTime? last_exam = getDate(dr, 17);
             int locid = dr.GetInt32(18);
             Pat p= new Pat(acctid, family_id, title, last, first, middle, suffix, birthday, ssn, nickname, phone, active, deceased, address, eppointid, balance, last_exam, locid, instot);
-            if (SystemProp.IntegrationActive)
-                p.melvoDexHl7PatId = dr.GetString(19);
+            if (EyecareLeadersSystem.SystemProp.IntegrationActive)
+                p.eyecareLeadersHl7PatId = dr.GetString(19);
             return p;
         }
 

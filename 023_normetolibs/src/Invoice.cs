@@ -44,6 +44,8 @@ namespace normeto.libs
         public long pat_balance;
         public List<TransP> pays;
         public List<Trans> trans;
+        public Trans finalBalTrans;
+        public TransP finalBalTransP;
         public DateTime? void_date;
         public bool isQuote;
         [XmlIgnore]

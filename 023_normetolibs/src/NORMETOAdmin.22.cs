@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using NORMETO.VSP.Interface;
 using normeto.opti.aims;
 using normeto.opti.allscript;
+using normeto.opti.cooldoc;
 using normeto.opti.utilities;
 using static System.AppDomain;
 using static System.DateTime;

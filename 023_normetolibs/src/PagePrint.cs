@@ -211,5 +211,14 @@ namespace normeto.libs {
     protected void PrintSinglePage(object sender, System.Drawing.Printing.PrintPageEventArgs e) {
       PrintSinglePage(sender, e, e.Graphics);
     }
+
+    /// <summary>
+    /// The number of pages the document has; a subclass with more pages says how many.
+    /// </summary>
+    protected virtual int PageCount {
+      get {
+        return 1;
+      }
+    }
   }
 }

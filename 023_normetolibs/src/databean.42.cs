@@ -439,30 +439,30 @@ namespace normeto.libs {
                     {
                       Invoice inv = _invs[i];
                       Trans t = new Trans();
-                      t.invoiceid = inv.invoiceid;
+                      t.invoiceid = inv.invoice;
                       int l, u;      // lower upper index for loop
                       bool found = ValneVo.search(transList, t, Trans.CompareInvoiceIdAndTransId(), out l, out u);
                       if (found) {
-                        inv.transList = new List<Trans>();
+                        inv.trans = new List<Trans>();
                         for (int j = l; j <= u; ++j) {
                           Trans _t = transList[j];
                           // A transaction with transid 0 holds the invoice's final balance rather
-                          // than a line item, so it is kept apart from transList.
+                          // than a line item, so it is kept apart from trans.
                           if (_t.transid == 0)
                             inv.finalBalTrans = _t;
-                          else inv.transList.Add(_t);
+                          else inv.trans.Add(_t);
                         }
                       }
                       TransP tp = new TransP();
-                      tp.invoiceid = inv.invoiceid;
+                      tp.invoiceid = inv.invoice;
                       found = ValneVo.search(transpList, tp, TransP.CompareInvoiceId(), out l, out u);
                       if (found) {
-                        inv.transPayList = new List<TransP>();
+                        inv.pays = new List<TransP>();
                         for (int j = l; j <= u; ++j) {
                           TransP _tp = transpList[j];
                           if (_tp.transid == 0)
                             inv.finalBalTransP = _tp;
-                          else inv.transPayList.Add(_tp.Clone());
+                          else inv.pays.Add(_tp.Clone());
                         }
                       }
                       if (_bw != null) {

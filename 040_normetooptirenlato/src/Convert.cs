@@ -104,8 +104,8 @@ namespace normeto.opti.renlato
             oldPat.setPatientInsValue(Patient.ifields.insname, (int)Patient.inspos.sec, newPat.getPatientInsValue(Patient.ifields.insname, (int)Patient.inspos.sec));
             oldPat.last_exam = newPat.last_exam;
             oldPat.setPatValue(Patient.pfields.occupation, newPat.getValue(Patient.pfields.occupation));
-            oldPat.setPatValue(Patient.pfields.hippa_signed_date, newPat.getValue(Patient.pfields.hippa_signed_date));
-            oldPat.setPatValue(Patient.pfields.email, newPat.getValue(Patient.pfields.email));
+            oldPat.setPatValue(Patient.pfields.HIPPA_SIG, newPat.getValue(Patient.pfields.HIPPA_SIG));
+            oldPat.setPatValue(Patient.pfields.Email_Address, newPat.getValue(Patient.pfields.Email_Address));
             oldPat.setPatValue(Patient.pfields.patient_type, newPat.getValue(Patient.pfields.patient_type));
             return oldPat;
         }
@@ -600,7 +600,7 @@ namespace normeto.opti.renlato
                     // A stored id above 0 means the prescription already exists in POS and is
                     // updated. An id of 0 or a missing id means it is created, and the id POS
                     // returns is stored in the slot.
-                    patRx.patientRxID = CNIcomponent.getIntFromXML(xml, MedComp.ExtraInfo.ODRXPOS.ToString());
+                    patRx.patientRxID = CNIcomponent.getIntFromXML(xml, MedComp.ExtraInfo.ODrxid.ToString());
                     patRx.doctorLastName = doctor.last;
                     patRx.doctorFirstName = doctor.first;
                     patRx.doctorAssociateID = doctor.eppointid;
@@ -608,29 +608,29 @@ namespace normeto.opti.renlato
                     patRx.patientIdEMR = mc.acctid;
                     patRx.examSource = 1;
                     patRx.rxType = "spec" + (i + 1);
-                    patRx.add = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.ADD));
-                    patRx.axis = getShort(MedComp.getSPVal(xml, MedComp.SPFields.AXIS));
-                    patRx.cylinder = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.CYL));
+                    patRx.add = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.OD_ADD));
+                    patRx.axis = getShort(MedComp.getSPVal(xml, MedComp.SPFields.OD_AXIS));
+                    patRx.cylinder = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.OD_CYL));
                     // Eye 1 is the right eye (OD) and eye 2 the left eye (OS); each slot sends one
                     // prescription per eye.
                     patRx.eye = 1;
                     patRx.isActive = true;
-                    patRx.mono = MedComp.getSPVal(xml, MedComp.SPFields.MONO);
-                    patRx.notes = MedComp.getSPVal(xml, MedComp.SPFields.MISC);
-                    patRx.pDFar = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.PD_DIST));
-                    patRx.pDNear = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.PD_NEAR));
+                    patRx.mono = MedComp.getSPVal(xml, MedComp.SPFields.OD_MPD);
+                    patRx.notes = MedComp.getSPVal(xml, MedComp.SPFields.Notes);
+                    patRx.pDFar = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.DPD));
+                    patRx.pDNear = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.NPD));
                     string prism = MedComp.getSPVal(xml, MedComp.SPFields.PRISM);
                     patRx.prism1 = getDecimal(MedComp.getPrismVal(prism));
                     patRx.prism1Direction = MedComp.getPrismDirection(prism);
                     string base1 = MedComp.getSPVal(xml, MedComp.SPFields.BASE);
                     patRx.prism2 = getDecimal(MedComp.getPrismVal(base1));
                     patRx.prism2Direction = MedComp.getPrismDirection(base1);
-                    patRx.segmentHeight = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.HT));
+                    patRx.segmentHeight = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.OD_SEG));
                     // The direction is a single space and is set only when a segment height is
                     // present.
                     if (patRx.segmentHeight != null) patRx.segmentHeightDirection = " ";
                     patRx.serviceDate = mc.startDateTime.GetValueOrDefault(DateTime.Today);
-                    patRx.sphere = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.SPH));
+                    patRx.sphere = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.OD_SPH));
                     patRx.patientIdPOS = posid;
 
                     Logger.Write("writing sprx " + i + " OD " + patRx.patientRxID);
@@ -647,7 +647,7 @@ namespace normeto.opti.renlato
                             // step of that chain is needed. If one is dropped, the id is lost, the
                             // next sync sees an id of 0, and it creates a second prescription in
                             // POS instead of updating this one.
-                            xml = CNIcomponent.updateXML(xml, MedComp.ExtraInfo.ODRXPOS.ToString(), patRx.patientRxID.ToString());
+                            xml = CNIcomponent.updateXML(xml, MedComp.ExtraInfo.ODrxid.ToString(), patRx.patientRxID.ToString());
                             changed = true;
                         }
                     }
@@ -655,7 +655,7 @@ namespace normeto.opti.renlato
                     // The left-eye id is read from the slot XML after any new right-eye id was
                     // written into it, so both ids end up in the same slot.
                     var patRx1 = new InterfaceRX();
-                    patRx1.patientRxID = CNIcomponent.getIntFromXML(xml, MedComp.ExtraInfo.OSRXPOS.ToString());
+                    patRx1.patientRxID = CNIcomponent.getIntFromXML(xml, MedComp.ExtraInfo.OSrxid.ToString());
                     patRx1.doctorLastName = doctor.last;
                     patRx1.doctorFirstName = doctor.first;
                     patRx1.doctorAssociateID = doctor.eppointid;
@@ -663,27 +663,27 @@ namespace normeto.opti.renlato
                     patRx1.examType = 1;
                     patRx1.examSource = 1;
                     patRx1.rxType = "spec" + (i + 1);
-                    patRx1.add = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.DADD));
-                    patRx1.axis = getShort(MedComp.getSPVal(xml, MedComp.SPFields.DAX));
-                    patRx1.cylinder = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.DC));
+                    patRx1.add = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.OS_ADD));
+                    patRx1.axis = getShort(MedComp.getSPVal(xml, MedComp.SPFields.OS_AXIS));
+                    patRx1.cylinder = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.OS_CYL));
                     patRx1.eye = 2;
                     patRx1.isActive = true;
-                    patRx1.mono = MedComp.getSPVal(xml, MedComp.SPFields.DM);
+                    patRx1.mono = MedComp.getSPVal(xml, MedComp.SPFields.OS_MPD);
                     // Notes and both PD values come from shared fields, so both eyes get the same
                     // values.
-                    patRx1.notes = MedComp.getSPVal(xml, MedComp.SPFields.MISC);
-                    patRx1.pDFar = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.PD_DIST));
-                    patRx1.pDNear = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.PD_NEAR));
+                    patRx1.notes = MedComp.getSPVal(xml, MedComp.SPFields.Notes);
+                    patRx1.pDFar = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.DPD));
+                    patRx1.pDNear = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.NPD));
                     string dprism = MedComp.getSPVal(xml, MedComp.SPFields.DPRISM);
                     patRx1.prism1 = getDecimal(MedComp.getPrismVal(dprism));
                     patRx1.prism1Direction = MedComp.getPrismDirection(dprism);
                     string dbase = MedComp.getSPVal(xml, MedComp.SPFields.DBASE);
                     patRx1.prism2 = getDecimal(MedComp.getPrismVal(dbase));
                     patRx1.prism2Direction = MedComp.getPrismDirection(dbase);
-                    patRx1.segmentHeight = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.DHT));
+                    patRx1.segmentHeight = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.OS_SEG));
                     if (patRx1.segmentHeight != null) patRx1.segmentHeightDirection = " ";
                     patRx1.serviceDate = mc.startDateTime.GetValueOrDefault(DateTime.Today);
-                    patRx1.sphere = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.DSPH));
+                    patRx1.sphere = getDecimal(MedComp.getSPVal(xml, MedComp.SPFields.OS_SPH));
                     patRx1.patientIdPOS = posid;
 
                     Logger.Write("writing sprx " + i + " OS " + patRx1.patientRxID);
@@ -695,7 +695,7 @@ namespace normeto.opti.renlato
                         if (patRx1 == null) error = true;
                         else
                         {
-                            xml = CNIcomponent.updateXML(xml, MedComp.ExtraInfo.OSRXPOS.ToString(), patRx1.patientRxID.ToString());
+                            xml = CNIcomponent.updateXML(xml, MedComp.ExtraInfo.OSrxid.ToString(), patRx1.patientRxID.ToString());
                             changed = true;
                         }
                     }
@@ -717,43 +717,43 @@ namespace normeto.opti.renlato
                     var xml_right = MedComp.getCLFieldXML(xml, true);
                     if (string.IsNullOrEmpty(xml)) continue;
                     var patRx = new InterfaceRX();
-                    patRx.patientRxID = CNIcomponent.getIntFromXML(xml, MedComp.ExtraInfo.ODRXPOS.ToString());
+                    patRx.patientRxID = CNIcomponent.getIntFromXML(xml, MedComp.ExtraInfo.ODrxid.ToString());
                     patRx.doctorLastName = doctor.last;
                     patRx.doctorFirstName = doctor.first;
                     patRx.doctorAssociateID = doctor.eppointid;
                     patRx.rxType = "cl" + (i + 1);
                     patRx.examType = MedComp.getCLExamTypeName(xml, 0);
                     patRx.lensType = MedComp.getCLLensTypeName(xml, 0);
-                    patRx.add = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.ADD));
-                    patRx.axis = getShort(MedComp.getCLVal(xml_right, MedComp.CLRXFields.AXIS));
-                    patRx.baseCurve = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.BC));
-                    patRx.bevelCurve = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.BCURVE));
-                    patRx.bevelWidth = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.BWIDTH));
+                    patRx.add = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Add));
+                    patRx.axis = getShort(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Axis));
+                    patRx.baseCurve = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Base_Curve));
+                    patRx.bevelCurve = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Bevel_Curve));
+                    patRx.bevelWidth = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Bevel_Width));
                     patRx.blend = MedComp.getCLVal(xml_right, MedComp.CLRXFields.BLEND);
-                    patRx.cylinder = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.CYL));
-                    patRx.diameter = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.DIA));
+                    patRx.cylinder = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Cylinder));
+                    patRx.diameter = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Diameter));
                     patRx.dot = MedComp.getCLVal(xml_right, MedComp.CLRXFields.COLOR);
                     patRx.patientIdEMR = mc.acctid;
                     patRx.examSource = 1;
                     patRx.eye = 1;
                     patRx.isActive = true;
-                    patRx.lensColor = MedComp.getCLVal(xml_right, MedComp.CLRXFields.LENSCOLOR);
-                    patRx.manufacturer = MedComp.getCLVal(xml_right, MedComp.CLRXFields.LENSMAN);
-                    patRx.notes = MedComp.getCLVal(xml_right, MedComp.CLRXFields.PKGESX);
+                    patRx.lensColor = MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Tint);
+                    patRx.manufacturer = MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Manufacturer);
+                    patRx.notes = MedComp.getCLVal(xml_right, MedComp.CLRXFields.Notes);
                     // A lens counts as a trial only when its notes contain "Order Trials"; the
                     // match is case-sensitive.
                     patRx.isTrial = !string.IsNullOrEmpty(patRx.notes) && patRx.notes.Contains("Order Trials");
                     patRx.patientIdPOS = posid;
-                    patRx.periCurve = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.PCURVE));
-                    patRx.periWidth = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.PWIDTH));
-                    patRx.secondCurve = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.SCURVE));
-                    patRx.secondWidth = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.SWIDTH));
-                    patRx.segmentHeight = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.SEGHT));
+                    patRx.periCurve = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Peri_Curve));
+                    patRx.periWidth = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Peri_Width));
+                    patRx.secondCurve = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_2nd_Curve));
+                    patRx.secondWidth = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_2nd_Width));
+                    patRx.segmentHeight = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Seg_Ht));
                     if (patRx.segmentHeight != null) patRx.segmentHeightDirection = " ";
-                    patRx.series = MedComp.getCLVal(xml_right, MedComp.CLRXFields.MATERIAL);
+                    patRx.series = MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Material);
                     patRx.serviceDate = mc.startDateTime.GetValueOrDefault(DateTime.Today);
-                    patRx.sphere = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.SPH));
-                    patRx.centerThick = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.CT));
+                    patRx.sphere = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Sphere));
+                    patRx.centerThick = getDecimal(MedComp.getCLVal(xml_right, MedComp.CLRXFields.OD_Cent_Thick));
 
                     Logger.Write("writing clrx " + i + " OD " + patRx.patientRxID + " " + patRx.notes);
                     if (patRx.patientRxID > 0)
@@ -764,48 +764,48 @@ namespace normeto.opti.renlato
                         if (patRx == null) error = true;
                         else
                         {
-                            xml = CNIcomponent.updateXML(xml, MedComp.ExtraInfo.ODRXPOS.ToString(), patRx.patientRxID.ToString());
+                            xml = CNIcomponent.updateXML(xml, MedComp.ExtraInfo.ODrxid.ToString(), patRx.patientRxID.ToString());
                             changed = true;
                         }
                     }
 
                     var xml_left = MedComp.getCLFieldXML(xml, false);
                     var patRx1 = new InterfaceRX();
-                    patRx1.patientRxID = CNIcomponent.getIntFromXML(xml, MedComp.ExtraInfo.OSRXPOS.ToString());
+                    patRx1.patientRxID = CNIcomponent.getIntFromXML(xml, MedComp.ExtraInfo.OSrxid.ToString());
                     patRx1.doctorLastName = doctor.last;
                     patRx1.doctorFirstName = doctor.first;
                     patRx1.doctorAssociateID = doctor.eppointid;
                     patRx1.rxType = "cl" + (i + 1);
                     patRx1.examType = MedComp.getCLExamTypeName(xml, 1);
                     patRx1.lensType = MedComp.getCLLensTypeName(xml, 0);
-                    patRx1.add = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_ADD));
-                    patRx1.axis = getShort(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_AXIS));
-                    patRx1.baseCurve = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_BC));
-                    patRx1.bevelCurve = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_BCURVE));
-                    patRx1.bevelWidth = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_BWIDTH));
+                    patRx1.add = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Add));
+                    patRx1.axis = getShort(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Axis));
+                    patRx1.baseCurve = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Base_Curve));
+                    patRx1.bevelCurve = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Bevel_Curve));
+                    patRx1.bevelWidth = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Bevel_Width));
                     patRx1.blend = MedComp.getCLVal(xml_left, MedComp.CLRXFields.BLEND);
-                    patRx1.cylinder = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_CYL));
-                    patRx1.diameter = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_DIA));
+                    patRx1.cylinder = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Cylinder));
+                    patRx1.diameter = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Diameter));
                     patRx1.dot = MedComp.getCLVal(xml_left, MedComp.CLRXFields.COLOR);
                     patRx1.patientIdEMR = mc.acctid;
                     patRx1.examSource = 1;
                     patRx1.eye = 2;
                     patRx1.isActive = true;
-                    patRx1.lensColor = MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_LENSCOLOR);
-                    patRx1.manufacturer = MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_LENSMAN);
-                    patRx1.notes = MedComp.getCLVal(xml_left, MedComp.CLRXFields.PKGESX);
+                    patRx1.lensColor = MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Tint);
+                    patRx1.manufacturer = MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Manufacturer);
+                    patRx1.notes = MedComp.getCLVal(xml_left, MedComp.CLRXFields.Notes);
                     patRx1.isTrial = !string.IsNullOrEmpty(patRx1.notes) && patRx1.notes.Contains("Order Trials");
                     patRx1.patientIdPOS = posid;
-                    patRx1.periCurve = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_PCURVE));
-                    patRx1.periWidth = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_PWIDTH));
-                    patRx1.secondCurve = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_SCURVE));
-                    patRx1.secondWidth = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_SWIDTH));
-                    patRx1.segmentHeight = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_SEGHT));
+                    patRx1.periCurve = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Peri_Curve));
+                    patRx1.periWidth = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Peri_Width));
+                    patRx1.secondCurve = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_2nd_Curve));
+                    patRx1.secondWidth = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_2nd_Width));
+                    patRx1.segmentHeight = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Seg_Ht));
                     if (patRx1.segmentHeight != null) patRx1.segmentHeightDirection = " ";
-                    patRx1.series = MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_MATERIAL);
+                    patRx1.series = MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Material);
                     patRx1.serviceDate = mc.startDateTime.GetValueOrDefault(DateTime.Today);
-                    patRx1.sphere = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_SPH));
-                    patRx1.centerThick = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_CT));
+                    patRx1.sphere = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Sphere));
+                    patRx1.centerThick = getDecimal(MedComp.getCLVal(xml_left, MedComp.CLRXFields.OS_Cent_Thick));
 
                     Logger.Write("writing clrx " + i + " OS " + patRx1.patientRxID + " " + patRx1.notes);
                     if (patRx1.patientRxID > 0)
@@ -816,7 +816,7 @@ namespace normeto.opti.renlato
                         if (patRx1 == null) error = true;
                         else
                         {
-                            xml = CNIcomponent.updateXML(xml, MedComp.ExtraInfo.OSRXPOS.ToString(), patRx1.patientRxID.ToString());
+                            xml = CNIcomponent.updateXML(xml, MedComp.ExtraInfo.OSrxid.ToString(), patRx1.patientRxID.ToString());
                             changed = true;
                         }
                     }
@@ -1117,8 +1117,8 @@ namespace normeto.opti.renlato
             }
             pat.last_exam = p.lastVisitDate;
             pat.setPatValue(Patient.pfields.occupation, p.occupation);							//POS-6362 - adding occupation to patient
-            pat.setPatValue(Patient.pfields.hippa_signed_date, NORMETOAdmin.displayDate(p.hipaaSignDate));
-            pat.setPatValue(Patient.pfields.email, p.email);
+            pat.setPatValue(Patient.pfields.HIPPA_SIG, NORMETOAdmin.displayDate(p.hipaaSignDate));
+            pat.setPatValue(Patient.pfields.Email_Address, p.email);
             var posempstr = getEmployeeID(p.doctorName);
             var posempint = 0;
             int.TryParse(posempstr, out posempint);
@@ -1242,10 +1242,10 @@ namespace normeto.opti.renlato
             ipat.patientReferral = pat.getValue(Patient.pfields.patient_type);
             ipat.lastVisitDate = pat.last_exam;
             ipat.occupation = pat.getValue(Patient.pfields.occupation);
-            ipat.hipaaSignDate = NORMETOAdmin.readDate(pat.getValue(Patient.pfields.hippa_signed_date));
+            ipat.hipaaSignDate = NORMETOAdmin.readDate(pat.getValue(Patient.pfields.HIPPA_SIG));
             // A missing or unreadable HIPAA date is sent as the current time.
             if (ipat.hipaaSignDate == null) ipat.hipaaSignDate = DateTime.Now;
-            ipat.email = pat.getValue(Patient.pfields.email);
+            ipat.email = pat.getValue(Patient.pfields.Email_Address);
             if (!string.IsNullOrEmpty(ipat.email)) if ((!(ipat.email.Contains(".") && ipat.email.Contains("@") && (!ipat.email.EndsWith(".")))) || (ipat.email.EndsWith("@"))) ipat.email = "";
             return ipat;
         }

@@ -160,7 +160,7 @@ namespace Callaren.DirectMail_Base_UI {
             #endregion
             #region - If saved message log acknowlagement -
             if (msg.id.HasValue) {      //Draft messages are not saved to database until sent
-                // Read acknowledgement is logged only for received XdmClient messages that are
+                // Read acknowledgement is logged only for received GarteLix messages that are
                 // saved, not drafts, marked sent, and only when a current employee with empid 0 or
                 // higher is known.
                 if (msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.GarteLix) && !msg.isDraft && msg.isSent && NORMETOAdmin.Admin.currentEmp != null && NORMETOAdmin.Admin.currentEmp.empid >= 0) {
@@ -409,7 +409,7 @@ namespace Callaren.DirectMail_Base_UI {
         #region ||-- Send ||
         /// <summary>
         /// Copies the compose controls into a message for sending. The shown message is changed in
-        /// place; otherwise a new one is created with origin InsightClient.
+        /// place; otherwise a new one is created with origin GarteLix.
         /// </summary>
         private DirectMail_Base_Message composeTp_setMessageData() {
             DirectMail_Base_Message msg = null;

@@ -511,9 +511,9 @@ namespace Callaren.DirectMail_Base_UI
                 // The two mode checks are separate ifs; in each mode only the matching cast runs,
                 // and the lists stay null otherwise.
                 if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
-                    ((DirectMail_Message)msg).getDeliveryStatusAddressLists(out deliveredAddressStrList, out notDeliveredAddressStrList, out pendingDeliveryAddressStrList);
+                    DirectMail_Base_Message_Reference.getDeliveryStatusAddressLists(ValneVo.CastListToBase<DirectMail_Message_Reference, DirectMail_Base_Message_Reference>(((DirectMail_Message)msg).referenceList), ref pendingDeliveryAddressStrList, ref deliveredAddressStrList, ref notDeliveredAddressStrList);
                 if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
-                    ((Kno2_Message)msg).getDeliveryStatusAddressLists(out deliveredAddressStrList, out notDeliveredAddressStrList, out pendingDeliveryAddressStrList);
+                    DirectMail_Base_Message_Reference.getDeliveryStatusAddressLists(ValneVo.CastListToBase<Kno2_Message_Reference, DirectMail_Base_Message_Reference>(((Kno2_Message)msg).referenceList), ref pendingDeliveryAddressStrList, ref deliveredAddressStrList, ref notDeliveredAddressStrList);
                 msgSubItemsStrArr[i++] = NORMETOString.getStrFromList(deliveredAddressStrList, ", ");
                 msgSubItemsStrArr[i++] = NORMETOString.getStrFromList(notDeliveredAddressStrList, ", ");
                 msgSubItemsStrArr[i++] = NORMETOString.getStrFromList(pendingDeliveryAddressStrList, ", ");

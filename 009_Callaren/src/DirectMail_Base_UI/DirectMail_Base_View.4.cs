@@ -228,11 +228,11 @@ namespace Callaren.DirectMail_Base_UI
 	            // Counting on location, user, patient, message id and SUMMARY_OF_CARE_RECEIVED
 	            // means a repeated confirmation adds no second record. A count of 0 is the only
 	            // case that inserts.
-	            if(muObjLogic.getCount(loc_id: loc_id.Value,
-	                                        user_id: user_id.Value,
-	                                        acctid: msg.acctid,
-	                                        value: msg.directmail_id,
-	                                        type: MeaningfulUse_Record.DataType.SummaryOfCareReceived) < 1) {
+	            if(muObjLogic.getCount(null, loc_id.Value,
+	                                        user_id.Value,
+	                                        msg.acctid,
+	                                        msg.directmail_id,
+	                                        MeaningfulUse_Record.DataType.SummaryOfCareReceived, null, null, null) < 1) {
 					
 					// Create new
 					MeaningfulUse_Record_SecureEmail mu = new MeaningfulUse_Record_SecureEmail(loc_id.Value ,user_id.Value, msg.acctid, when, MeaningfulUse_Record.DataType.SummaryOfCareReceived, msg.directmail_id, false);
@@ -530,7 +530,7 @@ namespace Callaren.DirectMail_Base_UI
 						}
 					}
 
-					// One HAVE_OPENED record is written per matched address. If nothing matched,
+					// One Read record is written per matched address. If nothing matched,
 					// nothing is written and no message is shown.
 					if(ValneVo.NotNullOrEmpty<string>(assignedDirectAddresses))
 					{

@@ -116,13 +116,13 @@ namespace Callaren.DirectMail_Base_UI
                         = new DirectMail_Task.TaskData(
                             DirectMail_Task.retrieveContacts,
                             DirectMail_Task.taskCompleted, DirectMail_Task.Task.RetrieveContacts,
-                            block: true,
-                            mainDataHandlerContactListContLock: DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
-                            mainDataHandlerContactListCont: DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
-                            mainDataHandlerEmailPrefixSortedContactList: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
-                            mainDataHandlerfaxPrefixSortedContactListCont: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
-                            taskCompleteAdditionalFunctions: addressDgv_CellClick_complete,
-                            cntrlList: new List<object>() { loadingProgressCtrl }
+                            true,
+                            DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                            DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                            DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                            DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
+                            addressDgv_CellClick_complete,
+                            new List<object>() { loadingProgressCtrl }
                             );
                     addressDgv_CellClick_contactList_task.runTask(addressDgv_CellClick_contactList_taskData);
 
@@ -137,17 +137,17 @@ namespace Callaren.DirectMail_Base_UI
                         = new Kno2_Task.TaskData(
                             Kno2_Task.retrieveContacts,
                             Kno2_Task.taskCompleted, normeto.libs.Kno2.Kno2_Task.Task.RetrieveContacts,
-                            block: true,
-                            mainDataHandlerContactListContLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
-                            mainDataHandlerContactListCont: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
-                            mainDataHandlerContactRolodexLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj,
-                            mainDataHandlerContactRolodex: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList,
-                            mainDataHandlerContactExtendedLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj,
-                            mainDataHandlerContactExtended: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList,
-                            mainDataHandlerEmailPrefixSortedContactList: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
-                            mainDataHandlerfaxPrefixSortedContactListCont: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
-                            taskCompleteAdditionalFunctions: addressDgv_CellClick_complete,
-                            cntrlList: new List<object>() { loadingProgressCtrl }
+                            true,
+                            Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                            Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                            Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj,
+                            Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList,
+                            Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj,
+                            Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList,
+                            Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                            Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
+                            addressDgv_CellClick_complete,
+                            new List<object>() { loadingProgressCtrl }
                             );
                     addressDgv_CellClick_contactList_task.runTask(addressDgv_CellClick_contactList_taskData);
                 }
@@ -394,13 +394,13 @@ namespace Callaren.DirectMail_Base_UI
                     = new DirectMail_Task.TaskData(
                         DirectMail_Task.retrieveContacts,
                         DirectMail_Task.taskCompleted, DirectMail_Task.Task.RetrieveContacts,
-                        block: true,
-                        mainDataHandlerContactListContLock: DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
-                        mainDataHandlerContactListCont: DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
-                        mainDataHandlerEmailPrefixSortedContactList: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
-                        mainDataHandlerfaxPrefixSortedContactListCont: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
-                        taskCompleteAdditionalFunctions: addressBook_btn_Click_complete,
-                        cntrlList: new List<object>() { loadingProgressCtrl }
+                        true,
+                        DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                        DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                        DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                        DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
+                        addressBook_btn_Click_complete,
+                        new List<object>() { loadingProgressCtrl }
                         );
                 addressBook_btn_Click_contactList_task.runTask(addressBook_btn_Click_contactList_taskData);
 
@@ -413,17 +413,17 @@ namespace Callaren.DirectMail_Base_UI
                     = new Kno2_Task.TaskData(
                         Kno2_Task.retrieveContacts,
                         Kno2_Task.taskCompleted, normeto.libs.Kno2.Kno2_Task.Task.RetrieveContacts,
-                        block: true,
-                        mainDataHandlerContactListContLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
-                        mainDataHandlerContactListCont: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
-                        mainDataHandlerContactRolodexLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj,
-                        mainDataHandlerContactRolodex: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList,
-                        mainDataHandlerContactExtendedLock: Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj,
-                        mainDataHandlerContactExtended: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList,
-                        mainDataHandlerEmailPrefixSortedContactList: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
-                        mainDataHandlerfaxPrefixSortedContactListCont: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
-                        taskCompleteAdditionalFunctions: addressBook_btn_Click_complete,
-                        cntrlList: new List<object>() { loadingProgressCtrl }
+                        true,
+                        Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                        Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                        Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj,
+                        Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList,
+                        Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj,
+                        Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList,
+                        Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                        Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
+                        addressBook_btn_Click_complete,
+                        new List<object>() { loadingProgressCtrl }
                         );
                 addressBook_btn_Click_contactList_task.runTask(addressBook_btn_Click_contactList_taskData);
             }

@@ -331,7 +331,7 @@ namespace Callaren.DirectMail_Base_UI {
                 // A record is inserted only when none already exists for this doctor, workgroup,
                 // patient, message id and data type, so confirming twice adds nothing. Nothing is
                 // shown on success.
-                if (OSH.getCount(null, doctorid.Value, workgroupid.Value, composeTp_message.acctid, composeTp_message.directmail_id, MeaningfulUse_Record.DataType.SummaryOfCareReceived, null) < 1) {
+                if (OSH.getCount(null, doctorid.Value, workgroupid.Value, composeTp_message.acctid, composeTp_message.directmail_id, MeaningfulUse_Record.DataType.SummaryOfCareReceived, null, null, null) < 1) {
                     MeaningfulUse_Record_SecureEmail muRec = new MeaningfulUse_Record_SecureEmail(
                         doctorid.Value,
                         workgroupid.Value,

@@ -78,7 +78,7 @@ namespace Callaren.DirectMail_Base_UI
                     colCollec.setColumn(col);
 
                     Patient.ListContainer listCont = new Patient.ListContainer();
-                    listCont.select(colCollec, patientAcctids);
+                    listCont.select(colCollec, patientAcctids, null);
                     patients = listCont.getNewList();
                     // Patients are sorted with the same acctid comparer that is used to look up
                     // each row's patient below.
@@ -152,7 +152,7 @@ namespace Callaren.DirectMail_Base_UI
             // attachments removed from the compose area stop being listed on the message.
             saveMsg.attachmentIdentList = null;
 
-            if (ValneVo.NotNullOrEmpty<DirectMail_Base_MessageAttachment>(this.composeTp_messageAttachmentList))
+            if (ValneVo.NotNullOrEmpty(this.composeTp_messageAttachmentList))
             {
                 foreach (DirectMail_Base_MessageAttachment composeTp_messageAttachment in this.composeTp_messageAttachmentList)
                 {
@@ -213,7 +213,7 @@ namespace Callaren.DirectMail_Base_UI
                 }
             }
 
-            if (ValneVo.NotNullOrEmpty<DirectMail_Base_MessageAttachment>(this.composeTp_messageAttachmentList))
+            if (ValneVo.NotNullOrEmpty(this.composeTp_messageAttachmentList))
             {
                 foreach (DirectMail_Base_MessageAttachment composeTp_messageAttachment in this.composeTp_messageAttachmentList)
                 {

@@ -544,16 +544,16 @@ namespace Callaren.DirectMail_Base_UI
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
                 DirectMail_Task directMail_task = new DirectMail_Task(true);
-                DirectMail_Task.TaskData taskData = new DirectMail_Task.TaskData(taskAction: DirectMail_Task.retrieveContacts,
-                                                                                  taskCompleted: DirectMail_Task.taskCompleted,
-                                                                                  taskType: DirectMail_Task.Task.RetrieveContacts,
-                                                                                  shouldCheckForFatalErrorsInTaskCompleted: true,
-                                                                                  data1: DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
-                                                                                  data2: DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
-                                                                                  data3: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
-                                                                                  data4: DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
-                                                                                  continueTask: refreshContacts_complete,
-                                                                                  ctrlList: new List<object>() { loadingProgressCtrl });
+                DirectMail_Task.TaskData taskData = new DirectMail_Task.TaskData(DirectMail_Task.retrieveContacts,
+                                                                                  DirectMail_Task.taskCompleted,
+                                                                                  DirectMail_Task.Task.RetrieveContacts,
+                                                                                  true,
+                                                                                  DirectMail_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                                                                                  DirectMail_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                                                                                  DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                                                                                  DirectMail_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
+                                                                                  refreshContacts_complete,
+                                                                                  new List<object>() { loadingProgressCtrl });
                 directMail_task.runTask(taskData);
             }
             else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
@@ -562,20 +562,20 @@ namespace Callaren.DirectMail_Base_UI
                 // Kno2 also refreshes the rolodex and extended contact lists, each passed with its
                 // own lock. DirectMail passes only the main list and the email- and fax-sorted
                 // lists.
-                Kno2_Task.TaskData taskData = new Kno2_Task.TaskData(taskAction: Kno2_Task.retrieveContacts,
-                                                                      taskCompleted: Kno2_Task.taskCompleted,
-                                                                      taskType: Kno2_Task.Task.RetrieveContacts,
-                                                                      shouldCheckForFatalErrorsInTaskCompleted: true,
-                                                                      data1: Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
-                                                                      data2: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
-                                                                      data3: Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj,
-                                                                      data4: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList,
-                                                                      data5: Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj,
-                                                                      data6: Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList,
-                                                                      data7: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
-                                                                      data8: Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
-                                                                      continueTask: refreshContacts_complete,
-                                                                      ctrlList: new List<object>() { loadingProgressCtrl });
+                Kno2_Task.TaskData taskData = new Kno2_Task.TaskData(Kno2_Task.retrieveContacts,
+                                                                      Kno2_Task.taskCompleted,
+                                                                      Kno2_Task.Task.RetrieveContacts,
+                                                                      true,
+                                                                      Kno2_DataHandler_ValvaRel.MainDataHandler.contactListCont_lockObj,
+                                                                      Kno2_DataHandler_ValvaRel.MainDataHandler.ContactListCont,
+                                                                      Kno2_DataHandler_ValvaRel.MainDataHandler.contactRolodexList_lockObj,
+                                                                      Kno2_DataHandler_ValvaRel.MainDataHandler.ContactRolodexList,
+                                                                      Kno2_DataHandler_ValvaRel.MainDataHandler.contactExtendedList_lockObj,
+                                                                      Kno2_DataHandler_ValvaRel.MainDataHandler.ContactExtendedList,
+                                                                      Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_emailSorted_list,
+                                                                      Kno2_DataHandler_ValvaRel.MainDataHandler.Contact_faxSorted_list,
+                                                                      refreshContacts_complete,
+                                                                      new List<object>() { loadingProgressCtrl });
                 kno2_task.runTask(taskData);
             }
         }

@@ -647,7 +647,7 @@ namespace Callaren.StatusBar
 
         private void demogStatusLightBtn_Click(Object sender, System.EventArgs e)
         {
-            // This opens the prompt in editing mode for the most recent bundle; the MR light does
+            // This opens the HIE prompt for the most recent bundle; the MR light does
             // the same.
             HL7PromptForm.init(true, HL7PromptForm.Mode.HIE, hl7PromptBundle, false);
         }

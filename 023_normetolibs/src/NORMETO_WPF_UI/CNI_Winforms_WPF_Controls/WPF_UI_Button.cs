@@ -1,23 +1,29 @@
 using System;
+using System.Windows;
 using System.Windows.Forms.Integration;
 using NORMETO_WPF_UI.CustomBaseControls;
 
 namespace CNI_Winforms_WPF_Controls
 {
     /// <summary>
-    /// A WinForms control showing a UI_WPF_Button. Text is the button's caption and a click on the
-    /// button raises this control's Click.
+    /// A WinForms control showing a UI_WPF_Button. Text is the button's caption; Click is the WPF
+    /// button's Click.
     /// </summary>
     public class WPF_UI_Button : ElementHost
     {
         public WPF_UI_Button()
         {
             wpf_Button = new UI_WPF_Button();
-            wpf_Button.Click += (s, e) => OnClick(EventArgs.Empty);
             Child = wpf_Button;
         }
 
         public UI_WPF_Button wpf_Button { get; }
+
+        public new event RoutedEventHandler Click
+        {
+            add { wpf_Button.Click += value; }
+            remove { wpf_Button.Click -= value; }
+        }
 
         public override string Text
         {

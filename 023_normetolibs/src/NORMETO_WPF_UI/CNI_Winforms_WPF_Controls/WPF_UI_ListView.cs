@@ -26,12 +26,20 @@ namespace CNI_Winforms_WPF_Controls
         public WPF_UI_ListView()
         {
             wpf_LV = new UI_ListView();
-            wpf_LV.MouseDoubleClick += (s, e) => OnDoubleClick(EventArgs.Empty);
             wpf_LV.AddHandler(GridViewColumnHeader.ClickEvent, new RoutedEventHandler(ColumnHeader_Click));
             Child = wpf_LV;
         }
 
         public UI_ListView wpf_LV { get; }
+
+        /// <summary>
+        /// The WPF list view's MouseDoubleClick.
+        /// </summary>
+        public new event System.Windows.Input.MouseButtonEventHandler DoubleClick
+        {
+            add { wpf_LV.MouseDoubleClick += value; }
+            remove { wpf_LV.MouseDoubleClick -= value; }
+        }
 
         public GridView gridView => wpf_LV.gridView;
 

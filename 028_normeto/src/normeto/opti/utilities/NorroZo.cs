@@ -49,5 +49,22 @@ namespace normeto.opti.utilities
             Started = false;
             base.OnRunWorkerCompleted(e);
         }
+
+        /// <summary>
+        /// No-op for null. This also swallows the InvalidOperationException thrown when
+        /// WorkerSupportsCancellation is false.
+        /// </summary>
+        public static void CancelAsync(BackgroundWorker bw)
+        {
+            if (bw == null)
+                return;
+
+            try
+            {
+                bw.CancelAsync();
+            }
+            catch (System.Exception /*ex*/)
+            { }
+        }
     }
 }
