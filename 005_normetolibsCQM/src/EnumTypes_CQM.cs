@@ -34,7 +34,21 @@ namespace normeto.libs.CQM
             [System.ComponentModel.Description("Meaningful Use")]
             MeaningfulUse,
             [System.ComponentModel.Description("MIPS")]
-            MIPS
+            MIPS,
+            MU3,
+            AOAMORE,
+            AOAMore_2016,
+            _ECQM,
+            QDM,
+            Ep,
+            eMeasure,
+            ExpandedCQM,
+            AoaRegistry,
+            AHRQ_2011_12,
+            _2015_CMS_eCQMs,
+            _2016_CMS_eCQMs,
+            Custom,
+            QrdaCat1_2017
         }
 
         /// <summary>
@@ -56,7 +70,9 @@ namespace normeto.libs.CQM
             [System.ComponentModel.Description("2021")]
             v2021,
             [System.ComponentModel.Description("2022")]
-            v2022
+            v2022,
+            V5_7,
+            v8_1
         }
 
         /// <summary>
@@ -183,7 +199,11 @@ namespace normeto.libs.CQM
             DiagnosticStudyOrder,
             Diagnosis,
             EncounterActive,
-            CommunicationFromProviderToPatient
+            CommunicationFromProviderToPatient,
+            ProcedureDevice,
+            ProcedureIntervention,
+            Characteristic,
+            PatientCharacteristicTelecom
         }
 
         public enum QrdaCat1SubEntryType
@@ -201,7 +221,15 @@ namespace normeto.libs.CQM
             [System.ComponentModel.Description("eCQM")]
             eCqm,
             [System.ComponentModel.Description("CQM")]
-            Cqm
+            Cqm,
+            CMS,
+            PQRS,
+            Process,
+            Outcome,
+            SingleCMS,
+            SingleStandard,
+            Proportion,
+            ContinuousVariable
         }
 
         #endregion enum - measureType
@@ -318,7 +346,8 @@ namespace normeto.libs.CQM
             Ethnicity,
             Race,
             Payer,
-            ZipCode
+            ZipCode,
+            MedicaidStatus
         }
 
         #endregion enum - stratification
@@ -456,7 +485,34 @@ namespace normeto.libs.CQM
             ReasonDepressionScreeningNotDone,
             ReasonNotOrdered,
             DischargeDisposition,
-            Screening
+            Screening,
+            DispositionAct,
+            Patient,
+            Result,
+            ResultPositive,
+            ResultNegative,
+            EncounterEmergency,
+            EncounterInpatient,
+            DiagnosisActive,
+            DiagnosisResolved,
+            DiagnosisActiveQDM,
+            DiagnosisResolvedQDM,
+            LaboratoryTestResult,
+            MedicationDiscrepancyObservation,
+            EncounterDiagnosis,
+            Result_Code,
+            Result_DisplayCode,
+            Result_ResultQuantity,
+            Result_Value_Quantity_Value,
+            Result_ResultText,
+            Result_ResultText_Text,
+            Result_Value_Quantity_Value_ValueString_Value,
+            Result_Value_Quantity_Value_ValueString_Value_Value,
+            Relevant_period_Start,
+            Source,
+            Source_Id,
+            Source_Data,
+            StartNormalOrAbnormal
         }
         #endregion enum - DataType
     }

@@ -179,13 +179,13 @@ namespace normeto.libs
                     // other language code leaves the xml unchanged.
                     if (language == null)
                     {
-                      mc.xml = CNIcomponent.updateXML(mc.xml, ((int)normeto.opti.scale.Scales.LANGUAGE).ToString(), "Patient Declined to Specify");
-                      mc.xml = CNIcomponent.updateXML(mc.xml, ((int)normeto.opti.scale.Scales.LANGUAGE).ToString() + "r", "[ASKU]");
+                      mc.xml = CNIcomponent.updateXML(mc.xml, (MedComp.FID_PREFERRED_LANGUAGE).ToString(), "Patient Declined to Specify");
+                      mc.xml = CNIcomponent.updateXML(mc.xml, (MedComp.FID_PREFERRED_LANGUAGE).ToString() + "r", "[ASKU]");
                     }
                     else if (language.Code == "en-US")
                     {
-                      mc.xml = CNIcomponent.updateXML(mc.xml, ((int)normeto.opti.scale.Scales.LANGUAGE).ToString(), "English");
-                      mc.xml = CNIcomponent.updateXML(mc.xml, ((int)normeto.opti.scale.Scales.LANGUAGE).ToString() + "r", "[eng]");
+                      mc.xml = CNIcomponent.updateXML(mc.xml, (MedComp.FID_PREFERRED_LANGUAGE).ToString(), "English");
+                      mc.xml = CNIcomponent.updateXML(mc.xml, (MedComp.FID_PREFERRED_LANGUAGE).ToString() + "r", "[eng]");
                     }
                     break;
                 }
@@ -195,21 +195,21 @@ namespace normeto.libs
               break;
             case "raceCode":
               SelectableItem rc = readCode(child, nsmgr);
-              mc.xml = CNIcomponent.updateXML(mc.xml, ((int)normeto.opti.scale.Scales.RACE).ToString(), rc.Text);
-              mc.xml = CNIcomponent.updateXML(mc.xml, ((int)normeto.opti.scale.Scales.RACE).ToString() + "r", "[" + rc.Code + "]");
+              mc.xml = CNIcomponent.updateXML(mc.xml, (MedComp.FID_RACE).ToString(), rc.Text);
+              mc.xml = CNIcomponent.updateXML(mc.xml, (MedComp.FID_RACE).ToString() + "r", "[" + rc.Code + "]");
               break;
             // Matched by its literal prefixed name, so it is only found when the document uses the
             // "sdtc" prefix. It is stored under a separate scale from raceCode, so both can be
             // present.
             case "sdtc:raceCode":
               SelectableItem sdtcrc = readCode(child, nsmgr);
-              mc.xml = CNIcomponent.updateXML(mc.xml, ((int)normeto.opti.scale.Scales.HL7_RACE_2011).ToString(), sdtcrc.Text);
-              mc.xml = CNIcomponent.updateXML(mc.xml, ((int)normeto.opti.scale.Scales.HL7_RACE_2011).ToString() + "r", "[" + sdtcrc.Code + "]");
+              mc.xml = CNIcomponent.updateXML(mc.xml, (MedComp.FID_RACE_MORE_GRANULAR).ToString(), sdtcrc.Text);
+              mc.xml = CNIcomponent.updateXML(mc.xml, (MedComp.FID_RACE_MORE_GRANULAR).ToString() + "r", "[" + sdtcrc.Code + "]");
               break;
             case "ethnicGroupCode":
               SelectableItem egc = readCode(child, nsmgr);
-              mc.xml = CNIcomponent.updateXML(mc.xml, ((int)normeto.opti.scale.Scales.ETHNIC_GROUP).ToString(), egc.Text);
-              mc.xml = CNIcomponent.updateXML(mc.xml, ((int)normeto.opti.scale.Scales.ETHNIC_GROUP).ToString() + "r", "[" + egc.Code + "]");
+              mc.xml = CNIcomponent.updateXML(mc.xml, (MedComp.FID_ETHNICITY).ToString(), egc.Text);
+              mc.xml = CNIcomponent.updateXML(mc.xml, (MedComp.FID_ETHNICITY).ToString() + "r", "[" + egc.Code + "]");
               break;
           }
         }

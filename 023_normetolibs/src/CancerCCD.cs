@@ -240,7 +240,7 @@ namespace normeto.libs
 
             // The audit entry for copying demographics is written before any patient field is read
             // into the document.
-            patW.alAddWrapPat.convertAndAdd(DataActionType.Copy, "Copying Patient Demographics to Cancer CCD", new List<SubDataType>() { SubDataType.Demographics });
+            AuditLog_RecordAction.convertAndAdd(patW.alAddWrapPat, DataActionType.Copy, "Copying Patient Demographics to Cancer CCD", new List<SubDataType>() { SubDataType.Demographics });
             // The patient id carries the SSN as its extension under this fixed root. An empty ssn
             // still produces an id with this root.
             ccd.recordTarget[0].patientRole.id[0].root = "2.16.840.1.113883.4.1";
@@ -417,7 +417,7 @@ namespace normeto.libs
             {
                 // The audit entry is written only when a medcomps record exists, and before race
                 // and ethnicity are read from it.
-                alAddWrap.convertAndAdd(DataActionType.Copy, "Copying Race and Ethnicity from MedComps to Cancer CCD", new List<SubDataType>() { SubDataType.Demographics });
+                AuditLog_RecordAction.convertAndAdd(alAddWrap, DataActionType.Copy, "Copying Race and Ethnicity from MedComps to Cancer CCD", new List<SubDataType>() { SubDataType.Demographics });
                 SelectableItem selectableItem = medcomps[0].getSelectableItemForFid(MedComp.FID_RACE);
                 // getMatching gets the stored item plus the race lists sorted by code and by
                 // description. A match counts only if both its Code and its Text are non-empty.
@@ -712,7 +712,7 @@ namespace normeto.libs
                     // the range check.
                     if (diaginfo.diag == null || diaginfo.diag.code == null || string.IsNullOrEmpty(diaginfo.diag.code.Code)) continue;
 
-                    if (Code.codeInRange(icdCodesForCancerDiag, new Code(null, diaginfo.diag.code.Code, null, new CodeType(CodeType.Type.ICD9_CM)), includeSub1: true))
+                    if (Code.codeInRange(icdCodesForCancerDiag, new Code(null, diaginfo.diag.code.Code, null, new CodeType(CodeType.Type.ICD9_CM)), equals: true))
                         diaginfoList.Add(diaginfo);
                 }
             }

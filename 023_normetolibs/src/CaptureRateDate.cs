@@ -127,8 +127,8 @@ namespace normeto.libs
 
                     string test = MedComp.getValue(medComp.xml, 0);
 
-                    // Only the notes-only rich text value of the medical record goes into Notes.
-                    ValneVo.AddValue<string>(ref this.StatsProp.notes, medComp.getValue((int)Field.editControl_DisplayType.RichText_NotesOnly));
+                    // Only the Notes field (FID_NOTES) of the medical record goes into Notes.
+                    ValneVo.AddValue<string>(ref this.StatsProp.notes, medComp.getValue(MedComp.FID_NOTES));
                 }
                 else if (rec.obj is Trans)
                 {

@@ -1,5 +1,5 @@
 using normeto.opti.utilities;
-using RensaFen;
+using static normeto.opti.utilities.RensaFen;
 using DORSAREN;
 using System;
 using System.Collections.Generic;
@@ -334,7 +334,7 @@ namespace normeto.libs
                         returnCcdFileId, 0, true, false);
                     muRecordFile.sqlInsert<MU.MeaningfulUse_Record>(true);
 
-                    NORMETOAdmin.Admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.ElectronicAccess, batch_data.Acctid);
+                    NORMETOAdmin.Admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.ElectronicAccess, new int[] { batch_data.Acctid });
                     NORMETOAdmin.Admin.addUserLog(47, 1, null, 1, batch_data.Acctid);
 
                     // For the name, the patient held by ccdWrapper is tried before the database.

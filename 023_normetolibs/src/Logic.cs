@@ -216,8 +216,8 @@ namespace normeto.libs
                                     // Entries without a code value are skipped rather than treated
                                     // as a non-match that ends the search.
                                     if (pw.Problem == null || pw.Problem.code == null || string.IsNullOrEmpty(pw.Problem.code.Code)) { continue; }
-                                    Code c = new Code(codeVal: pw.Problem.code.Code, codeText: pw.Problem.code.Text, codingSystem: pw.Problem.code.CodingSystem, codingSystemVersionId: pw.Problem.code.CodingSystem);
-                                    if (!CodeRangeCollection.codeInRange(codeRangeColl, code: c, ignoreCodeText: true)) { continue; }
+                                    Code c = new Code(code: pw.Problem.code.Code, description: pw.Problem.code.Text, codeClass: null, codeSystem: pw.Problem.code.CodingSystem);
+                                    if (!CodeRangeCollection.codeInRange(codeRangeColl, targetCode: c)) { continue; }
                                     result = true; return (bool)result;
                                 }
                             }
@@ -226,8 +226,8 @@ namespace normeto.libs
                                 foreach (problemWrapper pw in promptColl.patWInfo.mcDiagListCont.list)
                                 {
                                     if (pw.Problem == null || pw.Problem.code == null || string.IsNullOrEmpty(pw.Problem.code.Code)) { continue; }
-                                    Code c = new Code(codeVal: pw.Problem.code.Code, codeText: pw.Problem.code.Text, codingSystem: pw.Problem.code.CodingSystem, codingSystemVersionId: pw.Problem.code.CodingSystem);
-                                    if (!CodeRangeCollection.codeInRange(codeRangeColl, code: c, ignoreCodeText: true)) { continue; }
+                                    Code c = new Code(code: pw.Problem.code.Code, description: pw.Problem.code.Text, codeClass: null, codeSystem: pw.Problem.code.CodingSystem);
+                                    if (!CodeRangeCollection.codeInRange(codeRangeColl, targetCode: c)) { continue; }
                                     result = true; return (bool)result;
                                 }
                             }

@@ -1085,14 +1085,14 @@ namespace normeto.libs
                         baseCqmStandard.includeAllTriggered = true;
                         baseCqmStandard.includeAll = true;
                         // The include-all root condition. The five children added below are joined
-                        // by RelationWithOrClause, so any one of them can match.
+                        // by OR, so any one of them can match.
                         baseCqmStandard.includeAllDataCond = new DataCondition(baseCqmStandard, null, ref lastId);
                         baseCqmStandard.includeAllDataCond.includeAll = true;
 
                         DataCondition cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.DiagnosticStudyPerformed, ref lastId);
                         ValneVo.Add<normeto.libs.CQM.Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
-                        cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.PerformingDiagnosticStudies;
-                        cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
+                        cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed;
+                        cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
                         // Only CPT codes count for this condition. The listed visit codes are
                         // gathered into a range collection.
                         cdc.requiredCodeSystemName = "CPT";
@@ -1169,22 +1169,22 @@ namespace normeto.libs
 
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.DiagnosticStudyPerformed, ref lastId);
                         ValneVo.Add<normeto.libs.CQM.Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
-                        cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicalEquipmentOrder;
-                        cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
+                        cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.DeviceOrder;
+                        cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
                         cdc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                         cdc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.Custom, "2.16.840.1.113883.3.6167.1.4.99"));
 
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.DispositionAct, ref lastId);
                         ValneVo.Add<normeto.libs.CQM.Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
-                        cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
+                        cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
                         cdc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                         cdc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.Custom, "2.16.840.1.113883.3.6167.1.4.99"));
 
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.Patient, ref lastId);
                         ValneVo.Add<normeto.libs.CQM.Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedureDevice;
-                        cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
+                        cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
                         cdc.boolValueTarget = true;
                         cdc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                         cdc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.Custom, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -1192,7 +1192,7 @@ namespace normeto.libs
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.PatientCharacteristic, ref lastId);
                         ValneVo.Add<normeto.libs.CQM.Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedureIntervention;
-                        cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
+                        cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
                         cdc.boolValueTarget = true;
                         cdc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                         cdc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.Custom, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -1245,7 +1245,7 @@ namespace normeto.libs
             {
                 foreach(DataCondition dc in baseStandard.includeAllDataCond.subColl.list)
                 {
-                    if (!dc.entryType.HasValue || !dc.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.PerformingDiagnosticStudies))
+                    if (!dc.entryType.HasValue || !dc.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed))
                         continue;
 
                     recursiveDataCondIntervention = dc;

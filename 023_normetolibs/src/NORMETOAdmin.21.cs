@@ -667,11 +667,12 @@ namespace normeto.libs
 		{
 			// The snapshot is stamped with local DateTime.Now, and getSnapShot looks snapshots up
 			// by that DateTime. Duplicate names are not rejected here; snapShotExists is the
-			// separate check.
+			// separate check. Quantity is location 1's own count; the other locations' counts
+			// travel in each item's xml.
 			SnapshotInv ssp = new SnapshotInv(DateTime.Now, name, 
-				SnapshotInv.framesString(getAllFrames(true),newRecord:true), 
-				SnapshotInv.contactsString(getAllContacts(),newRecord:true), 
-				SnapshotInv.miscsString(getAllInventoryItems(InventoryItemType.Misc),newRecord:true));
+				SnapshotInv.framesString(getAllFrames(true),1), 
+				SnapshotInv.contactsString(getAllContacts(),1), 
+				SnapshotInv.miscsString(getAllInventoryItems(InventoryItemType.Misc),1));
 
 			return Data.createSnapShotInv(ssp);
 		}

@@ -367,7 +367,7 @@ namespace normeto.libs
 					var settings = g.Settings;
 					settings.email.address = emailAddress;
 
-					data = settings.obj2json();
+					data = Utilities.obj2json(settings);
 					this.writeINIData(INI_FID_Types.GoogleSettings, data);
 				}
 				var userSettings = data.json2obj<normeto.opti.utilities.GoogleSettings>();
@@ -381,7 +381,7 @@ namespace normeto.libs
 						// refreshTokens returns a new email object, so the address is set again
 						// before saving.
 						userSettings.email.address = emailAddress;
-						this.writeINIData(INI_FID_Types.GoogleSettings, userSettings.obj2json());
+						this.writeINIData(INI_FID_Types.GoogleSettings, Utilities.obj2json(userSettings));
 					}
 					return userSettings.email.access_token;
 				}

@@ -166,7 +166,7 @@ namespace normeto.libs
             }
             // This strips the last path segment, so "C:\App\app.exe" gives "C:\App". On the
             // CurrentDirectory fallback, "C:\App\bin" gives "C:\App".
-            asm_location = asm_location.Substring(0, asm_location.LastIndexOf("\\"));
+            asm_location = asm_location.Substring(0, asm_location.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
             normeto.opti.utilities.Logger.Write("Executing file from " + asm_location);
 
             // Search order: the entry assembly's folder, the current directory, the system

@@ -383,7 +383,7 @@ namespace normeto.libs
                             if (oVal is List<SelectableItem>)
                             {
                                 SelectableItem[] curList = ((List<SelectableItem>)oVal).ToArray();
-                                string row_string = normeto.opti.utilities.Utilities.toString(curList);
+                                string row_string = normeto.opti.utilities.Utilities.toString(Array.ConvertAll(curList, i => i.Text));
                                 // Removes any square brackets from the joined item text.
                                 row_data[index++] = row_string.Replace("[", "").Replace("]", "");
                                 continue;

@@ -548,8 +548,8 @@ namespace normeto.libs {
                 initSection(entryList, null, null, false);
 
                 // add all the added notes to the list of items.
-                ValneVo.AddRange<ClinicalNote, object>(ref itemList,
-                    addedClinicalNoteList);
+                ValneVo.AddRange<object>(ref itemList,
+                    addedClinicalNoteList?.Cast<object>().ToList());
             }
         }
 

@@ -122,10 +122,10 @@ namespace normeto.libs {
                                 var patRaceCollDataCond2 = ValneVo.SearchList_GetFirstMatching(patRaceCollDataCond, measureSettings.dataConditionList, CQM.DataCondition.CompareCqmPortionType());
                                 if (patRaceCollDataCond2 == null || patRaceCollDataCond2.identColl == null || !ValneVo.NotNullOrEmpty(patRaceCollDataCond2.identColl.list)) throw new Exception();
 
-                                CQM.Identification identSearch = new CQM.Identification(populationCriteriaSplitIndex);
+                                CQM.Identification identSearch = new CQM.Identification(populationCriteriaSplitIndex, null);
                                 var patRaceCollDataSubCond = ValneVo.SearchList_GetFirstMatching(identSearch, patRaceCollDataCond2.identColl.list, CQM.Identification.CompareSplitIndex());
                                 if (patRaceCollDataSubCond == null || patRaceCollDataSubCond.subColl == null || !ValneVo.NotNullOrEmpty(patRaceCollDataSubCond.subColl.list)) throw new Exception();
-                                identSearch = new CQM.Identification(stats.index.Value);
+                                identSearch = new CQM.Identification(stats.index.Value, null);
                                 var raceDataSubCond = ValneVo.SearchList_GetFirstMatching(identSearch, patRaceCollDataSubCond.subColl.list, CQM.Identification.CompareSplitIndex());
                                 // The identifierStr found here is the only thing that identifies
                                 // the stratum in the output. It becomes the reference id below.
@@ -303,7 +303,7 @@ namespace normeto.libs {
 
                 //reference QDM
                 {
-                    var popSearch = new CQM.Identification(populationCriteriaSplitIndex);
+                    var popSearch = new CQM.Identification(populationCriteriaSplitIndex, null);
                     // The population must have an identifier. Otherwise this throws after the
                     // component has already been added and filled.
                     var pop = ValneVo.SearchList_GetFirstMatching(popSearch, dataCond.identColl.list, CQM.Identification.CompareSplitIndex());

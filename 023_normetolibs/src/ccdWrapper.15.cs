@@ -748,9 +748,9 @@ namespace normeto.libs
                     List<ClinicalQualityMeasureSpec> measInfosForEntry = null;
                     //
                     // EQUAL DATA non-include-all for this data
-                    if (ValneVo.Contains(measureTypes, EnumTypes_CQM.MeasureType.CQM))
+                    if (ValneVo.Contains(measureTypes, EnumTypes_CQM.MeasureType.Cqm))
                     {
-                        measInfoSearch.measureType = EnumTypes_CQM.MeasureType.CQM;
+                        measInfoSearch.measureType = EnumTypes_CQM.MeasureType.Cqm;
                         //
                         measInfosForEntry = ValneVo.SearchList_GetAllMatching(measInfoSearch, cqmMeasureListForEntry, ClinicalQualityMeasureSpec.CompareMeasureType());
                         //
@@ -761,9 +761,9 @@ namespace normeto.libs
                     }
                     //
                     // EQUIVALENT DATA non-include-all for this data
-                    else if (ValneVo.Contains(measureTypes, EnumTypes_CQM.MeasureType.eCQM))
+                    else if (ValneVo.Contains(measureTypes, EnumTypes_CQM.MeasureType.eCqm))
                     {
-                        measInfoSearch.measureType = EnumTypes_CQM.MeasureType.eCQM;
+                        measInfoSearch.measureType = EnumTypes_CQM.MeasureType.eCqm;
                         //
                         measInfosForEntry = ValneVo.SearchList_GetAllMatching(measInfoSearch, cqmMeasureListForEntry, ClinicalQualityMeasureSpec.CompareMeasureType());
                         //

@@ -246,7 +246,7 @@ namespace normeto.libs {
 			if(!string.IsNullOrEmpty(extension)){
 				string extensionToSet = extension;
 				if(removeSymbolsFromExtension)
-					extensionToSet = extension.getAlphaNumericStr(false,false);
+					extensionToSet = NORMETOString.getAlphaNumericStr(extension, false, false);
 				id.extension = extensionToSet;
 			}
 			return id;

@@ -551,11 +551,11 @@ namespace normeto.libs
             SelectableItem moreGranularEthnicity = null;
             // These five fields are the only demographics read from the medical components below.
             List<int> fidLis = new List<int>();
-            fidLis.Add((int)Field.PatientListField.lang);
-            fidLis.Add((int)Field.PatientListField.race);
-            fidLis.Add((int)Field.PatientListField.race2);
-            fidLis.Add((int)Field.PatientListField.ethnic);
-            fidLis.Add((int)Field.PatientListField.ethnic2);
+            fidLis.Add(MedComp.FID_PREFERRED_LANGUAGE);
+            fidLis.Add(MedComp.FID_RACE);
+            fidLis.Add(MedComp.FID_RACE_MORE_GRANULAR);
+            fidLis.Add(MedComp.FID_ETHNICITY);
+            fidLis.Add(MedComp.FID_ETHNICITY_GRANULAR);
 
             AuditLog_RecordAction.AddWrapper alAddWrapMedComp = null;
             List<FieldWrapper> patFieldWrapList = null;
@@ -574,7 +574,7 @@ namespace normeto.libs
                 // first.
                 ValneVo.Sort<FieldWrapper>(ref patFieldWrapList, FieldWrapper.GetFidComparer());
 
-                FieldWrapper fw = new FieldWrapper(new Field((int)Field.PatientListField.lang));
+                FieldWrapper fw = new FieldWrapper(new Field(MedComp.FID_PREFERRED_LANGUAGE));
                 FieldWrapper langFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
                 if (langFieldWrap != null && !string.IsNullOrEmpty(langFieldWrap.value))
                 {
@@ -584,7 +584,7 @@ namespace normeto.libs
                     language = ValneVo.SearchList_GetFirstMatching<SelectableItem>(lang, SelectableItem.getLanguageCodeSortedList(), SelectableItem.CompareCode());
                 }
 
-                fw = new FieldWrapper(new Field((int)Field.PatientListField.race));
+                fw = new FieldWrapper(new Field(MedComp.FID_RACE));
                 FieldWrapper raceFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
                 if (raceFieldWrap != null && !string.IsNullOrEmpty(raceFieldWrap.value))
                 {
@@ -592,7 +592,7 @@ namespace normeto.libs
                     race = ValneVo.SearchList_GetFirstMatching<SelectableItem>(raceSI, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
                 }
 
-                fw = new FieldWrapper(new Field((int)Field.PatientListField.race2));
+                fw = new FieldWrapper(new Field(MedComp.FID_RACE_MORE_GRANULAR));
                 FieldWrapper moreGranularRaceFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
                 if (moreGranularRaceFieldWrap != null && !string.IsNullOrEmpty(moreGranularRaceFieldWrap.value))
                 {
@@ -600,7 +600,7 @@ namespace normeto.libs
                     moreGranularRace = ValneVo.SearchList_GetFirstMatching<SelectableItem>(moreGranularRaceSI, SelectableItem.getMoreGranularRaceCodeSortedList(), SelectableItem.CompareCode());
                 }
 
-                fw = new FieldWrapper(new Field((int)Field.PatientListField.ethnic));
+                fw = new FieldWrapper(new Field(MedComp.FID_ETHNICITY));
                 FieldWrapper ethnicityFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
                 if (ethnicityFieldWrap != null && !string.IsNullOrEmpty(ethnicityFieldWrap.value))
                 {
@@ -625,7 +625,7 @@ namespace normeto.libs
                     }
                 }
 
-                fw = new FieldWrapper(new Field((int)Field.PatientListField.ethnic2));
+                fw = new FieldWrapper(new Field(MedComp.FID_ETHNICITY_GRANULAR));
                 FieldWrapper moreGranularEthnicityFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
                 if (moreGranularEthnicityFieldWrap != null && !string.IsNullOrEmpty(moreGranularEthnicityFieldWrap.value))
                 {

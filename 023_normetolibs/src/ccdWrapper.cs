@@ -180,8 +180,8 @@ namespace normeto.libs
         {
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
 
-            this.comp = NORMETOAdmin.Admin.AppDataCont.getCompany();
-            this.locationList = NORMETOAdmin.Admin.AppDataCont.getLocations();
+            this.comp = NORMETOAdmin.Admin.AppDataCont.getCompany(false);
+            this.locationList = NORMETOAdmin.Admin.AppDataCont.getLocations(false);
             this.currentLocation = ValneVo.SearchList_GetFirstMatching<NORMETOLocation>(new NORMETOLocation(NORMETOAdmin.Admin.locid), this.locationList, NORMETOLocation.CompareLocid());
 
             // Visits given to the constructor are used as they are. Otherwise they are loaded,

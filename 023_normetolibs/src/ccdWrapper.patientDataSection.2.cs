@@ -9,12 +9,6 @@ using normeto.opti.utilities;
 using normeto.libs.CQM;
 using normeto.opti.umls;
 using normeto.libs.Interface;
-using normeto.libs.Interface.BarcodeScan;
-using normeto.libs.Interface.Covews;
-using normeto.libs.Interface.FileSender;
-using normeto.libs.Interface.Hl7;
-using normeto.libs.Interface.Reporting;
-using normeto.libs.Interface.WebCam;
 using static normeto.libs.Logic;
 using normeto.opti.utilities;
 

@@ -634,21 +634,21 @@ namespace normeto.libs
                                                 break;
                                             }
                                             // Put data in the displayName of the code and set the nullflavors to indicate the uncertainty.
-                                            else if (observationResult.ObservationCode != null && !(BasicUtilities.IsAnyCqmCode(observationResult.ObservationCode.NameOfCodingSystem)) && !(string.IsNullOrEmpty(observationResult.ObservationCode.Text)))
+                                            else if (observationResult.ObsID != null && !(BasicUtilities.IsAnyCqmCode(observationResult.ObsID.CodingSystem)) && !(string.IsNullOrEmpty(observationResult.ObsID.Name)))
                                             {
                                                 // Only reached when the coding system fails
                                                 // IsAnyCqmCode and the code has text. Otherwise this
                                                 // result adds nothing and the loop moves on to the
                                                 // previous one.
                                                 CCD_SDTC.CD valueCode = new CCD_SDTC.CD();
-                                                valueCode.displayName = observationResult.ObservationCode.Text;
-                                                valueCode.codeSystemName = observationResult.ObservationCode.NameOfCodingSystem;
+                                                valueCode.displayName = observationResult.ObsID.Name;
+                                                valueCode.codeSystemName = observationResult.ObsID.CodingSystem;
 
                                                 // Without an identifier the code carries nullFlavor
                                                 // UNK but keeps displayName and codeSystemName, so
                                                 // the text still reaches the document.
-                                                if (!string.IsNullOrEmpty(observationResult.ObservationCode.Identifier))
-                                                    valueCode.code = observationResult.ObservationCode.Identifier;
+                                                if (!string.IsNullOrEmpty(observationResult.ObsID.Code))
+                                                    valueCode.code = observationResult.ObsID.Code;
                                                 else
                                                     valueCode.nullFlavor = "UNK";
 

@@ -300,7 +300,7 @@ namespace normeto.libs
                 List<POCD_MT000040EntryRelationship> entryRelationships = null;
                 // Only encounterDiagnosis children are passed. The base diagnosis_sub_acts adds
                 // nothing, so entryRelationship depends on what an override supplies.
-                diagnosis_sub_acts(dataWrap.dataWrapListDataTypeIdSorted, new List<EnumTypes_CQM.DataType>(new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.encounterDiagnosis }), ref entryRelationships);
+                diagnosis_sub_acts(dataWrap.dataWrapListDataTypeIdSorted, new List<EnumTypes_CQM.DataType>(new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.EncounterDiagnosis }), ref entryRelationships);
 
                 encounter.entryRelationship = ValneVo.ToArray(entryRelationships);
 
@@ -403,7 +403,7 @@ namespace normeto.libs
 
                 List<POCD_MT000040EntryRelationship> reasons = null;
                 // Only reason children are searched, and each becomes an RSON relationship.
-                reasonObservations(dataWrap.dataWrapListDataTypeIdSorted, new List<EnumTypes_CQM.DataType>(new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.reason }),
+                reasonObservations(dataWrap.dataWrapListDataTypeIdSorted, new List<EnumTypes_CQM.DataType>(new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.Reason }),
                     x_ActRelationshipEntryRelationship.RSON, ref reasons);
 
                 procedure.entryRelationship = ValneVo.ToArray(reasons);
@@ -497,6 +497,66 @@ namespace normeto.libs
                 ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.59", null, "2016-02-01"));
 
                 return templateIdList;
+            }
+
+            protected virtual POCD_MT000040Entry createPhysicalExamPerformedV2(CqmStandard cqmStandard, DataWrapper dataWrap)
+            {
+                if (cqmStandard == null || dataWrap == null || dataWrap.Code == null) return null;
+
+                POCD_MT000040Entry entry = new POCD_MT000040Entry();
+                entry.typeCode = x_ActRelationshipEntry.DRIV;
+
+                POCD_MT000040Observation observation = new POCD_MT000040Observation();
+                entry.Item = observation;
+
+                observation.classCode = "OBS";
+                observation.moodCode = x_ActMoodDocumentObservation.EVN;
+                if (dataWrap.negation)
+                {
+                    observation.negationIndSpecified = true;
+                    observation.negationInd = true;
+                }
+
+                observation.templateId = ValneVo.ToArray<II>(physicalExamPerformedV2TemplateId());
+
+                observation.id = new II[] { createIdForDataWrapGuid(dataWrap) };
+
+                CD examCode = null;
+                entry_code(dataWrap, ref examCode);
+                observation.code = examCode;
+
+                observation.text = new ED();
+                observation.text.Text = new string[1];
+                StringBuilder sb = new StringBuilder("Physical Exam, Performed");
+                if (dataWrap.negation && !String.IsNullOrEmpty(dataWrap.negationValueSetName)) sb.Append(": ").Append(dataWrap.negationValueSetName);
+                else if (!String.IsNullOrEmpty(dataWrap.Code.Description)) sb.Append(": ").Append(dataWrap.Code.Description);
+                observation.text.Text[0] = sb.ToString();
+
+                observation.statusCode = createStatusCode(entryStatus.Completed);
+
+                observation.effectiveTime = parentCcdWrap.createTimeIntervalWithLowHigh(dataWrap.startDate, dataWrap.endDate, true, 1, true, true);
+
+                // The result: a coded value, else a quantity, else nothing.
+                if (dataWrap.ValueCode != null && !String.IsNullOrEmpty(dataWrap.ValueCode.CodeStr))
+                    observation.value = new ANY[] { createCode(dataWrap.ValueCode.CodeStr, dataWrap.ValueCode.CodeSystem, null, dataWrap.ValueCode.Description, null, dataWrap.ValueCode.nullFlavor) };
+                else if (dataWrap.numericValue != null && dataWrap.numericValue.DecimalValue.HasValue)
+                {
+                    PQ valuePQ = new PQ();
+                    valuePQ.value = dataWrap.numericValue.DecimalValue.Value.ToString();
+                    if (!String.IsNullOrEmpty(dataWrap.numericValue.Unit)) valuePQ.unit = dataWrap.numericValue.Unit;
+                    observation.value = new ANY[] { valuePQ };
+                }
+
+                List<POCD_MT000040Author> author = null;
+                entry_author(dataWrap, ref author);
+                observation.author = ValneVo.ToArray(author);
+
+                List<POCD_MT000040EntryRelationship> reasons = null;
+                reasonObservations(dataWrap.dataWrapListDataTypeIdSorted, new List<EnumTypes_CQM.DataType>(new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.Reason }),
+                    x_ActRelationshipEntryRelationship.RSON, ref reasons);
+                observation.entryRelationship = ValneVo.ToArray(reasons);
+
+                return entry;
             }
 
             #endregion
@@ -651,6 +711,59 @@ namespace normeto.libs
                 ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.18", null, "2016-02-01"));
 
                 return templateIdList;
+            }
+
+            protected virtual POCD_MT000040Entry createDiagnosticStudyPerformedV2(CqmStandard cqmStandard, DataWrapper dataWrap)
+            {
+                if (cqmStandard == null || dataWrap == null || dataWrap.Code == null) return null;
+
+                POCD_MT000040Entry entry = new POCD_MT000040Entry();
+                entry.typeCode = x_ActRelationshipEntry.DRIV;
+
+                POCD_MT000040Observation observation = new POCD_MT000040Observation();
+                entry.Item = observation;
+
+                observation.classCode = "OBS";
+                observation.moodCode = x_ActMoodDocumentObservation.EVN;
+                if (dataWrap.negation)
+                {
+                    observation.negationIndSpecified = true;
+                    observation.negationInd = true;
+                }
+
+                observation.templateId = ValneVo.ToArray<II>(diagnosticStudyPerformedV2TemplateId());
+
+                observation.id = new II[] { createIdForDataWrapGuid(dataWrap) };
+
+                CD studyCode = null;
+                entry_code(dataWrap, ref studyCode);
+                observation.code = studyCode;
+
+                observation.text = new ED();
+                observation.text.Text = new string[1];
+                StringBuilder sb = new StringBuilder("Diagnostic Study, Performed");
+                if (dataWrap.negation && !String.IsNullOrEmpty(dataWrap.negationValueSetName)) sb.Append(": ").Append(dataWrap.negationValueSetName);
+                else if (!String.IsNullOrEmpty(dataWrap.Code.Description)) sb.Append(": ").Append(dataWrap.Code.Description);
+                observation.text.Text[0] = sb.ToString();
+
+                observation.statusCode = createStatusCode(entryStatus.Completed);
+
+                observation.effectiveTime = parentCcdWrap.createTimeIntervalWithLowHigh(dataWrap.startDate, dataWrap.endDate, true, 1, true, true);
+
+                List<POCD_MT000040Author> author = null;
+                entry_author(dataWrap, ref author);
+                observation.author = ValneVo.ToArray(author);
+
+                List<POCD_MT000040EntryRelationship> entryRelationshipList = null;
+                reasonObservations(dataWrap.dataWrapListDataTypeIdSorted, new List<EnumTypes_CQM.DataType>(new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.Reason }),
+                    x_ActRelationshipEntryRelationship.RSON, ref entryRelationshipList);
+
+                // The result goes into value, or (in overrides) into a REFR entryRelationship.
+                diagnosticStudyPerformed_setResult(ref entryRelationshipList, observation, dataWrap);
+
+                observation.entryRelationship = ValneVo.ToArray(entryRelationshipList);
+
+                return entry;
             }
             #endregion
 

@@ -108,7 +108,7 @@ namespace normeto.libs
 
             //This is the instruction/comments section
             ccdWrapper.assessmentSection assessSec = sectionColl.getSection<assessmentSection>(null);
-            string text1 = mc.getValue(((int)Utilities.achMedCompFieldsCode.instrux).ToString(), true, (int)Utilities.achMedCompFieldsCode.instrux, out alAddWrap);
+            string text1 = mc.getValue(((int)MedComp.FID_ASSESSMENT).ToString(), true, (int)MedComp.FID_ASSESSMENT, out alAddWrap);
             // Each read overwrites the local alAddWrap through its out parameter. Its data types
             // must be merged into the instance wrapper before the next read, or they are lost from
             // the Copy audit entry that Load writes.
@@ -176,7 +176,7 @@ namespace normeto.libs
             hcSec.createHealthConcernEntries(hclist);
 
             ccdWrapper.reasonForReferralSection reasonForReferralSec = sectionColl.getSection<reasonForReferralSection>(null);
-            string text2 = mc.getValue(((int)Utilities.achMedCompFieldsCode.referral).ToString(), true, (int)Utilities.achMedCompFieldsCode.referral, out alAddWrap);
+            string text2 = mc.getValue(((int)MedComp.FID_REASON_FOR_REFERRAL).ToString(), true, (int)MedComp.FID_REASON_FOR_REFERRAL, out alAddWrap);
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref this.alAddWrap, alAddWrap);
             if (!string.IsNullOrEmpty(text2))
                 reasonForReferralSec.itemList = new List<Object>(new Object[] { text2 });

@@ -34,8 +34,8 @@ namespace normeto.libs
 		protected override void generateHeader()
 		{
 			this.alAddWrap = null;
-			Company company = cqmCalc.AppDataCont.getCompany();
-			List<NORMETOLocation> ls = NORMETOAdmin.Admin.AppDataCont.getLocations();
+			Company company = cqmCalc.AppDataCont.getCompany(false);
+			List<NORMETOLocation> ls = NORMETOAdmin.Admin.AppDataCont.getLocations(false);
 			NORMETOLocation loc = ValneVo.SearchList_GetFirstMatching<NORMETOLocation>( new NORMETOLocation( NORMETOAdmin.Admin.locid ), ls, NORMETOLocation.CompareLocid() ) as NORMETOLocation;
 			List<MedComp> meds = cqmCalc.PatientDataCont.mcs_dateTimeSorted_list;
 			List<MedComp> medsReverse = ValneVo.getNewList<MedComp>( meds );
@@ -54,9 +54,9 @@ namespace normeto.libs
 			if ( this.provider == null )
 				this.provider = Employee.getFirstDoctor( cqmCalc.AppDataCont.getEmployees() );
 			if ( String.IsNullOrEmpty( this.npi ) )
-				this.npi = cqmCalc.AppDataCont.getCompany().getPlainGroupNPI( NORMETOAdmin.Admin.locid );
+				this.npi = cqmCalc.AppDataCont.getCompany(false).getPlainGroupNPI( NORMETOAdmin.Admin.locid );
 			if ( String.IsNullOrEmpty( this.tin ) )
-				this.tin = cqmCalc.AppDataCont.getCompany().getPlainTaxId( NORMETOAdmin.Admin.locid );
+				this.tin = cqmCalc.AppDataCont.getCompany(false).getPlainTaxId( NORMETOAdmin.Admin.locid );
 			// Only digits are kept. The NPI must then be 10 digits and the TIN 9, or they become
 			// null and the ids get nullFlavor NA.
 			this.npi = NORMETOString.getNumericStr( this.npi );
@@ -184,7 +184,7 @@ namespace normeto.libs
 			perfomer1.assignedEntity.representedOrganization.id = new CCD_SDTC.II[] { npiInd };
 			perfomer1.assignedEntity.representedOrganization.name = new CCD_SDTC.ON[1];
 			perfomer1.assignedEntity.representedOrganization.name[0] = new CCD_SDTC.ON();
-			perfomer1.assignedEntity.representedOrganization.name[0].Text = new string[] { cqmCalc.AppDataCont.getCompany().name };
+			perfomer1.assignedEntity.representedOrganization.name[0].Text = new string[] { cqmCalc.AppDataCont.getCompany(false).name };
 			docu.serviceEvent.performer = new CCD_SDTC.POCD_MT000040Performer1[1];
 			docu.serviceEvent.performer[0] = perfomer1;
 		}

@@ -29,8 +29,8 @@ namespace normeto.libs
 			// Audit data types are gathered per header, so any left from an earlier run are
 			// cleared before createPatientRole adds its own.
 			this.alAddWrap = null;
-			Company company = cqmCalc.AppDataCont.getCompany();
-			List<NORMETOLocation> ls = NORMETOAdmin.Admin.AppDataCont.getLocations();
+			Company company = cqmCalc.AppDataCont.getCompany(false);
+			List<NORMETOLocation> ls = NORMETOAdmin.Admin.AppDataCont.getLocations(false);
 			NORMETOLocation loc = ValneVo.SearchList_GetFirstMatching<NORMETOLocation>( new NORMETOLocation( NORMETOAdmin.Admin.locid ), ls, NORMETOLocation.CompareLocid() ) as NORMETOLocation;
 			List<MedComp> meds = cqmCalc.PatientDataCont.mcs_dateTimeSorted_list;
 			// Only the reversed list goes to the doctor lookup. meds is read below at index 0 for
@@ -48,9 +48,9 @@ namespace normeto.libs
 			// A missing NPI or TIN falls back to the company's group NPI or tax id for the current
 			// location.
 			if ( String.IsNullOrEmpty( this.npi ) )
-				this.npi = cqmCalc.AppDataCont.getCompany().getPlainGroupNPI( NORMETOAdmin.Admin.locid );
+				this.npi = cqmCalc.AppDataCont.getCompany(false).getPlainGroupNPI( NORMETOAdmin.Admin.locid );
 			if ( String.IsNullOrEmpty( this.tin ) )
-				this.tin = cqmCalc.AppDataCont.getCompany().getPlainTaxId( NORMETOAdmin.Admin.locid );
+				this.tin = cqmCalc.AppDataCont.getCompany(false).getPlainTaxId( NORMETOAdmin.Admin.locid );
 			// Only digits are kept. An NPI must then be 10 digits and a TIN 9, else it becomes
 			// null and its id gets nullFlavor NA. For example, "12-3456789" becomes "123456789"
 			// and is kept as a TIN.
@@ -186,7 +186,7 @@ namespace normeto.libs
 			perfomer1.assignedEntity.representedOrganization.id = new CCD_SDTC.II[] { npiInd };
 			perfomer1.assignedEntity.representedOrganization.name = new CCD_SDTC.ON[1];
 			perfomer1.assignedEntity.representedOrganization.name[0] = new CCD_SDTC.ON();
-			perfomer1.assignedEntity.representedOrganization.name[0].Text = new string[] { cqmCalc.AppDataCont.getCompany().name };
+			perfomer1.assignedEntity.representedOrganization.name[0].Text = new string[] { cqmCalc.AppDataCont.getCompany(false).name };
 			docu.serviceEvent.performer = new CCD_SDTC.POCD_MT000040Performer1[1];
 			docu.serviceEvent.performer[0] = perfomer1;
 		}

@@ -31,7 +31,7 @@ namespace normeto.libs
                     foreach (CqmStandard item in calcResult.StandColl.list)
                     {
                         // Only eCQM standards that have measure settings are rendered.
-                        if ((item.stand.HasValue && item.stand.Value.Equals(EnumTypes_CQM.CqmStandard.Ecqm) && item.measureSettingsColl != null) && ValneVo.NotNullOrEmpty<ClinicalQualityMeasureSpec>(item.measureSettingsColl.list))
+                        if ((item.stand.HasValue && item.stand.Value.Equals(EnumTypes_CQM.CqmStandard._ECQM) && item.measureSettingsColl != null) && ValneVo.NotNullOrEmpty<ClinicalQualityMeasureSpec>(item.measureSettingsColl.list))
                         {
                             foreach (ClinicalQualityMeasureSpec item2 in item.measureSettingsColl.list)
                             {
@@ -109,7 +109,7 @@ namespace normeto.libs
                                             // turns into data components. Keep both lists
                                             // identical so every coded population has a matching
                                             // line in the table text.
-                                            if (item4.cqmPortionType.HasValue && (item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.IPP) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NE) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NEX) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DE) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DEXCEP) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DEX)))
+                                            if (item4.cqmPortionType.HasValue && (item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.InitialPopulation) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Numerator) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NumeratorExclusion) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Denominator) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DenominatorException) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DenominatorExclusion)))
                                             {
                                                 strucDocItem = new StrucDocItem();
                                                 ValneVo.Add(ref list4, strucDocItem);
@@ -147,7 +147,7 @@ namespace normeto.libs
                                         ": " + statsCollection2.populationCount
                                                     };
                                                     StrucDocList strucDocList = new StrucDocList();
-                                                    if (ValneVo.NotNullOrEmpty<Stats>(statsCollection2.list))
+                                                    if (ValneVo.NotNullOrEmpty<CQM.Stats>(statsCollection2.list))
                                                     {
                                                         List<EnumTypes_CQM.StatsType> list6 = null;
                                                         // The demographic selection comes only from a
@@ -159,7 +159,7 @@ namespace normeto.libs
                                                             list6 = ccdWrapper_qrdaCat.DemogStatTypeList;
                                                         }
                                                         List<StrucDocItem> list7 = null;
-                                                        foreach (Stats item5 in statsCollection2.list)
+                                                        foreach (CQM.Stats item5 in statsCollection2.list)
                                                         {
                                                             // The five demographic breakdowns appear only when
                                                             // their type is in the parent's DemogStatTypeList.
@@ -244,7 +244,7 @@ namespace normeto.libs
                     {
                         // Only eCQM standards contribute entries, and this matches the filter used
                         // in generateHtml.
-                        if (!item.stand.HasValue || !item.stand.Value.Equals(EnumTypes_CQM.CqmStandard.Ecqm))
+                        if (!item.stand.HasValue || !item.stand.Value.Equals(EnumTypes_CQM.CqmStandard._ECQM))
                         {
                             continue;
                         }
@@ -518,7 +518,7 @@ namespace normeto.libs
                             // Only these six population types produce a component. This must be
                             // the same set that generateHtml lists, or the narrative and the
                             // entries will show different populations.
-                            if (!item.cqmPortionType.HasValue || (!item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.IPP) && !item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NE) && !item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NEX) && !item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DE) && !item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DEXCEP) && !item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DEX)))
+                            if (!item.cqmPortionType.HasValue || (!item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.InitialPopulation) && !item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Numerator) && !item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NumeratorExclusion) && !item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Denominator) && !item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DenominatorException) && !item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DenominatorExclusion)))
                             {
                                 continue;
                             }
@@ -526,27 +526,27 @@ namespace normeto.libs
                             // exactly one branch always assigns value and it never reaches
                             // createMeasureDataComponent as null.
                             CD value = null;
-                            if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.IPP))
+                            if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.InitialPopulation))
                             {
                                 value = createCode("IPOP", "2.16.840.1.113883.5.4", "ActCode", "initial patient population");
                             }
-                            else if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NE))
+                            else if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Numerator))
                             {
                                 value = createCode("NUMER", "2.16.840.1.113883.5.4", "ActCode", "Numerator");
                             }
-                            else if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NEX))
+                            else if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NumeratorExclusion))
                             {
                                 value = createCode("NUMEREX", "2.16.840.1.113883.5.4", "ActCode", "Numerator Exlclusions");
                             }
-                            else if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DE))
+                            else if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Denominator))
                             {
                                 value = createCode("DENOM", "2.16.840.1.113883.5.4", "ActCode", "Denominator");
                             }
-                            else if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DEXCEP))
+                            else if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DenominatorException))
                             {
                                 value = createCode("DENEXCEP", "2.16.840.1.113883.5.4", "ActCode", "Denominator Exceptions");
                             }
-                            else if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DEX))
+                            else if (item.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DenominatorExclusion))
                             {
                                 value = createCode("DENEX", "2.16.840.1.113883.5.4", "ActCode", "Denominator Exclusions");
                             }

@@ -101,28 +101,28 @@ namespace normeto.libs
                             // condition is skipped when it has no portion type or its type is none
                             // of the six population portions. Stratum conditions therefore never
                             // get a component of their own here.
-                            if (dataCond.cqmPortionType == null || !dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Initial_Population)
+                            if (dataCond.cqmPortionType == null || !dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.InitialPopulation)
                                              && !dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Numerator)
-                                             && !dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Numerator_Exclusions)
+                                             && !dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NumeratorExclusion)
                                              && !dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Denominator)
-                                             && !dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Denominator_Exceptions)
-                                             && !dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Denominator_Exclusions))
+                                             && !dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DenominatorException)
+                                             && !dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DenominatorExclusion))
                             { continue; }
 
                             // The filter above guarantees that one of these branches matches, so
                             // arrFirstVal is never null when passed on.
                             CD arrFirstVal = null;
-                            if (dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Initial_Population))
+                            if (dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.InitialPopulation))
                                 arrFirstVal = createCode("IPOP", "2.16.840.1.113883.5.4", "ActCode", "initial patient population");
                             else if (dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Numerator))
                                 arrFirstVal = createCode("NUMER", "2.16.840.1.113883.5.4", "ActCode", "Numerator");
-                            else if (dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Numerator_Exclusions))
+                            else if (dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NumeratorExclusion))
                                 arrFirstVal = createCode("NUMEREX", "2.16.840.1.113883.5.4", "ActCode", "Numerator Exlclusions");
                             else if (dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Denominator))
                                 arrFirstVal = createCode("DENOM", "2.16.840.1.113883.5.4", "ActCode", "Denominator");
-                            else if (dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Denominator_Exceptions))
+                            else if (dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DenominatorException))
                                 arrFirstVal = createCode("DENEXCEP", "2.16.840.1.113883.5.4", "ActCode", "Denominator Exceptions");
-                            else if (dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.Denominator_Exclusions))
+                            else if (dataCond.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DenominatorExclusion))
                                 arrFirstVal = createCode("DENEX", "2.16.840.1.113883.5.4", "ActCode", "Denominator Exclusions");
 
                             // The returned component is not used. A population with no stats for
@@ -220,14 +220,14 @@ namespace normeto.libs
                     }
 
 
-                    foreach (Stats stats in statsCol_2.list)
+                    foreach (CQM.Stats stats in statsCol_2.list)
                     {
                         II[] arrFirstVal = null;
                         CD arrSecondVal = null;
                         ANY[] arrThirdVal = null;
                         POCD_MT000040Reference[] arrFourthVal = null;
 
-                        if (stats.statsType.Equals(EnumTypes_CQM.StatsType.Stratum))
+                        if (stats.statsType.Equals(EnumTypes_CQM.StatsType.Stratification))
                         {
                             // A stratum row must carry an index. The lookups below go from the
                             // measure's Stratum condition to its identification for this split,
@@ -237,16 +237,16 @@ namespace normeto.libs
                             { throw new Exception(); }
 
                             DataCondition dataCond_find = new DataCondition();
-                            dataCond_find.cqmPortionType = EnumTypes_CQM.MeasurePortion.Stratum;
+                            dataCond_find.cqmPortionType = EnumTypes_CQM.MeasurePortion.Stratification;
                             DataCondition dataCond_2 = ValneVo.SearchList_GetFirstMatching<DataCondition>(dataCond_find, measureSettings.dataConditionList, DataCondition.CompareCqmPortionType());
                             if (dataCond_2 == null || dataCond_2.identColl == null || !ValneVo.NotNullOrEmpty(dataCond_2.identColl.list))
                             { throw new Exception(); }
-                            Identification ident_find = new Identification(populationCriteriaSplitIndex);
-                            Identification ident_2 = ValneVo.SearchList_GetFirstMatching<Identification>(ident_find, dataCond_2.identColl.list, Identification.CompareSplitIndex());
+                            CQM.Identification ident_find = new CQM.Identification(populationCriteriaSplitIndex, null);
+                            CQM.Identification ident_2 = ValneVo.SearchList_GetFirstMatching<CQM.Identification>(ident_find, dataCond_2.identColl.list, CQM.Identification.CompareSplitIndex());
                             if (ident_2 == null || ident_2.subColl == null || !ValneVo.NotNullOrEmpty(ident_2.subColl.list))
                             { throw new Exception(); }
-                            Identification ident_2a = new Identification(stats.index.Value);
-                            Identification ident_2a_2 = ValneVo.SearchList_GetFirstMatching<Identification>(ident_2a, ident_2.subColl.list, Identification.CompareSplitIndex());
+                            CQM.Identification ident_2a = new CQM.Identification(stats.index.Value, null);
+                            CQM.Identification ident_2a_2 = ValneVo.SearchList_GetFirstMatching<CQM.Identification>(ident_2a, ident_2.subColl.list, CQM.Identification.CompareSplitIndex());
                             if (ident_2a_2 == null || string.IsNullOrEmpty(ident_2a_2.identifierStr))
                             { throw new Exception(); }
                             List<CCD_SDTC.II> idList2 = null;
@@ -343,13 +343,13 @@ namespace normeto.libs
                             arrSecondVal = ccdWrapper.createCode("72826-1", "2.16.840.1.113883.6.1", "LOINC", "Race");
                             arrThirdVal = new ANY[] { ccdWrapper.createCode(item.Code, "2.16.840.1.113883.6.238", "Race &amp; Ethnicity - CDC", item.Text) };
                         }
-                        else if (stats.statsType.Equals(EnumTypes_CQM.StatsType.PrimaryPayer))
+                        else if (stats.statsType.Equals(EnumTypes_CQM.StatsType.Payer))
                         {
                             // The value does not use stats.targetStrValue. Every payer row is
                             // written as nullFlavor OTH with the CMS code D ("OTHER") as its
                             // translation. Both template ids are added whatever the MIPS
                             // submission type.
-                            if (demogStatTypeList == null || !demogStatTypeList.Contains(EnumTypes_CQM.StatsType.PrimaryPayer))
+                            if (demogStatTypeList == null || !demogStatTypeList.Contains(EnumTypes_CQM.StatsType.Payer))
                             {
                                 continue;
                             }
@@ -392,11 +392,11 @@ namespace normeto.libs
                 obsEntry_2.entryRelationship = ValneVo.ToArray(entryRelationshipList);
 
                 //now add source
-                Identification ident_find_2 = new Identification(populationCriteriaSplitIndex);
+                CQM.Identification ident_find_2 = new CQM.Identification(populationCriteriaSplitIndex, null);
                 // The source reference points at this population condition's identification for
                 // the current split. It is looked up only after the breakdowns are built, so a
                 // missing identifier throws after that work is done.
-                Identification ident_2_2 = ValneVo.SearchList_GetFirstMatching<Identification>(ident_find_2, dataCond.identColl.list, Identification.CompareSplitIndex());
+                CQM.Identification ident_2_2 = ValneVo.SearchList_GetFirstMatching<CQM.Identification>(ident_find_2, dataCond.identColl.list, CQM.Identification.CompareSplitIndex());
                 if (ident_2_2 == null || string.IsNullOrEmpty(ident_2_2.identifierStr))
                 { throw new Exception(); }
                 List<POCD_MT000040Reference> refList = null;

@@ -44,7 +44,7 @@ namespace normeto.libs
                     // lines than there are entries.
                     if (cqmStandard.statsColl != null && cqmStandard.statsColl.list.NotNullOrEmpty())
                     {
-                        foreach (Stats stats in cqmStandard.statsColl.list)
+                        foreach (CQM.Stats stats in cqmStandard.statsColl.list)
                             ValneVo.Add(ref entryColl, createServiceEncounterEntry(stats));
                     }
                 }
@@ -107,9 +107,9 @@ namespace normeto.libs
 
                     if (cqmStandard.statsColl != null && cqmStandard.statsColl.list.NotNullOrEmpty())
                     {
-                        foreach (Stats stats in cqmStandard.statsColl.list)
+                        foreach (CQM.Stats stats in cqmStandard.statsColl.list)
                         {
-                            if (!stats.statsType.Equals(EnumTypes_CQM.StatsType.EncounterStats))
+                            if (!stats.statsType.Equals(EnumTypes_CQM.StatsType.Encounter))
                                 continue;
 
                             if (!stats.occurrenceType.HasValue)

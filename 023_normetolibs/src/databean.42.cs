@@ -462,7 +462,7 @@ namespace normeto.libs {
                           TransP _tp = transpList[j];
                           if (_tp.transid == 0)
                             inv.finalBalTransP = _tp;
-                          else inv.pays.Add(_tp.Clone());
+                          else inv.pays.Add((TransP)_tp.Clone());
                         }
                       }
                       if (_bw != null) {

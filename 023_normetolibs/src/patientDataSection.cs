@@ -42,23 +42,23 @@ namespace normeto.libs
                             // measure.Value throws if a setting has no measure. A measure not
                             // listed here appends no code, so its line starts with the version or
                             // with ": ".
-                            if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DocumentCurrentMedications))
+                            if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm68))
                                 s_Meas.Append("CMS68");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DiabetesEyeExam))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm131))
                                 s_Meas.Append("CMS131");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DiabeticRetinopathyCommManageDiabetes))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm142))
                                 s_Meas.Append("CMS142");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.PrimaryOpenangleGlaucomaOpticNerveEval))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm143))
                                 s_Meas.Append("CMS143");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.ClosingtheReferralLoop))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm50))
                                 s_Meas.Append("CMS50");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DiabeticRetinopathyDocMaculaRetinopathySeverity))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm167))
                                 s_Meas.Append("CMS167");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.PreventiveCareAndScreeningTobaccoUseScreen))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm138))
                                 s_Meas.Append("CMS138");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.ControllingHighBloodPressure))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm165))
                                 s_Meas.Append("CMS165");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DiabetesHemoglobinA1cPoorControl))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm122))
                                 s_Meas.Append("CMS122");
                             // Example: DiabetesEyeExam with version 7 gives "CMS131v7".
                             if (measSpec.version.HasValue)
@@ -69,26 +69,26 @@ namespace normeto.libs
                             if (parentEntryWrapColl.measureType.Value.Equals(EnumTypes_CQM.MeasureType.PQRS))
                             {
                                 string pqrsMeasure = null;
-                                if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DocumentCurrentMedications))
+                                if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm68))
                                 {
-                                    if (dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.Encounter) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.Procedure))
+                                    if (dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed))
                                         pqrsMeasure = "(PQRS #130 NQF #0419)";
                                 }
-                                else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DiabetesEyeExam))
+                                else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm131))
                                 {
-                                    if (dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.Encounter) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudy))
+                                    if (dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed))
                                         pqrsMeasure = "(PQRS #117 NQF #0055)";
                                     else if (dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.Diagnosis))
                                         pqrsMeasure = "(PQRS #130 NQF#0419)";
                                 }
-                                else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DiabeticRetinopathyCommManageDiabetes))
+                                else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm142))
                                 {
-                                    if (dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.Encounter) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.Diagnosis) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.PhysicalExam) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.Communication))
+                                    if (dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.Diagnosis) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.CommunicationFromProviderToProvider))
                                         pqrsMeasure = "(PQRS #19 NQF#0089)";
                                 }
-                                else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.PrimaryOpenangleGlaucomaOpticNerveEval))
+                                else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm143))
                                 {
-                                    if (dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.Encounter) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.Diagnosis) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.PhysicalExam))
+                                    if (dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.Diagnosis) || dataWrap.entryType.Value.Equals(EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed))
                                         pqrsMeasure = "(PQRS #12 NQF #0086)";
                                 }
                                 // A measure or entry type without a reference leaves pqrsMeasure
@@ -99,23 +99,23 @@ namespace normeto.libs
                             // The title always follows the colon, e.g. "CMS131v7: Diabetes: Eye
                             // Exam".
                             s_Meas.Append(": ");
-                            if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DocumentCurrentMedications))
+                            if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm68))
                                 s_Meas.Append("Documentation of Current Medications in the Medical Record");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DiabetesEyeExam))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm131))
                                 s_Meas.Append("Diabetes: Eye Exam");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DiabeticRetinopathyCommManageDiabetes))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm142))
                                 s_Meas.Append("Diabetic Retinopathy: Communication with the Physician Managing Ongoing Diabetes");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.PrimaryOpenangleGlaucomaOpticNerveEval))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm143))
                                 s_Meas.Append("Primary Open-Angle Glaucoma (POAG): Optic Nerve Evaluation");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.ClosingtheReferralLoop))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm50))
                                 s_Meas.Append("Closing the Referral Loop: Receipt of Specialist Report");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DiabeticRetinopathyDocMaculaRetinopathySeverity))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm167))
                                 s_Meas.Append("Diabetic Retinopathy: Documentation of Presence or Absence of Macular Edema and Level of Severity of Retinopathy");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.PreventiveCareAndScreeningTobaccoUseScreen))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm138))
                                 s_Meas.Append("Preventive Care and Screening: Tobacco Use: Screening and Cessation Intervention");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.ControllingHighBloodPressure))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm165))
                                 s_Meas.Append("Controlling High Blood Pressure");
-                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.DiabetesHemoglobinA1cPoorControl))
+                            else if (measSpec.measure.Value.Equals(EnumTypes_CQM.ClinicalQualityMeasureType.Cqm122))
                                 s_Meas.Append("Diabetes: Hemoglobin A1c Poor Control");
                             // Lines are separated by an HTML break plus a newline. Nothing follows
                             // the last line, so a single setting yields no break.

@@ -161,12 +161,12 @@ namespace normeto.libs
             }
 
             /// <summary>
-            /// Returns null unless the stats are numeric and have both an occurrence type and a
+            /// Returns null unless the stats are encounter stats and have both an occurrence type and a
             /// start date.
             /// </summary>
-            public virtual POCD_MT000040Entry createServiceEncounterEntry(Stats stats)
+            public virtual POCD_MT000040Entry createServiceEncounterEntry(CQM.Stats stats)
             {
-                if (stats == null || !stats.statsType.Equals(EnumTypes_CQM.StatsType.Numeric) ||
+                if (stats == null || !stats.statsType.Equals(EnumTypes_CQM.StatsType.Encounter) ||
                     !stats.occurrenceType.HasValue ||
                     stats.dataWrap == null ||
                     !stats.dataWrap.startDate.HasValue)
@@ -192,9 +192,9 @@ namespace normeto.libs
                 bool lowFlavor = false;
                 bool highFlavor = false;
 
-                // The same start date goes to low for Start and to high for End. Any other
+                // The same start date goes to low for First and to high for Last. Any other
                 // occurrence type leaves both bounds null.
-                if (stats.occurrenceType.Value.Equals(EnumTypes_CQM.StatOccurrenceType.Start))
+                if (stats.occurrenceType.Value.Equals(EnumTypes_CQM.StatOccurrenceType.First))
                 {
                     lowTime = stats.dataWrap.startDate;
                     lowFlavor = true;

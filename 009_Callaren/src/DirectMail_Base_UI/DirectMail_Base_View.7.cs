@@ -222,7 +222,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 					// Only Direct and Kno2 modes produce an attachment. In any other mode nothing
 					// is added.
 					if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) attachment = DirectMail_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate);
-					else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) attachment = Kno2_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate, "CCD");
+					else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) attachment = Kno2_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate, "CCD", Confidentiality.Normal);
 
 					if (attachment != null) {
 						// Both the XML and the HTML copies are flagged as summary-of-care
@@ -237,7 +237,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 
 					attachment = null;
 					if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) attachment = DirectMail_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate);
-					else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) attachment = Kno2_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate, "CCD");
+					else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) attachment = Kno2_MessageAttachment.generateFrom(attachmentName, attachmentBytes, ccdCreationDate, "CCD", Confidentiality.Normal);
 
 					if (attachment != null) {
 						attachment.isSocCcd = true;
@@ -378,7 +378,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 			var pdfBytes = System.IO.File.ReadAllBytes(pdfPath);
 			DirectMail_Base_MessageAttachment attachment = null;
 			if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) attachment = DirectMail_MessageAttachment.generateFrom(fileName, pdfBytes, thisDate);
-			else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) attachment = Kno2_MessageAttachment.generateFrom(fileName, pdfBytes, thisDate);
+			else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) attachment = Kno2_MessageAttachment.generateFrom(fileName, pdfBytes, thisDate, null, Confidentiality.Normal);
 
 			if (attachment != null) composeTp_messageAttachmentList.Add(attachment);
 

@@ -195,7 +195,7 @@ namespace normeto.libs.Analytics
             this.lensferry_enabled                  = source.lensferry_enabled;
             this.codesafe_enabled                   = source.codesafe_enabled;
             this.eyecare_live_enabled               = source.eyecare_live_enabled;
-            this.dbTableInfoAnalyticsColl           = source.dbTableInfoAnalyticsColl.clone(partialClone, partialClone, null);
+            this.dbTableInfoAnalyticsColl           = (DatabaseTableInfoAnalyticsCollection)source.dbTableInfoAnalyticsColl.Clone(partialClone);
             this.tableStatusDT                      = source.tableStatusDT.cloneDataTable(copyData: partialClone, copySchema: !partialClone, preCopyColumnsAndTypesForMySql: partialClone);
 
             BaseCopy(source, copyId, partialClone);
@@ -899,11 +899,11 @@ namespace normeto.libs.Analytics
             hl7ServiceList = null;
             NORMETOAdmin.Admin.hl7ServiceSelect(
                 dbLoc       : RensaFen.DatabaseLocation.Local,
-                activeOnly  : true,
-                orderByName : true,
-                orderByType : 1,
-                search      : service,
-                list        : out hl7ServiceList
+                selectFromAllTbls : true,
+                orderTablesDesc : true,
+                limit : 1,
+                hl7Service : service,
+                hl7ServiceList : out hl7ServiceList
                 );
             ret.ohp_integration_enabled = hl7ServiceList.NotNullOrEmpty();
 
@@ -914,11 +914,11 @@ namespace normeto.libs.Analytics
             hl7ServiceList = null;
             NORMETOAdmin.Admin.hl7ServiceSelect(
                 dbLoc       : RensaFen.DatabaseLocation.Local,
-                activeOnly  : true,
-                orderByName : true,
-                orderByType : 1,
-                search      : service,
-                list        : out hl7ServiceList
+                selectFromAllTbls : true,
+                orderTablesDesc : true,
+                limit : 1,
+                hl7Service : service,
+                hl7ServiceList : out hl7ServiceList
                 );
             ret.khie_integration_enabled = hl7ServiceList.NotNullOrEmpty();
 
@@ -929,11 +929,11 @@ namespace normeto.libs.Analytics
             hl7ServiceList = null;
             NORMETOAdmin.Admin.hl7ServiceSelect(
                 dbLoc       : RensaFen.DatabaseLocation.Local,
-                activeOnly  : true,
-                orderByName : true,
-                orderByType : 1,
-                search      : service,
-                list        : out hl7ServiceList
+                selectFromAllTbls : true,
+                orderTablesDesc : true,
+                limit : 1,
+                hl7Service : service,
+                hl7ServiceList : out hl7ServiceList
                 );
             ret.myhealth_integration_enabled = hl7ServiceList.NotNullOrEmpty();
 
@@ -1071,21 +1071,21 @@ namespace normeto.libs.Analytics
             Nullable<int> num_nullable = null;
             DatabaseTableInfoAnalytics dbTableInfoAnalytics_iniFile;
 
-            str = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.UserLogIndex);
+            str = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.UserLog_Count);
             num = 0;
             num_nullable = null;
             if (!String.IsNullOrEmpty(str) && Int32.TryParse(str, out num)) { num_nullable = num; }
             dbTableInfoAnalytics_iniFile = new DatabaseTableInfoAnalytics(DatabaseTableInfoAnalytics.InfoSourceEnum.INI_Files, "user_log", num_nullable);
             ValneVo.Add(ref dbTableInfoAnalyticsList, dbTableInfoAnalytics_iniFile);
 
-            str = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.MCSLogIndex);
+            str = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.MCS_LOG_Count);
             num = 0;
             num_nullable = null;
             if (!String.IsNullOrEmpty(str) && Int32.TryParse(str, out num)) { num_nullable = num; }
             dbTableInfoAnalytics_iniFile = new DatabaseTableInfoAnalytics(DatabaseTableInfoAnalytics.InfoSourceEnum.INI_Files, "mcs_log", num_nullable);
             ValneVo.Add(ref dbTableInfoAnalyticsList, dbTableInfoAnalytics_iniFile);
 
-            str = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HL7EntityIndex);
+            str = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HL7Entity_Count);
             num = 0;
             num_nullable = null;
             if (!String.IsNullOrEmpty(str) && Int32.TryParse(str, out num)) { num_nullable = num; }

@@ -106,7 +106,7 @@ namespace normeto.libs.Analytics {
 		#endregion Parameters
 
 		#region Constructors
-		public CustomerAnalytics_Survey_ByEmpAndDay_Local() : base(databaseLocation: RensaFen.DatabaseLocation.Local) { }		
+		public CustomerAnalytics_Survey_ByEmpAndDay_Local() : base(dbLoc: RensaFen.DatabaseLocation.Local) { }		
 		public CustomerAnalytics_Survey_ByEmpAndDay_Local(int empid, int category, int subCategory, int year, int month, int day, long numericValue, string freeTextValue, object xmlObj = null) : this() {
 			this.empid = empid;
 			this.category = category;
@@ -402,7 +402,7 @@ namespace normeto.libs.Analytics {
 		/// Loads lists of records from the remote database, optionally filtered.
 		/// </summary>
 		public class ListContainer : NORMETOObjectListContainer<CustomerAnalytics_Survey_ByEmpAndDay_Local> {
-			public ListContainer() : base(databaseLocation: RensaFen.DatabaseLocation.Local, hash_key: null) { }
+			public ListContainer() : base(dbLoc: RensaFen.DatabaseLocation.Local) { }
 			public bool select(bool? uploaded) {
 				SqlColumnCollection sqlColColl = new SqlColumnCollection(normeto.opti.utilities.ValneVo.getNewList<SqlColumn>(CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic));
 				SqlQueryConditionCollection sqlQCondColl = new SqlQueryConditionCollection();
@@ -412,7 +412,7 @@ namespace normeto.libs.Analytics {
 					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("uploaded"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, uploaded.Value), SqlQueryCondition.Operator.EqualTo));
 				}				
-				return this.sqlSelect(queryLimit: null, sqlColColl: sqlColColl, sqlQCondColl: sqlQCondColl, distinct: false);
+				return this.sqlSelect(tableNumber: null, colColl: sqlColColl, condColl: sqlQCondColl);
 			}			
 			public bool select(int? empid, int? category, int? subCategory, DateTime? lessThanOrEqualTo_date, bool orderByDateDesc, ThreadWrapper threadWrap) {
 				SqlColumnCollection sqlColColl = new SqlColumnCollection(normeto.opti.utilities.ValneVo.getNewList<SqlColumn>(CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic));
@@ -441,9 +441,9 @@ namespace normeto.libs.Analytics {
 					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					// Sorts by date descending. There is no query limit, so all matching rows are
 					// returned.
-					sqlQCondColl.setColumn(new SqlQueryCondition(conditionType: SqlQueryCondition.ParameterType.OrderBy, sqlColList: new List<SqlColumn>(new SqlColumn[] { sqlCol }), val: "desc", groupByClauseType: 0));
+					sqlQCondColl.setColumn(new SqlQueryCondition(paramType: SqlQueryCondition.ParameterType.OrderBy, colList: new List<SqlColumn>(new SqlColumn[] { sqlCol }), value: "desc", index: 0));
 				}
-				return this.sqlSelect(queryLimit: null, sqlColColl: sqlColColl, sqlQCondColl: sqlQCondColl, distinct: false, threadWrap: threadWrap);
+				return this.sqlSelect(tableNumber: null, colColl: sqlColColl, condColl: sqlQCondColl, forRefresh: false, bwWrap: threadWrap);
 			}
 		}
 		#endregion ListContainer
@@ -453,7 +453,7 @@ namespace normeto.libs.Analytics {
 		/// Count queries over the same table.
 		/// </summary>
 		public class ObjSqlHandler : NORMETOObjectSqlHandler<CustomerAnalytics_Survey_ByEmpAndDay_Local> {
-			public ObjSqlHandler() : base(databaseLocation: RensaFen.DatabaseLocation.Local, hash_key: null) { }
+			public ObjSqlHandler() : base(dbLoc: RensaFen.DatabaseLocation.Local) { }
 			/// <summary>
 			/// Each non-null argument adds a condition; a null argument leaves that column
 			/// unfiltered.
@@ -489,7 +489,7 @@ namespace normeto.libs.Analytics {
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, date.Value.Day)));
 				}
 
-				SqlQueryOutput qOutput = this.select(sqlColColl: sqlColColl, sqlQCondColl: sqlQCondColl, bwWrap: bwWrap);
+				SqlQueryOutput qOutput = this.select(colColl: sqlColColl, queryCondColl: sqlQCondColl, bwWrap: bwWrap);
 				RowValue rowVal;
 				// Any missing or not-ready result is reported as 0, the same as a real count of
 				// zero rows.
@@ -532,7 +532,7 @@ namespace normeto.libs.Analytics {
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, date.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 				}
 
-				SqlQueryOutput qOutput = this.select(sqlColColl: sqlColColl, sqlQCondColl: sqlQCondColl, bwWrap: bwWrap);
+				SqlQueryOutput qOutput = this.select(colColl: sqlColColl, queryCondColl: sqlQCondColl, bwWrap: bwWrap);
 				if (qOutput == null || qOutput.rowValColl == null || !qOutput.rowValColl.ready()) return 0;
 
 				RowValue rowVal = normeto.opti.utilities.ValneVo.getValueAtIndex<RowValue>(qOutput.rowValColl.rowValueList, 0);

@@ -13,14 +13,14 @@ namespace normeto.libs.CCD_Utilities {
       numericValueList = null;
       if(!anyArr.NotNullOrEmpty()) return;
 
-      for(int i = 0; i < anyArr.getLength(); i++) {
+      for(int i = 0; i < NORMETOArray.getLength(anyArr); i++) {
         CCD_SDTC.ANY any = anyArr[i];
 
         if(any is CCD_SDTC.PQ) {
           CCD_SDTC.PQ pq = (CCD_SDTC.PQ)any;
           if(String.IsNullOrEmpty(pq.value) && String.IsNullOrEmpty(pq.nullFlavor)) continue;
 
-          normeto.libs.CQM.NumericValue numericValue = new normeto.libs.CQM.NumericValue(pq.value, pq.unit, pq.nullFlavor, tag: "PQ");
+          normeto.libs.CQM.NumericValue numericValue = new normeto.libs.CQM.NumericValue(pq.value, pq.unit, pq.nullFlavor, type: "PQ");
           ValneVo.Add(ref numericValueList, numericValue);
         }
       }
@@ -34,7 +34,7 @@ namespace normeto.libs.CCD_Utilities {
       stringValueList = null;
       if(!anyArr.NotNullOrEmpty()) return;
 
-      for(int i = 0; i < anyArr.getLength(); i++) {
+      for(int i = 0; i < NORMETOArray.getLength(anyArr); i++) {
         CCD_SDTC.ANY any = anyArr[i];
 
         if(any is CCD_SDTC.ST) {
@@ -44,7 +44,7 @@ namespace normeto.libs.CCD_Utilities {
           System.Text.StringBuilder stringSB = new System.Text.StringBuilder();
 
           if(st.Text.NotNullOrEmpty()) {
-            for(int j = 0; j < st.Text.getLength(); j++) {
+            for(int j = 0; j < NORMETOArray.getLength(st.Text); j++) {
               string text = st.Text[j];
               if(String.IsNullOrEmpty(text)) continue;
 
@@ -66,7 +66,7 @@ namespace normeto.libs.CCD_Utilities {
       translationCodeList = null;
       if(!anyArr.NotNullOrEmpty()) return null;
 
-      for(int i = 0; i < anyArr.getLength(); i++) {
+      for(int i = 0; i < NORMETOArray.getLength(anyArr); i++) {
         CCD_SDTC.ANY any = anyArr[i];
 
         if(any is CCD_SDTC.CD) {

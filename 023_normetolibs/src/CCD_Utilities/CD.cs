@@ -16,7 +16,7 @@ namespace normeto.libs.CCD_Utilities {
       Code code = getCode(cd);
 
       if(cd.translation.NotNullOrEmpty()) {
-        for(int i = 0; i < cd.translation.getLength(); i++) {
+        for(int i = 0; i < NORMETOArray.getLength(cd.translation); i++) {
           CCD_SDTC.CD translationCD = cd.translation[i];
           Code translationCode = getCode(translationCD);
           if(translationCode == null) continue;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using normeto.opti.utilities;
 
@@ -13,7 +14,7 @@ namespace normeto.libs.CCD_Utilities {
     public static string getGuid(CCD_SDTC.II[] idArr) {
       if(!idArr.NotNullOrEmpty()) return null;
 
-      for(int i = 0; i < idArr.getLength(); i++) {
+      for(int i = 0; i < NORMETOArray.getLength(idArr); i++) {
         CCD_SDTC.II ii = idArr[i];
         if(String.IsNullOrEmpty(ii.root) || (ii.root.Equals("1.3.6.1.4.1.115") && String.IsNullOrEmpty(ii.extension))) continue;
 
@@ -24,7 +25,7 @@ namespace normeto.libs.CCD_Utilities {
           guid = ii.root;
         }
 
-        guid = guid.getAlphaNumericStr();
+        guid = NORMETOString.getAlphaNumericStr(guid);
         return guid;
       }
 

@@ -16,9 +16,9 @@ namespace normeto.libs.CCD_Utilities {
 
       if(!String.IsNullOrEmpty(ivlts.value)) {
         string txt2 = ivlts.value;
-        txt2 = txt2.replaceAllNumeric("x");
+        txt2 = NORMETOString.replaceAllNumeric(txt2, "x");
 
-        if(ivlts.value.Length == 14 && ivlts.value.containsOnlyNumeric()) {
+        if(ivlts.value.Length == 14 && NORMETOString.containsOnlyNumeric(ivlts.value)) {
           // yyyyMMddHHmmss
           startDate = DateTimeHelpers.Parse(ivlts.value, "yyyyMMddHHmmss");
           return; // Return after identifying the start date
@@ -31,8 +31,8 @@ namespace normeto.libs.CCD_Utilities {
 
       // Items and ItemsElementName are parallel arrays, each name giving the element of the item
       // at the same index. With mismatched lengths this step is skipped and both dates stay null.
-      if(ivlts.Items.NotNullOrEmpty() && ivlts.ItemsElementName.NotNullOrEmpty() && ivlts.Items.getLength().Equals(ivlts.ItemsElementName.getLength())) {
-        for(int i = 0; i < ivlts.Items.getLength(); i++) {
+      if(ivlts.Items.NotNullOrEmpty() && ivlts.ItemsElementName.NotNullOrEmpty() && NORMETOArray.getLength(ivlts.Items).Equals(NORMETOArray.getLength(ivlts.ItemsElementName))) {
+        for(int i = 0; i < NORMETOArray.getLength(ivlts.Items); i++) {
           if(!(ivlts.Items[i] is CCD_SDTC.IVXB_TS)) continue;
 
           CCD_SDTC.IVXB_TS ivxb_TS = (CCD_SDTC.IVXB_TS)ivlts.Items[i];
@@ -43,9 +43,9 @@ namespace normeto.libs.CCD_Utilities {
 
           DateTime? date = null;
           string txt2 = ivxb_TS.value;
-          txt2 = txt2.replaceAllNumeric("x");
+          txt2 = NORMETOString.replaceAllNumeric(txt2, "x");
 
-          if(ivxb_TS.value.Length == 14 && ivxb_TS.value.containsOnlyNumeric()) {
+          if(ivxb_TS.value.Length == 14 && NORMETOString.containsOnlyNumeric(ivxb_TS.value)) {
             // yyyyMMddHHmmss
             date = DateTimeHelpers.Parse(ivxb_TS.value, "yyyyMMddHHmmss");
           } else if(ivxb_TS.value.Length == 17 && (txt2.Equals("xxxxxxxxxxxx+xxxx") || txt2.Equals("xxxxxxxxxxxx-xxxx"))) {

@@ -13,7 +13,7 @@ namespace normeto.libs.CCD_Utilities {
 
       List<normeto.libs.CQM.Fullfillment> fullfillmentList = null;
 
-      for(int i = 0; i < infulfillmentOfArr.getLength(); i++) {
+      for(int i = 0; i < NORMETOArray.getLength(infulfillmentOfArr); i++) {
         CCD_SDTC.POCD_MT000040InFulfillmentOf infulfillmentOf = infulfillmentOfArr[i];
         // An entry needs a templateId and a first actReference whose first id has both root and
         // extension. Other entries are skipped.

@@ -14,7 +14,7 @@ namespace normeto.libs.CCD_Utilities {
 
       CCD_SDTC.PQ period = pivlts.period;
 
-      normeto.libs.CQM.NumericValue numericValue = new normeto.libs.CQM.NumericValue(period.value, period.unit, period.nullFlavor, tag: "period");
+      normeto.libs.CQM.NumericValue numericValue = new normeto.libs.CQM.NumericValue(period.value, period.unit, period.nullFlavor, type: "period");
       ValneVo.Add(ref numericValueList, numericValue);
     }
   }

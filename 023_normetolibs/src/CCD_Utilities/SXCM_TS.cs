@@ -15,7 +15,7 @@ namespace normeto.libs.CCD_Utilities {
 
       if(!sxcmtsArr.NotNullOrEmpty()) return;
 
-      for(int i = 0; i < sxcmtsArr.getLength(); i++) {
+      for(int i = 0; i < NORMETOArray.getLength(sxcmtsArr); i++) {
         CCD_SDTC.SXCM_TS sxcmts = sxcmtsArr[i];
 
         if(sxcmts is CCD_SDTC.IVL_TS) {

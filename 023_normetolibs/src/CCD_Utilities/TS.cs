@@ -16,9 +16,9 @@ namespace normeto.libs.CCD_Utilities {
       if(!String.IsNullOrEmpty(ts.value)) {
         string txt2 = ts.value;
         // Digits become "x" so the zoned form can be checked as one pattern string.
-        txt2 = txt2.replaceAllNumeric("x");
+        txt2 = NORMETOString.replaceAllNumeric(txt2, "x");
 
-        if(ts.value.Length == 14 && ts.value.containsOnlyNumeric()) {
+        if(ts.value.Length == 14 && NORMETOString.containsOnlyNumeric(ts.value)) {
           // yyyyMMddHHmmss
           date = DateTimeHelpers.Parse(ts.value, "yyyyMMddHHmmss");
         } else if(ts.value.Length == 17 && (txt2.Equals("xxxxxxxxxxxx+xxxx") || txt2.Equals("xxxxxxxxxxxx-xxxx"))) {

@@ -184,10 +184,10 @@ namespace normeto.libs.CQM
                                 // non-empty. A part whose text is all blank runs adds nothing.
                                 if (NORMETOArray.NotNullOrEmpty(streetAddressLine.Text))
                                 {
-                                    str = NORMETOString.combineArray(streetAddressLine.Text, delim);
+                                    str = NORMETOString.combineArray(streetAddressLine.Text, delim, false);
                                     if (!String.IsNullOrEmpty(str))
                                     {
-                                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, streetAddressLine, str, EnumTypes_CQM.DataType.Address1, ref lastId);
+                                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, streetAddressLine, str, EnumTypes_CQM.DataType.StreetAddress, ref lastId);
                                         ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                     }
                                 }
@@ -200,10 +200,10 @@ namespace normeto.libs.CQM
 
                                 if (NORMETOArray.NotNullOrEmpty(city.Text))
                                 {
-                                    str = NORMETOString.combineArray(city.Text, delim);
+                                    str = NORMETOString.combineArray(city.Text, delim, false);
                                     if (!String.IsNullOrEmpty(str))
                                     {
-                                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, city, str, EnumTypes_CQM.DataType.AddressCity, ref lastId);
+                                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, city, str, EnumTypes_CQM.DataType.City, ref lastId);
                                         ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                     }
                                 }
@@ -216,10 +216,10 @@ namespace normeto.libs.CQM
 
                                 if (NORMETOArray.NotNullOrEmpty(state.Text))
                                 {
-                                    str = NORMETOString.combineArray(state.Text, delim);
+                                    str = NORMETOString.combineArray(state.Text, delim, false);
                                     if (!String.IsNullOrEmpty(str))
                                     {
-                                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, state, str, EnumTypes_CQM.DataType.AddressState, ref lastId);
+                                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, state, str, EnumTypes_CQM.DataType.State, ref lastId);
                                         ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                     }
                                 }
@@ -232,10 +232,10 @@ namespace normeto.libs.CQM
 
                                 if (NORMETOArray.NotNullOrEmpty(postalCode.Text))
                                 {
-                                    str = NORMETOString.combineArray(postalCode.Text, delim);
+                                    str = NORMETOString.combineArray(postalCode.Text, delim, false);
                                     if (!String.IsNullOrEmpty(str))
                                     {
-                                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, postalCode, str, EnumTypes_CQM.DataType.AddressPostalCode, ref lastId);
+                                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, postalCode, str, EnumTypes_CQM.DataType.ZipCode, ref lastId);
                                         ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                     }
                                 }
@@ -248,10 +248,10 @@ namespace normeto.libs.CQM
 
                                 if (NORMETOArray.NotNullOrEmpty(country.Text))
                                 {
-                                    str = NORMETOString.combineArray(country.Text, delim);
+                                    str = NORMETOString.combineArray(country.Text, delim, false);
                                     if (!String.IsNullOrEmpty(str))
                                     {
-                                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, country, str, EnumTypes_CQM.DataType.AddressCountry, ref lastId);
+                                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, country, str, EnumTypes_CQM.DataType.Country, ref lastId);
                                         ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                     }
                                 }
@@ -275,8 +275,8 @@ namespace normeto.libs.CQM
 						if (NORMETOArray.NotNullOrEmpty(telecom.use) && !String.IsNullOrEmpty(telecom.use[0]))
 						{
                             string type = telecom.use[0];
-							if (String.Equals(type, "HP")) dataType = EnumTypes_CQM.DataType.PersonHomePhone;
-							else if (String.Equals(type, "WP")) dataType = EnumTypes_CQM.DataType.PersonBusinessPhone;
+							if (String.Equals(type, "HP")) dataType = EnumTypes_CQM.DataType.HomePhone;
+							else if (String.Equals(type, "WP")) dataType = EnumTypes_CQM.DataType.WorkPhone;
 						}
 
 						if (dataType == null) continue;
@@ -304,10 +304,10 @@ namespace normeto.libs.CQM
                                     CCD_SDTC.engiven given = (CCD_SDTC.engiven)item;
                                     if (NORMETOArray.NotNullOrEmpty(given.Text))
                                     {
-                                        str = NORMETOString.combineArray(given.Text, patientNameDelim);
+                                        str = NORMETOString.combineArray(given.Text, patientNameDelim, false);
                                         if (!String.IsNullOrEmpty(str))
                                         {
-                                            dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, given, str, EnumTypes_CQM.DataType.PersonFirstName, ref lastId);
+                                            dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, given, str, EnumTypes_CQM.DataType.FirstName, ref lastId);
                                             ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                         }
                                     }
@@ -318,10 +318,10 @@ namespace normeto.libs.CQM
                                     CCD_SDTC.enfamily family = (CCD_SDTC.enfamily)item;
                                     if (NORMETOArray.NotNullOrEmpty(family.Text))
                                     {
-                                        str = NORMETOString.combineArray(family.Text, patientNameDelim);
+                                        str = NORMETOString.combineArray(family.Text, patientNameDelim, false);
                                         if (!String.IsNullOrEmpty(str))
                                         {
-                                            dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, family, str, EnumTypes_CQM.DataType.PersonLastName, ref lastId);
+                                            dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, family, str, EnumTypes_CQM.DataType.LastName, ref lastId);
                                             ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                         }
                                     }
@@ -339,7 +339,7 @@ namespace normeto.libs.CQM
                         // Code beside it. They are skipped when the code is missing or empty.
                         CCD_SDTC.CE gender = patient.administrativeGenderCode;
 						code = new Code(gender.code, gender.displayName, null, gender.codeSystem, gender.codeSystemName, gender.valueSet);
-						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, gender, gender.code, code, EnumTypes_CQM.DataType.PersonGender, ref lastId);
+						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, gender, gender.code, code, EnumTypes_CQM.DataType.Gender, ref lastId);
 						ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 
                     }
@@ -362,7 +362,7 @@ namespace normeto.libs.CQM
 						}
 						if (dt != null)
 						{
-							dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, birthTime, dt.Value, EnumTypes_CQM.DataType.PersonDOB, ref lastId);
+							dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, birthTime, dt.Value, EnumTypes_CQM.DataType.BirthDateTime, ref lastId);
 							ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 						}
                     }
@@ -372,7 +372,7 @@ namespace normeto.libs.CQM
                     {
                         CCD_SDTC.CE race = patient.raceCode;
 						code = new Code(race.code, race.displayName, null, race.codeSystem, race.codeSystemName, race.valueSet);
-						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, race, race.code, code, EnumTypes_CQM.DataType.PersonRace, ref lastId);
+						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, race, race.code, code, EnumTypes_CQM.DataType.Race, ref lastId);
 						ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                     }
 
@@ -381,7 +381,7 @@ namespace normeto.libs.CQM
                     {
                         CCD_SDTC.CE ethnicity = patient.ethnicGroupCode;
 						code = new Code(ethnicity.code, ethnicity.displayName, null, ethnicity.codeSystem, ethnicity.codeSystemName, ethnicity.valueSet);
-						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, ethnicity, ethnicity.code, code, EnumTypes_CQM.DataType.PersonEthnicity, ref lastId);
+						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, ethnicity, ethnicity.code, code, EnumTypes_CQM.DataType.Ethnicity, ref lastId);
 						ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                     }
 
@@ -391,7 +391,7 @@ namespace normeto.libs.CQM
 					{
 						CCD_SDTC.CS language = patient.languageCommunication[0].languageCode;
 						code = new Code(language.code, language.displayName, null, language.codeSystem, language.codeSystemName, language.valueSet);
-						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, language, language.code, code, EnumTypes_CQM.DataType.PersonLanguage, ref lastId);
+						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, language, language.code, code, EnumTypes_CQM.DataType.Language, ref lastId);
 						ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 					}
                 }

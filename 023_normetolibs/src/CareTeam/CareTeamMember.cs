@@ -65,7 +65,7 @@ namespace normeto.libs.CareTeam
 
             AuditLog_RecordAction.AddWrapper unusedAddWrapper = null;
             List<FieldWrapper> fieldWrappers = MedComp.getValues(null, new List<MedComp> { medcomp },
-                  null, new List<int> { (int)MedComp.Area.CareTeam }, null, null, true, true, out unusedAddWrapper);
+                  null, new List<int> { MedComp.FID_CARE_TEAM_GRID }, null, null, true, true, out unusedAddWrapper);
 
             if (ValneVo.NotNullOrEmpty(fieldWrappers))
             {
@@ -92,7 +92,7 @@ namespace normeto.libs.CareTeam
                                     if (empid > 0)
                                         ctm.employee = ValneVo.SearchList_GetFirstMatching(
                                             new Employee(empid),
-                                            Admin.AppDataCont.getEmployeesAll(deleted: false, showLockedUser: false),
+                                            Admin.AppDataCont.getEmployeesAll(false),
                                         NORMETOObject.CompareEmpid());
 
                             // Every member built from the same field gets that field's date.

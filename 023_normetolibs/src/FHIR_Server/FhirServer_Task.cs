@@ -667,7 +667,7 @@ namespace normeto.libs.FHIR_Server
             sb.Append(getTypeAndMethodStr(true) + "successfully sent email to patient containing FHIR server access details");
             NORMETOLog.printToLog(sb.ToString());
 
-            NORMETOAdmin.Admin.addUserLog(NORMETOAdmin.Admin.UserLog.ActId.SEND_FHIR_SERVER_ACCESS_EMAIL, 6, null, 1, d.fhirServerUserLocal.acctid);
+            NORMETOAdmin.Admin.addUserLog((int)UserLog.ActId.SEND_FHIR_SERVER_ACCESS_EMAIL, 6, null, 1, d.fhirServerUserLocal.acctid);
             d.Success = true;
         }
 

@@ -325,7 +325,7 @@ namespace normeto.libs.MU
 
                                 // Ignore-for-MU records are dropped unless
                                 // includeMedicalRecordsWithIgnoreMu is set.
-                                if (!includeMedicalRecordsWithIgnoreMu && CNIcomponent.getBoolFromXML(medComp.xml, ((int)MedRecFieldRef.eIgnoreForMU).ToString()))
+                                if (!includeMedicalRecordsWithIgnoreMu && CNIcomponent.getBoolFromXML(medComp.xml, MedComp.FID_IGNORE_MEDREC.ToString()))
                                     continue;
 
                                 bool isHistoricalMedRec = false;
@@ -2142,7 +2142,7 @@ namespace normeto.libs.MU
                 {
                     foreach (MedComp mc in mcs_dateTimeSorted_list)
                     {
-                        if (mc.empid < 1 || (!includeMedicalRecordsWithIgnoreMu && CNIcomponent.getBoolFromXML(mc.xml, ((int)MedRecFieldRef.eIgnoreForMU).ToString())))
+                        if (mc.empid < 1 || (!includeMedicalRecordsWithIgnoreMu && CNIcomponent.getBoolFromXML(mc.xml, MedComp.FID_IGNORE_MEDREC.ToString())))
                             continue;
                         normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref docEmpidList, mc.empid, NORMETOInt.CompareNormal());
                     }

@@ -184,6 +184,21 @@ namespace VelteRix
             if (obj == null || !(obj is T)) return default(T);
             return (T)(obj);
         }
+        // Whether a coding system name (short HL7 form or full name) is one the quality measures use.
+        public static bool IsAnyCqmCode(string nameOfCodingSystem)
+        {
+            if (String.IsNullOrEmpty(nameOfCodingSystem)) return false;
+            switch (nameOfCodingSystem.ToUpperInvariant())
+            {
+                case "LN": case "LNC": case "LOINC":
+                case "SCT": case "SNOMED CT": case "SNOMEDCT": case "SNOMED-CT":
+                case "I9CDX": case "ICD9": case "ICD9CM": case "I10C": case "ICD10": case "ICD10CM":
+                case "CPT": case "HCPCS": case "RXNORM": case "CVX":
+                    return true;
+                default:
+                    return false;
+            }
+        }
         public static void WriteToBinaryFile<T>(string filePath, T objectToWrite)
         {
             using (Stream stream = File.Open(filePath, FileMode.Create))

@@ -140,7 +140,7 @@ namespace normeto.libs.MU.DataExport
             public TaskData(DateTime? startDate, DateTime? endDate, List<int> acctidList, List<DataExport.SectionType> sectionList, string outPutPath,
                 TaskComplete taskComplete)
                 : base(new TaskAction(generateMessages),
-                       taskCompleted, null, false, true, false, null)
+                       DataExport_Task.taskCompleted, null, false, true, false, null)
             {
                 // The batch run is asynchronous. The per-patient constructor below leaves this
                 // unset because generateMessages calls runTask on it and reads Success as soon as
@@ -169,7 +169,7 @@ namespace normeto.libs.MU.DataExport
             public TaskData(DateTime? startDate, DateTime? endDate, int acctid,
                 MassPatientDataQuery.Output massPatDataQuery_output, AppDataContainer_ValvaRel appDataCont, List<DataExport.SectionType> sectionList, string outPutPath)
                 : base(new TaskAction(generateMessages_patient),
-                       taskCompleted, null, false, false, false, null)
+                       DataExport_Task.taskCompleted, null, false, false, false, null)
             {
                 this.task = TaskType.GenerateMessages_Patient;
                 this.startDate = startDate;
@@ -481,7 +481,7 @@ namespace normeto.libs.MU.DataExport
                     List<MassPatientDataQuery.Input.JoinOnTable> JoinOnTableList = null;
                     ValneVo.Add(ref JoinOnTableList, MassPatientDataQuery.Input.JoinOnTable.Mcs);
                     MassPatientDataQuery.Input massPatDataQuery_input = new MassPatientDataQuery.Input(
-                        MassPatientDataQuery.Input.RetrievalType.EncounterData,
+                        MassPatientDataQuery.Input.RetrievalType.Acctid,
                         MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                         new List<MassPatientDataQuery.Input.RetrievalTable>(1) { MassPatientDataQuery.Input.RetrievalTable.Patients },
                         null,
@@ -511,7 +511,7 @@ namespace normeto.libs.MU.DataExport
                     MassPatientDataQuery massPatDataQuery = new MassPatientDataQuery();
                     List<MassPatientDataQuery.Input.JoinOnTable> JoinOnTableList = null;
                     MassPatientDataQuery.Input massPatDataQuery_input = new MassPatientDataQuery.Input(
-                        MassPatientDataQuery.Input.RetrievalType.EncounterData,
+                        MassPatientDataQuery.Input.RetrievalType.Acctid,
                         MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                          new List<MassPatientDataQuery.Input.RetrievalTable>(1) { MassPatientDataQuery.Input.RetrievalTable.Patients },
                         null,
@@ -663,7 +663,7 @@ namespace normeto.libs.MU.DataExport
                         {
                             CustomerAnalytics_Action_Local analyticsAction = new CustomerAnalytics_Action_Local(
                                 Admin.currentEmp.empid,
-                                CustomerAnalytics_Action_Local.ActionType.generateCcd,
+                                (int)CustomerAnalytics_Action_Local.Category.Patient_Batch_Export,
                                 0,
                                 Admin.getWStime());
 
