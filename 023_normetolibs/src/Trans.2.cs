@@ -130,12 +130,6 @@ namespace normeto.libs
 		/// </summary>
 		public static string tableName = "trans_pay";
 
-		/// <summary>
-		/// The sale rows that the profit report (DataBean.getPatientProfit) sums. Their codes stand nowhere in the tree;
-		/// they are numbered from 999, the first code that the balance queries (t.type&lt;999) keep apart from payments.
-		/// </summary>
-		public const int TYPE_CHARGE = 999, TYPE_IMAGE = 1000, TYPE_LENS = 1001, TYPE_RETAIL = 1002, TYPE_SOLUTION = 1003, TYPE_SPARE = 1004, TYPE_VISION_REHAB = 1005, TYPE_CUSTOM_SERVICE = 1006;
-
 		public int cashierid;
 		
 		public long ins_bal;

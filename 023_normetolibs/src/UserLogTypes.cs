@@ -307,25 +307,4 @@ namespace normeto.libs
         /// </summary>
         public const int UpdateConfigFiles = 126;
     }
-
-    /// <summary>
-    /// The user-log modules, entry types and action ids that the time clock, the print log and the FHIR server
-    /// access e-mail name (the older numbering of LogClass and the LogAction enums).
-    /// </summary>
-    public static class UserLog
-    {
-        public enum Modules { Employee, EmployeeTimeClock }
-        public enum LogType { ClockedIn, ClockInByUser, ClockOutByUser, ClockOutBySigningIn }
-        public enum PrintType { OtherDocuments }
-        public enum ActId { SEND_FHIR_SERVER_ACCESS_EMAIL }
-    }
-
-    /// <summary>
-    /// The user-log action and detail of the patient-portal credential e-mail (log class 46).
-    /// </summary>
-    public static class UserLog_215
-    {
-        public enum Actions { Patient_Portal_Authentication }
-        public enum LogTypeDetails { Email_Portal_Credentials }
-    }
 }
