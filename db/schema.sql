@@ -924,7 +924,7 @@ CREATE TABLE IF NOT EXISTS `employees` (
   `last_updated` DATETIME,
   `signature` TEXT,
   `insert_guid` VARCHAR(255),
-  `api_user` TEXT,
+  `api_user` INT NOT NULL DEFAULT 0,
   PRIMARY KEY (`empid`)
 );
 
@@ -1822,6 +1822,9 @@ CREATE TABLE IF NOT EXISTS `patients` (
   `patient_hl7_xml` TEXT,
   `authusers` TEXT,
   `last_update_type_hl7` TEXT,
+  `last_update_mergedacct_hl7` INT,
+  `hl7OptinIndicator` TINYINT(1),
+  `hl7OptinDateTime` DATETIME,
   `update_ccd_hl7` TEXT,
   `patient_name_type` CHAR(1),
   `patient_countyparish_code` VARCHAR(255),

@@ -82,7 +82,7 @@ namespace normeto.opti.kiosk
         /// the next day.
         /// </summary>
         private void cullOldKioskInfos() {
-            KioskInfoWrapper[] wraps = admin.getKioskInfo(NORMETOAdmin.KioskQuery.all);
+            KioskInfoWrapper[] wraps = admin.getKioskInfo(NORMETOAdmin.KioskQuery.All);
             for (int j = 0; j < wraps.Length; j++) {
                 DateTime dt = DateTime.Today;
                 if (wraps[j].lastmodified.HasValue)
@@ -105,7 +105,7 @@ namespace normeto.opti.kiosk
             // Cleared so getPatient calls after a reload start again with a null audit wrapper.
             this.alAddWrap = null;
             this.listView1.Items.Clear();
-            KioskInfoWrapper[] wraps = admin.getKioskInfo(this.radioButton1.Checked ? NORMETOAdmin.KioskQuery.active : this.radioButton2.Checked ? NORMETOAdmin.KioskQuery.activeWithInactiveSinceToday : NORMETOAdmin.KioskQuery.all);
+            KioskInfoWrapper[] wraps = admin.getKioskInfo(this.radioButton1.Checked ? NORMETOAdmin.KioskQuery.Active : this.radioButton2.Checked ? NORMETOAdmin.KioskQuery.Today : NORMETOAdmin.KioskQuery.All);
 
             // Call this so that we can show how many current kiosk infos there are in kioskSearch button.
             if (ehLastTimeChecked != null)
@@ -229,7 +229,7 @@ namespace normeto.opti.kiosk
                         findpt.fillInPatientName(wrap.getKioskInfo().last + "  " + wrap.getKioskInfo().first);
                     }
                     else {
-                        admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.ViewRecord, wrap.acctid));
+                        admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.Patient, wrap.acctid));
                         if (this.chkViewPatRemoveFromList.Checked) {
                             wrap.active = false;
                             wrap.empid = admin.getCurrentEmpid();
@@ -282,7 +282,7 @@ namespace normeto.opti.kiosk
                     selfRefresh.Start();
                 }
                 else if (pos == 4) {
-                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.ViewRecord, wrap.acctid));
+                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.Patient, wrap.acctid));
                     if (this.chkViewPatRemoveFromList.Checked) {
                         wrap.active = false;
                         wrap.empid = admin.getCurrentEmpid();
@@ -293,7 +293,7 @@ namespace normeto.opti.kiosk
                     selfRefresh.Start();
                 }
                 else if (pos == 5) {
-                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.ViewFinancial, wrap.acctid));
+                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.Invoice, wrap.acctid));
                     if (this.chkViewPatRemoveFromList.Checked) {
                         wrap.active = false;
                         wrap.empid = admin.getCurrentEmpid();
@@ -304,7 +304,7 @@ namespace normeto.opti.kiosk
                     selfRefresh.Start();
                 }
                 else if (pos == 6) {
-                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.viewPatTimeline, wrap.acctid));
+                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.PtMr, wrap.acctid));
                     if (this.chkViewPatRemoveFromList.Checked) {
                         wrap.active = false;
                         wrap.empid = admin.getCurrentEmpid();
@@ -315,7 +315,7 @@ namespace normeto.opti.kiosk
                     selfRefresh.Start();
                 }
                 else if (pos == 7) {
-                    loadMainEventArgs args = new loadMainEventArgs(Utilities.mwtype.ViewSchedule, wrap.acctid);
+                    loadMainEventArgs args = new loadMainEventArgs(Utilities.mwtype.Schedule, wrap.acctid);
                     args.misc = "Kiosk";
                     admin.loadMainEH(sender, args);
                     if (this.chkViewPatRemoveFromList.Checked) {
@@ -427,14 +427,14 @@ namespace normeto.opti.kiosk
             // character is kept: "Lee" gives 'L'.
             val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "middle"); if (val != null && val != "\0") pat.PatientMiddleInitial = val.Length == 0 ? ' ' : val[0];
             val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "sex"); if (val != null && val != "\0") pat.patient_sex = val.Length == 0 ? ' ' : val[0];
-            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "cell"); if (val != null) pat.setPatValue(Patient.pfields.Patient_Pager_Number, val);
+            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "cell"); if (val != null) pat.setPatValue(Patient.pfields.cellPhone, val);
             val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "home"); if (val != null) pat.Patient_Home_Phone = val;
             val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "work"); if (val != null) pat.Patient_Work_Phone = val;
-            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "otherPhone"); if (val != null) pat.setPatValue(Patient.pfields.Patient_EMail_Address, val);
-            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "employer"); if (val != null) pat.setPatValue(Patient.pfields.Patient_Emergency_Contact_Phone, val);
-            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "email"); if (val != null) pat.setPatValue(Patient.pfields.Patient_Alternate_EMail_Address, val);
-            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "declinedEmail"); if (val != null) pat.setPatValue(Patient.pfields.ContLensAlert, val);
-            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "preferred"); if (val != null) pat.setPatValue(Patient.pfields.Pager, val);
+            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "otherPhone"); if (val != null) pat.setPatValue(Patient.pfields.patient_other_phone, val);
+            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "employer"); if (val != null) pat.setPatValue(Patient.pfields.Employer, val);
+            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "email"); if (val != null) pat.setPatValue(Patient.pfields.Email_Address, val);
+            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "declinedEmail"); if (val != null) pat.setPatValue(Patient.pfields.declinedEmail, val);
+            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "preferred"); if (val != null) pat.setPatValue(Patient.pfields.pref_contact, val);
             val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "address1"); if (val != null) pat.patient_address1 = val;
             val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "address2"); if (val != null) pat.patient_address2 = val;
             val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "city"); if (val != null) pat.patient_city = val;
@@ -454,7 +454,7 @@ namespace normeto.opti.kiosk
                 }
             }
 
-            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "maritalStatus"); if (val != null) pat.setPatValue(Patient.pfields.Patient_Marital_Status, val);
+            val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "maritalStatus"); if (val != null) pat.setPatValue(Patient.pfields.marital_status, val);
             val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "sigOnFile"); if (val != null) pat.setSigOnFile(val);
             val = normeto.libs.CNIcomponent.getStrFromXML(kXML, "hipaaSig"); if (val != null) pat.setHIPAASig(val);
 
@@ -462,10 +462,10 @@ namespace normeto.opti.kiosk
             // The note is added on its own line unless CNotes already contains it, so importing
             // twice does not repeat it.
             if (val != null) {
-                string ctype = pat.getValue(Patient.pfields.CNotes);
+                string ctype = pat.getValue(Patient.pfields.alert_comments);
                 if (!string.IsNullOrWhiteSpace(ctype)) ctype += System.Environment.NewLine;
                 if (!ctype.Contains(val)) ctype += val;
-                pat.setPatValue(Patient.pfields.CNotes, ctype);
+                pat.setPatValue(Patient.pfields.alert_comments, ctype);
             }
             // Create files for sig stuff, if they exist.
             if (!string.IsNullOrEmpty(normeto.libs.CNIcomponent.getStrFromXML(kXML, "sigFileImage"))) {
@@ -494,8 +494,8 @@ namespace normeto.opti.kiosk
             // Images arrive as Base64. Insurance card slots are counted from patDefaults[13]. Side
             // 1 is the front and 2 is the back.
             if (imageXML != null) {
-                val = normeto.libs.CNIcomponent.getStrFromXML(imageXML, "dlBack"); if (val != null) admin.savePatPhoto(pat.acctid, Convert.FromBase64String(val), NORMETOAdmin.picType.patdlBack);
-                val = normeto.libs.CNIcomponent.getStrFromXML(imageXML, "dlFront"); if (val != null) admin.savePatPhoto(pat.acctid, Convert.FromBase64String(val), NORMETOAdmin.picType.patdlFront);
+                val = normeto.libs.CNIcomponent.getStrFromXML(imageXML, "dlBack"); if (val != null) admin.savePatPhoto(pat.acctid, Convert.FromBase64String(val), NORMETOAdmin.picType.driverb);
+                val = normeto.libs.CNIcomponent.getStrFromXML(imageXML, "dlFront"); if (val != null) admin.savePatPhoto(pat.acctid, Convert.FromBase64String(val), NORMETOAdmin.picType.driverf);
 
                 for (int i = 0; i < this.patDefaults[13].Length; i++) {
                     val = normeto.libs.CNIcomponent.getStrFromXML(imageXML, "ins" + i.ToString() + "front"); if (val != null) admin.savePatInsCard(pat.acctid, Convert.FromBase64String(val), 1, i);
@@ -509,7 +509,7 @@ namespace normeto.opti.kiosk
                 string medCompXML = System.Text.Encoding.ASCII.GetString(Convert.FromBase64String(normeto.libs.CNIcomponent.getStrFromXML(kXML, "medCompXML")));
                 List<KeyValuePair<int, SelectableItem>> data = Utilities.json2obj<List<KeyValuePair<int, SelectableItem>>>(medCompXML);
                 MedComp mc = admin.getLastMedComp(pat.acctid, DateTime.Now.Date, out this.alAddWrap);
-                if (mc == null) mc = new MedComp(pat.acctid, DateTime.Now.Date, (int)MedComp.dispVersion.current);
+                if (mc == null) mc = new MedComp(pat.acctid, DateTime.Now.Date);
                 for (int j = 0; j < data.Count; j++) {
                     mc.xml = normeto.libs.CNIcomponent.updateXML(mc.xml, data[j].Key.ToString(), data[j].Value.Text);
                 }
@@ -521,7 +521,7 @@ namespace normeto.opti.kiosk
             string authUserXML = normeto.libs.CNIcomponent.getStrFromXML(kXML, "authUserXML");
             if (!string.IsNullOrWhiteSpace(authUserXML)) { //Won't do anything if authorized users were not listed
                 authUserXML = System.Text.Encoding.ASCII.GetString(Convert.FromBase64String(authUserXML));
-                admin.updateAuthUser(pat.acctid, authUserXML);
+                admin.updateAuthUser(pat.acctid, authUserXML, null);
             }
             // The record is saved last, after files, photos, MedComp and authorized users have
             // already been written. A freshly read copy is passed alongside the edited one.

@@ -9,6 +9,31 @@ namespace normeto.opti.kiosk
     public partial class KioskScreen_v2 : Form
     {
         /// <summary>
+        /// The kiosk's error log, beside kioskSet.ini.
+        /// </summary>
+        private static readonly string kioskErrorLogPath = Utilities.rootDir + @"\kioskErrors.log";
+
+        /// <summary>
+        /// The shared folder the kiosk's admin read from kioskSharedFolder.ini.
+        /// </summary>
+        private string getSharedFolder()
+        {
+            return admin.sharedFolderPath;
+        }
+
+        /// <summary>
+        /// Scans a card on the kiosk's default scanner, without the scanner's dialog, into page 0
+        /// of temptwain_filename ("scan" + "0.jpg" in the temp folder unless set); twainScan gets
+        /// the result, a boxed true when the page was written.
+        /// </summary>
+        private void twain()
+        {
+            if (temptwain_filename == null)
+                temptwain_filename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "scan");
+            new normeto.opti.twain.MainFrame().Acquire(temptwain_filename + "0.jpg", normeto.opti.twain.MainFrame.imageType.JPEG, new EventHandler(twainScan), null, true, false);
+        }
+
+        /// <summary>
         /// Adds a note to the current patient's sign-in notes.
         /// </summary>
         private void addNote(string note)

@@ -76,7 +76,7 @@ namespace normeto.opti.kiosk
                 signPatientInIfScheduled = false;
                 signInRoom = null;
                 addingInsuranceNow = false;
-                currentInsuranceField = Patient.ifields.Relation;
+                currentInsuranceField = Patient.ifields.p_InsRelation;
                 onScreenKeyboardIsOn = false;
                 signInClicked = false;
                 signatures = null;
@@ -319,10 +319,10 @@ namespace normeto.opti.kiosk
                                     Schedule s = schedules[i];
                                     switch(s.getSchedStatus())
                                     {
-                                        case Schedule.SchedStatus.Scheduled:
-                                        case Schedule.SchedStatus.Confirmed:
-                                        case Schedule.SchedStatus.CheckedIn:
-                                        case Schedule.SchedStatus.InRoom:
+                                        case Schedule.SchedStatus.unconfirmed:
+                                        case Schedule.SchedStatus.confirmed:
+                                        case Schedule.SchedStatus.signedin:
+                                        case Schedule.SchedStatus.leftmessage:
                                             Patient pat = null;
                                             // Appointments whose account is not in
                                             // tempPatientBuffer give no patient. This break only
@@ -570,7 +570,7 @@ namespace normeto.opti.kiosk
                         if (patients[0].acctid != 0 && patients[0].family_id != 0)
                         {
                             List<Schedule> fSchedules = new List<Schedule>(
-                                admin.get<Schedule[]>(ref err, KioskAdminRequests.getSchedAndAssignDrs, localLocID.ToString(), true));
+                                admin.get<Schedule[]>(out err, KioskAdminRequests.GetSchedd, localLocID.ToString(), true));
                             quickErrorCheck("Error retrieving schedules");
 
                             for (int i = 0; i < fSchedules.Count; i++)
@@ -578,10 +578,10 @@ namespace normeto.opti.kiosk
                                 Schedule s = fSchedules[i];
                                 switch (s.getSchedStatus())
                                 {
-                                    case Schedule.SchedStatus.Scheduled:
-                                    case Schedule.SchedStatus.Confirmed:
-                                    case Schedule.SchedStatus.CheckedIn:
-                                    case Schedule.SchedStatus.InRoom:
+                                    case Schedule.SchedStatus.unconfirmed:
+                                    case Schedule.SchedStatus.confirmed:
+                                    case Schedule.SchedStatus.signedin:
+                                    case Schedule.SchedStatus.leftmessage:
                                         break;
                                     default:
                                         fSchedules.Remove(s);
@@ -589,7 +589,7 @@ namespace normeto.opti.kiosk
                                         break;
                                 }
                             }
-                            Patient[] patFam = admin.get<Patient[]>(ref err, KioskAdminRequests.getPatientsByFamID, patients[0].family_id.ToString(), false);
+                            Patient[] patFam = admin.get<Patient[]>(out err, KioskAdminRequests.GetLinkedPatients, patients[0].family_id.ToString(), false);
 
                             panelSignInSelection.Visible = true;
                             signInSelectLV.Clear();

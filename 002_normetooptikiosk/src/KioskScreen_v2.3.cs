@@ -35,7 +35,7 @@ namespace normeto.opti.kiosk
                 // is then left as it was.
                 if (patients[currentPatientIndex].acctid > 0)
                 {
-                    authUserDT[currentPatientIndex] = admin.get<DataTable>(ref err, KioskAdminRequests.getAuthorizedUsers, patients[currentPatientIndex].acctid.ToString(), false);
+                    authUserDT[currentPatientIndex] = admin.get<DataTable>(out err, KioskAdminRequests.AuthUser, patients[currentPatientIndex].acctid.ToString(), false);
                     quickErrorCheck("Error retrieving authorized users");
                 }
                 if (authUserDT[currentPatientIndex] != null && authUserDT[currentPatientIndex].Rows.Count == 0)
@@ -249,7 +249,7 @@ namespace normeto.opti.kiosk
         {
             while (!buffersBuilt)//we may not actually need this but anything dowork related is built to return stuff until all the other stuff is done.
             {
-                tempScheduleBuffer = new List<Schedule>(admin.get<Schedule[]>(ref err, KioskAdminRequests.getSchedules, localLocID.ToString(), false));//Yes, "localLocID"
+                tempScheduleBuffer = new List<Schedule>(admin.get<Schedule[]>(out err, KioskAdminRequests.GetSchedd, localLocID.ToString(), false));//Yes, "localLocID"
                 tempPatientBuffer = new Dictionary<int, Patient>();
                 if (tempScheduleBuffer != null)
                 {
@@ -266,7 +266,7 @@ namespace normeto.opti.kiosk
                     {
                         // The whole batch goes as one JSON array of account ids. Dictionary.Add
                         // throws if the reply holds the same acctid twice.
-                        Patient[] patArray = admin.get<Patient[]>(ref err, KioskAdminRequests.getPatientBatch, Utilities.obj2json(patIdToDLList.ToArray()), false);
+                        Patient[] patArray = admin.get<Patient[]>(out err, KioskAdminRequests.GetPatients, Utilities.obj2json(patIdToDLList.ToArray()), false);
                         foreach (Patient patItem in patArray)
                             tempPatientBuffer.Add(patItem.acctid, patItem);
                     }
@@ -318,7 +318,7 @@ namespace normeto.opti.kiosk
         {
             string moduleXML = moduleOptions[currentModules[currentModuleIndex]];
 
-            if (currentInsuranceField == Patient.ifields.insurance_name_id) //The only way this should happen is when the method first starts
+            if (currentInsuranceField == Patient.ifields.insid) //The only way this should happen is when the method first starts
             {
                 string cardsToShowXML = CNIcomponent.getStrFromXML(moduleXML, "insTabCheckList");
                 // A negative sub-stage came back from askAboutMoreInsurance, so the skip walks
@@ -386,21 +386,21 @@ namespace normeto.opti.kiosk
         /// </summary>
         private bool insuranceFieldWanted(Patient.ifields insField, string xml)
         {
-            if (insField == Patient.ifields.group_number) //Group number is a special case, since high-deductible custom plans are sometimes without group numbers at other sites
+            if (insField == Patient.ifields.policy_group) //Group number is a special case, since high-deductible custom plans are sometimes without group numbers at other sites
             {
                 if (CNIcomponent.getBoolFromXML(CNIcomponent.getStrFromXML(xml, "checkList"), ((int)insField).ToString()))
                     return true; //this module definitely wants group number
                 else //this module thinks it doesn't want group number. Let's see why:
                     if (!insuranceFieldWanted(Patient.ifields.eff_date, xml)
                         && !insuranceFieldWanted(Patient.ifields.exp_date, xml)
-                        && !insuranceFieldWanted(Patient.ifields.holder_birth_date, xml)
-                        && !insuranceFieldWanted(Patient.ifields.holder_first_name, xml)
-                        && !insuranceFieldWanted(Patient.ifields.holder_home_phone, xml)
-                        && !insuranceFieldWanted(Patient.ifields.holder_last_name, xml)
-                        && !insuranceFieldWanted(Patient.ifields.holder_sex, xml)
-                        && !insuranceFieldWanted(Patient.ifields.holder_soc_sec, xml)
-                        && !insuranceFieldWanted(Patient.ifields.relal_to_holder, xml)
-                        || insuranceFieldWanted(Patient.ifields.insurance_plan_id, xml)
+                        && !insuranceFieldWanted(Patient.ifields.p_bd, xml)
+                        && !insuranceFieldWanted(Patient.ifields.p_name, xml)
+                        && !insuranceFieldWanted(Patient.ifields.p_ph, xml)
+                        && !insuranceFieldWanted(Patient.ifields.p_name, xml)
+                        && !insuranceFieldWanted(Patient.ifields.p_sex, xml)
+                        && !insuranceFieldWanted(Patient.ifields.p_ssn, xml)
+                        && !insuranceFieldWanted(Patient.ifields.p_InsRelation, xml)
+                        || insuranceFieldWanted(Patient.ifields.insplanid, xml)
                         )
                         return true;//Because it still needs group number - both the other checks that don't explicitly want it need to run
                     else
@@ -422,7 +422,7 @@ namespace normeto.opti.kiosk
             {
                 patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ins_last_change_date, currentModuleSubStage, NORMETOAdmin.displayDate(DateTime.Today));
                 currentModuleSubStage++;
-                currentInsuranceField = Patient.ifields.insurance_name_id;
+                currentInsuranceField = Patient.ifields.insid;
                 fixInsurance = false;
                 insListsMade = false;
                 if (currentModuleSubStage >= patDefaults[13].Length)
@@ -458,7 +458,7 @@ namespace normeto.opti.kiosk
                 return false;
             string moduleXml = moduleOptions[currentModules[currentModuleIndex]];
             string checkListXml = CNIcomponent.getStrFromXML(moduleXml, "checkList");
-            List<Image> photos = admin.get<List<Image>>(ref err, KioskAdminRequests.getPatientPhotos, patients[currentPatientIndex].acctid.ToString(), false);
+            List<Image> photos = admin.get<List<Image>>(out err, KioskAdminRequests.GetPatCardPhotos, patients[currentPatientIndex].acctid.ToString(), false);
             quickErrorCheck("Error retrieving patient photos");
             // Without at least one stored photo, the DL info never counts as complete.
             if (photos == null || photos.Count == 0)

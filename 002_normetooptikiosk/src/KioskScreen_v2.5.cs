@@ -52,7 +52,7 @@ namespace normeto.opti.kiosk
                 if (currentPatient.acctid != 0) {
                     // The lookup runs again on every call, so each of the four substages fetches
                     // the same records afresh.
-                    i = filterMedCompXMLsForARRA(this.admin.get<List<string>>(ref this.err, KioskAdminRequests.getPatientMedComps, currentPatient.acctid.ToString()));
+                    i = filterMedCompXMLsForARRA(this.admin.get<List<string>>(out this.err, KioskAdminRequests.GetMedCompXMLs, currentPatient.acctid.ToString()));
                     quickErrorCheck("Error retrieving medical records for ARRA");
                 }
 
@@ -183,7 +183,7 @@ namespace normeto.opti.kiosk
                 if (this.currentModuleSubStage < this.patDefaults[(int)Patient.fields.insPicWhichScreen].Length) {
                     // The substage goes to the image request as a string next to the acctid, so
                     // image slot N belongs to default entry N.
-                    return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.insImages, this.patDefaults[(int)Patient.fields.insPicWhichScreen][this.currentModuleSubStage] + " Insurance", this.admin.get<Image[]>(ref this.err, KioskAdminRequests.PatientInsPicGetImages, new string[] {currentPatient.acctid.ToString(), this.currentModuleSubStage.ToString()}));
+                    return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.insImages, this.patDefaults[(int)Patient.fields.insPicWhichScreen][this.currentModuleSubStage] + " Insurance", this.admin.get<Image[]>(out this.err, KioskAdminRequests.GetInsCard, new string[] {currentPatient.acctid.ToString(), this.currentModuleSubStage.ToString()}));
                 }
             }
             #endregion
@@ -196,14 +196,14 @@ namespace normeto.opti.kiosk
                 // currentInsIDList and currentInsPlanList and is passed to getPatientInsValue, so
                 // it must stay below both lists' lengths.
                 switch (this.currentInsuranceField) {
-                    case Patient.ifields.insname: // name of insurance -- easy
+                    case Patient.ifields.insid: // name of insurance -- easy
                         // An insurance id of 0 yields an empty name without a request, so
                         // quickErrorCheck below then only sees errors from earlier calls.
-                        string curInsName = this.currentInsIDList[this.currentModuleSubStage] == 0 ? "" : this.admin.get<Insurance>(ref this.err, KioskAdminRequests.getInsuranceById, this.currentInsIDList[this.currentModuleSubStage].ToString()).Name;
+                        string curInsName = this.currentInsIDList[this.currentModuleSubStage] == 0 ? "" : this.admin.get<Insurance>(out this.err, KioskAdminRequests.GetInsurance, this.currentInsIDList[this.currentModuleSubStage].ToString()).Name;
                         quickErrorCheck("Error retrieving insurance for insid");
                         return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choice, "Select Insurance", new KeyValuePair<string, string[]>(curInsName, this.fixUpDefaultChoices(this.insListToStringArray(this.allInsurances, true), curInsName)));
 
-                    case Patient.ifields.insPlanName:  // insurance plan name -- also easy, but we need insurance ID to know which plans to look for!
+                    case Patient.ifields.insplanid:  // insurance plan name -- also easy, but we need insurance ID to know which plans to look for!
                         // Stays empty when no insurance is chosen (id 0). Otherwise it holds only
                         // the plans whose ParentId equals that insurance id, in allInsPlans order.
                         List<Insurance> plansForIns = new List<Insurance>();
@@ -214,18 +214,18 @@ namespace normeto.opti.kiosk
                         }
                         // The plan name is fetched only when both the insurance id and the plan id
                         // are non-zero. Otherwise it is "" and no request is made.
-                        string curInsPlanName = this.currentInsIDList[this.currentModuleSubStage] == 0 || this.currentInsPlanList[this.currentModuleSubStage] == 0 ? "" : this.admin.get<Insurance>(ref this.err, KioskAdminRequests.getInsuranceById, this.currentInsPlanList[this.currentModuleSubStage].ToString()).PlanName;
+                        string curInsPlanName = this.currentInsIDList[this.currentModuleSubStage] == 0 || this.currentInsPlanList[this.currentModuleSubStage] == 0 ? "" : this.admin.get<Insurance>(out this.err, KioskAdminRequests.GetInsurance, this.currentInsPlanList[this.currentModuleSubStage].ToString()).PlanName;
                         quickErrorCheck("Error retrieving insurance for plan name");
                         // The id array is built from the same plansForIns list, in the same order,
                         // as the name list handed to fixUpDefaultChoices. A chosen name is mapped
                         // back to its plan id by position.
                         return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choice, "Select Insurance Plan", new KeyValuePair<string, KeyValuePair<string[], string[]>>(curInsPlanName, new KeyValuePair<string[], string[]>(this.fixUpDefaultChoices(this.insListToStringArray(plansForIns, false), curInsPlanName), this.insPlanListToArrayOfPlanIDs(plansForIns))));
 
-                    case Patient.ifields.ptinsid: // patient's insurance ID -- easy
-                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "Insurance Patient ID?", currentPatient.getPatientInsValue(Patient.ifields.ptinsid, this.currentModuleSubStage, true));
+                    case Patient.ifields.patient_id: // patient's insurance ID -- easy
+                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "Insurance Patient ID?", currentPatient.getPatientInsValue(Patient.ifields.patient_id, this.currentModuleSubStage, true));
 
-                    case Patient.ifields.group: //group -- easy
-                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "Input Policy Group", currentPatient.getPatientInsValue(Patient.ifields.group, this.currentModuleSubStage, true));
+                    case Patient.ifields.policy_group: //group -- easy
+                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "Input Policy Group", currentPatient.getPatientInsValue(Patient.ifields.policy_group, this.currentModuleSubStage, true));
 
                     case Patient.ifields.copay: // copay -- easy but need to format
                         string rawCopay = currentPatient.getPatientInsValue(Patient.ifields.copay, this.currentModuleSubStage, true);
@@ -233,56 +233,56 @@ namespace normeto.opti.kiosk
                         // opens blank.
                         return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "Input Copay", !string.IsNullOrEmpty(rawCopay) && rawCopay != "" ? rawCopay : "0.00");
                       
-                    case Patient.ifields.primholder: // primary holder -- easy, array is the same at every field
+                    case Patient.ifields.acctid: // primary holder -- easy, array is the same at every field
                         // The preselected answer is always "", so an earlier answer is not shown
                         // again. The option list does not depend on which insurance is being asked
                         // about.
                         return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choice, "Who is the Primary holder?", new KeyValuePair<string, string[]>("", this.primaryHolderQuestionStringArray()), false);
 
-                    case Patient.ifields.primholdername: // name of primary holder -- easy
-                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "Name of Primary Holder?", currentPatient.getPatientInsValue(Patient.ifields.primholdername, this.currentModuleSubStage, true));
+                    case Patient.ifields.p_name: // name of primary holder -- easy
+                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "Name of Primary Holder?", currentPatient.getPatientInsValue(Patient.ifields.p_name, this.currentModuleSubStage, true));
 
-                    case Patient.ifields.prholderaddress: // address of primary holder -- easy
-                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "Address of Holder?", currentPatient.getPatientInsValue(Patient.ifields.prholderaddress, this.currentModuleSubStage, true));
+                    case Patient.ifields.p_address: // address of primary holder -- easy
+                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "Address of Holder?", currentPatient.getPatientInsValue(Patient.ifields.p_address, this.currentModuleSubStage, true));
 
-                    case Patient.ifields.prholdercity: // city of primary holder -- easy
+                    case Patient.ifields.p_city: // city of primary holder -- easy
                         // The holder's city reuses the patient-city defaults. State and employer
                         // below likewise reuse the patient's default lists.
-                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choiceWithOther, "City of Holder?", new KeyValuePair<string,string[]>(currentPatient.getPatientInsValue(Patient.ifields.prholdercity, this.currentModuleSubStage, true), this.fixUpDefaultChoices(this.patDefaults[(int)Patient.fields.patient_city], currentPatient.getPatientInsValue(Patient.ifields.prholdercity, this.currentModuleSubStage, true))));
+                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choiceWithOther, "City of Holder?", new KeyValuePair<string,string[]>(currentPatient.getPatientInsValue(Patient.ifields.p_city, this.currentModuleSubStage, true), this.fixUpDefaultChoices(this.patDefaults[(int)Patient.fields.patient_city], currentPatient.getPatientInsValue(Patient.ifields.p_city, this.currentModuleSubStage, true))));
 
-                    case Patient.ifields.prholderstate: // state of primary holder -- easy
-                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choiceWithOther, "State of Holder?", new KeyValuePair<string,string[]>(currentPatient.getPatientInsValue(Patient.ifields.prholderstate, this.currentModuleSubStage, true), this.fixUpDefaultChoices(this.patDefaults[(int)Patient.fields.Patient_State], currentPatient.getPatientInsValue(Patient.ifields.prholderstate, this.currentModuleSubStage, true))));
+                    case Patient.ifields.p_state: // state of primary holder -- easy
+                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choiceWithOther, "State of Holder?", new KeyValuePair<string,string[]>(currentPatient.getPatientInsValue(Patient.ifields.p_state, this.currentModuleSubStage, true), this.fixUpDefaultChoices(this.patDefaults[(int)Patient.fields.Patient_State], currentPatient.getPatientInsValue(Patient.ifields.p_state, this.currentModuleSubStage, true))));
 
-                    case Patient.ifields.prholderzip: // zip of primary holder -- easy
-                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "ZIP of Holder?", currentPatient.getPatientInsValue(Patient.ifields.prholderzip, this.currentModuleSubStage, true));
+                    case Patient.ifields.p_zip: // zip of primary holder -- easy
+                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.oneString, "ZIP of Holder?", currentPatient.getPatientInsValue(Patient.ifields.p_zip, this.currentModuleSubStage, true));
 
-                    case Patient.ifields.prholderphone: // phone of primary holder -- easy
-                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.phone, "Phone of Holder?", currentPatient.getPatientInsValue(Patient.ifields.prholderphone, this.currentModuleSubStage, true));
+                    case Patient.ifields.p_ph: // phone of primary holder -- easy
+                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.phone, "Phone of Holder?", currentPatient.getPatientInsValue(Patient.ifields.p_ph, this.currentModuleSubStage, true));
 
-                    case Patient.ifields.prholderbday: // birthday of holder -- easy, but need to parse
+                    case Patient.ifields.p_bd: // birthday of holder -- easy, but need to parse
                         DateTime parsed;
                         DateTime? temp = null;
                         // TryParse uses the current culture. An empty or unparseable stored value
                         // gives a null date rather than an error.
-                        if (DateTime.TryParse(currentPatient.getPatientInsValue(Patient.ifields.prholderbday, this.currentModuleSubStage, true), out parsed)) temp = parsed;
+                        if (DateTime.TryParse(currentPatient.getPatientInsValue(Patient.ifields.p_bd, this.currentModuleSubStage, true), out parsed)) temp = parsed;
                         return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.date, "Birthday of Holder?", temp);
                     
-                    case Patient.ifields.prholdersex: // sex of holder -- easy
+                    case Patient.ifields.p_sex: // sex of holder -- easy
                         // The holder is offered only Male and Female, while the patient's own sex
                         // question also offers Other.
-                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choice, "Physical Sex of Holder?", new KeyValuePair<string,string[]>(currentPatient.getPatientInsValue(Patient.ifields.prholdersex, this.currentModuleSubStage, true), new string[] {"Male", "Female"}));
+                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choice, "Physical Sex of Holder?", new KeyValuePair<string,string[]>(currentPatient.getPatientInsValue(Patient.ifields.p_sex, this.currentModuleSubStage, true), new string[] {"Male", "Female"}));
                     
-                    case Patient.ifields.prholderemp: // employer of holder -- easy
-                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choiceWithOther, "Employer of Holder?", new KeyValuePair<string, string[]>(currentPatient.getPatientInsValue(Patient.ifields.prholderemp, this.currentModuleSubStage, true), this.fixUpDefaultChoices(this.patDefaults[(int)Patient.fields.employer], currentPatient.getPatientInsValue(Patient.ifields.prholderemp, this.currentModuleSubStage, true))));
+                    case Patient.ifields.p_employer: // employer of holder -- easy
+                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choiceWithOther, "Employer of Holder?", new KeyValuePair<string, string[]>(currentPatient.getPatientInsValue(Patient.ifields.p_employer, this.currentModuleSubStage, true), this.fixUpDefaultChoices(this.patDefaults[(int)Patient.fields.employer], currentPatient.getPatientInsValue(Patient.ifields.p_employer, this.currentModuleSubStage, true))));
                     
-                    case Patient.ifields.prholderpptrel: // relation to insured -- easy
+                    case Patient.ifields.p_InsRelation: // relation to insured -- easy
                         // Always opens with no preselected relation, whatever was stored before.
                         return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.choice, "Relation of Insured?", new KeyValuePair<string,string[]>("", new string[] {"Spouse", "Child", "Other"}));
                     
                     case Patient.ifields.SaveImagesRequests: // save images
                         // Loads the same per-insurance image slot as the insurance picture module,
                         // keyed by acctid and the insurance index.
-                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.insImages, "Insurance Images", this.admin.get<Image[]>(ref this.err, KioskAdminRequests.PatientInsPicGetImages, new string[] {currentPatient.acctid.ToString(), this.currentModuleSubStage.ToString()}));
+                        return new KioskConfirmDataEntryWrapper(KioskConfirmDataEntry.insImages, "Insurance Images", this.admin.get<Image[]>(out this.err, KioskAdminRequests.GetInsCard, new string[] {currentPatient.acctid.ToString(), this.currentModuleSubStage.ToString()}));
                 }
             }
             #endregion

@@ -52,7 +52,7 @@ namespace normeto.opti.kiosk
             }
             else if (currentModule == KioskSignInModules.ConfirmDemographics) {
                 string checkList = CNIcomponent.getStrFromXML(xml, "checkList");
-                Dictionary<int, string> fields = filterMedCompXMLsForARRA(admin.get<List<string>>(ref err, KioskAdminRequests.getAllMedComps, p.acctid.ToString()));
+                Dictionary<int, string> fields = filterMedCompXMLsForARRA(admin.get<List<string>>(out err, KioskAdminRequests.GetMedCompXMLs, p.acctid.ToString()));
                 quickErrorCheck("Error retrieving medical records for confirming ARRA");
 
                 // fields always holds all four keys, because filterMedCompXMLsForARRA adds null
@@ -128,7 +128,7 @@ namespace normeto.opti.kiosk
                 // before the line is built, and the display line below reads the status back after
                 // that write.
                 if (p.getMaritalStatus() == "Unknown" || string.IsNullOrEmpty(p.getMaritalStatus())) { //unknown case - patient was passed before being able to submit a value - set the value
-                    p.setPatValue(Patient.pfields.maritalstatus, "U");
+                    p.setPatValue(Patient.pfields.marital_status, "U");
                     allInfoAvailable = false;
                 }
                 else
@@ -200,7 +200,7 @@ namespace normeto.opti.kiosk
                         // For the firstname slot the card images are checked first. If the image
                         // request returns null, the slot counts as missing and the stored value is
                         // not read.
-                        if (i == (int)Patient.ifields.firstname && admin.get<Image[]>(ref err, KioskAdminRequests.getInsCardImages, new string[] { p.acctid.ToString(), currentModuleSubStage.ToString() }) == null) //insurance card image check
+                        if (i == (int)Patient.ifields.firstname && admin.get<Image[]>(out err, KioskAdminRequests.GetInsCard, new string[] { p.acctid.ToString(), currentModuleSubStage.ToString() }) == null) //insurance card image check
                             missing = true;
                         else
                             missing = string.IsNullOrEmpty(p.getPatientInsValue((Patient.ifields)i, currentModuleSubStage));
@@ -215,7 +215,7 @@ namespace normeto.opti.kiosk
                 // An empty line follows each entry.
                 for (int i = 0; i < currentInsIDList.Count; i++) {
                     if (currentInsIDList[i] != 0) {
-                        Insurance ins = admin.get<Insurance>(ref err, KioskAdminRequests.getInsFromID, p.getInsuranceNameWithPlan(i).ToString());
+                        Insurance ins = admin.get<Insurance>(out err, KioskAdminRequests.GetInsurance, p.getInsuranceNameWithPlan(i).ToString());
                         quickErrorCheck("Error retrieving insurance for confirmation");
                         if (ins != null) {
                             if (patDefaults[(int)KioskPatDefaults.insuranceTypes].Length > i)
@@ -223,7 +223,7 @@ namespace normeto.opti.kiosk
                             else
                                 info.Add(ins.Name);
                             info.Add("Primary Holder: " + p.getInsuredName(i, out alAddWrap));
-                            info.Add("Policy Group: " + p.getPatientInsValue(Patient.ifields.group, i, true));
+                            info.Add("Policy Group: " + p.getPatientInsValue(Patient.ifields.policy_group, i, true));
                             info.Add("Copay: " + p.getPatientInsValue(Patient.ifields.copay, i, true));
                             info.Add("");
                         }

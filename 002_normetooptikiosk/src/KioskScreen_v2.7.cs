@@ -61,7 +61,7 @@ namespace normeto.opti.kiosk
 
                         normeto.libs.File newFile = new normeto.libs.File(0, 0, patients[currentPatientIndex].acctid, 0, expectedFName, "Kiosk Signature", DateTime.Today, String.Empty, 0, sigFileSave);
                         newFile.locid = localLocID;
-                        admin.set(ref err, KioskAdminRequests.FILE_ADD_NEW, newFile);
+                        admin.set(out err, KioskAdminRequests.CreateOtherFile, newFile);
                         quickErrorCheck("Error creating signature file");
                     }
                     // These flags apply to both physical and text signatures.
@@ -593,19 +593,19 @@ namespace normeto.opti.kiosk
                 // ID number, past the holder fields already filled.
                 if (signInSelectLV.SelectedItems[0].Text == "I am" || signInSelectLV.SelectedItems[0].Text == getPatName(patients[currentPatientIndex]))
                 {
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_holder_name, currentModuleSubStage, getPatNameLong(patients[currentPatientIndex]));
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_addr, currentModuleSubStage, patients[currentPatientIndex].patient_address1);
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_city, currentModuleSubStage, patients[currentPatientIndex].patient_city);
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_state, currentModuleSubStage, patients[currentPatientIndex].Patient_State);
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_zip, currentModuleSubStage, patients[currentPatientIndex].Patient_Zip);
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_tel, currentModuleSubStage, "(" + patients[currentPatientIndex].getAreaCode() + ")" + patients[currentPatientIndex].getPhoneNum());
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_dob, currentModuleSubStage, NORMETOAdmin.displayDate(patients[currentPatientIndex].birthday));
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_gender, currentModuleSubStage, patients[currentPatientIndex].patient_sex.ToString());
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_employer, currentModuleSubStage, patients[currentPatientIndex].getEmployer());
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_id_num, currentModuleSubStage, String.Empty);
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_name, currentModuleSubStage, getPatNameLong(patients[currentPatientIndex]));
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_address, currentModuleSubStage, patients[currentPatientIndex].patient_address1);
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_city, currentModuleSubStage, patients[currentPatientIndex].patient_city);
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_state, currentModuleSubStage, patients[currentPatientIndex].Patient_State);
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_zip, currentModuleSubStage, patients[currentPatientIndex].Patient_Zip);
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_ph, currentModuleSubStage, "(" + patients[currentPatientIndex].getAreaCode() + ")" + patients[currentPatientIndex].getPhoneNum());
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_bd, currentModuleSubStage, NORMETOAdmin.displayDate(patients[currentPatientIndex].birthday));
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_sex, currentModuleSubStage, patients[currentPatientIndex].patient_sex.ToString());
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_employer, currentModuleSubStage, patients[currentPatientIndex].getEmployer());
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.patient_id, currentModuleSubStage, String.Empty);
                     patients[currentPatientIndex].setNotPrimaryOnAcct(currentModuleSubStage, false);
                     patients[currentPatientIndex].setInsuredAcctid(currentModuleSubStage, patients[currentPatientIndex].acctid.ToString());
-                    currentInsuranceField = Patient.ifields.ifield_ins_id_num;
+                    currentInsuranceField = Patient.ifields.patient_id;
                 }
                 else if (signInSelectLV.SelectedItems[0].Text == "Somebody else is")
                 {
@@ -625,18 +625,18 @@ namespace normeto.opti.kiosk
                         employer = patients[signInSelectLV.SelectedIndices[0]];
                     else
                         employer = patients[signInSelectLV.SelectedIndices[0] + 1];
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_holder_name, currentModuleSubStage, getPatNameLong(employer));
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_addr, currentModuleSubStage, employer.patient_address1);
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_city, currentModuleSubStage, employer.patient_city);
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_state, currentModuleSubStage, employer.Patient_State);
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_zip, currentModuleSubStage, employer.Patient_Zip);
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_tel, currentModuleSubStage, "(" + employer.getAreaCode() + ")" + employer.getPhoneNum());
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_dob, currentModuleSubStage, NORMETOAdmin.displayDate(new System.Nullable<DateTime>(employer.birthday.Value)));
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_gender, currentModuleSubStage, employer.patient_sex.ToString());
-                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ifield_ins_employer, currentModuleSubStage, employer.getEmployer());
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_name, currentModuleSubStage, getPatNameLong(employer));
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_address, currentModuleSubStage, employer.patient_address1);
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_city, currentModuleSubStage, employer.patient_city);
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_state, currentModuleSubStage, employer.Patient_State);
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_zip, currentModuleSubStage, employer.Patient_Zip);
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_ph, currentModuleSubStage, "(" + employer.getAreaCode() + ")" + employer.getPhoneNum());
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_bd, currentModuleSubStage, NORMETOAdmin.displayDate(new System.Nullable<DateTime>(employer.birthday.Value)));
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_sex, currentModuleSubStage, employer.patient_sex.ToString());
+                    patients[currentPatientIndex].setPatientInsValue(Patient.ifields.p_employer, currentModuleSubStage, employer.getEmployer());
                     patients[currentPatientIndex].setNotPrimaryOnAcct(currentModuleSubStage, true);
                     patients[currentPatientIndex].setInsuredAcctid(currentModuleSubStage, employer.acctid.ToString());
-                    currentInsuranceField = Patient.ifields.ifield_ins_employer;
+                    currentInsuranceField = Patient.ifields.p_employer;
                 }
                 advanceInsurance();
                 reload();

@@ -79,7 +79,7 @@ namespace normeto.opti.kiosk
             {
                 // The timeout stops only once a front page has arrived.
                 timeOutTimer.Stop();
-                dlFront[currentPatientIndex] = normeto.libs.File.getBytesFromFile(f);
+                dlFront[currentPatientIndex] = normeto.libs.File.getBytesFromFile(f, false);
                 normeto.libs.File.deleteFile(f);
                 // The first successful front scan creates kioskSet.ini as "true|true" or
                 // "true|false", the second field holding the perpetual scanning answer.
@@ -267,14 +267,14 @@ namespace normeto.opti.kiosk
             if (normeto.libs.File.fileExists(f))
             {
                 timeOutTimer.Stop();
-                imgRead1 = normeto.libs.File.getBytesFromFile(f);
+                imgRead1 = normeto.libs.File.getBytesFromFile(f, false);
                 System.IO.File.Delete(f);
             }
             n++;
             f = twaintempdir + n + ".jpg";
             if (normeto.libs.File.fileExists(f))
             {
-                imgRead2 = normeto.libs.File.getBytesFromFile(f);
+                imgRead2 = normeto.libs.File.getBytesFromFile(f, false);
                 System.IO.File.Delete(f);
             }
 
@@ -554,7 +554,7 @@ namespace normeto.opti.kiosk
                 {
                     if (dlFront[currentPatientIndex] != null)
                     {
-                        admin.set(ref err, KioskAdminRequests.Save_Patient_Photo, dlFront[currentPatientIndex], new string[] { patients[currentPatientIndex].acctid + "", "0" } );
+                        admin.set(out err, KioskAdminRequests.SavePatPhoto, dlFront[currentPatientIndex], new string[] { patients[currentPatientIndex].acctid + "", "0" } );
                         quickErrorCheck("Error saving patient photo");
                     }
                 }

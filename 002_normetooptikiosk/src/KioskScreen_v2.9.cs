@@ -77,7 +77,7 @@ namespace normeto.opti.kiosk
                 }
                 else if (currentConfirmData.type == KioskConfirmDataEntry.phone)
                 {//one number needed to continue
-                    if (!this.signInConfirmStuffPhone.Text.containsNumeric()) pass = false;
+                    if (!NORMETOString.containsNumeric(this.signInConfirmStuffPhone.Text)) pass = false;
                 }
 
                 this.signInConfirmStuffBtnConfirm.Enabled = pass;
@@ -407,9 +407,9 @@ namespace normeto.opti.kiosk
 
             for (int i = 0; i < ins.Count; i++)
             {
-                if (currentInsuranceField == Patient.ifields.NAME_INSURANCE_CARRIER)
+                if (currentInsuranceField == Patient.ifields.insid)
                     simpleStrings.Add(ins[i].Name);
-                else if (currentInsuranceField == Patient.ifields.PLANNAME)
+                else if (currentInsuranceField == Patient.ifields.insplanid)
                     simpleStrings.Add(ins[i].PlanName);
             }
 
@@ -428,12 +428,12 @@ namespace normeto.opti.kiosk
             // sequence.
             switch (currentIField)
             {
-                case Patient.ifields.NAME_INSURANCE_CARRIER: return Patient.ifields.PLANNAME;
-                case Patient.ifields.PLANNAME: return Patient.ifields.POLICYHOLDER_NAME;
-                case Patient.ifields.POLICYHOLDER_NAME: return Patient.ifields.GROUPAUTHORIZATION_NUMBER;
-                case Patient.ifields.GROUPAUTHORIZATION_NUMBER: return Patient.ifields.POLICY_NUMBER;
-                case Patient.ifields.POLICY_NUMBER: return Patient.ifields.POLICYHOLDER_BIRTHDATE;
-                case Patient.ifields.POLICYHOLDER_BIRTHDATE: return Patient.ifields.NUMBEROFINSURANCES;
+                case Patient.ifields.insid: return Patient.ifields.insplanid;
+                case Patient.ifields.insplanid: return Patient.ifields.p_name;
+                case Patient.ifields.p_name: return Patient.ifields.policy_group;
+                case Patient.ifields.policy_group: return Patient.ifields.patient_id;
+                case Patient.ifields.patient_id: return Patient.ifields.p_bd;
+                case Patient.ifields.p_bd: return Patient.ifields.NUMBEROFINSURANCES;
                 // Zero insurances ends the sequence with SPACE; the count is compared as the
                 // string "0".
                 case Patient.ifields.NUMBEROFINSURANCES:
@@ -441,15 +441,15 @@ namespace normeto.opti.kiosk
                     if(String.Equals(patients[currentPatientIndex].getPatientInsValue(Patient.ifields.NUMBEROFINSURANCES, currentModuleSubStage), "0"))
                         return Patient.ifields.SPACE;
                     return Patient.ifields.INSURANCECOMPANY;
-                case Patient.ifields.INSURANCECOMPANY: return Patient.ifields.RELATIONSHIPTOPATIENT;
-                case Patient.ifields.RELATIONSHIPTOPATIENT: return Patient.ifields.NAMEOFEMPLOYER;
-                case Patient.ifields.NAMEOFEMPLOYER: return Patient.ifields.WORKSCHEDULE;
+                case Patient.ifields.INSURANCECOMPANY: return Patient.ifields.p_InsRelation;
+                case Patient.ifields.p_InsRelation: return Patient.ifields.p_employer;
+                case Patient.ifields.p_employer: return Patient.ifields.WORKSCHEDULE;
                 case Patient.ifields.WORKSCHEDULE: return Patient.ifields.POINTOFCONTACT;
                 case Patient.ifields.POINTOFCONTACT: return Patient.ifields.POINTOFCONTACTPHONENUMBER;
                 case Patient.ifields.POINTOFCONTACTPHONENUMBER: return Patient.ifields.ASSIGNSBENEFITSTO;
                 case Patient.ifields.ASSIGNSBENEFITSTO: return Patient.ifields.POLICYHOLDERSEMPLOYERPHONENUM;
                 case Patient.ifields.POLICYHOLDERSEMPLOYERPHONENUM: return Patient.ifields.POLICYHOLDERSEMPLOYERADDRESS;
-                case Patient.ifields.POLICYHOLDERSEMPLOYERADDRESS: return Patient.ifields.NOTES;
+                case Patient.ifields.POLICYHOLDERSEMPLOYERADDRESS: return Patient.ifields.notes;
                 default:
                     return Patient.ifields.SPACE;
             }

@@ -224,7 +224,7 @@ namespace normeto.opti.kiosk
             if (_sharedFolder)
                 sharedFolderPath = getSharedFolder();
 
-            c = admin.get<Company>(ref err, KioskAdminRequests.get_Company, null, false);
+            c = admin.get<Company>(out err, KioskAdminRequests.GetCompany, (string[])null, false);
 
             // Setup stops when the company request reports an error, or when shared-folder mode
             // returned no company.
@@ -235,15 +235,15 @@ namespace normeto.opti.kiosk
             }
             else
             {
-                localLocID = admin.get<int>(ref err, KioskAdminRequests.get_KioskLocID, null, false);
+                localLocID = admin.get<int>(out err, KioskAdminRequests.LocID, (string[])null, false);
                 quickErrorCheck("Error retrieving location ID");
                 // The logo is fetched per location, so the location ID must be read first.
-                localCompLogo = admin.get<byte[]>(ref err, KioskAdminRequests.get_CompanyLogo, localLocID.ToString(), true);
+                localCompLogo = admin.get<byte[]>(out err, KioskAdminRequests.GetCompLogo, localLocID.ToString(), true);
                 quickErrorCheck("Error retrieving company logo");
 
                 // Allows us to test one kiosk from the KioskCreationScreen and still use the same methods
                 if (testKiosk == null)
-                    k = admin.get<Kiosk_v2>(ref err, KioskAdminRequests.get_Kiosk_v2, new string[] { }, true);
+                    k = admin.get<Kiosk_v2>(out err, KioskAdminRequests.GetKioskItself, new string[] { }, true);
                 else
                     k = testKiosk;
 
@@ -311,7 +311,7 @@ namespace normeto.opti.kiosk
                     // screen's mode.
                     k.useSharedFolder = _sharedFolder;
 
-                    patDefaults = admin.get<string[][]>(ref err, KioskAdminRequests.get_KioskPatRelationshipDefaults, null, false);
+                    patDefaults = admin.get<string[][]>(out err, KioskAdminRequests.GetPatientDefaults, (string[])null, false);
 
                     quickErrorCheck("Error retrieving patient defaults");
 
@@ -320,7 +320,7 @@ namespace normeto.opti.kiosk
                     if (patDefaults[13].Length == 0)
                         patDefaults[13] = new string[3] { "Primary", "Secondary", "Tertiary" };
 
-                    allInsurances = new List<Insurance>(admin.get<Insurance[]>(ref err, KioskAdminRequests.get_AllInsurances, null, false));
+                    allInsurances = new List<Insurance>(admin.get<Insurance[]>(out err, KioskAdminRequests.GetInsurances, (string[])null, false));
                     allInsPlans = new List<Insurance>();
 
                     quickErrorCheck("Error retrieving insurances");

@@ -134,7 +134,7 @@ namespace Insight3
             Employee[] allEmps = NORMETOAdmin.Admin.getAllEmps(true);
             this.empList = U.NORMETOArray.ToList<Employee>(allEmps, false);
             // The emergency employee is added so the user filter can select it.
-            U.ValneVo.Add<Employee>(ref empList, Employee.getEmergencyEmployee());
+            U.ValneVo.Add<Employee>(ref empList, (Employee)Employee.getEmergencyEmployee());
             U.ValneVo.Sort<Employee>(ref empList, Employee.CompareLastName());
             // A second copy sorted by empid serves lookups. The name-sorted list feeds the user
             // combo.
@@ -205,7 +205,7 @@ namespace Insight3
             loadingPanel.BringToFront();
             // The viewer is handed to the task in its argument list, and load2 is supplied as the
             // completion callback.
-            AuditLog_Base.Task.TaskData data = new AuditLog_Base.Task.TaskData(AuditLog_Base.Task.select, null, false, false, false, AuditLog_Base.Task.TaskType.SELECT, null, getFilter(), new List<object>() { this });
+            AuditLog_Base.Task.TaskData data = new AuditLog_Base.Task.TaskData(AuditLog_Base.Task.select, null, false, false, false, AuditLog_Base.Task.TaskType.Select, null, getFilter(), new List<object>() { this });
             data.auditLogViewer_load2 = AbeoLibsExtend.AuditLog.Process.auditLogViewer_load2;
             task.runTask(data, true);
         }
@@ -221,7 +221,7 @@ namespace Insight3
             // The failed-only pruning applies only to integrity-check results. A plain SELECT
             // always shows every entry returned.
             if (U.ValneVo.NotNullOrEmpty<AuditLog_Base>(auditLogList) &&
-                procWrap.task.Equals(AuditLog_Base.Task.TaskType.CHECKINTEGRITY) &&
+                procWrap.task.Equals(AuditLog_Base.Task.TaskType.CheckIntegrity) &&
                 dataIntegrityShowFailedOnlyCB.Checked)
             {
                 // Runs backward so RemoveAt never shifts an index not yet visited. Only entries
@@ -238,7 +238,7 @@ namespace Insight3
             populateLV(true);
             // A SELECT hides the loading panel. An integrity check instead re-enables the controls
             // that checkIntegrity disabled.
-            if (procWrap.task.Equals(AuditLog_Base.Task.TaskType.SELECT))
+            if (procWrap.task.Equals(AuditLog_Base.Task.TaskType.Select))
             {
                 U.UIHelper.UIThreadInvokeSync(this, new MethodInvoker(() =>
                 {
@@ -246,7 +246,7 @@ namespace Insight3
                     loadingPanel.SendToBack();
                 }));
             }
-            else if (procWrap.task.Equals(AuditLog_Base.Task.TaskType.CHECKINTEGRITY))
+            else if (procWrap.task.Equals(AuditLog_Base.Task.TaskType.CheckIntegrity))
             {
                 U.UIHelper.UIThreadInvokeSync(this, new MethodInvoker(() =>
                 {
@@ -429,7 +429,7 @@ namespace Insight3
                         //action type
                         strArr[6] = U.MeldeVo.GetEnumDescription(DataActionType.Insert);
                         //data type
-                        strArr[8] = U.MeldeVo.GetEnumDescription(DataType.SIMULATION);
+                        strArr[8] = U.MeldeVo.GetEnumDescription(DataType.None);
                         //status
                         AuditLog_Status log_status = (AuditLog_Status)log;
                         strArr[11] = (!log_status.disabled) ? "Enabled" : "Disabled";
@@ -590,17 +590,17 @@ namespace Insight3
                     // they already hold.
                     if ((log.actionType.Equals(DataActionType.Insert) ||
                         log.actionType.Equals(DataActionType.Update) ||
-                        log.actionType.Equals(DataActionType.RESTORE) ||
-                        log.actionType.Equals(DataActionType.BACKUP) ||
-                        log.actionType.Equals(DataActionType.IDTROUBLE)) &&
+                        log.actionType.Equals(DataActionType.Insert) ||
+                        log.actionType.Equals(DataActionType.Copy) ||
+                        log.actionType.Equals(DataActionType.None)) &&
                          log.preDataStr == null && !U.NORMETOArray.NotNullOrEmpty(log.preDataDiffItemArr) &&
                          log.postDataStr == null && !U.NORMETOArray.NotNullOrEmpty(log.postDataDiffItemArr))
                     {
                         SqlColumnCollection fullSelectColList = new SqlColumnCollection();
-                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("pre_data", SqlColumn.DataType.NVARCHAR, true));
-                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("pre_data_diff", SqlColumn.DataType.TEXT));
-                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("post_data", SqlColumn.DataType.NVARCHAR, true));
-                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("post_data_diff", SqlColumn.DataType.TEXT));
+                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("pre_data", SqlColumn.DataType.String, true));
+                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("pre_data_diff", SqlColumn.DataType.String));
+                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("post_data", SqlColumn.DataType.String, true));
+                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("post_data_diff", SqlColumn.DataType.String));
                         U.ValneVo.Sort<SqlColumn>(ref fullSelectColList.colList, SqlColumn.CompareName());
                         log.sqlSelect<AuditLog_RecordAction>(fullSelectColList);
                     }
@@ -715,7 +715,7 @@ namespace Insight3
             // Either a list with no filter or no list with a filter is passed. The filter button
             // checks by filter, and the other buttons check given entries.
             ltr.set(auditLogList);
-            AuditLog_Base.Task.TaskData data = new AuditLog_Base.Task.TaskData(AuditLog_Base.Task.checkIntegrity, null, false, false, false, AuditLog_Base.Task.TaskType.CHECKINTEGRITY, ltr, filter, new List<object>() { this });
+            AuditLog_Base.Task.TaskData data = new AuditLog_Base.Task.TaskData(AuditLog_Base.Task.checkIntegrity, null, false, false, false, AuditLog_Base.Task.TaskType.CheckIntegrity, ltr, filter, new List<object>() { this });
             data.auditLogViewer_addSubForm = AbeoLibsExtend.AuditLog.Process.auditLogViewer_addSubForm;
             data.auditLogViewer_load2 = AbeoLibsExtend.AuditLog.Process.auditLogViewer_load2;
             this.task.runTask(data, true);

@@ -508,7 +508,7 @@ namespace Insight3
                 {
                     // The manufacturer and series list is read from the admin INI data only once,
                     // on the first call, and reused after that.
-                    externalCLlink = NORMETOAdmin.Deserialize<ExternalContactLens[]>(admin.getINIData(NORMETOAdmin.INI_FID_Types.CONTACT_LENS_MANUFACTURER_AND_SERIES_ITEMS), true);
+                    externalCLlink = NORMETOAdmin.Deserialize<ExternalContactLens[]>(admin.getINIData(NORMETOAdmin.INI_FID_Types.ContactLensLinking), true);
                     if (externalCLlink == null)
                     {
                         // A failed load sets noexternalLink, so every later call returns at the
@@ -704,7 +704,7 @@ namespace Insight3
             else if (fid == 3 || fid == 13) // Axis
                 textField = normeto.libs.MedComp.textFieldType.Axis;
             else if (fid == 6 || fid == 16) // Prism
-                textField = normeto.libs.MedComp.textFieldType.Prism;
+                textField = normeto.libs.MedComp.textFieldType.Decimal;
 
             // Unlike textFieldLeaveRX, the untrimmed text goes to the formatter even when it is
             // empty. A missing Round menu item means no rounding.
@@ -726,7 +726,7 @@ namespace Insight3
             else if (fid == 3 || fid == 13) // Axis
                 textField = normeto.libs.MedComp.textFieldType.Axis;
             else if (fid == 6 || fid == 16) // Prism
-                textField = normeto.libs.MedComp.textFieldType.Prism;
+                textField = normeto.libs.MedComp.textFieldType.Decimal;
 
             normeto.libs.MedComp.quickKey(ctrl, textField, e);
         }

@@ -278,19 +278,19 @@ namespace Insight3
 			switch (comboBoxMultiLocPtRcRt.SelectedIndex)
 			{
 				case 1:
-					return normeto.libs.Company.pastdue_multiloc.PpFirst;
+					return normeto.libs.Company.pastdue_multiloc.merge_patient_loc;
 				case 2:
-					return normeto.libs.Company.pastdue_multiloc.PpLast;
+					return normeto.libs.Company.pastdue_multiloc.merge_last_invoice;
 				case 3:
-					return normeto.libs.Company.pastdue_multiloc.PpNone;
+					return normeto.libs.Company.pastdue_multiloc.separate;
 				case 4:
-					return normeto.libs.Company.pastdue_multiloc.InsFirst;
+					return normeto.libs.Company.pastdue_multiloc.seperate_ignore;
 				case 5:
-					return normeto.libs.Company.pastdue_multiloc.InsLast;
+					return normeto.libs.Company.pastdue_multiloc.merge_patient_loc_with_pay_locs;
 				case 6:
-					return normeto.libs.Company.pastdue_multiloc.InsNone;
+					return normeto.libs.Company.pastdue_multiloc.merge_last_invoice_with_pay_loc;
 			}
-			return normeto.libs.Company.pastdue_multiloc.PpLast;
+			return normeto.libs.Company.pastdue_multiloc.merge_last_invoice;
 		}
 
 		public virtual string getReports()
@@ -895,7 +895,7 @@ namespace Insight3
 			if (!init.Equals(c) || filename != null)
 			{
 				if (!this.initialnumdays.Equals(c.days_edit_recs))
-				admin.addUserLog((int)opCodes.CompanyData, (int)componentOpCodes.changed, "Edit Rec Days " + c.days_edit_recs.ToString(), (int)normeto.libs.AuditLog.severity.Important, 0);
+				admin.addUserLog(normeto.libs.LogClass.Company, normeto.libs.Company_LogAction.Updated, "Edit Rec Days " + c.days_edit_recs.ToString(), normeto.libs.LogRecord.LogLevel.Required, 0);
 				if (admin.updateComp(c))
 				{
 					label6.Text = "Updated Company Information";

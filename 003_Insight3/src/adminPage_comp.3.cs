@@ -223,7 +223,7 @@ namespace Insight3
         }
         private void checkCAD_CheckedChanged(object sender, EventArgs e)
         {
-            NORMETOAdmin.CadType type = NORMETOAdmin.CadType.EDI;
+            NORMETOAdmin.CadType type = NORMETOAdmin.CadType.Hlink;
             CheckBox cb = (CheckBox)sender;
             if (cb.Name == "checkhLink")
                 type = NORMETOAdmin.CadType.Hlink;
@@ -284,7 +284,7 @@ namespace Insight3
             DateTime dtStart = NORMETOClock.getNow();
 
             var ocListCont = new OtherCompany.ListContainer();
-            ocListCont.select(null, otherCompaniesListCont.LastRefreshDateTime);
+            ocListCont.select(null, otherCompaniesListCont.LastRefreshDateTime, true);
             var ua = new NORMETOObjectRefresh<OtherCompany>(ocListCont.list, false);
             otherCompaniesListCont.refreshFromUtdList(ua, dtStart);
 
@@ -311,8 +311,8 @@ namespace Insight3
         {
             new normeto.libs.AuditLog_Status.Task().runTask(
                 new AuditLog_Status.Task.TaskData(
-                        AuditLog_Status.Task.set, null, true, true, true, AuditLog_Status.Task.TaskType.Save
-                        , new AuditLog_Status(auditLogDisabledCB.Checked)
+                        AuditLog_Status.Task.set, null, true, true, true, AuditLog_Status.Task.TaskType.Set
+                        , new AuditLog_Status(auditLogDisabledCB.Checked), null
                     )
                 );
         }
@@ -429,7 +429,7 @@ namespace Insight3
       
         private void updateRalnedorTypeBtn_Click(object sender, EventArgs e)
         {
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.CrystalType, cmbRALNEDORType.SelectedIndex.ToString());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.ralnedorType, cmbRALNEDORType.SelectedIndex.ToString());
             CrystalGUI.currentVersion = (CrystalGUI.Version)cmbRALNEDORType.SelectedIndex;
         }
 
@@ -655,7 +655,7 @@ namespace Insight3
         void mipsLoad()
         {
             var filter = new HL7Service();
-            filter.hieType = normeto.libs.HIESystem.HIE.MIPS_CQM_Reporting;
+            filter.hieType = normeto.libs.HIESystem.HIE.MIPS;
 
             System.Collections.Generic.List<HL7Service> resultsList = null;
             if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, filter, out resultsList))

@@ -16,9 +16,9 @@ namespace Insight3
         {
             NORMETOErrorTracker cet = new NORMETOErrorTracker();
             HL7Service hl7Service = new HL7Service();
-            hl7Service.hieType = HIESystem.HIE.OtherMips;
+            hl7Service.hieType = HIESystem.HIE.MIPS;
             List<HL7Service> temp = null;
-            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, RensaFen.ClinicTypes.OpticalOUS.ToSDInt(), hl7Service, out temp);
+            admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, hl7Service, out temp);
             HL7Service mipsHl7ServiceHold = null;
             bool createNewBool = false;
             // Only the first matching record is used.
@@ -62,11 +62,11 @@ namespace Insight3
             if (createNewBool)
             {
                 mipsHl7Service.name = MipsSystem.SystemProp.ServiceName;
-                mipsHl7Service.hieType = HIESystem.HIE.OtherMips;
+                mipsHl7Service.hieType = HIESystem.HIE.MIPS;
                 mipsHl7Service.createdDate = now;
                 mipsHl7Service.creatingComputerName = hostname;
                 mipsHl7Service.creatingRalnedorEmpid = currentEmpid;
-                mipsHl7Service.modeType = HIETransmissionMode.PCR;
+                mipsHl7Service.modeType = HIETransmissionMode.Hub;
             }
 
             // Any saved change clears both completion flags.
@@ -83,7 +83,7 @@ namespace Insight3
             }
             else
             {
-                admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, mipsHl7Service);
+                admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, mipsHl7Service, false);
             }
             admin.saveHl7ServiceSettings();
         }
@@ -97,11 +97,11 @@ namespace Insight3
         }
         private void mips_tp_mips_cqm_data_completion_cqmDoc_lbl_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(NORMETOAdmin.cqmDocFilePath);
+            System.Diagnostics.Process.Start(NORMETOAdmin.get_cqmDocFilePath());
         }
         private void mips_tp_mips_cqm_data_completion_muMeasuresDoc_lbl_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(NORMETOAdmin.muMeasuresDocFilePath);
+            System.Diagnostics.Process.Start(NORMETOAdmin.get_muMeasuresDocFilePath());
         }
     }
 }

@@ -59,7 +59,7 @@ namespace Insight3
             // loadAuditLogStatus as its callback. auditLogGB has already been disabled above.
             AuditLog_Status.Task task = new AuditLog_Status.Task();
             AuditLog_Status.Task.TaskData data = new AuditLog_Status.Task.TaskData(AuditLog_Status.Task.selectLatest, null,
-                                                                                                    false, false, false, AuditLog_Status.Task.TaskType.FIRST_RESULT, null, new List<object>() {this});
+                                                                                                    false, false, false, AuditLog_Status.Task.TaskType.SelectLatest, null, new List<object>() {this});
             data.adminPageComp_loadAuditLogStatus = loadAuditLogStatus;
             task.runTask(data);
      
@@ -96,7 +96,7 @@ namespace Insight3
             // uses comp.ehivender as stored.
             if (String.IsNullOrEmpty(comp.ansireceiver))
             {       // set default because nothing has been setup
-                normeto.libs.Company.setSelectedEHIVender(comboBoxReceiverName, normeto.libs.Company.EHI_venders.Default);
+                normeto.libs.Company.setSelectedEHIVender(comboBoxReceiverName, normeto.libs.Company.EHI_venders.Normal);
             }
             else if ("Gateway EDI".Equals(comp.ansireceiver))
             {   // Special case where Downloadable/Upgrade where comp.ehivender is null
@@ -481,9 +481,9 @@ namespace Insight3
 
             // This check and the isVision check above can each hide printNJ on their own. The
             // button stays visible only when both allow it.
-            if (CrystalGUI.currentVersion != CrystalGUI.Version.UNIVERSAL &&
-                CrystalGUI.currentVersion != CrystalGUI.Version.SOLIDAR && 
-                CrystalGUI.currentVersion != CrystalGUI.Version.CAD
+            if (CrystalGUI.currentVersion != CrystalGUI.Version.Optometry &&
+                CrystalGUI.currentVersion != CrystalGUI.Version.NonVision && 
+                CrystalGUI.currentVersion != CrystalGUI.Version.RenlaTo
                 ) this.printNJ.Visible = false;
             this.Show();
             // These handlers are attached only after checkOHIP, checkhLink and checkMhsal have

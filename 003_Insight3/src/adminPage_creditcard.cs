@@ -1240,7 +1240,7 @@ namespace Insight3
                 pi.setAmount(amount);
                 pi.PaymentReturned +=new PaymentInfo.PaymentReturnedHandler(p_PaymentReturned);
 
-                IPaymentProcessor cc = new CC_TSYS_Wrapper();
+                IPaymentProcessor cc = new CC_TSYS_Wrapper(admin.getINIData(NORMETOAdmin.INI_FID_Types.CreditCardInfo));
                 pi.PaymentProcesser = cc.ToString();
                 cc.makePayment(pi);
                 }
@@ -1460,7 +1460,7 @@ namespace Insight3
                 pi.headerText = new string[] { worldpay_header1.Text,worldpay_header2.Text,worldpay_header3.Text };
                 pi.PaymentReturned +=new PaymentInfo.PaymentReturnedHandler(p_PaymentReturned);
 
-                IPaymentProcessor cc = new CC_Wpay_Wrapper();
+                IPaymentProcessor cc = new CC_Wpay_Wrapper(admin.getINIData(NORMETOAdmin.INI_FID_Types.CreditCardInfo));
                 pi.PaymentProcesser = cc.ToString();
                 cc.makePayment(pi);
                 }

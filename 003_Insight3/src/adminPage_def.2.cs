@@ -12,7 +12,7 @@ namespace Insight3 {
 	public partial class adminPage_def : Callaren.AdminUserControl {
 
 		private void btnCovertVSP_PMIValues2CHWeb_Click(object sender, EventArgs e) {
-			if (normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.CNIWEB) return;
+			if (normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.NonVision) return;
 			if (vspActive) {
 				try {
 

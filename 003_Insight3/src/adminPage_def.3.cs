@@ -34,13 +34,13 @@ namespace Insight3{
             if (lv != null){
                 List<string> lvis = new List<string>();
                 foreach (var lens in lensListFromDB){
-                    if (lens.passesFilter(lv) && lens.passesFilter(mt)) lvis.Add(lens.externalId);
+                    if (Utils.passesFilter(lens, lv) && Utils.passesFilter(lens, mt)) lvis.Add(lens.externalId);
                 }
 
                 var l = new List<LVIhelper>();
                 // data[11][2] holds the lens entries. Each row keeps its index i so it can be
                 // matched back to its entry.
-                if (data.getItemAtIndex(11) != null && data[11].getItemAtIndex(2) != null){
+                if (NORMETOArray.getItemAtIndex(data, 11) != null && NORMETOArray.getItemAtIndex(data[11], 2) != null){
                     for (int i = 0; i < data[11][2].Length; i++){
                         string id = normeto.libs.CNIcomponent.getStrFromXML(data[11][2][i], "c");
                         if (lvis.Contains(id)) l.Add(new LVIhelper(data[11][2][i], i));

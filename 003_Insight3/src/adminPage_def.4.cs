@@ -383,7 +383,7 @@ namespace Insight3
             // This runs on every load, not only when defaults are created. In the VISION build,
             // whenever the first entry contains "No", the pair is reset to {"*Yes", "No"}, which
             // also overrides a stored "*No" choice.
-            if (normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.VISION)
+            if (normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.Optometry)
             {
                 if (data[2][7][0].Contains("No"))
                 {

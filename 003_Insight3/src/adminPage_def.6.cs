@@ -34,7 +34,7 @@ namespace Insight3
 
         private void updateDrugInteraction(object sender, EventArgs e)
         {
-            ((drugInteractionWrapper)sender).save();
+            ((drugInteractionWrapper)sender).save(NORMETOAdmin.DataViewType.None);
             drugInteractionWrapper.populateListView(interactionsListView);
         }
 
@@ -134,7 +134,7 @@ namespace Insight3
             {
                 // On tab 16 of the defaults page, entries marked with a leading "*" cannot be
                 // removed. On other pages the button state is left as it was.
-                if (current_combo == cboPages.CBO_DEFAULTS_DEFAULT && current_tp == 16)
+                if (current_combo == cboPages.None && current_tp == 16)
                 {
                     btnRemove.Enabled = !defaultsListBox.SelectedItem.ToString().StartsWith("*");
                 }
@@ -157,7 +157,7 @@ namespace Insight3
                 marketCollection.nextId++;
                 this.defaultsListBox.Items.Add(e.marketWrap.market);
             }
-            else if (e.marketWrap.mode.Equals(Market.Mode.Update))
+            else if (e.marketWrap.mode.Equals(Market.Mode.Edit))
                 redraw(false);
 
         }
@@ -190,7 +190,7 @@ namespace Insight3
                     Market mkt = (Market)this.defaultsListBox.SelectedItem;
                     adminPage_def_market dlg = new adminPage_def_market(admin,
                         new EventHandler<MarketEventArgs>(this.marketChanged_Target),
-                        mkt.Id, mkt, Market.Mode.Update);
+                        mkt.Id, mkt, Market.Mode.Edit);
                     dlg.ShowDialog();
                 }
                 else
@@ -356,7 +356,7 @@ namespace Insight3
 
         private void importBillCodes(String filename, BackgroundWorker bw)
         {
-            adminPage_bill.dowork(bw, filename, false, true,false);
+            adminPage_bill.dowork(bw, filename, false, true);
         }
 
         private void btnLensDefaults_MouseDown(object sender, MouseEventArgs e)
@@ -478,7 +478,7 @@ namespace Insight3
 
         private void loadDBLensList()
         {
-            lensListFromDB = admin.getVSP_ListGeneric<VSP_Lens>(NORMETOWebRequest.DownloadListType.Lens, String.Empty);
+            lensListFromDB = admin.getVSP_ListGeneric<VSP_Lens>(NORMETOWebRequest.DownloadListType.LensStyle, String.Empty);
         }
 
         private void panelShowVSPSupportButtons_DoubleClick(object sender, EventArgs e)

@@ -129,7 +129,7 @@ namespace Insight3
 			this.savable = true;
 			this.init();
 			this.redraw(false);
-			if (CrystalGUI.currentVersion == CrystalGUI.Version.VISIONWEB)
+			if (CrystalGUI.currentVersion == CrystalGUI.Version.VWVelmerex)
 				adminPage_def.page_values[2][7] = "Hide PD Info";
 			if (!CrystalGUI.isVision())
 			{
@@ -140,7 +140,7 @@ namespace Insight3
 				this.defaultsComboBox.Items.Remove((object)this.comboValues[5]);
 				this.defaultsComboBox.Items.Remove((object)this.comboValues[11]);
 			}
-			if (CrystalGUI.currentVersion == CrystalGUI.Version.KIOSK)
+			if (CrystalGUI.currentVersion == CrystalGUI.Version.NonVision)
 				adminPage_def.page_values[0][7] = "Marketing Referral";
 			this.Show();
 			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
@@ -397,7 +397,7 @@ namespace Insight3
 		}
 		private void btnRefreshVSP_Click(object sender, EventArgs e)
 		{
-			if (CrystalGUI.currentVersion == CrystalGUI.Version.VISIONWEB)
+			if (CrystalGUI.currentVersion == CrystalGUI.Version.VWVelmerex)
 				return;
 			if (this.vspActive)
 			{
@@ -506,7 +506,7 @@ namespace Insight3
 		}
 		private void btnRefreshefinity_Click(object sender, EventArgs e)
 		{
-			if (CrystalGUI.currentVersion == CrystalGUI.Version.VISIONWEB)
+			if (CrystalGUI.currentVersion == CrystalGUI.Version.VWVelmerex)
 				return;
 			if (this.vspActive)
 			{

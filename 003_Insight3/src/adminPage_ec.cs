@@ -154,7 +154,7 @@ namespace Insight3
 
 			// A saved clearing house name hides the entry panel. The URL is kept in
 			// linkLabel1.Tag, which the link click opens.
-			string iniData = admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.Formatted);
+			string iniData = admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.EClaims);
 			if (!string.IsNullOrEmpty(iniData))
 			{
 				string chname = normeto.libs.CNIcomponent.getStrFromXML(iniData, "clearinghousename");
@@ -602,7 +602,7 @@ namespace Insight3
 					normeto.libs.CLRequest req = listreqs[j];
 					admin.createCLOrderLog(MedComp.CatalogTypes.wis, listreqs[j].xml);
 
-					string address = NORMETOAdmin.currentSecurity == NORMETOAdmin.securityProtcol.Encrypted
+					string address = NORMETOAdmin.currentSecurity == NORMETOAdmin.securityProtcol.TLS12
 						? "https://ws2.wisvis.com/aws/crystal/order.php"
 						: "https://12.11.215.33/aws/crystal/order.php";
 
@@ -2262,13 +2262,13 @@ namespace Insight3
 
 				fileMaker = new Insurance837.Ins837_5010_Availity(sources.ToArray());
 			}
-			else if (agent == Company.EHI_venders.Trizetto)
+			else if (agent == Company.EHI_venders.GatewayEDI)
 			{
 				Logger.Write(LoggingLevel.Informational, "Claims:  Creating file for Gateway");
 
 				fileMaker = new Insurance837.Ins837_5010_GatewayEDI(sources.ToArray());
 			}
-			else if (agent == Company.EHI_venders.EMD)
+			else if (agent == Company.EHI_venders.EClaimsInc)
 			{
 				Logger.Write(LoggingLevel.Informational, "Claims:  Creating file for Gateway");
 
@@ -2302,7 +2302,7 @@ namespace Insight3
 			// later mark as Uploaded.
 			for (int i = 0; i < lv2.Count; i++)
 			{
-				HCFA_print pt = new HCFA_print(lv2[i].invoiceid, lv2[i].insid, 0, null, null, HCFA_print.printType.Electronic, maxBatchID, "", 0, admin.getCurrentEmpid());
+				HCFA_print pt = new HCFA_print(lv2[i].invoiceid, lv2[i].insid, 0, null, null, HCFA_print.printType.wrote_to_batch, maxBatchID, "", 0, admin.getCurrentEmpid());
 				if (!admin.createHCFA_print(pt))
 				{
 					Logger.MessageBoxShow("\"Write to file\" log message failed");
@@ -2340,9 +2340,9 @@ namespace Insight3
 				string version = normeto.libs.CNIcomponent.getStrFromXML(lv2[i].xml, "version");
 				if (version == null)
 					electronicClaim = hcfaForm2.getElectronicClaim(lv2[i].xml, lv2[i].empid);
-				else if (version.Equals(normeto.libs.HCFA_data.version.CMS1500.ToString()))
+				else if (version.Equals(normeto.libs.HCFA_data.version.v5010.ToString()))
 					electronicClaim = hcfaForm3.getElectronicClaim(lv2[i].xml, lv2[i].empid);
-				else if (version.Equals(normeto.libs.HCFA_data.version.CMS1500Original.ToString()))
+				else if (version.Equals(normeto.libs.HCFA_data.version.v0212.ToString()))
 					electronicClaim = hcfaForm2.getElectronicClaim(lv2[i].xml, lv2[i].empid);
 
 				for (int j = 0; j < electronicClaim.Length; j++)
@@ -2354,7 +2354,7 @@ namespace Insight3
 					// A line break follows every segment, so a null segment leaves an empty line.
 					bw.AppendLine();
 				}
-				HCFA_print pt = new HCFA_print(lv2[i].invoiceid, lv2[i].insid, 0, null, null, HCFA_print.printType.Electronic, maxBatchid, "", 0, admin.getCurrentEmpid());
+				HCFA_print pt = new HCFA_print(lv2[i].invoiceid, lv2[i].insid, 0, null, null, HCFA_print.printType.wrote_to_batch, maxBatchid, "", 0, admin.getCurrentEmpid());
 				if (!admin.createHCFA_print(pt))
 				{
 					Logger.MessageBoxShow("\"Write to file\" log message failed");
@@ -2808,7 +2808,7 @@ namespace Insight3
 						ListViewItem lvi = listView1.SelectedItems[0];
 						normeto.libs.HCFA_data data = (normeto.libs.HCFA_data) lvi.Tag;
 
-						admin.createHCFA_print(new HCFA_print(data.invoiceid, data.insid,0,null,null, HCFA_print.printType.Removed, 0, "", 0, admin.getCurrentEmpid()));
+						admin.createHCFA_print(new HCFA_print(data.invoiceid, data.insid,0,null,null, HCFA_print.printType.removed_from_batch, 0, "", 0, admin.getCurrentEmpid()));
 
 						if (admin.removeFromBatch(data))
 							ProfessionalReferral.promptIncrementVisitsRemaining(data);
@@ -2828,7 +2828,7 @@ namespace Insight3
 			string result = CNIcomponent.makexml(clearingHouseNameTB.Text, "clearinghousename") + CNIcomponent.makexml(linkLabel1.Tag, "ch_url");
 			if (!string.IsNullOrEmpty(result))
 			{
-				if (!admin.writeINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.Formatted, result))
+				if (!admin.writeINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.EClaims, result))
 					return false;
 			}
 			return true;
@@ -2880,7 +2880,7 @@ namespace Insight3
 							if (data != null)
 							{
 								data.batch = true;// need to put this back into batch!
-								wroteToBatch[i].ptype = HCFA_print.printType.Batched;
+								wroteToBatch[i].ptype = HCFA_print.printType.added_to_batch;
 								admin.createHCFA_data(data);// resets the flag back to true that it was sent
 								admin.createHCFA_print(wroteToBatch[i]);
 							}

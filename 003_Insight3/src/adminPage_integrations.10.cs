@@ -178,10 +178,10 @@ namespace Insight3
             cd.@ref = new Ref();
             cd.@ref.usrNm = "USERNAME_PLACEHOLDER";
             cd.@ref.usrpwd = "PASSWORD_PLACEHOLDER";
-            cd.role = new Role();
+            cd.role = new normeto.opti.cooldoc.Role();
             cd.role.id = "551ad2ffe4b0b59ff0cceccb";
             cd.role.name = "doctor";
-            cd.contactInfo = new ContactInfo();
+            cd.contactInfo = new normeto.opti.cooldoc.ContactInfo();
             cd.contactInfo.email = cdContactEmail.Text;
             // Strips only parentheses, spaces and hyphens, so "(555) 123-4567" becomes
             // "5551234567".
@@ -603,8 +603,8 @@ namespace Insight3
                     normeto.libs.CNIcomponent.makexml(puser, "d") +
                     normeto.libs.CNIcomponent.makexml(ppass, "e") +
                     normeto.libs.CNIcomponent.makexml(SRSync, "f") + 
-                    normeto.libs.CNIcomponent.makexml(benefitsIDs.ToArray().obj2json(), "g") + 
-                    normeto.libs.CNIcomponent.makexml(benefitsTyps.ToArray().obj2json(), "h")+
+                    normeto.libs.CNIcomponent.makexml(normeto.opti.utilities.Utilities.obj2json(benefitsIDs.ToArray()), "g") + 
+                    normeto.libs.CNIcomponent.makexml(normeto.opti.utilities.Utilities.obj2json(benefitsTyps.ToArray()), "h")+
                     normeto.libs.CNIcomponent.makexml(chkInvFrameOrder.Checked, "i")+
                     normeto.libs.CNIcomponent.makexml(chkOnlyPrice.Checked, "j")
                     );
@@ -769,7 +769,7 @@ namespace Insight3
                 // The export is logged before the file is written, so a failed write still leaves
                 // a log entry.
                 admin.addUserLog((int)NORMETOAdmin.UserLogDataID.KIOSK_DATA, (int)NORMETOAdmin.KioskUpdateTypeDetails.EXPORT, null, (short)NORMETOAdmin.UserLogScreens.INTEGRATIONS);
-                string result = kiosk2.obj2json();
+                string result = normeto.opti.utilities.Utilities.obj2json(kiosk2);
                 using (StreamWriter outputFile = new StreamWriter(saveFileDialog.FileName))
                 {
                     outputFile.Write(result);

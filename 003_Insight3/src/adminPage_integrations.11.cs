@@ -88,7 +88,7 @@ namespace Insight3
             // The save runs before the metadata is read from the INI store.
             saveClientPortal();
             cni.claims.sendClaims.sendInfo2020source resendFormSource = new cni.claims.sendClaims.sendInfo2020source();
-            var test = normeto.opti.utilities.Utilities.json2obj<string[][]>(admin.getINIData(NORMETOAdmin.INI_FID_Types.SLug_metaData));
+            var test = normeto.opti.utilities.Utilities.json2obj<string[][]>(admin.getINIData(NORMETOAdmin.INI_FID_Types.ClaimPortal));
             resendFormSource.setButtons(test);
             resendFormSource.setEventHandler(getFields);
             resendFormSource.Show();
@@ -307,7 +307,7 @@ namespace Insight3
         #region DVI
         private void button18_Click(object sender, EventArgs e) //add text
         {
-            admin_pu textBox = admin_pu.find_admin_pu(admin, "Insert Text", "Insert Text", false, null, false, true);
+            admin_pu textBox = admin_pu.find_admin_pu(admin, "Insert Text", "Insert Text", false, null, false, true, null);
             listView1.Items.Add(new ListViewItem(new String[] { textBox.textBox1.Text, "" }));
             saveDVIInfo();
         }
@@ -484,7 +484,7 @@ namespace Insight3
             }
             // The request and raw response are stored whether or not the call worked. The response
             // part is "" when parsing failed or the array was empty.
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.Glimpse_Login, normeto.libs.CNIcomponent.makexml(data, "a") + normeto.libs.CNIcomponent.makexml(glimpseResponse, "b"));
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.Glimpse, normeto.libs.CNIcomponent.makexml(data, "a") + normeto.libs.CNIcomponent.makexml(glimpseResponse, "b"));
         }
 
         private void label29_Click(object sender, EventArgs e)

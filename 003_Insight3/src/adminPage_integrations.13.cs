@@ -87,7 +87,7 @@ namespace Insight3
                 aoaMoreHl7Service.createdDate = now;
                 aoaMoreHl7Service.creatingComputerName = computerName;
                 aoaMoreHl7Service.creatingRalnedorEmpid = empid;
-                aoaMoreHl7Service.modeType = HL7BaseEntity.HIETransmissionMode.WindowsService;
+                aoaMoreHl7Service.modeType = HL7BaseEntity.HIETransmissionMode.Local;
             }
             // Every changed save resets both completion flags to false.
             aoaMoreHl7Service.complete = false;

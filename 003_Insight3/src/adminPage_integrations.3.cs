@@ -51,8 +51,8 @@ namespace Insight3 {
                 // IPs are required only when enabling. The check is for exact emptiness, so a
                 // blank of spaces passes. Ports are not checked here because the NumericUpDown
                 // range bounds them.
-                if (this.eCwMi7_remoteListenerIp_Tb.Text.Equals(String.Empty)) NORMETOErrorTracker.addStr(ref errorTracker, "MI7 Remote IP Address is empty", fatal: true);
-                if (this.eCwMi7_localListenerIp_Tb.Text.Equals(String.Empty)) NORMETOErrorTracker.addStr(ref errorTracker, "Local IP Address is empty", fatal: true);
+                if (this.eCwMi7_remoteListenerIp_Tb.Text.Equals(String.Empty)) NORMETOErrorTracker.addStr(ref errorTracker, "MI7 Remote IP Address is empty", isError: true);
+                if (this.eCwMi7_localListenerIp_Tb.Text.Equals(String.Empty)) NORMETOErrorTracker.addStr(ref errorTracker, "Local IP Address is empty", isError: true);
             }
             if (NORMETOErrorTracker.containsFatalError(errorTracker)) {
                 sb = new StringBuilder("The settings provided are invalid.").Append(Environment.NewLine).Append(Environment.NewLine);
@@ -79,9 +79,9 @@ namespace Insight3 {
                 if (this.eCwMi7_enable_Cb.Checked) {
                     NORMETOAdmin.Admin.alterTables_locations(true);
                     NORMETOAdmin.Admin.alterTables_employees(true);
-                    NORMETOAdmin.Admin.alterTables_patients(perscriptionColumns: false, patientColumns: true);
-                    NORMETOAdmin.Admin.alterTables_appts();
-                    NORMETOAdmin.Admin.alterTables_insurance();
+                    NORMETOAdmin.Admin.alterTables_patients(false, true);
+                    NORMETOAdmin.Admin.alterTables_appts("appts", false, true);
+                    NORMETOAdmin.Admin.alterTables_insurance(false, true);
                     NORMETOAdmin.Admin.alterTables_hl7_record(true);
                 }
                 MainPage mainPageHandle = null;
@@ -132,7 +132,7 @@ namespace Insight3 {
             Company_Web.ObjSqlHandler objSqlAction = null;
             if (gartelixFhirServer_enable_cb.Checked) {
                 // Get company info from Patient Portal db.companies and verify org id
-                int cpmid = NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(mustLoadData: true).gartelixid;
+                int cpmid = NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(forceRefresh: true).gartelixid;
                 SqlColumnCollection columnsToGet = new SqlColumnCollection();
                 columnsToGet.setColumn(ValneVo.SearchList_GetFirstMatching(new SqlColumn("fhir_server_enabled_remote"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
                 columnsToGet.setColumn(ValneVo.SearchList_GetFirstMatching(new SqlColumn("fhir_server_organization_id"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
@@ -141,7 +141,7 @@ namespace Insight3 {
                 columnsToGet.setColumn(ValneVo.SearchList_GetFirstMatching(new SqlColumn("fhir_server_api_user_password"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
                 normeto.libs.Company_Web.ListContainer companyListCont = new normeto.libs.Company_Web.ListContainer();
                 string gartelixStopReason = null;
-                if (!companyListCont.select(columnsToGet, cpmid, mySelDel: null)) {
+                if (!companyListCont.select(columnsToGet, cpmid, bwWrap: null)) {
                     gartelixStopReason = "Failed to enable FHIR Server Integration because company from Patient Portal -> companies table cannot be retrieved based on CPMID.";
                     NORMETOLog.printToLog(gartelixStopReason, Color.DarkRed);
                     // Leaves the checkbox ticked and saves nothing, so what is shown can differ
@@ -156,7 +156,7 @@ namespace Insight3 {
                     // Revert
                     this.gartelixFhirServer_enable_cb.Checked = false;
                     if (objSqlAction == null) objSqlAction = new Company_Web.ObjSqlHandler();
-                    objSqlAction.update_fhir_server_enabled_local(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(mustLoadData: true).gartelixid, false);
+                    objSqlAction.update_fhir_server_enabled_local(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(forceRefresh: true).gartelixid, false);
 
                     services = null;
                     HL7Service newHl7Service = null;
@@ -221,7 +221,7 @@ namespace Insight3 {
                 this.fhirServerHl7Service.createdDate = currTime;
                 this.fhirServerHl7Service.creatingComputerName = hostName;
                 this.fhirServerHl7Service.creatingRalnedorEmpid = currEmpid;
-                this.fhirServerHl7Service.modeType = HL7BaseEntity.HIETransmissionMode.Send;
+                this.fhirServerHl7Service.modeType = HL7BaseEntity.HIETransmissionMode.Hub;
             }
             this.fhirServerHl7Service.complete = false; // Don't use this as it's not utilized
             this.fhirServerHl7Service.uploadComplete = false; // Don't use this as it's not utilized
@@ -231,7 +231,7 @@ namespace Insight3 {
 
             // A row with an id is updated. A row without one is inserted.
             if (this.fhirServerHl7Service.id.HasValue) admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, fhirServerHl7Service, false);
-            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, fhirServerHl7Service);
+            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, fhirServerHl7Service, false);
             admin.saveHl7ServiceSettings();
             // Runs after the service row is saved, so it sees the new active state.
             FhirServer_DataHandler.MainDataHandler.IntegrationEnabled();
@@ -239,7 +239,7 @@ namespace Insight3 {
             if (objSqlAction == null) objSqlAction = new Company_Web.ObjSqlHandler();
             // The portal's local-enabled flag follows the saved active value. A null active counts
             // as false.
-            objSqlAction.update_fhir_server_enabled_local(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(mustLoadData: true).gartelixid, (this.fhirServerHl7Service.active.HasValue && this.fhirServerHl7Service.active.Value));
+            objSqlAction.update_fhir_server_enabled_local(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(forceRefresh: true).gartelixid, (this.fhirServerHl7Service.active.HasValue && this.fhirServerHl7Service.active.Value));
         }
         private void fhirServerSaveBtn_Click(object sender, EventArgs e) {
             fhirServerSave();
@@ -385,7 +385,7 @@ namespace Insight3 {
                 this.khieHl7Service.creatingRalnedorEmpid = currEmpid;
                 // KHIE is created as send-and-receive, while the FHIR and MyHealth services are
                 // created as send only. The mode is set only when the row is created.
-                this.khieHl7Service.modeType = HL7BaseEntity.HIETransmissionMode.SendAndReceive;
+                this.khieHl7Service.modeType = HL7BaseEntity.HIETransmissionMode.Hub;
             }
             this.khieHl7Service.complete = false; // Don't use this as it's not utilized
             this.khieHl7Service.uploadComplete = false; // Don't use this as it's not utilized
@@ -395,7 +395,7 @@ namespace Insight3 {
 
             // A row with an id is updated, and one without is inserted.
             if (this.khieHl7Service.id.HasValue) admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, khieHl7Service, false);
-            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, khieHl7Service);
+            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, khieHl7Service, false);
             admin.saveHl7ServiceSettings();
         }
         private void khieSaveBtn_Click(object sender, EventArgs e) {
@@ -455,7 +455,7 @@ namespace Insight3 {
                 this.myHealthHl7Service.createdDate = currTime;
                 this.myHealthHl7Service.creatingComputerName = hostName;
                 this.myHealthHl7Service.creatingRalnedorEmpid = currEmpid;
-                this.myHealthHl7Service.modeType = HL7BaseEntity.HIETransmissionMode.Send;
+                this.myHealthHl7Service.modeType = HL7BaseEntity.HIETransmissionMode.Hub;
             }
             this.myHealthHl7Service.complete = true; // Don't use this as it's not utilized
             this.myHealthHl7Service.uploadComplete = false; // Don't use this as it's not utilized
@@ -465,7 +465,7 @@ namespace Insight3 {
 
             // Update when the row has an id, otherwise insert.
             if (this.myHealthHl7Service.id.HasValue) admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Local, myHealthHl7Service, false);
-            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, myHealthHl7Service);
+            else admin.hl7EntityInsert(RensaFen.DatabaseLocation.Local, myHealthHl7Service, false);
             admin.saveHl7ServiceSettings();
         }
         private void myHealthSaveBtn_Click(object sender, EventArgs e) {

@@ -28,7 +28,7 @@ namespace Insight3
             private void myHealthDoc_lnkLbl_Click(object sender, EventArgs e)
             {
                 // Process.Start opens the path with the program associated with its file type.
-                System.Diagnostics.Process.Start(NORMETOAdmin.myHealthDocFilePath);
+                System.Diagnostics.Process.Start(NORMETOAdmin.get_myHealthDocFilePath());
             }
 
             private void aoaMoreSaveBtn_Click(object sender, EventArgs e)
@@ -66,11 +66,11 @@ namespace Insight3
                 var tin = company.getTaxID(NORMETOAdmin.Admin.locid);
                 oneHealthPortTinTB.Text = !string.IsNullOrEmpty(tin) ? tin : string.Empty;
 
-                // The name and transmission-mode filter must match the ones in oneHealthPortSave
-                // and the mode set on creation, or a saved row is not found on the next load. On a
+                // The name filter must match the one in oneHealthPortSave, or a saved row is not
+                // found on the next load. On a
                 // false result the checkbox keeps its designer state and oneHealthPortHl7Service
                 // stays unset.
-                if (admin.hl7ServiceSelect(searchDBLocation: RensaFen.DatabaseLocation.Local, importSettings: true, showDeleted: null, transmissionType: ((int)HL7BaseEntity.HIETransmissionMode.Skype_nonblocking), searchEntity: tmp, importedList: out importedSrv) == false)
+                if (admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, tmp, out importedSrv) == false)
                 {
                     return;
                 }
@@ -84,9 +84,9 @@ namespace Insight3
                 HL7Service importedHl7Settings = new HL7Service();
                 importedHl7Settings.name = OneHealthPortMessageSystem.SystemProp.ServiceName;
                 List<HL7Service> importedList = null;
-                // This uses the same name and mode filter as oneHealthPortLoad, so save and load
+                // This uses the same name filter as oneHealthPortLoad, so save and load
                 // address the same row.
-                admin.hl7ServiceSelect(searchDBLocation: RensaFen.DatabaseLocation.Local, importSettings: true, showDeleted: null, transmissionType: ((int)HL7BaseEntity.HIETransmissionMode.Skype_nonblocking), searchEntity: importedHl7Settings, importedList: out importedList);
+                admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Local, true, true, 1, importedHl7Settings, out importedList);
 
                 HL7Service importedFromList = null;
 
@@ -149,7 +149,7 @@ namespace Insight3
                     oneHealthPortHl7Service.createdDate = now;
                     oneHealthPortHl7Service.creatingComputerName = currHostname;
                     oneHealthPortHl7Service.creatingRalnedorEmpid = currEmpid;
-                    oneHealthPortHl7Service.modeType = (HL7BaseEntity.HIETransmissionMode)HL7BaseEntity.HIETransmissionMode.Skype_nonblocking;
+                    oneHealthPortHl7Service.modeType = (HL7BaseEntity.HIETransmissionMode)HL7BaseEntity.HIETransmissionMode.Local;
                 }
 
                 // Every save clears both flags, whatever their stored values were.
@@ -587,7 +587,7 @@ namespace Insight3
                 // settings.
                 if (!initialLoad)
                 {
-                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.CLORDER_ABB, getABBSettings().ToString());
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.ABBConciseSettings, getABBSettings().ToString());
 
                     if (abbActive.Checked)
                     {
@@ -641,11 +641,11 @@ namespace Insight3
                 ListView lv = null;
                 // Only these five product types have a list. Any other type returns without
                 // changes.
-                if (this.currentCLType == CLProduct.ProductType.Supplies) lv = this.listView2;
-                else if (this.currentCLType == CLProduct.ProductType.PrecisionVision) lv = this.listView5;
-                else if (this.currentCLType == CLProduct.ProductType.XML_Clinical) lv = this.wisLV;
-                else if (this.currentCLType == CLProduct.ProductType.Escripts) lv = this.edrLV;
-                else if (this.currentCLType == CLProduct.ProductType.ClinicalLab) lv = this.clxLV;
+                if (this.currentCLType == CLProduct.ProductType.ABB) lv = this.listView2;
+                else if (this.currentCLType == CLProduct.ProductType.OGP) lv = this.listView5;
+                else if (this.currentCLType == CLProduct.ProductType.WIS) lv = this.wisLV;
+                else if (this.currentCLType == CLProduct.ProductType.EDR) lv = this.edrLV;
+                else if (this.currentCLType == CLProduct.ProductType.CLX) lv = this.clxLV;
 
                 if (lv == null) return;
 
@@ -664,11 +664,11 @@ namespace Insight3
                             // The tab handler for the same product type reruns to refresh the
                             // list. It is called with a null sender and null args, so it must not
                             // depend on either.
-                            if (this.currentCLType ==CLProduct.ProductType.Supplies) this.tabControl2_SelectedIndexChanged(null, null);
-                            else if (this.currentCLType == CLProduct.ProductType.PrecisionVision) this.tabControl4_SelectedIndexChanged(null, null);
-                            else if (this.currentCLType == CLProduct.ProductType.XML_Clinical) this.wisTC_SelectedIndexChanged(null, null);
-                            else if (this.currentCLType == CLProduct.ProductType.Escripts) this.edrTC_SelectedIndexChanged(null,null);
-                            else if (this.currentCLType ==CLProduct.ProductType.ClinicalLab) this.clxTC_SelectedIndexChanged(null, null);
+                            if (this.currentCLType ==CLProduct.ProductType.ABB) this.tabControl2_SelectedIndexChanged(null, null);
+                            else if (this.currentCLType == CLProduct.ProductType.OGP) this.tabControl4_SelectedIndexChanged(null, null);
+                            else if (this.currentCLType == CLProduct.ProductType.WIS) this.wisTC_SelectedIndexChanged(null, null);
+                            else if (this.currentCLType == CLProduct.ProductType.EDR) this.edrTC_SelectedIndexChanged(null,null);
+                            else if (this.currentCLType ==CLProduct.ProductType.CLX) this.clxTC_SelectedIndexChanged(null, null);
                         }
                     }
 

@@ -246,7 +246,7 @@ namespace Insight3
         }
         private void button5_Click(object sender, EventArgs e)
         {
-            MedRecTemplate recTemp = admin.getTemplate(NORMETOAdmin.MedRecDataType.examrefraction);
+            MedRecTemplate recTemp = admin.getTemplate(NORMETOAdmin.MedRecDataType.Local);
             RecTabPage[] tabs = recTemp.RecTabPageArray;
             Field[] fields = recTemp.FieldArray;
             FieldPage[] fieldP = recTemp.FieldPageArray;
@@ -381,7 +381,7 @@ namespace Insight3
                     admin.writeINIData(NORMETOAdmin.INI_FID_Types.ABBConciseVersion, runNversion);
                 }
                 // The link is re-read whether or not the update succeeded.
-                abblink = admin.getCLLink(CLProduct.ProductType.ABB);
+                abblink = admin.getCLLink(CLProduct.ProductType.ABB, null);
             }
             else if (runtype == 4)
             {

@@ -72,7 +72,7 @@ namespace Insight3 {
       ListView lv = (ListView)sender;
       // This is set before the dialog opens because the addBillCodeCL callback reads it. It
       // changes even when nothing is selected. Any list view not named here maps to lockergnome.
-      currentCLType = CLProduct.ProductType.lockergnome;
+      currentCLType = CLProduct.ProductType.ABB;
       if (lv == listView2)
         currentCLType = CLProduct.ProductType.ABB;
       else if (lv == listView5)
@@ -90,7 +90,7 @@ namespace Insight3 {
     }
     void clLV_KeyUp(object sender, KeyEventArgs e) {
       ListView lv = (ListView)sender;
-      CLProduct.ProductType ptype = CLProduct.ProductType.lockergnome;
+      CLProduct.ProductType ptype = CLProduct.ProductType.ABB;
       if (lv == listView2)
         ptype = CLProduct.ProductType.ABB;
       else if (lv == listView5)
@@ -542,7 +542,7 @@ namespace Insight3 {
         textBox4.Text = path;
       }
 
-      abbdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLOrderSettings_ABBOTT_29);
+      abbdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.ABBConciseSettings);
       // Every vendor starts at location 1, which matches the location setLocs selects.
       abbLocID = 1;
       CLOrderSettings abbs = new CLOrderSettings(abbdata, abbLocID);
@@ -613,7 +613,7 @@ namespace Insight3 {
 
       chkEdrVS.Checked = edrs.useCatalog2;
 
-      clxdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLOrderSettings_GBLSCB);
+      clxdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.ClxSettings);
       clxLocID = 1;
       CLOrderSettings clxs = new CLOrderSettings(clxdata, clxLocID);
       clxAcct.Text = clxs.customerid;
@@ -673,7 +673,7 @@ namespace Insight3 {
 
 
             //Tabs 
-            string ts_ = admin.getINIData(NORMETOAdmin.INI_FID_Types.TabletSettings);
+            string ts_ = admin.getINIData(NORMETOAdmin.INI_FID_Types.TabletButtonSettings);
             addTabletSettings("Sig On File", ts_, 0);
             addTabletSettings("HIPAA Sig On File", ts_, 1);
             addTabletSettings("Primary Sig On File", ts_, 2);

@@ -90,7 +90,7 @@ namespace Insight3
             }
 
             ContactOrder[] contlist = admin.getContOrders(contStatus, out wrapper);
-            AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.Cont_Status, "Copying", "status to CSV file");
+            AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.Update, "Copying", "status to CSV file");
 
             for (int num3 = 0; num3 < contlist.Length; num3++)
             {
@@ -145,7 +145,7 @@ namespace Insight3
                 for (int i = 0; i < this.gridField1.Rows.Count; i++)
                     if ((string)this.gridField1.Rows[i].Cells[2].Value == bool.TrueString)
                         enabled.Add(NORMETOAdmin.encrypt(CNIcomponent.getStrFromXML(cells[i], "b")));
-                admin.writeINIData(NORMETOAdmin.INI_FID_Types.OttiMobilePartnersEnabled, NORMETOAdmin.XmlSerializeToString(enabled.ToArray()));
+                admin.writeINIData(NORMETOAdmin.INI_FID_Types.ThirdPartyIntegrate, NORMETOAdmin.XmlSerializeToString(enabled.ToArray()));
             }
             button14_Click(null, null);
             string ogp = getOGPSettings();
@@ -188,7 +188,7 @@ namespace Insight3
             ini.Append(CNIcomponent.makexml(radioButton3.Checked, "a"));
             ini.Append(CNIcomponent.makexml(textBox4.Text, "b"));
             saveCodeSafeVars();
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.CS_XMLSTRING, csxml);
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.CodeSafe, csxml);
 
             saveCoolDoc();
             saveEyeCarrot();
@@ -432,7 +432,7 @@ namespace Insight3
                 sb.Append(CNIcomponent.makexml(listView4.Items[i].SubItems[1].Text, i.ToString()));
             }
             tp.Close();
-            admin.writeINIData(NORMETOAdmin.INI_FID_Types.Tablets, sb.ToString());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.TabletButtonSettings, sb.ToString());
         }
         #endregion
 

@@ -612,7 +612,7 @@ namespace Insight3
             foundDiags.AddRange(NORMETOAdmin.Admin.convertDiagCode10(new DiagCode(waterMarkTextBox1.Text, "")));
             // Exact-code matches are listed before word-search matches.
             foundDiags.AddRange(NORMETOAdmin.Admin.getDiagCodesSearchText(waterMarkTextBox1.Text,
-            NORMETOAdmin.diagsearchtype.words, false, null));
+            NORMETOAdmin.diagsearchtype.diag, false, null));
 
             if (foundDiags.Count == 0)
                 cniListView1.Items.Add(new ListViewItem(new[] {

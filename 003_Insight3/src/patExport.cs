@@ -2043,15 +2043,15 @@ namespace Insight3
                     else if (e.ClickedItem.Text == "Monthly")
                     {
                         dayArray = new normeto.libs.MU.DataExport.DataExportTask.Day[] {
-                            normeto.libs.MU.DataExport.DataExportTask.Day.OneToFifteen,
-                            normeto.libs.MU.DataExport.DataExportTask.Day.SixteenToEnd};
+                            normeto.libs.MU.DataExport.DataExportTask.Day.MonthFirst,
+                            normeto.libs.MU.DataExport.DataExportTask.Day.MonthLast};
                         txt = "Past Month";
                     }
                     else if (e.ClickedItem.Text == "Yearly")
                     {
                         dayArray = new normeto.libs.MU.DataExport.DataExportTask.Day[] {
-                            normeto.libs.MU.DataExport.DataExportTask.Day.January_June,
-                            normeto.libs.MU.DataExport.DataExportTask.Day.July_December};
+                            normeto.libs.MU.DataExport.DataExportTask.Day.YearFirst,
+                            normeto.libs.MU.DataExport.DataExportTask.Day.Yearlast};
                         txt = "Past Year";
                     }
                     foreach (normeto.libs.MU.DataExport.DataExportTask.Day d in dayArray)
@@ -2167,7 +2167,7 @@ namespace Insight3
             DataGridViewTextBoxCell txt_day = dataGridExportScheds[3, rowIndex] as DataGridViewTextBoxCell;
             // With no day chosen, a Single Day task shows its full date and time, and other
             // intervals show only the time.
-            if (sched.day == normeto.libs.MU.DataExport.DataExportTask.Day.NotApplicable)
+            if (sched.day == normeto.libs.MU.DataExport.DataExportTask.Day.SelectDay)
                 if (sched.interval == normeto.libs.MU.DataExport.DataExportTask.Interval.SingleDay)
                     txt_day.Value = sched.taskTime;
                 else

@@ -301,7 +301,7 @@ namespace Insight3 {
             // An empty lower box with a filled upper box flags osApplyCheck. setCLProduct then
             // writes the chosen product only under the OS key.
             if (string.IsNullOrEmpty(trick2.Text) && !string.IsNullOrEmpty(trick.Text))
-                et = searchEventArgs.eyeType.osApplyCheck;
+                et = searchEventArgs.eyeType.OS;
             new searchCL(this.admin
                 , new normeto.libs.searchEventHandler(this.fillContact), normeto.libs.CNIcomponent.getStrFromXML(this.editCLxml, "CL" + this.currentCLtab)
                 , pt, et, default(searchEventArgs.mode), null);
@@ -451,7 +451,7 @@ namespace Insight3 {
                 string status = this.status.Text;
                 int locid = this.getLocationID();
                 DateTime? reorderDt = chkReOrder.Checked ? dateTimePicker3.Value : (DateTime?)null;
-                ContactOrder co = new ContactOrder(fpid, fprxid, odate, ddate, xml, createDt, status, locid, reorderDt);
+                ContactOrder co = new ContactOrder(fpid, fprxid, odate, ddate, xml, createDt, status, locid, reorderDt, false, null);
                 co.fpid = admin.createContOrder(co);
                 
                 // A key of 0 or less from createContOrder means the insert failed. The list and
@@ -485,7 +485,7 @@ namespace Insight3 {
         private void button15_Click(object sender, EventArgs e) {
             try {
                 if (acctid > 1) {
-                    admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.billing, acctid));
+                    admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Invoice, acctid));
                 }
             } catch (NORMETOException) {
             }
@@ -690,7 +690,7 @@ namespace Insight3 {
                 string status = this.status.Text;
                 int locid = this.getLocationID();
                 DateTime? reorderDt = chkReOrder.Checked ? NORMETOAdmin.convertDTtoSQL(dateTimePicker3.Value) : null;
-                ContactOrder co = new ContactOrder(fpid, inpk, odate, ddate, xml, createDt, status, locid, reorderDt);
+                ContactOrder co = new ContactOrder(fpid, inpk, odate, ddate, xml, createDt, status, locid, reorderDt, false, null);
 
 
                 if (co.getShipLocation() != oldCO.getShipLocation()) {
@@ -768,7 +768,7 @@ namespace Insight3 {
                 string status = this.status.Text;
                 int locid = this.getLocationID();
                 DateTime? reorderDt = chkReOrder.Checked ? NORMETOAdmin.convertDTtoSQL(dateTimePicker3.Value) : null;
-                ContactOrder co = new ContactOrder(fpid, inpk, odate, ddate, xml, createDt, status, locid, reorderDt);
+                ContactOrder co = new ContactOrder(fpid, inpk, odate, ddate, xml, createDt, status, locid, reorderDt, false, null);
 
                 saveDiff(oldCO, co);
                 // Updates the listed order in place so the combo keeps showing the new status
@@ -1104,7 +1104,7 @@ namespace Insight3 {
             ContactOrder.shipLocation loc = co.getShipLocation();
             this.shipOffice.Checked = (loc == ContactOrder.shipLocation.shipOffice);
             this.shipPat.Checked = (loc == ContactOrder.shipLocation.shipPatient);
-            this.shipBill.Checked = (loc == ContactOrder.shipLocation.Other);
+            this.shipBill.Checked = (loc == ContactOrder.shipLocation.shipUnknown);
             this.dateTimePicker1.Value = co.orderDt.GetValueOrDefault();
             this.dateTimePicker2.Value = co.dueDt.GetValueOrDefault();
             // DropDown lets a vendor name that is no longer in the list still be shown as text.
@@ -1438,7 +1438,7 @@ namespace Insight3 {
                 this.pat = this.admin.getPatient(this.acctid, out alAddWrap);
             } else {
                 if (AuditLog_Status.auditLogIsEnabled()) {
-                    AuditLog_RecordAction au = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.DemographicsDetail, NORMETOAdmin.DataActionType.View);
+                    AuditLog_RecordAction au = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.PatientPage, NORMETOAdmin.DataActionType.View);
                     alAddWrap = new AddWrapper(au);
                 } else alAddWrap = null;
             }
@@ -3254,11 +3254,11 @@ namespace Insight3 {
             }
             // Products are stored under "OD" or "OS" plus the lowercase catalog type, e.g.
             // "ODwis". sameAll writes both keys.
-            if ((eyetype.Equals(searchEventArgs.eyeType.sameAll) || eyetype.Equals(searchEventArgs.eyeType.odApplyCheck)))
+            if ((eyetype.Equals(searchEventArgs.eyeType.BOTH) || eyetype.Equals(searchEventArgs.eyeType.OD)))
             {
                 s = CNIcomponent.updateXML(s, "OD" + sa.type.ToString().ToLower(), fp.toXML());
             }
-            if ((eyetype.Equals(searchEventArgs.eyeType.osApplyCheck) || eyetype.Equals(searchEventArgs.eyeType.sameAll)))
+            if ((eyetype.Equals(searchEventArgs.eyeType.OS) || eyetype.Equals(searchEventArgs.eyeType.BOTH)))
             {
                 s = CNIcomponent.updateXML(s, "OS" + sa.type.ToString().ToLower(), fp.toXML());
             }
@@ -3644,7 +3644,7 @@ namespace Insight3 {
                 string status = this.status.Text;
                 int locid = this.getLocationID();
                 DateTime? reorderDt = chkReOrder.Checked ? (DateTime?)dateTimePicker3.Value : null;
-                ContactOrder co = new ContactOrder(fpid, fprxid, odate, ddate, xml, createDt, status, locid, reorderDt);
+                ContactOrder co = new ContactOrder(fpid, fprxid, odate, ddate, xml, createDt, status, locid, reorderDt, false, null);
                 co.fpid = this.admin.createContOrder(co);
                 if (co.fpid > 0) {
                     admin.updatePatLastCL(co.acctid, co.orderDt, true);

@@ -169,7 +169,7 @@ namespace Insight3 {
             txtAddress1.Text = _p.getAddressLine1();
             txtAddress2.Text = _p.getAddressLine2();
             //HISTORY
-            normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapP, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying Patient Demographics", new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.HIPPA }));
+            normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapP, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying Patient Demographics", new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.AuthorizedUsers }));
             //END HISTORY
 
             string pref = _p.getPrefType(false);
@@ -356,7 +356,7 @@ namespace Insight3 {
             hide_pd = (defs[7] != null) && (defs[7].Length == 2) && (defs[7][1].StartsWith("*"));
             // Outside VelraRa, PD is hidden when the second of exactly two entries is starred.
             // Under VelraRa the sense flips: PD is hidden unless that entry is exactly "*No".
-            if (normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.VelraRa) {
+            if (normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.RenlaTo) {
                 hide_pd = !((defs[7] != null) && (defs[7].Length == 2) && (defs[7][1].Equals("*No")));
                 label4.Text = "Recommended as:";//NJ doesn't use the term "Notes and Recommendations"
                 txtNotes.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 12);//have to use generic bigger size
@@ -372,7 +372,7 @@ namespace Insight3 {
                 label8.Visible = false;//material
                 label9.Visible = false;//options
                 // Under VelraRa, Seg Ht stays visible even when PD is hidden.
-                if (normeto.opti.utilities.CrystalGUI.currentVersion != normeto.opti.utilities.CrystalGUI.Version.VelraRa) {
+                if (normeto.opti.utilities.CrystalGUI.currentVersion != normeto.opti.utilities.CrystalGUI.Version.RenlaTo) {
                     label213.Visible = false;//seg ht
                     sp_7.Visible = false;
                     sp_17.Visible = false;
@@ -565,7 +565,7 @@ namespace Insight3 {
                 }
                 Callaren.CNIPrinter.FixFPU();
                 //HISTORY
-                normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapP, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing Patient Demographics to page", new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.HIPPA }));
+                normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapP, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing Patient Demographics to page", new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.AuthorizedUsers }));
                 if (!isPDF)
                     normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapMcrx, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing MedComp RX->Spectacle RX to page");
                 else
@@ -778,8 +778,8 @@ namespace Insight3 {
             pt2X = getDefault(defs[10], pt2X);
             pt2Y = getDefault(defs[11], pt2Y);
             if (normeto.libs.AuditLog_Status.auditLogIsEnabled()) {
-                normeto.libs.AuditLog_RecordAction ARA = new normeto.libs.AuditLog_RecordAction(_p.acctid, null, false, null, null, "patients", 0, null, normeto.libs.NORMETOAdmin.DataType.DEMOGRAPHIC, normeto.libs.NORMETOAdmin.DataViewType.ANY_VIEW, normeto.libs.NORMETOAdmin.DataActionType.Print, false, null, null, null);
-                ARA.subDataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.HIPPA });
+                normeto.libs.AuditLog_RecordAction ARA = new normeto.libs.AuditLog_RecordAction(_p.acctid, null, false, null, null, "patients", 0, null, normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataViewType.None, normeto.libs.NORMETOAdmin.DataActionType.Print, false, null, null, null);
+                ARA.subDataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.AuthorizedUsers });
                 ARA.description = "Printing Patient Demographics to page";
                 normeto.libs.AuditLog_RecordAction.add(ARA);
             }
@@ -918,8 +918,8 @@ namespace Insight3 {
         /// </summary>
         private void writeNotes(object sender, System.EventArgs e) {
             // Under VelraRa both the material and options groups use the heading "Details".
-            string checkMat = getNotes(normeto.opti.utilities.CrystalGUI.currentVersion != normeto.opti.utilities.CrystalGUI.Version.VelraRa ? "Material" : "Details", getControls("1"));
-            string checkOpts = getNotes(normeto.opti.utilities.CrystalGUI.currentVersion != normeto.opti.utilities.CrystalGUI.Version.VelraRa ? "Options" : "Details", getControls("2"));
+            string checkMat = getNotes(normeto.opti.utilities.CrystalGUI.currentVersion != normeto.opti.utilities.CrystalGUI.Version.RenlaTo ? "Material" : "Details", getControls("1"));
+            string checkOpts = getNotes(normeto.opti.utilities.CrystalGUI.currentVersion != normeto.opti.utilities.CrystalGUI.Version.RenlaTo ? "Options" : "Details", getControls("2"));
             string checkRx = getNotes("RX Type", getControls("3"));
             string checkLens = getNotes("Lens Type", getControls("4"));
             string checkGeneral = getNotes("General", getControls("13"));

@@ -60,7 +60,7 @@ namespace Insight3 {
 				// reused as a search key with only fid set.
 				foreach (int i in ia.OrderBy(n => n)) {
 					newFci.fid = i;//select all of the fcs for one fid
-					List<FieldContainer> thisFciList = ((MedCompExpando)mcExpando).container.search_getAllMatching(newFci, FieldContainer.CompareFid());
+					List<FieldContainer> thisFciList = ((MedCompExpando)mcExpando).container.search_getAllMatching(newFci, FieldContainer.CompareFid(), null);
 					if (NORMETOArray.NotNullOrEmpty(ignoreFieldTypes) && ValneVo.NotNullOrEmpty(thisFciList)) {
 						// Walks backwards so RemoveAt does not shift entries that have not been
 						// checked yet.
@@ -88,7 +88,7 @@ namespace Insight3 {
 						// A wound field stores six values under keys built from its fid. For fid
 						// 12 these are "12s", "12d", "12DiagType", "12snomedCode", "12snomedDesc"
 						// and "12ignoreSnomedCode".
-						if (field.type == normeto.libs.Field.FieldType.Wound_Assessment && today) {
+						if (field.type == normeto.libs.Field.FieldType.familyHistory && today) {
 							AuditLog_RecordAction.AddWrapper wrapper = null;
 							//status
 							diagStatusXML = CNIcomponent.updateXML(diagStatusXML, field.fid + "s", mc.getValue(field.fid + "s", true, field.fid, out wrapper));
@@ -131,7 +131,7 @@ namespace Insight3 {
 									}
 								}
 							} else if (c is NORMETOTextBox) {
-								if (field.type.Equals(normeto.libs.Field.FieldType.Allergy)) {
+								if (field.type.Equals(normeto.libs.Field.FieldType.drugallergy)) {
 									// Allergy and medication orders are read from the fixed key
 									// "drugf0", not the fid. The plain fid value is used only when
 									// that key is absent.
@@ -141,7 +141,7 @@ namespace Insight3 {
 									} else {
 										c.Text = mc.getValue(field.fid);
 									}
-								} else if (field.type.Equals(normeto.libs.Field.FieldType.Medication)) {
+								} else if (field.type.Equals(normeto.libs.Field.FieldType.drugrx)) {
 										string otcStr = mc.xml.getStrFromXML("drugf0");
 										if (otcStr != null) {
 											((NORMETOTextBox)c).setDataObject(medicationOrderWrappper.Deserialize<MedicationOrder>(otcStr));
@@ -154,8 +154,8 @@ namespace Insight3 {
 							} else if (c is GridField) {
 								// Linking is locked while the text is set and binding completes,
 								// then unlocked after.
-								if (c is ProblemGridField)
-									((ProblemGridField)c).lockLinkingData = true;
+								if (c is Callaren.ProblemGridField)
+									((Callaren.ProblemGridField)c).lockLinkingData = true;
 								c.Text = mc.getValue(field.fid);
 								// Called directly with null arguments so the grid reacts to the
 								// new text as if it had been edited.
@@ -180,8 +180,8 @@ namespace Insight3 {
 								else
 									GridField.dgv_DataBindingComplete(c, null);
 
-								if (c is ProblemGridField)
-									((ProblemGridField)c).lockLinkingData = false;
+								if (c is Callaren.ProblemGridField)
+									((Callaren.ProblemGridField)c).lockLinkingData = false;
 							} else if (c is Callaren.CarePlan) {
 								Callaren.CarePlan cp = (Callaren.CarePlan)c;
 								cp.Text = mc.getValue(field.fid);
@@ -216,7 +216,7 @@ namespace Insight3 {
 									string mcValue = comps[i].getValue(field.fid);
 									fc.AddOldValue(comps[i].StartDateTime, mcValue);
 
-									if (field.type.Equals(normeto.libs.Field.FieldType.Medication_History))
+									if (field.type.Equals(normeto.libs.Field.FieldType.drughistlist))
 										break;//only need the first one since our lists go old->new
 								}
 							}
@@ -231,8 +231,8 @@ namespace Insight3 {
 							if (!LoadAllTabs)
 								if (
 									!normeto.libs.Field.getFieldTypeTextBoxList().Contains(field.type)
-									&& field.type != Field.FieldType.ONLY_PAST_INFO
-									&& !(field.type == Field.FieldType.Signature)
+									&& field.type != Field.FieldType.label
+									&& !(field.type == Field.FieldType.picture)
 								)
 									findControls(fc.fid, null, fc);
 						}
@@ -314,7 +314,7 @@ namespace Insight3 {
 								var cni_pb = (CNIPictureBox)c;
 								int link_row = field.link_row;
 								int selected_link1;
-								if ((field.link == 2) || (normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.Chart))
+								if ((field.link == 2) || (normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.Opthamology))
 									selected_link1 = 1;
 								else
 									selected_link1 = 0;
@@ -381,7 +381,7 @@ namespace Insight3 {
 							normeto.libs.AuditLog_RecordAction.AddWrapper wrapper = null;
 							//ADD AUDIT LOG ENTRY
 							if (auditLogIsEnabled) {
-								normeto.libs.AuditLog_RecordAction arac = new normeto.libs.AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0, null, normeto.libs.NORMETOAdmin.DataType.MedComp, normeto.libs.NORMETOAdmin.DataViewType.Chart, normeto.libs.NORMETOAdmin.DataActionType.None, false, null, null, null);
+								normeto.libs.AuditLog_RecordAction arac = new normeto.libs.AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0, null, normeto.libs.NORMETOAdmin.DataType.MedComp, normeto.libs.NORMETOAdmin.DataViewType.RecordsPage, normeto.libs.NORMETOAdmin.DataActionType.None, false, null, null, null);
 								arac.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new[] { normeto.libs.NORMETOAdmin.SubDataType.FamilyHealthHistory });
 								wrapper = new AuditLog_RecordAction.AddWrapper(arac);
 							}
@@ -394,11 +394,11 @@ namespace Insight3 {
 								FamilyHistory fh = new FamilyHistory(pat, new MedComp[] { mc });
 								FamilyHistory.PopulateListView(acctid, readOnly, readOnlyNum, (ListView)c, fh, wrapper);
 							}
-						} else if (field.type == Field.FieldType.Medication_List)
+						} else if (field.type == Field.FieldType.scriptlist)
 							orderWrapper.populateMedicationListView((ListView)c, acctid);
-						else if (field.type == Field.FieldType.Allergy)
+						else if (field.type == Field.FieldType.drugallergy)
 							drugallergyWrapper.populateListView((ListView)c, acctid);
-						else if (field.type == Field.FieldType.Problem)
+						else if (field.type == Field.FieldType.problemlist)
 							problemWrapper.populateListView((ListView)c, acctid);
 					}
 				} else if (c is Callaren.CodeUserCtrl)

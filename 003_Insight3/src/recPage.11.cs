@@ -694,14 +694,14 @@ namespace Insight3
     else if (useOGP.Checked)
     return CLProduct.ProductType.OGP;
     else if (useDiv.Checked)
-    return CLProduct.ProductType.DIVGRAFF;
+    return CLProduct.ProductType.DIV;
     else if (useEdr.Checked)
-    return CLProduct.ProductType.EYEDROPS;
+    return CLProduct.ProductType.ODG;
     else if (useCLX.Checked)
     return CLProduct.ProductType.CLX;
     else if (useABBConcise.Checked)
     return CLProduct.ProductType.ABB;
-    else return CLProduct.ProductType.ESSILOR;
+    else return CLProduct.ProductType.OGP;
     }
    
        private void btnSearchInven_Click(System.Object sender, System.EventArgs e)
@@ -728,7 +728,7 @@ namespace Insight3
     // Otherwise both are searched.
     if (String.IsNullOrEmpty(rtCtrl.Text) && !String.IsNullOrEmpty(pcntCtrl.Text)) edit_Rt = searchEventArgs.eyeType.OD;
     new Callaren.searchCL(admin, fillContact, CNIcomponent.getStrFromXML(editCLxml, "CL" + currentCLtab),
-                                    catType, edit_Rt, searchEventArgs.mode.search, previousfoundCL); 
+                                    catType, edit_Rt, searchEventArgs.mode.ADVANCED, previousfoundCL); 
     return;
 } 
 
@@ -890,7 +890,7 @@ namespace Insight3
             {
             DateTime? medRecDate = getOldMedRecDate();
             int editAllowedTime = 0;
-            if (CrystalGUI.currentVersion == CrystalGUI.Version.Callaren)
+            if (CrystalGUI.currentVersion == CrystalGUI.Version.Optometry)
                 editAllowedTime = 365;
             else
                 editAllowedTime = getComp().days_edit_recs;
@@ -913,7 +913,7 @@ namespace Insight3
                 normeto.opti.utilities.CustomMessageBox.ShowBox("Too Old to Edit", "Editing is only allowed for up to " + editAllowedTime + " days", true);
             else
             {
-                admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.medRec, acctid, 0, medRecDate));
+                admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PtMr, acctid, 0, medRecDate));
             }
         }
         catch (NORMETOException ex)

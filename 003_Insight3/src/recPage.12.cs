@@ -285,21 +285,21 @@ namespace Insight3
 						F9s f2 = f9s[j];
 						f2.fid = -f2.fid;
 					}
-					admin.writeF9sFile(f9s, NORMETOAdmin.MedRecDataType.NoNegFID_ForArra);
+					admin.writeF9sFile(f9s, NORMETOAdmin.MedRecDataType.Arra);
 					Field[] f8 = rpe.f;
 					for (int k = 0; k < f8.Length; k++)
 					{
 						Field f6 = f8[k];
 						f6.fid = -f6.fid;
 					}
-					admin.writeFieldsFile(rpe.f, NORMETOAdmin.MedRecDataType.NoNegFID_ForArra);
+					admin.writeFieldsFile(rpe.f, NORMETOAdmin.MedRecDataType.Arra);
 					FieldPage[] fieldPages = getFieldPages();
 					for (int l = 0; l < fieldPages.Length; l++)
 					{
 						FieldPage fp = fieldPages[l];
 						fp.fid = -fp.fid;
 					}
-					admin.writePageFiles(null, fieldPages, NORMETOAdmin.MedRecDataType.NoNegFID_ForArra);
+					admin.writePageFiles(null, fieldPages, NORMETOAdmin.MedRecDataType.Arra);
 				}
 				else
 				{
@@ -338,7 +338,7 @@ namespace Insight3
                 {
                     if (DialogResult.Yes.Equals(MessageBox.Show("Would you like to share these new templates with the GarteLix Community?", "Share Medical Record Updates", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1)))
                     {
-                        admin.loadMainEH("Updates", new loadMainEventArgs(Utilities.mwtype.managePrograms, acctid));
+                        admin.loadMainEH("Updates", new loadMainEventArgs(Utilities.mwtype.ADMIN, acctid));
                     }
                     else admin.closeMP();
                 }
@@ -392,7 +392,7 @@ namespace Insight3
 					{
                        // The copy and the display are both audit-logged before the prescription is
                        // shown.
-                       AuditLog_RecordAction wrap = new AuditLog_RecordAction(acctid,null,false,null,compsRX[i].startDateTime, "mcrx", 0, NORMETOAdmin.DataType.MedRec);
+                       AuditLog_RecordAction wrap = new AuditLog_RecordAction(acctid,null,false,null,compsRX[i].startDateTime, "mcrx", 0, NORMETOAdmin.DataType.MedComp);
                        wrap.description="MedComp RX->Contact Lens RX";
                        AuditLog_RecordAction.AddWrapper awrap = new AuditLog_RecordAction.AddWrapper(wrap);
                        AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Copy, "Copying", "old Contact Lens RX to current MedComp");
@@ -578,7 +578,7 @@ namespace Insight3
 				savetemplatid = (string)sender;
 				try
 				{
-					admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.recordsManagement, acctid, 0, editDate));
+					admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PtMr, acctid, 0, editDate));
 				}
 				catch (Exception ex)
 				{

@@ -28,8 +28,6 @@ using VelteRix;
 using System.Windows.Controls.Primitives;
 using normeto.opti.allscript;
 using normeto.opti.cooldoc;
-using normeto.opti.cooldoc.processing;
-using CNI_WPF_UI_Library;
 
 
 namespace Insight3 {
@@ -424,7 +422,7 @@ namespace Insight3 {
 								AuditLog_RecordAction tempAudAction =
 									new AuditLog_RecordAction(acctid, null, false, null, compsRX[x].startDateTime,
 												      "mcrx", 0, null, NORMETOAdmin.DataType.MedCompRx,
-												      NORMETOAdmin.DataViewType.Display,
+												      NORMETOAdmin.DataViewType.None,
 												      NORMETOAdmin.DataActionType.Update, false, null, null, null);
 								this.alAddWrapMcrx = new AuditLog_RecordAction.AddWrapper(tempAudAction);
 							}

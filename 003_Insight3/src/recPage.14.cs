@@ -28,7 +28,6 @@ using Patient = normeto.libs.Patient;
 	using normeto.audio.himsa;
 	using System.Linq.Expressions;
 
-	using C = normeto.libs.Ctlr;
 
 	public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage
 	{
@@ -528,7 +527,7 @@ using Patient = normeto.libs.Patient;
 			Patient pat = getPat(out wrap);
 			// The audit entry is written before the patient's e-mail address is put into the
 			// prompt.
-			AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Patient, "Copying Patient email address to email", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Info }, null);
+			AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.View, "Copying Patient email address to email", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics }, null);
 			EmailAttachment = attachment;
 			EmailFromName = _EmailFromName;
 			EmailFromAddr = _EmailFromAddr;
@@ -591,7 +590,7 @@ using Patient = normeto.libs.Patient;
 
 				PatientID pi = new PatientID();
 				pi.LicenseID = ss[4];
-				pi.Type = PatientIDType.AcctID;
+				pi.Type = PatientIDType.MRN;
 				pi.Value = acctid.ToString();
 				string tmp_ccr = webService.getPatientObj(pi).p.CCR;
 

@@ -201,7 +201,7 @@ namespace Insight3
 				{
 					for (int i = 0; i<fields.Length; i++)
 					{
-						if (fields[i].type.Equals(Field.FieldType.Code_Box_Billing) && fields[i].link_row.Equals(0) && fields[i].link.Equals(num))
+						if (fields[i].type.Equals(Field.FieldType.billCode) && fields[i].link_row.Equals(0) && fields[i].link.Equals(num))
 						{
 							int p = fields[i].default_page;													
 							// Fields without a default page are not on any tab and are skipped.
@@ -273,7 +273,7 @@ namespace Insight3
 				{
 					for(int i = 0; i < fields.Length; i++)
 					{
-						if(fields[i].type.Equals(Field.FieldType.Code_Box_Billing) && fields[i].link_row.Equals(0) && fields[i].link.Equals(num))
+						if(fields[i].type.Equals(Field.FieldType.billCode) && fields[i].link_row.Equals(0) && fields[i].link.Equals(num))
 						{
 							int p = fields[i].default_page;
 							if(p == -1) continue;
@@ -355,7 +355,7 @@ namespace Insight3
 		{
 			for(int i = 0; i < fields.Length; i++)
 			{
-				if(fields[i].type.Equals(Field.FieldType.Code_Box_Billing) && fields[i].link_row.Equals(2) && fields[i].link.Equals(num))
+				if(fields[i].type.Equals(Field.FieldType.billCode) && fields[i].link_row.Equals(2) && fields[i].link.Equals(num))
 				{
 					int p = fields[i].default_page;
 					if(p == -1) continue;
@@ -387,7 +387,7 @@ namespace Insight3
         {
             if (NORMETOArray.NotNullOrEmpty(fields)) foreach (Field f in fields)
             {
-                if (f.type.Equals(Field.FieldType.Code_Box_Billing) && f.link_row.Equals(3) && f.link.Equals(num))
+                if (f.type.Equals(Field.FieldType.billCode) && f.link_row.Equals(3) && f.link.Equals(num))
                 {
                     int p = f.default_page;
                     // A modifier field that is not on a tab, or whose box is not found, is passed
@@ -757,7 +757,7 @@ namespace Insight3
 				{
 					for(int i = 0; i < fields.Length; i++)
 					{
-						if(fields[i].type.Equals(Field.FieldType.Code_Box_Diagnosis) && fields[i].link_row.Equals(0) && fields[i].link.Equals(num))
+						if(fields[i].type.Equals(Field.FieldType.diagCode) && fields[i].link_row.Equals(0) && fields[i].link.Equals(num))
 						{
 							int p = fields[i].default_page;					
 							// Pages past the last tab have no control and are skipped.
@@ -788,7 +788,7 @@ namespace Insight3
 		private string getDiagCodeDescription(int link)
 		{
 			for(int i = 0 ; i<fields.Length; i++)
-                if (fields[i].type.Equals(Field.FieldType.Code_Box_Diagnosis) && fields[i].link_row.Equals(1) && fields[i].link.Equals(link))
+                if (fields[i].type.Equals(Field.FieldType.diagCode) && fields[i].link_row.Equals(1) && fields[i].link.Equals(link))
                     return getFieldVal(fields[i].fid);
 			return "";
 		}
@@ -814,7 +814,7 @@ namespace Insight3
 					{
 						// Unlike getDiagCodes there is no break, so every non-empty code box on a
 						// link is added.
-						if(fields[i].type.Equals(Field.FieldType.Code_Box_Diagnosis) && fields[i].link_row.Equals(0) && fields[i].link.Equals(num))
+						if(fields[i].type.Equals(Field.FieldType.diagCode) && fields[i].link_row.Equals(0) && fields[i].link.Equals(num))
 						{
 							int p = fields[i].default_page;					
 							if(p == -1||p>=tabControl1.TabCount) continue;
@@ -860,7 +860,7 @@ namespace Insight3
 		{
 			for(int i = 0; i < fields.Length; i++)
 			{
-				if(fields[i].type.Equals(Field.FieldType.Code_Box_Diagnosis) && fields[i].link_row.Equals(1) && fields[i].link.Equals(num))
+				if(fields[i].type.Equals(Field.FieldType.diagCode) && fields[i].link_row.Equals(1) && fields[i].link.Equals(num))
 				{
 					int p = fields[i].default_page;
 					if(p == -1) continue;

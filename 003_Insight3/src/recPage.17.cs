@@ -305,9 +305,9 @@ namespace Insight3 {
             if (page == -1)
                 return null;
             Control box = null;
-            if (field.type.Equals(Field.FieldType.History) || field.type.Equals(Field.FieldType.HistoryButton) || field.type.Equals(Field.FieldType.HistoryPanel)) {
+            if (field.type.Equals(Field.FieldType.drughistlist) || field.type.Equals(Field.FieldType.button) || field.type.Equals(Field.FieldType.panel)) {
                 box = findControl(field.fid, page, null, null, null);
-            } else if (field.type.Equals(Field.FieldType.DynamicCheckBoxList)) {
+            } else if (field.type.Equals(Field.FieldType.checkbox)) {
                 box = findControl(field.fid, page, null, null, null);
             } else {
                 box = findControl(field.fid, page, null, null, null);

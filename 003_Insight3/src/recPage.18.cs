@@ -53,7 +53,7 @@ namespace Insight3
                     // is closed and replaced with one dated to the record. GetValueOrDefault turns
                     // a null date into DateTime.MinValue, so a null on only one side counts as a
                     // different day.
-                    if (CrystalGUI.currentVersion == CrystalGUI.Version.Modern && !getMedRecDate().GetValueOrDefault().Date.Equals(rslip.Day.GetValueOrDefault().Date))
+                    if (CrystalGUI.currentVersion == CrystalGUI.Version.Optometry && !getMedRecDate().GetValueOrDefault().Date.Equals(rslip.Day.GetValueOrDefault().Date))
                     {
                         admin.closeRslip(rslip);
                         rslip = new Rslip(acctid, 0, getMedRecDate(), true, "", "", "", 0, getDoctorID(), 0);
@@ -141,7 +141,7 @@ namespace Insight3
                     // The family history picker is serialized from its Tag. A serialization error
                     // is swallowed so the remaining fields still save. The control then also goes
                     // through the type checks below.
-                    if (container.field.type == Field.FieldType.CNICONTROL && container.field.fid == (int) Field_View.fields.fh_celpick_browser)
+                    if (container.field.type == Field.FieldType.panel && container.field.fid == (int) Field_View.fields.fh_celpick_browser)
                     {
                         if (control != null)
                         {
@@ -229,7 +229,7 @@ namespace Insight3
                             }
 
                             // pl_lang
-                            if (container.field.fid == (int) Field_View.fields.pl_lang)
+                            if (container.field.fid == (int) MedComp.FID_PREFERRED_LANGUAGE)
                             {
                                 var fields = SelectableItem.getCodeArray((TextBox) control);
                                 // Each code is converted in place before the list is saved under
@@ -271,12 +271,12 @@ namespace Insight3
 
         private string getMedicationShortStr()
         {
-            return getLVShortStr((int)Field_View.fields.pl_med, (int)Field_View.fields.pl_no_med);
+            return getLVShortStr((int)MedComp.FID_MEDICATIONS, (int)MedComp.FID_NO_MEDICATIONS);
         }
 
         private string getMedicationsStr()
         {
-            var ret = getFieldVal((int) Field_View.fields.pl_med);
+            var ret = getFieldVal((int) MedComp.FID_MEDICATIONS);
 
             if (!ret.Equals(""))
             {
@@ -284,7 +284,7 @@ namespace Insight3
             }
             // Both branches return the same text, so any non-empty pl_med value wins and all other
             // cases read "No Medications Reported".
-            if (getFieldVal((int) Field_View.fields.pl_no_med).Equals("Yes"))
+            if (getFieldVal((int) MedComp.FID_NO_MEDICATIONS).Equals("Yes"))
             {
                 return "No Medications Reported";
             }
@@ -323,21 +323,21 @@ namespace Insight3
 
         private string getPatientBloodPressure()
         {
-            return this.getFieldVal((int)Field_View.fields.pl_sys) + " / " + this.getFieldVal((int)Field_View.fields.pl_dis);
+            return this.getFieldVal((int)MedComp.FID_BLOOD_SYSTOLIC) + " / " + this.getFieldVal((int)MedComp.FID_BLOOD_DIASTOLIC);
         }
 
         private string getPatientHeight()
         {
-            return this.getFieldVal((int)Field_View.fields.pl_height_ft) + " ft " + this.getFieldVal((int)Field_View.fields.pl_height_in) + " in";
+            return this.getFieldVal((int)MedComp.FID_HEIGHT) + " ft " + this.getFieldVal((int)MedComp.FID_HEIGHT2) + " in";
         }
 
         private string getPatientHeightCM()
         {
             int heightFT = 0;
             // A failed parse leaves 0. When both parts are 0 the result is "" rather than "0".
-            int.TryParse(this.getFieldVal((int)Field_View.fields.pl_height_ft), out heightFT);
+            int.TryParse(this.getFieldVal((int)MedComp.FID_HEIGHT), out heightFT);
             int heightIN = 0;
-            int.TryParse(this.getFieldVal((int)Field_View.fields.pl_height_in), out heightIN);
+            int.TryParse(this.getFieldVal((int)MedComp.FID_HEIGHT2), out heightIN);
             if (heightFT == 0 && heightIN == 0)
                 return "";
             else
@@ -383,7 +383,7 @@ namespace Insight3
 
             // returns the values of the patient data and the recordfields
             var proRefInfo = LinkedFields.getProRefInfo(p.acctid, p.getReferral(), defaults, true, out alAddWrap);
-            var toInfo = LinkedFields.getProRefInfo(p.acctid, p.getValue(Patient.pfields.referral_to), defaults, false, out alAddWrap);
+            var toInfo = LinkedFields.getProRefInfo(p.acctid, p.getValue(Patient.pfields.Professional_Referral), defaults, false, out alAddWrap);
             var values = LinkedFields.getPatValues(p, e, null, i1, i2, i3, proRefInfo, admin, i4, i5, i6, toInfo, getportal, out alAddWrap);
             ValneVo.Add(ref alAddWrapList, alAddWrap);
 

@@ -660,7 +660,7 @@ namespace Insight3
                                 searchEventArgs.eyeType cleye = CLGridField.getEye(serialData);
                                 var tag1 = new cltag(g, g.CurrentRow);
                                 new Callaren.searchCL(admin, fillContactGF, CNIcomponent.getStrFromXML(editCLxml, "CL" + currentCLtab), productCatalog, cleye,
-                                    searchEventArgs.mode.single, previousfoundCL) { Tag = tag1 };
+                                    searchEventArgs.mode.EASY, previousfoundCL) { Tag = tag1 };
                             }
                         }
                         else if (String.Equals(g.Columns[e.ColumnIndex].HeaderText, "Finalize"))

@@ -11,13 +11,10 @@ using normeto.libs;
 using normeto.opti.utilities;
 using sharpPDF;
 using Callaren;
-using Medi.Code.Claims;
-using Medi.Code.CodeHelpers;
 using normeto.opti.eyecarrot;
 using Kno2.ApiTestClient.Core;
 using normeto.opti.cooldoc;
 using normeto.opti.medlineplus;
-using Medi.Code.reports.templates;
 
 namespace Insight3
 {

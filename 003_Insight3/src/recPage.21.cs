@@ -124,13 +124,13 @@ namespace Insight3
 					{
 						MenuItem temp = importMachsMI[n];
 						string set = string.Empty;
-						if (n == 0) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.machine1);
-						if (n == 1) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.machine2);
-						if (n == 2) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.machine3);
-						if (n == 3) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.machine4);
-						if (n == 4) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.machine5);
-						if (n == 5) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.machine6);
-						if (n == 6) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.machine7);
+						if (n == 0) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Machine1);
+						if (n == 1) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Machine2);
+						if (n == 2) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Machine3);
+						if (n == 3) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Machine4);
+						if (n == 4) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Machine5);
+						if (n == 5) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Machine6);
+						if (n == 6) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Machine7);
 						if (n == 7) set = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.machine8);
 						if (!string.IsNullOrEmpty(set))
 						{
@@ -243,7 +243,7 @@ namespace Insight3
 					selectAllMI = new MenuItem();
 					selectAllMI.Text = "Select All on Focus";
 					selectAllMI.Click += new EventHandler(selectAllFocus);
-					selectAllMI.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Select_All_on_Focus) || normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.abeoVue;
+					selectAllMI.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Select_All_on_Focus) || normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.Opthamology;
 					normeto.opti.utilities.Utilities.recPage_selectAll = selectAllMI.Checked;
 					pageOptionMI.MenuItems.Add(selectAllMI);
 					scrollF9mouseMI = new MenuItem();

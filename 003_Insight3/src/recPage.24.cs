@@ -566,7 +566,7 @@ namespace Insight3
                 {
                     if (fields[i].fid == fid)
                     {
-                        if (fields[i].type.Equals(Field.FieldType.File))
+                        if (fields[i].type.Equals(Field.FieldType.picturelist))
                         {
                             if (val.StartsWith("file:///"))
                             {
@@ -589,7 +589,7 @@ namespace Insight3
                                     p.Image = Utilities.resizeImage(getImage(file.fid, out addw), p.Size);
                                     // Showing the image is recorded in the audit log as a report
                                     // action.
-                                    AuditLog_RecordAction.convertAndAdd2(addw, NORMETOAdmin.DataActionType.Report, "Displaying", null);
+                                    AuditLog_RecordAction.convertAndAdd2(addw, NORMETOAdmin.DataActionType.Print, "Displaying", null);
                                     p.Text = file.fid.ToString();
                                 }
                             }
@@ -685,7 +685,7 @@ namespace Insight3
                             || loadonlyFilledFields)
                         {
 
-                            MedRecTemplate mrt = admin.getTemplate(NORMETOAdmin.MedRecDataType.Spec_Rx, mc.templateid);
+                            MedRecTemplate mrt = admin.getTemplate(NORMETOAdmin.MedRecDataType.Local, mc.templateid);
 
                             addOldFields(mrt, tabControl2, mc, oldRecTabPages);
                         }
@@ -804,7 +804,7 @@ namespace Insight3
                             var oldmcrx = new AuditLog_RecordAction(acctid, null, false, null, mcrx.startDateTime,
                                                                     "mcrx", 0, null, NORMETOAdmin.DataType.MedCompRx,
                                                                     NORMETOAdmin.DataViewType.RecordsPage,
-                                                                    NORMETOAdmin.DataActionType.Load, false, null, null, null);
+                                                                    NORMETOAdmin.DataActionType.View, false, null, null, null);
                             alAddWrapMcrxOld = new AuditLog_RecordAction.AddWrapper(oldmcrx);
                         }
 

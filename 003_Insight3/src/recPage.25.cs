@@ -634,7 +634,7 @@ namespace Insight3
             }
             else if (wis)
             {
-                p = CLProduct.ProductType.wisity;
+                p = CLProduct.ProductType.WIS;
             }
             else if (ogp)
             {
@@ -642,7 +642,7 @@ namespace Insight3
             }
             else if (div)
             {
-                p = CLProduct.ProductType.divergent;
+                p = CLProduct.ProductType.DIV;
             }
             else if (edr)
             {

@@ -340,9 +340,9 @@ namespace Insight3
             // The template comes from the visit record when it has one, otherwise from the RX
             // record.
             if (currMc != null && !string.IsNullOrEmpty(currMc.templateid))
-                template = NORMETOAdmin.Admin.getTemplate(MedRecDataType.medRecord, currMc.templateid);
+                template = NORMETOAdmin.Admin.getTemplate(MedRecDataType.Local, currMc.templateid);
             else if (currMcrx != null && !string.IsNullOrEmpty(currMcrx.templateid))
-                template = NORMETOAdmin.Admin.getTemplate(MedRecDataType.medRecord, currMcrx.templateid);
+                template = NORMETOAdmin.Admin.getTemplate(MedRecDataType.Local, currMcrx.templateid);
             if (template == null) return;
 
             // 1 compares template names against tabControl1 page names. 2 compares sc_name against
@@ -463,7 +463,7 @@ namespace Insight3
             // that record.
             if (auditLogEnabled && hadMedComp && currMc != null && currMc.startDateTime.HasValue)
             {
-                AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, currMc.startDateTime, "mcs", 0, null, DataType.MedComp, DataViewType.nameAndTab, DataActionType.None, false, null, null, null);
+                AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, currMc.startDateTime, "mcs", 0, null, DataType.MedComp, DataViewType.RecordsPage, DataActionType.None, false, null, null, null);
                 al.subDataTypeList = subDataTypeList;
                 if (ValneVo.NotNullOrEmpty(dataTypeList))
                 {
@@ -477,7 +477,7 @@ namespace Insight3
             }
             if (auditLogEnabled && hadMedCompRX && currMcrx != null && currMcrx.startDateTime.HasValue)
             {
-                AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, currMcrx.startDateTime, "mcrx", 0, null, DataType.MedCompRx, DataViewType.nameAndTab, DataActionType.None, false, null, null, null);
+                AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, currMcrx.startDateTime, "mcrx", 0, null, DataType.MedCompRx, DataViewType.RecordsPage, DataActionType.None, false, null, null, null);
                 al.description = "MedComp RX->Spectacle and Contact Lens RX data";
                 ValneVo.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(al));
             }
@@ -710,7 +710,7 @@ namespace Insight3
         {
             new customClinicalSummary(admin, acctid, getEmp(), markClinicalSummary);
             // After the summary is opened, the measure is recorded and the field is set to "1".
-            admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.provider_ClinicalSummary, acctid);
+            admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.ClinicalSummaryGenerated, acctid);
             setField(-62, 0, false, "1");
         }
 
@@ -763,9 +763,9 @@ namespace Insight3
                 if (AuditLog_Status.auditLogIsEnabled())
                 {
                     AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null,
-                             false, null, editDate, "mcs", 0, null, DataType.MedComp, DataViewType.nameAndTab, DataActionType.None,
+                             false, null, editDate, "mcs", 0, null, DataType.MedComp, DataViewType.RecordsPage, DataActionType.None,
                              false, null, null, null);
-                    al.subDataTypeList = new List<SubDataType>(new SubDataType[] { SubDataType.mc_plan });
+                    al.subDataTypeList = new List<SubDataType>(new SubDataType[] { SubDataType.PlanOfCare });
                     al.description = "Prescription";
                     alarw = new AuditLog_RecordAction.AddWrapper(al);
                 }
@@ -781,7 +781,7 @@ namespace Insight3
                         MedicationOrder mo = (MedicationOrder)cmedList.getOrder(a1[i]).Item;
                         normeto.libs.Medication md = mo.Drug;
                         new printDrugRX(admin, acctid, cmedList.getOrder(a1[i]).Date,
-                            md.ToString(Medication.DisplayText.fullName), mo.directionString(), mo.fillString(), drugEnforcement, license_number, provider_name, empid, npi, alarw);
+                            md.ToString(Medication.DisplayText.FullInfo), mo.directionString(), mo.fillString(), drugEnforcement, license_number, provider_name, empid, npi, alarw);
                     }
                 }
             }

@@ -70,7 +70,7 @@ namespace Insight3
                 // passed.
                 if (normeto.libs.AuditLog_Status.auditLogIsEnabled())
                 {
-                    normeto.libs.AuditLog_RecordAction r = new normeto.libs.AuditLog_RecordAction(acctid, null, false, null, editDate, "mcs", 0L, null, normeto.libs.NORMETOAdmin.DataType.MedicalChartStart, normeto.libs.NORMETOAdmin.DataViewType.Prescription);
+                    normeto.libs.AuditLog_RecordAction r = new normeto.libs.AuditLog_RecordAction(acctid, null, false, null, editDate, "mcs", 0L, null, normeto.libs.NORMETOAdmin.DataType.MedComp, normeto.libs.NORMETOAdmin.DataViewType.SpectacleAndContactLensRx);
                     r.subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Prescription });
                     r.description = "Prescription";
                     temp = new normeto.libs.AuditLog_RecordAction.AddWrapper(r);

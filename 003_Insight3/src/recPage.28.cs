@@ -10,7 +10,6 @@ using normeto.opti.utilities;
 using normeto.opti.eyecarrot;
 using normeto.libs;
 using GARMEMEX;
-using MedicalDevices;
 using NORMETO_Interface;
 using Callaren;
 using System.Linq;
@@ -589,7 +588,7 @@ namespace Insight3
                                     }
                                     // Option 24 returns the rounded number unformatted. 20 and 22
                                     // are formatted as Power, 21 as Axis and 23 as Prism.
-                                    rtnVals.Add( new string[] { num.ToString(), option == 24 ? dec.ToString() : MedComp.getFieldTypeData( option == 20 || option == 22 ? MedComp.textFieldType.Power : option == 21 ? MedComp.textFieldType.Axis : MedComp.textFieldType.Prism, dec.ToString(), menuItemRoundRX.Checked ) } );
+                                    rtnVals.Add( new string[] { num.ToString(), option == 24 ? dec.ToString() : MedComp.getFieldTypeData( option == 20 || option == 22 ? MedComp.textFieldType.Sphere : option == 21 ? MedComp.textFieldType.Axis : MedComp.textFieldType.Decimal, dec.ToString(), menuItemRoundRX.Checked ) } );
                                 }
                                 break;
                             }

@@ -13,7 +13,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Input;
-using NORMETO.VSP.VSPUtils;
 using ZendeNo;
 using Google.Authenticator;
 using Callaren;
@@ -23,37 +22,22 @@ using normeto.opti.cooldoc;
 using normeto.opti.utilities;
 using NORMETO_Interface;
 using VelteRix;
-using AMSNote = normeto.opti.apex.note;
 using NORMETOAdmin = normeto.libs.NORMETOAdmin;
 using CNIcomponent = normeto.libs.CNIcomponent;
 using DataActionType = normeto.libs.NORMETOAdmin.DataActionType;
 using File = normeto.libs.File;
-using HelpShortcut = normeto.libs.NORMETOAdmin.HelpShortcut;
 using Image = System.Drawing.Image;
-using Insight_AutoRef = CNI_Code.Insight_AutoRef;
 using IRecPage = NORMETO_Interface.IRecPage;
-using Lens = CNI_Code.Lens;
 using MenuItem = System.Windows.Controls.MenuItem;
 using orderMod = System.Linq.Expressions.UnaryExpression;
-using PatScore = normeto.libs.NORMETOAdmin.PatScore;
 using Path = System.IO.Path;
 using Patient = normeto.libs.Patient;
-using VSPBillFileCreator = NORMETO.VSP.VSPUtils.VSPBillFileCreator;
-using iD2.Extensions.Dictionary;
-using AccessType = normeto.libs.NORMETOAdmin.AccessType;
-using AccessTypeEx = normeto.opti.cooldoc.AccessTypeEx;
-using iD2.Extensions;
-using fldSubType = normeto.libs.NORMETOAdmin.fldSubType;
 using Label = System.Windows.Controls.Label;
-using NoahInterface = normeto.opti.utilities.Interface.NoahInterface;
 using BasicUtilities = VelteRix.BasicUtilities;
-using CNISimpleSelectContext = normeto.opti.utilities.wpf.CNISimpleSelectContext;
 using TextBox = System.Windows.Controls.TextBox;
 using TextReader = System.IO.TextReader;
 using NORMETO_WPF_UI;
 using IxdaVo;
-using iD2.Extensions.Process;
-using Constants = Kno2.ApiTestClient.Core.Constants;
 using dialog_result=System.Windows.Forms.DialogResult;
 using Kno2.ApiTestClient.Core;
 using Utilities = normeto.opti.utilities.Utilities;
@@ -376,8 +360,8 @@ namespace Insight3 {
 					_pat.birthday.GetValueOrDefault().ToString("yyyyMMdd"),
 					(_pat.patient_sex == 'M') ? "Male" : (_pat.patient_sex == 'F') ? "Female" : "", getFieldVal((int)fIDs.Phys),
 					_pat.locid.ToString(), "Location " + _pat.locid, _pat.getLast4SSN(),
-					_pat.getValue(Patient.pfields.testfield20), getFieldVal((int)fIDs.Primary_Language),
-					_pat.getValue(Patient.pfields.patient_race_ethnicity), _pat.getValue(Patient.pfields.Employer),
+					_pat.getValue(Patient.pfields.dl), getFieldVal((int)MedComp.FID_PREFERRED_LANGUAGE),
+					_pat.getValue(Patient.pfields.occupation), _pat.getValue(Patient.pfields.Employer),
 					_pat.getReferral(), _pat.acctid.ToString()
 				}
 			};

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Callaren;
-using fin=Insight.Fin;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
@@ -138,7 +137,7 @@ namespace Insight3 {
 	                            if (c is TextBox) {
 	                                // Multiline boxes get neither change tracking nor link
 	                                // handlers.
-	                                if (!field.type.Equals(Field.FieldType.MULTILINE)) {
+	                                if (!field.type.Equals(Field.FieldType.textBox4line)) {
 	                                    if (!readOnly)
 	                                        ((TextBox)c).TextChanged += fieldTextChangedEH;
 	                                    if (field.link != 0) {
@@ -337,11 +336,11 @@ namespace Insight3 {
 	                                    c.LostFocus += new EventHandler(vitalSigns_LostFocus);
 	                                }
 	                            }
-	                            else if (field.type.Equals(Field.FieldType.ALLERGY)) {
+	                            else if (field.type.Equals(Field.FieldType.drugallergy)) {
 	                                if (!readOnly)
 	                                    c.DoubleClick += new EventHandler(allergyLV_DoubleClick);
 	                            }
-	                            else if (field.type.Equals(Field.FieldType.MEDICATION)) {
+	                            else if (field.type.Equals(Field.FieldType.drugrx)) {
 	                                if (!readOnly) {
 	                                    c.DoubleClick += new EventHandler(medLV_DoubleClick);
 	                                    // Tag holds the list's buttons. Index 0 opens the same
@@ -354,7 +353,7 @@ namespace Insight3 {
 	                                    }
 	                                }
 	                            }
-	                            else if (field.type.Equals(Field.FieldType.PROBLEM)) {
+	                            else if (field.type.Equals(Field.FieldType.problemlist)) {
 	                                if (!readOnly) {
 	                                    c.DoubleClick += new EventHandler(problemLV_DoubleClick);
 	                                    // Here Tag is a single Button, unlike the ProblemGridField
@@ -368,7 +367,7 @@ namespace Insight3 {
 	                                if (!readOnly)
 	                                    c.DoubleClick += new EventHandler(familyLV_DoubleClick);
 	                            }
-	                            else if (field.type == Field.FieldType.PICTUREPANEL) {
+	                            else if (field.type == Field.FieldType.picturelist) {
 	                                ((NORMETOPicPanel)c).Init(acctid);
 	                            }
 	                        }
@@ -452,14 +451,14 @@ namespace Insight3 {
 	                            // The && binds first, so this reads as (BILLCODES and link_row 3)
 	                            // or (link_row 4 on any field type). Row 3 lists eye modifiers and
 	                            // row 4 lists service modifiers.
-	                            if ((field.type == normeto.libs.Field.FieldType.BILLCODES && field.link_row == 3) || field.link_row == 4) {
+	                            if ((field.type == normeto.libs.Field.FieldType.billCode && field.link_row == 3) || field.link_row == 4) {
 	                                // billing modifier
 	                                tb.TextChanged += billModEH;
 	                                // Modifiers are fetched from admin once and reused for every
 	                                // later field.
 	                                if (billmods == null)
 	                                    billmods = admin.getBillMods();
-	                                ((NORMETOListTextBox)tb).f9s = normeto.libs.Billing_Mod.getF9s(billmods, field.link_row == 3 ? normeto.libs.Billing_Mod.modType.EYE : normeto.libs.Billing_Mod.modType.SERVIVE);
+	                                ((NORMETOListTextBox)tb).f9s = normeto.libs.Billing_Mod.getF9s(billmods, field.link_row == 3 ? normeto.libs.Billing_Mod.modType.modifier : normeto.libs.Billing_Mod.modType.description);
 	                            }
 	                        }
 	                        // Add to Controls

@@ -522,7 +522,7 @@ namespace Insight3
             // as a file.
             if (docname.StartsWith("*"))
             {
-                if (string.IsNullOrEmpty(pat.getValue(Patient.pfields.PatientPortalUsername)))
+                if (string.IsNullOrEmpty(pat.getValue(Patient.pfields.onlineUserName)))
                 {
                     int val = CustomMessageBox.ShowBox("Missing Portal Info", "Portal Username is missing.  Continue?", new string[] { "Yes", "No" }, 2);
                     if (val == 2) return;
@@ -588,13 +588,13 @@ namespace Insight3
             if (docname.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || docname.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase))
             {
                 //log it.
-                AuditLog_RecordAction.convertAndAdd(wrapperlist, NORMETOAdmin.DataActionType.MailMerge, "Copying to OpenOffice via Mail Merge");
+                AuditLog_RecordAction.convertAndAdd(wrapperlist, NORMETOAdmin.DataActionType.Copy, "Copying to OpenOffice via Mail Merge");
                 new ExportToOpenOffice().sendToWord_mailMerge(docname, fieldnames.ToArray(), values, NORMETOAdmin.rootDir);
             }
             else
             {
                 //log it.
-                AuditLog_RecordAction.convertAndAdd(wrapperlist, NORMETOAdmin.DataActionType.MailMerge, "Copying to Word via Mail Merge");
+                AuditLog_RecordAction.convertAndAdd(wrapperlist, NORMETOAdmin.DataActionType.Copy, "Copying to Word via Mail Merge");
                 new ExportToWord().sendToWord_mailMerge(docname, fieldnames.ToArray(), values, NORMETOAdmin.rootDir);
             }
             
@@ -629,7 +629,7 @@ namespace Insight3
                 PatientID pid = new PatientID();
                 pid.LicenseID = allscriptsSettings[4];
                 // The patient is looked up by this program's account id.
-                pid.Type = PatientIDType.i;
+                pid.Type = PatientIDType.MRN;
                 pid.Value = acctid.ToString();
 
                 resultsPat rptmp = allscript.getPatientObj(pid);
@@ -639,7 +639,7 @@ namespace Insight3
                 {
                     AuditLog_RecordAction.AddWrapper premedcomp = null;
                     //CNI doesn't exisit in their system, save it.
-                    results result = allscript.savePatient(admin.convertCNIPatientToASPatient(getPat(out premedcomp), allscriptsSettings[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
+                    results result = allscript.savePatient(admin.convertNORMETOPatientToASPatient(getPat(out premedcomp), allscriptsSettings[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
                     // A failed save still falls through to the re-fetch. A null patient there is
                     // caught below.
                     if (!result.pass)
@@ -653,7 +653,7 @@ namespace Insight3
                 {
                     //update patient
                     AuditLog_RecordAction.AddWrapper premedcomp = null;
-                    results result = allscript.updatePatientResults(rptmp.p, admin.convertCNIPatientToASPatient(getPat(out premedcomp), allscriptsSettings[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
+                    results result = allscript.updatePatientResults(rptmp.p, admin.convertNORMETOPatientToASPatient(getPat(out premedcomp), allscriptsSettings[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
                     if (result.pass)
                     {
                         // The patient is re-fetched so the CCR shown reflects the update. On
@@ -676,7 +676,7 @@ namespace Insight3
                     return;
                 }
                 recPage_Doc_Browser browser = new recPage_Doc_Browser(acctid, admin);
-                browser.loadCCR(ccr);
+                browser.loadCCR(ccr, null, null);
                 browser.BringToFront();
                 browser.ShowDialog();
 

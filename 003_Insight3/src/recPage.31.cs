@@ -1,13 +1,9 @@
-using AgaUtils;
 using Google.Authenticator;
-using ICanHIS.Reminders_Desktop_Application;
-using ICanHIS.Reminders_Desktop_Application.Functions;
 using Callaren;
 using normeto.libs;
 using normeto.opti.cooldoc;
 using normeto.opti.utilities;
 using normeto.opti.renlato;
-using MedicalAckInfo;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -21,7 +17,6 @@ using normeto.opti.printing;
 using normeto.opti.allscript;
 using Patient = normeto.libs.Patient;
 using normeto.opti.medlineplus;
-using ICanHIS.Reminders_Desktop_Application.CNI_Code.api;
 using File = System.IO.File;
 
 namespace Insight3
@@ -87,7 +82,7 @@ namespace Insight3
                     EmailAttachment = null;
                     
 
-                    AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Attachments__Email__Fax, "Copying Patient email address to email", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Email }, null);
+                    AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copy, "Copying Patient email address to email", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics }, null);
                     normeto.libs.admin_pu.find_admin_pu(admin, "Send Email to what address?", "Send Email", false, sendEmail, false, true, p.getEmailAddress());
 
                     if (emailsent)
@@ -335,7 +330,7 @@ namespace Insight3
                         // Choosing Cancel aborts the whole save and returns false.
                         if ((object)getComp() != null && getComp().useNewDrugRX && tp_drug != null && old_index == tabControl1.TabPages.IndexOf(tp_drug))
                         {
-                            CNIMedList medList = (CNIMedList)findControl((int)EMR.FCID.dispense_rxMeds, 0, null, getDrugTab(), null);
+                            CNIMedList medList = (CNIMedList)findControl((int)MedComp.FID_MEDICATIONS_PRESCRIBED, 0, null, getDrugTab(), null);
 
                             if (medList != null && !medList.isEmpty())
                             {
@@ -355,7 +350,7 @@ namespace Insight3
                         if (withPrompts)
                         {
                             //the texbox may not have focus, we need to save those changes
-                            clinicalD_TextChanged(Notification.whenNot.gridded, null, null);
+                            clinicalD_TextChanged(Notification.whenNot.now, null, null);
 
                             string[][] diags = Rslip.getVals(getDiagCodesFromMedRecs(true));
 
@@ -541,7 +536,7 @@ namespace Insight3
                 if (mc != null && autoSaved && closing && !awedatNow)
                 {
                     // Changes saved earlier by a non-closing save are synced and uploaded on close.
-                    normeto.libs.NORMETOAdmin.hl7SyncPatient(acctid, normeto.libs.HL7Action.ActionType.saveMN);
+                    normeto.libs.NORMETOAdmin.hl7SyncPatient(acctid, normeto.libs.HL7Action.ActionType.Update);
 
                     tryUploadSocCcd(lastSavedMc);
                     if (bothOnRecCompleteAndMI7)
@@ -629,7 +624,7 @@ namespace Insight3
 
                     new Ccd_Task(false).runTask(
                         new Ccd_Task.TaskData(new normeto.opti.utilities.NORMETOTaskData.TaskAction(
-                            Ccd_Task.uploadSummaryOfCareCcdToPatientPortal), null, Ccd_Task.TaskTypeEnum.UploadSummaryOfCare, true, null,
+                            Ccd_Task.uploadSummaryOfCareCcdToPatientPortal), null, Ccd_Task.TaskTypeEnum.UploadSummaryOfCareCcdToPatientPortal, true, null,
                             mc.locid, emp.empid, emp, mc.empid, acctid, view, comp));
                 }
             }
@@ -642,9 +637,9 @@ namespace Insight3
 
             // An empty granular field returns without touching the summary field, so the summary
             // field is not cleared in that case.
-            if (String.IsNullOrEmpty(getFieldVal((int)EMR.FCID.demEthnicityGranular))) return;
+            if (String.IsNullOrEmpty(getFieldVal((int)MedComp.FID_ETHNICITY_GRANULAR))) return;
 
-            Field eg_field = getField(fields, (int)EMR.FCID.demEthnicityGranular);
+            Field eg_field = getField(fields, (int)MedComp.FID_ETHNICITY_GRANULAR);
 
             if (eg_field == null) return;
 
@@ -681,16 +676,16 @@ namespace Insight3
                     }
                 }
             }
-            this.setField((int)EMR.FCID.demEthnicity, 0, true, valueBuilder.ToString());
+            this.setField((int)MedComp.FID_ETHNICITY, 0, true, valueBuilder.ToString());
         }
  
         private void processRaceGranular(object sender, EventArgs e)
         {
             if (initialLoadingOfPageNoLinking) return;
 
-            if (String.IsNullOrEmpty(getFieldVal((int)EMR.FCID.demRaceGranular))) return;
+            if (String.IsNullOrEmpty(getFieldVal((int)MedComp.FID_RACE_MORE_GRANULAR))) return;
 
-            Field rg_field = getField(fields, (int)EMR.FCID.demRaceGranular);
+            Field rg_field = getField(fields, (int)MedComp.FID_RACE_MORE_GRANULAR);
 
             if (rg_field == null) return;
 
@@ -722,7 +717,7 @@ namespace Insight3
                     }
                 }
             }
-            this.setField((int)EMR.FCID.demRace, 0, true, valueBuilder.ToString());
+            this.setField((int)MedComp.FID_RACE, 0, true, valueBuilder.ToString());
         }
     
 
@@ -789,9 +784,9 @@ namespace Insight3
 
             // Restore (update) the ID values if applicable
             if (!ValneVo.NotNullOrEmpty(clRxs))
-                clRxs = new List<RX.ContactLensRX>();
+                clRxs = new List<normeto.libs.RX.ContactLensRX>();
 
-            List<RX.ContactLensRX> newCLs = MedComp.getContactLensRxList(editCLxml, medRecDt);
+            List<normeto.libs.RX.ContactLensRX> newCLs = MedComp.getContactLensRxList(editCLxml, medRecDt);
             if (ValneVo.NotNullOrEmpty(newCLs))
             {
                 // Ids are reassigned by position: the n-th new entry takes the id of the n-th old
@@ -866,7 +861,7 @@ namespace Insight3
             // Restore (update) the ID values if applicable
             if (ValneVo.NotNullOrEmpty(specRxs))
             {
-                List<RX.SpectacleRX> newSPs = MedComp.getSpectacleRxListFromXml(editSPxml, medRecDt);
+                List<normeto.libs.RX.SpectacleRX> newSPs = MedComp.getSpectacleRxListFromXml(editSPxml, medRecDt);
                 if (ValneVo.NotNullOrEmpty(newSPs))
                 {
                     for (int i = 0; i < specRxs.Count && i < newSPs.Count; i++)

@@ -337,7 +337,7 @@ namespace Insight3
         {
             for (int ii = 0; ii < this.fields.Length; ii++)
             {
-                if (this.fields[ii].type.Equals(normeto.libs.Field.FieldType.BILLING) &&
+                if (this.fields[ii].type.Equals(normeto.libs.Field.FieldType.billCode) &&
                     this.fields[ii].link == num)
                 {
                     if (this.fields[ii].link_row == 0)
@@ -366,7 +366,7 @@ namespace Insight3
             if (billList.Count < 1) return;
             for (int ii = 0; ii < fields.Length; ii++)
             {
-                if (fields[ii].type.Equals(Field.FieldType.BILLING) &&
+                if (fields[ii].type.Equals(Field.FieldType.billCode) &&
                     fields[ii].link == num)
                 {
                     if (fields[ii].link_row == 0)
@@ -407,7 +407,7 @@ namespace Insight3
         {
             for (int ii = 0; ii < this.fields.Length; ii++)
             {
-                if (this.fields[ii].type.Equals(normeto.libs.Field.FieldType.BILLING) &&
+                if (this.fields[ii].type.Equals(normeto.libs.Field.FieldType.billCode) &&
                     this.fields[ii].link == num)
                 {
                     if (this.fields[ii].link_row == 3)
@@ -513,15 +513,15 @@ namespace Insight3
         {
             CLProduct cp = new CLProduct();
             CLProduct.ProductType pt = CLGridField.getCatalog(xml);
-            if (pt.Equals(CLProduct.ProductType.ALCON))
+            if (pt.Equals(CLProduct.ProductType.ABB))
             {
                 cp.prodid = upc;
             }
-            else if (pt.Equals(CLProduct.ProductType.BAUSCH_AND_LOMB))
+            else if (pt.Equals(CLProduct.ProductType.OGP))
             {
                 cp.upc = upc;
             }
-            else if (pt == CLProduct.ProductType.JOHNSON_AND_JOHNSON) cp.prodid = upc;
+            else if (pt == CLProduct.ProductType.CLX) cp.prodid = upc;
             searchEventArgs.eyeType et = CLGridField.getEye(xml);
             CLProduct[] cpa = admin.getCLProduct(pt, cp);
             if ((cpa != null) && (cpa.Length != 0))
@@ -770,7 +770,7 @@ namespace Insight3
             settingDiag = true;
             for (int ii = 0; ii < this.fields.Length; ii++)
             {
-                if (this.fields[ii].type.Equals(normeto.libs.Field.FieldType.DX_CODE) &&
+                if (this.fields[ii].type.Equals(normeto.libs.Field.FieldType.diagCode) &&
                     this.fields[ii].link == num)
                 {
                     if (this.fields[ii].link_row == 0)
@@ -897,7 +897,7 @@ namespace Insight3
         {
             // Impersonation is used only on the PD version and only for paths containing
             // "DigitalOptometrics". All other paths are read directly under the current user.
-            if ((CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.PD) && (filename.Contains("DigitalOptometrics")))
+            if ((CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.Optometry) && (filename.Contains("DigitalOptometrics")))
             {
                 using (normeto.opti.renlato.UserImpersonation ui = new normeto.opti.renlato.UserImpersonation(vwUser, vwDomain, vwPass))
                 {

@@ -24,7 +24,7 @@ namespace Insight3
                         return;
 
                     DateTime? time = DateTime.Now;
-                    normeto.libs.File f = new normeto.libs.File(0, 0, acctid, 0, "", getExt(data) + " - Imported From Machine", time, String.Empty, 0);
+                    normeto.libs.File f = new normeto.libs.File(0, 0, acctid, 0, "", getExt(data) + " - Imported From Machine", time, String.Empty, 0, null);
                     if (data.Contains("/") || data.Contains("\\"))
                         f.filePath = data;
                     else
@@ -55,7 +55,7 @@ namespace Insight3
                         }
                     }
                     DateTime? time = DateTime.Now;
-                    normeto.libs.File f = new normeto.libs.File(0, 0, acctid, 0, "", normeto.libs.NORMETOAdmin.displayDate(time) + " - Imported From Machine", time, String.Empty, 0);
+                    normeto.libs.File f = new normeto.libs.File(0, 0, acctid, 0, "", normeto.libs.NORMETOAdmin.displayDate(time) + " - Imported From Machine", time, String.Empty, 0, null);
                     if (data.Contains("/") || data.Contains("\\"))
                     {
                         f.filePath = data;
@@ -81,7 +81,7 @@ namespace Insight3
                             {
                                 data = "";
                             }
-                            if (field.type == Field.FieldType.IMAGE)
+                            if (field.type == Field.FieldType.picture)
                             {
                                 try
                                 {
@@ -124,7 +124,7 @@ namespace Insight3
                                     if (System.IO.File.Exists(data))
                                     {
                                         DateTime? dt = DateTime.Now;
-                                        normeto.libs.File f = new normeto.libs.File(0, 0, acctid, 0, NORMETOAdmin.displayDate(dt) + " - Imported From Machine", "", dt, String.Empty, 0);
+                                        normeto.libs.File f = new normeto.libs.File(0, 0, acctid, 0, NORMETOAdmin.displayDate(dt) + " - Imported From Machine", "", dt, String.Empty, 0, null);
                                         f.filename = data;
                                         admin.createMedRecImage(f);
                                         CNIPictureBox picturebox = (CNIPictureBox)c;
@@ -152,7 +152,7 @@ namespace Insight3
                             if (control != null)
                             {
                                 field_data_enter = control.Text;
-                                if (field.type == Field.FieldType.MULTI_SELECT)
+                                if (field.type == Field.FieldType.dropdownlist)
                                 {
                                     if (link_row == -1)
                                         link_row = 0;
@@ -768,7 +768,7 @@ namespace Insight3
 
                 for (int j = 0; j < cri.Length; j++)
                 {
-                    if (cri[j].type == Criteria.alertCriteria.c507)
+                    if (cri[j].type == Criteria.alertCriteria.MedRecField)
                     {
                         int fid = cri[j].getFieldNumeric();
                         if (("sp_" + fid).Equals(c.Name)

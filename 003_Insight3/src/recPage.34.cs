@@ -200,11 +200,11 @@ namespace Insight3
             // A row-1 linked text box is redirected to its row-0 partner with the same link,
             // skipping partners whose default_page is -1. If none qualifies, f stays on the row-1
             // field.
-            if (f.type == Field.FieldType.TEXTBOX && f.link_row == 1)
+            if (f.type == Field.FieldType.textBox1line && f.link_row == 1)
             {
                 for (int i = 0; i < fields.Length; i++)
                 {
-                    if (fields[i].type == Field.FieldType.TEXTBOX && fields[i].link_row == 0 && fields[i].link == f.link)
+                    if (fields[i].type == Field.FieldType.textBox1line && fields[i].link_row == 0 && fields[i].link == f.link)
                     {
                         int pg = fields[i].default_page;
                         if (pg == -1)
@@ -374,7 +374,7 @@ namespace Insight3
                                 Field f = getField(fields, fid);
                                 // On an mc_ control, a text box field carries a diagnosis code and
                                 // a combo box field carries a bill code.
-                                if (f != null && f.type == Field.FieldType.TEXTBOX)
+                                if (f != null && f.type == Field.FieldType.textBox1line)
                                     diagObj = c.Text;
                                 else if (f != null && f.type == Field.FieldType.dropdownlist)
                                     billObj = c.Text;
@@ -711,7 +711,7 @@ namespace Insight3
                             if (fid != 0)
                             {
                                 Field f = getField(fields, fid);
-                                if (f != null && f.type == Field.FieldType.TEXTBOX)
+                                if (f != null && f.type == Field.FieldType.textBox1line)
                                     diag = c.Text;
                                 else if (f != null && f.type == Field.FieldType.dropdownlist)
                                     bcode = c.Text;

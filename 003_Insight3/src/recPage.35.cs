@@ -12,13 +12,9 @@ using normeto.opti.allscript;
 using normeto.opti.aims;
 using System.Windows.Media;
 using Google.Authenticator;
-using Eyefinity.Lenses;
 using normeto.opti.remidio;
 using normeto.opti.renlato;
 using cm = CSWins2.CSWins2Windows;
-using Eyefinity.Frames;
-using cm2 = DORSAREN.CNI_WindowsforCSWins2;
-using WF= normeto.opti.wayfinder;
 
 namespace Insight3
 {
@@ -208,7 +204,7 @@ namespace Insight3
             PatientID pid = new PatientID();
 
             pid.LicenseID = info[4];
-            pid.Type = PatientIDType.PracticeID;
+            pid.Type = PatientIDType.MRN;
             // The patient is looked up by practice id, using the account id.
             pid.Value = acctid.ToString();
 
@@ -217,14 +213,14 @@ namespace Insight3
             if (!rpat.pass)
             {
                 AuditLog_RecordAction.AddWrapper wrap;
-                results res = ws.savePatient(admin.convertCNIPatientToASPatient(getPat(out wrap), info[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
+                results res = ws.savePatient(admin.convertNORMETOPatientToASPatient(getPat(out wrap), info[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
                 if (!res.pass) MessageBox.Show("Unable to load Patient." + res.text);
                 rpat = ws.getPatientObj(pid);
             }
             else
             {
                 AuditLog_RecordAction.AddWrapper wrap;
-                results res = ws.updatePatientResults(rpat.p, admin.convertCNIPatientToASPatient(getPat(out wrap), info[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
+                results res = ws.updatePatientResults(rpat.p, admin.convertNORMETOPatientToASPatient(getPat(out wrap), info[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
                 // After an update, the patient is fetched again only on success. On failure rpat
                 // keeps the object found before the update.
                 if (res.pass)

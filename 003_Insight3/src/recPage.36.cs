@@ -70,7 +70,7 @@ namespace Insight3
                 // Only the audit wrapper is kept from this call.
                 getPat(out alAddWrap);
 
-                AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Print, "Copying Patient Demographics to Image Net file", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Patient }));
+                AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Print, "Copying Patient Demographics to Image Net file", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics }));
 
                 StringBuilder ageFile = new StringBuilder();
                 // Types 0, 2 and 4 write @GRAB, type 6 writes @PATIENTINFO, and every other type
@@ -467,7 +467,7 @@ namespace Insight3
             {
                 if (insar[i] != null)
                 {
-                    Alert.displayAlerts(Alert.AlertPage.RecPageInsAlerts, insar[i].Alerts, new StringBuilder().Append("Insurance Alert - ").Append(insar[i].Name).ToString());
+                    Alert.displayAlerts(Alert.AlertPage.records, insar[i].Alerts, new StringBuilder().Append("Insurance Alert - ").Append(insar[i].Name).ToString());
                 }
             }
         }
@@ -725,7 +725,7 @@ namespace Insight3
             getMedCompControl();
             // Codes are added only when the page has a billing field backed by a
             // BillingGridControl.
-            if (!MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.Billing, null, null, null, true, null, ref ctr)) return;
+            if (!MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.billingGridField, null, null, null, true, null, out ctr)) return;
             if (ctr.ctrl == null) return;
             if (!(ctr.ctrl is BillingGridControl)) return;
             BillingGridControl bgc = (BillingGridControl)ctr.ctrl;
@@ -808,7 +808,7 @@ namespace Insight3
             if (ccr != null && !String.Empty.Equals(ccr))
             {
                 recPage_Doc_Browser r = new recPage_Doc_Browser(acctid, admin);
-                r.loadCCR(ccr);
+                r.loadCCR(ccr, null, null);
                 r.BringToFront();
                 r.ShowDialog();
                 // Drug lists are refreshed after the dialog closes, so they include anything

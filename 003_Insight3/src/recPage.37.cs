@@ -20,7 +20,7 @@ namespace Insight3
                 return;
             // Only clinical prompts are handled; every other info type returns without doing
             // anything.
-            if (prompt.infoType.Equals(HL7Prompt.InfoType.Clinical))
+            if (prompt.infoType.Equals(HL7Prompt.InfoType.MedicalRecord))
             {
                 bool controlByFid = false;
                 FieldWrapper fieldWrapSearchFid = null;
@@ -73,7 +73,7 @@ namespace Insight3
                     // An HPI body prompt only switches tabs. It picks the first template page
                     // flagged drug with a non-negative index whose name equals a tab's Name or
                     // Text. It never focuses a field or shows the warning.
-                    if(prompt.subInfoType.Equals(HL7Prompt.SubInfoType.HPI_Body))
+                    if(prompt.subInfoType.Equals(HL7Prompt.SubInfoType.Field))
                     {
                         if (this.tabControl1.TabPages == null || tabControl1.TabPages.Count < 1)
                             return;

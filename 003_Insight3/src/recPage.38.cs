@@ -135,7 +135,7 @@ namespace Insight3
 
             Ccd_Task myCCD_Task = new Ccd_Task(false);
             Ccd_Task.TaskData ccdTaskData = new Ccd_Task.TaskData(Ccd_Task.uploadSummaryOfCareCcdToPatientPortal
-                                                                  , null, Ccd_Task.TaskTypeEnum.NONE, true, null, normeto.libs.NORMETOAdmin.Admin.locid
+                                                                  , null, Ccd_Task.TaskTypeEnum.UploadSummaryOfCareCcdToPatientPortal, true, null, normeto.libs.NORMETOAdmin.Admin.locid
                                                                   , normeto.libs.NORMETOAdmin.Admin.getCurrentEmpid(), normeto.libs.NORMETOAdmin.Admin.currentEmp
                                                                   , normeto.libs.NORMETOAdmin.Admin.getCurrentEmpid(), acctid
                                                                   , invoiceView, company
@@ -401,7 +401,7 @@ namespace Insight3
             /// </summary>
             public void AddOldValue(DateTime date, object value)
             {
-                if (this.type == Field.FieldType.WORDLOG)
+                if (this.type == Field.FieldType.textBoxCustom)
                 {
                     if (this.oldValues == null)
                         this.oldValues = value;
@@ -655,7 +655,7 @@ namespace Insight3
                     List<FieldPage> list = pages.Where((FieldPage p) => p.fid == field.fid).ToList<FieldPage>();
                     if (list != null && list.Count != 0)
                     {
-                        if (field.type != Field.FieldType.DOCUMENT)
+                        if (field.type != Field.FieldType.picturelist)
                         {
                             tbOrderFids.Add(field.fid);
                         }

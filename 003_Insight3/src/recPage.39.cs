@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Windows;
 using System.Dynamic;
 using Callaren;
-using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.ReportSource;
 using Microsoft.Win32;
 using normeto.libs;
 using ZenviBex;
@@ -63,7 +61,7 @@ namespace Insight3
                 MI7System.Task task = new MI7System.Task(false);
 
                 // This check also fills Mi7PatientId, which the PDF file names below depend on.
-                MI7System.Task.TaskData taskData = new MI7System.Task.TaskData(MI7System.Task.checkIntegrationAndPatient, MI7System.Task.taskCompleted, MI7System.Task.TaskType.none, acctid);
+                MI7System.Task.TaskData taskData = new MI7System.Task.TaskData(MI7System.Task.checkIntegrationAndPatient, MI7System.Task.taskCompleted, MI7System.Task.TaskType.CheckIntegrationAndPatient, acctid);
                 task.runTask(taskData);
 
                 // Non-fatal failures end silently; only fatal errors reach the user.
@@ -120,7 +118,7 @@ namespace Insight3
                             ex = exception;
 
                             logSb = new StringBuilder();
-                            logSb.Append("Failed to print current Patient Page to PDF to send to eClinicalWorks." + Environment.NewLine + exception.printMessage(false));
+                            logSb.Append("Failed to print current Patient Page to PDF to send to eClinicalWorks." + Environment.NewLine + NORMETO_System_Exception.printMessage(exception, false));
 
                             NORMETOLog.printToLog(logSb.ToString());
 
@@ -154,7 +152,7 @@ namespace Insight3
                                 ex = exception;
 
                                 logSb = new StringBuilder();
-                                logSb.Append("Failed to print Records Page to PDF to send to eClinicalWorks." + Environment.NewLine + exception.printMessage(false));
+                                logSb.Append("Failed to print Records Page to PDF to send to eClinicalWorks." + Environment.NewLine + NORMETO_System_Exception.printMessage(exception, false));
 
                                 NORMETOLog.printToLog(logSb.ToString());
 
@@ -193,7 +191,7 @@ namespace Insight3
                     return;
                 }
 
-                MI7System.Task.TaskData taskData2 = new MI7System.Task.TaskData(MI7System.Task.submitPatientFiles, MI7System.Task.taskCompleted, MI7System.Task.TaskType.submitPatientFiles,
+                MI7System.Task.TaskData taskData2 = new MI7System.Task.TaskData(MI7System.Task.submitPatientFiles, MI7System.Task.taskCompleted, MI7System.Task.TaskType.SubmitPatientFiles,
                                                              acctid, docEmpid, locid, patPage_print_filePath, recPage_print_filePath, medRecDate);
 
                 new MI7System.Task(false).runTask(taskData2);

@@ -39,7 +39,7 @@ namespace Insight3
             System.Threading.Thread.Sleep(2000);
             UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () =>
             {
-               NORMETOAdmin.Admin.loadMainPage(new normeto.libs.loadMainEventArgs(Utilities.mwtype.RecPage, 648459));
+               NORMETOAdmin.Admin.loadMainPage(new normeto.libs.loadMainEventArgs(Utilities.mwtype.PtMr, 648459));
             });
         }
 

@@ -66,7 +66,7 @@ namespace Insight3
             ctrlWrap = _ctrlWrap;
             uiSettings = _uiSettings;
             readOnlyNum = _readOnlyNum;
-            pageType = Utilities.mwtype.RecPage;
+            pageType = Utilities.mwtype.PtMr;
             savable = !_readOnly;
             InitializeComponent();
             init();

@@ -44,7 +44,7 @@ namespace Insight3
 
 			Field.FieldType fieldType = f.type;
 
-			if (f.type.Equals(Field.FieldType.GROUPBOX)) {  // 16
+			if (f.type.Equals(Field.FieldType.panel)) {  // 16
                 GroupBox groupBox;
 
 				if (Utilities.recPage_edit_mode)
@@ -160,7 +160,7 @@ namespace Insight3
 				return cbox;
 			}
 
-			if (f.type.Equals(Field.FieldType.LISTVIEW)) {  // 23
+			if (f.type.Equals(Field.FieldType.problemlist)) {  // 23
 
 				NORMETOListView lv = new NORMETOListView();
 				lv.ColumnClick += listview_ColumnClick;
@@ -180,7 +180,7 @@ namespace Insight3
 					Button btn = new Button();
 					// The enum is concatenated by name, so this gives "bt_LISTVIEW_show". The
 					// PROBLEM_CTRL button below gets the same name.
-					btn.Name = "bt_" + Field.FieldType.LISTVIEW + "_show";
+					btn.Name = "bt_" + Field.FieldType.problemlist + "_show";
 					btn.Text = "Show Active";
 					btn.Width = 88;
 					// The button sits 80 pixels right of the list and 1 pixel below its configured
@@ -239,7 +239,7 @@ namespace Insight3
 				return lv;
 			}
 
-			if (f.type.Equals(Field.FieldType.MEDS_MAIN)) {  //12
+			if (f.type.Equals(Field.FieldType.drugallergy)) {  //12
                 NORMETOListView lv = new NORMETOListView();
 
 				if (readOnly2)
@@ -343,7 +343,7 @@ namespace Insight3
 				return lvpl;
 			}
 
-			if (f.type.Equals(Field.FieldType.MEDS_ALT)) {  //14
+			if (f.type.Equals(Field.FieldType.scriptlist)) {  //14
                 Callaren.CNIMedList lv = new Callaren.CNIMedList();
 				lv.Name = "lv_" + f.fid;
 
@@ -389,7 +389,7 @@ namespace Insight3
 				}
 			}
 
-			if (f.type.Equals(Field.FieldType.OBS_ALT)) { //13
+			if (f.type.Equals(Field.FieldType.drughistlist)) { //13
 				if (readOnly2)
 					return null;
 
@@ -421,12 +421,12 @@ namespace Insight3
 					btn_show = new Button();
 					List<Button> buttons = new List<Button>();
 
-					btn_add.Name = "bt_" + Field.FieldType.OBS_ALT + "_add";
+					btn_add.Name = "bt_" + Field.FieldType.drughistlist + "_add";
 					btn_add.Text = "Add Medication";
 					btn_add.Tag = lv;
 					buttons.Add(btn_add);
 
-					btn_show.Name = "bt_" + Field.FieldType.OBS_ALT + "_show";
+					btn_show.Name = "bt_" + Field.FieldType.drughistlist + "_show";
 					btn_show.Text = "Show All";
 					btn_show.Tag = lv;
 					buttons.Add(btn_show);
@@ -524,12 +524,12 @@ namespace Insight3
 
 				// Picture type 1 is used when the link is 2 or when running as Exam_Lane. Type 0
 				// is used otherwise.
-				pb.BackgroundImage = recPage_pic.getImage(f.link_row, (recPage_pic.PicType)(f.link == 2 || CrystalGUI.currentVersion == CrystalGUI.Version.Exam_Lane ? 1 : 0));
+				pb.BackgroundImage = recPage_pic.getImage(f.link_row, (recPage_pic.PicType)(f.link == 2 || CrystalGUI.currentVersion == CrystalGUI.Version.Opthamology ? 1 : 0));
 				pb.BackgroundImageLayout = ImageLayout.Stretch;
 				pb.BorderStyle = BorderStyle.FixedSingle;
 				pb.Font = fp.LabelFont;
 
-				if ((CrystalGUI.currentVersion == CrystalGUI.Version.Exam_Lane || CrystalGUI.currentVersion == CrystalGUI.Version.Spec_Shop)) {
+				if ((CrystalGUI.currentVersion == CrystalGUI.Version.Opthamology || CrystalGUI.currentVersion == CrystalGUI.Version.Optometry)) {
 					pb.SizeMode = PictureBoxSizeMode.StretchImage;
 					pb.BorderStyle = BorderStyle.None;
 				}
@@ -715,15 +715,15 @@ namespace Insight3
 				// In layout editing an UPDOWN is not built as a spinner. Only fieldType changes,
 				// so the f.type checks below skip it and the TEXT branch draws it as a label plus
 				// linkable text box.
-				fieldType = Field.FieldType.TEXT;
+				fieldType = Field.FieldType.textBox1line;
 			}
 
-			if (f.type.Equals(Field.FieldType.PROB_CTRL)) {
+			if (f.type.Equals(Field.FieldType.contactlensgrid)) {
 				GridField gf = null;
 
 				// Recorder uses a grid that is initialised but given no stored data. Every other
 				// version loads f.data into a CLGridField.
-				if (CrystalGUI.currentVersion == CrystalGUI.Version.Recorder) {
+				if (CrystalGUI.currentVersion == CrystalGUI.Version.Audio) {
 					gf = new Callaren.DrivingGrid();
 					(gf as Callaren.DrivingGrid).init();
 				}
@@ -773,7 +773,7 @@ namespace Insight3
 				return gf;
 			}
 
-			if (f.type.Equals(Field.FieldType.PROBLEM_CTRL)) {
+			if (f.type.Equals(Field.FieldType.problemgridfield)) {
 				Callaren.ProblemGridField pgf = new Callaren.ProblemGridField(admin, problemListEH, false);
 				pgf.Name = "mc_" + f.fid;
 
@@ -793,7 +793,7 @@ namespace Insight3
 					var btn_all_allergies = new Button();
 					// This reuses the LISTVIEW button's name, text and offset. The control's Tag
 					// holds a list with this one button, the same shape OBS_ALT uses.
-					btn_all_allergies.Name = "bt_" + Field.FieldType.LISTVIEW + "_show";
+					btn_all_allergies.Name = "bt_" + Field.FieldType.problemlist + "_show";
 					btn_all_allergies.Text = "Show Active";
 					btn_all_allergies.Tag = pgf;
 					btn_all_allergies.Width = 88;
@@ -848,7 +848,7 @@ namespace Insight3
 				return pgf;
 			}
 
-			if (f.type.Equals(Field.FieldType.BILLING_CTRL)) {  //24
+			if (f.type.Equals(Field.FieldType.billingGridField)) {  //24
 				normeto.libs.BillingGridControl bgc = new normeto.libs.BillingGridControl(fw, billGridCtrlEH, true);
 				bgc.Name = "mc_" + f.fid;
 
@@ -900,7 +900,7 @@ namespace Insight3
 				return bgc;
 			}
 
-			if (f.type.Equals(Field.FieldType.BILLING_CTRL_NO_GRID)) {  //26
+			if (f.type.Equals(Field.FieldType.code)) {  //26
                 Callaren.CodeUserCtrl cuc = new Callaren.CodeUserCtrl(fw);
 				cuc.Name = "mc_" + f.fid;
 
@@ -993,7 +993,7 @@ namespace Insight3
 				return pac;
 			}
 
-			if (f.type.Equals(Field.FieldType.CARECOMPONENT_CTRL)) {    //28
+			if (f.type.Equals(Field.FieldType.careTeamGrid)) {    //28
                 Callaren.CareTeamCtrl cc = new Callaren.CareTeamCtrl(fw, true);
 				cc.Name = "mc_" + f.fid;
 
@@ -1414,7 +1414,7 @@ namespace Insight3
 				return ccgf;
 			}
 
-			if (f.type.Equals(Field.FieldType.CARE_PLAN_BOARD)) {   //22
+			if (f.type.Equals(Field.FieldType.planOfCare)) {   //22
 				Callaren.CarePlan cp1 = new Callaren.CarePlan(readOnly2, true);
 				cp1.Name = "mc_" + f.fid;
 				
@@ -1466,7 +1466,7 @@ namespace Insight3
 				return cp1;
 			}
 
-			if (f.type.Equals(Field.FieldType.PANELPIC)) {
+			if (f.type.Equals(Field.FieldType.picturelist)) {
                 NORMETOPicPanel panel = new NORMETOPicPanel(0);
 				panel.Name = "gb_" + f.fid;
 
@@ -1569,7 +1569,7 @@ namespace Insight3
 			TextBox tb = null;
 
 			#region DOC_LOOKUPS, LANG, RACE, ETNC, TOBACCO, SOCIAL, ETC...
-			if (fieldType.Equals(Field.FieldType.TEXT) || fieldType.Equals(Field.FieldType.OBS_DEVICE)) {    // 1
+			if (fieldType.Equals(Field.FieldType.textBox1line) || fieldType.Equals(Field.FieldType.dropdownlist)) {    // 1
 				// The incoming f9 is replaced by whatever getF9sFromSelectableItemsARRATab returns
 				// for this fid before any text box uses it.
 				f9 = getF9sFromSelectableItemsARRATab(f.fid, f9);
@@ -1581,10 +1581,10 @@ namespace Insight3
 				// A plain TEXT field, or any field while editing the layout, gets a linkable text
 				// box. An OBS_DEVICE field in data entry gets a list box instead, with the "a"
 				// flag read from f.data.
-				if ((fieldType == Field.FieldType.TEXT) || Utilities.recPage_edit_mode) {
+				if ((fieldType == Field.FieldType.textBox1line) || Utilities.recPage_edit_mode) {
 					tb = new CNILinkableTextBox(show_old || Utilities.recPage_edit_mode, fp.width, 20, tp, f9, bs);
 				}
-				else if (fieldType == Field.FieldType.OBS_DEVICE) {
+				else if (fieldType == Field.FieldType.dropdownlist) {
 					tb = new CNIListBox(show_old || Utilities.recPage_edit_mode, fp.width, 20, tp, f9, bs, CNIcomponent.getBoolFromXML(f.data, "a") || Utilities.recPage_edit_mode, readOnly2);
 				}
 
@@ -1594,101 +1594,101 @@ namespace Insight3
 					// For the fids listed, Tag holds the sorted choice array the box offers.
 					// Several fids share one array. Any fid not listed leaves Tag unset.
 					switch (f.fid) {
-						case (int)(DBstandards.f_Language) :
+						case (int)(MedComp.FID_PREFERRED_LANGUAGE) :
 							tb.Tag = SelectableItem.getLanguageArr();
 							break;
-						case (int)(DBstandards.f_StdRace) :
+						case (int)(MedComp.FID_RACE) :
 							tb.Tag = SelectableItem.getRaceDescSortedArr();
 							break;
-						case (int)(DBstandards.f_CdcRace) :
+						case (int)(MedComp.FID_RACE_MORE_GRANULAR) :
 							tb.Tag = SelectableItem.getMoreGranularRaceDescSortedArr();
 							break;
-						case (int)(DBstandards.f_StdEthnicity) :
+						case (int)(MedComp.FID_ETHNICITY) :
 							tb.Tag = SelectableItem.getEthnicityArr();
 							break;
-						case (int)(DBstandards.f_CdcEthnicity) :
+						case (int)(MedComp.FID_ETHNICITY_GRANULAR) :
 							tb.Tag = SelectableItem.getMoreGranularEthnicityArr();
 							break;
-						case (int)(DBstandards.f_RetinalOrDilatedEyeExamFindingPresent) :
+						case (int)(MedComp.FID_RETINAL_EXAM_TYPE) :
 							tb.Tag = SelectableItem.getRetinalOrDilatedEyeExamDescSortedArr();
 							break;
-						case (int)(DBstandards.f_SexualOrientation) :
+						case (int)(MedComp.FID_SEXUAL_ORIENTATION) :
 							tb.Tag = SelectableItem.getSexOrientationDescSortedArr();
 							break;
-						case (int)(DBstandards.f_GenderIdentity) :
+						case (int)(MedComp.FID_GENDER_IDENTITY) :
 							tb.Tag = SelectableItem.getGenderIdentityDescSortedArr();
 							break;
-						case (int)(DBstandards.f_TobaccoUseScreeningPerformed) :
+						case (int)(MedComp.FID_TOBACCO_USE_SCREENING) :
 							tb.Tag = SelectableItem.getTobaccoUseScreeningDescSortedArr();
 							break;
-						case (int)(DBstandards.f_SmokingStatus) :
+						case (int)(MedComp.FID_SMOKING_STATUS) :
 							tb.Tag = SelectableItem.getSmokingStatusDescSortedArr();
 							break;
-						case (int)(DBstandards.f_RetinalOrDilatedEyeExamFindingPresentAoaAnnual) :
+						case (int)(MedComp.FID_RETINAL_OR_DILATED_EYE_EXAM_TYPE_AOA) :
 							tb.Tag = SelectableItem.getRetinalOrDilatedEyeExamAoaDescSortedArr();
 							break;
-						case (int)(DBstandards.f_NutritionCounselingPerformed) :
+						case (int)(MedComp.FID_COUNSELING_NUTRITION_DD) :
 							tb.Tag = SelectableItem.getNutritionCounselingDescSortedArr();
 							break;
-						case (int)(DBstandards.f_CounselingForPhysicalActivityPerformed) :
+						case (int)(MedComp.FID_COUNSELING_PHYSICAL_ACTIVITY_DD) :
 							tb.Tag = SelectableItem.getCounselingForPhysicalActivityDescSortedArr();
 							break;
-						case (int)(DBstandards.f_ReferralType) :
+						case (int)(MedComp.FID_REFERRAL_TYPE) :
 							tb.Tag = SelectableItem.getReferralTypeTextSortedArray();
 							break;
-						case (int)(DBstandards.f_ConsultationReportType) :
+						case (int)(MedComp.FID_CONSULTATION_REPORT_TYPE) :
 							tb.Tag = SelectableItem.getConsultationReportTypeDescSortedArr();
 							break;
-						case (int)(DBstandards.f_TobaccoUseCessationCounseling) :
+						case (int)(MedComp.FID_TOBACCO_USE_CESSATION_COUNSELING) :
 							tb.Tag = SelectableItem.getTobaccoUseCessationCounselingDescSortedArr();
 							break;
-						case (int)(DBstandards.f_TobaccoNonUser) :
+						case (int)(MedComp.FID_TOBACCO_NON_USER) :
 							tb.Tag = SelectableItem.getTobaccoNonUserDescSortedArr();
 							break;
 						case (int)(DBstandards.f_ReasonForNotPerformingMedicalReasonCode) :
 						case (int)(DBstandards.f_MedicalOrOtherReasonNotDoneExam):
 							tb.Tag = SelectableItem.getMedicalReasonDescSortedArr();
 							break;
-						case (int)(DBstandards.f_TobaccoUser) :
+						case (int)(MedComp.FID_TOBACCO_USER) :
 							tb.Tag = SelectableItem.getTobaccoUserDescSortedArr();
 							break;
 						case (int)(DBstandards.f_MedicalOrOtherReasonNotDone) :
 							tb.Tag = SelectableItem.getMedicalAndPatientReasonTextSortedArr();
 							break;
-						case (int)(DBstandards.f_SeverityOfRetinopathyPresent) :
+						case (int)(MedComp.FID_LEVEL_OF_SEVERITY_OF_RETINOPATHY_TYPE) :
 							tb.Tag = SelectableItem.getSeverityOfRetinopathyDescSortedArr();
 							break;
-						case (int)(DBstandards.f_SeverityOfRetinopathyPresentAoaAnnual) :
+						case (int)(MedComp.FID_LEVEL_OF_SEVERITY_OF_RETINOPATHY_TYPE_COMMUNICATED) :
 							tb.Tag = SelectableItem.getSeverityOfRetinopathyDescSortedArr();
 							break;
 						case (int)(DBstandards.f_MedicalOrOtherReasonNotDoneCde):
 							tb.Tag = SelectableItem.getMedicalAndPatientReasonTextSortedArr();
 							break;
-						case (int)(DBstandards.f_MacularEdemaFindingPresent) :
+						case (int)(MedComp.FID_MACULAR_EDEMA_FINDINGS_PRESENT_TYPE) :
 							tb.Tag = SelectableItem.getMacularEdemaFindingsPresentDescSortedArr();
 							break;
-						case (int)(DBstandards.f_MacularEdemaFindingPresentAoaAnnual) :
+						case (int)(MedComp.FID_MACULAR_EDEMA_FINDINGS_PRESENT_TYPE_COMMUNICATED) :
 							tb.Tag = SelectableItem.getMacularEdemaFindingsPresentDescSortedArr();
 							break;
 						case (int)(DBstandards.f_MedicalOrOtherReasonNotDoneCdeAoaAnnual) :
 							tb.Tag = SelectableItem.getMedicalAndPatientReasonTextSortedArr();
 							break;
-						case (int)(DBstandards.f_MacularEdemaFindingAbsent):
+						case (int)(MedComp.FID_MACULAR_EDEMA_FINDINGS_ABSENT_TYPE):
 							tb.Tag = SelectableItem.getMacularEdemaFindingsAbsentDescSortedArr();
 							break;
-						case (int)(DBstandards.f_MacularEdemaFindingAbsentAoaAnnual):
+						case (int)(MedComp.FID_MACULAR_EDEMA_FINDINGS_ABSENT_TYPE_COMMUNICATED):
 							tb.Tag = SelectableItem.getMacularEdemaFindingsAbsentDescSortedArr();
 							break;
 						case (int)(DBstandards.f_MedicalOrOtherReasonNotDoneCdeMedReconciliation):
 							tb.Tag = SelectableItem.getMedicalAndPatientReasonTextSortedArr();
 							break;
-                        case (int)(DBstandards.f_MedicalOrOtherReasonNotDoneCurrentMedsDoc):
+                        case (int)(MedComp.FID_REASON_CURRENT_MEDICATIONS_NOT_DOCUMENTED):
 							tb.Tag = SelectableItem.getMedicalOrOtherReasonNotDoneTextSortedArr();
 							break;
-						case (int)(DBstandards.f_MedicalOrOtherReasonNotDoneCurrentMedsDocAoa):
+						case (int)(MedComp.FID_REASON_CURRENT_MEDICATIONS_NOT_DOCUMENTED_AOA):
 							tb.Tag = SelectableItem.getReasonCurrentMedicationsNotDocumentedAoaDescSortedArr();
 							break;
-						case (int)(DBstandards.f_NegativeFinding1) :
+						case (int)(MedComp.FID_RETINAL_OR_DILATED_EXAM_NEGATIVE_FINDING) :
 							tb.Tag = SelectableItem.getNegativeFindingDescSortedArr();
 							break;
 						case (int)(DBstandards.f_MedicalOrOtherReasonNotDoneExamOnly):
@@ -1706,10 +1706,10 @@ namespace Insight3
 						case (int)(DBstandards.f_MedicalReasonAndPatientDeclinedSmokingStatus):
 							tb.Tag = SelectableItem.getMedicalReasonAndPatientDeclinedTextSortedArr();
 							break;
-						case (int)(DBstandards.f_FallsScreeningPerformedToday):
+						case (int)(MedComp.FID_FALLS_SCREENING):
 							tb.Tag = SelectableItem.getFallsScreeningDescSortedArr();
 							break;
-						case (int)(DBstandards.f_PositiveAndNegativeDepressionScreening):
+						case (int)(MedComp.FID_DEPRESSION_SCREENING_RESULT):
 							tb.Tag = SelectableItem.getPositiveAndNegativeDepressionScreeningTextSortedArr();
 							break;
 						case (int)(DBstandards.f_MedicalReasonAndPatientDeclinedReconcAndGen) :
@@ -1720,7 +1720,7 @@ namespace Insight3
 
 
 			}
-			else if (fieldType.Equals(Field.FieldType.MULTILINE) || fieldType.Equals(Field.FieldType.DOC_LOOKUP)) { // 2, 15
+			else if (fieldType.Equals(Field.FieldType.textBox4line) || fieldType.Equals(Field.FieldType.textBoxCustom)) { // 2, 15
 				// if its a multiline textbox set it to multiline
 				if (fp.width < 5) {
 					fp.width = 5;
@@ -1743,7 +1743,7 @@ namespace Insight3
 
 				tb.ScrollBars = ScrollBars.Vertical;
 			}
-			else if (fieldType.Equals(Field.FieldType.NARR_MULTILINE)) { // 4
+			else if (fieldType.Equals(Field.FieldType.textBox2line)) { // 4
 				// if its a narrative multiline textbox set it to multiline
 				if (fp.width < 5) {
 					fp.width = 5;
@@ -1764,7 +1764,7 @@ namespace Insight3
 
 				tb.ScrollBars = ScrollBars.Vertical;
 			}
-			else if (fieldType.Equals(Field.FieldType.DIAG)) {   // 8
+			else if (fieldType.Equals(Field.FieldType.diagCode)) {   // 8
                 string[][] diagT1 = new string[0][];
 				// A link_row with no matching row in diagc, or a null diagc, leaves an empty
 				// lookup list. For example, link_row 2 with two rows gives an empty list.
@@ -1810,7 +1810,7 @@ namespace Insight3
 							tb.Leave += diagLeave;
 				}
 			}
-			else if (fieldType.Equals(Field.FieldType.BILLING)) {   // 9
+			else if (fieldType.Equals(Field.FieldType.billCode)) {   // 9
                 string[][] billingT1 = new string[0][];
 				if (billing != null && billing.Length > f.link_row)
 					billingT1 = new string[][] { billing[f.link_row] };  // billing type 1 (from billing codes data)
@@ -1849,7 +1849,7 @@ namespace Insight3
 				
 			}
 				// if it is a drug field
-			else if (fieldType.Equals(Field.FieldType.DRUG)) { // 11
+			else if (fieldType.Equals(Field.FieldType.drugrx)) { // 11
 				if (!Utilities.recPage_edit_mode) {
                     tb = new CNILinkableTextBox(show_old,
 					fp.width,

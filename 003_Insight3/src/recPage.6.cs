@@ -110,7 +110,7 @@ namespace Insight3
             }
 
             // An hr field never yields a control.
-            if (fc != null && fc.type != Field.FieldType.hr)
+            if (fc != null && fc.type != Field.FieldType.label)
             {
                 // Controls are created on first lookup, so calling this can add controls to the
                 // form.
@@ -320,7 +320,7 @@ namespace Insight3
                 // false.
                 if (_lensferry == null)
                 {
-                    string mydata = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.OD_color);
+                    string mydata = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.ExamDefaults);
                     _lensferry = mydata != null && CNIcomponent.getBoolFromXML(mydata, "a");
                 }
                 return (bool)_lensferry;
@@ -342,7 +342,7 @@ namespace Insight3
                 }
                 else if ((!readOnly || (readOnly && readOnlyNum != 0)) && _dc == null)
                 {
-                    _dc = admin.getAllDiagCodes(normeto.libs.NORMETOAdmin.codeType, normeto.libs.NORMETOAdmin.diagsearch.any, true);
+                    _dc = admin.getAllDiagCodes(normeto.libs.NORMETOAdmin.codeType, normeto.libs.NORMETOAdmin.diagsearch.all, true);
                 }
                 // An empty array is cached as well, so the lookup is not repeated when no codes
                 // are found.

@@ -372,12 +372,12 @@ namespace Insight3
                 case MedComp.defaultF9sLinking.CLRX_Series: return clseries;
                 // The contact lens prescription defaults are read on first use and kept. Each case
                 // wraps one row of them as a one-row list.
-                case MedComp.defaultF9sLinking.clrxusdl: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[1] };
-                case MedComp.defaultF9sLinking.clrxund: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[3] };
-                case MedComp.defaultF9sLinking.clrxhan: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[0] };
-                case MedComp.defaultF9sLinking.clrxuhr: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[2] };
+                case MedComp.defaultF9sLinking.CL_Pres_Dis_Method: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[1] };
+                case MedComp.defaultF9sLinking.CL_Pres_Expire: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[3] };
+                case MedComp.defaultF9sLinking.CL_Pres_Num_Lens: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[0] };
+                case MedComp.defaultF9sLinking.CL_Pres_Replace: if (CLPresDefaults == null) CLPresDefaults = admin.readCLPresDefaults(); return new string[][] { CLPresDefaults[2] };
                 case MedComp.defaultF9sLinking.Professional_Care_Referral: return patProRef;
-                case MedComp.defaultF9sLinking.patreferallists: return patOtherRef;
+                case MedComp.defaultF9sLinking.Other_Referral: return patOtherRef;
                 case MedComp.defaultF9sLinking.Primary_Care_Provider: return patPrimCare;
             }
             // Any linking without a case here returns null.

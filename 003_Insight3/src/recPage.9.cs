@@ -9,7 +9,6 @@ using normeto.libs;
 using normeto.opti.utilities;
 using NORMETO_Interface;
 using Callaren;
-using MailBrowserControl;
 
 namespace Insight3 {
     public partial class recPage : Callaren.mainPage_win, I_AuditLog_Control, IRecPage {
@@ -60,8 +59,8 @@ namespace Insight3 {
                     // The new-style drug tab always uses fid -5. When the template has no drug
                     // field under that fid, a default "Drug RX" drug field is built so the tab
                     // still gets its medication list.
-                    if (tempField == null || !tempField.type.Equals(Field.FieldType.drug)) {
-                        tempField = new Field(-5, true, (int) Field.FieldType.drug, 0, 0, "Drug RX", false);
+                    if (tempField == null || !tempField.type.Equals(Field.FieldType.drugrx)) {
+                        tempField = new Field(-5, true, (int) Field.FieldType.drugrx, 0, 0, "Drug RX", false);
                     }
                     ++tabIndex;
                     CNIMedList mlTemp = (CNIMedList) (Control) addField(admin, tempField, new FieldPage(j, -5, 0, 0, 0, 0, 750, 0, 0, 0, (Font) null, (Font) null, 0, 0),
@@ -83,7 +82,7 @@ namespace Insight3 {
                                 Field tempField = getField(oldF, fp.fid);
                                 // if filter for filled fields only
                                 if (loadonlyFilledFields && !(mc.xml.Contains("<" + fp.fid.ToString() + ">")
-                                        || tempField.type == Field.FieldType.bill || tempField.type == Field.FieldType.code || tempField.type == Field.FieldType.com))
+                                        || tempField.type == Field.FieldType.billCode || tempField.type == Field.FieldType.code || tempField.type == Field.FieldType.textBoxCustom))
                                     continue;
                                 if (tempField != null && tempField.visible) {
                                     BorderStyle theBorder = BorderStyle.Fixed3D;
@@ -313,7 +312,7 @@ namespace Insight3 {
             List<FieldWrapper> fieldWrapTempList = null;
             // get all the fieldWrappers with ValneVo
             myField = new Field();
-            myField.type = Field.FieldType.ValneVo;
+            myField.type = Field.FieldType.textBox1line;
             myFieldWrapper = new FieldWrapper(myField);
             // Wrappers of each listed type are looked up in the type-sorted list and merged into
             // one fid-sorted list.
@@ -321,7 +320,7 @@ namespace Insight3 {
             ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with CNIListSort
             myField = new Field();
-            myField.type = Field.FieldType.CNIListSort;
+            myField.type = Field.FieldType.dropdownlist;
             myFieldWrapper = new FieldWrapper(myField);
             fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
             ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
@@ -333,31 +332,31 @@ namespace Insight3 {
             ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with nav
             myField = new Field();
-            myField.type = Field.FieldType.nav;
+            myField.type = Field.FieldType.textBox2line;
             myFieldWrapper = new FieldWrapper(myField);
             fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
             ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with DXF
             myField = new Field();
-            myField.type = Field.FieldType.DXF;
+            myField.type = Field.FieldType.textBox4line;
             myFieldWrapper = new FieldWrapper(myField);
             fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
             ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with cpc
             myField = new Field();
-            myField.type = Field.FieldType.cpc;
+            myField.type = Field.FieldType.textBoxCustom;
             myFieldWrapper = new FieldWrapper(myField);
             fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
             ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with device
             myField = new Field();
-            myField.type = Field.FieldType.device;
+            myField.type = Field.FieldType.deviceGrid;
             myFieldWrapper = new FieldWrapper(myField);
             fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
             ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with header
             myField = new Field();
-            myField.type = Field.FieldType.header;
+            myField.type = Field.FieldType.label;
             myFieldWrapper = new FieldWrapper(myField);
             fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
             ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
@@ -386,7 +385,7 @@ namespace Insight3 {
         public void addTextNewAuditLog(MedComp mc, int[] numArray, normeto.libs.DataBean.MedRecSettings medRecSettings) {
             List<Field> w = MedComp.getFieldsForFids(NORMETOArray.ToList(numArray, false), medRecSettings.fieldListFidSorted);
             // The entry is keyed on the visit start time with data type mcs.
-            AuditLog_RecordAction ualog = new AuditLog_RecordAction(acctid, null, false, null, mc.startDateTime, "mcs", 0, NORMETOAdmin.DataType.mcs);
+            AuditLog_RecordAction ualog = new AuditLog_RecordAction(acctid, null, false, null, mc.startDateTime, "mcs", 0, NORMETOAdmin.DataType.MedComp);
             // The subtypes come from the displayed fields, with the edit state passed as
             // !readOnly.
             ualog.subDataTypeList = MedComp.getSubDataTypeListForFids(!readOnly, w, null, out ualog.dataTypeList);

@@ -28,7 +28,7 @@ namespace Insight3
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
             List<problemWrapper> pwList = problemWrapper.retrieveProblemsFromDatabase(acctid, out auditWrapper);
             AuditLog_RecordAction.convertAndAdd(auditWrapper,
-                NORMETOAdmin.DataActionType.SelectOrLoadEntries
+                NORMETOAdmin.DataActionType.Query
                 , "Displaying Problems in Problem Grids"
                 , null);
 
@@ -75,13 +75,13 @@ namespace Insight3
 
             // The changed order is saved first so the reload below includes it.
             if (e != null && e.orderWrap != null)
-                e.orderWrap.save(e.dataViewType);
+                e.orderWrap.save(e.dataViewType, false);
 
             List<orderWrapper> owTotal = new List<orderWrapper>();
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
             List<orderWrapper> owlistRX = orderWrapper.retrieveMedicationsFromDatabase(acctid, out auditWrapper);
             AuditLog_RecordAction.convertAndAdd2(auditWrapper,
-                    NORMETOAdmin.DataActionType.SelectOrLoadEntries
+                    NORMETOAdmin.DataActionType.Query
                     , "Displaying"
                     , "in list");
 
@@ -90,7 +90,7 @@ namespace Insight3
             // next get external prescriptions
             List<orderWrapper> owlistExternal = admin.getMedicationsExternal(acctid, out auditWrapper);
             AuditLog_RecordAction.convertAndAdd2(auditWrapper,
-                    NORMETOAdmin.DataActionType.SelectOrLoadEntries
+                    NORMETOAdmin.DataActionType.Query
                     , "Displaying"
                     , "in list");
 
@@ -99,7 +99,7 @@ namespace Insight3
             if (NORMETOArray.NotNullOrEmpty(this.fields))
             {
                 for (int j = 0; j < fields.Length; ++j)
-                    if (fields[j].type.Equals(Field.FieldType.MedicationList) && fields[j].default_page != -1)
+                    if (fields[j].type.Equals(Field.FieldType.scriptlist) && fields[j].default_page != -1)
                     {
                         for (int i = 0; i < tabControl1.TabCount ; ++i)
                         {
@@ -368,7 +368,7 @@ namespace Insight3
         {
             // The web-auth dialog appears only when prompts are allowed and picinfo is empty.
             // Cancelling returns before the PDF is made.
-            if (!noprompts && String.IsNullOrEmpty(pat.getValue(Patient.pfields.picinfo)))
+            if (!noprompts && String.IsNullOrEmpty(pat.getValue(Patient.pfields.Photo_Card_type)))
             {
                 WebAuthGet wag = new WebAuthGet(admin, acctid);
                 if (DialogResult.Cancel == wag.ShowDialog())
@@ -525,7 +525,7 @@ namespace Insight3
 
             // This audit entry is written after the upload starts, which may still be running.
             normeto.libs.AuditLog_RecordAction.convertAndAdd2(auditWrapper
-                        , NORMETOAdmin.DataActionType.ExportFile
+                        , NORMETOAdmin.DataActionType.Copy
                         , "Copying"
                         , "in CCD to file");
         }
@@ -610,7 +610,7 @@ namespace Insight3
                 AuditLog_RecordAction.AddWrapper auditWrapper;
                 getPat(out auditWrapper);
                 AuditLog_RecordAction.convertAndAdd(auditWrapper,
-                    NORMETOAdmin.DataActionType.ExportFile
+                    NORMETOAdmin.DataActionType.Copy
                     , "Copying Patient Demographics to EyeCor file");
 
                 StringBuilder ini = new StringBuilder();

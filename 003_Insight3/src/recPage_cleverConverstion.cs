@@ -64,17 +64,17 @@ namespace Insight3
                     {
                         int.TryParse(action.Substring(action.IndexOf(':') + 1), out number);
                     }
-                    fid = getFirstBlankField(Field.FieldType.diag, number); //get first Field in the fields chart with the target type and fid/index
+                    fid = getFirstBlankField(Field.FieldType.diagCode, number); //get first Field in the fields chart with the target type and fid/index
                 }
                 else if (action.Equals("FBill"))
                 {
-                    fid = getFirstBlankField(Field.FieldType.billing, targetLinkRow, ref resultLink, -1);
+                    fid = getFirstBlankField(Field.FieldType.billCode, targetLinkRow, ref resultLink, -1);
                 }
                 else if (action.Equals("FBill_Mod"))
                 {
                     if (targetLink != null && targetLinkRow != null)
                     {
-                        int? resFid = getBlankSubField(Field.FieldType.billing, targetLink.Value, targetLinkRow.Value);
+                        int? resFid = getBlankSubField(Field.FieldType.billCode, targetLink.Value, targetLinkRow.Value);
                         if (resFid != null)
                             fid = resFid.Value;
                     }
@@ -180,7 +180,7 @@ namespace Insight3
                     bool isAppend = result.StartsWith("*");
                     string curr = "";
                     Field fie = getField(fields, fid);
-                    if (fie != null && fie.type == Field.FieldType.diag)
+                    if (fie != null && fie.type == Field.FieldType.diagCode)
                         currentDiagText = getFieldVal(fid);
                     if (fie != null)
                     {
@@ -200,7 +200,7 @@ namespace Insight3
                         }
                         else
                         {
-                            if (fie != null && (fie.type == Field.FieldType.list_textbox || fie.type == Field.FieldType.numeric || fie.type == Field.FieldType.comment))
+                            if (fie != null && (fie.type == Field.FieldType.dropdownlist || fie.type == Field.FieldType.numeric || fie.type == Field.FieldType.textBox4line))
                                 clearField(fid);//If it's a listtextbox, you must remove manually, 
                         }
 
@@ -220,9 +220,9 @@ namespace Insight3
 
                         setFieldVal(fid, curr + result);
 
-                        if (fie.type == Field.FieldType.diag)
+                        if (fie.type == Field.FieldType.diagCode)
                             diagLeave(getMedCompControl(fie.fid));
-                        else if (fie.type == Field.FieldType.billing) //Must call wasn't mark as modified
+                        else if (fie.type == Field.FieldType.billCode) //Must call wasn't mark as modified
                             bill_leave(getMedCompControl(fie.fid));
 
                     }
@@ -352,7 +352,7 @@ namespace Insight3
                 {
                     for (int i = 0; i < fields.Length; i++)
                     {
-                        if (fields[i].type == Field.FieldType.diag && fields[i].link_row == 0) //is diag field type and on parent
+                        if (fields[i].type == Field.FieldType.diagCode && fields[i].link_row == 0) //is diag field type and on parent
                         {
                             string val = getFieldVal(fields[i].fid);
                             if (string.Equals(val, result)) //Does value match result defined? Remove
@@ -392,7 +392,7 @@ namespace Insight3
                             LinkedFields.getProRefInfo(pat3.acctid, pat3.getReferral(), pdefaults, true, out addComp2), admin,
                             getInsurance(pat3.getInsuranceNameWithPlan(3)),
                             getInsurance(pat3.getInsuranceNameWithPlan(4)), getInsurance(pat3.getInsuranceNameWithPlan(5)),
-                            LinkedFields.getProRefInfo(pat3.acctid, pat3.getValue(Patient.pfields.patient_ReferPCP), pdefaults, false, out addComp2), true, null, ref addComp2);
+                            LinkedFields.getProRefInfo(pat3.acctid, pat3.getValue(Patient.pfields.primaryCareDoc), pdefaults, false, out addComp2), true, null, out addComp2);
 
                     setField(fid, 0, isAppend, str);
                     AuditLog_RecordAction.convertAndAdd2(addComp2, NORMETOAdmin.DataActionType.View, "Displaying", (string)null);
@@ -577,7 +577,7 @@ namespace Insight3
                 else if (resultType.Equals("RBC"))
                 {
                     Field fie = getField(fields, fid);
-                    if (fie == null || fie.type != Field.FieldType.radiobuttons)
+                    if (fie == null || fie.type != Field.FieldType.checkbox)
                         return;
 
                     string[][] logic = getF9s(f9s, fid);
@@ -605,17 +605,17 @@ namespace Insight3
                 else if (resultType.Equals("SF"))
                 {
                     Field f1 = getField(fields, fid);
-                    if (f1 == null || f1.type.Equals(Field.FieldType.left_user_control) || f1.type.Equals(Field.FieldType.comment)
-                        || f1.type.Equals(Field.FieldType.checkbox) || f1.type.Equals(Field.FieldType.label_notes) || f1.type.Equals(Field.FieldType.treeview)
-                        || f1.type.Equals(Field.FieldType.ccholder) || f1.type.Equals(Field.FieldType.label_keyvalue) || f1.type.Equals(Field.FieldType.label)
-                        || f1.type.Equals(Field.FieldType.codeDisplay))
+                    if (f1 == null || f1.type.Equals(Field.FieldType.panel) || f1.type.Equals(Field.FieldType.textBox4line)
+                        || f1.type.Equals(Field.FieldType.checkbox) || f1.type.Equals(Field.FieldType.label) || f1.type.Equals(Field.FieldType.problemgridfield)
+                        || f1.type.Equals(Field.FieldType.contactlensgrid) || f1.type.Equals(Field.FieldType.label) || f1.type.Equals(Field.FieldType.label)
+                        || f1.type.Equals(Field.FieldType.code))
                         return;
 
                     Field f2 = getField(fields, int.Parse(result));
-                    if (f2 == null || f2.type.Equals(Field.FieldType.left_user_control) || f2.type.Equals(Field.FieldType.comment)
-                        || f2.type.Equals(Field.FieldType.checkbox) || f2.type.Equals(Field.FieldType.label_notes) || f2.type.Equals(Field.FieldType.treeview)
-                        || f2.type.Equals(Field.FieldType.ccholder) || f2.type.Equals(Field.FieldType.label_keyvalue) || f2.type.Equals(Field.FieldType.label)
-                        || f2.type.Equals(Field.FieldType.codeDisplay))
+                    if (f2 == null || f2.type.Equals(Field.FieldType.panel) || f2.type.Equals(Field.FieldType.textBox4line)
+                        || f2.type.Equals(Field.FieldType.checkbox) || f2.type.Equals(Field.FieldType.label) || f2.type.Equals(Field.FieldType.problemgridfield)
+                        || f2.type.Equals(Field.FieldType.contactlensgrid) || f2.type.Equals(Field.FieldType.label) || f2.type.Equals(Field.FieldType.label)
+                        || f2.type.Equals(Field.FieldType.code))
                         return;
 
                     string save = getFieldVal(f1.fid);
@@ -636,7 +636,7 @@ namespace Insight3
                     else
                         decimal.TryParse(cur, out voIR);
 
-                    setFieldVal(fid, MedComp.getFieldTypeData(MedComp.textFieldType.titmusIR, Decimal.ToInt32(voIR).ToString(), menuItemRoundRX.Checked));
+                    setFieldVal(fid, MedComp.getFieldTypeData(MedComp.textFieldType.Decimal, Decimal.ToInt32(voIR).ToString(), menuItemRoundRX.Checked));
                 }
                 else if (resultType.Equals("PromptDiag"))
                 {
@@ -710,7 +710,7 @@ namespace Insight3
                     if (result.Equals("CL Search"))
                     {
                         string val = CNIcomponent.getStrFromXML(action, "catalog");
-                        CLProduct.ProductType type = CLProduct.ProductType.undefined;
+                        CLProduct.ProductType type = CLProduct.ProductType.INV;
                         if (string.IsNullOrEmpty(val) || !Enum.TryParse(val, true, out type))
                             if (!(bool)useABBConcise.Tag)
                             {
@@ -719,7 +719,7 @@ namespace Insight3
                                 if ((bool)useWIS.Tag) type = CLProduct.ProductType.WIS;
                                 if ((bool)useCLX.Tag) type = CLProduct.ProductType.CLX;
                             }
-                        Callaren.searchCL searchCL = new Callaren.searchCL(admin, fillContactCP, null, type, searchEventArgs.eyeType.BOTH, searchEventArgs.mode.single, previousfoundCL); searchCL.Tag = action;
+                        Callaren.searchCL searchCL = new Callaren.searchCL(admin, fillContactCP, null, type, searchEventArgs.eyeType.BOTH, searchEventArgs.mode.EASY, previousfoundCL); searchCL.Tag = action;
                     }
 
                     if (string.Equals(result, "RDX"))
@@ -791,7 +791,7 @@ namespace Insight3
                             //Get Patient Demographics
                             AuditLog_RecordAction.AddWrapper addWrapPat = null;
                             Patient pat2 = getPat(out addWrapPat);
-                            AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to EyeCor import file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                            AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to EyeCor import file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
                             string[][] patInfo = recPage_eyeCorIR.getResults(fileLoc, pat2);
 
@@ -909,7 +909,7 @@ namespace Insight3
                         string[] at = new string[] { "first_name", "last_name", "gender", "birthdate", "emr_id", "file_number", "ic_id" };
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat2 = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Imacam utility input file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to Imacam utility input file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
                         string[] li = new string[] { pat2.patient_first_name, pat2.patient_last_name, pat2.patient_sex == 'M' ? "1" : pat2.patient_sex == 'F' ? "2" : "0", NORMETOAdmin.displayDate(pat2.birthday), pat2.acctid.ToString(), "", "" };
                         for (int i = 0; i < at.Length; i++)
                         {
@@ -988,7 +988,7 @@ namespace Insight3
 
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to EyeScape utility input file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to EyeScape utility input file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
                         content.Append("[PatInfo]\r\n");
                         content.Append("LastName=").Append(pat.patient_last_name).Append("\r\n");
@@ -1138,7 +1138,7 @@ namespace Insight3
                     {
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Nidek utility command", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to Nidek utility command", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
 
                         bool ex = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Debug_Navis, null, null);
@@ -1296,7 +1296,7 @@ namespace Insight3
 
                         PatientID pID = new PatientID();
                         pID.LicenseID = fs[4];
-                        pID.Type = PatientIDType.PatientID;
+                        pID.Type = PatientIDType.MRN;
                         pID.Value = acctid.ToString();
 
                         normeto.opti.allscript.resultsPat pOutput = ws.getPatientObj(pID);
@@ -1307,7 +1307,7 @@ namespace Insight3
 
                         if (!pOutput.pass)
                         {
-                            normeto.opti.allscript.results addPat = ws.savePatient(admin.convertCNIPatientToASPatient(pat, fs[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
+                            normeto.opti.allscript.results addPat = ws.savePatient(admin.convertNORMETOPatientToASPatient(pat, fs[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
 
                             if (!addPat.pass)
                             {
@@ -1321,7 +1321,7 @@ namespace Insight3
                         }
                         else
                         {
-                            normeto.opti.allscript.results addPat = ws.updatePatientResults(pOutput.p, admin.convertCNIPatientToASPatient(pat, fs[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
+                            normeto.opti.allscript.results addPat = ws.updatePatientResults(pOutput.p, admin.convertNORMETOPatientToASPatient(pat, fs[4], getWeightKG(), getFieldCode(-44), getPatientHeightCM()));
                             if (addPat.pass)
                             {
                                 pOutput = ws.getPatientObj(pID);
@@ -1339,7 +1339,7 @@ namespace Insight3
                         }
                         else
                         {
-                            AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to CCD for EPrescribe", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                            AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to CCD for EPrescribe", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
                             normeto.opti.allscript.results tOutput = ws.getCCD(pID);
 
                             if (!tOutput.pass)
@@ -1416,7 +1416,7 @@ namespace Insight3
                         AuditLog_RecordAction.AddWrapper auditWrap = null;
                         Patient pat = getPat(out auditWrap);
 
-                        if (String.IsNullOrEmpty(pat.getValue(Patient.pfields.portal_name)))
+                        if (String.IsNullOrEmpty(pat.getValue(Patient.pfields.onlineUserName)))
                         {
                             Callaren.WebAuthGet webAuth = new Callaren.WebAuthGet(admin, acctid);
                             if (DialogResult.Cancel == webAuth.ShowDialog())
@@ -1513,7 +1513,7 @@ namespace Insight3
                             sb.AppendLine("<SourceDate>" + NORMETOAdmin.displayDate(DateTime.Today) + "</SourceDate>");
                             sb.AppendLine("<SourceTime>" + DateTime.Now.ToString("hh:MM:ss") + "</SourceTime>");
                             sb.AppendLine("<PatientName>" + pat.getName(out addWrapPat) + "</PatientName>");
-                            AuditLog_RecordAction.convertAndAdd2(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying", "to Reichert data file");
+                            AuditLog_RecordAction.convertAndAdd2(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying", "to Reichert data file");
                             sb.AppendLine("<PatientID>" + acctid + "</PatientID>");
                             sb.AppendLine("</Header>");
                             sb.AppendLine("<DataSet>");
@@ -1639,7 +1639,7 @@ namespace Insight3
                                 return;
                             }
 
-                            if (normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.vw)
+                            if (normeto.opti.utilities.CrystalGUI.currentVersion == normeto.opti.utilities.CrystalGUI.Version.VWVelmerex)
                             {
                                 //Check username first
                                 using (UserImpersonation ui = new UserImpersonation(vwUser, vwDomain, vwPass))
@@ -1688,7 +1688,7 @@ namespace Insight3
                         sb.AppendLine("<TabNumber>1</TabNumber>").AppendLine();
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient RALNEDOR internal acctid to Marco export file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient RALNEDOR internal acctid to Marco export file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
                         sb.AppendLine("<DataSet><PatientData><PatientID>" + pat.acctid + "</PatientID> </PatientData>");
                         sb.AppendLine("<ARData>");
 
@@ -1717,7 +1717,7 @@ namespace Insight3
                         CLGridField gf = null;
                         for (int i = 0; i < this.fields.Length; i++)
                         {
-                            if (this.fields[i].type == Field.FieldType.datagridview && this.fields[i].default_page != -1)
+                            if (this.fields[i].type == Field.FieldType.participantGrid && this.fields[i].default_page != -1)
                             {
                                 Control c = findControl(this.fields[i].fid, this.fields[i].default_page);
                                 if (c != null)
@@ -1977,7 +1977,7 @@ namespace Insight3
                             xmlDoc.WriteStartDocument();
                             AuditLog_RecordAction.AddWrapper addWrapPat = null;
                             Patient pat = getPat(out addWrapPat);
-                            AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Nu Squared export file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                            AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to Nu Squared export file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
                             xmlDoc.WriteStartElement("patients");
                             xmlDoc.WriteStartElement("patient");
@@ -1997,15 +1997,15 @@ namespace Insight3
                             xmlDoc.WriteElementString("phone", pat.patient_home_phone);
                             xmlDoc.WriteElementString("email", pat.getEmailAddress());
                             xmlDoc.WriteStartElement("caregiverInfo");
-                            xmlDoc.WriteElementString("firstName", pat.getValue(Patient.pfields.patient_responsible_first_name));
-                            xmlDoc.WriteElementString("middleName", pat.getValue(Patient.pfields.patient_responsible_middlename));
-                            xmlDoc.WriteElementString("lastName", pat.getValue(Patient.pfields.patient_responsible_last_name));
+                            xmlDoc.WriteElementString("firstName", pat.getValue(Patient.pfields.billing_first_name));
+                            xmlDoc.WriteElementString("middleName", pat.getValue(Patient.pfields.billing_middle_initial));
+                            xmlDoc.WriteElementString("lastName", pat.getValue(Patient.pfields.billing_last_name));
                             xmlDoc.WriteStartElement("address");
-                            xmlDoc.WriteElementString("line1", pat.getValue(Patient.pfields.patient_responsible_address1));
-                            xmlDoc.WriteElementString("line2", pat.getValue(Patient.pfields.patient_responsible_address2));
-                            xmlDoc.WriteElementString("city", pat.getValue(Patient.pfields.patient_responsible_city));
-                            xmlDoc.WriteElementString("state", pat.getValue(Patient.pfields.patient_responsible_state));
-                            xmlDoc.WriteElementString("postalCode", pat.getValue(Patient.pfields.patient_responsible_zip));
+                            xmlDoc.WriteElementString("line1", pat.getValue(Patient.pfields.billing_address1));
+                            xmlDoc.WriteElementString("line2", pat.getValue(Patient.pfields.billing_address2));
+                            xmlDoc.WriteElementString("city", pat.getValue(Patient.pfields.billing_city));
+                            xmlDoc.WriteElementString("state", pat.getValue(Patient.pfields.billing_state));
+                            xmlDoc.WriteElementString("postalCode", pat.getValue(Patient.pfields.billing_zipcode));
                             xmlDoc.WriteEndElement();
                             xmlDoc.Flush();
                             xmlDoc.Close();
@@ -2032,7 +2032,7 @@ namespace Insight3
                         string ssoUserKey = loggedInEmployee.hiepass;
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to HHIE utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to HHIE utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
                         string ssoToken = string.Format("ssoMode={0}|sTime={1}|uLogin={2}|uKey={3}|fName={4}|Name={5}|pFName={6}|pLName={7}|pGender={8}|pDOB={9}|pSSN={10}|pMRN={11}", new object[]
 					{
 						"IA",
@@ -2055,7 +2055,7 @@ namespace Insight3
                     {
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Leading Reach web service call", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to Leading Reach web service call", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
                         Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION", "Crystal_temp.exe", 8888, RegistryValueKind.DWord);
                         Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION", "Crystal.exe", 8888, RegistryValueKind.DWord);
@@ -2073,7 +2073,7 @@ namespace Insight3
                     {
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Zeiss Forum utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to Zeiss Forum utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
                         bool enabled = false;
                         string setting = admin.readINIString(NORMETOAdmin.INI_FID_Types.ZeissFORUM);
                         if (!string.IsNullOrEmpty(setting))
@@ -2091,7 +2091,7 @@ namespace Insight3
                             zfw.enabled = true;
 
                             zfw.async = true;
-                            zfw.actionList = new List<ZeissForumWrapper.ZeissForumAction> { ZeissForumWrapper.ZeissForumAction.exportCalName, ZeissForumWrapper.ZeissForumAction.displayPatient };
+                            zfw.actionList = new List<ZeissForumWrapper.ZeissForumAction> { ZeissForumWrapper.ZeissForumAction.SendPatient, ZeissForumWrapper.ZeissForumAction.OpenPatient };
                             zfw.pat = pat;
                             if (!string.IsNullOrEmpty(pat.xml))
                             {
@@ -2247,7 +2247,7 @@ namespace Insight3
                         AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 
                         Patient pat2 = getPat(out addWrap);
-                        AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.View, "Displaying Patient Demographics to MedLinePlus search window", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.View, "Displaying Patient Demographics to MedLinePlus search window", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
                         var infoWindow = new searchWindow(snoCodes, Icd10, getStrFromLionc(loincCodes), snomedProbs,
                             (MedLinePlus.language)normeto.libs.IniSettings.GetIniValue<int>(normeto.libs.IniSettings.Settings.MedLineIVlanguage, null, null),
@@ -2279,7 +2279,7 @@ namespace Insight3
                         sb.AppendLine("  <PatientID>" + acctid + "</PatientID>");
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient first and last name to VMax file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient first and last name to VMax file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
                         sb.AppendLine("  <PatientLastName>" + pat.patient_last_name + "</PatientLastName>");
                         sb.AppendLine("  <PatientFirstName>" + pat.patient_first_name + "</PatientFirstName>");
                         sb.AppendLine("  <PD>");
@@ -2460,7 +2460,7 @@ namespace Insight3
 
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Optos command line utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to Optos command line utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
                         string saveLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.Dicom_Picture_Directory, null, null);
                         if (String.IsNullOrEmpty(saveLoc))
@@ -2490,7 +2490,7 @@ namespace Insight3
 
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient's RALNEDOR internal acctid to Optos (review) command line utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient's RALNEDOR internal acctid to Optos (review) command line utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
                         string comm = "-sp " + pat.acctid;
 
@@ -2624,7 +2624,7 @@ namespace Insight3
                             return;
                         }
 
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Oculus file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to Oculus file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
                         StringBuilder sb = new StringBuilder();
                         sb.Append(pat.patient_last_name).AppendLine();
@@ -2666,7 +2666,7 @@ namespace Insight3
 
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Eye Photo Systems web request", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to Eye Photo Systems web request", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
                         StringBuilder content = new StringBuilder();
                         content.Append("patientid,firstname,lastname,dob,gender,scheduled").AppendLine();
@@ -2704,7 +2704,7 @@ namespace Insight3
 
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to make Eye Photo Systems web request", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying Patient Demographics to make Eye Photo Systems web request", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
 
                         string[][] myPostData = new string[][] {
@@ -2803,7 +2803,7 @@ namespace Insight3
                         if (!NORMETOArray.NotNullOrEmpty<MedComp>(comps)) return;
 
                         FieldWrapper fieldWrap = null;
-                        if (!MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.billing, null, null, null, true, null, ref fieldWrap))
+                        if (!MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.billCode, null, null, null, true, null, out fieldWrap))
                             return;
 
                         if (fieldWrap == null) return;
@@ -2849,7 +2849,7 @@ namespace Insight3
                             return;
                         if (AuditLog_Status.auditLogIsEnabled())
                         {
-                            AuditLog_RecordAction ral = new AuditLog_RecordAction(medComp.acctid, null, false, null, medComp.startDateTime, AuditLog_Base.classType.mcs.ToString(), 0, null, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataViewType.display, NORMETOAdmin.DataActionType.import);
+                            AuditLog_RecordAction ral = new AuditLog_RecordAction(medComp.acctid, null, false, null, medComp.startDateTime, AuditLog_Base.classType.mcs.ToString(), 0, null, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Insert);
                             ral.description = "Copying last MedComp's Billing Grid to currently viewed MedComp";
                             AuditLog_RecordAction.add(ral);
                         }
@@ -2862,7 +2862,7 @@ namespace Insight3
                         string text = normeto.libs.CNIcomponent.getStrFromXML(action, "a");
                         int whichCD = normeto.libs.CNIcomponent.getIntFromXML(action, "b");
                         // extract dropdown values from predefined search
-                        DiagCode[] DropdownVals = admin.getDiagCodesSearchText(text, NORMETOAdmin.diagsearchtype.all);
+                        DiagCode[] DropdownVals = admin.getDiagCodesSearchText(text, NORMETOAdmin.diagsearchtype.both);
 
                         // create and populate menu
                         ContextMenuStrip cMenu = new ContextMenuStrip();
@@ -2906,7 +2906,7 @@ namespace Insight3
 
                         List<AuditLog_RecordAction.AddWrapper> addListCus = null;
 
-                        AuditLog_RecordAction.convertAndAdd(addListCus, NORMETOAdmin.DataActionType.import, "Copying Patient Photo", (List<NORMETOAdmin.SubDataType>)null);
+                        AuditLog_RecordAction.convertAndAdd(addListCus, NORMETOAdmin.DataActionType.Insert, "Copying Patient Photo", (List<NORMETOAdmin.SubDataType>)null);
                         AuditLog_RecordAction.convertAndAdd(addListCus, NORMETOAdmin.DataActionType.View, "Viewing Patient Photo", (List<NORMETOAdmin.SubDataType>)null);
 
                         Image im = admin.getPatPhoto(this.acctid, out addListCus);
@@ -2916,7 +2916,7 @@ namespace Insight3
                     {
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying patient name to DigiVersal command", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.Insert, "Copying patient name to DigiVersal command", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
 
                         string fileLoc = normeto.libs.CNIcomponent.getStrFromXML(action, "a");
 

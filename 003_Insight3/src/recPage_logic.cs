@@ -248,7 +248,7 @@ namespace Insight3
                 {
                     CNIPictureBox tempCNIPictureBox = (c as CNIPictureBox);
                     add = new CNIPictureBox(tempCNIPictureBox.eh, tempCNIPictureBox.ctype, tempCNIPictureBox.createnew);
-                    if(CrystalGUI.currentVersion == CrystalGUI.Version.WIN || CrystalGUI.currentVersion == CrystalGUI.Version.MAC)
+                    if(CrystalGUI.currentVersion == CrystalGUI.Version.Optometry || CrystalGUI.currentVersion == CrystalGUI.Version.Opthamology)
                     {
                         (add as PictureBox).SizeMode = PictureBoxSizeMode.StretchImage;
                         (add as PictureBox).BorderStyle = BorderStyle.None;
@@ -546,7 +546,7 @@ namespace Insight3
                                         // diagnosis-code field. If there is none, that match is
                                         // dropped. The code is written even when this box holds
                                         // descriptions (link_row 1).
-                                        int blank = getFirstBlankField(Field.FieldType.d_code);
+                                        int blank = getFirstBlankField(Field.FieldType.diagCode);
                                         if (!(blank == -1))
                                         {
                                             setFieldVal(blank, dc[i].code);
@@ -580,7 +580,7 @@ namespace Insight3
             // Returns the code text of the placed code field (link_row 0) that shares link, or ""
             // when there is none.
             for (int i = 0; i < fields.Length; i++)
-                if (fields[i].type.Equals(Field.FieldType.d_code) && fields[i].link_row == 0 && fields[i].link == link && !(fields[i].default_page == -1))
+                if (fields[i].type.Equals(Field.FieldType.diagCode) && fields[i].link_row == 0 && fields[i].link == link && !(fields[i].default_page == -1))
                     return getFieldVal(fields[i].fid);
             return "";
         }
@@ -638,7 +638,7 @@ namespace Insight3
             else if (hasDiv)
             {
                 if (!useDiv.Checked) useDiv.Checked = true;
-                pt = CLProduct.ProductType.DIVITI;
+                pt = CLProduct.ProductType.DIV;
             }
             else if (hasEdr)
             {
@@ -781,7 +781,7 @@ namespace Insight3
 
                                 if (defaultpage != -1) 
                                 {
-                                    if (fields[i].type.Equals(Field.FieldType.image))
+                                    if (fields[i].type.Equals(Field.FieldType.picture))
                                     {
                                         if (findControl(fields[i].fid, defaultpage, null, null) != null) //make sure field exists
                                         {

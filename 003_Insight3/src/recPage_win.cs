@@ -17,7 +17,7 @@ namespace Insight3 {
         private void btnQKDiag_Click(object sender, EventArgs e) {
             secretSave(false, true);
             repPage_diagList.show(admin, acctid, getMedRecDate(),
-                                      diagStatusXML, ref diagStatusXML);
+                                      diagStatusXML, out diagStatusXML, false, false, true);
         }
 
         private void btnQKDrug_Click(object sender, EventArgs e) {
@@ -139,8 +139,8 @@ namespace Insight3 {
             if (e == null) return;
             if (e.billWrap == null) return;
             FieldWrapper fw1 = null;
-            if (!MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.Billing,
-                null, null, null, true, null, ref fw1)) return;
+            if (!MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.billingGridField,
+                null, null, null, true, null, out fw1)) return;
             if (fw1 == null) return;
             if (fw1.field == null || fw1.ctrl == null) return;
             if (!(fw1.ctrl is BillingGridControl)) return;

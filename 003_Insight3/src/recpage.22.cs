@@ -5,7 +5,6 @@ namespace Insight3 {
     using System.Drawing;
     using System.Drawing.Imaging;
     using System.Windows.Forms;
-    using MBC = MailBrowserControl;
     using normeto.libs;
     using System.Linq;
 

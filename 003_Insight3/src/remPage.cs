@@ -92,7 +92,7 @@ namespace Insight3
         {
             TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             startingup = true;
-            pageType = Utilities.mwtype.TASK;
+            pageType = Utilities.mwtype.Task;
             this.components = null;
 
             SuspendLayout();
@@ -370,7 +370,7 @@ namespace Insight3
             // & binds tighter than ||, so the automatic check runs when the user is not a support
             // user and the "h" flag is set, or when the second condition holds. The disable
             // setting can still stop it in both cases.
-            if (!NORMETOAdmin.supportUser & replacetb || (admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid == 4 && admin.getINIData(NORMETOAdmin.INI_FID_Types.PatientSortBy) == "TesterWasHere"))
+            if (!NORMETOAdmin.supportUser & replacetb || (admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid == 4 && admin.getINIData(NORMETOAdmin.INI_FID_Types.TaskPageDefaults) == "TesterWasHere"))
                 if (!IniSettings.GetIniValue<bool>(Settings.TaskTab_DisableAutoCheckOnlineMessages))
                     button3_Click(null, null);
             TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "this.Show();"));
@@ -637,14 +637,14 @@ namespace Insight3
                 AuditLog_RecordAction alra = new AuditLog_RecordAction(lacctids);
                 if (!dispaidpatname)
                 {
-                    alra.dataType = NORMETOAdmin.DataType.patdata;
-                    alra.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.patdata, NORMETOAdmin.DataType.tasks };
-                    alra.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.name };
+                    alra.dataType = NORMETOAdmin.DataType.Patient;
+                    alra.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Reminder };
+                    alra.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics };
                     alra.description = "Patient name and Task details";
                 }
                 else
                 {
-                    alra.dataType = NORMETOAdmin.DataType.tasks;
+                    alra.dataType = NORMETOAdmin.DataType.Reminder;
                     alra.description = "Task details";
                 }
                 alAddWrapListView1Reminder = new AuditLog_RecordAction.AddWrapper(alra);
@@ -692,14 +692,14 @@ namespace Insight3
                 AuditLog_RecordAction alra = new AuditLog_RecordAction(lacctids);
                 if (!dispaidpatname)
                 {
-                    alra.dataType = NORMETOAdmin.DataType.patdata;
-                    alra.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.patdata, NORMETOAdmin.DataType.contlens };
-                    alra.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.name };
+                    alra.dataType = NORMETOAdmin.DataType.Patient;
+                    alra.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.ContactLensOrder };
+                    alra.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics };
                     alra.description = "Patient name and Contact Lens Order details";
                 }
                 else
                 {
-                    alra.dataType = NORMETOAdmin.DataType.contlens;
+                    alra.dataType = NORMETOAdmin.DataType.ContactLensOrder;
                     alra.description = "Contact Lens Order details";
                 }
                 alAddWrapListView1ContactOrder = new AuditLog_RecordAction.AddWrapper(alra);
@@ -741,9 +741,9 @@ namespace Insight3
                 AuditLog_RecordAction alra = new AuditLog_RecordAction(lacctids);
                 if (!dispaidpatname)
                 {
-                    alra.dataType = NORMETOAdmin.DataType.patdata;
-                    alra.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.patdata, NORMETOAdmin.DataType.FramePageData };
-                    alra.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.name };
+                    alra.dataType = NORMETOAdmin.DataType.Patient;
+                    alra.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.FramePageData };
+                    alra.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics };
                     alra.description = "Patient name and Frame Page Data details";
                 }
                 else
@@ -863,7 +863,7 @@ namespace Insight3
                     text.FontChanged -= text_FontChanged;
                 }
                 catch (System.Exception) { }
-                cltb.RemoveAllEventHandlers();
+                EventHelper.RemoveAllEventHandlers(cltb);
                 BasicUtilities.Dispose(cltb);
             }
 
@@ -879,7 +879,7 @@ namespace Insight3
                     }
                     catch (System.Exception) { }
                 }
-                mi.Dispose_MenuItem_DisposeSubControls();
+                BasicUtilities.Dispose_MenuItem_DisposeSubControls(mi);
             }
 
             try
@@ -1942,7 +1942,7 @@ namespace Insight3
                     // message's employee.
                     Reminder r = new Reminder(0, new DateTime?(System.DateTime.Today), mess[i].getText(), null, mess[i].reqresp ? -5 : -4, null, 0, mess[i].acctid, locid, mess[i].empid, string.Empty, null, null, mess[i].dateresponded);
                     r.owner_empid = mess[i].empid;
-                    if (admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid == 4 && admin.getINIData(NORMETOAdmin.INI_FID_Types.PatientSortBy) == "TesterWasHere") r.acctid = findGartelixid(r.Text);
+                    if (admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid == 4 && admin.getINIData(NORMETOAdmin.INI_FID_Types.TaskPageDefaults) == "TesterWasHere") r.acctid = findGartelixid(r.text);
                     if (admin.createRem(r)) admin.viewedWebMessage(mess[i]);
                 }
             }
@@ -2055,6 +2055,21 @@ namespace Insight3
                     searchReminders(sfp.SearchText, sfp.EmpidReturn);
                 }
             }
+        }
+
+        /// <summary>
+        /// Fills dict with the employee who assigned each of rems, keyed by remid: the last
+        /// Created, OwnerChange or OwnerGroupChange entry of its log.
+        /// </summary>
+        private void loadAssignedByDictionary(Dictionary<int, int> dict, Reminder[] rems)
+        {
+            if (dict == null || rems == null || rems.Length == 0) return;
+            AuditLog_RecordAction.AddWrapper alAddWrap;
+            Frame_Log[] logs = admin.getRemLog(rems, new Reminder.LogType[] { Reminder.LogType.Created, Reminder.LogType.OwnerChange, Reminder.LogType.OwnerGroupChange }, out alAddWrap);
+            if (logs == null) return;
+            // The log comes ordered by day and time, so the latest entry of a reminder wins.
+            foreach (Frame_Log log in logs)
+                if (log != null) dict[log.fpid] = log.empid;
         }
 
         private void searchReminders(string searchText, int patientID)

@@ -559,7 +559,7 @@ namespace Insight3
                     bool dateconv = DateTime.TryParse(listView2.SelectedItems[0].SubItems[0].Text, out dt);
                     if (dateconv)
                         sdate = dt;
-                    admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.TEST, acctid, sdate));
+                    admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PtMr, acctid, sdate));
                 }
                 catch (NORMETOException) { }
             }
@@ -604,7 +604,7 @@ namespace Insight3
             bool hidefuture = checkBox2.Checked;
             // Anyone below doctor access, or a doctor allowed to view any employee's report,
             // filters by the combo selection. Other doctors see only their own records.
-            bool employeeView = (admin.getSecurityAccess() != (int)CNIAccessLevel.DOCTOR ||
+            bool employeeView = (admin.getSecurityAccess() != NORMETOAdmin.SecurityAccessEmployee ||
                 (this.admin.currentEmp != null && this.admin.currentEmp.getViewAnyEmployeesReport()));
             if (employeeView || (this.admin.currentEmp != null && this.admin.currentEmp.doctor == false))
             {
@@ -776,7 +776,7 @@ namespace Insight3
             if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(acctids))
             {
                 AuditLog_RecordAction aa = new AuditLog_RecordAction(0, acctids, false, null, null, "patients");
-                aa.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.PATIENT });
+                aa.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                 aa.description = "Patient name";
                 // With both kinds the description reads "Patient name, MedComp date, ... modified,
                 // and MedComp RX date, ...". With MedComp only it reads "Patient name and MedComp

@@ -1449,7 +1449,7 @@ namespace Insight3 {
                                     strarr[2] = pays[i].invoiceid.ToString();
                                     TransP tpTemp = (TransP)pays[i];
                                     strarr[3] = pays[i].getDetailsBC();
-                                    strarr[4] = TransP.getStrFromXML(pays[i].xml, "a");
+                                    strarr[4] = CNIcomponent.getStrFromXML(pays[i].xml, "a");
                                     strarr[5] = displayMoneyAccount(pays[i].pat_bal);
                                     strarr[6] = displayMoneyAccount(pays[i].ins_bal);
                                     strarr[7] = displayMoneyAccount(pays[i].pat_bal + pays[i].ins_bal);
@@ -1474,7 +1474,7 @@ namespace Insight3 {
                                     strarr[2] = pays[i].invoiceid.ToString();
                                     TransP tpTemp = (TransP)pays[i];
                                     strarr[3] = pays[i].getDetailsBC();
-                                    strarr[4] = TransP.getStrFromXML(pays[i].xml, "a");
+                                    strarr[4] = CNIcomponent.getStrFromXML(pays[i].xml, "a");
                                     strarr[5] = displayMoneyAccount(pays[i].pat_bal);
                                     strarr[6] = displayMoneyAccount(pays[i].ins_bal);
                                     strarr[7] = displayMoneyAccount(pays[i].pat_bal + pays[i].ins_bal);
@@ -1515,10 +1515,10 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(pats)) {
 
                     alAddWrapPatient = new normeto.libs.AuditLog_RecordAction.AddWrapper(
-                        new AuditLog_RecordAction(0, pats, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.ProductionReport, NORMETOAdmin.DataActionType.None, false, null, null, null) {
+                        new AuditLog_RecordAction(0, pats, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
                             subDataTypeList = new List<NORMETOAdmin.SubDataType>
                             {
-                                NORMETOAdmin.SubDataType.Name
+                                NORMETOAdmin.SubDataType.Demographics
                             },
                             description = "Patient name"
                         });
@@ -2517,10 +2517,10 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(pats)) {
 
                     alAddWrapPatient = new normeto.libs.AuditLog_RecordAction.AddWrapper(
-                        new AuditLog_RecordAction(0, pats, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.ProductionReport, NORMETOAdmin.DataActionType.None, false, null, null, null) {
+                        new AuditLog_RecordAction(0, pats, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
                             subDataTypeList = new List<NORMETOAdmin.SubDataType>
                             {
-                                NORMETOAdmin.SubDataType.Name
+                                NORMETOAdmin.SubDataType.Demographics
                             },
                             description = "Patient name"
                         });
@@ -2532,7 +2532,7 @@ namespace Insight3 {
                     alAddWrapPays.auditLog.allPatients = false;
                     alAddWrapPays.auditLog.subDataTypeList = new List<NORMETOAdmin.SubDataType>()
                     {
-                        NORMETOAdmin.SubDataType.Appied
+                        NORMETOAdmin.SubDataType.BillingCodes
                     };
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
@@ -2542,7 +2542,7 @@ namespace Insight3 {
                     alAddWrapTrans.auditLog.allPatients = false;
                     alAddWrapTrans.auditLog.subDataTypeList = new List<NORMETOAdmin.SubDataType>()
                     {
-                        NORMETOAdmin.SubDataType.Appied
+                        NORMETOAdmin.SubDataType.BillingCodes
                     };
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }

@@ -1317,7 +1317,7 @@ namespace Insight3
                 if (radioNormal.Checked)
                 {
                     int id = int.Parse(listView2.SelectedItems[0].SubItems[9].Text);
-                    this.admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.BILL, this.acctid, id, null));
+                    this.admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Invoice, this.acctid, id, null));
                 }
                 else if (radioDemo.Checked)
                 {
@@ -1341,7 +1341,7 @@ namespace Insight3
             // dets holds label/value pairs, hence the step of 2.
             for (int a = 0; a < dets.Length; a += 2) sb.Append(dets[a]).Append(':').AppendLine().Append(dets[a + 1]).AppendLine();
             // The audit record is written before the text is shown.
-            if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapList, NORMETOAdmin.DataActionType.Copy, "Copying Patient Demographics to new Comment", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.DATA_TEXT }, null);
+            if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapList, NORMETOAdmin.DataActionType.Copy, "Copying Patient Demographics to new Comment", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None }, null);
             Callaren.viewCom viewCom = new Callaren.viewCom(this.admin, "Patient Demographics and Insurance Details", sb.ToString(), "OK");
             viewCom.Height = 500;
         }
@@ -1619,7 +1619,7 @@ namespace Insight3
             try
             {
                 Invoice inv = (Invoice)sender;
-                this.admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.BILL, inv.acctid, inv.invoice, null));
+                this.admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Invoice, inv.acctid, inv.invoice, null));
             }
             catch (NORMETOException) { }
         }
@@ -1898,8 +1898,8 @@ namespace Insight3
                                     // NEW, ORIGINAL, REPRINT and PAPER prints. Scan order does not
                                     // affect the result.
                                     for (int d = prints.Length - 1; d >= 0; d--)
-                                        if (prints[d].ptype == HCFA_print.printType.NEW || prints[d].ptype == HCFA_print.printType.ORIGINAL
-                                            || prints[d].ptype == HCFA_print.printType.REPRINT || prints[d].ptype == HCFA_print.printType.PAPER)
+                                        if (prints[d].ptype == HCFA_print.printType.printed || prints[d].ptype == HCFA_print.printType.printed_with_background
+                                            || prints[d].ptype == HCFA_print.printType.old_format_printed || prints[d].ptype == HCFA_print.printType.old_format_printed_with_background)
                                         {
                                             if (!firstDate.HasValue || DateTime.Compare(firstDate.Value, prints[d].date.Value) == 1) firstDate = prints[d].date;
                                             if (!lastDate.HasValue || DateTime.Compare(lastDate.Value, prints[d].date.Value) == -1) lastDate = prints[d].date;

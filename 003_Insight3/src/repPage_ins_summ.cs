@@ -384,6 +384,35 @@ namespace Insight3
             listView3.ListViewItemSorter = new ListViewItemComparer(e.Column, ascend);
         }
 
+        /// <summary>
+        /// Lists the invoices behind the summary row double-clicked in listView1 (its Tag), one
+        /// row each with its age, date, patient, location, insurance and balance; listView3 then
+        /// takes the place of the summary.
+        /// </summary>
+        private void displayIncludedItems(object sender, EventArgs e)
+        {
+            if (listView1.SelectedItems.Count == 0 || !(listView1.SelectedItems[0].Tag is List<IBalHelp>))
+                return;
+            alAddWrapListView3 = null;
+            listView3.Items.Clear();
+            foreach (IBalHelp help in (List<IBalHelp>)listView1.SelectedItems[0].Tag)
+            {
+                String[] itemStr =
+                {
+                    getPastDue(help.invoice.date), NORMETOAdmin.displayDate(help.invoice.date),
+                    help.pat.patient_last_name + ", " + help.pat.patient_first_name, getLocationName(help.locid),
+                    getInsName(help.insid), NORMETOAdmin.displayMoney(help.ins_bal, false)
+                };
+                ListViewItem item = new ListViewItem(itemStr);
+                item.Tag = help;
+                listView3.Items.Add(item);
+            }
+            listView3.Visible = true;
+            listView1.Visible = false;
+            listView2.Visible = false;
+            buttonBack2Summary.Visible = true;
+        }
+
         private void displayTransHis2(object sender, EventArgs e)
         {
             alAddWrapListView2 = null;
@@ -500,10 +529,10 @@ namespace Insight3
 
             if (ValneVo.NotNullOrEmpty(acctids) && AuditLog_Status.auditLogIsEnabled())
             {
-                var auditLogRecordAction = new AuditLog_RecordAction(0, acctids, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionAndTransactionPaymentData, NORMETOAdmin.DataViewType.List, default(NORMETOAdmin.DataActionType));
+                var auditLogRecordAction = new AuditLog_RecordAction(0, acctids, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.None, default(NORMETOAdmin.DataActionType));
 
-                auditLogRecordAction.dataTypeList = new List<NORMETOAdmin.DataType>( new[] { NORMETOAdmin.DataType.TransactionAndTransactionPaymentData, NORMETOAdmin.DataType.TransactionData } );
-                auditLogRecordAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new[] { NORMETOAdmin.SubDataType.TransactionDetail});
+                auditLogRecordAction.dataTypeList = new List<NORMETOAdmin.DataType>( new[] { NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionData } );
+                auditLogRecordAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new[] { NORMETOAdmin.SubDataType.BillingCodes});
 
                 auditLogRecordAction.description = "Transaction Data and Transaction Payment details";
 
@@ -1225,7 +1254,7 @@ namespace Insight3
             {
                 // Column 8 holds the invoice id.
                 int invid = Int32.Parse(listView2.SelectedItems[0].SubItems[8].Text);
-                admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.INVOICE, acctid, invid, null));
+                admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Invoice, acctid, invid, null));
             }
             catch (Exception) { }
         }

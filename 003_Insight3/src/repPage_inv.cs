@@ -8,6 +8,7 @@ using Callaren;
 using VelteRix;
 using System.ComponentModel;
 using Utilities = normeto.opti.utilities.Utilities;
+using Frame = ImportZenvedexUPCCD.Frame;
 
 namespace Insight3 {
     public partial class repPage_inv : Form {
@@ -415,8 +416,8 @@ namespace Insight3 {
             s[8] = fpd.getValue("v");
             s[9] = fpd.getValue(FramePageData.fpdfields.upc);
             s[10] = fpd.getValue(FramePageData.fpdfields.man);
-            s[11] = fpd.getValue(FramePageData.fpdfields.series);
-            s[12] = fpd.getValue(FramePageData.fpdfields.frameName);
+            s[11] = fpd.getValue(FramePageData.fpdfields.collection);
+            s[12] = fpd.getValue(FramePageData.fpdfields.name);
             s[13] = fpd.getValue(FramePageData.fpdfields.color);
             s[14] = fpd.getValue(FramePageData.fpdfields.eye);
             s[15] = fpd.acctid.ToString();
@@ -731,7 +732,7 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(listOfPatientIdsFromReport))
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, listOfPatientIdsFromReport, false, null, null, "patients", 0, null,
-                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
                         alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
                             NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.FramePageData});
                         alRecAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {
@@ -831,7 +832,7 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(listOfPatientIdsFromReport))
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, listOfPatientIdsFromReport, false, null, null, "patients", 0, null,
-                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
                         alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
                             NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.FramePageData});
                         alRecAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {
@@ -1805,7 +1806,7 @@ namespace Insight3 {
                         // ignored.
                         int invoiceid = int.Parse((listView1).SelectedItems[0].SubItems[6].Text);
                         try {
-                            admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PatInfo, acctid, invoiceid));
+                            admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PATIENT_INFO, acctid, invoiceid));
                         } catch (NORMETOException) { }
                     }
                 } else if (repType == 0 || repType == 2 || repType == 3) {
@@ -1970,7 +1971,7 @@ namespace Insight3 {
                     if(ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                         if (AuditLog_Status.auditLogIsEnabled()) {
                             AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
-                                NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                                NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
                             alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
                                 NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionPayment});
                             alRecAction.description = "Transaction Data details and Transaction Payment details";
@@ -2053,7 +2054,7 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "patients", 0, null,
-                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
                         alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
                             NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.FramePageData});
                         alRecAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {
@@ -2232,7 +2233,7 @@ namespace Insight3 {
             if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                 if (AuditLog_Status.auditLogIsEnabled()) {
                     AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
-                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
                     alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
                         NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionPayment});
                     alRecAction.description = "Transaction Data details and Transaction Payment details";
@@ -2521,7 +2522,7 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
-                            NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
                         alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
                             NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionPayment});
                         alRecAction.description = "Transaction Data details and Transaction Payment details";
@@ -2698,7 +2699,7 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "framepage", 0, null,
-                            NORMETOAdmin.DataType.FramePageData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.FramePageData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
                         alRecAction.description = "Frame Page Data details";
                         alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(alRecAction);
                         AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -2715,7 +2716,7 @@ namespace Insight3 {
                 if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "fp_log", 0, null,
-                            NORMETOAdmin.DataType.FramePageLog, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                            NORMETOAdmin.DataType.FramePageLog, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
                         alRecAction.description = "Frame Page Log details";
                         AuditLog_RecordAction.AddWrapper alAddWrapTemp = new AuditLog_RecordAction.AddWrapper(alRecAction);
                         AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -2860,7 +2861,7 @@ namespace Insight3 {
             if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) { 
                 if (AuditLog_Status.auditLogIsEnabled()) {
                     AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
-                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
+                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
                     alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
                         NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionPayment});
                     alRecAction.description = "Transaction Data details and Transaction Payment details";
@@ -2992,11 +2993,11 @@ namespace Insight3 {
                 if (s == 0)
                     admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.Patient, acctIdInvoiceidFpid[0]));
                 else if (s == 1)
-                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.PatInfo, acctIdInvoiceidFpid[0], acctIdInvoiceidFpid[1]));
+                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.PATIENT_INFO, acctIdInvoiceidFpid[0], acctIdInvoiceidFpid[1]));
                 else if (s == 2)
-                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.Records, acctIdInvoiceidFpid[0]));
+                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.PtMr, acctIdInvoiceidFpid[0]));
                 else if (s == 3)
-                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.Scheduling, acctIdInvoiceidFpid[0]));
+                    admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.Schedule, acctIdInvoiceidFpid[0]));
                 else if (s == 4) {
                     framesPage fp = new framesPage(admin, acctIdInvoiceidFpid[0], null, 0, acctIdInvoiceidFpid[2], 0, null);
                 }

@@ -12,6 +12,7 @@ using normeto.libs;
 using normeto.opti.utilities;
 using VelteRix;
 using Utilities = normeto.opti.utilities.Utilities;
+using Frame = ImportZenvedexUPCCD.Frame;
 
 namespace Insight3
 {
@@ -387,20 +388,20 @@ namespace Insight3
 					&& ValneVo.NotNullOrEmpty(alAddWrapInv.auditLog.acctidList))
 				{
 					var instance
-					= new AuditLog_RecordAction(auditLogInstanceID: 0,
+					= new AuditLog_RecordAction(acctid: 0,
 												acctidList: alAddWrapInv.auditLog.acctidList,
-												isRegister: false,
-												pkid: null,
-												datetime: null,
-												dataTable: "patients",
-												dataTableID: 0,//unused.
-												dataGroupType: NORMETOAdmin.DataType.PERSONAL_INFORMATION,
-												dataViewType: NORMETOAdmin.DataViewType.DEMOGRAPHICS,
-												dataActionType: NORMETOAdmin.DataActionType.None,
-												isRemoteDataAccess: false,
-												dataBefore: null,
-												dataAfter: null,
-												notificationDataRsc: null)
+												allPatients: false,
+												dataId: null,
+												dataDate: null,
+												tableName: "patients",
+												tableNumber: 0, sqlCommand: null,//unused.
+												dataType: NORMETOAdmin.DataType.Patient,
+												viewType: NORMETOAdmin.DataViewType.PatientPage,
+												actionType: NORMETOAdmin.DataActionType.None,
+												changeToUserPriv: false,
+												preDataObj: null,
+												postDataObj: null,
+												linkObj: null)
 					{
 						description = "Patient Demographics"
 					};
@@ -409,24 +410,24 @@ namespace Insight3
 
 					AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient,
 						dataActionType: NORMETOAdmin.DataActionType.View,
-						action: "Displaying",
-						verb: "in list");
+						preDesc: "Displaying",
+						postDesc: "in list");
 				}
 
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapInv,
 					dataActionType: NORMETOAdmin.DataActionType.View,
-					action: "Displaying",
-					verb: "details in list");
+					preDesc: "Displaying",
+					postDesc: "details in list");
 
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapInvTrans,
 					dataActionType: NORMETOAdmin.DataActionType.View,
-					action: "Displaying",
-					verb: "combined details in list");
+					preDesc: "Displaying",
+					postDesc: "combined details in list");
 
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapInvTransP,
 				   dataActionType: NORMETOAdmin.DataActionType.View,
-				   action: "Displaying",
-				   verb: "combined details in list");
+				   preDesc: "Displaying",
+				   postDesc: "combined details in list");
 			}
 
 			createRowTotals(name_column, temp);
@@ -517,7 +518,7 @@ namespace Insight3
 				else
 				{//since we are grouping this by a per row basis, their is the potential for many rows here.
 					Invoice in_row = ins[i];
-					for (int k = 0; k < in_row.Count; k++)
+					for (int k = 0; k < in_row.trans.Count + in_row.pays.Count; k++)
 					{
 						// Indices below trans.Count address charges, and the rest address pays
 						// offset by trans.Count. radioPay drops charge rows and radioTrans drops
@@ -772,7 +773,7 @@ namespace Insight3
 				// Appointment types are read from settings on first use and then kept.
 				if (_stypes == null)
 				{
-					string temp = admin.getINIData(NORMETOAdmin.INI_FID_Types.APPT);
+					string temp = admin.getINIData(NORMETOAdmin.INI_FID_Types.EappointApptTypes);
 					_stypes = ScheduleApptType.getScheduleApptTypes(temp);
 				}
 				return _stypes;
@@ -882,7 +883,7 @@ namespace Insight3
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayDate(t.invoicedt);
 					AuditLog_RecordAction.AddWrapper alAddWrap = null;
 					if (val.Equals(listView8.Items[j++].Text)) return admin.getPatientName(t.acctid, out alAddWrap);
-					if (val.Equals(listView8.Items[j++].Text)) return t.HCFACPT;
+					if (val.Equals(listView8.Items[j++].Text)) return t.get_HCFACPT();
 					if (val.Equals(listView8.Items[j++].Text)) return t.bc;
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(t.pat_bal + t.ins_bal, false);
 					if (val.Equals(listView8.Items[j++].Text)) return NORMETOAdmin.displayMoney(t.pat_bal + t.ins_bal, false);
@@ -1208,7 +1209,7 @@ namespace Insight3
 			}
 			if (frames == null)
 			{
-				frames = admin.getAllFrames();
+				frames = admin.getAllFrames(false);
 			}
 
 			StringBuilder build = new StringBuilder();
@@ -1259,7 +1260,7 @@ namespace Insight3
 			}
 			if (frames == null)
 			{
-				frames = admin.getAllFrames();
+				frames = admin.getAllFrames(false);
 			}
 
 			StringBuilder build = new StringBuilder();
@@ -2250,24 +2251,24 @@ namespace Insight3
 				// Each print logs a record action on every audit wrapper before the document is
 				// sent.
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient,
-					dataActionType: NORMETOAdmin.DataActionType.PATIENT_RECORD_ACTION,
-					action: "Printing",
-					verb: "to page");
+					dataActionType: NORMETOAdmin.DataActionType.View,
+					preDesc: "Printing",
+					postDesc: "to page");
 
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapInv,
-					dataActionType: NORMETOAdmin.DataActionType.PATIENT_RECORD_ACTION,
-					action: "Printing",
-					verb: "to page");
+					dataActionType: NORMETOAdmin.DataActionType.View,
+					preDesc: "Printing",
+					postDesc: "to page");
 
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapInvTrans,
-					dataActionType: NORMETOAdmin.DataActionType.PATIENT_RECORD_ACTION,
-					action: "Printing",
-					verb: "to page");
+					dataActionType: NORMETOAdmin.DataActionType.View,
+					preDesc: "Printing",
+					postDesc: "to page");
 
 				AuditLog_RecordAction.convertAndAdd2(alAddWrapInvTransP,
-					dataActionType: NORMETOAdmin.DataActionType.PATIENT_RECORD_ACTION,
-					action: "Printing",
-					verb: "to page");
+					dataActionType: NORMETOAdmin.DataActionType.View,
+					preDesc: "Printing",
+					postDesc: "to page");
 
 				Callaren.CNIPrinter cniprint = new Callaren.CNIPrinter(null);
 				cniprint.ct.Add(listView3);

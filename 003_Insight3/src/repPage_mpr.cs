@@ -468,8 +468,8 @@ namespace Insight3
             {
                 AuditLog_RecordAction recordAction = new AuditLog_RecordAction(
                     0, acctidList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
-                    dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Miscellaneous },
-                    subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.DisplayRecords },
+                    dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.None },
+                    subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.EntireRecord },
                     description = "Patient name and Transaction Data"
                 };
                 this.alAddWrapLvl2LV = new AuditLog_RecordAction.AddWrapper(recordAction);
@@ -503,7 +503,7 @@ namespace Insight3
                 int.TryParse(item.SubItems[item.ListView.Columns.Count].Text, out num2);
                 if (num2 != 0)
                 {
-                    this.admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.encounter, num2, result, null));
+                    this.admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Invoice, num2, result, null));
                 }
             }
             catch (NORMETOException)

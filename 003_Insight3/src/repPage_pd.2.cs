@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using normeto.libs;
 using Aga.Controls.Tree;
-using Aga.Controls.Tree.NodeControls;
 using normeto.opti.utilities;
 using Callaren;
 using normeto.opti.printing;
@@ -244,7 +243,7 @@ namespace Insight3
                                 // In multi-location modes that age whole invoices, an invoice with
                                 // no open trans or pays still gets a zero-balance entry so it is
                                 // listed. That entry leaves tot unchanged.
-                                if (compStatic.multiLocation && (compStatic.pastduetype == pastdue_multiloc.InvoicesOnly || compStatic.pastduetype == pastdue_multiloc.InvoicesTransPay) && hasNoTransOrPaysWithPatBal(inv))
+                                if (compStatic.multiLocation && (compStatic.pastduetype == pastdue_multiloc.merge_last_invoice || compStatic.pastduetype == pastdue_multiloc.merge_last_invoice_with_pay_loc) && hasNoTransOrPaysWithPatBal(inv))
                                 {
                                     var transDate = inv.date;
                                     BalHelp tempBalHelp = new BalHelp(inv.locid, transDate, inv.date, inv.invoice, inv.empid, inv.acctid, 0, fromDate, 0);
@@ -288,7 +287,7 @@ namespace Insight3
                                             // the EachLocation, InvoicesTransPay and
                                             // TransPayLocation modes, and the invoice's location
                                             // otherwise.
-                                            var tempBalHelp = new BalHelp(((compStatic.pastduetype == pastdue_multiloc.EachLocation || compStatic.pastduetype == pastdue_multiloc.InvoicesTransPay || compStatic.pastduetype == pastdue_multiloc.TransPayLocation)) ? transp.locid : inv.locid,
+                                            var tempBalHelp = new BalHelp(((compStatic.pastduetype == pastdue_multiloc.separate || compStatic.pastduetype == pastdue_multiloc.merge_last_invoice_with_pay_loc || compStatic.pastduetype == pastdue_multiloc.merge_patient_loc_with_pay_locs)) ? transp.locid : inv.locid,
                                                 transDate, inv.date, inv.invoice, inv.empid, inv.acctid, transp.pat_bal, fromDate, 0);
                                             tempBalHelp.invoice = inv;
 
@@ -533,7 +532,7 @@ namespace Insight3
                         getInsurance(pat.getInsuranceNameWithPlan(3)),
                         getInsurance(pat.getInsuranceNameWithPlan(4)),
                         getInsurance(pat.getInsuranceNameWithPlan(5)),
-                        getPrimRef(pat.getValue(Patient.pfields.prim_ref), out addWrap), getPortal, null, ref addWrap));
+                        getPrimRef(pat.getValue(Patient.pfields.source), out addWrap), getPortal, null, out addWrap));
 
                     ValneVo.Add(ref alAddWrapList, addWrap);
                 }
@@ -645,15 +644,15 @@ namespace Insight3
             // invoice are collected.
             if (AuditLog_Status.auditLogIsEnabled())
             {
-                var al_RecordAction = new AuditLog_RecordAction(patient.acctid, null, false, null, null, AuditLog_RecordAction.TABLE_patients_STR, 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Misc, false, null, null, null)
+                var al_RecordAction = new AuditLog_RecordAction(patient.acctid, null, false, null, null, AuditLog_RecordAction.TABLE_patients_STR, 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null)
                 {
-                    subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Read },
+                    subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.None },
                     description = "Patient Demographics and balances"
                 };
                 addWrap = new AuditLog_RecordAction.AddWrapper(al_RecordAction);
 
                 ValneVo.Add(ref alAddWrapList, addWrap);
-                al_RecordAction = new AuditLog_RecordAction(last_inv.acctid, null, false, last_inv.invoice, null, AuditLog_RecordAction.TABLE_invoice_STR, 0, null, NORMETOAdmin.DataType.Invoice, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Misc, false, null, null, null)
+                al_RecordAction = new AuditLog_RecordAction(last_inv.acctid, null, false, last_inv.invoice, null, AuditLog_RecordAction.TABLE_invoice_STR, 0, null, NORMETOAdmin.DataType.Invoice, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null)
                 {
                     description = "Patient Invoice details"
                 };
@@ -665,7 +664,7 @@ namespace Insight3
             // vals is the shared printStatic.vals, filled in place and returned, so each call
             // overwrites the previous result.
             var vals = printStatic.vals;
-            LinkedFields.setPatientVals(vals[0], patient, getEmpInitialsfromID(patient.getIntValue(Patient.getPattern(Patient.pfields.e)), emps), ref addWrap);
+            LinkedFields.setPatientVals(vals[0], patient, getEmpInitialsfromID(patient.getIntValue(Patient.getPattern(Patient.pfields.empid)), emps), out addWrap);
             LinkedFields.setPatientInsVals(vals[1], patient, ins);
             LinkedFields.setCompanyVals(vals[2], iv, c, iv.footer);
             vals[3][0][2] = last_inv.invoice.ToString();

@@ -143,7 +143,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 			AuditLog_RecordAction.AddWrapper alAddWrapPat = null;
 			Patient p = admin.getPatient(print_acctid, out alAddWrapPat);
 			
-			if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing Patient Demographics to page", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[]{NORMETOAdmin.SubDataType.patient_info}), null);
+			if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.Print, "Printing Patient Demographics to page", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[]{NORMETOAdmin.SubDataType.Demographics}), null);
 			
 			Font f = new Font(FontFamily.GenericSansSerif, 10);
 			StringFormat sf = new StringFormat();
@@ -161,11 +161,11 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				{
 					g.DrawString("Date: "+NORMETOAdmin.displayDate(DateTime.Today), f, Brushes.Black, 600,200, sf);
 					g.DrawString(p.getBillingInfo(out alAddWrapPat), f, Brushes.Black, 100,200, sf);
-					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
+					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Center;
 					g.DrawString("Patient: "+p.getName(true, admin.hideNickname, out alAddWrapPat), f, Brushes.Black,400,170, sf);
-					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
+					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Near;
 				}
@@ -173,11 +173,11 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				{
 					g.DrawString("Date: "+NORMETOAdmin.displayDate(DateTime.Today), f, Brushes.Black, 100,200, sf);
 					g.DrawString(p.getBillingInfo(out alAddWrapPat), f, Brushes.Black, 520,200, sf);
-					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
+					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Center;
 					g.DrawString("Patient: "+p.getName(true, admin.hideNickname, out alAddWrapPat), f, Brushes.Black,400,170, sf);
-					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
+					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Near;
 				}
@@ -215,7 +215,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 					continue;
 				// A location in staticlocid of 0 disables the location filter. The filter applies
 				// only to non-zero print types under the by-location past-due modes.
-				if(print_type == 0 || !((compStatic.pastduetype==Company.pastdue_multiloc.by_location || compStatic.pastduetype==Company.pastdue_multiloc.by_invoice_location) && !staticlocid.Contains(0)) || staticlocid.Contains(invs[i].locid))
+				if(print_type == 0 || !((compStatic.pastduetype==Company.pastdue_multiloc.separate || compStatic.pastduetype==Company.pastdue_multiloc.merge_last_invoice) && !staticlocid.Contains(0)) || staticlocid.Contains(invs[i].locid))
 				{
 					for(int j = 0; j < inv2.trans.Count; j++)
 					{
@@ -265,7 +265,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 					TransP tran = inv2.pays[j];
 					if(tran.isVoided())
 						continue;
-					if(print_type != 0 && !staticlocid.Contains(0) && (!(compStatic.pastduetype!=Company.pastdue_multiloc.by_location || staticlocid.Contains(tran.locid)) || compStatic.pastduetype==Company.pastdue_multiloc.by_invoice_location && !staticlocid.Contains(tran.invoicelocid)))
+					if(print_type != 0 && !staticlocid.Contains(0) && (!(compStatic.pastduetype!=Company.pastdue_multiloc.separate || staticlocid.Contains(tran.locid)) || compStatic.pastduetype==Company.pastdue_multiloc.merge_last_invoice && !staticlocid.Contains(tran.invoicelocid)))
 						continue;
 					bal += tran.pat_bal;
 					bal2 += tran.ins_bal;
@@ -417,7 +417,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				al_num = 0;
 				List<AuditLog_RecordAction.AddWrapper> lalAddWrap;
 				string[][][] res = getVals(patient,emps,ins,compStatic, iv, last_inv, trans, out lalAddWrap);
-				if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(lalAddWrap, NORMETOAdmin.DataActionType.get, "Printing", "to custom page");
+				if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(lalAddWrap, NORMETOAdmin.DataActionType.Print, "Printing", "to custom page");
 
 				all.print(g,res);
 				int ty = (int)(all.getTransY() / normeto.opti.utilities.Utilities.IHscale);
@@ -460,7 +460,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				// When the table is finished, the footer's last row shows the total row count.
 				if(end < 0)
 					end = trans.Length;
-				if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing Patient name to page", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[]{NORMETOAdmin.SubDataType.patient_info}), null);
+				if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.Print, "Printing Patient name to page", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[]{NORMETOAdmin.SubDataType.Demographics}), null);
 				AuditLog_RecordAction.AddWrapper alAddWrapPat2 = null;
 				g.DrawString("Patient :"+patient.getName(true, admin.hideNickname, out alAddWrapPat2)+"                                                                      Total Transactions: "+trans.Length+" on this page ["+curpage+" - "+end+"]", new Font(FontFamily.GenericSansSerif, 10), Brushes.Black, 30,1050);
 				// Continuation pages repeat the header without the logo.

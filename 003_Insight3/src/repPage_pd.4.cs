@@ -69,8 +69,8 @@ namespace Insight3
 
                     // With the balance types, a patient belongs to the location stored on the
                     // patient record.
-                    if (compStatic.pastduetype == normeto.libs.Company.pastdue_multiloc.currentBalance
-                            || compStatic.pastduetype == normeto.libs.Company.pastdue_multiloc.pb_currentBalance)
+                    if (compStatic.pastduetype == normeto.libs.Company.pastdue_multiloc.merge_patient_loc
+                            || compStatic.pastduetype == normeto.libs.Company.pastdue_multiloc.merge_patient_loc_with_pay_locs)
                     {
                         // Adds patients at the chosen locations who owe money, are not already
                         // listed, and were not removed by the user.
@@ -85,8 +85,8 @@ namespace Insight3
                             }
                         }
                     }
-                    else if (compStatic.pastduetype == normeto.libs.Company.pastdue_multiloc.invLocation
-                        || compStatic.pastduetype == normeto.libs.Company.pastdue_multiloc.pb_invLocation)
+                    else if (compStatic.pastduetype == normeto.libs.Company.pastdue_multiloc.merge_last_invoice
+                        || compStatic.pastduetype == normeto.libs.Company.pastdue_multiloc.merge_last_invoice_with_pay_loc)
                     {
                         for (int i = 0; i < patientFullList.Count; i++)
                         {
@@ -641,7 +641,7 @@ namespace Insight3
                 progress++;
                 if (!bh.showthis)
                     continue;
-                string userid = bh.patient.getValue(Patient.pfields.loginId);
+                string userid = bh.patient.getValue(Patient.pfields.onlineUserName);
                 if (String.IsNullOrEmpty(userid))
                 {
                     // The clone captures the record before the change, so updatePatient receives
@@ -650,7 +650,7 @@ namespace Insight3
                     // Patients without a portal login get last_first as the login and a random
                     // 10-character uppercased password.
                     userid = bh.patient.patient_last_name + "_" + bh.patient.patient_first_name;
-                    bh.patient.setPatValue(Patient.pfields.loginId, userid);                    
+                    bh.patient.setPatValue(Patient.pfields.onlineUserName, userid);                    
                     admin.updateOnlinePatientUserPassword(bh.patient, userid, Utilities.GetUniqueKey(10).ToUpper(),post2portal_errorTracker);
                     admin.updatePatient(bh.patient, p_old, true);
                 }

@@ -225,7 +225,7 @@ namespace Insight3 {
 						if(comboBox1.Items.Count > 0) comboBox1.SelectedIndex = 0;
 						comboBox1.SelectedIndexChanged += new EventHandler(redrawCheckBox);
 
-						String nex = admin.readINIString(NORMETOAdmin.INI_FID_Types.Admin_NextGenPortalInt2013);
+						String nex = admin.readINIString(NORMETOAdmin.INI_FID_Types.ThirdPartyIntegrate);
 						// A missing setting is read as an empty string before the XML lookup.
 						if(nex == null) nex = "";
 						bool nextgen = CNIcomponent.getBoolFromXML(nex, "c");
@@ -237,7 +237,7 @@ namespace Insight3 {
 						}
 
 						bool showPortalUploadDownload;
-						string Integrations = admin.getINIData(NORMETOAdmin.INI_FID_Types.Integrations2012);
+						string Integrations = admin.getINIData(NORMETOAdmin.INI_FID_Types.ThirdPartyIntegrate);
 						// The portal buttons show when either portal integration flag is set.
 						showPortalUploadDownload = (CNIcomponent.getBoolFromXML(Integrations, "Tsys_P") || CNIcomponent.getBoolFromXML(Integrations, "Wpay_portal"));
 						buttonUpload2Portal.Visible = showPortalUploadDownload;
@@ -379,16 +379,16 @@ namespace Insight3 {
 																// transaction, and PatientBased modes use the
 																// patient's own location. Any other mode leaves it
 																// at 0.
-																if(compStatic.pastduetype == Company.pastdue_multiloc.Combined || compStatic.pastduetype == Company.pastdue_multiloc.CombinedNotPatientBased) {
+																if(compStatic.pastduetype == Company.pastdue_multiloc.merge_last_invoice || compStatic.pastduetype == Company.pastdue_multiloc.merge_last_invoice_with_pay_loc) {
 																		if(bh.transactions != null && bh.transactions.Count > 0) bh_locid = bh.transactions[bh.transactions.Count - 1].locid;
-																} else if(compStatic.pastduetype == Company.pastdue_multiloc.PatientBased || compStatic.pastduetype == Company.pastdue_multiloc.PatientBasedNotCombined) {
+																} else if(compStatic.pastduetype == Company.pastdue_multiloc.merge_patient_loc || compStatic.pastduetype == Company.pastdue_multiloc.merge_patient_loc_with_pay_locs) {
 																		if(bh.patient != null) bh_locid = bh.patient.locid;
 																}
 																// A row is dropped when its location is not among
 																// the chosen ones (Separate modes skip this test),
 																// or when its pat_bal is zero or below, whatever the
 																// mode.
-																if(((compStatic.pastduetype != Company.pastdue_multiloc.separate && compStatic.pastduetype != Company.pastdue_multiloc.SeparateNotCombined) && myLocationIDs.Contains(0) == false && myLocationIDs.Contains(bh_locid) == false) || bh.pat_bal <= 0) {
+																if(((compStatic.pastduetype != Company.pastdue_multiloc.separate && compStatic.pastduetype != Company.pastdue_multiloc.seperate_ignore) && myLocationIDs.Contains(0) == false && myLocationIDs.Contains(bh_locid) == false) || bh.pat_bal <= 0) {
 																		listView1.Items.Remove(lvi);
 																		AuditLog_RecordAction.AddWrapper alAddW = null;
 																		removeList.Add("location: " + bh.patient.getName(out alAddW) + "\t$" + NORMETOAdmin.displayMoney(bh.pat_bal, false) + "\tat location " + getLocationName(bh_locid));
@@ -396,10 +396,10 @@ namespace Insight3 {
 																		// into slot x is not skipped.
 																		x--;
 																		continue;
-																} else if((compStatic.pastduetype == Company.pastdue_multiloc.Combined
-																																|| compStatic.pastduetype == Company.pastdue_multiloc.PatientBased
-																																|| compStatic.pastduetype == Company.pastdue_multiloc.CombinedNotPatientBased
-																																|| compStatic.pastduetype == Company.pastdue_multiloc.PatientBasedNotCombined)
+																} else if((compStatic.pastduetype == Company.pastdue_multiloc.merge_last_invoice
+																																|| compStatic.pastduetype == Company.pastdue_multiloc.merge_patient_loc
+																																|| compStatic.pastduetype == Company.pastdue_multiloc.merge_last_invoice_with_pay_loc
+																																|| compStatic.pastduetype == Company.pastdue_multiloc.merge_patient_loc_with_pay_locs)
 																																&& (myLocationIDs.Contains(0) == false) && bh.patient.balance <= 0) {
 																		listView1.Items.Remove(lvi);
 																		AuditLog_RecordAction.AddWrapper alAddW = null;
@@ -417,7 +417,7 @@ namespace Insight3 {
 												// Re-add patients at the chosen locations who have a
 												// positive balance, are not already listed and were
 												// not set aside in removedItems.
-												if((compStatic.pastduetype == Company.pastdue_multiloc.PatientBased) || (compStatic.pastduetype == Company.pastdue_multiloc.PatientBasedNotCombined)) {
+												if((compStatic.pastduetype == Company.pastdue_multiloc.merge_patient_loc) || (compStatic.pastduetype == Company.pastdue_multiloc.merge_patient_loc_with_pay_locs)) {
 														for(int x = 0; x < patientFullList.Count; x++) {
 																if(myLocationIDs.Contains(patientFullList[x].patient.locid)) {
 																		if(!acctid_used.Contains(patientFullList[x].acctid)) {
@@ -427,7 +427,7 @@ namespace Insight3 {
 																		}
 																}
 														}
-												} else if((compStatic.pastduetype == Company.pastdue_multiloc.Combined) || (compStatic.pastduetype == Company.pastdue_multiloc.CombinedNotPatientBased)) {
+												} else if((compStatic.pastduetype == Company.pastdue_multiloc.merge_last_invoice) || (compStatic.pastduetype == Company.pastdue_multiloc.merge_last_invoice_with_pay_loc)) {
 														for(int x = 0; x < patientFullList.Count; x++) {
 																// Check the count first, because the last
 																// transaction is read by index.
@@ -475,7 +475,7 @@ namespace Insight3 {
 										// A single-location setup cannot print all locations when
 										// the company mode is one of the Separate modes.
 										if((compStatic.pastduetype == Company.pastdue_multiloc.separate) ||
-										(compStatic.pastduetype == Company.pastdue_multiloc.SeparateNotCombined)) {
+										(compStatic.pastduetype == Company.pastdue_multiloc.seperate_ignore)) {
 												CustomMessageBox.ShowBox("Company Setting for Multi-location is Set to Separate..  You cannot print all locations", "Can not Print All Locations");
 												return;
 										}
@@ -656,17 +656,17 @@ namespace Insight3 {
 								Patient p = getPat(acctid,out alAddWrap);
 								int cnt3 = 1;
 								string[][] table = new string[cnt3][];
-								table[0] = LinkedFields.getPatValues(p, getDoctor(p.getIntValue("u")), null, getInsurance(p.getInsuranceNameWithPlan(0)), getInsurance(p.getInsuranceNameWithPlan(1)), getInsurance(p.getInsuranceNameWithPlan(2)), getProRef(p.getReferral(),out alAddWrap), admin, getInsurance(p.getInsuranceNameWithPlan(3)), getInsurance(p.getInsuranceNameWithPlan(4)), getInsurance(p.getInsuranceNameWithPlan(5)), getPrimRef(p.getValue(Patient.pfields.f2), out alAddWrap), isDefault, null, ref alAddWrap);
+								table[0] = LinkedFields.getPatValues(p, getDoctor(p.getIntValue("u")), null, getInsurance(p.getInsuranceNameWithPlan(0)), getInsurance(p.getInsuranceNameWithPlan(1)), getInsurance(p.getInsuranceNameWithPlan(2)), getProRef(p.getReferral(),out alAddWrap), admin, getInsurance(p.getInsuranceNameWithPlan(3)), getInsurance(p.getInsuranceNameWithPlan(4)), getInsurance(p.getInsuranceNameWithPlan(5)), getPrimRef(p.getValue(Patient.pfields.source), out alAddWrap), isDefault, null, out alAddWrap);
 								// OpenOffice templates (odt/ott) always go to OpenOffice, even
 								// when e-mail was asked for.
 								if(merge_file.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || merge_file.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase)) {
-									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Exporting, "Copied", "to OpenOffice via MailMerge");
+									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copied", "to OpenOffice via MailMerge");
 									new normeto.word.ExportToOpenOffice().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir);
 								} else if(isEmail) {
-										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Exporting, "Copied", "to Word via MailMerge");
+										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copied", "to Word via MailMerge");
 										new ExportToWord().sendToWord_emailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir, admin.getComp().name);
 								} else {
-									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Exporting, "Copied", "to Word via MailMerge");
+									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copied", "to Word via MailMerge");
 									new ExportToWord().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir);
 								}
 								int cnt2 = 1;
@@ -684,13 +684,13 @@ namespace Insight3 {
 								List<AuditLog_RecordAction.AddWrapper> alAddW = null;
 								string[][] table = getPatValues(acctids_temp, isDefault, out alAddW);
 								if(merge_file.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || merge_file.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase)) {
-										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, NORMETOAdmin.DataActionType.Exporting, "Copying to OpenOffice via Mail Merge");
+										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, NORMETOAdmin.DataActionType.Copy, "Copying to OpenOffice via Mail Merge");
 										new normeto.word.ExportToOpenOffice().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir);
 								} else if(isEmail) {
-										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, NORMETOAdmin.DataActionType.Exporting, "Copying to Word via Mail Merge");
+										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, NORMETOAdmin.DataActionType.Copy, "Copying to Word via Mail Merge");
 										new ExportToWord().sendToWord_emailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir, admin.getComp().name);
 								} else {
-									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, NORMETOAdmin.DataActionType.Exporting, "Copying to Word via Mail Merge");
+									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, NORMETOAdmin.DataActionType.Copy, "Copying to Word via Mail Merge");
 									new ExportToWord().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir);
 								}
 								// List merges add correspondence notes with empty text, while the

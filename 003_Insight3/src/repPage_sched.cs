@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Text;
@@ -248,7 +249,7 @@ namespace Insight3 {
             if (!chkDisplayEmail.Checked || acctid < 2) return String.Empty;
             Patient pat = admin.getPatient(acctid, out alAddWrap);
             if (pat != null)
-                return pat.getValue(Patient.pfields.EmailA);
+                return pat.getValue(Patient.pfields.Email_Address);
             else return String.Empty;
         }
 
@@ -461,8 +462,8 @@ namespace Insight3 {
                     // Patient and appointment audit entries are recorded in two batches after the
                     // loop.
                     if (AuditLog_Status.auditLogIsEnabled()) {
-                        AuditLog_RecordAction.convertAndAdd(alAddWrapPatList, AuditLog_RecordAction.DataActionType.EXPORT, "Copying Patients' Demographics to Appointment export file");
-                        AuditLog_RecordAction.convertAndAdd(alAddWrapApptList, AuditLog_RecordAction.DataActionType.EXPORT, "Copying Patient Appointments to Appointment export file");
+                        AuditLog_RecordAction.convertAndAdd(alAddWrapPatList, NORMETOAdmin.DataActionType.Copy, "Copying Patients' Demographics to Appointment export file");
+                        AuditLog_RecordAction.convertAndAdd(alAddWrapApptList, NORMETOAdmin.DataActionType.Copy, "Copying Patient Appointments to Appointment export file");
                     }
                     System.IO.File.WriteAllText(dlg.FileName, sb.ToString());
                 }
@@ -544,7 +545,7 @@ namespace Insight3 {
                         // its line.
                         sb.AppendLine();
                     }
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, AuditLog_RecordAction.DataActionType.EXPORT, "Copying", "to Appointment export file");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Copy, "Copying", "to Appointment export file");
                     System.IO.File.WriteAllText(dlg.FileName, sb.ToString());
                     // Flags are offered for removal only after the file has been written.
                     if (DialogResult.Yes.Equals(MessageBox.Show("Remove all of these flags?", "Remove All Flags", MessageBoxButtons.YesNo))) {
@@ -563,7 +564,7 @@ namespace Insight3 {
                                     news.flag = false;
                                 if (news.flag2 && (checkBox3.Checked || checkBox1.Checked))
                                     news.flag2 = false;
-                                if (admin.updateSched(news, oldSched, true) == NORMETOAdmin.UpdateStatus.ok)
+                                if (admin.updateSched(news, oldSched, true, true) == NORMETOAdmin.UpdateStatus.Success)
                                     i = i + 1;
                             }
                         }
@@ -593,7 +594,7 @@ namespace Insight3 {
                         news.flag = false;
                     if (news.flag2 && (checkBox3.Checked || checkBox1.Checked))
                         news.flag2 = false;
-                    if (admin.updateSched(news, oldSched, true) == NORMETOAdmin.UpdateStatus.ok)
+                    if (admin.updateSched(news, oldSched, true, true) == NORMETOAdmin.UpdateStatus.Success)
                         val++;
                 }
             }
@@ -742,7 +743,7 @@ namespace Insight3 {
                         }
                         j++;
                     }
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, AuditLog_RecordAction.DataActionType.EXPORT, "Copying", "to file");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.Copy, "Copying", "to file");
                     System.IO.File.WriteAllText(dlg.FileName, sb.ToString());
                 }
                 catch (Exception) {
@@ -840,7 +841,7 @@ namespace Insight3 {
                 List<Field> fieldsUsed = null;
                 for (int i = 0; i < fields.Length; i++) {
                     string val = medC.getValue(fields[i].fid);
-                    if (fields[i].type == Field.FieldType.BOOLEAN) {
+                    if (fields[i].type == Field.FieldType.checkbox) {
                         // For boolean fields only "1" is YES. Any other value, empty included, is
                         // NO, and the field is still recorded as used for the audit.
                         if ("1".Equals(val)) temp.Add("YES");
@@ -885,7 +886,7 @@ namespace Insight3 {
             Insurance ins6 = getInsurance(pat.getInsuranceNameWithPlan(5));
 
             string[] proRef = LinkedFields.getProRefInfo(pat.acctid, pat.getReferral(), pro_ref_defs, true, out alAddWrap);
-            string[] proCare = LinkedFields.getProRefInfo(pat.acctid, pat.getValue(Patient.pfields.PRIMARY_DR), pro_ref_defs, false, out alAddWrap);
+            string[] proCare = LinkedFields.getProRefInfo(pat.acctid, pat.getValue(Patient.pfields.primaryCareDoc), pro_ref_defs, false, out alAddWrap);
             return LinkedFields.getPatApptValues(pat, s, schedApptTypes, empArr, null, primIns, secIns, tertIns, proRef, admin, checkBox2.Text, checkBox3.Text, ins4, ins5, ins6, proCare, getportal, null, out alAddWrap, schedMarketings);
         }
 
@@ -1914,7 +1915,7 @@ namespace Insight3 {
                             if (schedArr[i].acctid != 1 || includeTemplates.Checked)
                                 if (isAll) switch (pos) {
                                 case 0:
-                                    if (Schedule.SchedStatus.nonPatient == schedArr[i].getSchedStatus()) {
+                                    if (Schedule.SchedStatus.blockout == schedArr[i].getSchedStatus()) {
                                         addLV2(schedArr[i], i);
                                         if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
@@ -1923,7 +1924,7 @@ namespace Insight3 {
                                 // the same three statuses reload sums into "Patients - Confirmed".
                                 case 1:
                                     int schedval = (int)schedArr[i].getSchedStatus();
-                                    if (schedval == (int)Schedule.SchedStatus.confirmed || schedval == (int)Schedule.SchedStatus.signedout || schedval == (int)Schedule.SchedStatus.showed) {
+                                    if (schedval == (int)Schedule.SchedStatus.confirmed || schedval == (int)Schedule.SchedStatus.signedout || schedval == (int)Schedule.SchedStatus.signedin) {
                                         addLV2(schedArr[i], i);
                                         if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
@@ -1993,7 +1994,7 @@ namespace Insight3 {
                 int index = int.Parse(listView2.SelectedItems[0].SubItems[10].Text);
                 if (NORMETOAdmin.Admin.UseWpfScheduler == true) {
                     IxraRio.Scheduler.LoadSchedid = schedArr[index].schedid;
-                    admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.showschedpage, normeto.opti.utilities.Utilities.current_acctid, 0, NORMETOAdmin.readDate(listView2.SelectedItems[0].SubItems[0].Text)));
+                    admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Schedule, normeto.opti.utilities.Utilities.current_acctid, 0, NORMETOAdmin.readDate(listView2.SelectedItems[0].SubItems[0].Text)));
                 } else {
                     // The legacy page gets a fresh copy of the appointment. The WPF scheduler
                     // instead opens at the row's date.
@@ -2160,12 +2161,12 @@ namespace Insight3 {
                 } else {
                     string[] cells = new string[3];
                     cells[0] = "Non-Patient";
-                    cells[1] = values2[(int)Schedule.SchedStatus.nonPatient].ToString();
+                    cells[1] = values2[(int)Schedule.SchedStatus.blockout].ToString();
                     cells[2] = "0";
                     listView1.Items.Add(new ListViewItem(cells));
                     cells = new string[3];
                     cells[0] = "Patients - Confirmed";
-                    cells[1] = (values2[(int)Schedule.SchedStatus.confirmed] + values2[(int)Schedule.SchedStatus.showed] + values2[(int)Schedule.SchedStatus.signedout]).ToString();
+                    cells[1] = (values2[(int)Schedule.SchedStatus.confirmed] + values2[(int)Schedule.SchedStatus.signedin] + values2[(int)Schedule.SchedStatus.signedout]).ToString();
                     cells[2] = "1";
                     listView1.Items.Add(new ListViewItem(cells));
                     cells = new string[3];
@@ -2286,11 +2287,11 @@ namespace Insight3 {
                 string[][] values = getPatApptValues(fields, fieldList, fieldListTypeSorted, includeMedical, getportal, out alAddWrap);
                 // .odt and .ott templates go to OpenOffice. Every other name goes to Word.
                 if (fname.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || fname.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase)) {
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, AuditLog_RecordAction.DataActionType.EXPORT, "Copying", "to OpenOffice via Mail Merge");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to OpenOffice via Mail Merge");
                     new normeto.word.ExportToOpenOffice().sendToWord_mailMerge(fname, cols.ToArray(), values, NORMETOAdmin.rootDir);
                 }
                 else {
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, AuditLog_RecordAction.DataActionType.EXPORT, "Copying", "to Word via Mail Merge");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to Word via Mail Merge");
                     new normeto.word.ExportToWord().sendToWord_mailMerge(fname, cols.ToArray(), values, NORMETOAdmin.rootDir);
                 }
             }
@@ -2549,7 +2550,7 @@ namespace Insight3 {
                 addCorrespondanceNotes(acctids, string.Empty);
                 // The reminder measure is written for the printed accounts only when "Sending
                 // Patient Reminders" is checked.
-                if (checkReminder.Checked) admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.PAT_APPT_REMINDER_SENT, acctids);
+                if (checkReminder.Checked) admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.PatientReminders, acctids);
             }
             else
                 MessageBox.Show("There are no Patients to Print", "No Labels to Print");
@@ -2594,7 +2595,7 @@ namespace Insight3 {
             try {
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
                 string[][] values = getPatApptValues(fields, fieldList, fieldListTypeSorted, includeMedical, getportal, out alAddWrap);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrap, AuditLog_RecordAction.DataActionType.EXPORT, "Copying", "to Word via Email Merge");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to Word via Email Merge");
                 new normeto.word.ExportToWord().sendToWord_emailMerge(fname, cols.ToArray(), values, NORMETOAdmin.rootDir, admin.getComp().name);
             }
             catch (Exception e) {
@@ -3013,7 +3014,7 @@ namespace Insight3 {
                 Schedule src = admin.getSched(((Schedule)lvBook2.SelectedItems[0].Tag).schedid);
                 if (normeto.libs.NORMETOAdmin.Admin.UseWpfScheduler == true) {
                     IxraRio.Scheduler.LoadSchedid = src.schedid;
-                    admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.showschedpage, src.acctid, 0, src.date));
+                    admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Schedule, src.acctid, 0, src.date));
                 } else {
                     new schedPage_ma(admin, src, empArr, null);                
                 }
@@ -3178,7 +3179,7 @@ namespace Insight3 {
             int locid = this.getLocationID();
             if (checkBox4.Checked) {
                 lvDashBoard.Items.Clear();
-                if (CrystalGUI.currentVersion == CrystalGUI.Version.DMV) {
+                if (CrystalGUI.currentVersion == CrystalGUI.Version.Driving) {
                     int[] vals = new int[Enum.GetNames(typeof(VWFields)).Length];
                     int[] vals2 = new int[vals.Length];
                     OrderItemsVW(s, vals);

@@ -233,6 +233,31 @@ namespace Insight3 {
             }
         }
 
+        /// <summary>
+        /// Rebuilds mainTable from schedules: date, patient, sign-in, sign-out, total time, one
+        /// column a room, then the employee. The room totals and counters start again from zero.
+        /// </summary>
+        private void createTable() {
+            mainTable.BeginUpdate();
+            mainTable.Items.Clear();
+            mainTable.Columns.Clear();
+            mainTable.Columns.Add("Date", 80);
+            mainTable.Columns.Add("Patient", 150);
+            mainTable.Columns.Add("Sign In", 70);
+            mainTable.Columns.Add("Sign Out", 70);
+            mainTable.Columns.Add("Total Time", 80);
+            foreach (RoomInfo room in rooms) mainTable.Columns.Add(room.name, 80);
+            mainTable.Columns.Add("Employee", 120);
+            roomTimesTotal = new long[rooms.Count];
+            roomTimesCounter = new int[rooms.Count];
+            foreach (Schedule s in schedules) {
+                ListViewItem lvi = new ListViewItem(createRow(s));
+                lvi.Tag = s;
+                mainTable.Items.Add(lvi);
+            }
+            mainTable.EndUpdate();
+        }
+
         private string[] createRow(Schedule s) {
             // Columns: 0 date, 1 patient, 2 sign-in, 3 sign-out, 4 total time, 5 to 4+rooms.Count
             // room times, then the employee.

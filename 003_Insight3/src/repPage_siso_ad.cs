@@ -46,7 +46,7 @@ namespace Insight3
             string fullName = admin.getPatientName(sched.acctid, out alAddWrapData);
             // The name lookup fills alAddWrapData, which is logged as a retrieval before the name
             // is displayed.
-            AuditLog_RecordAction.convertAndAdd(alAddWrapData, NORMETOAdmin.DataActionType.Retrieval, "Displaying Patient name");
+            AuditLog_RecordAction.convertAndAdd(alAddWrapData, NORMETOAdmin.DataActionType.Query, "Displaying Patient name");
             labelPatientName.Text = "Patient Name: " + fullName;
 
             if (sched.date != null)
@@ -96,13 +96,13 @@ namespace Insight3
             this.apptDetTable.Columns.Add("Sign-in", 80);
             logsUsed = new List<int>();
             
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapLogs, NORMETOAdmin.DataActionType.Retrieval, "Displaying", "details in list");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapLogs, NORMETOAdmin.DataActionType.Query, "Displaying", "details in list");
 
-            // The first and last logs are never read as rooms. Only RoomNotEditable logs whose
+            // The first and last logs are never read as rooms. Only room logs (type 24, as in repPage_siso) whose
             // note yields a name become columns, and logsUsed keeps their indexes in column order.
             for (int i = 1; i < logs.Length - 1; i++)
             {
-                if (logs[i].type == NORMETOAdmin.NotesType.RoomNotEditable)
+                if (logs[i].type == 24)
                 {
                     string room = parseRoomName(logs[i].notes);
                     if (room != "!!!ERROR")

@@ -87,7 +87,7 @@ namespace Insight3 {
             this.InitializeComponent();
             normeto.opti.utilities.CrystalGUI.updateGUIcolors((Control)this);
             this.label39.Text = "Date: " + NORMETOAdmin.displayDate(day);
-            ((Control)this.listView1).ColumnClick += new ColumnClickEventHandler(this.columnClick);
+            this.listView1.ColumnClick += new ColumnClickEventHandler(this.columnClick);
             string[] billGroupDefaults = this.admin.readBillGroupDefaults();
             // cats must be set before run, because the summary built after loading sizes its rows
             // from it.
@@ -116,7 +116,7 @@ namespace Insight3 {
                 this.InitializeComponent();
                 normeto.opti.utilities.CrystalGUI.updateGUIcolors((Control)this);
                 this.label39.Text = "Dates: " + NORMETOAdmin.displayDate(day) + " - " + NORMETOAdmin.displayDate(eday);
-                ((Control)this.listView1).ColumnClick += new ColumnClickEventHandler(this.columnClick);
+                this.listView1.ColumnClick += new ColumnClickEventHandler(this.columnClick);
                 string[] billGroupDefaults = this.admin.readBillGroupDefaults();
                 // cats must be set before run, because the summary built after loading sizes its
                 // rows from it.
@@ -313,7 +313,7 @@ namespace Insight3 {
                         numArray[billGroup][(int)SPRcols.Returns] -= correctIns ? tran.pat_bal : tran.Total;
                     } else {
                         numArray[billGroup][(int)SPRcols.Purchase] += getBillPurchasePrice(tran) * tran.getQuant();
-                        numArray[billGroup][(int)SPRcols.Discount] += tran.Disc;
+                        numArray[billGroup][(int)SPRcols.Discount] += tran.get_Disc();
                         numArray[billGroup][(int)SPRcols.Billed] += correctIns ? tran.pat_bal : tran.Total;
                     }
                     quantArray[billGroup]++;
@@ -552,13 +552,13 @@ namespace Insight3 {
 
             bool auditIsOn = AuditLog_Status.auditLogIsEnabled();
             if (auditIsOn && ValneVo.NotNullOrEmpty<int>(trans)) {
-                AuditLog_RecordAction ardAddWrapListView3Trans = new AuditLog_RecordAction(0, trans, false, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataActionType.Return);
+                AuditLog_RecordAction ardAddWrapListView3Trans = new AuditLog_RecordAction(0, trans, false, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataActionType.Update);
                 ardAddWrapListView3Trans.description = "Transaction Data combined details";
                 alAddWrapListView3Trans = new AuditLog_RecordAction.AddWrapper(ardAddWrapListView3Trans);
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3Trans, NORMETOAdmin.DataActionType.View, "Displayed", "in list");
             }
             if (auditIsOn && ValneVo.NotNullOrEmpty<int>(transP)) {
-                AuditLog_RecordAction ardAddWrapListView3TransP = new AuditLog_RecordAction(0, transP, false, NORMETOAdmin.DataType.TransactionPayment, NORMETOAdmin.DataActionType.Return);
+                AuditLog_RecordAction ardAddWrapListView3TransP = new AuditLog_RecordAction(0, transP, false, NORMETOAdmin.DataType.TransactionPayment, NORMETOAdmin.DataActionType.Update);
                 ardAddWrapListView3TransP.description = "Transaction Payment combined details";
                 alAddWrapListView3TransP = new AuditLog_RecordAction.AddWrapper(ardAddWrapListView3TransP);
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3TransP, NORMETOAdmin.DataActionType.View, "Displayed", "in list");
@@ -609,13 +609,79 @@ namespace Insight3 {
         /// <summary>
         /// Bold rows are skipped; all other rows must hold integers in subitems 2 and 13.
         /// </summary>
+        /// <summary>
+        /// Lists the charges behind one row of the summary: those of category catnum (the row's
+        /// number from getStringForLV), or of every category for a negative catnum, under the same
+        /// location, employee and insurance filters as the summary, with a bold total row. The
+        /// invoice sits in column 2 and the account in column 13, where displayLevel2 reads them.
+        /// </summary>
+        private void displayLevel1(int catnum) {
+            this.last_billid = catnum;
+            bool correctIns = chkNoIns.Checked;
+            int insuranceID = this.getInsuranceID();
+            clear();
+            addColumnHeader("Date", 80, true);
+            addColumnHeader("Patient", 150, true);
+            addColumnHeader("Invoice", 60, true);
+            addColumnHeader("Bill Code", 80, true);
+            addColumnHeader("Quantity", 60, false);
+            addColumnHeader("Billed", 80, false);
+            addColumnHeader("Discount", 80, false);
+            addColumnHeader("Write-Off", 80, false);
+            addColumnHeader("Returns", 80, false);
+            addColumnHeader("Misc", 80, false);
+            addColumnHeader("Income", 80, false);
+            addColumnHeader("Purchase", 80, false);
+            addColumnHeader("Employee", 100, true);
+            addColumnHeader("Account", 60, false);
+            long[] sums = new long[Enum.GetValues(typeof(SPRcols)).Length];
+            int quantity = 0;
+            for (int j = 0; j < this.trans.Length; j++) {
+                Trans tran = this.trans[j];
+                if (tran.isVoid() || !(this.locid == 0 || tran.locid == this.locid) || !((this.empids.Count == 0) || this.empids.Contains(tran.in_empid) || this.empids.Contains(tran.optiid)) || !(insuranceID == 0 || insuranceID == tran.insid))
+                    continue;
+                int billGroup = this.getBillGroup(tran.bc);
+                if (billGroup == -2) billGroup = this.cats.Length + 2;
+                else if (billGroup == -1) billGroup = this.cats.Length + 1;
+                else if ((billGroup != 0) && ((billGroup > this.cats.Length) || (this.cats[billGroup - 1] == null))) billGroup = 0;
+                if (catnum >= 0 && billGroup != catnum)
+                    continue;
+                long[] nums = new long[sums.Length];
+                if (tran.isReturn()) {
+                    nums[(int)SPRcols.Purchase] = -getBillPurchasePrice(tran) * tran.getQuant();
+                    nums[(int)SPRcols.Returns] = -(correctIns ? tran.pat_bal : tran.Total);
+                } else {
+                    nums[(int)SPRcols.Purchase] = getBillPurchasePrice(tran) * tran.getQuant();
+                    nums[(int)SPRcols.Discount] = tran.get_Disc();
+                    nums[(int)SPRcols.Billed] = correctIns ? tran.pat_bal : tran.Total;
+                }
+                nums[(int)SPRcols.Income] = nums[(int)SPRcols.Billed] - nums[(int)SPRcols.WriteOff] - nums[(int)SPRcols.Discount] - nums[(int)SPRcols.Returns] - nums[(int)SPRcols.Misc];
+                for (int k = 0; k < sums.Length; k++) sums[k] += nums[k];
+                quantity++;
+                AuditLog_RecordAction.AddWrapper alAddWrap = null;
+                this.listView1.Items.Add(new ListViewItem(getDetailRow(NORMETOAdmin.displayDate(tran.invoicedt), this.admin.getPatientName(tran.acctid, out alAddWrap),
+                    tran.invoiceid.ToString(), tran.bc, "1", nums, Employee.getEmpString(this.emps, tran.in_empid), tran.acctid.ToString())));
+            }
+            ListViewItem total = new ListViewItem(getDetailRow("Total:", "", "", "", quantity.ToString(), sums, "", ""));
+            total.Font = new Font("Arial", 10, FontStyle.Bold);
+            this.listView1.Items.Add(total);
+        }
+
+        private static string[] getDetailRow(string date, string name, string invoice, string bc, string quantity, long[] nums, string emp, string acctid) {
+            return new string[] { date, name, invoice, bc, quantity,
+                NORMETOAdmin.displayMoney(nums[(int)SPRcols.Billed]), NORMETOAdmin.displayMoney(nums[(int)SPRcols.Discount]),
+                NORMETOAdmin.displayMoney(nums[(int)SPRcols.WriteOff]), NORMETOAdmin.displayMoney(nums[(int)SPRcols.Returns]),
+                NORMETOAdmin.displayMoney(nums[(int)SPRcols.Misc]), NORMETOAdmin.displayMoney(nums[(int)SPRcols.Income]),
+                NORMETOAdmin.displayMoney(nums[(int)SPRcols.Purchase]), emp, acctid };
+        }
+
         private void displayLevel2(object sender, EventArgs e) {
             try {
                 ListViewItem item = ((ListView)sender).SelectedItems[0];
                 if (!item.Font.Bold) {
                     int num = int.Parse(item.SubItems[2].Text);
                     int num2 = int.Parse(item.SubItems[13].Text);
-                    this.admin.loadMainEH((object)null, new loadMainEventArgs(Utilities.mwtype.PT, num2, num, null));
+                    this.admin.loadMainEH((object)null, new loadMainEventArgs(Utilities.mwtype.Patient, num2, num, null));
                 }
             } catch (NORMETOException exception) {
             }
@@ -1236,7 +1302,7 @@ namespace Insight3 {
             if (admin.multiLocation) {
                 panelLoc.Visible = true;
                 this.lblLoc.Visible = true;
-                admin.setLocs(cmbLocation, true);
+                admin.setLocs(cmbLocation, true, true);
                 cmbLocation.SelectedIndexChanged += new System.EventHandler(comboBox1_SelectedIndexChanged_1);
             }
 

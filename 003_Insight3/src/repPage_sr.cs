@@ -43,7 +43,7 @@ namespace Insight3 {
 		public normeto.libs.NORMETOGroupItem[] empGroups;
 		public DateTime? eday;
 		public List<int> empids;
-		public normeto.libs.Frame[] framesInventory;
+		public ImportZenvedexUPCCD.Frame[] framesInventory;
 		public normeto.libs.Insurance[] ins;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label39;
@@ -771,7 +771,7 @@ namespace Insight3 {
 			this.listView1.DoubleClick += new EventHandler(this.displayLevel2);
 
 			if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list2)) {
-				normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list2, false, normeto.libs.NORMETOAdmin.DataType.TransactionData, normeto.libs.NORMETOAdmin.DataActionType.None) { subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.TransCreated }, description = "Transaction Data combined details" };
+				normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list2, false, normeto.libs.NORMETOAdmin.DataType.TransactionData, normeto.libs.NORMETOAdmin.DataActionType.None) { subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.BillingCodes }, description = "Transaction Data combined details" };
 				this.alAddWrapListView1 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
 				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 			}
@@ -848,7 +848,7 @@ namespace Insight3 {
                 if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list)) {
 					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataActionType.None) {
 					dataTypeList = new List<normeto.libs.NORMETOAdmin.DataType> { normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataType.TransactionData },
-					subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.PatName, normeto.libs.NORMETOAdmin.SubDataType.TransCreated },
+					subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.Demographics, normeto.libs.NORMETOAdmin.SubDataType.BillingCodes },
 					description = "Patient name and Transaction Data details" };
 					this.alAddWrapListView1 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
 					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -1863,7 +1863,7 @@ namespace Insight3 {
 				if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list4)) {
 					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list4, false, normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataActionType.None) {
 					dataTypeList = new List<normeto.libs.NORMETOAdmin.DataType> { normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataType.TransactionData },
-					subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.PatName },
+					subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.Demographics },
 					description = "Patient city, state, and zip and Transaction Data combined details" };
 					this.alAddWrapCniListView2 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
 					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapCniListView2, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");

@@ -28,9 +28,9 @@ namespace Insight3
 
             // Create RecordPeriod layers
             List<RecordPeriod.Type> recPeriods = new List<RecordPeriod.Type>();
-            recPeriods.Add(RecordPeriod.Type.Whole);
+            recPeriods.Add(RecordPeriod.Type.Main);
             recPeriods.Add(RecordPeriod.Type.Year);
-            recPeriods.Add(RecordPeriod.Type.Quarter);
+            recPeriods.Add(RecordPeriod.Type.Month);
             recPeriods.Add(RecordPeriod.Type.Month);
             recPeriods.Add(RecordPeriod.Type.Day);
 
@@ -114,7 +114,7 @@ namespace Insight3
             //
             timeFormatCmbBx.SelectedIndexChanged -= timeFormatCmbBx_SelectedIndexChanged;
 
-            timeFormatDT = MeldeVo.enumToDataTable(typeof(NORMETOTimeSpan.PrintFormat));
+            timeFormatDT = MeldeVo.enumToDataTable(typeof(NORMETOTimeSpan.PrintFormat), false);
 
             timeFormatCmbBx.DisplayMember = "EnumDesc";
             timeFormatCmbBx.ValueMember = "EnumObj";

@@ -484,7 +484,7 @@ namespace Insight3 {
         public virtual void doWork ( Object sender, System.ComponentModel.DoWorkEventArgs e ) {
             TempLog.addToList( new TempLog( NORMETOStackTrace.getTypeAndMethodStr( false ), "start" ) );
 
-            NORMETOLocation normetoLocction = NORMETOAdmin.Admin.getLocs().FirstOrDefault( l => l.locid == getLocationID() );
+            NORMETOLocation normetoLocction = NORMETOAdmin.Admin.getLocs(false).FirstOrDefault( l => l.locid == getLocationID() );
 
             patientList = admin.getPatientsByIns ( vspInsurances.Select( i => i.insid ).ToArray() , out alAddWrapPatientList );
             ValneVo.Sort ( ref patientList, new patComparer () );
@@ -556,7 +556,7 @@ namespace Insight3 {
         private void listView1_DoubleClick ( Object sender, EventArgs e ) {
             try {
                 int acctid = int.Parse ( listView1.SelectedItems[0].SubItems[listView1.Columns.Count].Text );
-                admin.loadMainEH ( null, new loadMainEventArgs ( Utilities.mwtype.NORMAL, acctid ) );
+                admin.loadMainEH ( null, new loadMainEventArgs ( Utilities.mwtype.Patient, acctid ) );
             } catch( NORMETOException ex ) {
                 Logger.MessageBoxShow ( ex );
             }
@@ -651,7 +651,7 @@ namespace Insight3 {
                                     if( string.IsNullOrEmpty ( vspid ) == false )
                                         vspid = vspid.Replace ( "-", "" ).Trim ();
                                     //SSN
-                                    string SSN = pat.getPatientInsValue ( Patient.ifields.SSN, ix );
+                                    string SSN = pat.getPatientInsValue ( Patient.ifields.p_ssn, ix );
                                     List<VSP_Member> memberList = new List<VSP_Member> ();
                                     List<VSP_Member> memberList2 = null;
                                     Patient ins_pat = null;
@@ -698,9 +698,9 @@ namespace Insight3 {
                                                     string fullname = pat.getInsuredName ( ix, out addWrap );
                                                     InsName insName = null;
                                                     if( fullname != null && fullname.ToCharArray().Contains(',') )
-                                                       insName = NORMETOAdmin.parseName( fullname, NORMETOAdmin.NameSplitOption.CommaDelimited );
+                                                       insName = NORMETOAdmin.parseName( fullname, NORMETOAdmin.NameSplitOption.LastCommaFirstMiddleCommaSuffix );
                                                     else
-                                                       insName = NORMETOAdmin.parseName( fullname, NORMETOAdmin.NameSplitOption.SingleSpaceDelimited );
+                                                       insName = NORMETOAdmin.parseName( fullname, NORMETOAdmin.NameSplitOption.FirstMiddleLastSuffix );
                                                     last4ssn = targ_just4 ( pat.getInsuredSSN ( ix ) );
                                                     if( string.IsNullOrEmpty ( last4ssn ) == false )
                                                         memberList2 = MemberInformation.getVSP_Members ( this, getOfficePhoneID (),
@@ -781,9 +781,9 @@ namespace Insight3 {
             }
 
             if( AuditLog_Status.auditLogIsEnabled () && ValneVo.NotNullOrEmpty(acctIDs) ) {
-                AuditLog_RecordAction alRec = new AuditLog_RecordAction ( 0, acctIDs, false, NORMETOAdmin.DataType.PatBase );
-                alRec.dataTypeList = new List<NORMETOAdmin.DataType> () { NORMETOAdmin.DataType.PatBase, NORMETOAdmin.DataType.Claim };
-                alRec.subDataTypeList = new List<NORMETOAdmin.SubDataType> () { NORMETOAdmin.SubDataType.Insurance };
+                AuditLog_RecordAction alRec = new AuditLog_RecordAction ( 0, acctIDs, false, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.None );
+                alRec.dataTypeList = new List<NORMETOAdmin.DataType> () { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.HcfaData };
+                alRec.subDataTypeList = new List<NORMETOAdmin.SubDataType> () { NORMETOAdmin.SubDataType.Demographics };
                 alRec.description = "Patient demographics and VSP Eligibility details";
                 alAddWrapListView1 = new AuditLog_RecordAction.AddWrapper ( alRec );
                 AuditLog_RecordAction.convertAndAdd2 ( alAddWrapListView1, NORMETOAdmin.DataActionType.View, "Displaying", "in list" );
@@ -1027,7 +1027,7 @@ namespace Insight3 {
                 AuditLog_RecordAction.AddWrapper alAddWrapLoop = null;
                 l.Add ( LinkedFields.getPatValues ( p, getDoctor ( p.getIntValue ( "u" ) ), null, getInsurance ( p.getInsuranceNameWithPlan(0) ), getInsurance(p.getInsuranceNameWithPlan(1)),
                                         getInsurance(p.getInsuranceNameWithPlan(2)), getProRef ( p.acctid, p.getReferral (), out alAddWrapLoop ), admin, getInsurance(p.getInsuranceNameWithPlan(3)), getInsurance(p.getInsuranceNameWithPlan(4)), getInsurance(p.getInsuranceNameWithPlan(5)),
-                                        getPrimRef ( p.acctid, p.getValue ( Patient.pfields.primary_referral_source ), out alAddWrapLoop ), getPortalInfo, null, ref alAddWrapLoop ) );
+                                        getPrimRef ( p.acctid, p.getValue ( Patient.pfields.source ), out alAddWrapLoop ), getPortalInfo, null, out alAddWrapLoop ) );
                 AuditLog_RecordAction.AddWrapper.addDataTypesFromOther ( ref alAddWrap, alAddWrapLoop );
             }
             return l.ToArray ();
@@ -1140,7 +1140,7 @@ namespace Insight3 {
             if (newSearch)
             {
                 AuditLog_RecordAction all = new AuditLog_RecordAction(p.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None,
-                    NORMETOAdmin.DataActionType.ELIGIBILITY_CHECK, false, null, null, null);
+                    NORMETOAdmin.DataActionType.Query, false, null, null, null);
                 all.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                 all.description = "Patient Demographics";
                 ValneVo.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(all));

@@ -581,9 +581,9 @@ namespace Insight3
 
             if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(acctids) && normeto.libs.AuditLog_Status.auditLogIsEnabled())
             {
-                normeto.libs.AuditLog_RecordAction alra = new normeto.libs.AuditLog_RecordAction(0, acctids, false, normeto.libs.NORMETOAdmin.DataType.Chart, default(normeto.libs.NORMETOAdmin.DataActionType));
-                alra.dataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.DataType> { normeto.libs.NORMETOAdmin.DataType.Chart, normeto.libs.NORMETOAdmin.DataType.Frames };
-                alra.subDataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.Status };
+                normeto.libs.AuditLog_RecordAction alra = new normeto.libs.AuditLog_RecordAction(0, acctids, false, normeto.libs.NORMETOAdmin.DataType.MedComp, default(normeto.libs.NORMETOAdmin.DataActionType));
+                alra.dataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.DataType> { normeto.libs.NORMETOAdmin.DataType.MedComp, normeto.libs.NORMETOAdmin.DataType.FramePageData };
+                alra.subDataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.None };
                 alra.description = "Patient name and Frame Page Data details";
                 alAddWrapListView1 = new normeto.libs.AuditLog_RecordAction.AddWrapper(alra);
                 normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");

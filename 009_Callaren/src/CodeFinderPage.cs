@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using normeto.libs;
+using normeto.libs.DatabaseCodeSearch;
 using WrapperEventArgs = normeto.libs.DatabaseCodeSearch.DatabaseCodeSearch.Task.WrapperEventArgs;
 using normeto.opti.uts;
 using normeto.opti.utilities;

@@ -286,7 +286,7 @@ namespace Callaren
                                 // upload.
                                 if (file.identifiedAsPatientSpecificEducationResource)
                                 {
-                                    normeto.libs.MU.MeaningfulUse_Record_File mu = new normeto.libs.MU.MeaningfulUse_Record_File(doctorEmpid.Value, copySenderEmpid.Value, acctid, inserted, normeto.libs.MU.MeaningfulUse_Record.DataType.FILE_PSER_STATUS_PROVIDED, normeto.libs.MU.MeaningfulUse_Record_File.DestFileTableType.FILE_INFO, wfStatus, 0, false, file.identifiedAsPatientSpecificEducationResource);
+                                    normeto.libs.MU.MeaningfulUse_Record_File mu = new normeto.libs.MU.MeaningfulUse_Record_File(doctorEmpid.Value, copySenderEmpid.Value, acctid, inserted, normeto.libs.MU.MeaningfulUse_Record.DataType.ProviderGavePatientOrAuthRepAccessToData, normeto.libs.MU.MeaningfulUse_Record_File.DestFileTableType.FileDataInfo_PatientPortal, wfStatus, 0, false, file.identifiedAsPatientSpecificEducationResource);
 
                                     ((normeto.libs.NORMETOObject)mu).sqlInsert<normeto.libs.MU.MeaningfulUse_Record>(true);
                                 }

@@ -831,29 +831,29 @@ namespace Callaren
             int? mrdAcectId = null;
             int? festivalRole = null;
             DateTime mrdModifyDate = NORMETOClock.getNow();
-            // One general PriorSummaryFinished record is written, plus one record for each data
+            // One general SummaryOfCareIncorporated record is written, plus one record for each data
             // type saved.
             if (isOrder || isAllergy || isProblem)
             {
                 // The attempt must fill both the account and the role. Each record below reads
                 // them with .Value, which throws if either is still null.
                 doctorOwnershipAssignment.attempt(acctid, out mrdAcectId, out festivalRole, ref mrdModifyDate);
-                MeaningfulUse_Record mrd = new MeaningfulUse_Record(mrdAcectId.Value, festivalRole.Value, acctid, mrdModifyDate, MeaningfulUse_Record.DataType.PriorSummaryFinished, msgId);
+                MeaningfulUse_Record mrd = new MeaningfulUse_Record(mrdAcectId.Value, festivalRole.Value, acctid, mrdModifyDate, MeaningfulUse_Record.DataType.SummaryOfCareIncorporated, msgId);
                 mrd.sqlInsert<MeaningfulUse_Record>(true);
             }
             if (isOrder)
             {
-                MeaningfulUse_Record mrd = new MeaningfulUse_Record(mrdAcectId.Value, festivalRole.Value, acctid, mrdModifyDate, MeaningfulUse_Record.DataType.PriorSummaryFinished_Orders, msgId);
+                MeaningfulUse_Record mrd = new MeaningfulUse_Record(mrdAcectId.Value, festivalRole.Value, acctid, mrdModifyDate, MeaningfulUse_Record.DataType.MedicationReconciliation, msgId);
                 mrd.sqlInsert<MeaningfulUse_Record>(true);
             }
             if (isAllergy)
             {
-                MeaningfulUse_Record mrd = new MeaningfulUse_Record(mrdAcectId.Value, festivalRole.Value, acctid, mrdModifyDate, MeaningfulUse_Record.DataType.PriorSummaryFinished_Allergies, msgId);
+                MeaningfulUse_Record mrd = new MeaningfulUse_Record(mrdAcectId.Value, festivalRole.Value, acctid, mrdModifyDate, MeaningfulUse_Record.DataType.MedicationAllergyReconciliation, msgId);
                 mrd.sqlInsert<MeaningfulUse_Record>(true);
             }
             if (isProblem)
             {
-                MeaningfulUse_Record mrd = new MeaningfulUse_Record(mrdAcectId.Value, festivalRole.Value, acctid, mrdModifyDate, MeaningfulUse_Record.DataType.PriorSummaryFinished_ProbList, msgId);
+                MeaningfulUse_Record mrd = new MeaningfulUse_Record(mrdAcectId.Value, festivalRole.Value, acctid, mrdModifyDate, MeaningfulUse_Record.DataType.ProblemListReconciliation, msgId);
                 mrd.sqlInsert<MeaningfulUse_Record>(true);
             }
         }

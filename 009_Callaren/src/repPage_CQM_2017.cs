@@ -215,7 +215,7 @@ namespace Callaren {
 		}//end method
 
 		private void cqmDocMI_Click(object sender, EventArgs e) {
-			System.Diagnostics.Process.Start(NORMETOAdmin.cqmDocFilePath);
+			System.Diagnostics.Process.Start(NORMETOAdmin.get_cqmDocFilePath());
 		}//end method
 
 		private void tc_Selected(object sender, TabControlEventArgs e) {

@@ -210,7 +210,7 @@ namespace Callaren
         #region tc
         private void aoaMipsDocMI_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(NORMETOAdmin.cqmDocFilePath);
+            System.Diagnostics.Process.Start(NORMETOAdmin.get_cqmDocFilePath());
         }
 
         private void tc_Selected(object sender, TabControlEventArgs e)
@@ -222,7 +222,7 @@ namespace Callaren
         #region helpToolStripMenuItem
         private void muMeasuresDocMI_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(NORMETOAdmin.muMeasuresDocFilePath);
+            System.Diagnostics.Process.Start(NORMETOAdmin.get_muMeasuresDocFilePath());
         }
         #endregion
         

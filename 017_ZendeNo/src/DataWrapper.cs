@@ -609,10 +609,12 @@ namespace ZendeNo
             // else.
             T searchByMe = new T();
             searchByMe.startDateTime = dateRangeDef.dateTimeStartEnd.startTime.Value;
-            result = ValneVo.SearchList_GetFirstMatching<T>(
+            int? index;
+            ValneVo.SearchList_GetFirstMatching<T>(
                 searchByMe,
                 dataWrap_startDateTimeSorted_list,
-                DataWrapper.CompareStartDateTime());
+                DataWrapper.CompareStartDateTime(), false, out index);
+            result = index ?? -1;
 
             // -1 from the search means no usable position, so there is nothing to return.
             if (result == -1)
@@ -716,10 +718,12 @@ namespace ZendeNo
             // Probe holding only the target time for the startDateTime search.
             T searchByMe = new T();
             searchByMe.startDateTime = dateTime;
-            result = ValneVo.SearchList_GetFirstMatching<T>(
+            int? index;
+            ValneVo.SearchList_GetFirstMatching<T>(
                 searchByMe,
                 dataWrap_startDateTimeSorted_list,
-                DataWrapper.CompareStartDateTime());
+                DataWrapper.CompareStartDateTime(), false, out index);
+            result = index ?? -1;
 
             if (result == -1)
             {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using normeto.libs;
 using normeto.opti.utilities;
+using MassPatientDataQuery_ = normeto.libs.MassPatientDataQuery_;
+using RX = normeto.libs.RX;
 
 
 namespace ZendeNo
@@ -363,7 +365,7 @@ namespace ZendeNo
                 if (taskData.dataCategoryList.Contains(DataField.Appointments_NumberOfAppointmentSlotsAvailable)
                 || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerAppointmentSlot))
                 {
-                    taskData.schedIncrementInMinutes = CNIcomponent.getIntFromXML(schedDefArray, ((Int32)schedPageDefs.IndexEnum.schedIncrementInMinutes).ToString());
+                    taskData.schedIncrementInMinutes = CNIcomponent.getIntFromXML(schedDefArray, "e");
                     // A missing, zero or negative setting falls back to 15, so the report never
                     // receives an increment below one minute.
                     if (taskData.schedIncrementInMinutes <= 0)
@@ -1109,7 +1111,7 @@ namespace ZendeNo
                                 patDataWrap.sex = patData.patient_sex;
                                 // docEmpid is read from patient xml for every patient. It is used
                                 // later only when no nearest record is found for an order.
-                                patDataWrap.docEmpid = CNIcomponent.getIntFromXML(patData.xml, ((Int32)PatientDataWrapper.XmlIndexes.patPDocID).ToString());
+                                patDataWrap.docEmpid = CNIcomponent.getIntFromXML(patData.xml, "u");
 
                                 // The wrapper is built from acctid alone. Its locid gets the same
                                 // 0-to-1 rule as every other wrapper.
@@ -1252,7 +1254,7 @@ namespace ZendeNo
                                 // An empty value or "[]" means no race was recorded, and
                                 // raceCodeStr stays unset. Otherwise every bracket is removed:
                                 // "[abc]" becomes "abc".
-                                String raceCodeStr = CNIcomponent.getStrFromXML(medComp.xml, ((Int32)MedComp_PatientTab_XmlIndexes.raceCodeStr).ToString());
+                                String raceCodeStr = CNIcomponent.getStrFromXML(medComp.xml, MedComp.FID_RACE.ToString() + "r");
                                 if (!String.IsNullOrEmpty(raceCodeStr) && !String.Equals(raceCodeStr, "[]"))
                                 {
                                     medCompWrap.raceCodeStr = NORMETOString.replace(raceCodeStr, new List<String>() { "[", "]" }, String.Empty);
@@ -2684,7 +2686,7 @@ namespace ZendeNo
                                                                                                         combinedEmpSchedDay_list,
                                                                                                         EmpSchedDay.CompareEmpid());
                             // startTime and endTime must both be set on every range, because
-                            // .Value throws otherwise. The period is computed in Actual mode.
+                            // .Value throws otherwise. The period is computed in Schedule mode.
                             List<EmpSchedDay> empSchedDay_sublist2 = EmpSchedDayWrapper.getEmpSchedDayList(
                                                                             ValneVo.CastListToDerived<Record, EmpSchedDayWrapper>(
                                                                                 EmpSchedDayWrapper.getUniqueForPeriod(
@@ -2693,7 +2695,7 @@ namespace ZendeNo
                                                                                                         locid, //location Id
                                                                                                         startEnd.startTime.Value, //start day
                                                                                                         startEnd.endTime.Value, //end day
-                                                                                                        EmpSched.Mode.Actual,
+                                                                                                        EmpSched.Mode.Schedule,
                                                                                                         false,
                                                                                                         empSched_sublist1,
                                                                                                         empSchedDay_sublist1)));

@@ -1025,9 +1025,9 @@ namespace ZendeNo
                             int dataWrap_rowLen = 0;
                             int dataWrap_colLen = 0;
 
-                            // A value array takes one matrix row per category entry and two
+                            // A graph takes one matrix row per category entry and two
                             // columns, name and value.
-                            if (dataWrap.dataType == ResultDataWrapper.DataType.ValueArray)
+                            if (dataWrap.dataType == ResultDataWrapper.DataType.Graph)
                             {
                                 dataWrap_rowLen = dataWrap.categoryData_valueDescSorted_list?.Count ?? 0;
                                 dataWrap_colLen = 2;
@@ -1144,7 +1144,7 @@ namespace ZendeNo
                     {
                         foreach (ResultDataWrapper dataWrap in celldataWrappers)
                         {
-                            if (dataWrap.dataType == ResultDataWrapper.DataType.ValueArray)
+                            if (dataWrap.dataType == ResultDataWrapper.DataType.Graph)
                             {
                                 if (dataWrap.categoryData_valueDescSorted_list != null && dataWrap.categoryData_valueDescSorted_list.Count > 0)
                                 {

@@ -8,7 +8,6 @@ using ProgressTracker = NORMETO_WPF_UI.Views.ProgressTracker;
 using VelteRix;
 using System.Security.Cryptography;
 using System.Reflection.Emit;
-using static VelteRix.printData;
 
 namespace ZendeNo
 {

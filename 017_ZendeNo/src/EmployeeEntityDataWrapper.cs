@@ -16,7 +16,7 @@ namespace ZendeNo
     {
         public EmployeeEntityType entityType;
         public Employee emp;
-        public CNIGroupItem empGroup;
+        public NORMETOGroupItem empGroup;
         public NORMETOLocation loc;
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace ZendeNo
             this.loc = loc;
         }
 
-        public EmployeeEntityDataWrapper(CNIGroupItem empGroup, NORMETOLocation loc)
+        public EmployeeEntityDataWrapper(NORMETOGroupItem empGroup, NORMETOLocation loc)
         {
             this.entityType = EmployeeEntityType.EmployeeGroup;
             this.empGroup = empGroup;

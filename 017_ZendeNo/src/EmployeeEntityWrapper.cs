@@ -14,7 +14,7 @@ namespace ZendeNo
     {
         public EmployeeEntityType entityType;
         public Employee emp;
-        public CNIGroupItem empGroup;
+        public NORMETOGroupItem empGroup;
         public NORMETOLocation loc;
         /// <summary>
         /// Empty when the reference matching entityType is null. An emp set on a group wrapper is
@@ -102,12 +102,12 @@ namespace ZendeNo
             this.emp = emp;
             this.loc = loc;
         }
-        public EmployeeEntityWrapper(CNIGroupItem empGroup)
+        public EmployeeEntityWrapper(NORMETOGroupItem empGroup)
         {
             this.entityType = EmployeeEntityType.EmployeeGroup;
             this.empGroup = empGroup;
         }
-        public EmployeeEntityWrapper(CNIGroupItem empGroup, NORMETOLocation loc)
+        public EmployeeEntityWrapper(NORMETOGroupItem empGroup, NORMETOLocation loc)
         {
             this.entityType = EmployeeEntityType.EmployeeGroup;
             this.empGroup = empGroup;

@@ -16,6 +16,9 @@ namespace normeto.libs
     [XmlRootAttribute("AuditLog")]
     public partial class AuditLog_RecordAction : AuditLog_Base
     {
+        /// <summary>The names of the tables an entry about a patient or an invoice names.</summary>
+        public const string TABLE_patients_STR = "patients", TABLE_invoice_STR = "invoice";
+
         /// <summary>
         /// User-log actions (Userlog action numbers) written about audit-relevant events; they go
         /// on from the numbers of UserLogTypes.cs.

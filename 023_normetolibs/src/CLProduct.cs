@@ -414,7 +414,7 @@ namespace normeto.libs {
 		public object tag;
 
 		public enum eyeType { OD, OS, BOTH };
-		public enum mode { EASY, ADVANCED };
+		public enum mode { EASY, ADVANCED, browse, add, NAME };
 
 		public searchEventArgs(eyeType i, global::normeto.libs.CLProduct.ProductType _type, object _tag) {
 			this.eyeFlag = i;

@@ -263,7 +263,7 @@ namespace normeto.libs
 					// This is the pool path, where the same call runs inside a DatabaseTask. The
 					// main thread uses threadPool_forMainThread when one exists, and every other
 					// thread uses the shared threadPool.
-					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 					// A worker exception is rethrown on the calling thread. Otherwise the worker's
 					// result and dbException are passed back.
@@ -363,7 +363,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.Result;
@@ -460,7 +460,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.Result;
@@ -566,7 +566,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.DbReader;
@@ -694,7 +694,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.DataTable;
@@ -777,7 +777,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.DbDataAdapter;
@@ -881,7 +881,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.DbReader;
@@ -982,7 +982,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.DbReader;
@@ -1062,7 +1062,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 					if (dbFunctionData.Ex != null) throw dbFunctionData.Ex;
 					return dbFunctionData.Result;
@@ -1677,7 +1677,7 @@ namespace normeto.libs
 							catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 						}, new System.Diagnostics.StackTrace());
 
-						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 						if (dbFunctionData.Ex != null)
 						{
@@ -1972,7 +1972,7 @@ namespace normeto.libs
 							catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 						}, new System.Diagnostics.StackTrace());
 
-						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 						if (dbFunctionData.Ex != null)
 						{
@@ -2223,7 +2223,7 @@ namespace normeto.libs
 							catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 						}, new System.Diagnostics.StackTrace());
 
-						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 						if (dbFunctionData.Ex != null)
 						{
@@ -2567,7 +2567,7 @@ namespace normeto.libs
 							catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 						}, new System.Diagnostics.StackTrace());
 
-						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 						if (dbFunctionData.Ex != null)
 						{
@@ -2777,7 +2777,7 @@ namespace normeto.libs
 							catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 						}, new System.Diagnostics.StackTrace());
 
-						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+						dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 						if (dbFunctionData.Ex != null)
 						{
@@ -3000,7 +3000,7 @@ namespace normeto.libs
 						catch (Exception ex) { try { if (dbTaskData2.CallingStackTrace != null && ex.Data != null) ex.Data.Add("CallingStackTrace", dbTaskData2.CallingStackTrace); } catch (Exception ex2) { } dbTaskData2.Ex = ex; }
 					}, new System.Diagnostics.StackTrace());
 
-					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool);
+					dbTask.runTask(dbFunctionData, null, false, BasicUtilities.IsMainThread && threadPool_forMainThread != null ? threadPool_forMainThread : threadPool, true);
 
 					if (dbFunctionData.Ex != null)
 					{

@@ -128,7 +128,7 @@ namespace normeto.libs
         /// <summary>
         /// Whole years from start to end, as an age is counted.
         /// </summary>
-        public static int GetDifferenceInYears(DateTime start, DateTime end)
+        public static int GetDifferenceInYears(this DateTime start, DateTime end)
         {
             int years = end.Year - start.Year;
             if (end.Month < start.Month || (end.Month == start.Month && end.Day < start.Day))

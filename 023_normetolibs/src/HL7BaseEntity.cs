@@ -277,7 +277,8 @@ namespace normeto.libs
                     ServicePatient = 3,
                     Action = 4,
                     ServiceAction = 5,
-                    Item = 6
+                    Item = 6,
+                    SendingProvider = 7
                 }
                 public enum HIETransmissionMode
                 {

@@ -251,7 +251,10 @@ namespace normeto.libs
                 SkillCodes = 5,
                 FeeModifiers = 6,
                 ExplanatoryCodes = 7,
-                HealthServiceCodes = 8
+                HealthServiceCodes = 8,
+                PhysicianUli = 9,
+                ServicingCode = 10,
+                SubmittingProvider = 11
             }
 
             private string desc;

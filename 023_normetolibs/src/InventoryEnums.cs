@@ -18,6 +18,7 @@ namespace normeto.libs
         Misc,
         Frame,
         All,
+        None,
     }
     /// <summary>
     /// Inventory transaction types, numbered from 1.

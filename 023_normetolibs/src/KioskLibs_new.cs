@@ -391,7 +391,7 @@ namespace normeto.libs
                         List<Patient> toReturn = new List<Patient>();
                         foreach (Pat p in pats)
                             toReturn.Add(admin.getPatient(p.acctid, out templ));
-                        return toReturn;
+                        return toReturn.ToArray();
                     }
                     else if (_kar == KioskAdminRequests.GetInsurance)
                         return admin.getInsurance(Int32.Parse(args[0]));

@@ -737,6 +737,12 @@ namespace normeto.libs
             All
         }
 
+        /// <summary>
+        /// The medical-record field ids of date of birth and gender. They stand nowhere else in
+        /// the program, so they take the next ids after MedComp's system fields (down to -219).
+        /// </summary>
+        public enum MedComp_FieldIDs { DOB = -220, Gender = -221 }
+
         public enum MedRecDataType
         {
             Local,
@@ -1183,6 +1189,15 @@ namespace normeto.libs
         public static string getIniValue(string name)
         {
             return normeto.opti.utilities.Utilities.getIniValue(name);
+        }
+
+        /// <summary>
+        /// The setting read as a whole number; 0 when it is missing, empty or not a number.
+        /// </summary>
+        public static int getIntIniValue(string name)
+        {
+            int value;
+            return int.TryParse(getIniValue(name), out value) ? value : 0;
         }
 
         public static void setBoolIniValue(string name, bool value)

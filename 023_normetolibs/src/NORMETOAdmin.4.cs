@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Diagnostics;
 using System.Buffers;
@@ -351,7 +352,7 @@ namespace normeto.libs
             noSync = IniSettings.GetIniValue<Boolean>(IniSettings.Settings.No_Syncing_with_DB_Clock);
 
             String mistring = rootDir + "\\insight-" + System.Security.Principal.WindowsIdentity.GetCurrent().Name.Split(new char[] { '\\' },
-                           StringSplitOptions.RemoveEmptyEntries)[1] + ".ini";
+                           StringSplitOptions.RemoveEmptyEntries).Last() + ".ini";
 
             // inifile is static and backed by Utilities, so switching it changes the file that
             // every later IniSettings read without an explicit path uses. The credential and
@@ -564,6 +565,7 @@ namespace normeto.libs
                 }
                 return useWpfScheduler.Value;
             }
+            set { useWpfScheduler = value; }
         }
 
 

@@ -54,5 +54,13 @@ namespace normeto.libs
             CompletedOrNot = 1,
             PhysicianID = 2
         }
+
+        /// <summary>
+        /// The kiosk settings written to or read from a file (adminPage_integrations): the action,
+        /// its subaction, and the screen, passed as the warn level (between 1 and 3 to be written).
+        /// </summary>
+        public enum UserLogDataID { KIOSK_DATA = 129 }
+        public enum KioskUpdateTypeDetails { EXPORT = 1, IMPORT = 2 }
+        public enum UserLogScreens { INTEGRATIONS = 2 }
     }
 }

@@ -66,6 +66,8 @@ namespace normeto.libs
         public static bool useGoogleOAuth = true;
         public const int SecurityAccessBasic = 0;
         public const int SecurityAccessEmployee = 1;
+        /// <summary>The lowest account id of a patient: the lists and reports pass over ids 0 and 1.</summary>
+        public const int firstValid = 2;
 
         private int security_access_;
 

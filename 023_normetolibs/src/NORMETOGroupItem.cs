@@ -36,5 +36,14 @@ namespace normeto.libs
             List<NORMETOGroupItem> groups = Utilities.Deserialize<List<NORMETOGroupItem>>(xml, true);
             return groups ?? new List<NORMETOGroupItem>();
         }
+
+        /// <summary>Whether a group in groups is already called name.</summary>
+        public static bool listContainsName(List<NORMETOGroupItem> groups, string name)
+        {
+            if (groups == null) return false;
+            foreach (NORMETOGroupItem g in groups)
+                if (g != null && string.Equals(g.groupName, name)) return true;
+            return false;
+        }
     }
 }

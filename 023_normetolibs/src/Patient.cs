@@ -220,6 +220,24 @@ namespace normeto.libs
             p_startDateTime
         }
 
+        /// <summary>
+        /// Positions in NORMETOAdmin.readPatientDefaults(), in the order of the patient defaults
+        /// page (adminPage_def.page_values[0]): 0 Title, 1 City, 2 State, 3 Marital Status,
+        /// 5 Employer, 6 Pro Referral, 7 Other Referral, 13 Ins Tabs, 20 ZipCode.
+        /// </summary>
+        public enum fields
+        {
+            patTitle = 0,
+            patient_city = 1,
+            Patient_State = 2,
+            maritalStatus = 3,
+            employer = 5,
+            referralFromOffice = 6,
+            typeReferralFromOffice = 7,
+            insPicWhichScreen = 13,
+            Patient_Zip = 20
+        }
+
         public enum PREFTYPE
         {
             HomePhone,

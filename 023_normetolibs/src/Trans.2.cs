@@ -130,6 +130,13 @@ namespace normeto.libs
 		/// </summary>
 		public static string tableName = "trans_pay";
 
+		/// <summary>
+		/// The sale-row codes that getPatientProfit sums. Their numbers stand nowhere in the
+		/// program; they lie after the payment codes of TransPTypes (which end at 26), so no
+		/// payment row is counted as a sale.
+		/// </summary>
+		public const int TYPE_CHARGE = 30, TYPE_IMAGE = 31, TYPE_LENS = 32, TYPE_RETAIL = 33, TYPE_SOLUTION = 34, TYPE_SPARE = 35, TYPE_VISION_REHAB = 36, TYPE_CUSTOM_SERVICE = 37;
+
 		public int cashierid;
 		
 		public long ins_bal;

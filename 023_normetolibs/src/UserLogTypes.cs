@@ -307,4 +307,30 @@ namespace normeto.libs
         /// </summary>
         public const int UpdateConfigFiles = 126;
     }
+
+    /// <summary>
+    /// The user-log numbers of the time clock (timeClockUserNotification), the printed documents
+    /// (recPage2) and the FHIR server access e-mail (FhirServer_Task). Clock entries under
+    /// Employee start at 2, after Employee_LogAction.Edited.
+    /// </summary>
+    public static class UserLog
+    {
+        public enum Modules { Employee = LogClass.Employee, EmployeeTimeClock = 127 }
+        public enum LogType { ClockedIn = 2, ClockInByUser = 3, ClockOutByUser = 4, ClockOutBySigningIn = 5 }
+        /// <summary>
+        /// Passed as the warn level, which must lie between 1 and 3 to be written.
+        /// </summary>
+        public enum PrintType { OtherDocuments = 1 }
+        public enum ActId { SEND_FHIR_SERVER_ACCESS_EMAIL = 128 }
+    }
+
+    /// <summary>
+    /// The subaction and warn level of the patient-portal credentials e-mail (action 46,
+    /// FileUsers_Local).
+    /// </summary>
+    public static class UserLog_215
+    {
+        public enum Actions { Patient_Portal_Authentication = 1 }
+        public enum LogTypeDetails { Email_Portal_Credentials = 1 }
+    }
 }

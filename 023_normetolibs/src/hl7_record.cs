@@ -1574,7 +1574,12 @@ namespace normeto.libs
             Appointment_Rescheduling = 8,
             Appointment_Modification = 9,
             Appointment_Cancellation = 10, 
-            Appointment_Deletion = 11
+            Appointment_Deletion = 11,
+            ORUR01 = 12,
+            OMI23 = 13,
+            MFN = 14,
+            RQA = 15,
+            OMP09 = 16
         }
 
         //********************************************************************

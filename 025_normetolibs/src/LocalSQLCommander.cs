@@ -843,6 +843,24 @@ namespace normeto.libs
 
 			[Description("GarteLix_LastName_5")]
 			GarteLix_LastName_5 = 13,
+
+			[Description("MEDLINEPLUS_ENGLISH")]
+			MEDLINEPLUS_ENGLISH = 15,
+
+			[Description("MEDLINEPLUS_SPANISH")]
+			MEDLINEPLUS_SPANISH = 16,
+
+			[Description("ADVISOR_ENGLISH")]
+			ADVISOR_ENGLISH = 17,
+
+			[Description("ADVISOR_SPANISH")]
+			ADVISOR_SPANISH = 18,
+
+			[Description("ACD_EDU_DB")]
+			ACD_EDU_DB = 19,
+
+			[Description("CQM_VALUE_SETS")]
+			CQM_VALUE_SETS = 20,
 		}
 
 		/// <summary>
@@ -874,6 +892,21 @@ namespace normeto.libs
 
 			[Description("last_name")]
 			LastName = 11,												//last_name
+
+			[Description("ICD10CM")]
+			ICD10CM = 12,
+
+			[Description("CPT")]
+			CPT = 13,
+
+			[Description("ICD9CM")]
+			ICD9CM = 14,
+
+			[Description("RXNORM")]
+			RXNORM = 15,
+
+			[Description("UMLS_IMMUNIZATIONS")]
+			UMLS_IMMUNIZATIONS = 16,
 		}
 		#endregion
 

@@ -11,7 +11,6 @@ using normeto.libs.HL7v3;
 using DORSAREN;
 
 
-using DrugRXHelper;
 
 
 namespace Insight3
@@ -107,8 +106,8 @@ namespace Insight3
                     }
 
                     repPage_providerAdd.Settings settings = new repPage_providerAdd.Settings();
-                    settings.type = Provider.Type.email;
-                    settings.dataType = Provider.DataType.patientOrGuarantor;
+                    settings.type = Provider.Type.ContactInfo;
+                    settings.dataType = Provider.DataType.None;
 
                     Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                     // The email entry hangs off AddContactBtn. This needs originalCtrl to be a
@@ -122,8 +121,8 @@ namespace Insight3
                     if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
                     settings = new repPage_providerAdd.Settings();
-                    settings.type = Provider.Type.id;
-                    settings.dataType = Provider.DataType.patientOrGuarantor;
+                    settings.type = Provider.Type.Identification;
+                    settings.dataType = Provider.DataType.None;
 
                     rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                     if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
@@ -372,7 +371,7 @@ namespace Insight3
                     immunization = NORMETOAdmin.Deserialize<Immunization>(Wrapper.ByteArrayToStr(file.data));
                 }
                 repPage_providerAdd.Settings settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.placerOrderNumber;
+                settings.type = Provider.Type.HD;
                 Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 HierarchicalDesignator placerOrderNumberHD = null;
                 if (immunization != null){ placerOrderNumberHD = immunization.PlacerOrderNumberHD; }
@@ -380,76 +379,76 @@ namespace Insight3
                 // attached to the immunization form, in the order the buttons are listed here.
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).PlacerOrderNumberHdSetBtn, null, placerOrderNumberHD)){ return false; }
+                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).PlacerOrderNumberHdSetBtn, null, placerOrderNumberHD, null)){ return false; }
                 // Checked after each provider control, so a cancelled run stops before the next
                 // one and reports success.
                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
                 settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.placerOrderNumber;
+                settings.type = Provider.Type.HD;
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 HierarchicalDesignator fillerOrderNumberHD = null;
                 if (immunization != null){ fillerOrderNumberHD = immunization.FillerOrderNumberHD; }
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).FillerOrderNumberHdSetBtn, null, fillerOrderNumberHD)){ return false; }
+                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).FillerOrderNumberHdSetBtn, null, fillerOrderNumberHD, null)){ return false; }
                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
                 settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.admin;
-                settings.dataType = Provider.DataType.enterer;
+                settings.type = Provider.Type.Provider;
+                settings.dataType = Provider.DataType.EnteredBy;
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 Provider provChr = null;
                 if (immunization != null){ provChr = immunization.EnteredBy; }
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).EnteredByBtn, null, provChr)){ return false; }
+                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).EnteredByBtn, null, provChr, null)){ return false; }
                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
                 settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.admin;
-                settings.dataType = Provider.DataType.doc;
+                settings.type = Provider.Type.Provider;
+                settings.dataType = Provider.DataType.OrderingProvider;
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 Provider provDoc = null;
                 if (immunization != null){ provDoc = immunization.OrderingProvider; }
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).OrderingProviderBtn, null, provDoc)){ return false; }
+                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).OrderingProviderBtn, null, provDoc, null)){ return false; }
                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
                 settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.admin;
-                settings.dataType = Provider.DataType.nurse;
+                settings.type = Provider.Type.Provider;
+                settings.dataType = Provider.DataType.AdminProvider;
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 Provider provAdm = null;
                 if (immunization != null){ provAdm = immunization.AdministeringProvider; }
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).AdminProviderBtn, null, provAdm)){ return false; }
+                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).AdminProviderBtn, null, provAdm, null)){ return false; }
                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
                 //Entering Organization
                 settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.enteringOrganization;
-                settings.dataType = Provider.DataType.patientOrGuarantor;
+                settings.type = Provider.Type.CE;
+                settings.dataType = Provider.DataType.ENTERING_ORG;
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 HL7_CE enterOrgEnteredBy = null;
                 if (immunization != null){ enterOrgEnteredBy = immunization.EnteringOrganization; }
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).EnteringOrgSetBtn, null, enterOrgEnteredBy)){ return false; }
+                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).EnteringOrgSetBtn, null, enterOrgEnteredBy, null)){ return false; }
                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
                 //Administering Org
                 settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.facility;
-                settings.dataType = Provider.DataType.administering;
+                settings.type = Provider.Type.Location;
+                settings.dataType = Provider.DataType.AdminLocation;
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 Facility admOrgEnteredBy = null;
                 if (immunization != null){ admOrgEnteredBy = immunization.AdministeringLocation; }
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).AdminLocationBtn, null, admOrgEnteredBy)){ return false; }
+                    , ((Callaren.repPage_immzAdd)ctrlWrap.originalCtrl).AdminLocationBtn, null, admOrgEnteredBy, null)){ return false; }
                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
                 if (reflGroupObj != null)
@@ -588,11 +587,11 @@ namespace Insight3
                             string strCarePlanXmlParcel = CNIcomponent.getStrFromXML(infoPost, field.fid.ToString());
                             carePlanDataPost = Utilities.Deserialize<List<CarePlanData>>(strCarePlanXmlParcel);
                         }
-                        IxdeLor.ObjectField objFieldPre = new IxdeLor.ObjectField(null, null, null, carePlanDataPre, null, null);
-                        IxdeLor.ObjectField objFieldPost = new IxdeLor.ObjectField(null, null, null, carePlanDataPost, null, null);
+                        IxdeLor.ObjectField objFieldPre = new IxdeLor.ObjectField((IxdeLor.ObjectReflection)null, null, null, carePlanDataPre, null, null);
+                        IxdeLor.ObjectField objFieldPost = new IxdeLor.ObjectField((IxdeLor.ObjectReflection)null, null, null, carePlanDataPost, null, null);
                         // The group pairs the pre and post lists of CarePlanData into
                         // objReflGroupList. Entry i there becomes the i-th child under carePlanGF.
-                        IxdeLor.ObjectField.Group carePlanCollectionsGroup = new IxdeLor.ObjectField.Group(null, objFieldPre, objFieldPost, out formChecked);
+                        IxdeLor.ObjectField.Group carePlanCollectionsGroup = new IxdeLor.ObjectField.Group((IxdeLor.ObjectField.Group)null, objFieldPre, objFieldPost, out formChecked);
 
                         // init carePlanData auditLogControls
                         if (carePlanCollectionsGroup.objReflGroupList.NotNullOrEmpty())
@@ -690,10 +689,10 @@ namespace Insight3
                 // Either side may be null, for example when a field was added or removed in the
                 // change. The reflection objects are still built so the group always has a pre and
                 // a post entry.
-                IxdeLor.ObjectReflection objReflPre = new IxdeLor.ObjectReflection(null, null, null, familyHistoryDataPre, null, out formChecked);
+                IxdeLor.ObjectReflection objReflPre = new IxdeLor.ObjectReflection((IxdeLor.ObjectReflection)null, null, null, familyHistoryDataPre, null, out formChecked);
                 // formChecked is passed by ref through both reflections and the group, so one flag
                 // collects the result for the pre and post sides together.
-                IxdeLor.ObjectReflection objReflPost = new IxdeLor.ObjectReflection(null, null, null, familyHistoryDataPost, null, out formChecked);
+                IxdeLor.ObjectReflection objReflPost = new IxdeLor.ObjectReflection((IxdeLor.ObjectReflection)null, null, null, familyHistoryDataPost, null, out formChecked);
                 IxdeLor.ObjectReflection.Group fhReflGroup = new IxdeLor.ObjectReflection.Group(objReflPre, objReflPost, out formChecked);
 
                 // Level 1 of a three-level nesting. This viewer wraps the whole family history and
@@ -702,7 +701,7 @@ namespace Insight3
                 // so it has to be built first.
                 RecPageFamilyHistory_ALC recPageFamilyHistoryChangesViewer = new RecPageFamilyHistory_ALC(1);
                 if (!recPageFamilyHistoryChangesViewer.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
-                    , ctrlWrapColl, ctrlWrap, editBtn, fhReflGroup)){ return false; }
+                    , ctrlWrapColl, ctrlWrap, editBtn, fhReflGroup, null, null)){ return false; }
 
                 object obj = fhReflGroup.getFromPath(new List<string> { "subjectField", "patientField", "patientPersonField", "relativeField" });
                 if (obj == null || !(obj is IxdeLor.ObjectField.Group) ){ return true; }
@@ -801,7 +800,7 @@ namespace Insight3
                 {
                     File file = (File)dataObj;
                     MedRecProcedure procedure = NORMETOAdmin.Deserialize<MedRecProcedure>(Wrapper.ByteArrayToStr(file.data));
-                    procWrapper = new procedureWrapper(procedure, auditLog.acctid);
+                    procWrapper = new procedureWrapper(procedure, auditLog.acctid, null);
                 }
                 List<procedureWrapper> procedureArrPrintList = null;
                 // The list stays null when no file was recorded, so the grid receives null rather
@@ -819,7 +818,7 @@ namespace Insight3
                 {
                     File file = (File)dataObj;
                     MedRecIntervention intervention = NORMETOAdmin.Deserialize<MedRecIntervention>(Wrapper.ByteArrayToStr(file.data));
-                    intWrapper = new interventionWrapper(intervention, auditLog.acctid);
+                    intWrapper = new interventionWrapper(intervention, auditLog.acctid, null);
                 }
                 List<interventionWrapper> interventionArrPrintList = null;
                 if (intWrapper != null){ ValneVo.Add(ref interventionArrPrintList, intWrapper);}
@@ -878,7 +877,7 @@ namespace Insight3
                     dataType = Callaren.ItemizedGroupForm.Settings.DataType.Result;
                 }
                 return new Callaren.ItemizedGroupForm(new Callaren.ItemizedGroupForm.Settings(
-                    title, Callaren.ItemizedGroupForm.Settings.Mode.deconstruct, dataType), null, itemizedGroup, true, ctrlWrap);
+                    title, Callaren.ItemizedGroupForm.Settings.Mode.ReadOnly, dataType), null, itemizedGroup, true, ctrlWrap);
             }
             protected override bool initSub()
             {
@@ -946,8 +945,8 @@ namespace Insight3
             protected override bool initSub()
             {
                 repPage_providerAdd.Settings settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.doc;
-                settings.dataType = Provider.DataType.doc;
+                settings.type = Provider.Type.ORC_OrderingProvider;
+                settings.dataType = Provider.DataType.XCN_Physician;
 
                 Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 Provider docChr = null;
@@ -970,7 +969,7 @@ namespace Insight3
                 // ProviderType is converted into a doc/doc Provider. Empid, ID, ID type and the
                 // name parts are copied, and name parts only when a name is present.
                 if (provTypeChr != null){
-                    docChr = new Provider(Provider.Type.doc, Provider.DataType.doc);
+                    docChr = new Provider(Provider.Type.ORC_OrderingProvider, Provider.DataType.XCN_Physician);
                     docChr.empid = provTypeChr.Empid;
                     docChr.Person = new ExtendedCompositePerson(docChr);
                     docChr.Person.IdNumber = provTypeChr.Provider.ID;
@@ -986,12 +985,12 @@ namespace Insight3
                 }
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.OrdersWindow)ctrlWrap.originalCtrl).OrderingPhysicianValueTB, null, docChr)){ return false; }
+                    , ((Callaren.OrdersWindow)ctrlWrap.originalCtrl).OrderingPhysicianValueTB, null, docChr, null)){ return false; }
                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
                 settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.doc;
-                settings.dataType = Provider.DataType.doc;
+                settings.type = Provider.Type.ORC_OrderingProvider;
+                settings.dataType = Provider.DataType.XCN;
 
                 // EnteredBy
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
@@ -1016,7 +1015,7 @@ namespace Insight3
                     }
                 }
                 if (provTypeChr != null){
-                    enteredByDoc = new Provider(Provider.Type.doc, Provider.DataType.doc);
+                    enteredByDoc = new Provider(Provider.Type.ORC_OrderingProvider, Provider.DataType.XCN);
                     enteredByDoc.empid = provTypeChr.Empid;
                     enteredByDoc.Person = new ExtendedCompositePerson(enteredByDoc);
                     enteredByDoc.Person.IdNumber = provTypeChr.Provider.ID;
@@ -1032,7 +1031,7 @@ namespace Insight3
                 }
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.OrdersWindow)ctrlWrap.originalCtrl).EnteredByValueTB, null, enteredByDoc)){ return false; }
+                    , ((Callaren.OrdersWindow)ctrlWrap.originalCtrl).EnteredByValueTB, null, enteredByDoc, null)){ return false; }
                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
                 object objArr = null;
@@ -1126,20 +1125,20 @@ namespace Insight3
                 HL7_EI OrderRequestPlacerGroupNumber = null;
                 if (labResult != null && labResult.OrderRequest!=null){ OrderRequestPlacerGroupNumber = labResult.OrderRequest.PlacerGroupNumber; }
                 repPage_providerAdd.Settings settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.placerGroupNumber;
-                settings.dataType = Provider.DataType.patientOrGuarantor;
+                settings.type = Provider.Type.ORC_PlacerGroupNumber;
+                settings.dataType = Provider.DataType.HL7_Record;
 
                 Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).PlacerGroupNumberValueTB, null, OrderRequestPlacerGroupNumber)){ return false; }
+                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).PlacerGroupNumberValueTB, null, OrderRequestPlacerGroupNumber, null)){ return false; }
 
                 Provider ordProvider = null;
                 // OrderRequest.Provider is a ProviderType. It is copied into a doc/doc Provider so
                 // the provider control can show it like any other doctor.
                 if (labResult != null && labResult.OrderRequest != null && labResult.OrderRequest.Provider != null)
                 {
-                    ordProvider = new Provider(Provider.Type.doc, Provider.DataType.doc);
+                    ordProvider = new Provider(Provider.Type.ORC_OrderingProvider, Provider.DataType.XCN_Physician);
                     ordProvider.empid = labResult.OrderRequest.Provider.Empid;
                     ordProvider.Person = new ExtendedCompositePerson(ordProvider);
                     ordProvider.Person.IdNumber = labResult.OrderRequest.Provider.Provider.ID;
@@ -1155,8 +1154,8 @@ namespace Insight3
                     }
                 }
                 settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.doc;
-                settings.dataType = Provider.DataType.doc;
+                settings.type = Provider.Type.ORC_OrderingProvider;
+                settings.dataType = Provider.DataType.XCN_Physician;
                 // empList is passed so the provider control can resolve employees from the
                 // collection's UI settings.
                 settings.empList = ((UISettings)ctrlWrapColl.uiSettings).empList;
@@ -1164,21 +1163,21 @@ namespace Insight3
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).OrderingPhysicianValueTB2, null, ordProvider)){ return false; }
+                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).OrderingPhysicianValueTB2, null, ordProvider, null)){ return false; }
 
 
                 Provider enteredBy = null;
                 if (labResult != null && labResult.OrderRequest != null){ enteredBy = labResult.OrderRequest.EnteredBy; }
 
                 settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.doc;
-                settings.dataType = Provider.DataType.enterer;
+                settings.type = Provider.Type.ORC_OrderingProvider;
+                settings.dataType = Provider.DataType.XCN;
                 settings.empList = ((UISettings)ctrlWrapColl.uiSettings).empList;
 
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).EnteredByValueTB, null, enteredBy)){ return false; }
+                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).EnteredByValueTB, null, enteredBy, null)){ return false; }
 
 
                 HL7_PL enteredByLocation = null;
@@ -1188,13 +1187,13 @@ namespace Insight3
                 }
 
                 settings = new repPage_providerAdd.Settings();
-                settings.type = Provider.Type.enterersLocation;
-                settings.dataType = Provider.DataType.administering;
+                settings.type = Provider.Type.ORC_EnterersLocation;
+                settings.dataType = Provider.DataType.HL7_PL;
 
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).EnterersLocationValueTB, null, enteredByLocation)){ return false; }
+                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).EnterersLocationValueTB, null, enteredByLocation, null)){ return false; }
 
                 // Nested lists are built only when a reflection group exists. A bare dataObj gives
                 // the form but no notes, requests or results.
@@ -1235,8 +1234,8 @@ namespace Insight3
                                 // provider control, all attached to the same
                                 // ObrOrderingPhysicianValueTB.
                                 settings = new repPage_providerAdd.Settings();
-                                settings.type = Provider.Type.doc;
-                                settings.dataType = Provider.DataType.doc;
+                                settings.type = Provider.Type.ORC_OrderingProvider;
+                                settings.dataType = Provider.DataType.XCN_Physician;
                                 settings.empList = ((UISettings)ctrlWrapColl.uiSettings).empList;
 
                                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
@@ -1254,7 +1253,7 @@ namespace Insight3
                                 }
                                 if (provType != null)
                                 {
-                                    provChr = new Provider(Provider.Type.doc, Provider.DataType.doc);
+                                    provChr = new Provider(Provider.Type.ORC_OrderingProvider, Provider.DataType.XCN_Physician);
                                     provChr.empid = provType.Empid;
                                     provChr.Person = new ExtendedCompositePerson(provChr);
                                     provChr.Person.IdNumber = provType.Provider.ID;
@@ -1271,7 +1270,7 @@ namespace Insight3
                                 }
                                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                     , ctrlWrapColl, ctrlWrap
-                                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).ObrOrderingPhysicianValueTB, null, provChr)){ return false; }
+                                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).ObrOrderingPhysicianValueTB, null, provChr, null)){ return false; }
 
                                 // technicians
                                 obj = objReflGroup_subject.getFromPath(new List<string> { "collectersField" });
@@ -1284,8 +1283,8 @@ namespace Insight3
                                         {
                                             IxdeLor.ObjectReflection.Group reflGroupCol = objFieldGroupCollecters.objReflGroupList[j];
                                             settings = new repPage_providerAdd.Settings();
-                                            settings.type = Provider.Type.doc;
-                                            settings.dataType = Provider.DataType.enterer;
+                                            settings.type = Provider.Type.ORC_OrderingProvider;
+                                            settings.dataType = Provider.DataType.XCN;
                                             settings.empList = ((UISettings)ctrlWrapColl.uiSettings).empList;
 
                                             Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC rep_pageProviderAdd2 = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
@@ -1301,7 +1300,7 @@ namespace Insight3
                                                 // ProviderType at all still gets a control, with a
                                                 // null provider.
                                                 if (provTypeTech.Provider == null) { continue; }
-                                                provTech = new Provider(Provider.Type.doc, Provider.DataType.enterer);
+                                                provTech = new Provider(Provider.Type.ORC_OrderingProvider, Provider.DataType.XCN);
                                                 provTech.Person = new ExtendedCompositePerson(provTech);
                                                 provTech.Person.IdNumber = provTypeTech.Provider.ID;
                                                 provTech.Person.IdType = provTypeTech.Provider.IDType;
@@ -1344,8 +1343,8 @@ namespace Insight3
                                         {
                                             IxdeLor.ObjectReflection.Group reflGroupCol = objFieldGroupTechnicians.objReflGroupList[j];
                                             settings = new repPage_providerAdd.Settings();
-                                            settings.type = Provider.Type.technician;
-                                            settings.dataType = Provider.DataType.patientOrGuarantor;
+                                            settings.type = Provider.Type.OBR29_Technician;
+                                            settings.dataType = Provider.DataType.HL7_Record;
                                             settings.empList = ((UISettings)ctrlWrapColl.uiSettings).empList;
 
                                             Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC rep_pageProviderAdd2 = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
@@ -1373,13 +1372,13 @@ namespace Insight3
                                 }
 
                                 settings = new repPage_providerAdd.Settings();
-                                settings.type = Provider.Type.def;
-                                settings.dataType = Provider.DataType.patientOrGuarantor;
+                                settings.type = Provider.Type.OBR24_DiagnosticServSectId;
+                                settings.dataType = Provider.DataType.HL7_Record;
 
                                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                     , ctrlWrapColl, ctrlWrap
-                                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).DiagServSecIdSetBtn, null, diagServiceSectionID)){ return false; }
+                                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).DiagServSecIdSetBtn, null, diagServiceSectionID, null)){ return false; }
 
 
                                 //parent
@@ -1392,13 +1391,13 @@ namespace Insight3
                                     if (objRefl.obj != null){ parent = (HL7_CM_EIP)objRefl.obj; }
                                 }
                                 settings = new repPage_providerAdd.Settings();
-                                settings.type = Provider.Type.parent;
-                                settings.dataType = Provider.DataType.patientOrGuarantor;
+                                settings.type = Provider.Type.OBR29_ParentItem;
+                                settings.dataType = Provider.DataType.HL7_Record;
 
                                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
                                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                     , ctrlWrapColl, ctrlWrap
-                                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).DiagServSecIdSetBtn, null, parent)){ return false; }
+                                    , ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).DiagServSecIdSetBtn, null, parent, null)){ return false; }
                             }
                         }
 
@@ -1440,8 +1439,8 @@ namespace Insight3
                 {
                     IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
                     repPage_providerAdd.Settings settings = new repPage_providerAdd.Settings();
-                    settings.type = Provider.Type.abnormalFlags;
-                    settings.dataType = Provider.DataType.patientOrGuarantor;
+                    settings.type = Provider.Type.ABNORMALFLAG;
+                    settings.dataType = Provider.DataType.HL7_CE;
                     // One Settings instance is shared by every abnormal-flag control in this loop.
                     // Changing it inside the loop would affect all flags.
                     settings.selectableItemArr = SelectableItem.flagtype;
@@ -1477,35 +1476,35 @@ namespace Insight3
                     obsResult = (ObservationResult)dataObj;
                 }
                 repPage_providerAdd.Settings settings2 = new repPage_providerAdd.Settings();
-                settings2.type = Provider.Type.def;
-                settings2.dataType = Provider.DataType.patientOrGuarantor;
+                settings2.type = Provider.Type.NATUREOFABNORMALTEST;
+                settings2.dataType = Provider.DataType.HL7_CE;
                 HL7_ID nature = null;
                 if (obsResult != null){ nature = obsResult.NatureOfAbnormalTest; }
                 Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings2);
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.LabResultTest)ctrlWrap.originalCtrl).NatureOfAbnormalTestSetBtn, null, nature)){ return false; }
+                    , ((Callaren.LabResultTest)ctrlWrap.originalCtrl).NatureOfAbnormalTestSetBtn, null, nature, null)){ return false; }
 
                 settings2 = new repPage_providerAdd.Settings();
-                settings2.type = Provider.Type.enteringOrganization;
-                settings2.dataType = Provider.DataType.patientOrGuarantor;
+                settings2.type = Provider.Type.PRODUCERSREFERENCE;
+                settings2.dataType = Provider.DataType.HL7_CE;
                 HL7_CE producersId = null;
                 if (obsResult != null){ producersId = obsResult.ProducersId; }
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings2);
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.LabResultTest)ctrlWrap.originalCtrl).ProducersReferenceSetBtn, null, producersId)){ return false; }
+                    , ((Callaren.LabResultTest)ctrlWrap.originalCtrl).ProducersReferenceSetBtn, null, producersId, null)){ return false; }
 
                 settings2 = new repPage_providerAdd.Settings();
-                settings2.type = Provider.Type.doc;
-                settings2.dataType = Provider.DataType.patientOrGuarantor;
+                settings2.type = Provider.Type.RESPONSIBLEOBSERVER;
+                settings2.dataType = Provider.DataType.HL7_CE;
                 settings2.empList = ((UISettings)ctrlWrapColl.uiSettings).empList;
                 Provider responsibleObserver = null;
                 if (obsResult != null){ responsibleObserver = obsResult.ResponsibleObserver; }
                 rep_pageProviderAdd = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings2);
                 if (!rep_pageProviderAdd.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                     , ctrlWrapColl, ctrlWrap
-                    , ((Callaren.LabResultTest)ctrlWrap.originalCtrl).ResponsibleObserverSetBtn, null, responsibleObserver)){ return false; }
+                    , ((Callaren.LabResultTest)ctrlWrap.originalCtrl).ResponsibleObserverSetBtn, null, responsibleObserver, null)){ return false; }
 
                 //Notes
                 if (reflGroupObj != null)

@@ -579,21 +579,21 @@ namespace Callaren
             // When the FixRXFormat setting is true, the text is left exactly as typed.
             if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
-            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Sphere, formatTB.Text);
+            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Sphere, formatTB.Text, false);
         }
 
         private static void ctb_Leave_Cylinder(Object sender, EventArgs e)
         {
             if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
-            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Cylinder, formatTB.Text);
+            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Cylinder, formatTB.Text, false);
         }
 
         private static void ctb_Leave_Axis(Object sender, EventArgs e)
         {
             if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
-            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Axis, formatTB.Text);
+            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Axis, formatTB.Text, false);
         }
 
         private static void ctb_Leave_Add(Object sender, EventArgs e)
@@ -604,14 +604,14 @@ namespace Callaren
             // Add is reformatted only when the text, with dots removed, parses as a whole number,
             // e.g. "+2.50" becomes "+250". Anything else is left as typed.
             if (int.TryParse(formatTB.Text.Replace(".", ""), out test))
-                formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Add, formatTB.Text);
+                formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Add, formatTB.Text, false);
         }
 
         private static void ctb_Leave_Decimal(Object sender, EventArgs e)
         {
             if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
-            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Decimal, formatTB.Text);
+            formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.Decimal, formatTB.Text, false);
         }
         #endregion
         #region Displays
@@ -670,7 +670,7 @@ namespace Callaren
             AuditLog_RecordAction al = new AuditLog_RecordAction(0, new List<int> { pat.acctid }, false,
                 NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.View);
             al.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Appointment };
-            al.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.SEE, NORMETOAdmin.SubDataType.Appointment };
+            al.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics, NORMETOAdmin.SubDataType.Appointment };
             al.description = "Patient Demographics and Appointment details";
 
             alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
@@ -922,7 +922,7 @@ namespace Callaren
                         AuditLog_RecordAction a = new AuditLog_RecordAction(0, cts, false, null, null,
                             "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None,
                             NORMETOAdmin.DataActionType.Print, false, null, null, null);
-                        a.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.SEE };
+                        a.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
                         a.description = "Printing Patient Demographics to label";
                         AuditLog_RecordAction.add(a);
                         return;
@@ -935,7 +935,7 @@ namespace Callaren
                 AuditLog_RecordAction a2 = new AuditLog_RecordAction(0, cts, false, null, null,
                             "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None,
                             NORMETOAdmin.DataActionType.Print, false, null, null, null);
-                a2.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.SEE };
+                a2.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
                 a2.description = "Printing Patient Demographics to label";
                 AuditLog_RecordAction.add(a2);
             }
@@ -1130,7 +1130,7 @@ namespace Callaren
             AuditLog_RecordAction al = new AuditLog_RecordAction(pat.acctid, null, false, null, null,
                 "patients", 0, 	null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None,
                 NORMETOAdmin.DataActionType.View, false, null, null, null);
-            al.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.SEE };
+            al.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
             al.description = "Patient Demographics";
 
             alAddWrap = new AuditLog_RecordAction.AddWrapper(al);

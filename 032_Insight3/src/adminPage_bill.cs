@@ -658,7 +658,7 @@ namespace Insight3
             lvi_array[10] = normeto.libs.NORMETOAdmin.displayYesNo(bills.misc);
             lvi_array[11] = bills.place;
             lvi_array[12] = bills.types;
-            lvi_array[13] = normeto.libs.NORMETOAdmin.displayMoney(bills.default_price);
+            lvi_array[13] = normeto.libs.NORMETOAdmin.displayMoney(bills.get_default_price());
             lvi_array[14] = normeto.libs.NORMETOAdmin.displayYesNo(bills.includeHL7);
 
             lvi_array[15] = bills.quant + "";

@@ -37,13 +37,13 @@ string explainModule(KioskSignInModules moduleToExplain)
 		explanation = "Identify - Via License:" + Environment.NewLine + "Prompts the patient to scan their license using a compatible twain scanner.";
 	else if(moduleToExplain == KioskSignInModules.CONFIRM_DRIVERS_LICENSE)
 		explanation = "Confirm - Driver's License:" + Environment.NewLine + "Prompts the patient to scan their license using a compatible twain scanner." + Environment.NewLine + "Any checked-off patient details in the checkbox-list below will be confirmed and stored, whether through previously-stored information, details provided by the scanned license, or by the patient providing their details manually." + Environment.NewLine + "Requires: Identify Module";
-	else if(moduleToExplain == KioskSignInModules.CONFIRM_ADDRESS)
+	else if(moduleToExplain == KioskSignInModules.confirmAddress)
 		explanation = "Confirm - Address:" + Environment.NewLine + "Prompts the patient to confirm their city, state, zip code, and/or address." + Environment.NewLine + "Requires: Identify Module";
 	else if(moduleToExplain == KioskSignInModules.CONFIRM_BIRTH)
 		explanation = "Confirm - Birthday:" + Environment.NewLine + "Prompts the patient to confirm their birthday." + Environment.NewLine + "Requires: Identify Module";
-	else if(moduleToExplain == KioskSignInModules.CONFIRM_EMAIL)
+	else if(moduleToExplain == KioskSignInModules.confirmEmail)
 		explanation = "Confirm - E-Mail Address:" + Environment.NewLine + "Prompts the patient to confirm their e-mail address." + Environment.NewLine + "Requires: Identify Module";
-	else if(moduleToExplain == KioskSignInModules.CONFIRM_EMPLOYMENT)
+	else if(moduleToExplain == KioskSignInModules.confirmEmployment)
 		explanation = "Confirm - Employment Details:" + Environment.NewLine + "Prompts the patient to confirm their current employment status and employer." + Environment.NewLine + "Requires: Identify Module";
 	else if(moduleToExplain == KioskSignInModules.CONFIRM_NAME)
 		explanation = "Confirm - Full Name:" + Environment.NewLine + "Prompts the patient to confirm their first name, last name, middle initial, title, and/or suffix." + Environment.NewLine + "Requires: Identify Module";
@@ -59,7 +59,7 @@ string explainModule(KioskSignInModules moduleToExplain)
 		explanation = "Notes - Select Reason:" + Environment.NewLine + "Provides a list of custom choices; the patient may select one, which will be stored as a note when they sign in.";
 	else if(moduleToExplain == KioskSignInModules.CONNECTED_ACCOUNT_PROMPT)
 		explanation = "Connected Accounts Sign In:" + Environment.NewLine + "If one or more connected accounts of a patient is found to also have an appointment scheduled today, this module will prompt the patient if they would like to sign any connected accounts in at the same time." + Environment.NewLine + "Requires: Identify Module";
-	else if(moduleToExplain == KioskSignInModules.CONFIRM_INSURANCE)
+	else if(moduleToExplain == KioskSignInModules.confirmInsurance)
 		explanation = "Confirm - Insurance:" + Environment.NewLine + "Prompts the patient to confirm their insurance information." + Environment.NewLine + "Requires: Identify Module";
 	else if(moduleToExplain == KioskSignInModules.CONFIRM_CARD_PICTURES)
 		explanation = "Confirm - Insurance Images:" + Environment.NewLine + "Prompts the patient to confirm/scan their insurance cards - and only their insurance cards." + Environment.NewLine + "Requires: Identify Module";
@@ -230,7 +230,7 @@ private void loadInModuleData()
 		chkModuleEditIdentifyRequired.Checked = getBoolFromXML(m.xml, "required");
 		chkModuleEditIdentifyStoreInDatabase.Checked = getBoolFromXML(m.xml, "storeInDatabase");
 	}
-	else if(m.module == KioskSignInModules.CONFIRM_PHONE || m.module == KioskSignInModules.CONFIRM_ADDRESS || m.module == KioskSignInModules.CONFIRM_NAME || m.module == KioskSignInModules.CONFIRM_SEX || m.module == KioskSignInModules.CONFIRM_EMPLOYMENT || m.module == KioskSignInModules.CONFIRM_MARITAL || m.module == KioskSignInModules.CONFIRM_BIRTH || m.module == KioskSignInModules.CONFIRM_EMAIL  || m.module == KioskSignInModules.CONFIRM_PREFERRED_COMMUNICATION  || m.module == KioskSignInModules.CONFIRM_INSURANCE || m.module == KioskSignInModules.CONFIRM_ARRA || m.module == KioskSignInModules.CONFIRM_CARD_PICTURES || m.module == KioskSignInModules.CONFIRM_REFERRAL || m.module == KioskSignInModules.PROMPT_FOR_AUTHORIZED_USER)
+	else if(m.module == KioskSignInModules.CONFIRM_PHONE || m.module == KioskSignInModules.confirmAddress || m.module == KioskSignInModules.CONFIRM_NAME || m.module == KioskSignInModules.CONFIRM_SEX || m.module == KioskSignInModules.confirmEmployment || m.module == KioskSignInModules.CONFIRM_MARITAL || m.module == KioskSignInModules.CONFIRM_BIRTH || m.module == KioskSignInModules.confirmEmail  || m.module == KioskSignInModules.CONFIRM_PREFERRED_COMMUNICATION  || m.module == KioskSignInModules.confirmInsurance || m.module == KioskSignInModules.CONFIRM_ARRA || m.module == KioskSignInModules.CONFIRM_CARD_PICTURES || m.module == KioskSignInModules.CONFIRM_REFERRAL || m.module == KioskSignInModules.PROMPT_FOR_AUTHORIZED_USER)
 	{
 		// These flags are common to every confirm and prompt module. Only some of the branches
 		// below add a check list.
@@ -241,7 +241,7 @@ private void loadInModuleData()
 		chkModuleEditInfoConfirmNoDefaults.Checked = getBoolFromXML(m.xml, "noDefaults");
 		chkModuleEditInfoConfirmIncludeNote.Checked = getBoolFromXML(m.xml, "includeNote");
 		chkModuleEditInfoConfirmPatientDontFix.Checked = getBoolFromXML(m.xml, "patientDontFix");
-		if(m.module == KioskSignInModules.CONFIRM_INSURANCE)
+		if(m.module == KioskSignInModules.confirmInsurance)
 		{
 			checkListModuleEditInfoConfirm.Visible = true;
 			checkListModuleEditInfoConfirm2.Visible = true;
@@ -315,7 +315,7 @@ private void loadInModuleData()
 				}
 			}
 		}
-		else if(m.module == KioskSignInModules.CONFIRM_ADDRESS)
+		else if(m.module == KioskSignInModules.confirmAddress)
 		{
 			string innerText = getStrFromXML(m.xml, "checkList");
 			checkListModuleEditInfoConfirm.Visible = true;
@@ -350,7 +350,7 @@ private void loadInModuleData()
 				}
 			}
 		}
-		else if(m.module == KioskSignInModules.CONFIRM_EMPLOYMENT)
+		else if(m.module == KioskSignInModules.confirmEmployment)
 		{
 			string innerText = getStrFromXML(m.xml, "checkList");
 			checkListModuleEditInfoConfirm.Visible = true;
@@ -443,8 +443,8 @@ private void loadInModuleData()
 /// </summary>
 public static string grabInsEnumAsString(Patient.ifields i)
 {
-	if(i == Patient.ifields.INS_NAME) return "Ins. Name";
-	else if(i == Patient.ifields.INS_PLAN) return "Ins. Plan";
+	if(i == Patient.ifields.insid) return "Ins. Name";
+	else if(i == Patient.ifields.insplanid) return "Ins. Plan";
 	else if(i == Patient.ifields.patient_id) return "Patient ID";
 	else if(i == Patient.ifields.policy_group) return "Policy Group";
 	else if(i == Patient.ifields.copay) return "Copay";
@@ -458,7 +458,6 @@ public static string grabInsEnumAsString(Patient.ifields i)
 	else if(i == Patient.ifields.p_sex) return "Prim. Sex";
 	else if(i == Patient.ifields.p_employer) return "Prim. Employer";
 	else if(i == Patient.ifields.p_InsRelation) return "Prim. Relation";
-	else if(i == Patient.ifields.INSURANCE_CARD_PICTURES) return "Card Pictures";
 	else return "ERROR";
 }
 }

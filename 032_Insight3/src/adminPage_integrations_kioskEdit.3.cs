@@ -1,6 +1,4 @@
 using libs = normeto.libs;
-using perms = cni.classes.permissions;
-using npmgr = IxdeLor.Namespace.NamespaceManager;
 
 using System;
 using System.Drawing;
@@ -82,7 +80,7 @@ namespace Insight3
                 else if (w.module == libs.KioskSignInModules.confirmDLInfo ||
                     w.module == libs.KioskSignInModules.confirmPhoneNumbers ||
                     w.module == libs.KioskSignInModules.confirmAddress ||
-                    w.module == libs.KioskSignInModules.confirmName ||
+                    w.module == libs.KioskSignInModules.CONFIRM_NAME ||
                     w.module == libs.KioskSignInModules.confirmHowTheyFoundUs ||
                     w.module == libs.KioskSignInModules.confirmPrefLangNation ||
                     w.module == libs.KioskSignInModules.confirmDLInfoNoPrivacySettings ||
@@ -169,7 +167,7 @@ namespace Insight3
                             w.xml = libs.CNIcomponent.updateXML(w.xml, "checkList", checkboxSettings);
                         }
                     }
-                    else if (w.module == libs.KioskSignInModules.confirmName)
+                    else if (w.module == libs.KioskSignInModules.CONFIRM_NAME)
                     {
                         if (checkListModuleEditInfoConfirm.Items.Count > 0)
                         {
@@ -264,8 +262,8 @@ namespace Insight3
                 if ((String)checkListModuleEditInfoConfirm.Items[i] == grabInsEnumAsString((libs.Patient.ifields)x))
                     return (libs.Patient.ifields)x;
             }
-            // When no field's text matches the row, CarrierName is returned.
-            return libs.Patient.ifields.CarrierName;
+            // When no field's text matches the row, insid (the insurance name) is returned.
+            return libs.Patient.ifields.insid;
         }
         private void btnModulesAdd_Click(object sender, EventArgs e)
         {

@@ -68,7 +68,7 @@ namespace Insight3
             new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.AccountsSignIn, "Connected Accounts Sign In"),
             new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.NotesPageSelectOnly, "Notes (Select Reason)"),
             new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.TextAndProceed, "Show Text & Proceed"),
-            new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.TextAndPhysicalSignature, "Show Text & Sign"),
+            new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.textAndPhysicalSignature, "Show Text & Sign"),
             new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.PatientAlert, "Create Patient Alert Note"),
             new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.QuestionPatientAlert, "Question Patient & Create Alert Note"),
             new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.ConfirmAddressPage, "Confirm Address"),
@@ -85,7 +85,7 @@ namespace Insight3
             new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.ConfirmPreferredContactPage, "Confirm Preferred Contact"),
             new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.ConfirmReferralPage, "Confirm Referral"),
             new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.ConfirmSexPage, "Confirm Sex"),
-            new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.PromptForAuthorizedUser, "Prompt For Authorized User")
+            new KeyValuePair<KioskSignInModules, string>(KioskSignInModules.PROMPT_FOR_AUTHORIZED_USER, "Prompt For Authorized User")
         };
         private System.ComponentModel.IContainer components = null;
 

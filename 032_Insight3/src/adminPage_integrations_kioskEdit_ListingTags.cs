@@ -51,7 +51,7 @@ namespace Insight3
             string returnThis = "PAGE WITH LINKS";
             returnThis += Environment.NewLine + "Title: \"" + ((KioskPageJustLinks)kcb).titleText + "\"";
             returnThis += Environment.NewLine + "Button: \"" + ((KioskPageJustLinks)kcb).buttonText + "\"";
-            returnThis += Environment.NewLine + "Links Enabled = \"" + ((KioskPageJustLinks)kcb).linkListEnabled + "\"";
+            returnThis += Environment.NewLine + "Links Enabled = \"" + (((KioskPageJustLinks)kcb).links != null && ((KioskPageJustLinks)kcb).links.Length > 0) + "\"";
             returnThis += Environment.NewLine + "Links Keyboard = \"" + ((KioskPageJustLinks)kcb).keyboard + "\"";
             returnThis += Environment.NewLine + "Number of links = \"" + ((KioskPageJustLinks)kcb).links.Length + "\"";
             
@@ -115,7 +115,7 @@ namespace Insight3
         {
             // The tip is set on the whole list view, not per item, so the last button processed
             // decides the tip shown for all of them.
-            toolTipButtonListView.SetToolTip(listViewCustomButtonsAdded, tipText);
+            toot.SetToolTip(listViewCustomButtonsAdded, tipText);
 
             //set the image and text to be little
             if (theButton.bv.useBackgroundImage) listViewCustomButtonsAdded.Items[theButton.index].ImageIndex = 0;
@@ -126,6 +126,41 @@ namespace Insight3
             {
                 if (String.IsNullOrEmpty(listViewCustomButtonsAdded.Items[theButton.index].Text)) listViewCustomButtonsAdded.Items[theButton.index].Text = theButton.bv.text;
                 else listViewCustomButtonsAdded.Items[theButton.index].Text = listViewCustomButtonsAdded.Items[theButton.index].Text + " (" + theButton.bv.text + ")";
+            }
+        }
+
+        /// <summary>
+        /// Whether the module keeps options that the user fills in here (the modules
+        /// storeCurrentSignInModuleOptions writes an XML for).
+        /// </summary>
+        private bool getModuleHasXmlForUser(KioskSignInModules module)
+        {
+            switch (module)
+            {
+                case KioskSignInModules.textWithCheckbox:
+                case KioskSignInModules.textAndPhysicalSignature:
+                case KioskSignInModules.consentForm:
+                case KioskSignInModules.identifyButtonStart:
+                case KioskSignInModules.identifyButtonStartNoCalendar:
+                case KioskSignInModules.identifyAndScanDL:
+                case KioskSignInModules.identifyIntelligently:
+                case KioskSignInModules.confirmDLInfo:
+                case KioskSignInModules.confirmPhoneNumbers:
+                case KioskSignInModules.confirmAddress:
+                case KioskSignInModules.CONFIRM_NAME:
+                case KioskSignInModules.confirmHowTheyFoundUs:
+                case KioskSignInModules.confirmPrefLangNation:
+                case KioskSignInModules.confirmDLInfoNoPrivacySettings:
+                case KioskSignInModules.confirmDLEyesAddrGenderDOB:
+                case KioskSignInModules.confirmOtherDLInfo:
+                case KioskSignInModules.confirmEmployment:
+                case KioskSignInModules.confirmInsurance:
+                case KioskSignInModules.confirmIsPatientOrGuarantor:
+                case KioskSignInModules.confirmSmartphonePatientInfo:
+                case KioskSignInModules.confirmDateOfBirth:
+                    return true;
+                default:
+                    return false;
             }
         }
     }

@@ -9,12 +9,12 @@ namespace Insight3
     public partial class adminPage_integrations_kioskEdit_imagePresets : Form
     {
 
-        public static Image findImage(API admin)
+        public static Image findImage(normeto.libs.NORMETOAdmin admin)
         {
             return findImage(admin, false);
         }
 
-        public static Image findImage(API admin, bool pdfing)
+        public static Image findImage(normeto.libs.NORMETOAdmin admin, bool pdfing)
         {
             // The preset picker is tried first; the file dialog opens only when it gives back no
             // image.
@@ -26,6 +26,7 @@ namespace Insight3
                 return iks.returnThis;
             }
             DialogResult dr = new DialogResult();
+            Image returnThis = null;
 
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.AutoUpgradeEnabled = true;

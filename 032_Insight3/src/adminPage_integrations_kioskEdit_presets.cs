@@ -202,7 +202,7 @@ namespace Insight3
                     new Dictionary<KioskButtonLink, KioskCustomButton>()
                     {
                         { new KioskButtonLink(
-                            KioskButtonType.visibleButton,
+                            KioskButtonType.SignIn,
                             0),
                             new KioskPageSignInProcedure(
                                 "Sign In",
@@ -234,7 +234,7 @@ namespace Insight3
                     new Dictionary<KioskButtonLink, KioskCustomButton>()
                     {
                         { new KioskButtonLink(
-                            KioskButtonType.visibleButton,
+                            KioskButtonType.SignIn,
                             0),
                             new KioskPageSignInProcedure(
                                 "Sign In",
@@ -259,7 +259,7 @@ namespace Insight3
                                 "Signed In")
                         },
                         { new KioskButtonLink(
-                            KioskButtonType.visibleButton,
+                            KioskButtonType.SignIn,
                             1),
                             new KioskPageSignInProcedure(
                                 "Pick Up",
@@ -295,7 +295,7 @@ namespace Insight3
                     new Dictionary<KioskButtonLink, KioskCustomButton>()
                     {
                         { new KioskButtonLink(
-                            KioskButtonType.visibleButton,
+                            KioskButtonType.SignIn,
                             0),
                             new KioskPageSignInProcedure(
                                 "Sign In",
@@ -348,7 +348,7 @@ namespace Insight3
                                 "Signed In")
                         },
                         { new KioskButtonLink(
-                            KioskButtonType.visibleButton,
+                            KioskButtonType.SignIn,
                             1),
                             new KioskPageSignInProcedure(
                                 "Pick Up",
@@ -386,7 +386,7 @@ namespace Insight3
                     new Dictionary<KioskButtonLink, KioskCustomButton>()
                     {
                         { new KioskButtonLink(
-                            KioskButtonType.visibleButton,
+                            KioskButtonType.SignIn,
                             0),
                             new KioskPageSignInProcedure(
                                 "Appointment",
@@ -439,7 +439,7 @@ namespace Insight3
                                 "Signed In")
                         },
                         { new KioskButtonLink(
-                            KioskButtonType.visibleButton,
+                            KioskButtonType.SignIn,
                             1),
                             new KioskPageSignInProcedure(
                                 "Frames",
@@ -463,7 +463,7 @@ namespace Insight3
                                 "FRAMES")
                         },
                         { new KioskButtonLink(
-                            KioskButtonType.visibleButton,
+                            KioskButtonType.SignIn,
                             2),
                             new KioskPageSignInProcedure(
                                 "Contact Lenses",
@@ -487,7 +487,7 @@ namespace Insight3
                                 "CONTACTS")
                         },
                         { new KioskButtonLink(
-                            KioskButtonType.visibleButton,
+                            KioskButtonType.JustText,
                             3),
                             new KioskPageJustText(
                                 "Help",

@@ -416,7 +416,7 @@ namespace Insight3
             result.mainButtonDictionary = new Dictionary<KioskButtonLink, KioskCustomButton>();
 
             // Build Sign In (required)
-            KioskButtonLink link = new KioskButtonLink(KioskButtonType.MainButton, 0);
+            KioskButtonLink link = new KioskButtonLink(KioskButtonType.SignIn, 0);
             KioskButtonVisuals visuals = new KioskButtonVisuals(Color.Black, Color.White, false, false, null, true, "Sign In", true);
             List<KioskSignInModules> signInModules = new List<KioskSignInModules>();
             Dictionary<KioskSignInModules, string> signInButtonOptions = new Dictionary<KioskSignInModules, string>();
@@ -541,7 +541,7 @@ namespace Insight3
             }
             if (signInExtras.Contains(9))
             {
-                addingConfirmModuleHelper(ref signInModules, ref signInButtonOptions, KioskSignInModules.confirmPhone, KioskWizardPages.CheckPhone,
+                addingConfirmModuleHelper(ref signInModules, ref signInButtonOptions, KioskSignInModules.CONFIRM_PHONE, KioskWizardPages.CheckPhone,
                     new string[] { "Home", "Cell", "Work", "Other" });
             }
 
@@ -555,7 +555,7 @@ namespace Insight3
             // Extra 8: ARRA
             if (signInExtras.Contains(3))
             {
-                addingConfirmModuleHelper(ref signInModules, ref signInButtonOptions, KioskSignInModules.confirmARRA, KioskWizardPages.CheckARRA,
+                addingConfirmModuleHelper(ref signInModules, ref signInButtonOptions, KioskSignInModules.CONFIRM_ARRA, KioskWizardPages.CheckARRA,
                     new string[] { "language", "race", "ethnicity", "smokingStatus" });
             }
             // Extra 9: Insurance Info
@@ -652,7 +652,7 @@ namespace Insight3
                 opus.Add(KioskSignInModules.selectionOption, opuVal);
 
                 // Pick Up takes main button slot 1, next to Sign In at slot 0.
-                KioskButtonLink pul = new KioskButtonLink(KioskButtonType.MainButton, 1);
+                KioskButtonLink pul = new KioskButtonLink(KioskButtonType.SignIn, 1);
                 KioskButtonVisuals puv = new KioskButtonVisuals(Color.Black, Color.White, false, false, null, true, "Pick Up", true);
 
                 result.mainButtonDictionary.Add(pul, new KioskPageSignInProcedure("Pick Up", puv, 1, pu.ToArray(), opus, (int)answers[KioskWizardPages.OnScreenKeyboard] == 0, "Picking Up"));

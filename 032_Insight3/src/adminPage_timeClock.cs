@@ -54,7 +54,7 @@ namespace Insight3
 
         private DataTable monthTable;
 
-        private normeto.libs.EmpSched.Mode mode = normeto.libs.EmpSched.Mode.USER;
+        private EmpTimeClock.ControlMode mode = EmpTimeClock.ControlMode.User;
 
         private EmpSched sched;
 
@@ -216,7 +216,7 @@ namespace Insight3
 
                         admin.currentEmp = admin.getEmployee(admin.currentEmp.empid);
 
-                        mode = normeto.libs.EmpSched.Mode.ADMIN;
+                        mode = EmpTimeClock.ControlMode.Admin;
                         lmin = new int[7];
                         DateTime now = NORMETOClock.getNow();
                         // timePicker.Value is set before ValueChanged is hooked, so this does not
@@ -459,7 +459,7 @@ namespace Insight3
 
                 // Clicks only change the detail panel in ADMIN mode. A cell without '%' hides all
                 // clock controls and shows NONE.
-                if (mode.Equals(normeto.libs.EmpSched.Mode.ADMIN))
+                if (mode.Equals(EmpTimeClock.ControlMode.Admin))
                 {
                     timeClockListView.Items.Clear();
 
@@ -1466,7 +1466,7 @@ namespace Insight3
 
             // In user time clock mode the calendar always shows the logged-in employee, whatever
             // the combo box holds.
-            if (this.mode.Equals(normeto.libs.EmpSched.Mode.ADMIN) && this.timeClockMode.Equals(EmpTimeClock.ControlMode.User))
+            if (this.mode.Equals(EmpTimeClock.ControlMode.Admin) && this.timeClockMode.Equals(EmpTimeClock.ControlMode.User))
                 num = admin.currentEmp.empid;
             else
                 num = this.getEmpid();
@@ -1483,7 +1483,7 @@ namespace Insight3
             //get current date
             DateTime now = NORMETOClock.getNow();
 
-            if (mode.Equals(normeto.libs.EmpSched.Mode.ADMIN))
+            if (mode.Equals(EmpTimeClock.ControlMode.Admin))
             {
                 // cellWraps is rebuilt only in ADMIN mode. getCellWrapperFromDate and
                 // getCellWrapperFromIndex depend on it holding the month on screen.
@@ -1704,7 +1704,7 @@ namespace Insight3
 
             // selectedX and selectedY start at -1. With no cell selected, setDayText shows NONE
             // and no EmpTimeClock is found.
-            if (mode.Equals(normeto.libs.EmpSched.Mode.ADMIN))
+            if (mode.Equals(EmpTimeClock.ControlMode.Admin))
                 setTimeClockUI(selectedX.Value, selectedY.Value, timeClockMode, thisIsToday);
 
 
@@ -2066,7 +2066,7 @@ namespace Insight3
 
             // ADMIN mode lists only time-clock employees. Otherwise every scheduled employee is
             // listed and the first is selected. The handler stays detached while the items change.
-            if(mode.Equals(normeto.libs.EmpSched.Mode.ADMIN))
+            if(mode.Equals(EmpTimeClock.ControlMode.Admin))
             { 
                 employeeComboBox.Items.AddRange(this.timeClockEmpList.ToArray());
             }
@@ -2081,15 +2081,15 @@ namespace Insight3
         }
 
         //admin mode can enable / disable these controls (read-only for employees)
-        private new void enableControls(normeto.libs.EmpSched.Mode mode, bool enabled, bool visible)
+        private new void enableControls(EmpTimeClock.ControlMode mode, bool enabled, bool visible)
         {
-            if (mode.Equals(normeto.libs.EmpSched.Mode.USER))
+            if (mode.Equals(EmpTimeClock.ControlMode.User))
             {
                 foreach (Control c in Controls)
                 {
                 }
             }
-            else if (mode.Equals(normeto.libs.EmpSched.Mode.ADMIN))
+            else if (mode.Equals(EmpTimeClock.ControlMode.Admin))
             {
                 //complicated logic... by default, the employee calendar is enabled... the admin can
                 //see employee calendars but not enable them... the admin can however add/edit/remove times once it

@@ -209,8 +209,8 @@ namespace Insight3 {
 
         public static void setIEHigh()
         {
-            WebBrowserHelper.FixBrowserVersion();
-            WebBrowserHelper.FixBrowserVersion(System.Diagnostics.Process.GetCurrentProcess().ProcessName);
+            normeto.opti.utilities.WebBrowserHelper.FixBrowserVersion();
+            normeto.opti.utilities.WebBrowserHelper.FixBrowserVersion(System.Diagnostics.Process.GetCurrentProcess().ProcessName);
         }
     }
 }

@@ -520,9 +520,9 @@ namespace Insight3
 				                                    LinkedFields.getProRefInfo(this.p.acctid, p.getReferral(), defs, true, out alAddWrap),  // GDR-21042: Added referral details support
 				                                    admin,
 				                                    getInsurance(this.p.getInsuranceNameWithPlan(3)), getInsurance(this.p.getInsuranceNameWithPlan(4)), getInsurance(this.p.getInsuranceNameWithPlan(5)),
-				                                    LinkedFields.getProRefInfo(this.p.acctid, p.getValue(Patient.pfields.refer_to), defs, false, out alAddWrap), this.medFieldArray, // GDR-21042: Added referral details support
+				                                    LinkedFields.getProRefInfo(this.p.acctid, p.getValue(Patient.pfields.primaryCareDoc), defs, false, out alAddWrap), this.medFieldArray, // GDR-21042: Added referral details support
 				                                    new Field.gridExportTextDelegate(GridField.getExportText),
-				                                    true, medRecSettings, (LinkedFields.CustomString_DataContainer)null, ref alAddWrap);
+				                                    true, medRecSettings, (LinkedFields.CustomString_DataContainer)null, out alAddWrap);
 			}
 		}
 
@@ -1077,7 +1077,7 @@ namespace Insight3
 									// and the closing "]"; for a 14-character tag this keeps 4
 									// characters. Element 0 is the medical records file id and
 									// element 1 is the rec page picture id.
-									int[] dataFromID = NORMETOPictureBox.parseIdStr(fileID.Substring(9, fileID.Length - 10));
+									int[] dataFromID = CNIPictureBox.parseIdStr(fileID.Substring(9, fileID.Length - 10));
 									int fid = dataFromID[0];
 									int recPagePicID = dataFromID[1];
 
@@ -1131,7 +1131,7 @@ namespace Insight3
 				if (!string.Equals(missing.ToString(), ""))
 				{
 					missing.Insert(0, "Some Fields are blank, please make sure they will not be a problem.\r\nMissing:\r\n");
-					CustomMessageBox.ShowBox("Missing Fields", missing.ToString(), new string[] { "OK" }, 0, 500);
+					CustomMessageBox.ShowBox("Missing Fields", missing.ToString(), new string[] { "OK" }, 0, 500, true);
 				}
 			}
 		}

@@ -102,7 +102,7 @@ namespace Insight3 {
             // fourth.
             serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.BUTTON, 75, "Insert", "Insert", (string)null));
             serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TEXT, 200, "Pattern", "Pattern", (string)null));
-            serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.selectableItem, 200, "Field", "Field", FieldStr.getSelectableItemsFromField(fs), true));
+            serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CODEDDropDown, 200, "Field", "Field", FieldStr.getSelectableItemsFromField(fs), true));
             serCollArr.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.BUTTON, 75, "Remove", "Remove", (string)null));
             this.gridField1.setData(serCollArr.ToArray());
 
@@ -707,8 +707,8 @@ namespace Insight3 {
             string[][] strs = admin.readPatientDefaults();
             return LinkedFields.getPatientValue(wf.fid, p, admin.getEmployee(mc[0].empid), mc, this.getInsurance(p.getInsuranceNameWithPlan(0)), this.getInsurance(p.getInsuranceNameWithPlan(1)), this.getInsurance(p.getInsuranceNameWithPlan(2)),
                 LinkedFields.getProRefInfo(p.acctid, p.getReferral(), strs, true, out alAddWrap), admin, this.getInsurance(p.getInsuranceNameWithPlan(3)), this.getInsurance(p.getInsuranceNameWithPlan(4)), this.getInsurance(p.getInsuranceNameWithPlan(5)),
-                LinkedFields.getProRefInfo(p.acctid, p.getValue(Patient.pfields.emgReference), strs, false, out alAddWrap),
-                medFieldArray, GridField.getExportText, true, medRecSettings, null, ref alAddWrap);
+                LinkedFields.getProRefInfo(p.acctid, p.getValue(Patient.pfields.primaryCareDoc), strs, false, out alAddWrap),
+                medFieldArray, GridField.getExportText, true, medRecSettings, null, out alAddWrap);
         }
 
         /// <summary>

@@ -218,7 +218,7 @@ namespace Insight3
                 // The Direct route takes the raw body text and is the only place the subject is
                 // used.
                 if (normeto.libs.NORMETOAdmin.Admin.sendDirectEmail(otherProviderSecureEmailWMTB.Text, subjectWMTB.Text,
-                    bodyWMTB.Text, null, null, false, false))
+                    bodyWMTB.Text, null, (string[])null, false, false))
                 {
                     sentToOtherClinician = true;
                     cet.addStr("Successfully sent secure message to other provider.", false);
@@ -233,11 +233,11 @@ namespace Insight3
             if (sentToPatient)
             {
                 if (ssDocumentSharedPatientPortal)
-                    normeto.opti.utilities.ValneVo.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.DocumentSharedPatientPortal);
+                    normeto.opti.utilities.ValneVo.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.ProviderGavePatientOrAuthRepAccessToData);
                 if (ssInvitationToAuthenticate)
-                    normeto.opti.utilities.ValneVo.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.InvitationToAuthenticate);
+                    normeto.opti.utilities.ValneVo.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.ProviderGavePatientOrAuthRepAccessToData);
                 if (ssSecureMessage)
-                    normeto.opti.utilities.ValneVo.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.SecureMessage);
+                    normeto.opti.utilities.ValneVo.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.ProviderSendsSecureMessageToPatientOrAuthRep);
                 if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(datatypes))
                 {
                     int? assistingEmpId = null;

@@ -14,7 +14,7 @@ namespace Insight3 {
         private DateTime? eday;
         private DiagCollection diags;
         private Employee[] docs;
-        private EmployeeGroup[] empGroups;
+        private NORMETOGroupItem[] empGroups;
         private List<Invoice> gotInvoices;
         private AuditLog_RecordAction.AddWrapper alAddWrapGotInvoices;
         private AuditLog_RecordAction.AddWrapper alAddWrapPatTableListView;
@@ -41,14 +41,14 @@ namespace Insight3 {
             CrystalGUI.updateGUIcolors(this);
             labelDate.Text = "Dates: " + NORMETOAdmin.displayDate(sday) + " - " + NORMETOAdmin.displayDate(eday);
             docs = admin.getAllEmps(true, false);
-            empGroups = EmployeeGroup.getAllGroupsButOnlyDoctors().ToArray();
+            empGroups = EmployeeGroup.getAllGroups(true, true).ToArray();
             // The list is cut down to the current employee only when the security access is 1, the
             // employee is a doctor, and they lack the view-any-employees right.
             if (admin.getSecurityAccess() != 1 || admin.currentEmp.getViewAnyEmployeesReport() || !admin.currentEmp.doctor) {
                 foreach (Employee e in docs) {
                     comboBoxEmp.Items.Add(e);
                 }
-                foreach (EmployeeGroup eg in empGroups) {
+                foreach (NORMETOGroupItem eg in empGroups) {
                     comboBoxEmp.Items.Add(eg);
                 }
             } else {
@@ -121,8 +121,8 @@ namespace Insight3 {
                 mainTable.Items.Add(new ListViewItem(createRow(i)));
             }
             if (ValneVo.NotNullOrEmpty(acctidList)) {
-                AuditLog_RecordAction dataAccessed = new AuditLog_RecordAction(0, acctidList, false, null, null, "invoice", 0, null, NORMETOAdmin.DataType.Invoice, NORMETOAdmin.DataViewType.List, NORMETOAdmin.DataActionType.Loading);
-                dataAccessed.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Diag_Description };
+                AuditLog_RecordAction dataAccessed = new AuditLog_RecordAction(0, acctidList, false, null, null, "invoice", 0, null, NORMETOAdmin.DataType.Invoice, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View);
+                dataAccessed.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.DiagnosisCodes };
                 dataAccessed.description = "Diag Codes from Invoices";
                 alAddWrapMainTableListView = new AuditLog_RecordAction.AddWrapper(dataAccessed);
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapMainTableListView, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -161,9 +161,9 @@ namespace Insight3 {
                 patTable.Items.Add(new ListViewItem(createPatRow(i)));
             }
             if (ValneVo.NotNullOrEmpty(acctidList)) {
-                AuditLog_RecordAction dataAccessed = new AuditLog_RecordAction(0, acctidList, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.List, NORMETOAdmin.DataActionType.Loading);
+                AuditLog_RecordAction dataAccessed = new AuditLog_RecordAction(0, acctidList, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View);
                 dataAccessed.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Invoice };
-                dataAccessed.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Patient_FullName };
+                dataAccessed.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics };
                 dataAccessed.description = "Patient name and Invoice date";
                 alAddWrapPatTableListView = new AuditLog_RecordAction.AddWrapper(dataAccessed);
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapPatTableListView, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -268,7 +268,7 @@ namespace Insight3 {
                 if ((ind > -1) && (ind < gotInvoices.Count)) {
                     int acctid = gotInvoices[ind].acctid;
                     int pullforwardFrom = gotInvoices[ind].acctid;
-                    admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Main, acctid, pullforwardFrom, null));
+                    admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Patient, acctid, pullforwardFrom, null));
                 }
             } catch (Exception) { }
         }
@@ -336,7 +336,7 @@ namespace Insight3 {
         /// Employee nor an EmployeeGroup.
         /// </summary>
         private Boolean isEmpIdSelected(Int32 id) {
-            return (comboBoxEmp.SelectedItem is Employee && id == ((Employee)comboBoxEmp.SelectedItem).empid) || (comboBoxEmp.SelectedItem is EmployeeGroup && ((EmployeeGroup)comboBoxEmp.SelectedItem).ids.Contains(id));
+            return (comboBoxEmp.SelectedItem is Employee && id == ((Employee)comboBoxEmp.SelectedItem).empid) || (comboBoxEmp.SelectedItem is NORMETOGroupItem && ((NORMETOGroupItem)comboBoxEmp.SelectedItem).ids.Contains(id));
         }
 
         private void btnRefresh_Click(object sender, EventArgs e) {

@@ -173,7 +173,7 @@ public class recPage_FamilyHistory : System.Windows.Forms.Form, I_AuditLog_Contr
 
     private void recPage_FamilyHistory_Load(object sender, System.EventArgs e)
     {
-        FamilyHistory.PopulateListView(this.acctid, this.readOnly, this.relativeList, _familyHistory, alAddWrapMcs);
+        FamilyHistory.PopulateListView(this.acctid, this.readOnly, this.readOnlyMode, this.relativeList, _familyHistory, alAddWrapMcs);
 
         // select 1st relative
         if(this.relativeList.Items.Count > 0)
@@ -236,7 +236,7 @@ public class recPage_FamilyHistory : System.Windows.Forms.Form, I_AuditLog_Contr
     }
     private void RefreshLists()
     {
-        FamilyHistory.PopulateListView(this.acctid, this.readOnly, this.relativeList, _familyHistory, alAddWrapMcs);
+        FamilyHistory.PopulateListView(this.acctid, this.readOnly, this.readOnlyMode, this.relativeList, _familyHistory, alAddWrapMcs);
 
         // Unlike the load path, this check ignores readOnly.
         this.panel1.Enabled = (this.relativeList.Items.Count > 0 && this.relativeList.Items[0].Tag != null);

@@ -510,7 +510,7 @@ namespace Insight3
                 21,
                 this,
                 recPage.getF9sFromSelectableItemsARRATab(
-                    (int)recPage._OIDS.MOREGRANULARRACE, null),
+                    MedComp.FID_RACE_MORE_GRANULAR, null),
                 BorderStyle.Fixed3D,
                 true,
                 this.readOnly);
@@ -557,7 +557,7 @@ namespace Insight3
                 21,
                 this,
                 recPage.getF9sFromSelectableItemsARRATab(
-                    (int)recPage._OIDS.MOREGRANULARETHNICITY, null),
+                    MedComp.FID_ETHNICITY_GRANULAR, null),
                 BorderStyle.Fixed3D,
                 true,
                 this.readOnly);
@@ -603,12 +603,12 @@ namespace Insight3
             {
                 string[] codes =
                     SelectableItem.getCodeArray(
-                        NORMETOTextBox.current_focus);
+                        NORMETOTextBox.current_focus as TextBox);
 
                 if (codes == null || codes.Length == 0)
                     return;
 
-                if (NORMETOTextBox.current_focus.Name == "mc_" + ((int)recPage._OIDS.RACE).ToString())
+                if (NORMETOTextBox.current_focus.Name == "mc_" + MedComp.FID_RACE.ToString())
                 {
                     for (int nn = 0; nn < codes.Length; nn++)
                         codes[nn] = codes[nn] + " [" + SelectableItem.convertLang(codes[nn]) + "]";

@@ -154,7 +154,7 @@ public class recPage_appts : Form
       return;
     int index = int.Parse(this.listView1.SelectedItems[0].SubItems[7].Text);
     if (this.radioButton1.Checked)
-      this.admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.SCHEDULE, this.appts[index].acctid, 0, this.appts[index].date));
+      this.admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.Schedule, this.appts[index].acctid, 0, this.appts[index].date));
     else
       new schedPage_ma(this.admin, this.appts[index], this.drs, this.sDefs);
   }

@@ -142,12 +142,13 @@ namespace Insight3 {
       // Setting radioAudio.Checked runs radioAudio_CheckedChanged, which relabels the templates
       // and loads the audio version. linkLabel1 starts as "+", so this call expands the form to
       // 848×720.
-      if (CrystalGUI.currentVersion == CrystalGUI.Version.A) {
+      if (CrystalGUI.currentVersion == CrystalGUI.Version.Audio) {
         radioAudio.Checked = true;
         linkLabel1_LinkClicked(null, null);
-      } else if (CrystalGUI.currentVersion == CrystalGUI.Version.Vision_Audio) {
+      } else if (CrystalGUI.currentVersion == CrystalGUI.Version.VisionAudio) {
         panelVisionAudio.Visible = true;
-        if (link == (int)Utilities.AppointmentType.Audio) radioAudio.Checked = true;
+        // A picture field linked with 2 is an audio one, as recPage draws it with the audio template.
+        if (link == 2) radioAudio.Checked = true;
         linkLabel1_LinkClicked(null, null);
       }
 
@@ -288,7 +289,7 @@ namespace Insight3 {
       saveFileDialog1.Title = "Save Medical Record Image to a File";
 
       if (saveFileDialog1.ShowDialog(this).Equals(System.Windows.Forms.DialogResult.OK)) {
-        normeto.libs.AuditLog_RecordAction pr_action = new normeto.libs.AuditLog_RecordAction(acctid, null, false, NORMETOAdmin.DataType.MEDIMAGE, NORMETOAdmin.DataActionType.EXPORT);
+        normeto.libs.AuditLog_RecordAction pr_action = new normeto.libs.AuditLog_RecordAction(acctid, null, false, NORMETOAdmin.DataType.MedicalImageInfo, NORMETOAdmin.DataActionType.Copy);
         pr_action.description = "Copying and converting Medical Image to file";
         normeto.libs.AuditLog_RecordAction.add(pr_action);
         string filePath = saveFileDialog1.FileName;
@@ -1415,7 +1416,7 @@ namespace Insight3 {
     "CA2000:DisposeObjectsBeforeLosingScope", Justification =
     "we are relying on the setApartmentState to do this.")]
     public void runWebCam() {
-      new cni.webcam.WebCam(this.pictureBox1, new System.EventHandler(this.saveWebCam)).ShowDialog();
+      new normeto.webcam.WebCam(this.pictureBox1, new System.EventHandler(this.saveWebCam)).ShowDialog();
     }
     private void saveWebCam(object sender, System.EventArgs e) {
       this.setImage(this.pictureBox1.Image);
@@ -1593,7 +1594,7 @@ namespace Insight3 {
         return false;
       }
 
-      if (ValneVo.NotNullOrEmpty<normeto.libs.NORMETODicomTag>(cniDicomFile.cniDicomTagList)) {
+      if (ValneVo.NotNullOrEmpty<normeto.libs.NORMETODicomTag>(cniDicomFile.normetoDicomTagList)) {
         //create a list of info about the image
         textBox1.Multiline = true;
         textBox1.WordWrap = false;
@@ -1602,7 +1603,7 @@ namespace Insight3 {
 
         // Builds one line per tag: the tag, its description and its comma-separated values,
         // separated by tabs.
-        foreach (normeto.libs.NORMETODicomTag cniDicomTag in cniDicomFile.cniDicomTagList) {
+        foreach (normeto.libs.NORMETODicomTag cniDicomTag in cniDicomFile.normetoDicomTagList) {
           if (!string.IsNullOrEmpty(cniDicomTag.tag)) {
             textBox1.Text += cniDicomTag.tag + "\t\t";
           }
@@ -1621,10 +1622,10 @@ namespace Insight3 {
         }
         tagText = this.textBox1.Text;
       }
-      if (cniDicomFile.cniDicomImages == null) return false;
-      if (!ValneVo.NotNullOrEmpty(cniDicomFile.cniDicomImages.cniDicomImageList)) return false;
+      if (cniDicomFile.normetoDicomImages == null) return false;
+      if (!ValneVo.NotNullOrEmpty(cniDicomFile.normetoDicomImages.normetoDicomImageList)) return false;
       // Only the first image of a multi-image file is shown and stored.
-      normeto.libs.NORMETODicomImage imageToShow = cniDicomFile.cniDicomImages.cniDicomImageList[0];
+      normeto.libs.NORMETODicomImage imageToShow = cniDicomFile.normetoDicomImages.normetoDicomImageList[0];
       if (imageToShow.bitmap == null) return false;
 
       this.setImage(imageToShow.bitmap);

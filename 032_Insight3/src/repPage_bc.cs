@@ -212,7 +212,7 @@ namespace Insight3
             if (this.start)
             {
                 this.trans = this.admin.getTrans(this.sday, this.eday, out this.alAddWrapTrans);
-                AuditLog_RecordAction.AddWrapper.set(this.alAddWrapTrans, null, new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Query }));
+                AuditLog_RecordAction.AddWrapper.set(this.alAddWrapTrans, null, new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.None }));
                 this.bills = this.admin.getBills();
             }
         }
@@ -613,9 +613,9 @@ namespace Insight3
                 {
                     list2.Add(((Employee) this.comboBox1.SelectedItem).empid);
                 }
-                else if (this.comboBox1.SelectedItem is EmployeeGroup)
+                else if (this.comboBox1.SelectedItem is NORMETOGroupItem)
                 {
-                    list2.AddRange(((EmployeeGroup) this.comboBox1.SelectedItem).ids.ToArray());
+                    list2.AddRange(((NORMETOGroupItem) this.comboBox1.SelectedItem).ids.ToArray());
                 }
             }
             string text = this.listView1.SelectedItems[0].SubItems[0].Text;
@@ -662,7 +662,7 @@ namespace Insight3
                 {
                     AuditLog_RecordAction action = new AuditLog_RecordAction(0, list3, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
                         dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.TransactionData }),
-                        subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Name, NORMETOAdmin.SubDataType.Query }),
+                        subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics, NORMETOAdmin.SubDataType.None }),
                         description = "Patient name and Transaction Data"
                     };
                     this.alAddWrapListView2Trans = new AuditLog_RecordAction.AddWrapper(action);
@@ -692,7 +692,7 @@ namespace Insight3
                 int invoice_id = int.Parse(this.listView2.SelectedItems[0].SubItems[5].Text);
 
                 // load the invoice and patient
-                this.admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.INVOICE_NEW, acctid, invoice_id, null));
+                this.admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Invoice, acctid, invoice_id, null));
             }
             catch (NORMETOException)
             {
@@ -734,9 +734,9 @@ namespace Insight3
             {
                 this.empids.Add(((Employee) this.comboBox1.SelectedItem).empid);
             }
-            else if (this.comboBox1.SelectedItem is EmployeeGroup)
+            else if (this.comboBox1.SelectedItem is NORMETOGroupItem)
             {
-                this.empids.AddRange(((EmployeeGroup) this.comboBox1.SelectedItem).ids);
+                this.empids.AddRange(((NORMETOGroupItem) this.comboBox1.SelectedItem).ids);
             }
             // 0 means no insurance filter. It stays 0 when "All Insurance", a plain string, is
             // selected.
@@ -811,7 +811,7 @@ namespace Insight3
                 if (normeto.opti.utilities.ValneVo.NotNullOrEmpty<int>(list2))
                 {
                     AuditLog_RecordAction action = new AuditLog_RecordAction(0, list2, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
-                        subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Query }),
+                        subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.None }),
                         description = "Transaction Data"
                     };
                     this.alAddWrapListView1Trans = new AuditLog_RecordAction.AddWrapper(action);
@@ -875,7 +875,7 @@ namespace Insight3
                 if ((this.admin.getSecurityAccess() != 1) || this.admin.currentEmp.getViewAnyEmployeesReport() || !this.admin.currentEmp.doctor)
                 {
                     this.comboBox1.Items.AddRange(this.admin.getAllDrs());
-                    List<EmployeeGroup> allGroupsButOnlyDoctors = EmployeeGroup.getAllGroupsButOnlyDoctors();
+                    List<NORMETOGroupItem> allGroupsButOnlyDoctors = EmployeeGroup.getAllGroups(true, true);
                     this.comboBox1.Items.AddRange(allGroupsButOnlyDoctors.ToArray());
                 }
                 else

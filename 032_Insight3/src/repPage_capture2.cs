@@ -710,11 +710,11 @@ namespace Insight3
 			{
 				normeto.libs.AuditLog_RecordAction ar = new normeto.libs.AuditLog_RecordAction(0,
 					acctids, false, null, null, "patients", 0, null, normeto.libs.NORMETOAdmin.DataType.Patient,
-					normeto.libs.NORMETOAdmin.DataViewType.Summary, normeto.libs.NORMETOAdmin.DataActionType.None, false,
+					normeto.libs.NORMETOAdmin.DataViewType.None, normeto.libs.NORMETOAdmin.DataActionType.None, false,
 					null, null, null);
 				ar.dataTypeList = new List<normeto.libs.NORMETOAdmin.DataType>(new normeto.libs.NORMETOAdmin.DataType[] {
 					NORMETOAdmin.DataType.Patient,
-					NORMETOAdmin.DataType.TransMain
+					NORMETOAdmin.DataType.TransactionData
 				});
 				ar.description = "Patient name and Transaction Data";
 				this.alAddWrapListView2 = new normeto.libs.AuditLog_RecordAction.AddWrapper(ar);

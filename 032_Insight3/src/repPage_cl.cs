@@ -833,7 +833,7 @@ namespace Insight3
                 // listView2_DoubleClick, so those builders and this reader must stay in step.
                 int coid = int.Parse(listView1.SelectedItems[0].SubItems[12].Text);
                 int acctid = int.Parse(listView1.SelectedItems[0].SubItems[11].Text);
-                printCLorder co = new printCLorder(admin,coid, "", false, false, acctid);
+                printCLorder co = new printCLorder(admin, acctid, "", false, false, coid, 0, null, null);
                 co.button1.Visible = false;
             }
             else
@@ -898,9 +898,9 @@ namespace Insight3
                 #region Audit log
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
-                    AuditLog_RecordAction alAddWrap = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
-                    alAddWrap.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.TransactionData });
-                    alAddWrap.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.ViewPatient });
+                    AuditLog_RecordAction alAddWrap = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
+                    alAddWrap.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.TransactionData });
+                    alAddWrap.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                     alAddWrap.description = "Patient name and Transaction Data details";
                     alAddWrapListView3 = new AuditLog_RecordAction.AddWrapper(alAddWrap);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -938,10 +938,10 @@ namespace Insight3
                         int page = CNIcomponent.getIntFromXML(cos[i].xml, "page");
                         string clID = "CL" + page;
 
-                        string od_str_spectType = MedComp.findcl(CNIcomponent.getStrFromXML(cos[i].xml, clID), 1);
+                        string od_str_spectType = MedComp.findcl(CNIcomponent.getStrFromXML(cos[i].xml, clID), 1, null);
                         if (od_str_spectType == null)
                             od_str_spectType = "";
-                        string os_str_spectType = MedComp.findcl(CNIcomponent.getStrFromXML(cos[i].xml, clID), 2);
+                        string os_str_spectType = MedComp.findcl(CNIcomponent.getStrFromXML(cos[i].xml, clID), 2, null);
                         if (os_str_spectType == null)
                             os_str_spectType = "";
 
@@ -977,9 +977,9 @@ namespace Insight3
                 #region Audit log
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
-                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
-                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.ContactLensOrder });
-                    al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.ViewPatient });
+                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
+                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.ContactLensOrder });
+                    al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                     al.description = "Patient name and Contact Lens Order";
                     alAddWrapListView1 = new AuditLog_RecordAction.AddWrapper(al);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -1085,7 +1085,7 @@ namespace Insight3
                 #region Audit log
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
-                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
+                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
                     al.description = "Transaction Data";
                     alAddWrapListView1 = new AuditLog_RecordAction.AddWrapper(al);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -1107,7 +1107,7 @@ namespace Insight3
                 // errors are swallowed, so a bad row does nothing.
                 int acctid = int.Parse(this.listView3.SelectedItems[0].SubItems[5].Text);
                 int invoice_num = int.Parse(this.listView3.SelectedItems[0].SubItems[1].Text);
-                admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Open_Patient, acctid, invoice_num));
+                admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Patient, acctid, invoice_num));
             }
             catch (Exception) { }
 		}
@@ -1123,7 +1123,7 @@ namespace Insight3
                 // one column per status. This index must track the array size used in
                 // radioButton1_CheckedChanged.
                 int acctid = int.Parse(this.listView4.SelectedItems[0].SubItems[statusDefs.Length+2].Text);
-                printCLorder co = new printCLorder(admin, acctid, "", false, false);
+                printCLorder co = new printCLorder(admin, acctid, "", false, false, 0, 0, null, null);
                 co.button1.Visible = false;
             }
             catch (Exception) { }
@@ -1233,7 +1233,7 @@ namespace Insight3
                 #region Audit log
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
-                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "contorders", 0L, null, NORMETOAdmin.DataType.ContactLensOrder, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
+                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "contorders", 0L, null, NORMETOAdmin.DataType.ContactLensOrder, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
                     al.description = "Contact Lens Order status";
                     alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(al);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -1303,10 +1303,10 @@ namespace Insight3
                         int page = CNIcomponent.getIntFromXML(cos[i].xml, "page");
                         string clID = "CL" + page;
 
-                        string od_str_spectType = MedComp.findcl(CNIcomponent.getStrFromXML(cos[i].xml, clID), 1);
+                        string od_str_spectType = MedComp.findcl(CNIcomponent.getStrFromXML(cos[i].xml, clID), 1, null);
                         if (od_str_spectType == null)
                             od_str_spectType = "";
-                        string os_str_spectType = MedComp.findcl(CNIcomponent.getStrFromXML(cos[i].xml, clID), 2);
+                        string os_str_spectType = MedComp.findcl(CNIcomponent.getStrFromXML(cos[i].xml, clID), 2, null);
                         if (os_str_spectType == null)
                             os_str_spectType = "";
 
@@ -1344,9 +1344,9 @@ namespace Insight3
                 #region Audit log
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
-                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
-                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.ContactLensOrder });
-                    al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.ViewPatient });
+                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
+                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.ContactLensOrder });
+                    al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                     al.description = "Patient name and Contact Lens Order";
                     alAddWrapListView1 = new AuditLog_RecordAction.AddWrapper(al);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -1512,7 +1512,7 @@ namespace Insight3
                 #region Audit log
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
-                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
+                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
                     al.description = "Transaction Data";
                     alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(al);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -1617,9 +1617,9 @@ namespace Insight3
                 #region Audit log
                 if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
-                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
-                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.TransactionData });
-                    al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.ViewPatient });
+                    AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
+                    al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.TransactionData });
+                    al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                     al.description = "Patient name and Transaction Data";
                     alAddWrapListView4 = new AuditLog_RecordAction.AddWrapper(al);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapListView4, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -1652,7 +1652,7 @@ namespace Insight3
         {
             for (int i = 0; i < contactOrders.Count; i++)
             {
-                printCLorder co = new printCLorder(admin, contactOrders[i].acctid, "", false, true);
+                printCLorder co = new printCLorder(admin, contactOrders[i].acctid, "", false, true, 0, 0, null, null);
             }
         }
 

@@ -11,7 +11,7 @@ using normeto.opti.utilities;
 
 namespace Insight3 {
     public partial class repPage_claimsByDoc : Form {
-        RennoZo graph;
+        RennoZo.RennoZo graph;
 
         enum CBDReportLevel { Docs, DocsWithGraph, Ins, Pats, Invoices}
 
@@ -21,7 +21,7 @@ namespace Insight3 {
         List<HCFA_data> totalBatchedClaims;
         List<HCFA_data> currentClaims;
         Employee[] docs;
-        EmployeeGroup[] empGroups;
+        NORMETOGroupItem[] empGroups;
 
         CBDReportLevel reportLevel;
 
@@ -46,14 +46,14 @@ namespace Insight3 {
                 }
             }
 
-            graph = new RennoZo(this.pictureBox1, this.listViewMain);
+            graph = new RennoZo.RennoZo(this.pictureBox1, this.listViewMain);
             graph.valuesAreMoney = true;
 
             reportLevel = CBDReportLevel.Docs;
             labelDate.Text = "Dates: " + NORMETOAdmin.displayDate(this.sday) + " - " + NORMETOAdmin.displayDate(this.eday);
 
             this.docs = admin.getAllEmps(true, false);
-            this.empGroups = EmployeeGroup.getAllGroupsButOnlyDoctors().ToArray();
+            this.empGroups = EmployeeGroup.getAllGroups(true, true).ToArray();
 
             // With no groups the box is hidden, so it cannot be checked and group slots are never
             // allocated.
@@ -145,7 +145,7 @@ namespace Insight3 {
                 }
                 index = 0;
                 for (x = 0; x < this.currentItems.Length; x++) {
-                    if (this.checkBoxUseGroups.Checked && this.empGroups.Length != 0 && !(this.listViewMain.Items[x].Tag is EmployeeGroup)) {
+                    if (this.checkBoxUseGroups.Checked && this.empGroups.Length != 0 && !(this.listViewMain.Items[x].Tag is NORMETOGroupItem)) {
                         continue;
                     }
                     for (y = 0; y < 3; y++) {
@@ -206,7 +206,7 @@ namespace Insight3 {
             // EmployeeGroup.
             if (this.currentFilter is int) {
                 this.labelCurrent.Text = "Provider: " + this.admin.getEmployee((int)this.currentFilter).getProName();
-            } else if (this.currentFilter is EmployeeGroup) {
+            } else if (this.currentFilter is NORMETOGroupItem) {
                 this.labelCurrent.Text = "Providers: " + this.currentFilter.ToString();
             }
             this.listViewMain.Columns.Clear();
@@ -266,7 +266,7 @@ namespace Insight3 {
                 // the number of batched claims.
                 if (this.checkBoxUseGroups.Checked) {
                     for (int x = this.docs.Length; x < this.currentItems.Length; x++) {
-                        if (((EmployeeGroup)this.currentItems[x]).ids.Contains(this.currentClaims[n].empid)) {
+                        if (((NORMETOGroupItem)this.currentItems[x]).ids.Contains(this.currentClaims[n].empid)) {
                             claimCountArr[x]++;
                             totalChargesArr[x] += this.getCharges(this.currentClaims[n]);
                         }
@@ -285,7 +285,7 @@ namespace Insight3 {
                 // The tag becomes currentFilter when the row is double-clicked, so it must stay an
                 // int id or an EmployeeGroup.
                 lvi.Tag = this.currentItems[i];
-                if (this.currentItems[i] is EmployeeGroup) {
+                if (this.currentItems[i] is NORMETOGroupItem) {
                     lvi.UseItemStyleForSubItems = false;
                     lvi.SubItems[0].Font = new Font(this.listViewMain.Font, FontStyle.Bold | FontStyle.Italic);
                 }
@@ -407,7 +407,7 @@ namespace Insight3 {
                     int i = (int)this.listViewMain.SelectedItems[0].Tag;
                     // Opens the ledger with the patient account held in currentFilter and the
                     // invoice id from the row tag. Any failure here is swallowed.
-                    this.admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.ledger, (int)this.currentFilter, i, null));
+                    this.admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Invoice, (int)this.currentFilter, i, null));
                 } catch (Exception) { }
             }
         }
@@ -419,8 +419,8 @@ namespace Insight3 {
                         n--;
                         continue;
                     }
-                } else if (this.currentFilter is EmployeeGroup) {
-                    if (!((EmployeeGroup)this.currentFilter).ids.Contains(this.currentClaims[n].empid)) {
+                } else if (this.currentFilter is NORMETOGroupItem) {
+                    if (!((NORMETOGroupItem)this.currentFilter).ids.Contains(this.currentClaims[n].empid)) {
                         this.currentClaims.RemoveAt(n);
                         n--;
                         continue;

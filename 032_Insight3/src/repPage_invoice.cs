@@ -245,7 +245,7 @@ namespace Insight3
                 // exists; otherwise it stays null.
                 if (ValneVo.NotNullOrEmpty(invoiceids) && alAddWrapListView1 != null && alAddWrapListView1.auditLog != null)
                 {
-                    alAddWrapListView1Hlink = alAddWrapListView1.clone(true, true);
+                    alAddWrapListView1Hlink = (AuditLog_RecordAction.AddWrapper)alAddWrapListView1.Clone(false);
                     alAddWrapListView1Hlink.auditLog.acctidList = invoiceids;
                 }
             }
@@ -360,13 +360,13 @@ namespace Insight3
                     if (((Employee)cmbDocs.Items[i]).empid == empid)
                         return ((Employee)cmbDocs.Items[i]).npi;
                 }
-                else if (cmbDocs.Items[i] is EmployeeGroup)
+                else if (cmbDocs.Items[i] is NORMETOGroupItem)
                 {
-                    for (int j = 0; j < ((EmployeeGroup)cmbDocs.Items[i]).ids.Count; j++)
+                    for (int j = 0; j < ((NORMETOGroupItem)cmbDocs.Items[i]).ids.Count; j++)
                     {
-                        if (((EmployeeGroup)cmbDocs.Items[i]).ids[j] == empid)
+                        if (((NORMETOGroupItem)cmbDocs.Items[i]).ids[j] == empid)
                         {
-                            return admin.getEmployee(((EmployeeGroup)cmbDocs.Items[i]).ids[j]).npi;
+                            return admin.getEmployee(((NORMETOGroupItem)cmbDocs.Items[i]).ids[j]).npi;
                         }
                     }
                 }
@@ -438,7 +438,7 @@ namespace Insight3
                         // describes whichever row supplied the status.
                         if (prints.Length != 0)
                         {
-                            da = new AuditLog_RecordAction(prints[0].acctid, null, false, prints[0].invoiceid, null, "hcfa_print", 0L, null, NORMETOAdmin.DataType.HcfaPrint, NORMETOAdmin.DataViewType.READ, NORMETOAdmin.DataActionType.Query, false, null, null, null);
+                            da = new AuditLog_RecordAction(prints[0].acctid, null, false, prints[0].invoiceid, null, "hcfa_print", 0L, null, NORMETOAdmin.DataType.HcfaPrint, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                             da.dataId2 = prints[0].insid;
                             da.dataId3 = prints[0].print_num;
                             da.description = "HCFA Print status";
@@ -447,7 +447,7 @@ namespace Insight3
                         }
                         else
                         {
-                            da = new AuditLog_RecordAction(datas[0].acctid, null, false, datas[0].invoiceid, null, "hcfa_data", 0L, null, NORMETOAdmin.DataType.HcfaData, NORMETOAdmin.DataViewType.READ, NORMETOAdmin.DataActionType.Query, false, null, null, null);
+                            da = new AuditLog_RecordAction(datas[0].acctid, null, false, datas[0].invoiceid, null, "hcfa_data", 0L, null, NORMETOAdmin.DataType.HcfaData, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                             da.dataId2 = datas[0].insid;
                             da.description = "HCFA Data status";
 
@@ -508,7 +508,7 @@ namespace Insight3
                     else if (datas.Length > 1) return "Multiple Dates";
                     else
                     {
-                        AuditLog_RecordAction da = new AuditLog_RecordAction(datas[0].acctid, null, false, datas[0].invoiceid, null, "hcfa_data", 0L, null, NORMETOAdmin.DataType.HcfaData, NORMETOAdmin.DataViewType.READ, NORMETOAdmin.DataActionType.Query, false, null, null, null);
+                        AuditLog_RecordAction da = new AuditLog_RecordAction(datas[0].acctid, null, false, datas[0].invoiceid, null, "hcfa_data", 0L, null, NORMETOAdmin.DataType.HcfaData, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                         da.dataId2 = datas[0].insid;
                         da.description = "HCFA Data status date";
                         alAddWrap = new AuditLog_RecordAction.AddWrapper(da);
@@ -525,8 +525,8 @@ namespace Insight3
             List<int> id = new List<int>();
             if (cmbDocs.SelectedItem is Employee)
                 id.Add(((Employee)cmbDocs.SelectedItem).empid);
-            else if (cmbDocs.SelectedItem is EmployeeGroup)
-                id.AddRange(((EmployeeGroup)cmbDocs.SelectedItem).ids.ToArray());
+            else if (cmbDocs.SelectedItem is NORMETOGroupItem)
+                id.AddRange(((NORMETOGroupItem)cmbDocs.SelectedItem).ids.ToArray());
             return id;
         }
 
@@ -561,8 +561,8 @@ namespace Insight3
                 {
                     if (insid == insurances[j].insid)
                     {
-                        if (fullname) return insurances[j].getInsValue(1, Insurance.ifields.ins_name);
-                        return insurances[j].getInsValue(1, Insurance.ifields.val1);
+                        if (fullname) return insurances[j].getInsValue(1, Insurance.ifields.name);
+                        return insurances[j].getInsValue(1, Insurance.ifields.abbrev);
                     }
                 }
                 return insid.ToString();
@@ -1002,7 +1002,7 @@ namespace Insight3
                 // leaves it blank, so double-clicking totals returns here.
                 if (String.IsNullOrEmpty(this.listView1.SelectedItems[0].SubItems[(19)].Text)) return;
                 int ind = Int32.Parse(this.listView1.SelectedItems[0].SubItems[(19)].Text);
-                admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.trans, ins[ind].acctid, ins[ind].invoice, null));
+                admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Invoice, ins[ind].acctid, ins[ind].invoice, null));
             }
             catch (NORMETOException)
             {
@@ -1124,7 +1124,7 @@ namespace Insight3
                     this.cmbDocs.Items.AddRange(emps);
                     cmbDocs.Sorted = true;
                     cmbDocs.Sorted = false;
-                    this.cmbDocs.Items.AddRange(EmployeeGroup.getAllGroupsButOnlyDoctorsOrOpticians().ToArray());
+                    this.cmbDocs.Items.AddRange(EmployeeGroup.getAllGroups(true, null, null, true).ToArray());
                     cmbDocs.Items.Insert(0, "All Employees");
                 }
                 else

@@ -170,7 +170,7 @@ namespace Insight3
 				columnHeaders[i] = colHeader;
 			}
 			//columns added to listview objects
-			if (repUISettings.lvTypeList.Contains(RecordPeriod.Type.YearToDate))
+			if (repUISettings.lvTypeList.Contains(RecordPeriod.Type.Main))
 				mainLV.Columns.AddRange(NORMETOColumnHeader.clone(columnHeaders));
 			// The year, month, week and day lists already hold one designer header, so their stats
 			// columns start at index 1. This is why populateDateLV passes startIndex 1 and
@@ -191,7 +191,7 @@ namespace Insight3
 			// runComplete or a location change calls setReady(true).
 			setReady(false);
 
-			if (repUISettings.lvTypeList.Contains(RecordPeriod.Type.YearToDate))
+			if (repUISettings.lvTypeList.Contains(RecordPeriod.Type.Main))
 				setLvUI(mainLV);
 			if (repUISettings.lvTypeList.Contains(RecordPeriod.Type.Year))
 				setLvUI(yearLV);
@@ -291,7 +291,7 @@ namespace Insight3
 				weekLV.Visible = false;
 				dayLV.Visible = false;
 
-				if (repUISettings.lvTypeList.Contains(RecordPeriod.Type.YearToDate))
+				if (repUISettings.lvTypeList.Contains(RecordPeriod.Type.Main))
 				{
 					mainLV.Visible = true;
 				}
@@ -314,7 +314,7 @@ namespace Insight3
 			});
 
 			//the mainLV is the base and is always the first to be populated.
-			if (repUISettings.lvTypeList.Contains(RecordPeriod.Type.YearToDate))
+			if (repUISettings.lvTypeList.Contains(RecordPeriod.Type.Main))
 			{
 				lv = mainLV;
 			}
@@ -1072,7 +1072,7 @@ namespace Insight3
 			lvWrap.collObj = collObj;
 
 			//Saving Columns For Refresh
-			lvWrap.lastColumnValueFormats = statTypeInfo.columnValueFormats.getNew();
+			lvWrap.lastColumnValueFormats = NORMETOArray.getNew(statTypeInfo.columnValueFormats);
 
 			//Apply the wrapper to the listview
 			lv.Tag = lvWrap;

@@ -100,7 +100,7 @@ namespace Insight3
                 AuditLog_RecordAction alar = new AuditLog_RecordAction(0, acctsList, false, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataActionType.View);
                 alar.description = "Appointment details";
                 alAddWrapSearchListView = new AuditLog_RecordAction.AddWrapper(alar);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapSearchListView, NORMETOAdmin.DataActionType.List, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapSearchListView, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
         }
 
@@ -675,7 +675,7 @@ namespace Insight3
                 AuditLog_RecordAction alar = new AuditLog_RecordAction(0, acctsList, false, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataActionType.View);
                 alar.description = "Appointment";
                 alAddWrapMonthlyDataGrid = new AuditLog_RecordAction.AddWrapper(alar);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapMonthlyDataGrid, NORMETOAdmin.DataActionType.List, "Displaying", "in grid");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapMonthlyDataGrid, NORMETOAdmin.DataActionType.View, "Displaying", "in grid");
             }
 
 
@@ -685,7 +685,7 @@ namespace Insight3
                 // The week schedule is fetched for the first day and again at each Sunday, so
                 // every day is read from the week that contains it.
                 if (wk == null || theMonth.AddDays(i - 1).DayOfWeek == DayOfWeek.Sunday)
-                    wk = admin.getEmpSchedWeek((Employee)empMonthlyComboBox.SelectedItem, theMonth.AddDays(i - 1), getLocationID(), EmpSched.Mode.convertToNormal);
+                    wk = admin.getEmpSchedWeek((Employee)empMonthlyComboBox.SelectedItem, theMonth.AddDays(i - 1), getLocationID(), EmpSched.Mode.Schedule);
                 // Day 1 sits in the column of the month's first weekday. For example, with
                 // monthStart 6, day 1 maps to index 6 (row 0, column 6) and day 2 to index 7 (row
                 // 1, column 0).
@@ -872,7 +872,7 @@ namespace Insight3
                     {
                         alar.dataType = NORMETOAdmin.DataType.Patient;
                         alar.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Appointment });
-                        alar.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.GeneralInfo });
+                        alar.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                         alar.description = "Patient name and Appointment details";
                     }
                     else
@@ -881,7 +881,7 @@ namespace Insight3
                         alar.description = "Appointment";
                     }
                     alAddWrapWeeklyDataGrid = new AuditLog_RecordAction.AddWrapper(alar);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWeeklyDataGrid, NORMETOAdmin.DataActionType.List, "Displaying", "in grid");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWeeklyDataGrid, NORMETOAdmin.DataActionType.View, "Displaying", "in grid");
                 }
 
 			    dataTable1.Rows.Clear();

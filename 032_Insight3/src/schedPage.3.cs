@@ -139,7 +139,7 @@ namespace Insight3 {
                     dataTable3.Columns.Add(myColumn);
                     // Only doctors with scheduled hours get a working-hours pattern. For the
                     // others, schedDr stays null and their cells are left blank.
-                    if (drsList[i].schedHours) schedDr[i] = createDayArray(getEmpSchedDay(esdArr, drsList[i].empid));
+                    if (drsList[i].schedAppts) schedDr[i] = createDayArray(getEmpSchedDay(esdArr, drsList[i].empid));
                 } catch (Exception ex) {
                     Logger.MessageBoxShow("Error: Employees have identical names\r\n." + ex);
                     return;
@@ -225,7 +225,7 @@ namespace Insight3 {
                 if (!hideDescriptions) {
                     logDisplayDate.dataType = NORMETOAdmin.DataType.Patient;
                     logDisplayDate.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Appointment });
-                    logDisplayDate.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.PatientName });
+                    logDisplayDate.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                     logDisplayDate.description = "Patient name and Appointment details";
                 }
                 else {
@@ -327,7 +327,7 @@ namespace Insight3 {
                             schedPage_switchEmp.show(sb.ToString(), drsList, appts, new System.EventHandler(reload_Week));
                         }
                         else {
-                            admin_pu.find_admin_pu(admin, "Appointments for doctor who is not scheduled to work", "There are appointments for a doctor who is no longer scheduled to work on this day.  Would you like to edit the appointments now?", false, new System.EventHandler(reload_Week), false, false);
+                            admin_pu.find_admin_pu(admin, "Appointments for doctor who is not scheduled to work", "There are appointments for a doctor who is no longer scheduled to work on this day.  Would you like to edit the appointments now?", false, new System.EventHandler(reload_Week), false, false, null);
                         }
                     }
                 }
@@ -645,7 +645,7 @@ namespace Insight3 {
                     // At most five earlier exams are listed.
                     for (int i = 0; i < 5 && i < scheds.Length; i++)
                     {
-                        MenuItem item2 = new MenuItem(NORMETOAdmin.displayDate(scheds[i].date) + " - " + NORMETOAdmin.displayTime(scheds[i].time) + " - " + scheds[i].getInitials() + " - " + (Schedule.getSchedType(activeApptTypes, scheds[i].Typec)), eh);
+                        MenuItem item2 = new MenuItem(NORMETOAdmin.displayDate(scheds[i].date) + " - " + NORMETOAdmin.displayTime(scheds[i].time) + " - " + scheds[i].initals + " - " + (Schedule.getSchedType(activeApptTypes, scheds[i].Typec)), eh);
                         if (scheds[i].cancelled || scheds[i].deleted || scheds[i].showed) item2.Text = scheds[i].getSchedStatus() + " - " + item2.Text;
                         item2.Tag = scheds[i];
                         item.MenuItems.Add(item2);
@@ -748,7 +748,7 @@ namespace Insight3 {
                     {
                         if (customStringDataCont == null) customStringDataCont = new LinkedFields.CustomString_DataContainer();
                         List<AuditLog_RecordAction.AddWrapper> alAddWrapList_AddIfNotNull_LinkedFields = null;
-                        strName = LinkedFields.getCustomString(customString, sched, stypes, patient, admin, emps, flagText1, flagText2, false, customStringDataCont, out alAddWrapList_AddIfNotNull_LinkedFields);
+                        strName = LinkedFields.getCustomString(customString, sched, stypes, patient, admin, emps, flagText1, flagText2, false, customStringDataCont, out alAddWrapList_AddIfNotNull_LinkedFields, null);
                         ValneVo.Add(ref alAddWrapList, alAddWrap_AddList_getPatient);
                         ValneVo.AddRange(ref alAddWrapList, alAddWrapList_AddIfNotNull_LinkedFields);
                     }

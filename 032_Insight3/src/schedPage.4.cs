@@ -134,7 +134,7 @@ namespace Insight3
             
 
             string[] pro_ref_info = LinkedFields.getProRefInfo(pat.acctid, pat.getReferral(), pro_ref_defs, true, out alAddWrap);
-            string[] pcp_info = LinkedFields.getProRefInfo(pat.acctid, pat.getValue(Patient.pfields.pcp), pro_ref_defs, false, out alAddWrap);
+            string[] pcp_info = LinkedFields.getProRefInfo(pat.acctid, pat.getValue(Patient.pfields.primaryCareDoc), pro_ref_defs, false, out alAddWrap);
 
             if (customStringDataCont == null)
                 customStringDataCont = new LinkedFields.CustomString_DataContainer();
@@ -157,7 +157,7 @@ namespace Insight3
                                                      pcp_info,
                                                      getportal,
                                                      customStringDataCont,
-                                                     ref alAddWrap);
+                                                     out alAddWrap, null);
 
             return ret;
         }

@@ -148,17 +148,17 @@ namespace Insight3
         private void menuSubItemPV_Click(object sender, System.EventArgs e)
         {
             int num = ((MenuItem)((MenuItem)sender).Parent).Index;
-            menuSubItemPV_Click(num, Utilities.mwtype.PatientView);
+            menuSubItemPV_Click(num, Utilities.mwtype.Patient);
         }
         private void menuSubItemPVB_Click(object sender, System.EventArgs e)
         {
             int num = ((MenuItem)((MenuItem)sender).Parent).Index;
-            menuSubItemPV_Click(num, Utilities.mwtype.PatientViewBilling);
+            menuSubItemPV_Click(num, Utilities.mwtype.Invoice);
         }
         private void menuSubItemPVR_Click(object sender, System.EventArgs e)
         {
             int num = ((MenuItem)((MenuItem)sender).Parent).Index;
-            menuSubItemPV_Click(num, Utilities.mwtype.PatientViewRegistration);
+            menuSubItemPV_Click(num, Utilities.mwtype.PATIENT_INFO);
         }
         private void menuSubItemSI(object sender, System.EventArgs e)
         {
@@ -232,7 +232,7 @@ namespace Insight3
         {
             // With the WPF scheduler enabled, printing is handed over to it and none of the grid
             // paths below run.
-            if (normeto.libs.NORMETOAdmin.UseWpfScheduler)    //WPF SCHEDULER
+            if (admin.UseWpfScheduler)    //WPF SCHEDULER
             {
                 wpf_SchedPage.wpf_scheduler.companySchedule.Settings.isScheduleDisplayViewPrintOn = false;
                 wpf_SchedPage.wpf_scheduler.printScheduleActivation(null, null);
@@ -556,7 +556,7 @@ namespace Insight3
                                                     // otherwise the insured zip. ?? falls back only on
                                                     // null, so an empty string is kept and then prints
                                                     // nothing.
-                                                    string zip = p.getIsPrimary(j) ? (p.getValue(Patient.pfields.Zip) ?? p.Patient_Zip) : (p.getInsuredZip(j) ?? p.patient_zip);
+                                                    string zip = p.getIsPrimary(j) ? (p.getValue(Patient.pfields.billing_zipcode) ?? p.Patient_Zip) : (p.getInsuredZip(j) ?? p.patient_zip);
                                                     if (!string.IsNullOrEmpty(zip))
                                                         insRx += "Zip:" + zip;
 

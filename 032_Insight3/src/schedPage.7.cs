@@ -9,7 +9,6 @@ using System.Drawing.Printing;
 using normeto.libs;
 using normeto.libs.Interface;
 using normeto.opti.utilities;
-using NORMETO.VSP.VR_CNI;
 using DataGrid = System.Windows.Forms.DataGrid;
 using Point = System.Drawing.Point;
 using File = System.IO.File;
@@ -100,24 +99,24 @@ namespace Insight3
                     Color warningAlertfg = Color.WhiteSmoke;
 
                     // This switch only runs when external sync reports it is not refreshing.
-                    // NotActive and NotStarted show red, InProgress shows sky blue, and Conflict
+                    // Disabled and Removed show red, Waiting shows sky blue, and EnabledOn_Another_Computer
                     // shows yellow.
                     if (admin.getExternalAppointmentSync() != null)
                         switch (admin.getExternalAppointmentSync().getSyncStatus())
                         {
-                            case AppointmentSyncStatus.NotActive:
+                            case AppointmentSyncStatus.Disabled:
                                 panelforeColor = blackAlert;
                                 panelbackColor = redAlert;
                                 break;
-                            case AppointmentSyncStatus.NotStarted:
+                            case AppointmentSyncStatus.Removed:
                                 panelforeColor = blackAlert;
                                 panelbackColor = redAlert;
                                 break;
-                            case AppointmentSyncStatus.InProgress:
+                            case AppointmentSyncStatus.Waiting:
                                 panelforeColor = warningAlertfg;
                                 panelbackColor = warningAlertbg;
                                 break;
-                            case AppointmentSyncStatus.Conflict:
+                            case AppointmentSyncStatus.EnabledOn_Another_Computer:
                                 panelforeColor = attentionAlertfg;
                                 panelbackColor = attentionAlertbg;
                                 break;
@@ -246,7 +245,7 @@ namespace Insight3
         private void schedPage_Load(object sender, EventArgs e)
         {
             // The grids are only focused when the WinForms scheduler is used.
-            if (!NORMETOAdmin.UseWpfScheduler)
+            if (!admin.UseWpfScheduler)
             {
                 reFocusCursor(dataGrid3);
                 reFocusCursor(dataGrid1);

@@ -383,13 +383,13 @@ namespace Insight3 {
                 // is always twelve.
                 string[] oldStatusInfo = new string[12];
                 System.Collections.Generic.List<string> temp = new System.Collections.Generic.List<string>();
-                foreach (IxraRio.ScheduleApptStatus SAS in Scheduler.Settings.Statuses) {
+                foreach (IxraRio.ScheduleApptStatus SAS in Scheduler.Settings.AppointmentStatuses) {
                     if (SAS.Color != null) {
                         statusesXML += ScheduleApptType.ConvertBrushToStr(SAS.Color).makexml("Color").makexml("Type" + SAS.Type.ToString());
                         updateOldStatusInfo(ref oldStatusInfo, SAS.Type, ScheduleApptType.ConvertBrushToStr(SAS.Color));
                     }
                 }
-                foreach (normeto.libs.ScheduleApptType apptType in Scheduler.Settings.AllScheduleApptTypes) {
+                foreach (normeto.libs.ScheduleApptType apptType in Scheduler.Settings.AllAppointmentTypes) {
                     try { 
                         colorsXML += ScheduleApptType.ConvertBrushToStr(apptType.Color).makexml("Color").makexml("Type" + apptType.typeid.ToString());
                         temp.Add(int.Parse(nabColorString(ScheduleApptType.ConvertBrushToStr(apptType.Color)), System.Globalization.NumberStyles.HexNumber).ToString());
@@ -424,16 +424,16 @@ namespace Insight3 {
                 // same form Color.ToArgb() produces.
                 int color = int.Parse(nabColorString(partialXML), System.Globalization.NumberStyles.HexNumber);
                 int index = -1;
-                if (type == IxraRio.ScheduleApptStatus.StatusType.SchedulingOverride) { index = 0; }
-                if (type == IxraRio.ScheduleApptStatus.StatusType.SuspensionInterval) { index = 1; }
+                if (type == IxraRio.ScheduleApptStatus.StatusType.Confirmed) { index = 0; }
+                if (type == IxraRio.ScheduleApptStatus.StatusType.Unconfirmed) { index = 1; }
                 if (type == IxraRio.ScheduleApptStatus.StatusType.Available) { index = 2; }
-                if (type == IxraRio.ScheduleApptStatus.StatusType.Off) { index = 3; }
-                if (type == IxraRio.ScheduleApptStatus.StatusType.Tentative) { index = 4; }
-                if (type == IxraRio.ScheduleApptStatus.StatusType.Confirmed) { index = 5; }
-                if (type == IxraRio.ScheduleApptStatus.StatusType.NotConfirmed) { index = 6; }
-                if (type == IxraRio.ScheduleApptStatus.StatusType.Blocked) { index = 7; }
-                if (type == IxraRio.ScheduleApptStatus.StatusType.LeftMessage) { index = 8; }
-                if (type == IxraRio.ScheduleApptStatus.StatusType.Missed) { index = 9; }
+                if (type == IxraRio.ScheduleApptStatus.StatusType.UnavailableLunch) { index = 3; }
+                if (type == IxraRio.ScheduleApptStatus.StatusType.Conflict) { index = 4; }
+                if (type == IxraRio.ScheduleApptStatus.StatusType.SignedIn) { index = 5; }
+                if (type == IxraRio.ScheduleApptStatus.StatusType.Missed) { index = 6; }
+                if (type == IxraRio.ScheduleApptStatus.StatusType.SignedOut) { index = 7; }
+                if (type == IxraRio.ScheduleApptStatus.StatusType.Template) { index = 8; }
+                if (type == IxraRio.ScheduleApptStatus.StatusType.LeftMessage) { index = 9; }
                 if (type == IxraRio.ScheduleApptStatus.StatusType.Cancelled) { index = 10; }
                 if (type == IxraRio.ScheduleApptStatus.StatusType.YearOut) { index = 11; }
                 // A status type not listed above leaves index at -1, so this throws and the catch

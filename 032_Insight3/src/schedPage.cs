@@ -251,7 +251,7 @@ namespace Insight3 {
         /// </summary>
         public schedPage(normeto.libs.NORMETOAdmin admin, Form form, Callaren.MenuHolder mh, DateTime? d) : base(admin, mh)
         {
-            pageType = normeto.opti.utilities.Utilities.mwtype.Scheduler;
+            pageType = normeto.opti.utilities.Utilities.mwtype.Schedule;
 
             if (admin.UseWpfScheduler) {
                 // built new scheduler
@@ -479,7 +479,7 @@ namespace Insight3 {
 
 
         public void toggleWPFScheduler(object sender, EventArgs e) {
-            NORMETOAdmin.UseWpfScheduler = !NORMETOAdmin.UseWpfScheduler;
+            admin.UseWpfScheduler = !admin.UseWpfScheduler;
             // The ini key stores the opposite of the flag: "useOldSched" is true when the new
             // scheduler is off.
             NORMETOAdmin.setBoolIniValue("useOldSched", !admin.UseWpfScheduler);
@@ -487,7 +487,7 @@ namespace Insight3 {
             // The flag is flipped first, so the Scheduler main page reloaded here on the UI thread
             // sees the new value.
             UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(() => {
-                NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.Scheduler, 0));
+                NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.Schedule, 0));
             }));
         }
 
@@ -634,7 +634,7 @@ namespace Insight3 {
                                         null,
                                         null,
                                         0,
-                                        null, null);
+                                        null, null, null);
 
 
             new schedPage_ma(admin, sch, allDrs, sDefs);

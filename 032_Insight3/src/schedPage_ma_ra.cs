@@ -243,7 +243,7 @@ namespace Insight3 {
                                     }
                                     r = admin.updateRem(rem);
                                 } else {
-                                    rIt = new Reminder(0,startDate,rem.text,null,rem.soempid,getDueDate(startDate,dueDateDif),tkidFirst,rem.acctid,rem.locid,NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0,startDate,rem.text,null,rem.soempid,getDueDate(startDate,dueDateDif),tkidFirst,rem.acctid,rem.locid,NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                     r = admin.createRem(rIt);
                                 }
                                 // Only items whose save returned true are collected. A failed save
@@ -270,7 +270,7 @@ namespace Insight3 {
                                     }
                                     r = admin.updateRem(rIt);
                                 } else {
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid, getDueDate(startDate, dueDateDif),tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid, getDueDate(startDate, dueDateDif),tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                     r = admin.createRem(rIt);
                                 }
                                 if (r) reminders.Add(rIt);
@@ -304,7 +304,7 @@ namespace Insight3 {
                                     }
                                     r = admin.updateRem(rem);
                                 } else {
-                                    rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                     r = admin.createRem(rIt);
                                 }
                                 if (r) reminders.Add(rIt);
@@ -331,7 +331,7 @@ namespace Insight3 {
                                         }
                                         r = admin.updateRem(rIt);
                                     } else {
-                                        rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                        rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                         r = admin.createRem(rIt);
                                     }
                                     if (r) reminders.Add(rIt);
@@ -370,7 +370,7 @@ namespace Insight3 {
                                     // original's date.
                                     while (!getDayChecked(startDate))
                                         startDate = startDate.Value.AddDays(1);
-                                    rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                     r = admin.createRem(rIt);
                                 }
                                 if(r)reminders.Add(rIt);
@@ -393,7 +393,7 @@ namespace Insight3 {
                                 } else {
                                     while (!getDayChecked(startDate))
                                         startDate = startDate.Value.AddDays(1);
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                     r = admin.createRem(rIt);
                                 }
                                 if (r) reminders.Add(rIt);
@@ -421,7 +421,7 @@ namespace Insight3 {
                                 }
                                 r = admin.updateRem(rem);
                             } else {
-                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                 r = admin.createRem(rIt);
                             }
                             if (r) reminders.Add(rIt);
@@ -444,7 +444,7 @@ namespace Insight3 {
                                 }
                                 r = admin.updateRem(rIt);
                             } else {
-                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                 r = admin.createRem(rIt);
                             }
                             if (r) reminders.Add(rIt);
@@ -485,7 +485,7 @@ namespace Insight3 {
                                     }
                                     r = admin.updateRem(rIt);
                                 } else {
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                     r = admin.createRem(rIt);
                                 }
                                 if (r) reminders.Add(rIt);
@@ -507,7 +507,7 @@ namespace Insight3 {
                                     }
                                     r = admin.updateRem(rIt);
                                 } else {
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid, getDueDate(startDate, dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(), rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid, getDueDate(startDate, dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(), rem.writeXML(), null, null, null);
                                     r = admin.createRem(rIt);
                                 }
                                 if (r) reminders.Add(rIt);
@@ -555,7 +555,7 @@ namespace Insight3 {
                                 }
                                 r = admin.updateRem(rIt);
                             } else {
-                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                 r = admin.createRem(rIt);
                             }
                             if (r) reminders.Add(rIt);
@@ -606,7 +606,7 @@ namespace Insight3 {
 
 
                                 } else {
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                     r = admin.createRem(rIt);
 
                                 }
@@ -631,7 +631,7 @@ namespace Insight3 {
 
 
                                 } else {
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML(), null, null, null);
                                     r = admin.createRem(rIt);
 
                                 }
@@ -670,16 +670,16 @@ namespace Insight3 {
                                     tkidFirst = template.schedid;
                                     template.reschedid = tkidFirst;
                                 }
-                                s = admin.updateSched(template,null,true,false);
+                                s = admin.updateSched(template,null,true,false) == NORMETOAdmin.UpdateStatus.Success;
                             } else {
                                 //move location of template to startdate to create new appt
-                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 //failed to call add appt
                                 template.createdDate = now.AddSeconds(i);
                                 // Each copy's creation time is the single `now` plus i seconds.
                                 // This gives the copies made in one click distinct creation times
                                 // in series order.
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             }
                             if (s) appts.Add(template);
                             startDate = startDate.Value.AddDays(daysPer);//move ahead x amount of days
@@ -701,7 +701,7 @@ namespace Insight3 {
                                 if (this.template.schedid != 0)
                                     template = this.template;
                                 else {
-                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                     //failed to call add appt
                                     admin.updateSched(template, null, true, false);
                                 }
@@ -711,13 +711,13 @@ namespace Insight3 {
                                     tkidFirst = template.schedid;
                                     template.reschedid = tkidFirst;
                                 }
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             } else {
-                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 // num counts passes, so the offsets rise by one second per pass
                                 // from the same `now`.
                                 template.createdDate = now.AddSeconds(num);
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             }
                             if (s) appts.Add(template);
                             startDate = startDate.Value.AddDays(daysPer);//move ahead x amount of days
@@ -743,7 +743,7 @@ namespace Insight3 {
                                 if (this.template.schedid != 0)
                                     template = this.template;
                                 else {
-                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                     //failed to call add appt
                                     admin.updateSched(template, null, true, false);
                                 }
@@ -753,12 +753,12 @@ namespace Insight3 {
                                     tkidFirst = template.schedid;
                                     template.reschedid = tkidFirst;
                                 }
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             } else {
-                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 //failed to call add appt
                                 template.createdDate = now.AddSeconds(i);
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             }
                             if (s) appts.Add(template);
                             startDate = startDate.Value.AddDays(1);//move ahead a day
@@ -778,7 +778,7 @@ namespace Insight3 {
                                     if (this.template.schedid != 0)
                                         template = this.template;
                                     else {
-                                        template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                        template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                         //failed to call add appt
                                         admin.updateSched(template, null, true, false);
                                     }
@@ -788,12 +788,12 @@ namespace Insight3 {
                                         tkidFirst = template.schedid;
                                         template.reschedid = tkidFirst;
                                     }
-                                    s = admin.updateSched(template, null, true, false);
+                                    s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                                 } else {
-                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                     //failed to call add appt
                                     template.createdDate = now.AddSeconds(num);
-                                    s = admin.updateSched(template, null, true, false);
+                                    s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                                 }
                                 if (s) appts.Add(template);
                             }
@@ -824,7 +824,7 @@ namespace Insight3 {
                                     tkidFirst = template.schedid;
                                     template.reschedid = tkidFirst;
                                 }
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             } else {
                                 // Same search as in the task branch. It ends within seven days
                                 // because at least one day box is ticked.
@@ -833,10 +833,10 @@ namespace Insight3 {
                                 // getDayTime takes the time from the picker for that weekday, so
                                 // each ticked day can have its own time. All pickers start at the
                                 // original's time.
-                                template = new Schedule(0, this.template.acctid, startDate, getDayTime(startDate), this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, getDayTime(startDate), this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 //failed to call add appt
                                 template.createdDate = now.AddSeconds(i);
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             }
                             if (s) appts.Add(template);
                             startDate = startDate.Value.AddDays(1);//move ahead a day
@@ -851,7 +851,7 @@ namespace Insight3 {
                                 if (this.template.schedid != 0)
                                     template = this.template;
                                 else {
-                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                     //failed to call add appt
                                     admin.updateSched(template, null, true, false);
                                 }
@@ -861,14 +861,14 @@ namespace Insight3 {
                                     tkidFirst = template.schedid;
                                     template.reschedid = tkidFirst;
                                 }
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             } else {
                                 while (!getDayChecked(startDate))
                                     startDate = startDate.Value.AddDays(1);
-                                template = new Schedule(0, this.template.acctid, startDate, getDayTime(startDate), this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, getDayTime(startDate), this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 //failed to call add appt
                                 template.createdDate = now.AddSeconds(num);
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             }
                             if (s) appts.Add(template);
                             startDate = startDate.Value.AddDays(1);//move ahead a day
@@ -892,7 +892,7 @@ namespace Insight3 {
                             if (this.template.schedid != 0)
                                 template = this.template;
                             else {
-                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 //failed to call add appt
                                 admin.updateSched(template, null, true, false);
                             }
@@ -902,12 +902,12 @@ namespace Insight3 {
                                 tkidFirst = template.schedid;
                                 template.reschedid = tkidFirst;
                             }
-                            s = admin.updateSched(template, null, true, false);
+                            s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                         } else {
-                            template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                            template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                             //failed to call add appt
                             template.createdDate = now.AddSeconds(i);
-                            s = admin.updateSched(template, null, true, false);
+                            s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                         }
                         if (s) appts.Add(template);
                         startDate = startDate.Value.AddDays(7 * wNumWeeks);//move ahead x amount of days
@@ -922,7 +922,7 @@ namespace Insight3 {
                             if (this.template.schedid != 0)
                                 template = this.template;
                             else {
-                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 //failed to call add appt
                                 admin.updateSched(template, null, true, false);
                             }
@@ -932,12 +932,12 @@ namespace Insight3 {
                                 tkidFirst = template.schedid;
                                 template.reschedid = tkidFirst;
                             }
-                            s = admin.updateSched(template, null, true, false);
+                            s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                         } else {
-                            template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                            template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                             template.createdDate = now.AddSeconds(num);
                             //failed to call add appt
-                            s = admin.updateSched(template, null, true, false);
+                            s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                         }
                         if (s) appts.Add(template);
                         startDate = startDate.Value.AddDays(7 * wNumWeeks);//move ahead x amount of days
@@ -968,7 +968,7 @@ namespace Insight3 {
                                 if (this.template.schedid != 0)
                                     template = this.template;
                                 else {
-                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                     //failed to call add appt
                                     admin.updateSched(template, null, true, false);
                                 }
@@ -978,12 +978,12 @@ namespace Insight3 {
                                     tkidFirst = template.schedid;
                                     template.reschedid = tkidFirst;
                                 }
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             } else {
-                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 //failed to call add appt
                                 template.createdDate = now.AddSeconds(i);
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             }
                             if (s) appts.Add(template);
                             //move ahead x amount of months
@@ -999,7 +999,7 @@ namespace Insight3 {
                                 if (this.template.schedid != 0)
                                     template = this.template;
                                 else {
-                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                     //failed to call add appt
                                     admin.updateSched(template, null, true, false);
                                 }
@@ -1009,12 +1009,12 @@ namespace Insight3 {
                                     tkidFirst = template.schedid;
                                     template.reschedid = tkidFirst;
                                 }
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             } else {
-                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 template.createdDate = now.AddSeconds(num);
                                 //failed to call add appt
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             }
                             if (s) appts.Add(template);
 
@@ -1056,7 +1056,7 @@ namespace Insight3 {
                             if (this.template.schedid != 0)
                                 template = this.template;
                             else {
-                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 //failed to call add appt
                                 admin.updateSched(template, null, true, false);
                             }
@@ -1066,12 +1066,12 @@ namespace Insight3 {
                                 tkidFirst = template.schedid;
                                 template.reschedid = tkidFirst;
                             }
-                            s = admin.updateSched(template, null, true, false);
+                            s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                         } else {
-                            template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                            template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                             template.createdDate = now.AddSeconds(num);
                             //failed to call add appt
-                            s = admin.updateSched(template, null, true, false);
+                            s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                         }
                         if (s) appts.Add(template);
 
@@ -1104,7 +1104,7 @@ namespace Insight3 {
                                 if (this.template.schedid != 0)
                                     template = this.template;
                                 else {
-                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                     //failed to call add appt
                                     admin.updateSched(template, null, true, false);
                                 }
@@ -1114,12 +1114,12 @@ namespace Insight3 {
                                     tkidFirst = template.schedid;
                                     template.reschedid = tkidFirst;
                                 }
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             } else {
-                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 //failed to call add appt
                                 template.createdDate = now.AddSeconds(i);
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             }
                             if (s) appts.Add(template);
                             startDate = startDate.Value.AddYears(1);//move ahead a year
@@ -1134,7 +1134,7 @@ namespace Insight3 {
                                 if (this.template.schedid != 0)
                                     template = this.template;
                                 else {
-                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                    template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                     //failed to call add appt
                                     admin.updateSched(template, null, true, false);
                                 }
@@ -1144,12 +1144,12 @@ namespace Insight3 {
                                     tkidFirst = template.schedid;
                                     template.reschedid = tkidFirst;
                                 }
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             } else {
-                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral);
+                                template = new Schedule(0, this.template.acctid, startDate, this.template.time, this.template.duration, this.template.empid, this.template.notes, false, this.template.type, false, false, this.template.alerts, tkidFirst, false, this.template.leftMessage, this.template.cancelled, this.template.yearOut, this.template.Typec, false, 0, this.template.flag, null, this.template.flag2, this.template.locid, "home", null, null, null, null, this.template.initals, 0, this.template.easyappt_xml, this.template.referral, this.template.marketing);
                                 template.createdDate = now.AddSeconds(num);
                                 //failed to call add appt
-                                s = admin.updateSched(template, null, true, false);
+                                s = admin.updateSched(template, null, true, false) == NORMETOAdmin.UpdateStatus.Success;
                             }
                             if (s) appts.Add(template);
                             //move ahead a year
@@ -1175,7 +1175,7 @@ namespace Insight3 {
             
             // Runs after both forms have closed. It receives only the appointments whose save
             // returned true. The list stays empty for task series.
-            if(promptConflictsCB.Checked)SchedConfCorr_Task.checkAndShow(admin,SchedConf_TaskData.Mode.VALIDATE,appts);
+            if(promptConflictsCB.Checked)SchedConfCorr_Task.checkAndShow(admin,SchedConf_TaskData.Mode.SingleAppts,appts);
         }
 
         /// <summary>

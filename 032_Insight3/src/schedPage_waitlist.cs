@@ -445,7 +445,7 @@ namespace Insight3
                     // A single audit record covers every patient shown in the list.
                     AuditLog_RecordAction alAddRecAct = new AuditLog_RecordAction(0, wlID, false, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.View);
                     alAddRecAct.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Appointment });
-                    alAddRecAct.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.VIEW_INFORMATION });
+                    alAddRecAct.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                     alAddRecAct.description = "Patient name and Appointment Waitlist";
                     alAddWrapWaitlistLV = new AuditLog_RecordAction.AddWrapper(alAddRecAct);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapWaitlistLV, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
@@ -725,7 +725,7 @@ namespace Insight3
             if (selWlEntry.id == null) return;
             // The entry is removed from the database, then from the cached list, then from the
             // list view row holding the same object.
-            admin.deleteWaitListEntry(selWlEntry.id.Value);
+            admin.deleteWaitListEntry(selWlEntry);
 
             if (ValneVo.NotNullOrEmpty(wlEntryList))
             {
@@ -930,7 +930,7 @@ namespace Insight3
             if (alAddWrap == null)
             {
                 AuditLog_RecordAction alAddRecAct = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);
-                alAddRecAct.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.VIEW_INFORMATION });
+                alAddRecAct.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(alAddRecAct);
             }
             AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying Patient name and preferred contact info");
@@ -948,7 +948,7 @@ namespace Insight3
             // selWlEntry is cleared so that populateEntryGB at the end resets the form to a blank
             // entry.
             selWlEntry = null;
-            admin.deleteWaitListEntry(e.id);
+            admin.deleteWaitListEntry(new WaitlistEntry(e.id));
             WaitlistEntry searchWl = ValneVo.SearchList_GetFirstMatching(new WaitlistEntry(e.id), wlEntryList, WaitlistEntry.CompareId(), false);
             if (searchWl != null) wlEntryList.Remove(searchWl);
             if (waitlistLV.Items.Count < 1) return;
@@ -998,7 +998,7 @@ namespace Insight3
                     // currently in the list, which may be filtered by location, are checked.
                     if (WaitlistEntry.expiration_date != null && DateTime.Today.CompareTo(WaitlistEntry.expiration_date) == 1)
                     {
-                        admin.deleteWaitListEntry(WaitlistEntry.id.Value);
+                        admin.deleteWaitListEntry(WaitlistEntry);
                         updated = true;
                     }
                 }
@@ -1110,10 +1110,10 @@ namespace Insight3
             try
             {
                 int index = ((MenuItem)sender).Index;
-                if (index == 0) admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.personaldata_general, wlEntry.acctid));
-                else if (index == 1) admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.billingdata, wlEntry.acctid));
-                else if (index == 2) admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.records, wlEntry.acctid));
-                else if (index == 3) admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.scheduledata, wlEntry.acctid));
+                if (index == 0) admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.Patient, wlEntry.acctid));
+                else if (index == 1) admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.Invoice, wlEntry.acctid));
+                else if (index == 2) admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.PtMr, wlEntry.acctid));
+                else if (index == 3) admin.loadMainEH(sender, new loadMainEventArgs(Utilities.mwtype.Schedule, wlEntry.acctid));
                 else if (index == 5) wlEntry.priority = WaitlistEntry.Priority.High;
                 else if (index == 6) wlEntry.priority = WaitlistEntry.Priority.Normal;
                 else if (index == 7) wlEntry.priority = WaitlistEntry.Priority.Low;

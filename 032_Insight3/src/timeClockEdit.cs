@@ -126,7 +126,7 @@ namespace Insight3
                 {
                     // Add without createNew edits the most recent entry. A new one is appended
                     // only if no entry comes back.
-                    tc = this.empTimeClockWrap.empTimeClock.TimeClockList.getValueAtIndex(this.empTimeClockWrap.empTimeClock.TimeClockList.getCount() - 1);
+                    tc = ValneVo.getValueAtIndex(this.empTimeClockWrap.empTimeClock.TimeClockList, this.empTimeClockWrap.empTimeClock.TimeClockList.getCount() - 1);
 
                     if (tc == null)
                     {
@@ -138,7 +138,7 @@ namespace Insight3
                 {
                     // A missing entry at the index is replaced by a newly appended one instead of
                     // raising an error.
-                    tc = this.empTimeClockWrap.empTimeClock.TimeClockList.getValueAtIndex(this.empTimeClockWrap.timeClockIndex.Value);
+                    tc = ValneVo.getValueAtIndex(this.empTimeClockWrap.empTimeClock.TimeClockList, this.empTimeClockWrap.timeClockIndex.Value);
 
                     if (tc == null)
                     {

@@ -1290,7 +1290,7 @@ namespace Insurance837
 					{
 						string pre = "BF";
 						if(used.Count == 0) pre = "BK";
-						if(NORMETOAdmin.codeType.Equals(DiagCode.diagType.ICD10)) pre = 'A'+pre;
+						if(NORMETOAdmin.codeType.Equals(DiagCode.diagType.icd10)) pre = 'A'+pre;
 						data.Add(pre+subElementSeperator+formatDiagCode(dx));
 					}
 					used.Add(dx);

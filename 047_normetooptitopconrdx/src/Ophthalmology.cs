@@ -187,6 +187,10 @@ namespace normeto.opti.topconrdx
         public static string[] LensMeter = { "sph_od", "cyl_od", "axis_od", "add_od", "add2_od", "hprism_od", "vprism_od",
         "sph_os", "cyl_os", "axis_os", "add_os", "add2_os", "hprism_os", "vprism_os", "location" };
 
+        /// <summary>The positions of LensMeter.</summary>
+        public enum Fields { RightSphere, RightCylinder, RightAxis, RightAdd1, RightAdd2, RightHorizontalPrism, RightVerticalPrism,
+            LeftSphere, LeftCylinder, LeftAxis, LeftAdd1, LeftAdd2, LeftHorizontalPrism, LeftVerticalPrism, LocationPath }
+
         [XmlElement(ElementName = "Common", Namespace = "nsCommon=http://www.joia.or.jp/standardized/namespaces/Common")]
         public Common Common { get; set; }
 

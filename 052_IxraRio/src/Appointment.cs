@@ -770,7 +770,7 @@ namespace IxraRio
 		{
 			// schedid 0 makes the copy a new record when it is saved. Status flags are not copied,
 			// so the new appointment starts neither signed in nor cancelled.
-			var sched = new Schedule(0, Schedule.acctid, Schedule.date, Schedule.time, Schedule.empid, false, false, Schedule.xml, 0, false, false, false, 0, Schedule.locid) { duration = _schedule.duration, notes = _schedule.notes, type = _schedule.type, alerts = _schedule.alerts, Typec = _schedule.Typec, initals = _schedule.initals, flag = _schedule.flag, flag2 = _schedule.flag2, SYEhash = _schedule.SYEhash };
+			var sched = new Schedule(0, Schedule.acctid, Schedule.date, Schedule.time, Schedule.empid, false, false, Schedule.xml, 0, false, false, false, 0, Schedule.locid, null, null, null) { duration = _schedule.duration, notes = _schedule.notes, type = _schedule.type, alerts = _schedule.alerts, Typec = _schedule.Typec, initals = _schedule.initals, flag = _schedule.flag, flag2 = _schedule.flag2, SYEhash = _schedule.SYEhash };
 			var appointment = new Appointment(sched);
 
 			var window = new AppointmentView(companySchedule, employeeSchedule, appointment);
@@ -1054,7 +1054,7 @@ namespace IxraRio
 				var wrapper = null as AuditLog_RecordAction.AddWrapper;
 				var logs = NORMETOAdmin.Admin.getApptLog(this.Schedule.schedid, out wrapper);
 				if(normeto.libs.AuditLog_Status.auditLogIsEnabled())
-					AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
+					AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 				for(int i = 0; i < logs.Length; i++)
 				{
 					var item = new LogEntry { Date = NORMETOAdmin.displayDate(logs[i].day), Time = NORMETOAdmin.displayTime(logs[i].dtime), Employee = NORMETOAdmin.Admin.getEmpName(logs[i].empid, emps), Notes = Schedule.getLogHelp((int)logs[i].type, logs[i].notes) };
@@ -1299,7 +1299,7 @@ namespace IxraRio
 			{
 				if(appt.date != null)
 					if(i.date != null)
-						if(!Schedule.SchedStatus.Deleted.Equals(i.getSchedStatus()) && !i.deleted)
+						if(!Schedule.SchedStatus.deleted.Equals(i.getSchedStatus()) && !i.deleted)
 							if(DateTime.Compare(DateTime.Now, i.date.Value) == -1)
 								results.Add(i);
 			}
@@ -1385,8 +1385,8 @@ namespace IxraRio
 				// built here.
 				if(Patient != null && AuditLog_Status.auditLogIsEnabled() && wrapper == null)
 				{
-					var log = new AuditLog_RecordAction(Patient.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, default(NORMETOAdmin.DataViewType), NORMETOAdmin.DataActionType.Scheduler);
-					log.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographic };
+					var log = new AuditLog_RecordAction(Patient.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, default(NORMETOAdmin.DataViewType), NORMETOAdmin.DataActionType.SchedulerPatientAccess);
+					log.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics };
 					wrapper = new AuditLog_RecordAction.AddWrapper(log);
 				}
 				Patient2 = Patient != null ? new PatientViewModel(Patient) : new PatientViewModel();
@@ -1424,8 +1424,8 @@ namespace IxraRio
 
 			if(normeto.libs.AuditLog_Status.auditLogIsEnabled())
 			{
-				AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.Copying, "Copying", "to Appointment notes");
-				AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in Appointment notes");
+				AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.Copy, "Copying", "to Appointment notes");
+				AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.View, "Displaying", "in Appointment notes");
 			}
 
 			return notesText;

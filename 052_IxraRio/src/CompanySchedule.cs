@@ -371,7 +371,7 @@ namespace IxraRio
                 {
                     // Seven placeholder days with empty XML, one per weekday column, all for the
                     // selected employee.
-                    empScheds.Add( new normeto.libs.EmpSchedDay( Scheduler.MainViewModel.SelectedEmployee.empid, sOW.AddDays( i ), "", Scheduler.MainViewModel.SelectedLocation, normeto.libs.EmpSched.Mode.advanced ) );
+                    empScheds.Add( new normeto.libs.EmpSchedDay( Scheduler.MainViewModel.SelectedEmployee.empid, sOW.AddDays( i ), "", Scheduler.MainViewModel.SelectedLocation, normeto.libs.EmpSched.Mode.Schedule ) );
                 }
 
 
@@ -423,11 +423,11 @@ namespace IxraRio
                 // Add these to auditlog as viewed
                 if( AuditLog_Status.auditLogIsEnabled() && aptPatientIDs.NotNullOrEmpty() )
                 {
-                    AuditLog_RecordAction alRec = new AuditLog_RecordAction( 0, aptPatientIDs, false, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.RetrieveSave );
+                    AuditLog_RecordAction alRec = new AuditLog_RecordAction( 0, aptPatientIDs, false, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.Query );
                     alRec.description = "Appointment";
                     // This wrapper is passed by ref to the next schedule fetch.
                     alAddWrapAppts = new AuditLog_RecordAction.AddWrapper( alRec );
-                    AuditLog_RecordAction.convertAndAdd2( alAddWrapAppts, NORMETOAdmin.DataActionType.Display, "Displaying", "in grid" );
+                    AuditLog_RecordAction.convertAndAdd2( alAddWrapAppts, NORMETOAdmin.DataActionType.View, "Displaying", "in grid" );
                 }
 
                 normeto.libs.EmpSched es2 = null;
@@ -438,7 +438,7 @@ namespace IxraRio
                     // per calendar row.
                     if( es2 == null || ( firstDay.AddDays( i - 1 ).DayOfWeek == DayOfWeek.Sunday ) )
                     {
-                        es2 = NORMETOAdmin.Admin.getEmpSchedWeek( Scheduler.MainViewModel.SelectedEmployee, firstDay.AddDays( i - 1 ), Scheduler.MainViewModel.SelectedLocation, normeto.libs.EmpSched.Mode.advanced );
+                        es2 = NORMETOAdmin.Admin.getEmpSchedWeek( Scheduler.MainViewModel.SelectedEmployee, firstDay.AddDays( i - 1 ), Scheduler.MainViewModel.SelectedLocation, normeto.libs.EmpSched.Mode.Schedule );
                     }
                     // Cell index from the 1st's weekday. If the 1st is a Wednesday (3), day 1
                     // lands at row 0, column 3, and day 5 at row 1, column 0.

@@ -45,13 +45,13 @@ namespace IxraRio
                 {
                     // The audit entry is written before the merge, so it is recorded even if the
                     // merge then fails.
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.CopyFromOtherSource, "Copying", "to OpenOffice via Mail Merge");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to OpenOffice via Mail Merge");
                     ExportToOpenOffice eow = new ExportToOpenOffice();
                     eow.sendToWord_mailMerge(officeFileName, LinkedFields.getPatApptCols(), v, NORMETOAdmin.rootDir);
                 }
                 else
                 {
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.CopyFromOtherSource, "Copying", "to Word via Mail Merge");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to Word via Mail Merge");
                     ExportToWord eow = new ExportToWord();
                     eow.sendToWord_mailMerge(officeFileName, LinkedFields.getPatApptCols(), v, NORMETOAdmin.rootDir);
                 }
@@ -83,7 +83,7 @@ namespace IxraRio
             {
                 AuditLog_RecordAction.AddWrapper alAddWrap;
                 String[][] v = GetPatientAppointmentValues(true, patHasPortal, out alAddWrap);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.CopyFromOtherSource, "Copying", "to Word via Email Merge");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to Word via Email Merge");
                 var eow = new ExportToWord();
                 eow.sendToWord_emailMerge(officeFileName, LinkedFields.getPatApptCols(), v, NORMETOAdmin.rootDir, NORMETOAdmin.Admin.getComp().name);
                 var acctids = new int[v.Length];
@@ -146,7 +146,7 @@ namespace IxraRio
 
             //get the providers from the pro_refs list by THEIR ID!!!  We need to find out these folks
             String[] doc = LinkedFields.getProRefInfo(pat.acctid, pat.getReferral(), pro_ref_defs, true, out alAddWrap);
-            String[] pcp = LinkedFields.getProRefInfo(pat.acctid, pat.getValue(normeto.libs.Patient.pfields.pcp), pro_ref_defs, false, out alAddWrap);
+            String[] pcp = LinkedFields.getProRefInfo(pat.acctid, pat.getValue(normeto.libs.Patient.pfields.primaryCareDoc), pro_ref_defs, false, out alAddWrap);
 
             // Created on demand so that getPatApptValues never receives a null container.
             if (Scheduler.Settings.CustomApptDisplayDataCont == null)

@@ -497,17 +497,17 @@ namespace IxraRio {
                         insString.Add(insurances[i].Name);
 
                         // ID Number:
-                        temp = patient.getPatientInsValue(Patient.ifields.FIELD_INSURANCE_ID, i);
+                        temp = patient.getPatientInsValue(Patient.ifields.patient_id, i);
                         if (!string.IsNullOrEmpty(temp))
                             insString.Add("ID:" + temp);
 
                         // Policy Group Number:
-                        temp = patient.getPatientInsValue(Patient.ifields.FIELD_POLICY_NO, i);
+                        temp = patient.getPatientInsValue(Patient.ifields.policy_group, i);
                         if (!string.IsNullOrEmpty(temp))
                             insString.Add("PG:" + temp);
 
                         // Zip
-                        temp = patient.getIsPrimary(i) ? patient.getValue(Patient.pfields.FIELD_PATIENT_ZIP) ?? patient.Patient_Zip : patient.getInsuredZip(i) ?? patient.patient_zip;
+                        temp = patient.getIsPrimary(i) ? patient.getValue(Patient.pfields.billing_zipcode) ?? patient.Patient_Zip : patient.getInsuredZip(i) ?? patient.patient_zip;
                         if (!string.IsNullOrEmpty(temp))
                             insString.Add("Zip:" + temp);
                     }

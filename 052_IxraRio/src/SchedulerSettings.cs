@@ -607,7 +607,7 @@ namespace IxraRio
                             // At a specific location, a non-doctor starts on the first doctor who
                             // has a schedule there on this date. Failing that, the first provider
                             // is used.
-                            var empSchedDays = Admin.getEmpSchedDays(0, date, date, IxraRio.Scheduler.MainViewModel.SelectedLocation, EmpSched.Mode.LOCATION_SCHED);
+                            var empSchedDays = Admin.getEmpSchedDays(0, date, date, IxraRio.Scheduler.MainViewModel.SelectedLocation, EmpSched.Mode.Schedule);
                             var thisDocDay = this.Providers.FirstOrDefault(p => p.doctor && empSchedDays.Any(e => e.empid == p.empid));
                             if (thisDocDay != null)
                             {
@@ -639,7 +639,7 @@ namespace IxraRio
             // Rooms are read once per instance, and later loads keep the first value.
             if (this.RoomsXml == null)
             {
-                this.RoomsXml = Admin.getINIData(NORMETOAdmin.INI_FID_Types.ROOMS);
+                this.RoomsXml = Admin.getINIData(NORMETOAdmin.INI_FID_Types.Sched_Rooms);
             }
 
             Reasons.Clear();

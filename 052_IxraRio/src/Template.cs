@@ -583,7 +583,7 @@ namespace IxraRio
                 Frame_Log[] appointmentLog = Admin.getApptLog(this.Schedule.schedid, out result);
 
                 AuditLog_RecordAction.convertAndAdd2(
-                    result, NORMETOAdmin.DataActionType.display, "Displaying", "in list");
+                    result, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 
                 for (int i = 0; i < appointmentLog.Length; i++)
                 {

@@ -8,7 +8,19 @@ namespace PrineVex {
 			LessThan,
 			LessThanOrEqualTo,
 			EqualTo,
-			NotEqualTo
+			NotEqualTo,
+			// Members that the measure specifications of part 005 set
+			Before,
+			Between,
+			ignore,
+			InclusiveOn,
+			Lastweek,
+			None,
+			NotSpecified,
+			Null,
+			On,
+			OnOrBefore,
+			StartsWithinTimePeriod
 		}
 		
 		/// <summary>
@@ -24,14 +36,28 @@ namespace PrineVex {
 			FALSE,
 			UnionOR,
 			UnionAND,
-			AndNotEqual
+			AndNotEqual,
+			// Members that the measure specifications of part 005 set
+			And_Is,
+			concurrent,
+			Intersection,
+			LeftOnly,
+			NOT,
+			Not,
+			Union,
+			XOR
 		}
 
 		public enum Occurrance {
 			Any,
 			First,
 			MostRecent,
-			AFTER
+			AFTER,
+			// Members that the measure specifications of part 005 set
+			A,
+			Before,
+			Present,
+			SomeOccurrence
 		}
 		
 		public enum PivotDirection {
@@ -40,7 +66,52 @@ namespace PrineVex {
 			Before,
 			After,
 			Backward,
-			Near
+			Near,
+			// Members that the measure specifications of part 005 set
+			AtOrAfter,
+			Concurrent,
+			Default,
+			earlier,
+			End,
+			EndsAt,
+			Forward,
+			From,
+			FromRange,
+			FromRangeLow,
+			FromTarget,
+			Future,
+			ignore,
+			Inside,
+			laterOrEarlier,
+			LEFT,
+			LEFT_PIVOT,
+			MATCH_PIVOT_ON_TARGET_PIVOT,
+			NONE,
+			None,
+			none,
+			NotApplicable,
+			NotSpecified,
+			OFFSET,
+			OFFSET_REVERSED,
+			On,
+			OnOrBefore,
+			OutsideOfPivot,
+			Overlap,
+			Past,
+			PivotAround,
+			Ref,
+			Relative_To_Now,
+			ReportingPeriod,
+			RIGHT,
+			RIGHT_PIVOT,
+			SAME,
+			Span,
+			Start,
+			startsOrOccursWithin,
+			TargetEnd,
+			TargetStart,
+			To,
+			Within
 		}
 
 		public enum PivotRange {
@@ -52,7 +123,54 @@ namespace PrineVex {
 			TargetStartToTargetEnd,
 			TargetStartToWholeTargetRange,
 			TargetEndToWholeTargetRange,
-			WholeDataRangeToWholeTargetRange
+			WholeDataRangeToWholeTargetRange,
+			// Members that the measure specifications of part 005 set
+			Anchor,
+			ANY,
+			Any,
+			AtPivot,
+			Before,
+			BeforeOrStartsDuring,
+			DataCond,
+			Days,
+			During,
+			EARLIER,
+			EARLIEST,
+			eFull,
+			EndOfTo,
+			Entire,
+			EntireDuringMeasurementPeriod,
+			EQ_Range,
+			Equal,
+			Exclusive,
+			GE_Range,
+			Inclusive,
+			InclusiveStartOnly,
+			Interval,
+			LATEST,
+			LE_Range,
+			Len_5Days,
+			MeasurementPeriod,
+			NONE,
+			NotSpecified,
+			OngoingDuringPivot,
+			Point,
+			PossibleRange,
+			Range,
+			RELATIVE,
+			Relative,
+			StandardMeasure,
+			startAndEnd,
+			StartAndStop,
+			StartOfTo,
+			ThisMeasureIpp,
+			TimeRange,
+			ToEnd,
+			Tomissionend,
+			WholeRange,
+			Year,
+			YearRange,
+			Years
 		}
 		
 		public enum TargetPivot {
@@ -60,7 +178,20 @@ namespace PrineVex {
 			End,
 			PivotStart,
 			PivotEnd,
-			LeftEdge
+			LeftEdge,
+			// Members that the measure specifications of part 005 set
+			Default,
+			Diag,
+			EffectiveTime_End,
+			EffectiveTime_Low,
+			Encounter,
+			High,
+			leadingEdge,
+			LocationStart,
+			LookbackTime_StartTime,
+			measurementPeriod,
+			measurementPeriodEnd,
+			NONE
 		}
 		
 		public enum TimeType {
@@ -75,7 +206,56 @@ namespace PrineVex {
 			CodeTrigger,
 			Time,
 			MultiplePatientEncounters,
-			OneDataCondition
+			OneDataCondition,
+			// Members that the measure specifications of part 005 set
+			Absolute,
+			ActEffectiveTimehigh,
+			ActEffectiveTimelow,
+			After,
+			Anchor,
+			Before,
+			BothTypes,
+			CONTAINS,
+			CQM,
+			Cqm,
+			DataCond,
+			DataCondition,
+			Date,
+			DateTime,
+			DateTimeActive,
+			days,
+			Default,
+			During,
+			End,
+			EQUALS,
+			Exists,
+			ForEachPivot,
+			Interval,
+			Logic,
+			Measure,
+			MeasurePeriod,
+			NONE,
+			OneSided,
+			Or,
+			OverlappingTimePeriod,
+			Overlaps,
+			PhysicalExam,
+			Pivot,
+			Qdm,
+			Relative,
+			SameAs,
+			Standard,
+			Start,
+			StartDateOfParentEvent,
+			Starts,
+			Target,
+			TwoSided,
+			UseOperator,
+			UseRangeOperator,
+			Var,
+			WITHIN,
+			Year,
+			year
 		}
 	}
 }

@@ -113,7 +113,19 @@ namespace normeto.libs.MU
             Stage3,
 
             [System.ComponentModel.Description("ACI")]
-            ACI
+            ACI,
+
+            [System.ComponentModel.Description("EH/EP Attestation Program")]
+            Eh_Ep_AttestationProgram,
+
+            [System.ComponentModel.Description("EH Attestation Program")]
+            Eh_AttestationProgram,
+
+            [System.ComponentModel.Description("EP Accountable Care Community Exclusion")]
+            Ep_AccountableCareCommunityExclusion,
+
+            [System.ComponentModel.Description("EP Medicaid Office Practice Exclusion")]
+            Ep_MedicaidOfficePracticeExclusion
         }
 
         /// <summary>

@@ -51,24 +51,24 @@ namespace FenlaDex
                         return getColumnsByType((List<FieldDataType>)values[0], (HIE)values[1], types.Length > 1 ? types[1] : "", (MainWindow)values[2]);
 
                     case "CombinedList":
-                        // Unknown, Patient and AppointmentList all take the ungrouped branch in
+                        // None, Patient and Appointment all take the ungrouped branch in
                         // getCombinedList, so their views hold the wrapper rows themselves.
-                        return getCombinedList((ImportData)values[0], normeto.libs.Import.Import.ParentDataType.Unknown);
+                        return getCombinedList((ImportData)values[0], normeto.libs.Import.Import.ParentDataType.None);
 
                     case "CombinedPatList":
                         return getCombinedList((ImportData)values[0], normeto.libs.Import.Import.ParentDataType.Patient);
 
                     case "CombinedListPatIns":
-                        return getCombinedList((ImportData)values[0], normeto.libs.Import.Import.ParentDataType.PatInsurance);
+                        return getCombinedList((ImportData)values[0], normeto.libs.Import.Import.ParentDataType.PatientInsurance);
 
                     case "CombinedListPatContactRx":
-                        return getCombinedList((ImportData)values[0], normeto.libs.Import.Import.ParentDataType.ContactRx);
+                        return getCombinedList((ImportData)values[0], normeto.libs.Import.Import.ParentDataType.ContactLensPrescription);
 
                     case "CombinedListPatSpectacleRx":
-                        return getCombinedList((ImportData)values[0], normeto.libs.Import.Import.ParentDataType.SpectacleRx);
+                        return getCombinedList((ImportData)values[0], normeto.libs.Import.Import.ParentDataType.SpectaclePrescription);
 
                     case "CombinedListAppointmentList":
-                        return getCombinedList((ImportData)values[0], normeto.libs.Import.Import.ParentDataType.AppointmentList);
+                        return getCombinedList((ImportData)values[0], normeto.libs.Import.Import.ParentDataType.Appointment);
 
                     case "CellBackground":
                         // values are the cell TextBlock, the row object and the parent ListView's
@@ -269,7 +269,7 @@ namespace FenlaDex
             }
 
             var dSource = new List<object>();
-            if (dataType == normeto.libs.Import.Import.ParentDataType.PatInsurance)
+            if (dataType == normeto.libs.Import.Import.ParentDataType.PatientInsurance)
             {
                 // Insurance rows are flattened from each wrapper, which must be a
                 // PatientDataWrapper because the foreach casts it. Entries that share PatIns.Index
@@ -281,7 +281,7 @@ namespace FenlaDex
                 }
                 view.Source = dSource;
             }
-            else if (dataType == normeto.libs.Import.Import.ParentDataType.ContactRx || dataType == normeto.libs.Import.Import.ParentDataType.SpectacleRx)
+            else if (dataType == normeto.libs.Import.Import.ParentDataType.ContactLensPrescription || dataType == normeto.libs.Import.Import.ParentDataType.SpectaclePrescription)
             {
                 // Rx rows are grouped on two levels: by date with the time removed, then by
                 // RxGroup. getCellBackground searches the inner level whenever there is more than
@@ -292,11 +292,11 @@ namespace FenlaDex
 
                 foreach(PatientDataWrapper pat in dataSource)
                 {
-                    if (dataType == normeto.libs.Import.Import.ParentDataType.ContactRx)
+                    if (dataType == normeto.libs.Import.Import.ParentDataType.ContactLensPrescription)
                     {
                         dSource.AddRange(pat.PatContactLensRxes);
                     }
-                    else if (dataType == normeto.libs.Import.Import.ParentDataType.SpectacleRx)
+                    else if (dataType == normeto.libs.Import.Import.ParentDataType.SpectaclePrescription)
                     {
                         dSource.AddRange(pat.PatSpectacleRxes);
                     }
@@ -370,7 +370,7 @@ namespace FenlaDex
                 // without a public ImportType property throws NullReferenceException.
                 normeto.libs.Import.Import.ImportType type = (normeto.libs.Import.Import.ImportType)item.GetType().GetProperty("ImportType").GetValue(item);
 
-                if (type == normeto.libs.Import.Import.ImportType.Import)
+                if (type == normeto.libs.Import.Import.ImportType.New)
                 {
                     // isNew ends true only when every item in the group is an Import row. Any
                     // existing or updated row sets it to false whatever the order. If several rows
@@ -383,7 +383,7 @@ namespace FenlaDex
                 }
                 else
                 {
-                    if (type == normeto.libs.Import.Import.ImportType.ExistingData)
+                    if (type == normeto.libs.Import.Import.ImportType.Existing)
                     {
                         existingDataObj = item;
                     }
@@ -455,7 +455,7 @@ namespace FenlaDex
             if (parent.DataContext is CollectionViewGroup && ((CollectionViewGroup)parent.DataContext).Items.Count <= 2)
             {
                 //Now make sure its only the import type in the group, not the second button
-                if(dataWrap.ImportType == normeto.libs.Import.Import.ImportType.Import)
+                if(dataWrap.ImportType == normeto.libs.Import.Import.ImportType.New)
                 {
                     // The button's parent must be the template grid so that FindName can reach
                     // txt_Cell. Only the cell bound to "ImportType" qualifies.
@@ -483,7 +483,7 @@ namespace FenlaDex
 
             if (dataWrapper.ImportType == normeto.libs.Import.Import.ImportType.Updated && parentListViewItem.DataContext is CollectionViewGroup)
             {
-                if (!((CollectionViewGroup)parentListViewItem.DataContext).Items.Any(i => ((DataWrapper)i).ImportType == normeto.libs.Import.Import.ImportType.Import))
+                if (!((CollectionViewGroup)parentListViewItem.DataContext).Items.Any(i => ((DataWrapper)i).ImportType == normeto.libs.Import.Import.ImportType.New))
                 {
                     return Visibility.Collapsed;
                 }

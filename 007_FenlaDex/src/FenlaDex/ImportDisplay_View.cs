@@ -281,7 +281,7 @@ namespace FenlaDex
             {
                 newData = value;
                 // The setter changes the ImportType of the wrapper it is given.
-                newData.ImportType = Import.ImportType.Import;
+                newData.ImportType = Import.ImportType.New;
             }
         }
 
@@ -319,7 +319,7 @@ namespace FenlaDex
             {
                 existingData = value;
                 // Assigning ExistingData leaves any existing updated clone as it is.
-                existingData.ImportType = Import.ImportType.ExistingData;
+                existingData.ImportType = Import.ImportType.Existing;
             }
         }
 
@@ -343,13 +343,13 @@ namespace FenlaDex
             this.newData = newData;
             if (this.newData != null)
             {
-                this.newData.ImportType = Import.ImportType.Import;
+                this.newData.ImportType = Import.ImportType.New;
             }
 
             this.existingData = existingData;
             if (this.existingData != null)
             {
-                this.existingData.ImportType = Import.ImportType.ExistingData;
+                this.existingData.ImportType = Import.ImportType.Existing;
                 updatedData = (normeto.libs.Import.DataWrapper)existingData.Clone(Import.ImportType.Updated);
             }
         }

@@ -1,3 +1,4 @@
+using normeto.libs;
 using normeto.opti.utilities;
 using ScottLogic.Controls.PieChart;
 using ScottLogic.ScottLogic.PieChart;
@@ -162,7 +163,7 @@ namespace ZendeNo.Controls
             this.ConnectEvents(false);
 
             if ((resData != null) &&
-                (resData.dataType == ResultDataWrapper.DataType.Categorical))
+                (resData.dataType == ResultDataWrapper.DataType.Graph))
             {
                 this.SummaryToggleButton.Visibility = Visibility.Visible;
                 this.PieChartToggleButton.Visibility = Visibility.Visible;

@@ -494,7 +494,7 @@ namespace ZendeNo.ViewModels {
         /// are no doctors.
         /// </summary>
         private void FillProviders() {
-            List<Employee> employees = NORMETOAdmin.Admin.AppDataCont.getEmployees(activestatus: false, sorteddr: true);
+            List<Employee> employees = NORMETOAdmin.Admin.AppDataCont.getEmployees();
 
             List<EmployeeEntityWrapper> theEmployees = new List<EmployeeEntityWrapper>();
             List<Employee> theProviders = new List<Employee>();
@@ -530,7 +530,7 @@ namespace ZendeNo.ViewModels {
         /// </summary>
         private void FillLocations() {
             List<NORMETOLocation> theLocations = new List<NORMETOLocation>(
-                NORMETOAdmin.Admin.AppDataCont.getLocations(activestatus: false, inverse: true) ?? new List<NORMETOLocation>()) {
+                NORMETOAdmin.Admin.AppDataCont.getLocations(false) ?? new List<NORMETOLocation>()) {
                 new NORMETOLocation(-1, "All Locations")
             };
             theLocations.Sort(NORMETOLocation.CompareLocid());
@@ -658,7 +658,7 @@ namespace ZendeNo.ViewModels {
                 string json = Utilities.obj2json(ToState());
 
                 Directory.CreateDirectory(Path.GetDirectoryName(persistPath));
-                File.WriteAllText(persistPath, json);
+                System.IO.File.WriteAllText(persistPath, json);
             }
             catch { }
         }
@@ -675,7 +675,7 @@ namespace ZendeNo.ViewModels {
                 "State",
                 $"{nameof(CriteriaViewModel)}.json");
 
-                string json = File.ReadAllText(persistPath);
+                string json = System.IO.File.ReadAllText(persistPath);
 
                 State state = Utilities.json2obj<State>(json);
                 ApplyState(state);

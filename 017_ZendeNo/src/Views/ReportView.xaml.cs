@@ -2,6 +2,7 @@ using ZendeNo.ViewModels;
 using ZendeNo.Controls;
 using NORMETO_WPF_UI.Method_Classes;
 using normeto.opti.utilities;
+using normeto.libs;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -168,11 +169,11 @@ namespace ZendeNo.Views
         {
             if ((this.ReportDataGrid != null) && (this.ReportDataGrid.ItemsSource != null))
             {
-                var reportDataPresenters = VisualTreeHelper2.GetAllChildren<ReportDataPresenter>(this.ReportDataGrid);
+                var reportDataPresenters = ElteVel.WPF.GetVisualChildren<ReportDataPresenter>(this.ReportDataGrid);
                 foreach (ReportDataPresenter presenter in reportDataPresenters)
                 {
                     if ((presenter.Data != null) &&
-                        (presenter.Data.dataType == ResultDataWrapper.DataType.Categorical))
+                        (presenter.Data.dataType == ResultDataWrapper.DataType.Graph))
                     {
                         presenter.SelectedGraphDataView = graphDataView;
                     }

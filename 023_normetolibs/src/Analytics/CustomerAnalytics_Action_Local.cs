@@ -104,6 +104,21 @@ namespace normeto.libs.Analytics
         {
             Patient_CCDAs_Exported
         }
+        /// <summary>
+        /// The categories and subcategories of the registry uses that Analytics_Task counts before
+        /// it asks the registry questions; they go on after Category.
+        /// </summary>
+        public enum Action
+        {
+            PatientsWELComes = 3,
+            EXPORT_OUT = 4
+        }
+        public enum SubAction
+        {
+            None,
+            EDIT,
+            Immunization_Data
+        }
 
         public CustomerAnalytics_Action_Local()
             : base()

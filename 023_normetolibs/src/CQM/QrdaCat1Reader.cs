@@ -681,7 +681,7 @@ namespace normeto.libs.CQM
 			Nullable<DateTime> date = null;
 			CCD_Utilities.TS.getDate(supply.author[0].time, out date);
 			
-			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, supply, id, null, code, translationList, EnumTypes_CQM.DataType.DeviceOrderCardio, date, null, ref lastId);
+			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, supply, id, null, code, translationList, EnumTypes_CQM.DataType.DeviceOrder, date, null, ref lastId);
 			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 			return true;
 		}
@@ -709,7 +709,7 @@ namespace normeto.libs.CQM
 			Nullable<DateTime> startDate = null, endDate = null;
 			CCD_Utilities.IVL_TS.getStartAndEndDates(procedure.effectiveTime, out startDate, out endDate);
 
-			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, procedure, id, null, code, translationList, EnumTypes_CQM.DataType.DeviceAppliedCardio, startDate, null, ref lastId);
+			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, procedure, id, null, code, translationList, EnumTypes_CQM.DataType.DeviceApplied, startDate, null, ref lastId);
 			ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
 			ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
 
@@ -718,7 +718,7 @@ namespace normeto.libs.CQM
 		}
 
 		/// <summary>
-		/// Immunizations take their id from the manufactured product's id, not from the substance
+		/// Medications take their id from the manufactured product's id, not from the substance
 		/// administration's own id. An entry whose product has no id is dropped.
 		/// </summary>
 		protected virtual bool readSubstanceAdministration(CCD_SDTC.POCD_MT000040SubstanceAdministration substanceAdmin, ref long lastId)
@@ -734,17 +734,17 @@ namespace normeto.libs.CQM
 			CCD_SDTC.II templateId;
 			Nullable<EnumTypes_CQM.DataType> dataType = null;
 
-			// immunization administered
+			// medication active
 			templateId = new CCD_SDTC.II();
-			// The administered template is checked before the ordered template. If an entry
-			// carries both, it is read as administered.
+			// The active template is checked before the order template. If an entry carries
+			// both, it is read as active.
 			templateId.root = "2.16.840.1.113883.10.20.24.3.41";
-			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) dataType = EnumTypes_CQM.DataType.ImmunizationAdministeredQrda;
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) dataType = EnumTypes_CQM.DataType.MedicationActive;
 			if (dataType == null)
 			{
 				templateId = new CCD_SDTC.II();
 				templateId.root = "2.16.840.1.113883.10.20.24.3.47";
-				if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) dataType = EnumTypes_CQM.DataType.ImmunizationOrderedQrda;
+				if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) dataType = EnumTypes_CQM.DataType.MedicationOrder;
 			}
 			if (dataType == null) return false;
 
@@ -793,7 +793,7 @@ namespace normeto.libs.CQM
 			List<Code> valueTranslationList = null;
 			Code valueCode = CCD_Utilities.ANY.getCodeWithTranslation(observation.value, out valueTranslationList);
 			
-            DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.Finding, startDate, endDate, ref lastId);
+            DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.PhysicalExamPerformed, startDate, endDate, ref lastId);
             dataWrap.ValueCode = valueCode;
             dataWrap.translationValueCodeList = valueTranslationList;
             dataWrap.numericValueList = numericValueList;
@@ -856,7 +856,7 @@ namespace normeto.libs.CQM
 			List<Code> valueTranslationList = null;
 			Code valueCode = CCD_Utilities.ANY.getCodeWithTranslation(observation.value, out valueTranslationList);
 
-			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.SocialHistoryValue, startDate, endDate, ref lastId);
+			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.RiskCategoryAssessment, startDate, endDate, ref lastId);
             dataWrap.ValueCode = valueCode;
             dataWrap.translationValueCodeList = valueTranslationList;
 			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
@@ -897,7 +897,7 @@ namespace normeto.libs.CQM
 				// one container for the whole task.
 				if (CodeRangeCollection.codeInRange(procWrap.DataContainer.TobaccoUserCodeRangeColl, valueCode, true, false, true))
 				{
-					DataWrapper_ValvaRel tobaccoUserDataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, valueCode, valueTranslationList, EnumTypes_CQM.DataType.TobaccoUser, startDate, null, ref lastId);
+					DataWrapper_ValvaRel tobaccoUserDataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, valueCode, valueTranslationList, EnumTypes_CQM.DataType.TobaccoUse, startDate, null, ref lastId);
                     ValneVo.InsertIntoSortedList(ref dataWrap.dataWrapListDataTypeIdSorted, tobaccoUserDataWrap, DataWrapper.CompareDataTypeAndId());
 					ValneVo.InsertIntoSortedList(ref dataWrap.dataWrapListIdSorted, tobaccoUserDataWrap, DataWrapper.CompareId());
 				}
@@ -996,7 +996,7 @@ namespace normeto.libs.CQM
 				if (CodeRangeCollection.codeInRange(procWrap.DataContainer.MacularEdemaFindingsPresentCodeRangeColl, code, true, false, true) || String.Equals(code.ValueSet, "2.16.840.1.113883.3.526.3.1320"))
 				{
 					if (parentDataWrap == null) return false;
-					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.OphthalmologicSymptomsPresent, parentDataWrap.startDate, null, ref lastId);
+					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType, parentDataWrap.startDate, null, ref lastId);
 					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
 					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());                    
 					return true;
@@ -1005,7 +1005,7 @@ namespace normeto.libs.CQM
 				if (CodeRangeCollection.codeInRange(procWrap.DataContainer.MacularEdemaFindingsAbsentCodeRangeColl, code, true, false, true) || String.Equals(code.CodeStr, "428341000124108"))
 				{
 					if (parentDataWrap == null) return false;
-					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.NoOphthalmologicSymptomsPresent, parentDataWrap.startDate, null, ref lastId);
+					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType, parentDataWrap.startDate, null, ref lastId);
 					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
 					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());                    
 					return true;
@@ -1014,7 +1014,7 @@ namespace normeto.libs.CQM
 				if (CodeRangeCollection.codeInRange(procWrap.DataContainer.LevelOfSeverityOfRetinopathyFindingsCodeRangeColl, code, true, false, true) || String.Equals(code.ValueSet, "2.16.840.1.113883.3.526.3.1283"))
 				{
 					if (parentDataWrap == null) return false;                    
-					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.SymptomDuringEye, parentDataWrap.startDate, null, ref lastId);
+					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType, parentDataWrap.startDate, null, ref lastId);
 					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
 					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());                    
 					return true;
@@ -1023,7 +1023,7 @@ namespace normeto.libs.CQM
 				if (CodeRangeCollection.codeInRange(procWrap.DataContainer.ConsultantReportCodeRangeColl, code, true, false, true))
 				{
 					if (parentDataWrap == null) return false;                    
-					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.ConsultationRequested, parentDataWrap.startDate, null, ref lastId);
+					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.ConsultationReport, parentDataWrap.startDate, null, ref lastId);
 					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
 					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
 					return true;
@@ -1102,7 +1102,7 @@ namespace normeto.libs.CQM
                     if (CodeRangeCollection.codeInRange(procWrap.DataContainer.MacularEdemaFindingsPresentCodeRangeColl, valueCode, true, false, true) || String.Equals(valueCode.ValueSet, "2.16.840.1.113883.3.526.3.1320"))
                     {
                         if (parentDataWrap == null) return false;
-                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.OphthalmologicSymptomsPresent, startDate, null, ref lastId);
+                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType, startDate, null, ref lastId);
                         dataWrap.ValueCode = valueCode;
                         dataWrap.translationValueCodeList = valueTranslationList;
                         ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
@@ -1113,7 +1113,7 @@ namespace normeto.libs.CQM
                     if (CodeRangeCollection.codeInRange(procWrap.DataContainer.MacularEdemaFindingsAbsentCodeRangeColl, valueCode, true, false, true) || String.Equals(valueCode.CodeStr, "428341000124108"))
                     {
                         if (parentDataWrap == null) return false;
-                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.NoOphthalmologicSymptomsPresent, startDate, null, ref lastId);
+                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType, startDate, null, ref lastId);
                         dataWrap.ValueCode = valueCode;
                         dataWrap.translationValueCodeList = valueTranslationList;
                         ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
@@ -1124,7 +1124,7 @@ namespace normeto.libs.CQM
                     if (CodeRangeCollection.codeInRange(procWrap.DataContainer.LevelOfSeverityOfRetinopathyFindingsCodeRangeColl, valueCode, true, false, true) || String.Equals(valueCode.ValueSet, "2.16.840.1.113883.3.526.3.1283"))
                     {
                         if (parentDataWrap == null) return false;
-                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.SymptomDuringEye, startDate, null, ref lastId);
+                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType, startDate, null, ref lastId);
                         dataWrap.ValueCode = valueCode;
                         dataWrap.translationValueCodeList = valueTranslationList;
                         ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
@@ -1135,7 +1135,7 @@ namespace normeto.libs.CQM
                     if (CodeRangeCollection.codeInRange(procWrap.DataContainer.ConsultantReportCodeRangeColl, valueCode, true, false, true))
                     {
                         if (parentDataWrap == null) return false;
-                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.ConsultationRequested, startDate, null, ref lastId);
+                        dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.ConsultationReport, startDate, null, ref lastId);
                         dataWrap.ValueCode = valueCode;
                         dataWrap.translationValueCodeList = valueTranslationList;
                         ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
@@ -1222,7 +1222,7 @@ namespace normeto.libs.CQM
 				// The discharge disposition is stored as a child of the encounter. It has no id
 				// and no translations, takes the encounter's start date and has no end date. It is
 				// added to both child lists.
-				DataWrapper_ValvaRel encounterSpecific = new DataWrapper_ValvaRel(patientDataImport, ccd, encounter, null, null, code, null, EnumTypes_CQM.DataType.DischargeDispositionCodeOrRecommendation, startDate, null, ref lastId);
+				DataWrapper_ValvaRel encounterSpecific = new DataWrapper_ValvaRel(patientDataImport, ccd, encounter, null, null, code, null, EnumTypes_CQM.DataType.DischargeDisposition, startDate, null, ref lastId);
 				ValneVo.InsertIntoSortedList(ref dataWrap.dataWrapListDataTypeIdSorted, encounterSpecific, DataWrapper.CompareDataTypeAndId());
 				ValneVo.InsertIntoSortedList(ref dataWrap.dataWrapListIdSorted, encounterSpecific, DataWrapper.CompareId());
 			}
@@ -1312,7 +1312,7 @@ namespace normeto.libs.CQM
 				}
 			}
 
-			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, translationList, EnumTypes_CQM.DataType.Intervention, startDate, endDate, ref lastId);
+			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, translationList, EnumTypes_CQM.DataType.InterventionPerformed, startDate, endDate, ref lastId);
 			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
 			readEntryRelationshipArr(act.entryRelationship, dataWrap, ref lastId);
 			return true;
@@ -1365,7 +1365,7 @@ namespace normeto.libs.CQM
 			// back to what it fulfils.
 			List<Fullfillment>  fullfillmentList = CCD_Utilities.InFullfillmentOf.getInFullfillmentList(act.inFulfillmentOf1);
 			
-			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, translationList, EnumTypes_CQM.DataType.CarePartnerType, startDate, endDate, ref lastId);
+			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, translationList, EnumTypes_CQM.DataType.CommunicationFromProviderToProvider, startDate, endDate, ref lastId);
 			dataWrap.fullfillmentList = fullfillmentList;
 			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
 			readEntryRelationshipArr(act.entryRelationship, dataWrap, ref lastId);
@@ -1388,7 +1388,7 @@ namespace normeto.libs.CQM
 
 			List<Fullfillment> fullfillmentList = CCD_Utilities.InFullfillmentOf.getInFullfillmentList(act.inFulfillmentOf1);
 
-            DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, null, EnumTypes_CQM.DataType.CarePartnerType, startDate, endDate, ref lastId);
+            DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, null, EnumTypes_CQM.DataType.CommunicationFromProviderToProvider, startDate, endDate, ref lastId);
 			dataWrap.fullfillmentList = fullfillmentList;
 			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
 			readEntryRelationshipArr(act.entryRelationship, dataWrap, ref lastId);

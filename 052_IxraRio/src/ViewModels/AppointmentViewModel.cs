@@ -184,26 +184,26 @@ namespace IxraRio.ViewModels {
 			switch (parameter?.ToString()?.ToUpperInvariant()) {
 
 				case "BILLING":
-					if (NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.BILLING, Appointment.AccountId))) {
+					if (NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.Invoice, Appointment.AccountId))) {
 						this.SaveCommand.Execute(null);
 					}
 					break;
 
 				case "PATIENT":
-					if (NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.DEMO, Appointment.AccountId))) {
+					if (NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.Demographic, Appointment.AccountId))) {
 						Callaren.findPat.addPatientMFU(Appointment.AccountId);
 						this.SaveCommand.Execute(null);
 					}
 					break;
 
 				case "SCHEDULE":
-					if (NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.SCH, Appointment.AccountId, 0, Appointment.Schedule.date))) {
+					if (NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.Schedule, Appointment.AccountId, 0, Appointment.Schedule.date))) {
 						this.SaveCommand.Execute(null);
 					}
 					break;
 
 				case "RECORDS":
-					if (NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.MED, Appointment.AccountId))) {
+					if (NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.PtMr, Appointment.AccountId))) {
 						this.SaveCommand.Execute(null);
 					}
 					break;

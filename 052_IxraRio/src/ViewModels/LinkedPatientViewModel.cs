@@ -20,12 +20,12 @@ namespace IxraRio.ViewModels
         {
             lastAppointment = NORMETOAdmin.Admin.getLastExam(basePatient.acctid, out alAddWrap);
             // Every lookup is followed by its own PrintOrExport audit entry.
-            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.PrintOrExport, "Displaying last appointment for linked Patient", (List<NORMETOAdmin.SubDataType>)null, (List<NORMETOAdmin.DataType>)null);
+            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Print, "Displaying last appointment for linked Patient", (List<NORMETOAdmin.SubDataType>)null, (List<NORMETOAdmin.DataType>)null);
 
             // alAddWrap is a local copy passed by ref, so this call and the next entry use
             // whatever the previous call left in it.
             nextAppointment = NORMETOAdmin.Admin.getNextExamSched(basePatient.acctid, out alAddWrap);
-            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.PrintOrExport, "Displaying next appointment for linked Patient", (List<NORMETOAdmin.SubDataType>)null, (List<NORMETOAdmin.DataType>)null);
+            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Print, "Displaying next appointment for linked Patient", (List<NORMETOAdmin.SubDataType>)null, (List<NORMETOAdmin.DataType>)null);
 
             patient = basePatient;
         }

@@ -68,7 +68,7 @@ namespace IxraRio.ViewModels
         public void LoadPrimaryProvider()
         {
             if (_patient != null)
-                PrimaryProvider = _patient.getValue(Patient.pfields.pcp);
+                PrimaryProvider = _patient.getValue(Patient.pfields.primaryCareDoc);
         }
     }
 }

@@ -383,11 +383,11 @@ namespace IxraRio.ViewModels
             if (ValneVo.NotNullOrEmpty(acctidsSearchListView) && AuditLog_Status.auditLogIsEnabled())
             {
                 AuditLog_RecordAction ralSearchListView = new AuditLog_RecordAction(
-                    0, acctidsSearchListView, false, NORMETOAdmin.DataType.APPOINTMENT_DETAIL, NORMETOAdmin.DataActionType.NONE);
+                    0, acctidsSearchListView, false, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataActionType.None);
                 ralSearchListView.description = "Appointment details";
                 alAddWrapSearchListView = new AuditLog_RecordAction.AddWrapper(ralSearchListView);
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapSearchListView,
-                    NORMETOAdmin.DataActionType.DISPLAY, "Displaying", "in list");
+                    NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
         }
 

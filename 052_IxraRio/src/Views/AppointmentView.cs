@@ -74,10 +74,10 @@ namespace IxraRio.Views
                 {
                     // The schedule alert is shown only when the schedule has notes. Insurance
                     // alerts are always checked.
-                    NORMETOAdmin.Admin.getAlertMsg(appointment.AccountId, AlertsForm.AlertTypes.sched);
+                    NORMETOAdmin.Admin.getAlertMsg(appointment.AccountId, (int)Alert.AlertPage.schedule);
                 }
 
-                NORMETOAdmin.Admin.getInsAlertMsgs(appointment.AccountId, Alert.AlertPage.PatientSchedAppt);
+                NORMETOAdmin.Admin.getInsAlertMsgs(appointment.AccountId, Alert.AlertPage.schedule);
             }
             catch (Exception ex)
             {
@@ -235,13 +235,13 @@ namespace IxraRio.Views
                         row.Children.Add(checkBox);
                         break;
                     case SchedMarketing.MarketType.TextBox:
-                    case SchedMarketing.MarketType.ComboBox:
+                    case SchedMarketing.MarketType.Combobox:
                         if (!string.IsNullOrEmpty(marketing.name))
                         {
                             Label label = new Label() { Content = marketing.name + ":" };
                             row.Children.Add(label);
                         }
-                        if (marketing.type == SchedMarketing.MarketType.ComboBox)
+                        if (marketing.type == SchedMarketing.MarketType.Combobox)
                         {
                             ComboBox comboBox = new ComboBox() { Name = "m" + marketing.id.ToString(), SelectedIndex = SchedMarketing.getComboIndex(marketing, this.ViewModel.Appointment.Schedule.marketing), MinWidth = 100.0 };
                             foreach (object obj in marketing.items)

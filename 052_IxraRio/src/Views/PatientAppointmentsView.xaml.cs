@@ -29,7 +29,7 @@ namespace IxraRio.Views
                 {
                     var item = lv.SelectedItems[0] as AppointmentRefViewModel;
                     Scheduler.LoadSchedid = item.SchedId;
-                    NORMETOAdmin.Admin.loadMainEH.Invoke(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.SCH, item.AccountId, 0, item.Date));
+                    NORMETOAdmin.Admin.loadMainEH.Invoke(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Schedule, item.AccountId, 0, item.Date));
                 }
             }
             catch (Exception)

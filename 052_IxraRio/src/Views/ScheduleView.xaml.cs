@@ -72,7 +72,7 @@ namespace IxraRio.Views
             if (previousAppointment == null)
                 return;
             Scheduler.LoadSchedid = previousAppointment.SchedId;
-            NORMETOAdmin.Admin.loadMainEH.Invoke(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.SCH, previousAppointment.AccountId, 0, previousAppointment.Date));
+            NORMETOAdmin.Admin.loadMainEH.Invoke(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Schedule, previousAppointment.AccountId, 0, previousAppointment.Date));
         }
 
         private void AppointmentsListBox_MouseDoubleClick(object sender, MouseButtonEventArgs e)

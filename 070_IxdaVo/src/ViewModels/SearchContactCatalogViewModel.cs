@@ -36,13 +36,13 @@ namespace IxdaVo.ViewModels
         {
             // The catalog is loaded once per instance. FilterCommand matches only against this
             // array.
-            preloadedCatalog = Admin.getCLLink(_productCatalog);
+            preloadedCatalog = Admin.getCLLink(_productCatalog, null);
         }
         /// <summary>
         /// Backing fields are assigned directly so no change processing runs mid-construction.
         /// Fields and title are then built explicitly.
         /// </summary>
-        public SearchContactCatalogViewModel(CLProduct.ProductType productCatalog, searchEventArgs.eyeType eyeType = searchEventArgs.eyeType.em, searchEventArgs.mode mode = searchEventArgs.mode.browse) : this()
+        public SearchContactCatalogViewModel(CLProduct.ProductType productCatalog, searchEventArgs.eyeType eyeType = searchEventArgs.eyeType.BOTH, searchEventArgs.mode mode = searchEventArgs.mode.browse) : this()
         {
             _eyeType = eyeType;
             _mode = mode;
@@ -139,13 +139,13 @@ namespace IxdaVo.ViewModels
 
                         // First throws if the current display list has no series field. The same
                         // holds for the manufacturer field below.
-                        sf = SearchFields.First(field => field.Field == CLProduct.listvals.series);
+                        sf = SearchFields.First(@field => @field.Field == CLProduct.listvals.SERIES);
                         AddSearchFieldValues(sf, null, seriesList);
                     }
                     else
                     {
                         // Autofill manufacturers
-                        sf = SearchFields.First(field => field.Field == CLProduct.listvals.manufacturer);
+                        sf = SearchFields.First(@field => @field.Field == CLProduct.listvals.MAN);
                         AddSearchFieldValues(sf, null, manufacturers);
                     }
 
@@ -190,13 +190,13 @@ namespace IxdaVo.ViewModels
             // Calc Title
             switch (ProductCatalog)
             {
-                case CLProduct.ProductType.nai: { Title = "Search ABB Catalog"; break; }
-                case CLProduct.ProductType.odg: { Title = "Search ODG Catalog"; break; }
-                case CLProduct.ProductType.oogp: { Title = "Search OOGP Catalog"; break; }
-                case CLProduct.ProductType.wva: { Title = "Search WVA Catalog"; break; }
-                case CLProduct.ProductType.douglas: { Title = "Search Diversified Ophthalmics Catalog"; break; }
-                case CLProduct.ProductType.edr: { Title = "Search E-DR Catalog"; break; }
-                case CLProduct.ProductType.clx: { Title = "Search CLX Catalog"; break; }
+                case CLProduct.ProductType.ABB: { Title = "Search ABB Catalog"; break; }
+                case CLProduct.ProductType.ODG: { Title = "Search ODG Catalog"; break; }
+                case CLProduct.ProductType.OGP: { Title = "Search OOGP Catalog"; break; }
+                case CLProduct.ProductType.WIS: { Title = "Search WVA Catalog"; break; }
+                case CLProduct.ProductType.DIV: { Title = "Search Diversified Ophthalmics Catalog"; break; }
+                case CLProduct.ProductType.EDR: { Title = "Search E-DR Catalog"; break; }
+                case CLProduct.ProductType.CLX: { Title = "Search CLX Catalog"; break; }
                 default: { Title = "Search Catalog"; break; }
             }
 
@@ -218,7 +218,7 @@ namespace IxdaVo.ViewModels
 
             // Fields for add catalog items
             if (Mode == searchEventArgs.mode.add)
-            { displays = CLProduct.getDisplayList(ProductCatalog, CLProduct.displayType.list); }
+            { displays = CLProduct.getDisplayList(ProductCatalog, CLProduct.displayType.all); }
             else // Fields for browse catalog items
             { displays = CLProduct.getDisplayList(ProductCatalog, LensType); }
             // Clearing happens after the display list is read, so a null list still leaves no
@@ -261,7 +261,7 @@ namespace IxdaVo.ViewModels
                         if (
                             (    // We can't register a change or drop down open event for Text Fields, just load
                                 !SearchFields[i].IsValuesLoaded &&
-                                SearchFields[i].Field != CLProduct.listvals.text
+                                SearchFields[i].Field != CLProduct.listvals.DESC
                             )
                         )
                         {
@@ -295,7 +295,7 @@ namespace IxdaVo.ViewModels
         {
             bool valuesAdded = false;
 
-            if (searchField == null || searchField.Field == CLProduct.listvals.text)
+            if (searchField == null || searchField.Field == CLProduct.listvals.DESC)
             { return valuesAdded; }
             else
             {
@@ -348,7 +348,7 @@ namespace IxdaVo.ViewModels
             if (Mode == searchEventArgs.mode.browse)
             {
                 // Browse mode always adds the lens type code, even when no field sets it.
-                clProduct.setVal(CLProduct.listvals.lensType, CLProduct.GetSTypeCode(LensType));
+                clProduct.setVal(CLProduct.listvals.STYPE, CLProduct.GetSTypeCode(LensType));
             }
             return clProduct;
         }
@@ -397,8 +397,8 @@ namespace IxdaVo.ViewModels
                         // lists FilterCommand put in them.
                         if (
                             !string.IsNullOrWhiteSpace(FilterText) &&
-                            (currentSearchField.Field == CLProduct.listvals.series ||
-                            currentSearchField.Field == CLProduct.listvals.manufacturer)
+                            (currentSearchField.Field == CLProduct.listvals.SERIES ||
+                            currentSearchField.Field == CLProduct.listvals.MAN)
                           )
                         {
                             continue;
@@ -537,7 +537,7 @@ namespace IxdaVo.ViewModels
             {
                 FieldName = CLProduct.GetDisplayName(Field);
                 // Text fields are typed in, not picked from a dropdown.
-                IsDropDownSupported = (Field != CLProduct.listvals.text);
+                IsDropDownSupported = (Field != CLProduct.listvals.DESC);
             }
         }
 

@@ -176,7 +176,7 @@ namespace IxdaVo.ViewModels
                     {
                         // An empty label printer setting makes PrintSupplierLabel show a message
                         // instead of printing.
-                        InventoryPrinter.PrintSupplierLabel(svm.ToSupplier(), IniSettings.GetIniValue<string>(IniSettings.Settings.labelPrinter, null, null), Admin.getPrintPreview());
+                        InventoryPrinter.PrintSupplierLabel(svm.ToSupplier(), IniSettings.GetIniValue<string>(IniSettings.Settings.Label_Printer, null, null), Admin.getPrintPreview());
                     }
                 });
             }

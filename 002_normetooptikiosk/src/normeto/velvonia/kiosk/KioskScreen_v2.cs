@@ -29,8 +29,8 @@ namespace normeto.opti.kiosk
             {
                 // Schedules are read once, before any patient is handled. Every patient is matched
                 // against this same snapshot.
-                List<normeto.libs.Schedule> allSchedules = new List<normeto.libs.Schedule>(admin.get<normeto.libs.Schedule[]>(ref err,
-                    normeto.libs.KioskAdminRequests.GET_SCHEDULE_BY_LOCATION_NEW_TXN, localLocID.ToString()));
+                List<normeto.libs.Schedule> allSchedules = new List<normeto.libs.Schedule>(admin.get<normeto.libs.Schedule[]>(out err,
+                    normeto.libs.KioskAdminRequests.GetSchedd, localLocID.ToString()));
                 quickErrorCheck("Error retrieving schedules for end page");
 
                 try
@@ -63,21 +63,21 @@ namespace normeto.opti.kiosk
                         // append alert info, if has any
                         if (!string.IsNullOrWhiteSpace(alertTextSaved[p]))
                         {
-                            string currVal = currentPat.getValue(normeto.libs.Patient.pfields.NOTES);
+                            string currVal = currentPat.getValue(normeto.libs.Patient.pfields.alert_comments);
                             if (!string.IsNullOrWhiteSpace(currVal))
                                 currVal += " ";
                             // The alert is not appended again if the notes already contain it.
                             // This keeps repeated sign-ins from stacking copies of the same alert.
                             if (!currVal.Contains(alertTextSaved[p]))
                                 currVal += alertTextSaved[p];
-                            currentPat.setPatValue(normeto.libs.Patient.pfields.NOTES, currVal);
+                            currentPat.setPatValue(normeto.libs.Patient.pfields.alert_comments, currVal);
                         }
 
                         // create patient in database, and set id variable
                         if (storePatientInDatabase && currentPat.acctid == 0)
                         {
                             int newAcctID = 0;
-                            admin.set<int>(ref err, normeto.libs.KioskAdminRequests.CREATE_PATIENT_NEW_TXN, currentPat, ref newAcctID);
+                            admin.set<int>(out err, normeto.libs.KioskAdminRequests.CreatePatient, currentPat, out newAcctID);
                             quickErrorCheck("Error creating patient for end page");
                             currentPat.acctid = newAcctID;
                             toStore.acctid = currentPat.acctid;
@@ -87,10 +87,10 @@ namespace normeto.opti.kiosk
                             so < patDefaults[13].Length;
                             so++)
                             {
-                                if (currentPat.getPatientInsValue(normeto.libs.Patient.ifields.INSURANCE_ID, so).Equals("0"))
+                                if (currentPat.getPatientInsValue(normeto.libs.Patient.ifields.insid, so).Equals("0"))
                                 {
                                     currentPat.setPatientInsValue(
-                                            normeto.libs.Patient.ifields.INSURANCE_OWNER, so, currentPat.acctid.ToString());
+                                            normeto.libs.Patient.ifields.acctid, so, currentPat.acctid.ToString());
                                 }
                             }
                         }
@@ -103,10 +103,10 @@ namespace normeto.opti.kiosk
                             so < patDefaults[13].Length;
                             so++)
                             {
-                                if (currentPat.getPatientInsValue(normeto.libs.Patient.ifields.INSURANCE_ID, so).Equals("0"))
+                                if (currentPat.getPatientInsValue(normeto.libs.Patient.ifields.insid, so).Equals("0"))
                                 {
                                     currentPat.setPatientInsValue(
-                                            normeto.libs.Patient.ifields.INSURANCE_OWNER, so, currentPat.acctid.ToString());
+                                            normeto.libs.Patient.ifields.acctid, so, currentPat.acctid.ToString());
                                 }
                             }
 
@@ -314,7 +314,7 @@ namespace normeto.opti.kiosk
                         }
                         else
                         {
-                            if (!admin.set(ref err, normeto.libs.KioskAdminRequests.UPDATE_KIOSK_WRAP_NEW_TXN, toStore))
+                            if (!admin.set(out err, normeto.libs.KioskAdminRequests.UpdateKioskWrap, toStore))
                             {
                                 quickErrorCheck("Error updating kiosk wrap");
                                 success = false;
@@ -325,12 +325,12 @@ namespace normeto.opti.kiosk
                         // mark patient signed in, if wanted and found schedules
                         if (currentPat.acctid != 0)
                         {
-                            admin.set(ref err, normeto.libs.KioskAdminRequests.UPDATE_PATIENT_NEW_TXN, currentPat);
+                            admin.set(out err, normeto.libs.KioskAdminRequests.PatientGetOrUpdate, currentPat);
                             quickErrorCheck("Error updating patient");
 
                             if (authUserDT[p] != null)
                             {
-                                admin.set(ref err, normeto.libs.KioskAdminRequests.SET_PATIENTS_AUTH_USERS, currentPat.acctid, new string[] { normeto.opti.utilities.Utilities.getDataTableDataString(authUserDT[p]) });
+                                admin.set(out err, normeto.libs.KioskAdminRequests.AuthUser, currentPat.acctid, new string[] { normeto.opti.utilities.Utilities.getDataTableDataString(authUserDT[p]) });
                             }
 
                             // Every matching appointment is signed in, not only the first.
@@ -356,7 +356,7 @@ namespace normeto.opti.kiosk
                                             signedInAppt.currentRoomTime = DateTime.Now;
                                         }
                                         
-                                        admin.set(ref err, normeto.libs.KioskAdminRequests.UPDATE_SCHEDULE_AND_PAST_TXN, new normeto.libs.Schedule[] { signedInAppt, allSchedules[s] });
+                                        admin.set(out err, normeto.libs.KioskAdminRequests.UpdateSched, new normeto.libs.Schedule[] { signedInAppt, allSchedules[s] });
                                         quickErrorCheck("Error updating schedule");
                                     }
                                 }
@@ -368,7 +368,7 @@ namespace normeto.opti.kiosk
                                 // Besides the account id, the code passes 0 with the license
                                 // front, and 1 and 2 with an insurance front and back, followed by
                                 // the slot index.
-                                admin.set(ref err, normeto.libs.KioskAdminRequests.SAVE_PIC_FROM_KIOSK, dlFront[p],
+                                admin.set(out err, normeto.libs.KioskAdminRequests.SavePatPhoto, dlFront[p],
                                     new string[] { currentPat.acctid.ToString(), 0.ToString() }, true);
                                 quickErrorCheck("Error updating patient's photo");
                             }
@@ -377,10 +377,10 @@ namespace normeto.opti.kiosk
                                 if (insImages[p][so] != null && insImages[p][so].Length == 2)
                                 {
                                     if (insImages[p][so][0] != null)
-                                        admin.set(ref err, normeto.libs.KioskAdminRequests.SAVE_INS_PIC_FROM_KIOSK, insImages[p][so][0],
+                                        admin.set(out err, normeto.libs.KioskAdminRequests.SavePatInsCard, insImages[p][so][0],
                                         new string[] { currentPat.acctid.ToString(), 1.ToString(), so.ToString() }, true);
                                     if (insImages[p][so][1] != null)
-                                        admin.set(ref err, normeto.libs.KioskAdminRequests.SAVE_INS_PIC_FROM_KIOSK, insImages[p][so][1],
+                                        admin.set(out err, normeto.libs.KioskAdminRequests.SavePatInsCard, insImages[p][so][1],
                                         new string[] { currentPat.acctid.ToString(), 2.ToString(), so.ToString() }, true);
                                 }
                             }
@@ -409,14 +409,14 @@ namespace normeto.opti.kiosk
                                 normeto.libs.File toAdd = new normeto.libs.File(0, 0, currentPat.acctid, 0, fileName, "Kiosk Signature", DateTime.Today, string.Empty, 0, fileLoc);
                                 toAdd.locid = localLocID;
 
-                                admin.set(ref err, normeto.libs.KioskAdminRequests.ADD_FILE_NEW_TXN, toAdd);
+                                admin.set(out err, normeto.libs.KioskAdminRequests.CreateOtherFile, toAdd);
                                 quickErrorCheck("Error updating patient signature");
                             }
 
                             // store med comp(s)
                             if (medCompList[p].Count > 0)
                             {
-                                normeto.libs.MedComp medComp = admin.get<normeto.libs.MedComp>(ref err, normeto.libs.KioskAdminRequests.SEARCH_MEDCOMP_FOR_ACCOUNT_FOR_KIOSK, currentPat.acctid.ToString(), true);
+                                normeto.libs.MedComp medComp = admin.get<normeto.libs.MedComp>(out err, normeto.libs.KioskAdminRequests.GetLastMedComp, currentPat.acctid.ToString(), true);
                                 quickErrorCheck("Error retrieving medical record for updating");
                                 // If the account has no medical record yet, a new one is started
                                 // for today on the current template.
@@ -434,7 +434,7 @@ namespace normeto.opti.kiosk
                                     medComp.xml = normeto.libs.CNIcomponent.updateXML(medComp.xml, medCompList[p][n].Key.ToString(), medCompList[p][n].Value.Text);
                                 }
 
-                                admin.set(ref err, normeto.libs.KioskAdminRequests.IDK_WORDER_SAVE_MED_COMP_FOR_ACCT, medComp, null, true);
+                                admin.set(out err, normeto.libs.KioskAdminRequests.UpdateMedComp, medComp, null, true);
                                 quickErrorCheck("Error updating medical record");
                             }
                         }

@@ -20,7 +20,7 @@ namespace normeto.opti.utilities
         /// <summary>
         /// Represents the product version that is currently running.
         /// </summary>
-        public enum Version { Optometry, NonVision, RenlaTo, Audio, Driving, VisionAudio, Opthamology, NursePracticioner, BetaRelease, VWVelmerex, Insight, NA, ix }
+        public enum Version { Optometry, NonVision, RenlaTo, Audio, Driving, VisionAudio, Opthamology, NursePracticioner, BetaRelease, VWVelmerex, Insight, NA, ix, CRYSTAL2, Applications, NIOS }
 
         /// <summary>
         /// Static, so it affects every later conversion. The default is Optometry, the first enum
