@@ -1492,6 +1492,27 @@ namespace Insight3 {
         }
 
         /// <summary>
+        /// Offers a supplier's catalog only when its ordering is set up and active for this
+        /// order's location (the supplier settings of Admin, Integrations). A catalog already
+        /// chosen on the order stays usable.
+        /// </summary>
+        private void checkCLSettings() {
+            int locid = getLocationID();
+            useABBConcise.Enabled = useABBConcise.Checked || clSettingsActive(NORMETOAdmin.INI_FID_Types.ABBConciseSettings, locid);
+            useWis.Enabled = useWis.Checked || clSettingsActive(NORMETOAdmin.INI_FID_Types.WISSettings, locid);
+            useOGP.Enabled = useOGP.Checked || clSettingsActive(NORMETOAdmin.INI_FID_Types.OGPSettings, locid);
+            useDiv.Enabled = useDiv.Checked || clSettingsActive(NORMETOAdmin.INI_FID_Types.DivOptSettings, locid);
+            useEdr.Enabled = useEdr.Checked || clSettingsActive(NORMETOAdmin.INI_FID_Types.EDrSettings, locid);
+            useCLX.Enabled = useCLX.Checked || clSettingsActive(NORMETOAdmin.INI_FID_Types.ClxSettings, locid);
+        }
+
+        private bool clSettingsActive(NORMETOAdmin.INI_FID_Types type, int locid) {
+            string xml = admin.getINIData(type);
+            if (string.IsNullOrEmpty(xml)) return false;
+            return new CLOrderSettings(xml, locid).active;
+        }
+
+        /// <summary>
         /// The order button is shown only for a catalog. Each catalog flag is rewritten, so the tab
         /// records which catalog it belongs to. The lens-type panels are hidden because catalog
         /// products replace them.

@@ -395,11 +395,11 @@ namespace Insight3 {
 								FamilyHistory.PopulateListView(acctid, readOnly, readOnlyNum, (ListView)c, fh, wrapper);
 							}
 						} else if (field.type == Field.FieldType.scriptlist)
-							orderWrapper.populateMedicationListView((ListView)c, acctid);
+							orderWrapper.populateMedicationListView((ListView)c, acctid, true);
 						else if (field.type == Field.FieldType.drugallergy)
 							drugallergyWrapper.populateListView((ListView)c, acctid);
 						else if (field.type == Field.FieldType.problemlist)
-							problemWrapper.populateListView((ListView)c, acctid);
+							problemWrapper.populateListView((ListView)c, acctid, true);
 					}
 				} else if (c is Callaren.CodeUserCtrl)
 					c.Text = xml.getStrFromXML(fid.ToString());

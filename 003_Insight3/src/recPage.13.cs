@@ -61,6 +61,11 @@ namespace Insight3 {
 			return allemps.Where(x => x.active && x.doctor).OrderBy(x => x.last).ThenBy(x => x.first).ToArray();
 		}
 
+		/// <summary>The dates of the records listed in the visit dropdown, newest first.</summary>
+		private class ds {
+			public List<DateTime?> list;
+		}
+
 		private void displayToday() {
 
 			ds d = new ds();
@@ -543,10 +548,10 @@ namespace Insight3 {
 				if(livemrlist.Count > 0) {
 					// If the patient had an appointment on that day, its type is added to the
 					// title. The first match wins.
-					Schedule bobSchedding = !d.list[i].HasValue ? null : livemrlist.Find(x => x.appointmentdatetime.Date.Equals(d.list[i].Value.Date));
+					Schedule bobSchedding = !d.list[i].HasValue ? null : livemrlist.Find(x => x.date.HasValue && x.date.Value.Date.Equals(d.list[i].Value.Date));
 
 					if(bobSchedding != null) {
-						ScheduleApptType sat = apptTypes.Find(x => x.value.Equals(bobSchedding.apptTypeID));
+						ScheduleApptType sat = Schedule.getSchedApptType(apptTypes.ToArray(), bobSchedding.Typec);
 						if(sat != null) {
 							if(!string.IsNullOrEmpty(sat.text)) titleString += " " + sat.text;
 						}

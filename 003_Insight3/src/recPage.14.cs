@@ -617,7 +617,7 @@ using Patient = normeto.libs.Patient;
 						if (getComp().useNewDrugRX)
 						{
 							int plusNum = -5;
-							Callaren.NORMETOMedList rxList = (Callaren.NORMETOMedList)findControl(plusNum, 0, null, tp_drug, null);
+							Callaren.CNIMedList rxList = (Callaren.CNIMedList)findControl(plusNum, 0, null, tp_drug, null);
 							rxList.AcctID = this.acctid;
 							rxList.addOrder(surg[i]);
 						}

@@ -681,6 +681,10 @@ namespace Insight3 {
             return "";
         }
 
+        private MedComp getMedComp(string sts) {
+            return getMedComp(sts, false);
+        }
+
         private MedComp getMedComp(string sts, bool prompts) {
             // The prompts flag is passed for both prompt options.
             return getMedComp(sts, prompts, prompts);

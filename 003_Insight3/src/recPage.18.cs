@@ -384,7 +384,7 @@ namespace Insight3
             // returns the values of the patient data and the recordfields
             var proRefInfo = LinkedFields.getProRefInfo(p.acctid, p.getReferral(), defaults, true, out alAddWrap);
             var toInfo = LinkedFields.getProRefInfo(p.acctid, p.getValue(Patient.pfields.Professional_Referral), defaults, false, out alAddWrap);
-            var values = LinkedFields.getPatValues(p, e, null, i1, i2, i3, proRefInfo, admin, i4, i5, i6, toInfo, getportal, out alAddWrap);
+            var values = LinkedFields.getPatValues(p, e, null, i1, i2, i3, proRefInfo, admin, i4, i5, i6, toInfo, getportal, null, out alAddWrap);
             ValneVo.Add(ref alAddWrapList, alAddWrap);
 
             var valueList = new List<string>();
@@ -554,7 +554,7 @@ namespace Insight3
                 var tmpStartDate = new DateTime(editDate.Value.Year, editDate.Value.Month, editDate.Value.Day, 0, 0, 0, 0);
                 var tmpEndDate = new DateTime(editDate.Value.Year, editDate.Value.Month, editDate.Value.Day, 23, 59, 59, 999);
                 var task = new normeto.libs.File.Task();
-                var taskData = new normeto.libs.File.Task.TaskData(false, acctid, tmpPatName, tmpStartDate, tmpEndDate);
+                var taskData = new normeto.libs.File.Task.TaskData(false, acctid, tmpPatName, tmpStartDate, tmpEndDate, null, null, null, null);
                 task.runTask(taskData);
                 if (ValneVo.NotNullOrEmpty(taskData.FileMigrationWrapList))
                 {

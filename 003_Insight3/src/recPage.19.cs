@@ -160,7 +160,7 @@ namespace Insight3
         /// </summary>
         private int getTabStatus(int page)
         {
-            List<Control> controlsToCheck = controlsToAdd.getValueAtIndex(page);
+            List<Control> controlsToCheck = ValneVo.getValueAtIndex(controlsToAdd, page);
             // A tab that has not been built yet is checked through its pending control list. Once
             // built, it is checked through its live controls.
             if (prevTabLoaded.Contains(page)) controlsToCheck = tabControl1.TabPages[page].Controls.Cast<Control>().ToList();

@@ -463,7 +463,7 @@ namespace Insight3
 				string[] ss = normeto.opti.utilities.SelectableItem.getCodeArrayText(current);
 				if (current.Name == "mc_" + ((int)(F9s.midcodes.SmartTextGroup)).ToString())
 				{
-					ss = normeto.opti.utilities.SelectableItem.getCodeArray(current);
+					ss = normeto.opti.utilities.SelectableItem.getCodeArray(current as TextBox);
 					if (ss == null || ss.Length == 0) return;
 					for (int i = 0; i < ss.Length; i++)
 						ss[i] += " [" + normeto.opti.utilities.SelectableItem.convertLang(ss[i]) + "]";

@@ -512,7 +512,7 @@ namespace Insight3
                     if (company.useNewDrugRX)
                     {
                         int fid = -5;
-                        NORMETOMedList cmedList = (NORMETOMedList)findControl(fid, 0, null, getDrugTab(), null);
+                        CNIMedList cmedList = (CNIMedList)findControl(fid, 0, null, getDrugTab(), null);
                         if (cmedList != null) new recPage_pprint_pu(cmedList.getDrugsAsStringArray(), "Which Drug RX?", "Print Drug Prescription", new EventHandler<recPage_pprint_pu.PrintPopupEventArgs>(print_drugs), true);
                     }
                     else
@@ -555,7 +555,7 @@ namespace Insight3
                         if (company.useNewDrugRX)
                         {
                             int fid = -5;
-                            NORMETOMedList cmedList = (NORMETOMedList)findControl(fid, 0, "lv_" + fid, tabControl2.SelectedTab, null);
+                            CNIMedList cmedList = (CNIMedList)findControl(fid, 0, "lv_" + fid, tabControl2.SelectedTab, null);
                             // When no medication list is found, the popup opens with no options.
                             new recPage_pprint_pu((cmedList == null ? new string[0] : cmedList.getDrugsAsStringArray()), "Which Drug RX?", "Print Drug Prescription", new EventHandler<recPage_pprint_pu.PrintPopupEventArgs>(print_drugs), true);
                         }
@@ -710,7 +710,7 @@ namespace Insight3
         {
             new customClinicalSummary(admin, acctid, getEmp(), markClinicalSummary);
             // After the summary is opened, the measure is recorded and the field is set to "1".
-            admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.ClinicalSummaryGenerated, acctid);
+            admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.ClinicalSummaryGenerated, new int[] { acctid });
             setField(-62, 0, false, "1");
         }
 
@@ -771,7 +771,7 @@ namespace Insight3
                 }
 
                 int fid = -5;
-                NORMETOMedList cmedList = (NORMETOMedList)findControl(fid, 0, "lv_" + fid, getDrugTab(), null);
+                CNIMedList cmedList = (CNIMedList)findControl(fid, 0, "lv_" + fid, getDrugTab(), null);
                 if (cmedList != null)
                 {
                     // Each entry of a1 is an index into the medication list, and one prescription

@@ -70,7 +70,7 @@ namespace Insight3
                 // passed.
                 if (normeto.libs.AuditLog_Status.auditLogIsEnabled())
                 {
-                    normeto.libs.AuditLog_RecordAction r = new normeto.libs.AuditLog_RecordAction(acctid, null, false, null, editDate, "mcs", 0L, null, normeto.libs.NORMETOAdmin.DataType.MedComp, normeto.libs.NORMETOAdmin.DataViewType.SpectacleAndContactLensRx);
+                    normeto.libs.AuditLog_RecordAction r = new normeto.libs.AuditLog_RecordAction(acctid, null, false, null, editDate, "mcs", 0L, null, normeto.libs.NORMETOAdmin.DataType.MedComp, normeto.libs.NORMETOAdmin.DataViewType.SpectacleAndContactLensRx, normeto.libs.NORMETOAdmin.DataActionType.None);
                     r.subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Prescription });
                     r.description = "Prescription";
                     temp = new normeto.libs.AuditLog_RecordAction.AddWrapper(r);
@@ -78,12 +78,12 @@ namespace Insight3
 
                 // The prescription uses four consecutive field numbers on the drug tab, num
                 // through num + 3.
-                var recversion = findControl(num + 2, RecControlType.Loading, null, drugTab).Text;
+                var recversion = findControl(num + 2, 0, null, drugTab).Text;
                 new printDrugRX(admin, acctid, localDate,
-                                findControl(num, RecControlType.Loading, null, drugTab).Text,
-                                findControl(num + 1, RecControlType.Loading, null, drugTab).Text,
+                                findControl(num, 0, null, drugTab).Text,
+                                findControl(num + 1, 0, null, drugTab).Text,
                                 recversion,
-                                findControl(num + 3, RecControlType.Loading, null, drugTab).Text,
+                                findControl(num + 3, 0, null, drugTab).Text,
                                 licStr, proStr, providerID, emDEA, temp);
             }
             catch (Exception ex)
@@ -611,7 +611,7 @@ namespace Insight3
                 sFD.Title = "Save Medical Records XPS File";
                 if (sFD.ShowDialog() == DialogResult.OK)
                 {
-                    print(this, 0.8f, false, true, sFD.FileName);
+                    print(this, 0.8f, false, true, sFD.FileName, false);
                     admin.addUserLog(33, 5, mrStartDateTimeTB.Text, 2, acctid);
                     // The file is opened only if printing actually created it.
                     if (File.Exists(sFD.FileName)) {

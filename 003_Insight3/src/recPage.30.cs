@@ -26,6 +26,8 @@ namespace Insight3
 {
 	public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage
 	{
+        private delegate void SetNoahImportFile(object sender, FileSystemEventArgs e);
+
         //Import of results and images written by the NOAH audiology system
         private void noahImportFile_Changed(object sender, FileSystemEventArgs e)
         {

@@ -147,7 +147,7 @@ namespace Insight3
                         CustomMessageBox.ShowBox("Requires Access Libraries",
                             "Downloading and Installing Libraries this may take a few minutes.");
                         fileDownload.downloadFiles(new string[] { "AccessDatabaseEngine_x64.exe" }, true, false, false, NORMETOAdmin.rootDir + "/temp", "Downloads");
-                        NORMETOAdmin.runThread(NORMETOAdmin.rootDir + "/temp/AccessDatabaseEngine_x64.exe");
+                        NORMETOAdmin.runThread(NORMETOAdmin.rootDir + "/temp/AccessDatabaseEngine_x64.exe", null);
                     }
                 }
                 _selectConnection = selectConnection;
@@ -556,7 +556,7 @@ namespace Insight3
         private void mi7Integration_attempt_submitFiles(int acctid, int docEmpid, int locid, DateTime? medRecDate)
         {
             new normeto.opti.utilities.NORMETOTask().runTask(new normeto.opti.utilities.NORMETOTaskData(
-                new normeto.opti.utilities.NORMETOTaskData.TaskAction(() =>
+                new normeto.opti.utilities.NORMETOTaskData.TaskAction((data) =>
                 {
                     HL7.Mi7_ADT_Integration_Task task = new HL7.Mi7_ADT_Integration_Task();
                     Provider.RpmsCvent.CvCodeOverride_LaunchPad parsedCode =

@@ -14,7 +14,6 @@ using System.Windows.Media;
 using Google.Authenticator;
 using normeto.opti.remidio;
 using normeto.opti.renlato;
-using cm = CSWins2.CSWins2Windows;
 
 namespace Insight3
 {

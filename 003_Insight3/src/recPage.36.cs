@@ -448,7 +448,7 @@ namespace Insight3
             }
             else if (readOnly && readOnlyNum == 0 && ctrlWrap != null)
             {
-                RecPageFamilyHistory_ALC recPageFamilyHistory_ALC1 = new RecPageFamilyHistory_ALC(0);
+                AbeoLibsExtend.RecPageFamilyHistory_ALC recPageFamilyHistory_ALC1 = new AbeoLibsExtend.RecPageFamilyHistory_ALC(0);
                 recPageFamilyHistory_ALC1.setAndInit(null, null, null, this, ctrlWrap.parentColl.dataVersionType, ctrlWrap.parentColl, ctrlWrap, null, null, fh, null, true);
             }
         }

@@ -61,7 +61,7 @@ namespace Insight3
                 MI7System.Task task = new MI7System.Task(false);
 
                 // This check also fills Mi7PatientId, which the PDF file names below depend on.
-                MI7System.Task.TaskData taskData = new MI7System.Task.TaskData(MI7System.Task.checkIntegrationAndPatient, MI7System.Task.taskCompleted, MI7System.Task.TaskType.CheckIntegrationAndPatient, acctid);
+                MI7System.Task.TaskData taskData = new MI7System.Task.TaskData(MI7System.Task.checkIntegrationAndPatient, MI7System.Task.taskCompleted, MI7System.Task.TaskType.CheckIntegrationAndPatient, acctid, false);
                 task.runTask(taskData);
 
                 // Non-fatal failures end silently; only fatal errors reach the user.
@@ -192,7 +192,7 @@ namespace Insight3
                 }
 
                 MI7System.Task.TaskData taskData2 = new MI7System.Task.TaskData(MI7System.Task.submitPatientFiles, MI7System.Task.taskCompleted, MI7System.Task.TaskType.SubmitPatientFiles,
-                                                             acctid, docEmpid, locid, patPage_print_filePath, recPage_print_filePath, medRecDate);
+                                                             acctid, docEmpid, locid, patPage_print_filePath, recPage_print_filePath, medRecDate, false);
 
                 new MI7System.Task(false).runTask(taskData2);
 

@@ -34,7 +34,7 @@ namespace Insight3
 
             if (pwList != null && pwList.Count > 0)
             {
-                var p = getMedCompControl((int)PredefinedActions.Problem);
+                var p = getMedCompControl(MedComp.FID_PROBLEM_GRID);
                 if (p != null)
                     ((ProblemGridField)p).addProblems(pwList);
             }
@@ -793,7 +793,7 @@ namespace Insight3
                 // exactly, so a time part makes it fail.
                 if (company.useNewDrugRX)
                 {
-                    CNIMedList cm = (CNIMedList)findControl((int)Insight.PredefinedActions.NewDrugRX, 0, null, tp_drug);
+                    CNIMedList cm = (CNIMedList)findControl(MedComp.FID_MEDICATIONS_PRESCRIBED, 0, null, tp_drug);
                     BasicOrder bo = cm.getOrder(0);
 
                     if (bo == null)

@@ -34,7 +34,7 @@ using normeto.opti.remidio;
 using normeto.opti.utilities;
 using normeto.opti.renlato;
 using DicomImageViewer;
-using CNIPictureBox = Callaren.CNIPictureBox;
+using CNIPictureBox = Insight3.CNIPictureBox;
 using Patient = normeto.libs.Patient;
 using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
@@ -688,7 +688,7 @@ namespace Insight3
                     }
                     else if (result.Equals("Recall"))
                     {
-                        new recall_pu(admin, acctid);
+                        new recall_pu(admin, acctid, false);
                     }
                     else if (result.Equals("Picture List"))
                     {
@@ -1096,7 +1096,7 @@ namespace Insight3
                         NORMETOAdmin.runThread(last, null);
 
                         Logger.Write("Prompt Add file " + last);
-                        new Callaren.add_file_pu(admin, acctid, 0, last, "ImageNet", true, true, true);
+                        new Callaren.add_file_pu(admin, acctid, 0, last, "ImageNet", true, true, true, false, false, null);
                     }
                     else if (result.Equals("ImageNet5 Get PDF"))//ImageNet5
                     {
@@ -1131,7 +1131,7 @@ namespace Insight3
                             NORMETOAdmin.runThread(last, null);
 
                             Logger.Write("Prompt Add file " + last);
-                            new Callaren.add_file_pu(admin, acctid, 0, last, "ImageNet5 - Import", true, true, true);
+                            new Callaren.add_file_pu(admin, acctid, 0, last, "ImageNet5 - Import", true, true, true, false, false, null);
                         }
                     }
                     else if (result.Equals("Nidek NAVIS-EX"))
@@ -2849,7 +2849,7 @@ namespace Insight3
                             return;
                         if (AuditLog_Status.auditLogIsEnabled())
                         {
-                            AuditLog_RecordAction ral = new AuditLog_RecordAction(medComp.acctid, null, false, null, medComp.startDateTime, AuditLog_Base.classType.mcs.ToString(), 0, null, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Insert);
+                            AuditLog_RecordAction ral = new AuditLog_RecordAction(medComp.acctid, null, false, null, medComp.startDateTime, "mcs", 0, null, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Insert);
                             ral.description = "Copying last MedComp's Billing Grid to currently viewed MedComp";
                             AuditLog_RecordAction.add(ral);
                         }

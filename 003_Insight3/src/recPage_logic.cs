@@ -56,7 +56,7 @@ namespace Insight3
             {
                 for (int i = 0; i < names.Length; i++)
                 {
-                    if (names[i].status == tstatus.required)
+                    if (names[i].status == 2) // 2: a required field is empty
                     {
                         NORMETOTextBox cntb = getRequiredField(i);
                         if(cntb!=null)

@@ -1602,6 +1602,171 @@ namespace Insight3
             this.bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.workCompleted2);
             this.bw.RunWorkerAsync();
         }
+        /// <summary>
+        /// Loads the insurers, the employees and every account's invoices with an open insurance
+        /// balance, then builds the master rows (see fillList).
+        /// </summary>
+        public virtual void doWork(object sender, DoWorkEventArgs e)
+        {
+            BackgroundWorker localBW = (BackgroundWorker)sender;
+            ins = admin.getInsurances();
+            emps = admin.getAllEmps();
+            localBW.ReportProgress(0);
+            List<AuditLog_RecordAction.AddWrapper> alAddWrapList = null;
+            getInvs(0, localBW, out alAddWrapList);
+            fillList(localBW, acctIDToINV);
+        }
+
+        /// <summary>
+        /// The as-of-date report: the same rows, built from the invoices dated on or before
+        /// asOfDate with the amounts as they stood then.
+        /// </summary>
+        public virtual void doWork2(object sender, DoWorkEventArgs e)
+        {
+            BackgroundWorker localBW = (BackgroundWorker)sender;
+            ins = admin.getInsurances();
+            emps = admin.getAllEmps();
+            localBW.ReportProgress(0);
+            List<AuditLog_RecordAction.AddWrapper> alAddWrapList = null;
+            Invoice[] invs = admin.getInsRecAsOf(asOfDate.Value, localBW, out alAddWrapList);
+            Dictionary<int, List<Invoice>> byAcct = new Dictionary<int, List<Invoice>>();
+            foreach (Invoice inv in invs)
+            {
+                if (!byAcct.ContainsKey(inv.acctid)) byAcct[inv.acctid] = new List<Invoice>();
+                byAcct[inv.acctid].Add(inv);
+            }
+            fillList(localBW, byAcct);
+        }
+
+        /// <summary>
+        /// One master row per patient whose insurance buckets (insurer, location, invoice
+        /// employee) do not net to zero: past-due bucket, date, name, insurers, ids, DOB, amount
+        /// and, in sub-item 7, the patient's index into ps and data. data[i] holds the patient's
+        /// invoices oldest first, as getInsPDFromNum reads them.
+        /// </summary>
+        private void fillList(BackgroundWorker localBW, Dictionary<int, List<Invoice>> byAcct)
+        {
+            al = new List<ListViewItem>();
+            alAddWrapAl = null;
+            if (byAcct == null) byAcct = new Dictionary<int, List<Invoice>>();
+            ps = admin.getPatients(new List<int>(byAcct.Keys).ToArray(), out alAddWrapAl);
+            if (ps == null) ps = new Patient[0];
+            data = new List<Invoice>[ps.Length];
+            for (int i = 0; i < ps.Length && !localBW.CancellationPending; i++)
+            {
+                localBW.ReportProgress((i * 100) / ps.Length, "Gathering Information");
+                List<Invoice> invs = byAcct.ContainsKey(ps[i].acctid) ? byAcct[ps[i].acctid] : new List<Invoice>();
+                invs.Sort((a, b) => { int c = Nullable.Compare(a.date, b.date); return c != 0 ? c : a.invoice.CompareTo(b.invoice); });
+                data[i] = invs;
+                List<InsBalanceHelp> list = new List<InsBalanceHelp>();
+                foreach (Invoice inv in invs)
+                {
+                    foreach (Trans t in inv.trans)
+                        if (t.ins_bal != 0) addIns(list, t, inv.empid);
+                    foreach (TransP p in inv.pays)
+                    {
+                        // Payments take the invoice's location, so they net against its charges.
+                        p.locid = inv.locid;
+                        if (p.ins_bal != 0) addIns(list, p, inv.empid);
+                    }
+                }
+                if (list.Count == 0) continue;
+                long total = 0;
+                foreach (InsBalanceHelp help in list) total += help.ins_bal;
+                DateTime? dt = getInsPDFromNum(i, 0, 0, new List<int>());
+                String[] items = new string[8];
+                items[0] = dt.HasValue ? getPastDue(dt) : "120+";
+                items[1] = dt.HasValue ? NORMETOAdmin.displayDate(dt) : "NA";
+                items[2] = ps[i].patient_last_name + ", " + ps[i].patient_first_name;
+                items[3] = getInsName(list);
+                items[4] = getInsIds(list, ps[i]);
+                items[5] = NORMETOAdmin.displayDate(ps[i].birthday);
+                items[6] = NORMETOAdmin.displayMoney(total);
+                items[7] = i.ToString();
+                ListViewItem lvi = new ListViewItem(items);
+                lvi.Tag = new TagWrapper(ps[i].acctid, list.ToArray());
+                al.Add(lvi);
+            }
+        }
+
+        private void displayTransHis(object sender, EventArgs e)
+        {
+            displayTransHis(false);
+        }
+
+        private void displayTransHis2(object sender, EventArgs e)
+        {
+            displayTransHis(true);
+        }
+
+        /// <summary>
+        /// Shows in listView2 the charges and payments with an insurance amount of the patient
+        /// chosen in listView1, with running totals and the claim status of each insurer;
+        /// sub-item 9 holds the invoice listView2_DoubleClick opens. asOf leaves out payments
+        /// made after the report date.
+        /// </summary>
+        private void displayTransHis(bool asOf)
+        {
+            if (listView1.SelectedItems.Count < 1) return;
+            int num;
+            if (!int.TryParse(listView1.SelectedItems[0].SubItems[7].Text, out num) || num < 0 || num >= ps.Length) return;
+            acctid = ps[num].acctid;
+            alAddWrapListView2 = null;
+            listView2.Items.Clear();
+            long pat_tot = 0;
+            long ins_tot = 0;
+            foreach (Invoice inv in data[num])
+            {
+                AuditLog_RecordAction.AddWrapper alAddWrap = null;
+                HCFA_data[] hdas = admin.getHCFA_data(inv.invoice, out alAddWrap);
+                foreach (Trans t in inv.trans)
+                {
+                    if (t.isVoid() || t.ins_bal == 0) continue;
+                    pat_tot += t.pat_bal;
+                    ins_tot += t.ins_bal;
+                    String[] items = { NORMETOAdmin.displayDate(inv.date), t.bc, t.getDesc(), getInsName(t.insid),
+                        NORMETOAdmin.displayMoney(t.pat_bal, false), NORMETOAdmin.displayMoney(t.ins_bal, false),
+                        NORMETOAdmin.displayMoney(pat_tot, false), NORMETOAdmin.displayMoney(ins_tot, false),
+                        getClaimStatus(hdas, t.insid), inv.invoice.ToString() };
+                    listView2.Items.Add(new ListViewItem(items));
+                }
+                foreach (TransP p in inv.pays)
+                {
+                    if (p.isVoided() || p.ins_bal == 0) continue;
+                    if (asOf && p.day.HasValue && p.day.Value.Date > asOfDate.Value.Date) continue;
+                    pat_tot += p.pat_bal;
+                    ins_tot += p.ins_bal;
+                    String[] items = { NORMETOAdmin.displayDate(p.day), "", CNIcomponent.getStrFromXML(p.xml, "a"), getInsName(p.insid),
+                        NORMETOAdmin.displayMoney(p.pat_bal, false), NORMETOAdmin.displayMoney(p.ins_bal, false),
+                        NORMETOAdmin.displayMoney(pat_tot, false), NORMETOAdmin.displayMoney(ins_tot, false),
+                        getClaimStatus(hdas, p.insid), inv.invoice.ToString() };
+                    listView2.Items.Add(new ListViewItem(items));
+                }
+            }
+            if (acctid > 0 && AuditLog_Status.auditLogIsEnabled())
+            {
+                AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, new List<int>(new int[] { acctid }), false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.None, default(NORMETOAdmin.DataActionType));
+                alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new[] { NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionPayment });
+                alRecAction.description = "Transaction Data and Transaction Payment details";
+                alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(alRecAction);
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
+            }
+            textBox1.Visible = false;
+            listView1.Visible = false;
+            listView2.Visible = true;
+            button2.Visible = true;
+        }
+
+        private static string getClaimStatus(HCFA_data[] hdas, int insid)
+        {
+            if (insid == 0) return "";
+            HCFA_data found = null;
+            if (hdas != null)
+                foreach (HCFA_data h in hdas)
+                    if (h.insid == insid) { found = h; break; }
+            return HCFA_data.getClaimStatus(found);
+        }
+
         public virtual void showTotal()
         {
             long tot = 0;
@@ -1817,7 +1982,7 @@ namespace Insight3
         {
             try
             {
-                printToFile((ListView)fPS.Tag, "InsSummary");
+                Utilities.printToFile((ListView)fPS.Tag, "InsSummary");
             }
             catch (Exception) { }
             if (fPS != null)

@@ -2251,6 +2251,147 @@ namespace Insight3 {
             lvFrames_DoubleClick(new ListViewReloadWrapper(forced, makeVisible), null);
         }
 
+        /// <summary>
+        /// Type 1, from lvFrames: one listView1 row per sale of the chosen frame, or of every frame
+        /// the TOTAL row summed, plus a totals row. The sender is the list view (a real click) or a
+        /// ListViewReloadWrapper (a replay, which finds the remembered frame again in lvFrames).
+        /// </summary>
+        private void lvFrames_DoubleClick(object sender, EventArgs e) {
+            bool forced = false;
+            bool makeVisible = true;
+            if (sender is ListViewReloadWrapper) {
+                forced = ((ListViewReloadWrapper)sender).forced;
+                makeVisible = ((ListViewReloadWrapper)sender).makeVisible;
+            }
+            List<InventoryItemWrapper> items = new List<InventoryItemWrapper>();
+            ListViewItem chosen = null;
+            if (!forced) {
+                if (lvFrames.SelectedItems.Count < 1) return;
+                chosen = lvFrames.SelectedItems[0];
+                lvFrames_lastSelected_allColl = chosen.Tag is List<CollectionWrapper>;
+                if (chosen.Tag is InventoryItemWrapper) lvFrames_lastSelected_frameUpc = ((InventoryItemWrapper)chosen.Tag).itemClass.UpcNum;
+            } else {
+                foreach (ListViewItem lvi in lvFrames.Items) {
+                    if (lvFrames_lastSelected_allColl && lvi.Tag is List<CollectionWrapper>) { chosen = lvi; break; }
+                    if (!lvFrames_lastSelected_allColl && lvi.Tag is InventoryItemWrapper && ((InventoryItemWrapper)lvi.Tag).itemClass.UpcNum == lvFrames_lastSelected_frameUpc) { chosen = lvi; break; }
+                }
+            }
+            if (chosen == null || chosen.Tag == null) return;
+            if (chosen.Tag is InventoryItemWrapper) items.Add((InventoryItemWrapper)chosen.Tag);
+            else if (chosen.Tag is List<CollectionWrapper>) {
+                foreach (CollectionWrapper cw in (List<CollectionWrapper>)chosen.Tag)
+                    if (ValneVo.NotNullOrEmpty(cw.itemWrapList)) items.AddRange(cw.itemWrapList);
+            } else return;
+
+            alAddWrapListListView1 = null;
+            (listView1).Items.Clear();
+            int locid = getLocationID();
+            InventoryStats SUMstats = new InventoryStats();
+            List<int> logListOfPatientIds = null;
+            foreach (InventoryItemWrapper ifw in items) {
+                if (!ValneVo.NotNullOrEmpty(ifw.transList)) continue;
+                foreach (TransWrapper twRec in ifw.transList) {
+                    if (twRec.trans == null) continue;
+                    Trans t = twRec.trans;
+                    InventoryStats ts = twRec.calculateStats(ifw.itemClass, stats.profit);
+                    SUMstats.addStats(ts);
+                    if (t.acctid > 0) ValneVo.Add(ref logListOfPatientIds, t.acctid);
+                    AuditLog_RecordAction.AddWrapper alAddWrap = null;
+                    // Columns as added for type 1 in the constructor: account id 4, invoice 6.
+                    string[] s = { ts.quantSold.ToString(), ifw.itemClass.getQuant(locid).ToString(), ifw.itemClass.getReorder(locid).ToString(),
+                                    NORMETOAdmin.displayDate(t.invoicedt), t.acctid.ToString(), admin.getPatientName(t.acctid, out alAddWrap),
+                                    t.invoiceid.ToString(), getOptician(t.optiid), t.bc, CNIcomponent.getStrFromXML(t.xml, "a"),
+                                    ifw.itemClass.UpcNum.ToString(), ifw.itemClass.manufacturer, ifw.itemClass.collection, ifw.itemClass.name,
+                                    ((Frame)ifw.itemClass).color, ((Frame)ifw.itemClass).eye,
+                                    NORMETOAdmin.displayMoney(ts.pat_tot), NORMETOAdmin.displayMoney(ts.ins_tot),
+                                    NORMETOAdmin.displayMoney(ts.amt_tot), NORMETOAdmin.displayMoney(ts.cost),
+                                    NORMETOAdmin.displayMoney(ts.profit), NORMETOAdmin.displayPercentage(ts.margin),
+                                    NORMETOAdmin.displayMoney(ts.aveProfit), NORMETOAdmin.displayPercentage(ts.percentTotal)
+                                  };
+                    ListViewItem lvi = new ListViewItem(s);
+                    lvi.Tag = t;
+                    (listView1).Items.Add(lvi);
+                }
+            }
+            // listView1_DoubleClick skips the row whose column 2 reads TOTAL.
+            string[] _s = { SUMstats.quantSold.ToString(), "", "TOTAL", "", "", "", "", "", "", "", "", "", "", "", "", "",
+                                NORMETOAdmin.displayMoney(SUMstats.pat_tot), NORMETOAdmin.displayMoney(SUMstats.ins_tot),
+                                NORMETOAdmin.displayMoney(SUMstats.amt_tot), NORMETOAdmin.displayMoney(SUMstats.cost),
+                                NORMETOAdmin.displayMoney(SUMstats.profit), NORMETOAdmin.displayPercentage(SUMstats.margin),
+                                NORMETOAdmin.displayMoney(SUMstats.aveProfit), NORMETOAdmin.displayPercentage(SUMstats.percentTotal)
+                              };
+            ListViewItem lvit = new ListViewItem(_s);
+            lvit.Font = new Font(FontFamily.GenericSerif, 12, FontStyle.Bold);
+            (listView1).Items.Add(lvit);
+            if (makeVisible) {
+                lvFrames.Visible = false;
+                (listView1).Visible = true;
+            }
+            if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
+                if (AuditLog_Status.auditLogIsEnabled()) {
+                    AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
+                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
+                    alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
+                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionPayment});
+                    alRecAction.description = "Transaction Data details and Transaction Payment details";
+                    AuditLog_RecordAction.AddWrapper alAddWrapTemp = new AuditLog_RecordAction.AddWrapper(alRecAction);
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
+                    ValneVo.Add(ref alAddWrapListListView1, alAddWrapTemp);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Type 5, from a best/worst selling row: one listView1 row per sale of that frame in the
+        /// per-sale layout of addBSWSColumnHeaders. The filters are locked and Back (button3)
+        /// returns to the summary.
+        /// </summary>
+        private void fillOutBSWSDeeper(InventoryItemWrapper iiw) {
+            alAddWrapListListView1 = null;
+            (listView1).Clear();
+            addBSWSColumnHeaders();
+            cmbLocation.Enabled = false;
+            cmbManu.Enabled = false;
+            cmbSeries.Enabled = false;
+            cmbEmp.Enabled = false;
+            cmbIns.Enabled = false;
+            showAllCB.Visible = false;
+            showDeletedCB.Visible = false;
+            showWhenNoneInInvCB.Visible = false;
+            lblBSWSLine1.Text = iiw.itemClass.manufacturer + " - " + iiw.itemClass.collection;
+            lblBSWSLine2.Text = iiw.itemClass.name + " - " + ((Frame)iiw.itemClass).color + " - " + ((Frame)iiw.itemClass).eye;
+            lblBSWSLine1.Visible = true;
+            lblBSWSLine2.Visible = true;
+            button3.Visible = true;
+            List<int> logListOfPatientIds = null;
+            long totalProfit = iiw.calculateTotalProfit();
+            foreach (TransWrapper twRec in iiw.transList) {
+                if (twRec.trans == null) continue;
+                Trans t = twRec.trans;
+                if (t.acctid > 0) ValneVo.Add(ref logListOfPatientIds, t.acctid);
+                InventoryStats ts = twRec.calculateStats(iiw.itemClass, totalProfit);
+                AuditLog_RecordAction.AddWrapper alAddWrap = null;
+                string[] s = { NORMETOAdmin.displayDate(t.invoicedt), admin.getPatientName(t.acctid, out alAddWrap), ts.quantSold.ToString(),
+                                NORMETOAdmin.displayMoney(ts.profit), NORMETOAdmin.displayMoney(iiw.itemClass.sprice), NORMETOAdmin.displayMoney(iiw.itemClass.pprice),
+                                getOptician(t.optiid), NORMETOAdmin.displayMoney(ts.pat_tot), NORMETOAdmin.displayMoney(ts.ins_tot), NORMETOAdmin.displayMoney(ts.amt_tot) };
+                ListViewItem lvi = new ListViewItem(s);
+                lvi.Tag = t;
+                (listView1).Items.Add(lvi);
+            }
+            if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
+                if (AuditLog_Status.auditLogIsEnabled()) {
+                    AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
+                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.RecordsPage, NORMETOAdmin.DataActionType.View, false, null, null, null);
+                    alRecAction.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] {
+                        NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataType.TransactionPayment});
+                    alRecAction.description = "Transaction Data details and Transaction Payment details";
+                    AuditLog_RecordAction.AddWrapper alAddWrapTemp = new AuditLog_RecordAction.AddWrapper(alRecAction);
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
+                    ValneVo.Add(ref alAddWrapListListView1, alAddWrapTemp);
+                }
+            }
+        }
+
         private void listView4_DoubleClick(object sender, EventArgs e) {
             //run framespage
             try {

@@ -441,7 +441,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				page = normeto.opti.printing.printStatic.print_Trans2(g, all.getCols(), all.getWidths(normeto.opti.utilities.Utilities.IHscale),
 				                                      all.getColOrder(), trans, (int)(all.getTransX() / normeto.opti.utilities.Utilities.IHscale),
 				                                      ty, all.getTransFont(normeto.opti.utilities.Utilities.IHscale),
-				                                      (int)(all.getTransHeight() / normeto.opti.utilities.Utilities.IHscale),0);
+				                                      (int)(all.getTransHeight() / normeto.opti.utilities.Utilities.IHscale),0, all.getPrintPrevBal());
 				if(page != -1)
 					e.HasMorePages = true;
 				else

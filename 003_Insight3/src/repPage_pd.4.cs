@@ -733,7 +733,7 @@ namespace Insight3
                         p.transid = admin.createTransP(p);
                         p.payInvoice(admin, inv);
                         admin.updateInvTot(inv);
-                        admin.updateBalances(inv.acctid);
+                        admin.updateBalances(inv.acctid, true);
                         admin.recordTransactionDownloaded(p);
 
                     }
@@ -741,7 +741,7 @@ namespace Insight3
                     {
                         // A failure on one payment is shown, and the remaining payments are still
                         // processed.
-                        ElteVel.CustomMessageBox.ShowBox(ex);
+                        CustomMessageBox.ShowBox("Error", ex.Message);
                     }
                 }
 

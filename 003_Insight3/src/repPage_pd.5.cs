@@ -137,7 +137,7 @@ namespace Insight3
                             {
                                 // updateInvoice receives both the changed copy and the untouched
                                 // original, so the payment is added only to newInv.
-                                Invoice newInv = NORMETOObject.MakeCopy(invoice, true, true);
+                                Invoice newInv = NORMETOObject.MakeCopy<Invoice>(invoice, true, true);
                                 DateTime? payDate = CNIcomponent.getDateFromXML(remits[i], "Date");
                                 // A missing date posts the payment as today, and any time of day
                                 // is dropped.
@@ -217,7 +217,7 @@ namespace Insight3
                                 // The amount is stored negated on the invoice. A remit of 50.00
                                 // posts as -50.00, and a refund of -20.00 posts as +20.00.
                                 TransP pay = new TransP(0, payDate, invoice.invoice, -amount,
-                                    0, 0, payType, newMemo + "</a>" + xmlMemo, invoice.locid)
+                                    0, 0, payType, newMemo + "</a>" + xmlMemo, invoice.locid, admin.getCurrentEmpid())
                                     { acctid = acctid };
                                 pay.transid = admin.createTransP(pay);
 

@@ -70,6 +70,16 @@ namespace Insight3
             compStatic = admin.getComp();
         }
 
+        /// <summary>The invoice's diagnosis codes as printDiagCodes2 takes them: code, description.</summary>
+        private static string[][] getDiagsStr(Invoice inv)
+        {
+            if (inv == null || inv.Diags == null) return new string[0][];
+            string[][] dc = new string[inv.Diags.Count][];
+            for (int i = 0; i < dc.Length; i++)
+                dc[i] = new string[] { inv.Diags[i].code, inv.Diags[i].diag };
+            return dc;
+        }
+
         /// <summary>Clicking the same column again flips the direction.</summary>
         private void columnClick(object sender, ColumnClickEventArgs e)
         {

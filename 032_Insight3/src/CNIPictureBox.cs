@@ -89,5 +89,11 @@ namespace Insight3
             img_id = _img_id;
             tbl = _tbl;
         }
+
+        /// <summary>Whether a stored image is set in the box.</summary>
+        public bool hasImage()
+        {
+            return img_id > 0 || Image != null;
+        }
     }
 }

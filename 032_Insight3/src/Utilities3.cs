@@ -1167,6 +1167,22 @@ namespace Callaren
             return labels;
         }
 
+        /// <summary>
+        /// The same values; tot_pat, when given, is shown as the balance instead of the stored
+        /// one, and unless ignoreCellphone the cell phone is added as a 26th value.
+        /// </summary>
+        public static string[] getPatValsSD(Patient pat, String pdoctor, bool mutliloc, int locid, normeto.libs.NORMETOLocation[] locs,
+            out AuditLog_RecordAction.AddWrapper alAddWrap, bool ignoreCellphone, long? tot_pat)
+        {
+            String[] labels = getPatValsSD(pat, pdoctor, mutliloc, locid, locs, out alAddWrap);
+            if (tot_pat.HasValue) labels[10] = NORMETOAdmin.displayMoney(tot_pat.Value);
+            if (ignoreCellphone) return labels;
+            String[] withCell = new String[labels.Length + 1];
+            labels.CopyTo(withCell, 0);
+            withCell[labels.Length] = pat.getValue(Patient.pfields.cellPhone);
+            return withCell;
+        }
+
         private static String getLocation(int locid, normeto.libs.NORMETOLocation[] locs)
         {
             // With fewer than two locations, the name is always "Location 1", whatever locid is.

@@ -15,6 +15,9 @@ namespace Insight3
     partial class adminPage_integrations_kioskEdit
     {
         private System.Windows.Forms.FlowLayoutPanel layoutPanel;
+        private CheckBox chkWarningWarningText;
+        // Set while loadFormFromDictionary fills the form.
+        private bool firstLoad;
 
         private void InitializeComponent()
         {
@@ -56,6 +59,7 @@ namespace Insight3
             this.btnSaveKiosk = new Button();
             this.lblWarningText = new Label();
             this.textBoxWarningWarningText = new TextBox();
+            this.chkWarningWarningText = new CheckBox();
             this.groupBoxColors = new GroupBox();
             this.btnColorsButtonsBG = new Button();
             this.btnColorsText = new Button();
@@ -255,6 +259,10 @@ namespace Insight3
             this.layoutPanel.Controls.Add(this.lblWarningText);
             this.textBoxWarningWarningText.Name = "textBoxWarningWarningText";
             this.layoutPanel.Controls.Add(this.textBoxWarningWarningText);
+            this.chkWarningWarningText.Name = "chkWarningWarningText";
+            this.chkWarningWarningText.Text = "chkWarningWarningText";
+            this.chkWarningWarningText.AutoSize = true;
+            this.layoutPanel.Controls.Add(this.chkWarningWarningText);
             this.groupBoxColors.Name = "groupBoxColors";
             this.groupBoxColors.Text = "groupBoxColors";
             this.layoutPanel.Controls.Add(this.groupBoxColors);

@@ -452,6 +452,11 @@ namespace MySql.Data687.MySqlClient
         private void OnRowUpdating(object sender, RowUpdatingEventArgs e) { RowUpdatingHandler(e); }
     }
 
+    public static class MySqlHelper
+    {
+        public static string EscapeString(string value) { return Real.MySqlHelper.EscapeString(value); }
+    }
+
     public enum MySqlBulkLoaderConflictOption { None, Replace, Ignore }
     public enum MySqlBulkLoaderPriority { None, Low, Concurrent }
 

@@ -150,6 +150,14 @@ namespace sharpPDF
             this.author = author;
         }
 
+        /// <summary>Lets go of the pages, fonts and images of the document.</summary>
+        public void Dispose()
+        {
+            pages.Clear();
+            fonts.Clear();
+            images.Clear();
+        }
+
         /// <summary>A letter page, 612 x 792 points.</summary>
         public pdfPage addPage()
         {
