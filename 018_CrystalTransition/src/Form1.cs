@@ -120,8 +120,7 @@ namespace Crystal_Transition
                 ProgressTracker pt = new ProgressTracker(loadingProgressCtrl, numSteps);
                 if (loadingProgressCtrl != null)
                 {
-                    loadingProgressCtrl.setProgressTracker(pt);
-                    loadingProgressCtrl.initFromProgressTracker();
+                    loadingProgressCtrl.initFromProgressTracker(pt, null);
                 }
 
                 pt.addLog(msg);
@@ -540,7 +539,7 @@ namespace Crystal_Transition
             if (procWrap == null) throw new Exception();
 
             //show error if there was one
-            if (procWrap.errorTracker != null && procWrap.errorTracker.ContainsErrors)
+            if (procWrap.errorTracker != null && procWrap.errorTracker.ContainsFatalError)
             {
                 // The invoke is synchronous, so this callback does not return until the message
                 // box is closed.

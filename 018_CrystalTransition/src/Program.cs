@@ -28,7 +28,7 @@ namespace Crystal_Transition
             // GetCommandLineArgs includes the program path as its first entry, which matches none
             // of the flags. Matching is exact and case-sensitive.
             string[] args = Environment.GetCommandLineArgs();
-            if (CNIArray.NotNullOrEmpty(args))
+            if (NORMETOArray.NotNullOrEmpty(args))
             {
                 foreach (string arg in args)
                 {
