@@ -1792,7 +1792,7 @@ CREATE TABLE IF NOT EXISTS `patients` (
   `last_update` DATETIME,
   `locid` INT,
   `active` TINYINT(1),
-  `deathIndicator` TEXT,
+  `deathIndicator` TINYINT(1),
   `deathDateTime` DATETIME,
   `ssn` TEXT,
   `recall_type` INT,

@@ -322,7 +322,7 @@ namespace normeto.opti.kiosk
                                         case Schedule.SchedStatus.unconfirmed:
                                         case Schedule.SchedStatus.confirmed:
                                         case Schedule.SchedStatus.signedin:
-                                        case Schedule.SchedStatus.leftmessage:
+                                        case Schedule.SchedStatus.InRoom:
                                             Patient pat = null;
                                             // Appointments whose account is not in
                                             // tempPatientBuffer give no patient. This break only
@@ -581,7 +581,7 @@ namespace normeto.opti.kiosk
                                     case Schedule.SchedStatus.unconfirmed:
                                     case Schedule.SchedStatus.confirmed:
                                     case Schedule.SchedStatus.signedin:
-                                    case Schedule.SchedStatus.leftmessage:
+                                    case Schedule.SchedStatus.InRoom:
                                         break;
                                     default:
                                         fSchedules.Remove(s);

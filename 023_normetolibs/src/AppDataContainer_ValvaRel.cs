@@ -43,7 +43,7 @@ namespace normeto.libs
 		private TimedActionHandler invoiceViewList_tah;
 		private List<Invoice_View> invoiceViewList;
 		
-		public AppDataContainer_ValvaRel(bool shouldInit = false) : base(shouldInit)
+		public AppDataContainer_ValvaRel(bool shouldInit = false) : this(shouldInit, false, 0)
 		{
 		}
 		
@@ -55,7 +55,7 @@ namespace normeto.libs
 		/// <param name="interval">the amount of time to wait between refreshes.  Multiple refresh calls that reach their time at different times, will share the retrieved data.</param>
 		/// <param name="original">the AppDataContainer_ValvaRel object this is a clone of.  Used for it's time data.</param>
 		public AppDataContainer_ValvaRel(bool shouldInit, bool blockRefresh, long interval,
-		                                AppDataContainer_ValvaRel original = null) : this(shouldInit)
+		                                AppDataContainer_ValvaRel original = null) : base(shouldInit)
 		{
 			this.blockRefresh = blockRefresh;
 			this.interval = interval;

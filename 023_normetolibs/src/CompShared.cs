@@ -207,7 +207,7 @@ namespace normeto.libs
             try
             {
                 if (string.Empty.Equals(str)) return new Field[0];
-                if (str.Contains("<fields>"))
+                if (str.Contains("<fields"))
                     return readFieldsXML(str);
                 StringReader sr = new StringReader(str);
                 int pages = int.Parse(sr.ReadLine().Split(',')[1]);

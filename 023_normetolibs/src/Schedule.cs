@@ -2474,7 +2474,8 @@ namespace normeto.libs
             unconfirmed,
             canceled,
             leftmessage,
-            deleted
+            deleted,
+            InRoom
         }
 
         /// <summary>

@@ -67,7 +67,7 @@ namespace normeto.libs {
 				table.tbody[0].tr = new CCD_SDTC.StrucDocTr[1]{createHTMLTableRow(values, null)};
 			}
 			
-			List<object> newBody = NORMETOArray.ToList(text.Items);
+			List<object> newBody = NORMETOArray.ToList(text.Items, true);
 			newBody.Add(table);
 			
 			text.Items = newBody.ToArray();

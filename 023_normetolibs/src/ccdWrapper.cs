@@ -573,7 +573,7 @@ namespace normeto.libs
 
             bool provider_wasIncluded = false;
 
-            List<CCD_SDTC.POCD_MT000040Performer1> performerList = null;
+            List<CCD_SDTC.POCD_MT000040Performer1> performerList = new List<CCD_SDTC.POCD_MT000040Performer1>();
             if (mcMain != null)
             {
                 string careTeamXML = mcMain.getValue(-156);
