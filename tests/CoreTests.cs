@@ -31,6 +31,7 @@ namespace Crystal.Tests
             Patient stored = admin.getPatient(acctid, out alAddWrap);
             Assert.Equal("Lovelace", stored.patient_last_name);
             Assert.Equal(new DateTime(1960, 5, 1), stored.birthday);
+            Assert.True(stored.active);
 
             Patient changed = (Patient)stored.Clone();
             changed.patient_last_name = "King";
