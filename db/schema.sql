@@ -27,11 +27,11 @@ CREATE TABLE IF NOT EXISTS `abblink` (
 );
 
 CREATE TABLE IF NOT EXISTS `admin_file` (
+  `fid` INT NOT NULL AUTO_INCREMENT,
   `type` INT,
   `datet` DATETIME,
   `data` LONGBLOB,
-  `fid` INT NOT NULL AUTO_INCREMENT,
-  `status` VARCHAR(255),
+  `status` INT DEFAULT 1,
   PRIMARY KEY (`fid`)
 );
 
@@ -2021,10 +2021,10 @@ CREATE TABLE IF NOT EXISTS `shared_rbp` (
 );
 
 CREATE TABLE IF NOT EXISTS `sig_file` (
-  `datet` DATETIME,
-  `data` LONGBLOB,
   `fid` INT NOT NULL AUTO_INCREMENT,
   `form` TEXT,
+  `datet` DATETIME,
+  `data` LONGBLOB,
   `last_modified_datetime` DATETIME,
   `empid` INT,
   PRIMARY KEY (`fid`)
@@ -2513,3 +2513,8 @@ CREATE TABLE IF NOT EXISTS `wiscat` (
 -- GarteLix (059 Bootstrap) needs one insightpm row; its version must equal CurrentVersion in insight.ini.
 INSERT INTO `insightpm` (`version`, `batch_message_count_hl7`, `message_count_ccd`, `updater_version`)
 SELECT 1, 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM `insightpm`);
+
+-- The office's one cpmupdates row, which the code reads and updates but never inserts; its
+-- licence fields stay at the code's defaults (type 0, no expiry), as when the row is missing.
+INSERT INTO `cpmupdates` (`gartelixid`, `sharemr`, `sharepl`, `requestbeta`, `promptupdate`, `sendemail`, `license_type`)
+SELECT 0, 0, 0, 0, 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM `cpmupdates`);

@@ -40,6 +40,29 @@ namespace Crystal.Tests
         }
 
         [Fact]
+        public void OpeningAPatientIsWrittenToTheAuditLogAtExit()
+        {
+            NORMETOAdmin admin = NORMETOAdmin.Admin;
+            Patient pat = new Patient();
+            pat.patient_first_name = "Mary";
+            pat.patient_last_name = "Somerville";
+            pat.patient_sex = 'F';
+            pat.birthday = new DateTime(1955, 12, 26);
+            int acctid = admin.createPatient(pat, true);
+            AuditLog_RecordAction.AddWrapper alAddWrap;
+            admin.getPatient(acctid, false, out alAddWrap);
+            Assert.NotNull(alAddWrap);
+
+            // The entries are held for a bulk insert every two minutes, or at the program's exit.
+            System.Threading.Thread.Sleep(2000);
+            AuditLog_RecordAction.Task.CurrentDomain_ProcessExit(null, null);
+            var logs = new AuditLog_RecordAction.ListContainer<AuditLog_RecordAction>();
+            logs.select(null, null, null, null, null, null, acctid, null, null, null, null, null, null, null, null, null, null, null,
+                SqlQueryCondition.Operator.LessThanOrEqualTo, null, true, null, null);
+            Assert.Contains(logs.list, l => l.actionType == NORMETOAdmin.DataActionType.Query);
+        }
+
+        [Fact]
         public void StaffLogInNeedsThePasswordAndTheTwoFactorCode()
         {
             NORMETOAdmin admin = NORMETOAdmin.Admin;

@@ -16,10 +16,15 @@ using normeto.opti.gateway;
 using normeto.opti.medlineplus;
 using normeto.opti.printing;
 using normeto.opti.utilities;
+using normeto.opti.clx;
+using normeto.opti.divopt;
+using normeto.opti.wisvis;
 using Callaren;
 using VelteRix;
 using File = System.IO.File;
 using Utilities = normeto.opti.utilities.Utilities;
+using Response = normeto.opti.wisvis.Response;
+using treeview = normeto.cc.worldpay.treeview;
 
 namespace Insight3
 {

@@ -213,7 +213,7 @@ namespace Insight3
 
         private void button24_Click(object sender, EventArgs e)
         {
-            new getSignature(new EventHandler(createTabletInfo), new EventHandler(listVariables), null);
+            new tablet.getSignature(new EventHandler(createTabletInfo), new EventHandler(listVariables), null);
         }
 
         private void button3_Click(object sender, EventArgs e)

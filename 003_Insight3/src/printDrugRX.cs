@@ -75,5 +75,34 @@ namespace Insight3
             }
             e.HasMorePages = false;
         }
+
+        /// <summary>
+        /// Opens the free ePrescribe site (the host of dat[2], its log-out page, from
+        /// readAllScriptFree) for the prescriber to sign in with the user name in dat[0]; the
+        /// patient and the drug notes of the record are shown beside it to copy from. closed runs
+        /// when the window is closed.
+        /// </summary>
+        public static void runAllScripts(string[] dat, Patient pat, string[] drugNotes, FormClosedEventHandler closed)
+        {
+            string site = (dat != null && dat.Length > 2) ? dat[2] : null;
+            Uri uri;
+            if (string.IsNullOrEmpty(site) || !Uri.TryCreate(site, UriKind.Absolute, out uri))
+            {
+                MessageBox.Show("The ePrescribe site is not set.");
+                return;
+            }
+            Form f = new Form() { Text = "E-Prescribe", Width = 1100, Height = 768 };
+            StringBuilder notes = new StringBuilder();
+            if (dat.Length > 0 && !string.IsNullOrEmpty(dat[0])) notes.Append("User: ").Append(dat[0]).Append("\r\n\r\n");
+            if (pat != null) notes.Append(pat.patient_last_name).Append(", ").Append(pat.patient_first_name).Append("\r\n").Append(NORMETOAdmin.displayDate(pat.birthday)).Append("\r\n\r\n");
+            if (drugNotes != null) foreach (string n in drugNotes) if (!string.IsNullOrEmpty(n)) notes.Append(n).Append("\r\n");
+            TextBox notesTB = new TextBox() { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Right, Width = 250, Text = notes.ToString() };
+            WebBrowser browser = new WebBrowser() { Dock = DockStyle.Fill, ScriptErrorsSuppressed = true };
+            f.Controls.Add(browser);
+            f.Controls.Add(notesTB);
+            if (closed != null) f.FormClosed += closed;
+            browser.Navigate(uri.GetLeftPart(UriPartial.Authority) + "/");
+            f.Show();
+        }
     }
 }

@@ -440,15 +440,10 @@ namespace Insight3
 				admin.createRslip(r);
 			else
             {
-                // Diagnosis codes from the records and from each part of the slip are merged into
-                // one list before the slip window opens.
-                List<DiagnosticCode> uniqueDiags = getDiagCodesFromMedRecs(false);
-                uniqueDiags.MergeSourcesIntoThis(CNIcomponent.toList<DiagnosticCode>(r.CLrx1DiagCodes));
-                uniqueDiags.MergeSourcesIntoThis(CNIcomponent.toList<DiagnosticCode>(r.CLrx2DiagCodes));
-                uniqueDiags.MergeSourcesIntoThis(CNIcomponent.toList<DiagnosticCode>(r.REDiagCodes));
-                uniqueDiags.MergeSourcesIntoThis(CNIcomponent.toList<DiagnosticCode>(r.LEDiagCodes));
-                List<BillingCodes> uniqueBC = getBillCodesFromMedRecs();
-                uniqueBC.MergeSourcesIntoThis(r.BillCodes);
+                // The records' diagnosis and billing codes go with the slip, whose window offers
+                // them as the refresh of its own codes.
+                string uniqueDiags = getDiagCodesFromMedRecs(false);
+                string uniqueBC = getBillCodesFromMedRecs();
 
                 if (Utilities.defaultRslip)
                 {
@@ -522,9 +517,9 @@ namespace Insight3
 									if (search[i] is NORMETOTextBox)
 									{
 										NORMETOTextBox t = (NORMETOTextBox)search[i];
-										if (t != null && string.Equals(t.Text, "") && t.status != NORMETOTextBox.statuses.done)
+										if (t != null && string.Equals(t.Text, "") && t.status != 0)
 										{
-											t.setStatus(NORMETOTextBox.statuses.done);
+											t.setStatus(0);
 										}
 									}
 								}

@@ -56,6 +56,69 @@ namespace Insight3 {
 			chkSummaryTab.Checked = names[tabIndex].summaryTab;
 		}
 
+		/// <summary>
+		/// Builds the record's tabs from a template (the one in use when templateid is null):
+		/// reads its tabs (names), fields, pick-lists and field places, makes one tab page a tab
+		/// (the designer's Prescription and ARRA pages for those tabs, the Drug tab becoming
+		/// tp_drug) with its history button below, and adds the fields: to every tab when all tabs
+		/// load at once (and in edit mode or read-only), otherwise to the first tab only, the others
+		/// as they are chosen. In edit mode the template is read without the ARRA tab.
+		/// </summary>
+		private void generateFromINI(string templateid) {
+			if(string.IsNullOrEmpty(templateid)) templateid = admin.getCurrentTemplateID();
+			savetemplatid = templateid;
+			NORMETOAdmin.MedRecDataType type = Utilities.recPage_edit_mode ? NORMETOAdmin.MedRecDataType.Edit : NORMETOAdmin.MedRecDataType.All;
+			MedRecTemplate template = admin.getTemplate(type, templateid);
+			names = template.names == null ? new RecTabPage[0] : template.RecTabPageArray;
+			fields = template.FieldArray;
+			f9s = template.f9s == null ? new F9s[0] : template.F9sArray;
+			pages = template.pages == null ? new FieldPage[0] : template.FieldPageArray;
+
+			// With the ARRA template's tab appended (All), the last tab is the ARRA page.
+			string arraName = null;
+			if(type == NORMETOAdmin.MedRecDataType.All) {
+				MedRecTemplate arra = admin.getTemplate(NORMETOAdmin.MedRecDataType.Arra, templateid);
+				if(arra != null && arra.names != null && arra.names.Count > 0) arraName = arra.names[0].name;
+			}
+
+			tabControl1.Selecting -= tabControl1_Selecting;
+			tabControl1.TabPages.Clear();
+			panel3.Controls.Clear();
+			contM = new ContextMenu[names.Length];
+			if(prevTabLoaded == null) prevTabLoaded = new List<int>();
+			prevTabLoaded.Clear();
+			controlsToAdd = null;
+			tp_drug = null;
+			bool allAtOnce = LoadAllTabs || Utilities.recPage_edit_mode || readOnly;
+			TabPage[] newtps = new TabPage[names.Length];
+			for(int i = 0; i < names.Length; i++) {
+				TabPage tp;
+				if(names[i].pres) tp = tp_pers;
+				else if(arraName != null && i == names.Length - 1 && string.Equals(names[i].name, arraName)) tp = tp_arra;
+				else {
+					tp = new TabPage();
+					tp.AutoScroll = true;
+					tp.MouseDown += new MouseEventHandler(MouseDown_TabPage);
+					if(names[i].drug && tp_drug == null) tp_drug = tp;
+				}
+				tp.Text = names[i].name;
+				if(allAtOnce) tp.SuspendLayout();
+				newtps[i] = tp;
+			}
+			tabControl1.TabPages.AddRange(newtps);
+			tabControl1.Selecting += tabControl1_Selecting;
+			for(int i = 0; i < names.Length; i++)
+				addHistoryButton(string.IsNullOrEmpty(names[i].sc_name) ? names[i].name : names[i].sc_name);
+
+			if(names.Length == 0) return;
+			if(allAtOnce)
+				addFields(fields, f9s, pages, 0, newtps, names);
+			else {
+				int first = Math.Max(0, tabControl1.SelectedIndex);
+				addFields(fields, f9s, pages, first, null, null);
+			}
+		}
+
 		private Employee[] getAllDrs() {
 			// Only active doctors, ordered by last name and then first name.
 			return allemps.Where(x => x.active && x.doctor).OrderBy(x => x.last).ThenBy(x => x.first).ToArray();
@@ -673,7 +736,7 @@ namespace Insight3 {
 			}
 			else {
 				// A clone keeps edits on mcFiColl from changing the initial log.
-				mcFiColl = initialMcFiColl.clone(true, true);
+				mcFiColl = (MedComp_FieldInfo_Collection)initialMcFiColl.Clone(true);
 			}
 
 			//3/15/13: when you open up a med rec, you clobber the end date time control.

@@ -41,6 +41,7 @@ using IxdaVo;
 using dialog_result=System.Windows.Forms.DialogResult;
 using Kno2.ApiTestClient.Core;
 using Utilities = normeto.opti.utilities.Utilities;
+using Batch = normeto.opti.Batch;
 
 namespace Insight3 {
 	public partial class recPage : mainPage_win, normeto.libs.I_AuditLog_Control, IRecPage {
@@ -139,7 +140,7 @@ namespace Insight3 {
 		}
 
 		private void saveEduResource(object sender, EventArgs e) {
-			setField((int)fIDs.RecommendationsMade, 0, false, "1");
+			setField(MedComp.FID_EDUCATION_RESOURCE, 0, false, "1");
 			string[][] sentValue = (string[][])sender;
 			for(int i = 0; i < sentValue.Length; i++)
 				admin.createOtherFile(new File(0, acctid, 0, sentValue[i][0], sentValue[i][0], DateTime.Today, "Education Resource",
@@ -358,7 +359,7 @@ namespace Insight3 {
 				new string[] {
 					_pat.patient_first_name, _pat.patient_middle_name, _pat.patient_last_name,
 					_pat.birthday.GetValueOrDefault().ToString("yyyyMMdd"),
-					(_pat.patient_sex == 'M') ? "Male" : (_pat.patient_sex == 'F') ? "Female" : "", getFieldVal((int)fIDs.Phys),
+					(_pat.patient_sex == 'M') ? "Male" : (_pat.patient_sex == 'F') ? "Female" : "", getFieldVal(MedComp.FID_PREFERRED_LANGUAGE),
 					_pat.locid.ToString(), "Location " + _pat.locid, _pat.getLast4SSN(),
 					_pat.getValue(Patient.pfields.dl), getFieldVal((int)MedComp.FID_PREFERRED_LANGUAGE),
 					_pat.getValue(Patient.pfields.occupation), _pat.getValue(Patient.pfields.Employer),
@@ -379,7 +380,7 @@ namespace Insight3 {
 			sb.AppendLine(makevalidxml(_pat.patient_home_phone, "HomePhone"));
 			sb.AppendLine(makevalidxml(_pat.patient_work_phone, "WorkPhone"));
 			sb.AppendLine(makevalidxml(_pat.getEmailAddress(), "Email"));
-			if(_pat.getValue(Patient.pfields.na_1_authorized_to_pickup) == "1") {
+			if(_pat.getValue(Patient.pfields.addressSame) == "1") {
 				AuditLog_RecordAction.AddWrapper aw = null;
 				sb.AppendLine(makevalidxml(_pat.getBillName(out aw), "EmergencyContactName"));
 				sb.AppendLine(makevalidxml(_pat.getBillPhoneNum(), "EmergencyContactPhone"));
@@ -399,7 +400,7 @@ namespace Insight3 {
 				}
 
 				if(i == (int)MedComp.MedCompFields.PatientImmune_HIV) {
-					sb.AppendLine(makevalidxml(_pat.getValue(Patient.pfields.patient_immune_hiv), MedComp.DigitalOptoFields[i]));
+					sb.AppendLine(makevalidxml(_pat.getValue(Patient.pfields.primaryCareDoc), MedComp.DigitalOptoFields[i]));
 					continue;
 				}
 

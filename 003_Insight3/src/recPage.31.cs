@@ -35,7 +35,7 @@ namespace Insight3
                 string msg = vals[1];
                 bool clearable = vals[2].Equals("True");
                 bool clearNow = false;
-                bool alreadyCleared = string.Equals("YES",getFieldVal((int)EMR.FCID.handoutsGiveAmendsClarInstructions));
+                bool alreadyCleared = string.Equals("YES",getFieldVal(MedComp.FID_EDUCATION_RESOURCE));
 
                 // A clearable alert is skipped once the education-resource field reads "YES".
                 // Non-clearable alerts run on every prompted save.
@@ -92,7 +92,7 @@ namespace Insight3
                 }
                 if (clearNow)
                 {
-                    setField((int)EMR.FCID.handoutsGiveAmendsClarInstructions, 0, false, "1");
+                    setField(MedComp.FID_EDUCATION_RESOURCE, 0, false, "1");
                 }
             }
             catch (Exception e)
@@ -555,15 +555,7 @@ namespace Insight3
 
         private void mi7Integration_attempt_submitFiles(int acctid, int docEmpid, int locid, DateTime? medRecDate)
         {
-            new normeto.opti.utilities.NORMETOTask().runTask(new normeto.opti.utilities.NORMETOTaskData(
-                new normeto.opti.utilities.NORMETOTaskData.TaskAction((data) =>
-                {
-                    HL7.Mi7_ADT_Integration_Task task = new HL7.Mi7_ADT_Integration_Task();
-                    Provider.RpmsCvent.CvCodeOverride_LaunchPad parsedCode =
-                        Provider.RpmsCvent.CopiaCvLpCodeOverrideData.GetRecord(acctid, medRecDate, docEmpid, locid).parsedCode;
-                    task.submitAllHL7MsgWithFilesForRecord(acctid, medRecDate, false, parsedCode, normeto.libs.HL7.IN1.Order.SPOUSE);
-                }
-            ), null, true, true));
+            makePatPagePDF_RecPagePDF_andSendToClinic(acctid, medRecDate, docEmpid, locid);
         }
 
         private void tryUploadSocCcd(MedComp mc)
@@ -882,6 +874,14 @@ namespace Insight3
         {
         bool b = (bool)o;
             resetPage(b);
+        }
+
+        /// <summary>
+        /// Makes the record's fields on every tab editable or not (text boxes turn read-only).
+        /// </summary>
+        private void resetPage(bool editable)
+        {
+            NORMETOAdmin.set_enableAll(tabControl1, editable);
         }
 
         private void saveFile(string filename, byte[] bytes)

@@ -438,9 +438,8 @@ namespace Insight3
                     alAddWrapComps,
                     readOnly,
                     0,
-                    null,
-                    readOnlyNum);
-                else frmFamilyHistory = new recPage_FamilyHistory(acctid, admin, readOnly, 0, null, readOnlyNum);
+                    null);
+                else frmFamilyHistory = new recPage_FamilyHistory(acctid, admin, readOnly, 0, null);
 
                 // Updates are listened for only when the page is editable.
                 if (!readOnly) frmFamilyHistory.Updated += new EventHandler<FamilyHistoryUpdatedEventArgs>(updateFamilyHistory);
@@ -722,7 +721,7 @@ namespace Insight3
             if (e.measureCodeRangeColl.codeRangeList == null) return;
             if (e.measureCodeRangeColl.codeRangeList.Count < 1) return;
             FieldWrapper ctr = null;
-            getMedCompControl();
+            getMedCompControl(MedComp.FID_BILLING_GRID);
             // Codes are added only when the page has a billing field backed by a
             // BillingGridControl.
             if (!MedComp.getFieldWrap(fields, tabControl1, Field.FieldType.billingGridField, null, null, null, true, null, out ctr)) return;

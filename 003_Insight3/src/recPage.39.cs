@@ -215,5 +215,15 @@ namespace Insight3
 
             updateProgressBarSingleTaskElement("Submitting PDF files to {0}...", mi7sys_SubmitPatientFiles);
         }
+
+        /// <summary>
+        /// Runs the action as one background task, off the UI thread; the status line (msgFormat
+        /// names the receiving system as {0}) goes to the log.
+        /// </summary>
+        private void updateProgressBarSingleTaskElement(string msgFormat, NORMETOTaskData.TaskAction action)
+        {
+            NORMETOLog.printToLog(string.Format(msgFormat, "MI7"));
+            new NORMETOTask().runTask(new NORMETOTaskData(action, null, true, true));
+        }
     }
 }

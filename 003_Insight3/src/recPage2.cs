@@ -360,7 +360,7 @@ namespace Insight3
         {
             // The page is built only to produce and send the record and is disposed right
             // afterwards.
-            using (recPage mp = new recPage(null, null, null, acctid, date, true, (int)PredefinedFamilyHistoryType.Patient))
+            using (recPage mp = new recPage(null, null, null, acctid, date, true, 1))
                 mp.uploadEHR(noprompts, asyncUpload);
         }
 

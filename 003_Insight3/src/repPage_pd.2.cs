@@ -635,7 +635,7 @@ namespace Insight3
         /// <summary>
         /// returns arrays of values to declare arrays in statement file
         /// </summary>
-        private static string[][][] getVals(Patient patient, Employee[] emps, Insurance[] ins, Company c, Invoice_View iv, Invoice last_inv, string[][] trans, out List<AuditLog_RecordAction.AddWrapper> alAddWrapList)
+        internal static string[][][] getVals(Patient patient, Employee[] emps, Insurance[] ins, Company c, Invoice_View iv, Invoice last_inv, string[][] trans, out List<AuditLog_RecordAction.AddWrapper> alAddWrapList)
         {
             alAddWrapList = null;
             AuditLog_RecordAction.AddWrapper addWrap = null;

@@ -197,6 +197,11 @@ namespace Insight3
         {
             try
             {
+                if (e.Error != null)
+                {
+                    CustomMessageBox.ShowBox("Error", e.Error.Message);
+                    return;
+                }
                 string corresNote = "Saved Past Due Data File";
 
                 if (stype == saveFileType.datatriz)

@@ -102,7 +102,7 @@ namespace Callaren
 
         private void btnItemReport_Click(object sender, EventArgs e)
         {
-            repPage_invItems ip = new repPage_invItems(admin, DateTime.Today.AddDays(-7), DateTime.Today, null, InventoryItemType.All);
+            repPage_invTrans_upc ip = new repPage_invTrans_upc(admin, DateTime.Today.AddDays(-7), DateTime.Today, null, InventoryItemType.All);
             ip.Show();
         }
 

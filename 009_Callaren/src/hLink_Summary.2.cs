@@ -655,7 +655,7 @@ namespace Callaren
                                 admin.updateInvoice(inv, cp);
 
                                 // generate audit log
-                                admin.addUserLog(Const.acAUDITLOG_RECORDACTION, (short)AuditLog_RecordAction.ActionLog.Deleted, " InvoiceID: " + inv.id, (short)AuditLog_RecordAction.Rectype.Invoice, inv.acctid);
+                                admin.addUserLog(LogClass.Invoice, Invoice_LogAction.XMLChange, " InvoiceID: " + inv.id, LogRecord.LogLevel.Required, inv.acctid);
                             }
                         }
                         else // generate new xml with hlinkid removed

@@ -754,9 +754,9 @@ namespace Callaren
             switch (getDataTypeFromTypeComboBox())
             {
                 case RecordWrapper.DataType.Problem:
-                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM, ref alWrapOther))
+                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM, out alWrapOther))
                         admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.Problem);
-                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM_CONSOLIDATION, ref alWrapOther))
+                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM_CONSOLIDATION, out alWrapOther))
                         admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.RecordsPage);
                     isProblem = true;
                     break;
@@ -764,22 +764,22 @@ namespace Callaren
                     // Only ORDER files that deserialize to a MedicationOrder are removed, so other
                     // kinds of order stay in the chart. A file that fails to deserialize is left
                     // in place.
-                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER, ref alWrapOther))
+                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER, out alWrapOther))
                     {
                         BasicOrder basOrd = NORMETOAdmin.Deserialize<BasicOrder>(Wrapper.ByteArrayToStr(file.data), true);
                         if (basOrd != null && basOrd.Item != null && basOrd.Item is MedicationOrder)
                             admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.OrderGroup);
                     }
-                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_RECON_EXTERNAL, ref alWrapOther))
+                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_RECON_EXTERNAL, out alWrapOther))
                         admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.OrderGroup);
-                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_CONSOLIDATION, ref alWrapOther))
+                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_CONSOLIDATION, out alWrapOther))
                         admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.RecordsPage);
                     isOrder = true;
                     break;
                 case RecordWrapper.DataType.Allergy:
-                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY, ref alWrapOther))
+                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY, out alWrapOther))
                         admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.DrugAllergyHistory);
-                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY_CONSOLIDATION, ref alWrapOther))
+                    foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY_CONSOLIDATION, out alWrapOther))
                         admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.RecordsPage);
                     isAllergy = true;
                     break;

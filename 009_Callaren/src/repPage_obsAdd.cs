@@ -599,12 +599,12 @@ namespace Callaren
                     if (!existing)
                     {
                         Admin.saveObservation(acctid, obs, null);
-                        Admin.addUserLog(39, 1, "Observation added", (short)Admin.AuditLog_EntrySev.INFO, acctid);
+                        Admin.addUserLog(39, 1, "Observation added", (short)LogRecord.LogLevel.Basic, acctid);
                     }
                     else
                     {
                         Admin.updateEhrFile(obs.fid, Wrapper.StrToByteArray(NORMETOAdmin.Serialize(obs)), 16, DataViewType.Observation, acctid);
-                        Admin.addUserLog(39, 2, "Observation edited", (short)Admin.AuditLog_EntrySev.WARN, acctid);
+                        Admin.addUserLog(39, 2, "Observation edited", (short)LogRecord.LogLevel.Required, acctid);
                     }
                 }
 

@@ -357,6 +357,7 @@ namespace normeto.libs
                         bulkInsert_timer = new System.Timers.Timer(2 * 60 * 1000);//2 minutes
                         bulkInsert_timer.Elapsed += bulkInsert_timer_Elapsed2;
                         bulkInsert_timer.Start();
+                        Set_CurrentDomain_ProcessExit_EventHandler();
                         }
                     }
                 #region reduce clutter of 'on open' logs

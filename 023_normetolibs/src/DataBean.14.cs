@@ -942,6 +942,15 @@ namespace normeto.libs
             return SqlHandler.MainDatabaseHandler().runSaveFile(cmd, data) == 1;
         }
 
+        public bool removeSIGFile(int fid)
+        {
+            String cmd =
+                new StringBuilder().Append("delete from sig_file where fid = ")
+                .Append(fid).ToString();
+
+            return SqlHandler.MainDatabaseHandler().runSaveFile(cmd, null) == 1;
+        }
+
         public bool saveSIGFile(string form, byte[] data)
         {
             // datet is taken from the database clock, and data is bound to the placeholder.

@@ -16,6 +16,29 @@ namespace normeto.libs
     #region sig files - select only
 
     /// <summary>
+    /// Gets the SIG Files of every Form
+    /// </summary>
+    public File[] getSIGFile()
+    {
+      List<File> lst = new List<File>();
+      DatabaseReader rs = SqlHandler.MainDatabaseHandler().runQuery("select * from sig_file");
+      if (rs != null && rs.Read())
+      {
+        do
+        {
+          // The same column positions as getSIGFile(form).
+          File file = new File(rs.GetInt32(0), 0, 0, 0, String.Empty, String.Empty, DataBean.getDate(rs, 2), rs.GetString(1), 0, null);
+          file.data = DataBean.getBlob(rs, 3);
+          lst.Add(file);
+        }
+        while (rs.Read());
+      }
+
+      DatabaseReader.close(rs);
+      return lst.ToArray();
+    }
+
+    /// <summary>
     /// Gets all SIG Files associated with the given Form
     /// </summary>
     public File[] getSIGFile(String form)

@@ -534,6 +534,30 @@ namespace normeto.libs
             }
         }
 
+        /// <summary>
+        /// Days off: the days in the range with no day xml, of active employees whose xml contains
+        /// <u>1</u>, ordered by employee, then day.
+        /// </summary>
+        public EmpSchedDay[] getEmpSchedDaysOffs(DateTime? d1, DateTime? d2)
+        {
+            string query = "select e.empid, e.day, e.xml, e.locid from empschedday as e, employees as emp where emp.active=1 and e.day>="
+                + validateDate(d1) + " and e.day<=" + validateDate(d2) + " and emp.xml like '%<u>1</u>%' and emp.empid=e.empid and e.xml is null order by e.empid,e.day";
+
+            DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(query);
+            if (dr == null || !dr.Read())
+            {
+                DatabaseReader.close(dr);
+                return new EmpSchedDay[0];
+            }
+            List<EmpSchedDay> days = new List<EmpSchedDay>();
+            do
+            {
+                days.Add(new EmpSchedDay(dr.GetInt32(0), getDate(dr, 1), getString(dr, 2), dr.GetInt32(3)));
+            } while (dr.Read());
+            dr.Close();
+            return days.ToArray();
+        }
+
         public EmpSched getEmpSched(DateTime? dt, int empid, int? locid)
         {
             return getEmpSched(dt, empid, locid, EmpSched.Mode.Schedule);

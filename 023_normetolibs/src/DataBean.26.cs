@@ -159,6 +159,22 @@ namespace normeto.libs
 			} while ( dr.Read ( ) ) ;
 			return pats.ToArray ( ) ;
 		}
+    /** Every patient's recalls.
+    */
+    public PatRecall [ ] getRecalls ( )
+    {
+      DatabaseReader dr = SqlHandler.MainDatabaseHandler ( ).runQuery ( "select acctid, recid, day, rtid from recall" ) ;
+      if ( dr == null || ! dr.Read ( ) ) {
+        DatabaseReader.close ( dr ) ;
+        return new PatRecall [ 0 ] ;
+      }
+      List <PatRecall> recalls = new List<PatRecall>();
+      do
+        recalls.Add(new PatRecall(dr.GetInt32(0), dr.GetInt32(1), getDate(dr, 2), dr.GetInt32(3)));
+      while ( dr.Read ( ) ) ;
+      dr.Close ( ) ;
+      return recalls.ToArray ( ) ;
+    }
     /**@see #getRecalls(int,int?)
     */
     public PatRecall [ ] getRecalls ( int acctid, out AuditLog_RecordAction.AddWrapper alAddWrap)

@@ -9,5 +9,7 @@ namespace normeto.libs
     [Serializable]
     public class DrugList
     {
+        [System.Xml.Serialization.XmlElement("Medication")]
+        public System.Collections.Generic.List<Medication> Medication;
     }
 }

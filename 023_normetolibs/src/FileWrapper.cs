@@ -40,5 +40,11 @@ namespace normeto.libs
             get { return file == null ? null : file.data; }
             set { if (file != null) file.data = value; }
         }
+
+        public string filename
+        {
+            get { return file == null ? null : file.filename; }
+            set { if (file != null) file.filename = value; }
+        }
     }
 }

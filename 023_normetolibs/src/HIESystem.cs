@@ -918,7 +918,9 @@ namespace normeto.libs
             FHIR_Server,
             [System.ComponentModel.Description("MIPS")]
             MIPS,
-            BACKUP
+            BACKUP,
+            [System.ComponentModel.Description("Optix")]
+            Optix
         }
 
         public enum HL72xMessageType

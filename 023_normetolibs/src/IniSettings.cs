@@ -1289,7 +1289,22 @@ namespace normeto.libs
             showReportPrintPreview,
             [Description("topconharmonykey")]
             [IniRegion(RegionType.Application)]
-            topconharmonykey
+            topconharmonykey,
+            [Description("useDefTwain")]
+            [IniRegion(RegionType.Scanner)]
+            useDefTwain,
+            [Description("twainSelected")]
+            [IniRegion(RegionType.Scanner)]
+            twainSelected,
+            [Description("turnOffTablet")]
+            [IniRegion(RegionType.Application)]
+            turnOffTablet,
+            [Description("turnOffDirectory")]
+            [IniRegion(RegionType.Application)]
+            turnOffDirectory,
+            [Description("ezoptiServerName")]
+            [IniRegion(RegionType.Application)]
+            ezoptiServerName
         }
         #endregion
 

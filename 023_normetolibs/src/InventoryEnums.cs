@@ -21,6 +21,15 @@ namespace normeto.libs
         None,
     }
     /// <summary>
+    /// Search criteria offered when every item type is listed: those all types share.
+    /// </summary>
+    public enum InventoryAllType
+    {
+        Name,
+        UPC,
+        PatientName,
+    }
+    /// <summary>
     /// Inventory transaction types, numbered from 1.
     /// </summary>
     public enum InventoryTransType

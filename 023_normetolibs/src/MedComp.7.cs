@@ -571,6 +571,12 @@ namespace normeto.libs
         };
 
         /// <summary>
+        /// Positions in DigitalOptoFields: the medical history starts at PreviousMedRec
+        /// (Arthritis), and PatientImmune_HIV (PrimaryCarePhysician) is read from the patient.
+        /// </summary>
+        public enum MedCompFields { PreviousMedRec = 15, PatientImmune_HIV = 34 }
+
+        /// <summary>
         /// The first entry names a folder rather than a file.
         /// </summary>
         public static string[] VMaxFields = new string[]

@@ -1038,7 +1038,8 @@ namespace normeto.libs
             HealthcareRegistriesIntegrationSync = 141,            //HealthcareRegistriesIntegration flag for Sync
 
             LocationGroups = 142,           //Location Groups
-            MipsHl7Service_PortFromAoaHl7Service = 143             // need to port aoa hl7 service data into new mips service mapping
+            MipsHl7Service_PortFromAoaHl7Service = 143,            // need to port aoa hl7 service data into new mips service mapping
+            FIT_reportFilters = 144                         // hearing aid (fitting) report filters
         }
 
         public enum ScheduleYourExamLogType
@@ -1086,6 +1087,18 @@ namespace normeto.libs
             reset,
             error,
             debug
+        }
+
+        /// <summary>
+        /// Who signs off a task made through the scheduling interface (brivador createTask). Each
+        /// is stored as the reminder's soempid, so each is an open reminder that needs sign-off.
+        /// </summary>
+        public enum ReminderType
+        {
+            Self = Reminder.ReminderType.SignOff,
+            Group = Reminder.ReminderType.SignOff,
+            Doctor = Reminder.ReminderType.SignOff,
+            Auto = Reminder.ReminderType.SignOff
         }
 
         /// <summary>
@@ -1250,4 +1263,50 @@ namespace normeto.libs
 
 }
 
+}
+
+namespace normeto.libs
+{
+    public partial class NORMETOAdmin
+    {
+        /// <summary>The UpTempo online-scheduling sync; null when none is set up.</summary>
+        public static IUpTempoSync upTempoSync;
+
+        /// <summary>Reads every row of uptempo_user into users.</summary>
+        public void upTempoUserSelect(ref List<UpTempoUser> users)
+        {
+            DataTable dt = SqlHandler.MainDatabaseHandler().runQuery_GetDataTable("select id, empid, slotsCreate_in_progress, token, lastSlotsCreate_startDate, lastSlotsCreate_stopDate, lastSlotsCreate_empid, lastSlotsCreate_complete, nextSlotsCreate_date from uptempo_user");
+            users = new List<UpTempoUser>();
+            if (dt == null) return;
+            foreach (DataRow r in dt.Rows)
+            {
+                UpTempoUser u = new UpTempoUser();
+                u.id = Convert.ToInt32(r["id"]);
+                u.empid = Convert.ToInt32(r["empid"]);
+                u.slotsCreate_in_progress = Convert.ToBoolean(r["slotsCreate_in_progress"]);
+                u.token = Convert.ToInt32(r["token"]);
+                u.lastSlotsCreate_startDate = r.IsNull("lastSlotsCreate_startDate") ? (DateTime?)null : Convert.ToDateTime(r["lastSlotsCreate_startDate"]);
+                u.lastSlotsCreate_stopDate = r.IsNull("lastSlotsCreate_stopDate") ? (DateTime?)null : Convert.ToDateTime(r["lastSlotsCreate_stopDate"]);
+                u.lastSlotsCreate_empid = r.IsNull("lastSlotsCreate_empid") ? (int?)null : Convert.ToInt32(r["lastSlotsCreate_empid"]);
+                u.lastSlotsCreate_complete = Convert.ToBoolean(r["lastSlotsCreate_complete"]);
+                u.nextSlotsCreate_date = r.IsNull("nextSlotsCreate_date") ? (DateTime?)null : Convert.ToDateTime(r["nextSlotsCreate_date"]);
+                users.Add(u);
+            }
+        }
+
+        /// <summary>Writes the slot-creation state of u back to its uptempo_user row.</summary>
+        public void upTempoUserUpdate(UpTempoUser u)
+        {
+            object[] vals = { u.slotsCreate_in_progress, u.token, u.lastSlotsCreate_startDate, u.lastSlotsCreate_stopDate,
+                u.lastSlotsCreate_empid, u.lastSlotsCreate_complete, u.nextSlotsCreate_date, u.id };
+            using (MySql.Data.MySqlClient.MySqlConnection con = new MySql.Data.MySqlClient.MySqlConnection(SqlHandler.MainDatabaseHandler().connectionString))
+            using (MySql.Data.MySqlClient.MySqlCommand cmd = new MySql.Data.MySqlClient.MySqlCommand("update uptempo_user set slotsCreate_in_progress=@p0, token=@p1, lastSlotsCreate_startDate=@p2, lastSlotsCreate_stopDate=@p3, lastSlotsCreate_empid=@p4, lastSlotsCreate_complete=@p5, nextSlotsCreate_date=@p6 where id=@p7", con))
+            {
+                for (int i = 0; i < vals.Length; i++)
+                    cmd.Parameters.AddWithValue("@p" + i, vals[i] ?? DBNull.Value);
+                con.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+    }
 }

@@ -838,6 +838,10 @@ namespace normeto.libs{
 		public bool updateSIGFile(int fid, byte[] data){
 			return Data.updateSIGFile(fid, data);
 		}
+
+		public bool removeSIGFile(int fid){
+			return Data.removeSIGFile(fid);
+		}
 		
 		
 		/// <summary>

@@ -974,6 +974,7 @@ namespace normeto.libs
         /// <param name="form"></param>
         /// <returns></returns>
         public File[] getSIGfiles(string form) { return Data.getSIGFile(form); }
+        public File[] getSIGfiles() { return Data.getSIGFile(); }
 
         /// <summary>
         /// Retrieve the user defined expression for the response from the DATA_EXP table.

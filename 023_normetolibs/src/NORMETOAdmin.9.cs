@@ -996,5 +996,11 @@ namespace normeto.libs
         {
             return this.Data.getRecalls(acctid, out alAddWrap);
         }
+
+        /// <summary>Every patient's recalls.</summary>
+        public PatRecall[] getRecalls()
+        {
+            return this.Data.getRecalls();
+        }
     }
 }

@@ -870,6 +870,11 @@ namespace normeto.libs
             return Data.getDayEmpScheds(empid, sdate, edate, locid, type);
         }
 
+        public EmpSchedDay[] getEmpSchedDaysOffs(DateTime? d1, DateTime? d2)
+        {
+            return Data.getEmpSchedDaysOffs(d1, d2);
+        }
+
         public EmpSched[] getEmpScheds(int empid, DateTime? sdate, DateTime? edate, int? locid)
         {
             return getEmpScheds(empid, sdate, edate, locid, EmpSched.Mode.Schedule);

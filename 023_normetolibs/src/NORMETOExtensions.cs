@@ -127,6 +127,11 @@ namespace normeto.libs
             return CNIcomponent.getStrFromXML(xml, pattern);
         }
 
+        public static DateTime? getDateTimeFromXML(this string xml, string pattern)
+        {
+            return CNIcomponent.getDateTimeFromXML(xml, pattern);
+        }
+
         public static string makexml(this string value, string pattern)
         {
             return CNIcomponent.makexml(value, pattern);
@@ -155,6 +160,11 @@ namespace normeto.libs
         public static T json2obj<T>(this string json)
         {
             return normeto.opti.utilities.Utilities.json2obj<T>(json);
+        }
+
+        public static string obj2json(this object obj)
+        {
+            return normeto.opti.utilities.Utilities.obj2json(obj);
         }
 
         public static string GetEnumDescription(this Enum value)

@@ -20,6 +20,18 @@ namespace normeto.libs
     {
         /// <summary>"Y" ships direct to the patient.</summary>
         public string DTP;
+        public string SHIP_METH;
+        public MESSAGEORDERSHIPPINGADDRESS ADDRESS;
+    }
+
+    [Serializable]
+    public class MESSAGEORDERSHIPPINGADDRESS
+    {
+        public string ADDR_LINE1;
+        public string ADDR_LINE2;
+        public string CITY;
+        public string STATE;
+        public string ZIP;
     }
 
     /// <summary>

@@ -318,11 +318,19 @@ namespace normeto.libs
         public enum Modules { Employee = LogClass.Employee, EmployeeTimeClock = 127 }
         public enum LogType { ClockedIn = 2, ClockInByUser = 3, ClockOutByUser = 4, ClockOutBySigningIn = 5 }
         /// <summary>
-        /// Passed as the warn level, which must lie between 1 and 3 to be written.
+        /// Passed as the warn level, which must lie between 1 and 3 to be written; the records
+        /// page logs every printed or uploaded document at 2.
         /// </summary>
-        public enum PrintType { OtherDocuments = 1 }
+        public enum PrintType { OtherDocuments = 2 }
         public enum ActId { SEND_FHIR_SERVER_ACCESS_EMAIL = 128 }
     }
+
+    /// <summary>
+    /// The records page's user-log action (33, which it also writes as a plain number) and its
+    /// subaction for a document uploaded to the patient's chart.
+    /// </summary>
+    public enum SelectedTabsAndFieldIDs { MedicalRecords = 33 }
+    public enum MedicalRecordsMenuItems { UploadtoPatientChart = 6 }
 
     /// <summary>
     /// The subaction and warn level of the patient-portal credentials e-mail (action 46,

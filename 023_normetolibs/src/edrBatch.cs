@@ -14,6 +14,17 @@ namespace normeto.libs
         public edrBatchOrder[] order;
     }
 
+    /// <summary>
+    /// The document EDR receives: one or more batches.
+    /// </summary>
+    [Serializable]
+    [XmlRoot(Namespace = "", IsNullable = false)]
+    public class EDRBatch
+    {
+        [XmlElement("edrBatch")]
+        public edrBatch[] Items;
+    }
+
     [Serializable]
     public class edrBatchOrder
     {
@@ -24,6 +35,7 @@ namespace normeto.libs
     public class edrBatchOrderPackage
     {
         public edrBatchOrderPackageShipTo shipTo;
+        public string requestedShipMethod;
 
         [XmlElement("orderLine")]
         public edrBatchOrderPackageOrderLine[] orderLine;
@@ -34,11 +46,18 @@ namespace normeto.libs
     {
         /// <summary>"P" ships to the patient.</summary>
         public string shipToType;
+        public string addressee;
+        public string addressLine1;
+        public string addressLine2;
+        public string city;
+        public string stateCode;
+        public string postalCode;
     }
 
     [Serializable]
     public class edrBatchOrderPackageOrderLine
     {
+        public string poLineId;
         public int qty;
         public string upc;
     }

@@ -20,6 +20,15 @@ namespace normeto.libs
         [NonSerialized]
         private static IComparer<F9s> ValsComparer;
 
+        /// <summary>
+        /// Record fields whose pick-list holds codes: SmartTextGroup is the preferred language
+        /// field, whose codes are shown with the language names.
+        /// </summary>
+        public enum midcodes
+        {
+            SmartTextGroup = MedComp.FID_PREFERRED_LANGUAGE
+        }
+
         public F9s(int _fid, string[][] _vals)
         {
             fid = _fid;

@@ -13,17 +13,11 @@ namespace normeto.word
     //OpenOffice
     using unoidl.com.sun.star.lang;
     using unoidl.com.sun.star.frame;
-    using unoidl.com.sun.star.sdbc;
     using unoidl.com.sun.star.uno;
     using unoidl.com.sun.star.beans;
     using unoidl.com.sun.star.text;
-    using unoidl.com.sun.star.awt;
     using unoidl.com.sun.star.sdb;
-    using unoidl.com.sun.star.document;
-    using unoidl.com.sun.star.drawing;
-    using unoidl.com.sun.star.container;
     using unoidl.com.sun.star.task;
-    using unoidl.com.sun.star.io;
 
     using System.Drawing;
     using normeto.opti.utilities;
@@ -160,7 +154,7 @@ namespace normeto.word
             {
                 string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, argFile);
                 bool exists = false;
-                normeto.opti.utilities.RennoZa.File normetoFile = new normeto.opti.utilities.RennoZa.File(path, true, true, false, false, ref errorTracker, ref exists, false);
+                normeto.opti.utilities.RennoZa.File normetoFile = new normeto.opti.utilities.RennoZa.File(path, true, true, false, false, ref errorTracker, out exists, false);
                 if (!exists)
                 {
                     errorLog = new System.Text.StringBuilder();
@@ -197,16 +191,16 @@ namespace normeto.word
                     else
                     {
                         Export excel = new Export();
-                        if (sendToWord_arg.program.Equals(SendToWord_Arg.Program.word))
+                        if (sendToWord_arg.program.Equals(SendToWord_Arg.Program.Word))
                         {
-                            if (sendToWord_arg.task.Equals(SendToWord_Arg.Task.generateTemplate)) excel.sendToWord_generateTemplate(sendToWord_arg.cols, sendToWord_arg.values, sendToWord_arg.filename, ref output, ref errorTracker);
-                            if (sendToWord_arg.task.Equals(SendToWord_Arg.Task.mailMerge)) excel.sendToWord_mailMerge(sendToWord_arg.filename, sendToWord_arg.cols, sendToWord_arg.values, sendToWord_arg.tempPath, ref output, ref errorTracker);
-                            else if (sendToWord_arg.task.Equals(SendToWord_Arg.Task.emailMerge)) excel.sendToWord_emailMerge(sendToWord_arg.filename, sendToWord_arg.cols, sendToWord_arg.values, sendToWord_arg.tempPath, sendToWord_arg.companyName, ref output, ref errorTracker);
-                            else if (sendToWord_arg.task.Equals(SendToWord_Arg.Task.buildDocument)) excel.sendToWord_build(sendToWord_arg.controlDataList, sendToWord_arg.filename, ref output, ref errorTracker);
+                            if (sendToWord_arg.task.Equals(SendToWord_Arg.Task.GenerateTemplate)) excel.sendToWord_generateTemplate(sendToWord_arg.cols, sendToWord_arg.values, sendToWord_arg.filename, ref output, ref errorTracker);
+                            if (sendToWord_arg.task.Equals(SendToWord_Arg.Task.Merge)) excel.sendToWord_mailMerge(sendToWord_arg.filename, sendToWord_arg.cols, sendToWord_arg.values, sendToWord_arg.tempPath, ref output, ref errorTracker);
+                            else if (sendToWord_arg.task.Equals(SendToWord_Arg.Task.EmailMerge)) excel.sendToWord_emailMerge(sendToWord_arg.filename, sendToWord_arg.cols, sendToWord_arg.values, sendToWord_arg.tempPath, sendToWord_arg.companyName, ref output, ref errorTracker);
+                            else if (sendToWord_arg.task.Equals(SendToWord_Arg.Task.Build)) excel.sendToWord_build(sendToWord_arg.controlDataList, sendToWord_arg.filename, ref output, ref errorTracker);
                         }
-                        else if (sendToWord_arg.program.Equals(SendToWord_Arg.Program.openoffice))
+                        else if (sendToWord_arg.program.Equals(SendToWord_Arg.Program.OpenOffice))
                         {
-                            if (sendToWord_arg.task.Equals(SendToWord_Arg.Task.mailMerge)) excel.sendToOpenOffice_mailMerge(sendToWord_arg.filename, sendToWord_arg.cols, sendToWord_arg.values, sendToWord_arg.tempPath, ref errorTracker);
+                            if (sendToWord_arg.task.Equals(SendToWord_Arg.Task.Merge)) excel.sendToOpenOffice_mailMerge(sendToWord_arg.filename, sendToWord_arg.cols, sendToWord_arg.values, sendToWord_arg.tempPath, ref errorTracker);
                         }
                     }
                 }

@@ -78,6 +78,11 @@ namespace Insight3
         #region loading helpers
 
 
+        /// <summary>
+        /// Help text by sign-in step; a step without an entry has none.
+        /// </summary>
+        private System.Collections.Generic.KeyValuePair<KioskSignInModules, string>[] moduleHelp = new System.Collections.Generic.KeyValuePair<KioskSignInModules, string>[0];
+
         private string getModuleHelp(KioskSignInModules module)
         {
             for (int i = 0; i < moduleHelp.Length; i++)

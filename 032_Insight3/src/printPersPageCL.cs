@@ -102,6 +102,18 @@ namespace Insight3
           {
           }
 
+          /// <summary>
+          /// With upload set, the Rx of lens tab `tab` goes straight to the patient portal (as the
+          /// Upload Portal button does) and the page closes.
+          /// </summary>
+          public printPersPageCL(NORMETOAdmin admin, int acctid, Control c, DateTime? dt, string liscnum, string doctor, int empid, string mcxml, AuditLog_RecordAction.AddWrapper alAddWrapMcXml, int tab, bool upload) : this(admin, acctid, c, dt, false, liscnum, doctor, empid, mcxml, alAddWrapMcXml)
+          {
+               if (!upload) return;
+               if (_tc != null && tab >= 0 && tab < _tc.TabCount) _tc.SelectedIndex = tab;
+               button1_Click(null, null);
+               Close();
+          }
+
           public printPersPageCL(NORMETOAdmin admin, int acctid, Control c, DateTime? dt, bool printdefault, string liscnum, string doctor, int empid, string mcxml, AuditLog_RecordAction.AddWrapper alAddWrapMcXml)
           {
                _mcxml = mcxml;

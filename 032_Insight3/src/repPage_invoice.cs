@@ -338,6 +338,101 @@ namespace Insight3
         }
 
         /// <summary>
+        /// Builds one row a loaded invoice that passes the insurance, provider, location and
+        /// insurance-tab filters, into al, and the totals. Cell 19 holds the invoice's position in
+        /// ins, the Tag its invoice number.
+        /// </summary>
+        public virtual void doWork2(object sender, DoWorkEventArgs e)
+        {
+            BackgroundWorker bw = (BackgroundWorker)sender;
+            ins_bal = ins_bill = ins_other = ins_pay = ins_wo = 0L;
+            pat_adj = pat_bal = pat_bill = pat_pay = transfers = 0L;
+            alAddWrapListView1 = alAddWrapInv;
+            if (ins == null) return;
+            Dictionary<int, string> names = new Dictionary<int, string>();
+            for (int i = 0; i < ins.Length; i++)
+            {
+                if (ins.Length > 0) bw.ReportProgress(i * 100 / ins.Length);
+                Invoice inv = ins[i];
+                if (inv == null || inv.void_date.HasValue || inv.isQuote) continue;
+                if (admin.multiLocation && locid > 0 && inv.locid != locid) continue;
+                if (empids.Count != 0 && !empids.Contains(inv.empid))
+                {
+                    bool found = false;
+                    foreach (Trans t in inv.trans)
+                        if (!t.isVoid() && empids.Contains(t.optiid)) { found = true; break; }
+                    if (!found) continue;
+                }
+                int[] invIns = inv.getInsIds();
+                // insid {0} is every invoice, {-1} private pay (no insurer), else the chosen insurer
+                // and its sub-insurances.
+                int[] insids = new int[] { 0 };
+                if (insid[0] == -1 && invIns.Length > 0) continue;
+                if (insid[0] > 0)
+                {
+                    insids = JOIN(new List<int>(insid), invIns);
+                    if (insids.Length == 0) continue;
+                }
+                int insAtIndex = -1;
+                if (tabIndiceSelected >= 0)
+                {
+                    AuditLog_RecordAction.AddWrapper alPat = null;
+                    Patient pat = admin.getPatient(inv.acctid, out alPat);
+                    if (pat == null) continue;
+                    insAtIndex = pat.getInsuranceId(tabIndiceSelected);
+                    if (Array.IndexOf(invIns, insAtIndex) < 0) continue;
+                }
+
+                long patBilled = getTrans(inv, empids, transType.Patient);
+                long patPaid = getPayment(inv, empids, paymentTypes.Pat_Paid);
+                long patAdj = getPayment(inv, empids, paymentTypes.Pat_Adjustment);
+                long trans = getPayment(inv, empids, paymentTypes.Transfers);
+                long insBilled = 0L, insPaid = 0L, insWO = 0L, insOther = 0L;
+                foreach (int id in insids)
+                {
+                    insBilled += getInsBal(inv, id, insAtIndex);
+                    insPaid += getPayment(inv, empids, paymentTypes.Ins_Paid, id, insAtIndex);
+                    insWO += getPayment(inv, empids, paymentTypes.Ins_WO, id, insAtIndex);
+                    insOther += getPayment(inv, empids, paymentTypes.Ins_Other, id, insAtIndex);
+                }
+                // Payments are stored below zero, so a balance is the sum of charges and payments.
+                long patBalance = patBilled + patPaid + patAdj;
+                long insBalance = insBilled + insPaid + insWO + insOther;
+
+                string name;
+                if (!names.TryGetValue(inv.acctid, out name))
+                {
+                    AuditLog_RecordAction.AddWrapper alName = null;
+                    name = admin.getPatientName(inv.acctid, out alName);
+                    names[inv.acctid] = name;
+                }
+                AuditLog_RecordAction.AddWrapper alStatus = null;
+                string[] row = new string[] { NORMETOAdmin.displayDate(inv.date), name, inv.invoice.ToString(), getEmpInitials(inv.empid),
+                    getInsNames(inv, insid[0], false), NORMETOAdmin.displayMoney(patBilled), NORMETOAdmin.displayMoney(patPaid),
+                    NORMETOAdmin.displayMoney(patAdj), NORMETOAdmin.displayMoney(patBalance), NORMETOAdmin.displayMoney(trans),
+                    NORMETOAdmin.displayMoney(insBilled), NORMETOAdmin.displayMoney(insPaid), NORMETOAdmin.displayMoney(insWO),
+                    NORMETOAdmin.displayMoney(insOther), NORMETOAdmin.displayMoney(insBalance), NORMETOAdmin.displayMoney(patPaid + insPaid),
+                    getClaimStatus(inv, out alStatus), getClaimStatusDate(inv, out alStatus),
+                    insAuditToolStripMenuItem.Checked ? getProviderNPI(inv.empid) : "", i.ToString() };
+                ListViewItem lvi = new ListViewItem(row);
+                lvi.Tag = inv.invoice;
+                al.Add(lvi);
+
+                pat_bill += patBilled;
+                pat_pay += patPaid;
+                pat_adj += patAdj;
+                pat_bal += patBalance;
+                transfers += trans;
+                // The totals row shows ins_bal under Ins Billed and ins_bill under Ins Balance.
+                ins_bal += insBilled;
+                ins_pay += insPaid;
+                ins_wo += insWO;
+                ins_other += insOther;
+                ins_bill += insBalance;
+            }
+        }
+
+        /// <summary>
         /// Keeps the order and duplicates of list2: list {1, 2} with list2 {2, 3, 2} gives {2, 2}.
         /// </summary>
         public int[] JOIN(List<int> list, int[] list2)

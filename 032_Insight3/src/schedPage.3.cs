@@ -438,7 +438,7 @@ namespace Insight3 {
                 // Menu items are removed from mh before the pages they belong to are disposed.
                 if (miSchedule != null) mh.removeMenuItem(miSchedule);
                 if (wpf_SchedPage != null)
-                    if (wpf_SchedPage.wpf_scheduler.miSchedule != null) mh.removeMenuItem(wpf_SchedPage.wpf_scheduler.miSchedule);
+                    if (wpf_SchedPage.wpf_scheduler.ScheduleOptionsParentMenuItem != null) mh.removeMenuItem(wpf_SchedPage.wpf_scheduler.ScheduleOptionsParentMenuItem);
             }
             if (IxraRio.Scheduler.Settings != null || wpf_SchedPage != null) {
                 if (wpf_SchedPage != null) {

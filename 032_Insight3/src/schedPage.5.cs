@@ -234,8 +234,8 @@ namespace Insight3
             // paths below run.
             if (admin.UseWpfScheduler)    //WPF SCHEDULER
             {
-                wpf_SchedPage.wpf_scheduler.companySchedule.Settings.isScheduleDisplayViewPrintOn = false;
-                wpf_SchedPage.wpf_scheduler.printScheduleActivation(null, null);
+                IxraRio.Scheduler.Settings.IsPrintInDisplayViewEnabled = false;
+                wpf_SchedPage.wpf_scheduler.PrintScheduleActivation();
                 return;
             }
             if(tabControl1.SelectedIndex==0)

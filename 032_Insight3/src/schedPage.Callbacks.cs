@@ -372,7 +372,7 @@ namespace Insight3 {
                     }
                 }
             }
-            if (Scheduler.Settings != null && Scheduler.Settings.TypeColorChanged) {
+            if (Scheduler.Settings != null && Scheduler.Settings.Scheduler != null && Scheduler.Settings.Scheduler.ApptTypeColorChanged) {
                 // When the scheduler's type colours changed, this string replaces anything built
                 // from the buttons above.
                 intcolors = "";

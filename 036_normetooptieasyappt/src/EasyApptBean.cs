@@ -23,7 +23,7 @@ namespace normeto.opti.easyappt
         protected static bool messageShown = false;
         public const int PatientIncrementStart = 0x42c1d80;
         protected int cpmid;
-        protected NORMETO_SSH_DB.ExternalDB DBServer = NORMETO_SSH_DB.ExternalDB.Primary;
+        protected NORMETO_SSH_DB.ExternalDB DBServer = NORMETO_SSH_DB.ExternalDB.OnlineSchedulerDB;
         protected string database;
         /// <summary>
         /// Single-count semaphore held while the saved location list is rewritten in
@@ -53,7 +53,7 @@ namespace normeto.opti.easyappt
             this.database = "abeoappt" + this.CPMID;
             if (forceLocal || IniSettings.GetIniValue<bool>(IniSettings.Settings.EasyApptUseBackup, null, null))
             {
-                this.DBServer = NORMETO_SSH_DB.ExternalDB.Backup;
+                this.DBServer = NORMETO_SSH_DB.ExternalDB.LocalTest;
             }
         }
 
@@ -1804,7 +1804,7 @@ namespace normeto.opti.easyappt
             {
                 // A NullReferenceException from the handler turns the client off and ends at the
                 // final return null, without a retry.
-                Logger.Write(x, "Turn Off Client");
+                Logger.WriteError(x, "Turn Off Client");
                 EasyApptManager.turnOffClient();
             }
             catch (InvalidOperationException x)

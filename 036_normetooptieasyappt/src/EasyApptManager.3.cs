@@ -808,10 +808,10 @@ namespace normeto.opti.easyappt
                 " into your GMail account and ALLOW bookings.example to send email messages on your behalf.\n\n" +
                 "MAKE SURE YOU ARE LOGGING IN AS " + email, MessageBoxButtons.YesNoCancel)))
             {
-                string server = NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.Online);
+                string server = NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.OnlineScheduler);
                 // The test server replaces the online server when the testing-only ini flag is
                 // set.
-                if (GetIniValue<bool>(IniSettings.Settings.OnlineSchedulerForTestinOnly)) server = NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.Testing);
+                if (GetIniValue<bool>(IniSettings.Settings.OnlineSchedulerForTestinOnly)) server = NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.LocalTest);
                 StringBuilder uri = new StringBuilder("https://").Append(server);
                 uri.Append("/").Append(SYEFOLDER);
                 uri.Append("/save_oauth_send_token.php");

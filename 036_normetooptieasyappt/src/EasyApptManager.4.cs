@@ -1114,7 +1114,7 @@ namespace normeto.opti.easyappt
                 // Employee -5 is restored to the saved employee in the finally. appointmentUpdate
                 // returns early for -5, so this save is not uploaded back to the website.
                 admin.currentEmp = new Employee(-5); //temporarily set the current emp to the SYE_EMPLOYEE so that the logs say SYE
-                if (admin.updateSched(s, dummy, true, false,true) !=  AuditLogWrapper.ReasultAuditCode.Pass) // do not allow new patient creation
+                if (admin.updateSched(s, dummy, true, false,true) !=  NORMETOAdmin.UpdateStatus.Success) // do not allow new patient creation
                     throw new ApplicationException("ScheduleYourExam.com Error: Error in adding new appointment from website " + a.id + ".");
                 // False means the website did not take our local id for this online appointment.
                 // If this save duplicates one already downloaded, our copy is deleted. Otherwise

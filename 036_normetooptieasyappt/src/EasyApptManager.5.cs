@@ -117,7 +117,7 @@ namespace normeto.opti.easyappt
                 admin.currentEmp = new Employee(-5);
                 if (isUpdate)
                     admin.updateSched(update, localsched, true, false, true);
-                else if (admin.updateSched(downloaded, null, true, false, true) == NORMETOAdmin.UpdateStatus.SaveSuccessful
+                else if (admin.updateSched(downloaded, null, true, false, true) == NORMETOAdmin.UpdateStatus.Success
                     && !a.id.Equals(downloaded.schedid)) //update the easyappts id to match our new id if they differ
                 {
                     if (!bean.updateAppointmentID(a.id, downloaded.schedid))
@@ -597,7 +597,7 @@ namespace normeto.opti.easyappt
             catch (Exception ex)
             {
                 log(ex);
-                Logger.Write(ex);
+                Logger.WriteError(ex);
             }
         }
 

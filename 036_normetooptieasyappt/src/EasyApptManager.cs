@@ -91,21 +91,21 @@ namespace normeto.opti.easyappt
 
         public string getServer()
         {
-            // The APPTSON server is used only when the database server is that same host. Any
-            // other database server, including the fallback, maps to APPTSPROD.
-            if (getDBServer().Equals(NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.APPTSON)))
-                return NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.APPTSON);
+            // The local test server (localhost) is used only when the database server is that same host. Any
+            // other database server, including the fallback, maps to the online scheduler web server.
+            if (getDBServer().Equals(NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.LocalTest)))
+                return NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.LocalTest);
 
-            return NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.APPTSPROD);
+            return NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.OnlineScheduler);
         }
 
         public string getDBServer()
         {
-            // Without a bean, the APPTS server is returned.
+            // Without a bean, the online scheduler database server is returned.
             if (bean != null)
                 return bean.getDBServer();
 
-            return NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.APPTS);
+            return NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.OnlineSchedulerDB);
         }
 
 
@@ -576,7 +576,7 @@ namespace normeto.opti.easyappt
                         sb.Append(" online.");
 
                         sb.Append("<p> Make <a href='")
-                        .Append("https://").Append(NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.APPTSPROD)).Append('/').Append(SYEFOLDER).Append("/index.php/").Append(cpmid)  //[V2.4.0]
+                        .Append("https://").Append(NORMETO_SSH_DB.getServer(NORMETO_SSH_DB.ExternalDB.OnlineScheduler)).Append('/').Append(SYEFOLDER).Append("/index.php/").Append(cpmid)  //[V2.4.0]
                         .Append("/'>another appointment</a>.");
 
                         emailMessage = sb.ToString();

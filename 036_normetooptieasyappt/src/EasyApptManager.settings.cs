@@ -337,7 +337,7 @@ namespace normeto.opti.easyappt
                 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EasyApptManager.CustomMessageBox));
                 this.SuspendLayout();
                                 
-                Icon = NORMETOAdmin.mainPageCntrl.Icon;
+                Icon = NORMETOAdmin.mainPageCntrl.FindForm().Icon;
 
                 // 
                 // progressBar1

@@ -212,6 +212,14 @@ namespace normeto.opti.easyappt
             // Null and empty both store an empty string.
             set { if (!string.IsNullOrEmpty(value)) textBox2.Text = value; else textBox2.Text = string.Empty; }
         }
+        /// <summary>
+        /// False only when the entry is inactive, both texts are empty and the sort order is 0.
+        /// </summary>
+        public bool notDefaults()
+        {
+            return Activated || !string.IsNullOrEmpty(DisplayText) ||
+                (textBox2 != null && !string.IsNullOrEmpty(textBox2.Text)) || SortOrder != 0;
+        }
         public override string ToString()
         {
             return base.ToString()+

@@ -158,7 +158,7 @@ namespace Insurance837
 		/// <param name="args"></param>
 		public static void Main(string[] args)
 		{
-			Ins837_5010_Availity format = new Ins837_5010_Availity(null);
+			Ins837_5010_Availity format = new Ins837_5010_Availity((IInsuranceDataSource[])null);
 			string result1 = format.formatMoney(0.18m);
 			string result2 = format.formatMoney("0.18");
 			string return3 = removeLeadingZeros("0001100.18000");

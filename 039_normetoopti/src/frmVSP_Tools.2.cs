@@ -334,7 +334,7 @@ null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmi
             AuditLog_RecordAction.AddWrapper alw = null;
             // The generation is appended directly to the last name before formatting, in
             // last-first order with a middle initial.
-            return Patient.getName ((int) (Patient.NameFormats.LF | Patient.NameFormats.MI), "", n.lastName + n.generation, n.firstName, n.middle, n.nameSuffix, "", false, ref alw);
+            return Patient.getName (0, "", n.lastName + n.generation, n.firstName, string.IsNullOrEmpty(n.middle) ? n.middle : n.middle.Substring(0, 1), n.nameSuffix, "", false, out alw);
         }
 
         private void loadVSP_Authorization()

@@ -108,7 +108,7 @@ namespace normeto.opti
 
                             String patRelation = p.getValue(c + "e");
                             if ((patRelation == ""))
-                                p.xml = CNIcomponent.updateXML(p.xml, new object[] { c + "e", true });
+                                p.xml = CNIcomponent.updateXML(p.xml, c + "e", true);
 
                             if ((p.getValue(c + "f") == ""))
                                 p.xml = CNIcomponent.updateXML(p.xml, new string[] { c + "f", member.MemberName });
@@ -349,7 +349,7 @@ namespace normeto.opti
                             // Snapshot before any edits, used as the prior state when saving.
                             Patient p = this.patient.MakeCopy<Patient>();
                             if (AuditLog_Status.auditLogIsEnabled())
-                                AuditLog_RecordAction.convertAndAdd(this.alAddWrapPatient, NORMETOAdmin.DataActionType.View, "Copying Patient Demographics from Integration Partner", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.View_and_copy_all_data }, null);
+                                AuditLog_RecordAction.convertAndAdd(this.alAddWrapPatient, NORMETOAdmin.DataActionType.View, "Copying Patient Demographics from Integration Partner", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.EntireRecord }, null);
                             if (this.patient.getIsPrimary(this.insuranceIndex))
                             {
                                 // Only Yes overwrites the patient's own name, birthday and ID; No

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 
 using NORMETO.VSP;
 
-using NORMETO.VSP.Interface.Main;
 
 
 namespace normeto.opti
@@ -726,11 +725,11 @@ namespace normeto.opti
 
         #region Callbacks
         /// <summary>
-        /// Handlers receive the VSP_Membership that was updated. The event below starts null, so
+        /// Handlers receive the Patient that was updated. The event below starts null, so
         /// raising it with no subscriber throws NullReferenceException unless it is null-checked
         /// first.
         /// </summary>
-        public delegate void PatUpdated(VSP_Membership newPat);
+        public delegate void PatUpdated(Patient newPat);
 
         /// <summary>
         /// Event Handler for when a patient has been updated

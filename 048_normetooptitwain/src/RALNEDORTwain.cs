@@ -25,7 +25,7 @@ namespace normeto.opti.twain
 			// debug setting is on.
 			timer.Interval = (90000); // 1m 30sec
 			timer.Tick += new EventHandler(Timer_Tick);
-			var debug = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.debug);
+			var debug = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.Debug);
 			if(debug)
 				timer.Start();
 			// Must be set before run(), because kill() closes the form through _this.
@@ -156,12 +156,12 @@ namespace normeto.opti.twain
 					NORMETOLog.printToLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr() + "failed to select scanner" + VelteRix.NORMETO_System_Exception.printMessage(e));
 				}
 
-				// On failure two results are printed: this noTwainDevices message, then
-				// OpenTwainSrcMgr with Success false.
+				// On failure two results are printed: this Error message, then
+				// SelectComplete with Success false.
 				if(bMajorFailure) {
 					try {
 						TwainOutput twainOutput = new TwainOutput();
-						twainOutput.PurposeProp = TwainOutput.Purpose.noTwainDevices;
+						twainOutput.PurposeProp = TwainOutput.Purpose.Error;
 						twainOutput.MessageTitle = "No Twain Compliant Devices Found";
 						twainOutput.MessageBody = "Please install a Twain compliant device before selecting this option.  This may require a restart of GarteLix.";
 
@@ -191,7 +191,7 @@ namespace normeto.opti.twain
 
 					try {
 						TwainOutput twainOutput = new TwainOutput();
-						twainOutput.PurposeProp = TwainOutput.Purpose.OpenTwainSrcMgr;
+						twainOutput.PurposeProp = TwainOutput.Purpose.SelectComplete;
 						twainOutput.Success = !bMajorFailure;
 						var cliResult = Utilities.XmlSerializeToString(twainOutput);
 						NORMETOLog.printToLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr() + "twainOutput XML: " + (!string.IsNullOrEmpty(cliResult) ? cliResult : "EMPTY"));
@@ -228,13 +228,13 @@ namespace normeto.opti.twain
 		private static void twainScanAF(object sender, EventArgs e)
 		{
 			NORMETOLog.printToLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr() + "TwainScanAF event triggered");
-			// sender carries the scan result as a boxed bool. Only true prints scanCompleted.
+			// sender carries the scan result as a boxed bool. Only true prints ScanComplete.
 			// Otherwise no XML is written, so the caller gets no result.
 			if(sender != null && sender is bool && ((bool)sender) != false)
 			{
 				try {
 					TwainOutput twainOutput = new TwainOutput();
-					twainOutput.PurposeProp = TwainOutput.Purpose.scanCompleted;
+					twainOutput.PurposeProp = TwainOutput.Purpose.ScanComplete;
 					twainOutput.Success = true;
 					var rslt = Utilities.XmlSerializeToString(twainOutput);
 					NORMETOLog.printToLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr() + "twainOutput XML: " + (!string.IsNullOrEmpty(rslt) ? rslt : "EMPTY"));

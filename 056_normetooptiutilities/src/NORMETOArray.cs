@@ -14,10 +14,14 @@ namespace normeto.opti.utilities
             return true;
         }
 
-        // A null array counts 0.
-        public static int getLength<T>(T[] arr, bool nullIsZero = true)
+        // A null array counts 0. With stopAtNull only the items before the first null count: an
+        // array rented from a pool is longer than what was put in it.
+        public static int getLength<T>(T[] arr, bool stopAtNull = false)
         {
             if (arr == null) return 0;
+            if (stopAtNull)
+                for (int i = 0; i < arr.Length; i++)
+                    if (arr[i] == null) return i;
             return arr.Length;
         }
 

@@ -259,7 +259,7 @@ namespace Eppointment
                 timer.Stop();
                 timer.Start();
                 ServiceSettings.WriteToLog("BackupTimer_Elapsed(sender, e) RESTARTED TIMER");
-                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.AUDIT, "BackupTimer RESTARTED TIMER");
+                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.debug, "BackupTimer RESTARTED TIMER");
             }
         }
 
@@ -422,7 +422,7 @@ namespace Eppointment
             int errors = 0;
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             // Get all sched
-            List<Schedule> allscheds = new List<Schedule>(admin.getAllScheds(DateTime.Today, null, null, null, null, ref alAddWrap));
+            List<Schedule> allscheds = new List<Schedule>(admin.getAllScheds(DateTime.Today, null, null, null, null, out alAddWrap));
 
             //Populate a list of schedules to fix
             List<Schedule> todo = new List<Schedule>();
@@ -444,7 +444,7 @@ namespace Eppointment
                     {
                         String result = epps.confirmPreAppointment(s.externalid, true, !s.yearOut, true, eppUser);
                         DebugTABToLog("YearOut=" + (!s.yearOut) + " confirmPreAppointment for acctid " + s.acctid + ", schedid " + s.schedid + " returned " + result);
-                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Fix "+describe(s));
+                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, "Fix "+describe(s));
                     }
                 }
                 catch (Exception g)
@@ -489,7 +489,7 @@ namespace Eppointment
         {
             try
             {
-                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Transaction Cancel " + transID.ToString() + " " + message);
+                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.error, "Transaction Cancel " + transID.ToString() + " " + message);
                 epps.cancelTransaction(transID, true, message);
                 ServiceSettings.WriteToLog("cancel transaction: " + transID.ToString() + " " + message);
             }
@@ -723,7 +723,7 @@ namespace Eppointment
                         continue;
                     }
 
-                    NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.DOWNLOADED, describe(t));
+                    NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.downloadAppt, describe(t));
 
                     #region transaction cases
                     switch (t.transactionCode)
@@ -740,7 +740,7 @@ namespace Eppointment
                                 {
                                     // We need to add the patient to link the appointment.
                                     PelleTix.Patient appPat = epps.getPatient(t.appointment.patientId.GetValueOrDefault(), true);
-                                    NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.DOWNLOADED, "App Patient " + describe(appPat));
+                                    NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.downloadPt, "App Patient " + describe(appPat));
                                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
                                     try
                                     {
@@ -751,13 +751,13 @@ namespace Eppointment
                                     }
                                     catch (Exception e1)
                                     {
-                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, Logger.ExceptionString(e1, false));
-                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Error Patient " + describeFull(appPat));
+                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.error, Logger.ExceptionString(e1, false));
+                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.error, "Error Patient " + describeFull(appPat));
                                         eppscancelTransaction(t.transactionId.GetValueOrDefault(), true, "Appointment added without a linked patient, resend APP_ADD transaction");
                                         continue;
                                     }
                                     if (AuditLog_Status.auditLogIsEnabled())
-                                        AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying Patient's RALNEDOR internal acctid to Appointment", new List<NORMETOAdmin.SubDataType>(), null);
+                                        AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying Patient's RALNEDOR internal acctid to Appointment", new List<NORMETOAdmin.SubDataType>(), null);
                                     update(s, null, t.transactionId);
                                 }
                             }
@@ -914,11 +914,11 @@ namespace Eppointment
 
                                 // eppoint seems to fire a confirm for every reschedule
                                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                                Frame_Log[] log = admin.getApptChanges(s.schedid, ref alAddWrap);
+                                Frame_Log[] log = admin.getApptChanges(s.schedid, out alAddWrap);
                                 bool alreadyConfirmed = false;
                                 foreach (Frame_Log l in log)
                                 {
-                                    if ((Schedule.ApptLogChange)l.type == Schedule.ApptLogChange.STATUS &&
+                                    if ((Schedule.ApptLogChange)l.type == Schedule.ApptLogChange.Status &&
                                         "Confirmed".Equals(l.notes))
                                     {
                                         update(s, null, t.transactionId);
@@ -933,9 +933,9 @@ namespace Eppointment
                                 var state = s.getSchedStatus();
                                 switch (state)
                                 {
-                                    case Schedule.SchedStatus.CONFIRMED:
-                                    case Schedule.SchedStatus.EXAMINING:
-                                    case Schedule.SchedStatus.DEPARTED:
+                                    case Schedule.SchedStatus.confirmed:
+                                    case Schedule.SchedStatus.signedout:
+                                    case Schedule.SchedStatus.signedin:
                                         //Do not change the confirm state of these
                                         break;
                                     default:
@@ -1260,7 +1260,7 @@ namespace Eppointment
                 return null;
 
             if (newp.patientIdSpecified)
-                p = admin.getPatient(admin.getAcctidFromEppointidPatients((int)newp.patientId.Value), ref alAddWrap);
+                p = admin.getPatient(admin.getAcctidFromEppointidPatients((int)newp.patientId.Value), out alAddWrap);
 
             return p;
         }
@@ -1355,7 +1355,7 @@ namespace Eppointment
                 if (p != null && p.acctid > 0)
                 {
                     if (AuditLog_Status.auditLogIsEnabled())
-                        AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying Patient's RALNEDOR internal acctid to Eppointment Mapping", new List<NORMETOAdmin.SubDataType>(), null);
+                        AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying Patient's RALNEDOR internal acctid to Eppointment Mapping", new List<NORMETOAdmin.SubDataType>(), null);
                     Mapping m = new Mapping();
                     m.mapObject = "Patient";
                     m.PMSIdSpecified = (m.PMSId = p.acctid) > 0;
@@ -1383,7 +1383,7 @@ namespace Eppointment
                 epps.updateMappingList(mappingList.ToArray());
 
                 foreach (Mapping m in mappingList)
-                    NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.AUDIT, describe(m));
+                    NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.debug, describe(m));
             }
             else
             {
@@ -1398,7 +1398,7 @@ namespace Eppointment
             alAddWrap = null;
             int acctid = admin.getAcctidFromEppointidPatients((int)p.patientId.Value);
             if (acctid != 0)
-                return admin.getPatient(acctid, ref alAddWrap);
+                return admin.getPatient(acctid, out alAddWrap);
 
             DateTime? d = NORMETOAdmin.convertToDateTime(p.birthDate);
             // Fail Safe...should not happen because of front end validation
@@ -1409,7 +1409,7 @@ namespace Eppointment
                 p.primaryPhone = string.Empty;
 
             AuditLog_RecordAction.AddWrapper searchWrap = null;
-            Patient[] ps = admin.getPatsWhere(p.firstName, p.lastName, d, string.Empty, ref searchWrap, true);
+            Patient[] ps = admin.getPatsWhere(p.firstName, p.lastName, d, string.Empty, out searchWrap, true);
 
             if (ps.Length > 1 && ps[0].eppointid == 0)
             {
@@ -1423,7 +1423,7 @@ namespace Eppointment
             int new_acctid = createPatientRecord(newp);
             if (new_acctid < 0)
             {
-                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Patient NOT added to database " + describeFull(newp));
+                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.error, "Patient NOT added to database " + describeFull(newp));
                 ServiceSettings.ErrorToLog("Patient was NOT added to database " + describeFull(p));
                 return null;
             }
@@ -1600,7 +1600,7 @@ namespace Eppointment
                     epps.updateMappingList(mappingList.ToArray());
 
                     foreach (Mapping m in mappingList)
-                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.AUDIT, describe(m));
+                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.debug, describe(m));
                 }
             }
             catch (Exception e)
@@ -1660,20 +1660,20 @@ namespace Eppointment
         // Scan the appointment log to see if there were any status changes
         private bool isConfirmChanged(Schedule s)
         {
-            return admin.getStatusChanged(s, Schedule.SchedStatus.CONFIRMED);
+            return admin.getStatusChanged(s, Schedule.SchedStatus.confirmed);
         }
 
         private bool isCheckInChanged(Schedule s)
         {
-            return admin.getStatusChanged(s, Schedule.SchedStatus.DEPARTED);
+            return admin.getStatusChanged(s, Schedule.SchedStatus.signedin);
         }
         private bool isCheckOutChanged(Schedule s)
         {
-            return admin.getStatusChanged(s, Schedule.SchedStatus.EXAMINING);
+            return admin.getStatusChanged(s, Schedule.SchedStatus.signedout);
         }
         private bool isLeftMessageChanged(Schedule s)
         {
-            return admin.getStatusChanged(s, Schedule.SchedStatus.PHONED);
+            return admin.getStatusChanged(s, Schedule.SchedStatus.leftmessage);
         }
         private bool isRescheduled(Schedule s)
         {
@@ -1706,7 +1706,7 @@ namespace Eppointment
 
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             // Get Changed Crystal Patients
-            Patient[] changedPats = admin.getWSPatientUpdates(updateAsOf, ref alAddWrap);
+            Patient[] changedPats = admin.getWSPatientUpdates(updateAsOf, out alAddWrap);
 
             ServiceSettings.DebugToLog("Changed patient records to upload is " + changedPats.Length, debugflag());
 
@@ -1722,7 +1722,7 @@ namespace Eppointment
                         alAddWrap.auditLog.acctid = p.acctid;
                         alAddWrap.auditLog.acctidList = null;
                         alAddWrap.auditLog.allPatients = false;
-                        AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.LOGGED, "Copying patient name to log", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.PATIENT }, null);
+                        AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying patient name to log", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics }, null);
                     }
                     ServiceSettings.WriteToLog("Error updating because birthdate unacceptable " + describe(p));
                     if (AuditLog_Status.auditLogIsEnabled())
@@ -1740,7 +1740,7 @@ namespace Eppointment
                         //call the web service update patient method
                         epps.updatePatient(np, user);
                         admin.updatePatientEppointId(p);
-                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED_PATIENT, describe(np));
+                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadPt, describe(np));
                         ServiceSettings.DebugToLog("patient record processed " + describe(p), debugflag());
                     }
                     catch (SoapException sex)
@@ -1761,7 +1761,7 @@ namespace Eppointment
 
             // send the combined log off at once.
             if (AuditLog_Status.auditLogIsEnabled())
-                AuditLog_RecordAction.convertAndAdd2(alAddWraps, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying", "to log file");
+                AuditLog_RecordAction.convertAndAdd2(alAddWraps, NORMETOAdmin.DataActionType.Copy, "Copying", "to log file");
         }
 
         // New skipped patients that need to be sent to eppoint
@@ -1777,7 +1777,7 @@ namespace Eppointment
 
                 // for each skipped patient send to eppoint
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                Patient[] skipped = admin.getSkippedPatients(ref alAddWrap);
+                Patient[] skipped = admin.getSkippedPatients(out alAddWrap);
                 ServiceSettings.DebugToLog("New patients to upload is " + skipped.Length, debugflag());
                 addPatients(admin, skipped);
 
@@ -1788,7 +1788,7 @@ namespace Eppointment
                     ServiceSettings.DebugToLog("Resetting " + describe(p), debugflag());
                     if (AuditLog_Status.auditLogIsEnabled())
                     {
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrap2, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying", "to log file");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrap2, NORMETOAdmin.DataActionType.Copy, "Copying", "to log file");
                     }
                     admin.updatePatientEppointId(p);
                 }
@@ -1800,14 +1800,14 @@ namespace Eppointment
                 int skip = 0;
                 int limit = 20;
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                Patient[] ps = admin.getPatsChunk(limit, limit * skip++, ref alAddWrap);
+                Patient[] ps = admin.getPatsChunk(limit, limit * skip++, out alAddWrap);
                 while (ps.Length > 0)
                 {
                     ServiceSettings.WriteToLog("Initial" + skip + " potential upload of " + ps.Length);
                     addPatients(admin, ps);
                     foreach (Patient p in ps)
                         admin.updatePatientEppointId(p);
-                    ps = admin.getPatsChunk(limit, limit * skip++, ref alAddWrap);
+                    ps = admin.getPatsChunk(limit, limit * skip++, out alAddWrap);
                 }
 
                 settings.initialRun = false;
@@ -1890,7 +1890,7 @@ namespace Eppointment
                         try
                         {
                             //call the web service add patient method
-                            epps.addPatient(np, user, ref eppointid, ref updateonly);
+                            epps.addPatient(np, user, out eppointid, out updateonly);
                             ServiceSettings.DebugToLog("addPatient returned " + updateonly + " : " + eppointid, debugflag());
                             //if we get a new appointId update the Crystal record
                             p.eppointid = (int)eppointid;
@@ -1900,7 +1900,7 @@ namespace Eppointment
                             savePatientInfo(p);
 
 
-                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED_PATIENT, describe(p));
+                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadPt, describe(p));
                             ServiceSettings.DebugToLog("Patient updated in database " + describe(p), debugflag());
 
                             sentpats++;
@@ -1934,7 +1934,7 @@ namespace Eppointment
             }
             // send the combined log off at once
             if (AuditLog_Status.auditLogIsEnabled())
-                AuditLog_RecordAction.convertAndAdd2(alAddWraps, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying", "to log file");
+                AuditLog_RecordAction.convertAndAdd2(alAddWraps, NORMETOAdmin.DataActionType.Copy, "Copying", "to log file");
 
             if (!string.IsNullOrEmpty(errors.ToString()))
                 ServiceSettings.DebugToLog(errors.ToString(), debugflag());
@@ -1983,7 +1983,7 @@ namespace Eppointment
                         else
                         {
                             ServiceSettings.DebugToLog("addAppointment called", debugflag());
-                            epps.addAppointment(eppAppt, user, ref newid, ref updateonly);
+                            epps.addAppointment(eppAppt, user, out newid, out updateonly);
                             action = "Add ";
                             ServiceSettings.DebugToLog("addAppointment returned", debugflag());
                         }
@@ -2006,7 +2006,7 @@ namespace Eppointment
                                 ServiceSettings.DebugToLog("addEvent called", debugflag());
                                 try
                                 {
-                                    epps.addEvent(evt, user, ref newid, ref updateonly);
+                                    epps.addEvent(evt, user, out newid, out updateonly);
                                 }
                                 catch (Exception ex)
                                 {
@@ -2028,7 +2028,7 @@ namespace Eppointment
                         s.externalid = (int)newid;
                         admin.updateSchedExternalID(s, updateAsOf);
                         ServiceSettings.DebugToLog("schedule updated " + describe(s), debugflag());
-                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, action + describe(s));
+                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, action + describe(s));
                     }
                 }
                 catch (SoapException sex)
@@ -2097,13 +2097,13 @@ namespace Eppointment
                         {
                             admin.updateSchedExternalID(s, updateAsOf);
                             ServiceSettings.DebugToLog("appointment canceled on TAB " + describe(s), debugflag());
-                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Deleted " + describe(s));
+                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, "Deleted " + describe(s));
                         }
                         else
                         {
                             admin.updateSchedExternalID(s, updateAsOf);
                             ServiceSettings.ErrorToLog("Tab did not cancel because [" + result + "] " + describe(s));
-                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Tab did not cancel because [" + result + "] " + describe(s));
+                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.error, "Tab did not cancel because [" + result + "] " + describe(s));
                         }
                     }
                     catch (Exception e)
@@ -2141,9 +2141,9 @@ namespace Eppointment
                     if (hasEligibleProvider(s))
                     {
                         AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                        Frame_Log[] log = admin.getApptChanges(s.schedid, ref alAddWrap);
+                        Frame_Log[] log = admin.getApptChanges(s.schedid, out alAddWrap);
                         if (AuditLog_Status.auditLogIsEnabled())
-                            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Syncing logged Appointment changes to Eppointment", null, null);
+                            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Syncing logged Appointment changes to Eppointment", null, null);
 
                         bool skipLogged = false;
                         foreach (Frame_Log l in log)
@@ -2162,16 +2162,16 @@ namespace Eppointment
                             ServiceSettings.DebugToLog("change found " + describe(l), debugflag());
                             switch ((Schedule.ApptLogChange)l.type)
                             {
-                                case Schedule.ApptLogChange.DATETIME:
-                                case Schedule.ApptLogChange.DOCTOR:
-                                case Schedule.ApptLogChange.DURATION:
+                                case Schedule.ApptLogChange.Date:
+                                case Schedule.ApptLogChange.Employee:
+                                case Schedule.ApptLogChange.Duration:
                                     try
                                     {
                                         Appointment eppAppt = convertSched(admin, s);
                                         long newid = 0;
                                         bool updated = true;
                                         if (eppAppt.patientIdSpecified)
-                                            epps.rescheduleAppointment(eppAppt, user, ref newid, ref updated);
+                                            epps.rescheduleAppointment(eppAppt, user, out newid, out updated);
                                         else
                                             epps.updateEvent(convertEvent(eppAppt), user);
 
@@ -2182,7 +2182,7 @@ namespace Eppointment
                                         }
                                         else
                                             ServiceSettings.DebugToLog("rescheduleAppointment returned [" + updated + "] " + describe(eppAppt), debugflag());
-                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, " New Time " + describe(s));
+                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, " New Time " + describe(s));
                                     }
                                     catch (Exception ex)
                                     {
@@ -2198,12 +2198,12 @@ namespace Eppointment
                                     }
                                     break;
 
-                                case Schedule.ApptLogChange.YEAROUT:
+                                case Schedule.ApptLogChange.YearOut:
                                     try
                                     {
                                         string result = epps.confirmPreAppointment(s.externalid, true, !s.yearOut, true, user);
                                         ServiceSettings.DebugToLog("confirmPreAppointment returned [" + result + "] YearOut is flipped " + describe(s), debugflag());
-                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Confirm !YearOut " + describe(s));
+                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, "Confirm !YearOut " + describe(s));
                                     }
                                     catch (Exception ex)
                                     {
@@ -2212,18 +2212,18 @@ namespace Eppointment
                                     }
                                     break;
 
-                                case Schedule.ApptLogChange.STATUS:
+                                case Schedule.ApptLogChange.Status:
                                     if (s.externalid == 0)
                                         break;
 
-                                    if (Schedule.statusString(Schedule.SchedStatus.DEPARTED).Equals(l.notes))
+                                    if (Schedule.statusString(Schedule.SchedStatus.signedin).Equals(l.notes))
                                     {
                                         string checkin = l.dtime.GetValueOrDefault().ToShortTimeString();
                                         try
                                         {
                                             string result = epps.checkinAppointment(s.externalid, true, checkin, user);
                                             ServiceSettings.DebugToLog("checkinAppointment returned [" + result + "] " + describe(s), debugflag());
-                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "CheckIn [" + result + "] " + describe(s));
+                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, "CheckIn [" + result + "] " + describe(s));
                                         }
                                         catch (Exception ex)
                                         {
@@ -2231,14 +2231,14 @@ namespace Eppointment
                                             ServiceSettings.ErrorToLog(Logger.ExceptionString(ex, false));
                                         }
                                     }
-                                    if (Schedule.statusString(Schedule.SchedStatus.EXAMINING).Equals(l.notes))
+                                    if (Schedule.statusString(Schedule.SchedStatus.signedout).Equals(l.notes))
                                     {
                                         string checkout = l.dtime.GetValueOrDefault().ToShortTimeString();
                                         try
                                         {
                                             string result = epps.checkoutAppointment(s.externalid, true, checkout, user);
                                             ServiceSettings.DebugToLog("checkoutAppointment returned [" + result + "] " + describe(s), debugflag());
-                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "CheckOut [" + result + "] " + describe(s));
+                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, "CheckOut [" + result + "] " + describe(s));
                                         }
                                         catch (Exception ex)
                                         {
@@ -2246,13 +2246,13 @@ namespace Eppointment
                                             ServiceSettings.ErrorToLog(Logger.ExceptionString(ex, false));
                                         }
                                     }
-                                    if (Schedule.statusString(Schedule.SchedStatus.CONFIRMED).Equals(l.notes))
+                                    if (Schedule.statusString(Schedule.SchedStatus.confirmed).Equals(l.notes))
                                     {
                                         try
                                         {
                                             string result = epps.confirmAppointment(s.externalid, true, s.confirmed, true, user);
                                             ServiceSettings.DebugToLog("confirmAppointment returned [" + result + "] " + describe(s), debugflag());
-                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Confirmed [" + result + "] " + describe(s));
+                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, "Confirmed [" + result + "] " + describe(s));
                                         }
                                         catch (Exception ex)
                                         {
@@ -2260,13 +2260,13 @@ namespace Eppointment
                                             ServiceSettings.ErrorToLog(Logger.ExceptionString(ex, false));
                                         }
                                     }
-                                    if (Schedule.statusString(Schedule.SchedStatus.PHONED).Equals(l.notes))
+                                    if (Schedule.statusString(Schedule.SchedStatus.leftmessage).Equals(l.notes))
                                     {
                                         try
                                         {
                                             string result = epps.messageLeftAppointment(s.externalid, true, s.leftMessage, true, user);
                                             ServiceSettings.DebugToLog("messageLeftAppointment returned [" + result + "] " + describe(s), debugflag());
-                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "LeftMsg [" + result + "] " + describe(s));
+                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, "LeftMsg [" + result + "] " + describe(s));
                                         }
                                         catch (Exception ex)
                                         {
@@ -2274,7 +2274,7 @@ namespace Eppointment
                                             ServiceSettings.ErrorToLog(Logger.ExceptionString(ex, false));
                                         }
                                     }
-                                    if (Schedule.statusString(Schedule.SchedStatus.CANCELLED).Equals(l.notes))
+                                    if (Schedule.statusString(Schedule.SchedStatus.canceled).Equals(l.notes))
                                     {
                                         if (s.acctid > 2)
                                         {
@@ -2282,7 +2282,7 @@ namespace Eppointment
                                             {
                                                 string result = epps.cancelAppointment(s.externalid, true, user);
                                                 ServiceSettings.DebugToLog("cancelAppointment returned [" + result + "] " + describe(s), debugflag());
-                                                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Canceled [" + result + "] " + describe(s));
+                                                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, "Canceled [" + result + "] " + describe(s));
                                             }
                                             catch (Exception ex)
                                             {
@@ -2296,7 +2296,7 @@ namespace Eppointment
                                             {
                                                 string result = epps.cancelEvent(s.externalid, true, user);
                                                 ServiceSettings.DebugToLog("cancelEvent returned [" + result + "] " + describe(s), debugflag());
-                                                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Canceled [" + result + "] " + describe(s));
+                                                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, "Canceled [" + result + "] " + describe(s));
                                             }
                                             catch (Exception ex)
                                             {
@@ -2307,14 +2307,14 @@ namespace Eppointment
                                     }
                                     break;
 
-                                case Schedule.ApptLogChange.TYPE:
-                                case Schedule.ApptLogChange.NOTES:
-                                case Schedule.ApptLogChange.SCHEDULED:
+                                case Schedule.ApptLogChange.Type:
+                                case Schedule.ApptLogChange.Notes:
+                                case Schedule.ApptLogChange.New:
                                     try
                                     {
                                         Appointment eppAppt = convertSched(admin, s);
                                         epps.updateAppointment(eppAppt, user);
-                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Updated " + describe(s));
+                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.uploadAppt, "Updated " + describe(s));
                                     }
                                     catch (Exception ex)
                                     {
@@ -2782,10 +2782,10 @@ namespace Eppointment
             if (AuditLog_Status.auditLogIsEnabled())
             {
                 AuditLog_RecordAction action = new AuditLog_RecordAction(pat.acctid, (List<int>)null, false, (long?)null, (DateTime?)null, "patients", 0L, (string)null,
-                    NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.NONE, NORMETOAdmin.DataActionType.VIEWED, false, null, null, null);
-                action.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.PATIENT };
+                    NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
+                action.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics };
                 AuditLog_RecordAction.AddWrapper alAddWrap = new AuditLog_RecordAction.AddWrapper(action);
-                AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying Patient Demographics to Eppointment Patient", null, null);
+                AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying Patient Demographics to Eppointment Patient", null, null);
             }
 
             PelleTix.Patient np = new PelleTix.Patient();
@@ -3052,7 +3052,7 @@ namespace Eppointment
             if (AuditLog_Status.auditLogIsEnabled())
             {
                 AuditLog_RecordAction action = new AuditLog_RecordAction(appt.acctid, (List<int>)null, false, (long?)appt.schedid, (DateTime?)null, "appts", 0L, (string)null,
-                    NORMETOAdmin.DataType.APPOINTMENT, NORMETOAdmin.DataViewType.NONE, NORMETOAdmin.DataActionType.CONVERTANDLOG, false, null, null, null);
+                    NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Copy, false, null, null, null);
                 action.description = "Converting Appointment to Eppointment";
                 AuditLog_RecordAction.add(action);
             }
@@ -3081,7 +3081,7 @@ namespace Eppointment
             }
 
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            Patient pat = admin.getPatient(appt.acctid, ref alAddWrap);
+            Patient pat = admin.getPatient(appt.acctid, out alAddWrap);
             if (pat == null && appt.acctid > 0)
                 ServiceSettings.ErrorToLog("patient is null for " + describe(appt));
 
@@ -3094,7 +3094,7 @@ namespace Eppointment
             if (pat != null)
             {
                 if (AuditLog_Status.auditLogIsEnabled())
-                    AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying Patient's Eppointment ID to Eppointment Appointment", new List<NORMETOAdmin.SubDataType>(), null);
+                    AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying Patient's Eppointment ID to Eppointment Appointment", new List<NORMETOAdmin.SubDataType>(), null);
                 eppAppt.patientId = pat.eppointid;
             }
             eppAppt.patientIdSpecified = eppAppt.patientId > 0;
@@ -3246,7 +3246,7 @@ namespace Eppointment
         public static string getProviderData(NORMETOAdmin admin, string servicename)
         {
             string service_config =
-                admin.getINIData(NORMETOAdmin.INI_FID_Types.EPPOINTMENT_PROVIDER_CONFIGURATION);
+                admin.getINIData(NORMETOAdmin.INI_FID_Types.EappointProviders);
             return service_config;
         }
 
@@ -3258,7 +3258,7 @@ namespace Eppointment
         public static string getApptTypeData(NORMETOAdmin admin, string servicename)
         {
             string service_config =
-                admin.getINIData(NORMETOAdmin.INI_FID_Types.EPPOINTMENT_APPTYPE_CONFIGURATION);
+                admin.getINIData(NORMETOAdmin.INI_FID_Types.EappointApptTypes);
             return service_config;
         }
 
@@ -3269,7 +3269,7 @@ namespace Eppointment
 
         public static string getLocationData(NORMETOAdmin admin, string servicename)
         {
-            string temp = admin.getINIData(NORMETOAdmin.INI_FID_Types.EPPOINTMENT_LOCATION_CONFIGURATION);
+            string temp = admin.getINIData(NORMETOAdmin.INI_FID_Types.EappointOffices);
 
             return temp;
         }

@@ -43,9 +43,26 @@ namespace Tamir.SharpSsh
 
         public void Connect() { Connect(22); }
 
+        private string identityFile;
+        private string identityPassphrase;
+
+        /// <summary>Logs in with this private key as well as the password.</summary>
+        public void AddIdentityFile(string privateKeyFile) { AddIdentityFile(privateKeyFile, null); }
+
+        public void AddIdentityFile(string privateKeyFile, string passphrase)
+        {
+            identityFile = privateKeyFile;
+            identityPassphrase = passphrase;
+        }
+
         public void Connect(int port)
         {
-            client = new SftpClient(host, port, username, password ?? "");
+            if (identityFile == null)
+                client = new SftpClient(host, port, username, password ?? "");
+            else
+                client = new SftpClient(new ConnectionInfo(host, port, username,
+                    new PrivateKeyAuthenticationMethod(username, new PrivateKeyFile(identityFile, identityPassphrase)),
+                    new PasswordAuthenticationMethod(username, password ?? "")));
             try
             {
                 client.Connect();
@@ -76,6 +93,8 @@ namespace Tamir.SharpSsh
                 return client;
             }
         }
+
+        public void ChangeDir(string path) { Client.ChangeDirectory(path); }
 
         public void Put(string fromFilePath) { Put(fromFilePath, "."); }
 

@@ -317,7 +317,7 @@ namespace BrivaDor
             p.patient_zip = getStrVal(zip);
             p.birthday = birthday;
             p.setPatValue(Patient.pfields.alert_comments, getStrVal(alerts));
-            p.setPatValue(Patient.pfields.patient_empl_company, getStrVal(email));
+            p.setPatValue(Patient.pfields.Email_Address, getStrVal(email));
             p.patient_home_phone = getStrVal(homeph);
             p.patient_work_phone = getStrVal(workph);
             p.setPatValue(Patient.pfields.cellPhone, getStrVal(cellph));
@@ -333,7 +333,7 @@ namespace BrivaDor
             // numeric exam value, which is skipped when it does not parse.
             if (Int32.TryParse(defects[9][0], out intVal))
             {
-                p.setPatValue(Patient.pfields.patient_ExamMini, intVal + "");
+                p.setPatValue(Patient.pfields.empid, intVal + "");
             }
 
             // In rows 10 to 12 the entry starting with '*' is the default. The character after the
@@ -342,17 +342,17 @@ namespace BrivaDor
             string tempVal = Array.Find(defects[10], isDefault);
             if (tempVal != null)
             {
-                p.setPatValue(Patient.pfields.patient_emp_status, tempVal.Substring(1, 1));
+                p.setPatValue(Patient.pfields.sendStatements, tempVal.Substring(1, 1));
             }
             tempVal = Array.Find(defects[11], isDefault);
             if (tempVal != null)
             {
-                p.setPatValue(Patient.pfields.patientRelationship, tempVal.Substring(1, 1));
+                p.setPatValue(Patient.pfields.news_letter, tempVal.Substring(1, 1));
             }
             tempVal = Array.Find(defects[12], isDefault);
             if (tempVal != null)
             {
-                p.setPatValue(Patient.pfields.pref_contact, tempVal.Substring(1, 1));
+                p.setPatValue(Patient.pfields.appply_finance_charges, tempVal.Substring(1, 1));
             }
             int res = admin.createPatient(p);
             // A negative result from createPatient is passed through. Otherwise res is the new

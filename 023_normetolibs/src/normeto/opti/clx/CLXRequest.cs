@@ -10,7 +10,52 @@ namespace normeto.opti.clx
     [XmlRoot(Namespace = "", IsNullable = false)]
     public class CLXRequest
     {
+        public PatientOrder PatientOrder;
         public ServiceLines ServiceLines;
+    }
+
+    [Serializable]
+    public class PatientOrder
+    {
+        public PatientOrderPatient Patient;
+    }
+
+    [Serializable]
+    public class PatientOrderPatient
+    {
+        public PatientOrderPatientPerson Person;
+    }
+
+    [Serializable]
+    public class PatientOrderPatientPerson
+    {
+        public string First;
+        public string Last;
+    }
+
+    /// <summary>
+    /// CLX's answer to a sent order: the order id and its type, or the errors that refused it.
+    /// </summary>
+    [Serializable]
+    [XmlRoot(Namespace = "", IsNullable = false)]
+    public class CLXResponse
+    {
+        public string OrderId;
+        public string Type;
+        public CLXResponseErrors Errors;
+    }
+
+    [Serializable]
+    public class CLXResponseErrors
+    {
+        [XmlElement("Error")]
+        public string[] Error;
+
+        /// <summary>The error texts, one a line.</summary>
+        public override string ToString()
+        {
+            return Error == null ? "" : string.Join("\r\n", Error);
+        }
     }
 
     [Serializable]

@@ -27,6 +27,30 @@ namespace normeto.opti.wisvis
     {
         /// <summary>"Y" ships to the patient.</summary>
         public string ShipToPatient;
+        public string Method;
+        public RequestOrderShippingAddress Address;
+    }
+
+    [Serializable]
+    public class RequestOrderShippingAddress
+    {
+        public string Addressee;
+        public string AddressLine1;
+        public string AddressLine2;
+        public string City;
+        public string State;
+        public string Zip;
+    }
+
+    /// <summary>
+    /// WISVIS's answer to a posted order; a type of "Error" means it was refused.
+    /// </summary>
+    [Serializable]
+    [XmlRoot(Namespace = "", IsNullable = false)]
+    public class Response
+    {
+        [XmlAttribute]
+        public string type;
     }
 
     [Serializable]
