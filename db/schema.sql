@@ -1545,6 +1545,8 @@ CREATE TABLE IF NOT EXISTS `mcrx` (
   `mr_end_datetime` DATETIME,
   `locid` INT,
   `last_updated` DATETIME,
+  `complete` TINYINT(1),
+  `mc_fi_coll_xml` TEXT,
   PRIMARY KEY (`id`)
 );
 
@@ -2510,6 +2512,19 @@ CREATE TABLE IF NOT EXISTS `wiscat` (
   `seriesid` VARCHAR(255)
 );
 
+CREATE TABLE IF NOT EXISTS `uptempo_user` (
+  `id` INT NOT NULL AUTO_INCREMENT,
+  `empid` INT,
+  `slotsCreate_in_progress` TINYINT(1) DEFAULT 0,
+  `token` INT DEFAULT 0,
+  `lastSlotsCreate_startDate` DATETIME NULL,
+  `lastSlotsCreate_stopDate` DATETIME NULL,
+  `lastSlotsCreate_empid` INT NULL,
+  `lastSlotsCreate_complete` TINYINT(1) DEFAULT 0,
+  `nextSlotsCreate_date` DATETIME NULL,
+  PRIMARY KEY (`id`)
+);
+
 -- GarteLix (059 Bootstrap) needs one insightpm row; its version must equal CurrentVersion in insight.ini.
 INSERT INTO `insightpm` (`version`, `batch_message_count_hl7`, `message_count_ccd`, `updater_version`)
 SELECT 1, 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM `insightpm`);
@@ -2518,3 +2533,7 @@ SELECT 1, 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM `insightpm`);
 -- licence fields stay at the code's defaults (type 0, no expiry), as when the row is missing.
 INSERT INTO `cpmupdates` (`gartelixid`, `sharemr`, `sharepl`, `requestbeta`, `promptupdate`, `sendemail`, `license_type`)
 SELECT 0, 0, 0, 0, 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM `cpmupdates`);
+
+-- The office's one company row, which the code reads and updates (Admin > Company) but never inserts.
+INSERT INTO `company` (`over_disc`, `stax2`, `log`, `security`, `hcfa_zero`)
+SELECT 0, 0, 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM `company`);

@@ -473,7 +473,7 @@ namespace normeto.opti.kiosk
                 string sigText = normeto.libs.CNIcomponent.getStrFromXML(kXML, "sigFileText");
                 Image sigImage = Kiosk_v2.Base64ToImage(normeto.libs.CNIcomponent.getStrFromXML(kXML, "sigFileImage"));
                 string tmpPDFname = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\temp\\sig_" + DateTime.Today.ToString("MMddyyyy") + ".pdf";
-                getSignature.createPDF(sigTitle + Environment.NewLine + "=====" + Environment.NewLine + sigText, tmpPDFname, false, sigImage, true);
+                tablet.getSignature.createPDF(sigTitle + Environment.NewLine + "=====" + Environment.NewLine + sigText, tmpPDFname, false, sigImage, true);
                 new Callaren.add_file_pu(admin, pat.acctid, tmpPDFname, null);
             }
             else if (!string.IsNullOrEmpty(normeto.libs.CNIcomponent.getStrFromXML(kXML, "sigFileTitle"))) {

@@ -391,8 +391,8 @@ namespace normeto.opti.kiosk
                 if (CNIcomponent.getBoolFromXML(CNIcomponent.getStrFromXML(xml, "checkList"), ((int)insField).ToString()))
                     return true; //this module definitely wants group number
                 else //this module thinks it doesn't want group number. Let's see why:
-                    if (!insuranceFieldWanted(Patient.ifields.eff_date, xml)
-                        && !insuranceFieldWanted(Patient.ifields.exp_date, xml)
+                    if (!insuranceFieldWanted(Patient.ifields.p_allotEff, xml)
+                        && !insuranceFieldWanted(Patient.ifields.p_allotExp, xml)
                         && !insuranceFieldWanted(Patient.ifields.p_bd, xml)
                         && !insuranceFieldWanted(Patient.ifields.p_name, xml)
                         && !insuranceFieldWanted(Patient.ifields.p_ph, xml)
@@ -418,7 +418,7 @@ namespace normeto.opti.kiosk
         {
             string xml = moduleOptions[currentModules[currentModuleIndex]];
             currentInsuranceField = nextIField(currentInsuranceField);
-            if (currentInsuranceField == Patient.ifields.ins_fields_done)
+            if (currentInsuranceField == Patient.ifields.SPACE)
             {
                 patients[currentPatientIndex].setPatientInsValue(Patient.ifields.ins_last_change_date, currentModuleSubStage, NORMETOAdmin.displayDate(DateTime.Today));
                 currentModuleSubStage++;

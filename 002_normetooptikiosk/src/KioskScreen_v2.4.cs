@@ -220,7 +220,7 @@ namespace normeto.opti.kiosk
                 }
 
                 if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance &&
-                    currentInsuranceField == Patient.ifields.insurance1_car_accid_cond)
+                    currentInsuranceField == Patient.ifields.insplanid)
                 {
                     // Tags are set before "OTHER (Specify)" is inserted, so item i still lines up
                     // with element i of the tag array. Moving the insert above this loop would

@@ -197,10 +197,10 @@ namespace normeto.opti.kiosk
                 for (int i = 0; (allInfoAvailable || allInfoMissing) && i < Enum.GetNames(typeof(Patient.ifields)).Length; i++) {
                     if (CNIcomponent.getBoolFromXML(CNIcomponent.getStrFromXML(xml, "checkList", true), i.ToString())) {
                         bool missing;
-                        // For the firstname slot the card images are checked first. If the image
+                        // For the card images slot the images are checked first. If the image
                         // request returns null, the slot counts as missing and the stored value is
                         // not read.
-                        if (i == (int)Patient.ifields.firstname && admin.get<Image[]>(out err, KioskAdminRequests.GetInsCard, new string[] { p.acctid.ToString(), currentModuleSubStage.ToString() }) == null) //insurance card image check
+                        if (i == (int)Patient.ifields.SaveImagesRequests && admin.get<Image[]>(out err, KioskAdminRequests.GetInsCard, new string[] { p.acctid.ToString(), currentModuleSubStage.ToString() }) == null) //insurance card image check
                             missing = true;
                         else
                             missing = string.IsNullOrEmpty(p.getPatientInsValue((Patient.ifields)i, currentModuleSubStage));

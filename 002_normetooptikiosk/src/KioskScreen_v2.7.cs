@@ -586,7 +586,7 @@ namespace normeto.opti.kiosk
                 }
                 advanceToNextModule();
             }
-            else if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance && currentInsuranceField == Patient.ifields.ifield_pat_employer)
+            else if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance && currentInsuranceField == Patient.ifields.acctid)
             {
                 // When the patient holds the insurance, the holder fields are copied from the
                 // patient's own record with a blank ID number. The current field then jumps to the

@@ -707,7 +707,7 @@ namespace normeto.opti.kiosk
                 patients[currentPatientIndex].patient_address1 = patients[currentPatientIndex - 1].patient_address1;
                 patients[currentPatientIndex].patient_address2 = patients[currentPatientIndex - 1].patient_address2;
             }
-            if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance && nextIField(currentInsuranceField) == Patient.ifields.End)
+            if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance && nextIField(currentInsuranceField) == Patient.ifields.SPACE)
             {
                 advanceInsurance();
                 reload();
@@ -758,7 +758,7 @@ namespace normeto.opti.kiosk
                 currentModuleSubStage--;
                 reload();
             }
-            else if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance && nextIField(currentInsuranceField) != Patient.ifields.End)
+            else if (currentModules[currentModuleIndex] == KioskSignInModules.Insurance && nextIField(currentInsuranceField) != Patient.ifields.SPACE)
             {
                 fixInsurance = true;
                 reload();

@@ -271,7 +271,7 @@ namespace normeto.opti.kiosk
                 timerAutoScan.AutoReset = false;
                 timerAutoScan.Elapsed += TimerAutoScan_Tick;
                 twainScannerRun = twain;
-                currentInsuranceField = Patient.ifields.Name;
+                currentInsuranceField = Patient.ifields.insid;
 
                 onScreenKeyboardIsOn = false;
                 scanIsAuto = false;

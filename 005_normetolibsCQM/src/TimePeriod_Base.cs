@@ -258,10 +258,12 @@ namespace normeto.libs.CQM
                 Nullable<DateTime> patientReportingEndDate = null;
 
                 Boolean evalResult;
-                // MultiplePatientEncounters compares the target with the reporting period after
-                // the offset is applied. The other types compare it with each event of the data
-                // condition.
-                if (tt.Equals(Type.MultiplePatientEncounters))
+                // MultiplePatientEncounters, and a window that names no data condition (the types
+                // the measures set for their measurement period), compare the target with the
+                // reporting period after the offset is applied. The other types compare it with
+                // each event of the data condition.
+                Boolean onReportingPeriod = tt.Equals(Type.MultiplePatientEncounters) || (dataCond == null && !tt.Equals(Type.OneDataCondition));
+                if (onReportingPeriod)
                 {
                     patientReportingStartDate = reportingPeriod.startDate;
                     patientReportingEndDate = reportingPeriod.endDate;
@@ -304,7 +306,7 @@ namespace normeto.libs.CQM
                     dataEndDate = targetDataWrap.endDate;
 
                 evalResult = false;
-                if (tt.Equals(Type.MultiplePatientEncounters))
+                if (onReportingPeriod)
                 {
                     evalResult = evaluate5(dataStartDate, dataEndDate, targetStartDateTime, targetEndDateTime, equalityOperator, ptr, ptd);
 

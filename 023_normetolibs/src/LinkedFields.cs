@@ -19,6 +19,43 @@ namespace normeto.libs
       public static string portal_username = "Portal_Username";
 
       public static string portal_password = "Portal_Password";
+
+      /// <summary>
+      /// Patient field ids (the fid of the getPatientFields entries) that PatientValidator checks.
+      /// </summary>
+      public enum patientFields
+      {
+         status = -45,             // Marital Status
+         publicity = -47,          // Newsletter
+         DocId = -176,             // Primary Care Doctor (pfields.primaryCareDoc)
+         patient_home_phone = -5,  // Home Phone
+         phone_2 = -33,            // Cell Phone
+         phone_3 = -22,            // Work Phone
+         portal_pwd_reset = -23,   // Other Phone
+         birth_date = -7,          // DOB
+         indivi_number = -10,      // First Name (no field of its own; closest)
+         eligpatid = -8,           // Last Name (no field of its own; closest)
+         employerid = -11,         // Employer School (pfields.Employer)
+         professionalid = -28,     // Referral (pfields.Professional_Referral)
+         employer_id = -27,        // Primary Doctor (pfields.empid)
+         onlinePortal = -24,       // Email
+         insid = -29,              // Insurance 1
+         insid2 = -30,             // Insurance 2
+         ins3_id = -31,            // Insurance 3
+         ssn = -43,                // SSN
+         sig_file = -48,           // Sig On File
+         authorized = -49,         // HIPAA Sig On File
+         optica_patient_id = -56,  // Account ID
+         patplan_id = -57,         // Ins 1 ID
+         group_number = -58,       // Ins 1 Policy Group
+         suscriber_number = -72,   // Ins 1 SSN (the subscriber's)
+         patplan_id2 = -73,        // Ins 2 ID
+         patplan_id3 = -89,        // Ins 3 ID
+         sex = -113,               // Patient Sex
+         Dol = -209,               // GuarantorBirthday (no field of its own; closest)
+         driver_license = -219,    // DriverLisc
+         stat_id = -219            // no field of its own: lower end of the stat_id..driver_license range, DriverLisc only
+      }
       /// <summary>
       /// Pairs of column header and template tag. getPatApptValue maps a tag to its value by its
       /// position in this table, so moving an entry changes what its tag returns. The same order

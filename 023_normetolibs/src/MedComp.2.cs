@@ -757,7 +757,7 @@ namespace normeto.libs
             alAddWrap = null;
             List<MedRecProblem> retList = new List<MedRecProblem>();
             List<int> retWhere = new List<int>();
-            for (int x = 0; x < fields.Length; x++)
+            for (int x = 0; x < NORMETOArray.getLength(fields); x++)
             {
                 if (fields[x].type == Field.FieldType.diagCode && fields[x].link_row == 0 && fields[x].visible)
                 {

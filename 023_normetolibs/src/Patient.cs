@@ -187,7 +187,7 @@ namespace normeto.libs
         /// <summary>
         /// Each member's ordinal is a field letter, from 'a' for insid to 'z' for p_startDateTime.
         /// It is appended to a slot letter 'a'-'l', so slot 2's copay is "cd". All 26 letters are
-        /// in use, so one more member would produce a key past 'z'. Reordering the members renames
+        /// in use, so the members after p_startDateTime give keys past 'z'. Reordering the members renames
         /// stored keys.
         /// </summary>
         public enum ifields
@@ -217,7 +217,22 @@ namespace normeto.libs
             p_allot,
             p_allotEff,
             p_allotExp,
-            p_startDateTime
+            p_startDateTime,
+            // Added by the kiosk (002): a slot's last change date and the further insurance
+            // questions it asks, then its markers. They come after the 26 stored fields, so their
+            // keys ('{' and on) take no letter of the stored ones.
+            ins_last_change_date,
+            SaveImagesRequests,
+            NUMBEROFINSURANCES,
+            INSURANCECOMPANY,
+            WORKSCHEDULE,
+            POINTOFCONTACT,
+            POINTOFCONTACTPHONENUMBER,
+            ASSIGNSBENEFITSTO,
+            POLICYHOLDERSEMPLOYERPHONENUM,
+            POLICYHOLDERSEMPLOYERADDRESS,
+            SPACE,
+            None
         }
 
         /// <summary>

@@ -209,16 +209,18 @@ namespace Crystal
         #region pages
         private mainPage_win createPage(int index)
         {
-            switch (index)
-            {
-                case PATIENTS: return new patPage(this, admin, acctid);
-                case REMINDERS: return new remPage(admin, this);
-                case SCHEDULE: return new schedPage(admin, this, this, date);
-                case REPORTS: return new repPage(admin, this);
-                case RECORDS: return acctid > 0 ? new recPage(this, this, admin, acctid, date) : null;
-                case ADMIN: return new adminPage(admin, this);
-            }
-            return null;
+            // Each page is built in its own method, so a page whose controls cannot be loaded here
+            // (the WPF hosts where WPF is missing) stops only its own tab.
+            Func<mainPage_win>[] create = {
+                () => new patPage(this, admin, acctid),
+                () => acctid > 0 ? new billPage(admin, this, acctid, null, false) : null,
+                () => new remPage(admin, this),
+                () => new schedPage(admin, this, this, date),
+                () => null,
+                () => new repPage(admin, this),
+                () => acctid > 0 ? new recPage(this, this, admin, acctid, date) : null,
+                () => new adminPage(admin, this) };
+            return create[index]();
         }
 
         private void tabControl1_Selecting(object sender, TabControlCancelEventArgs e)
@@ -234,6 +236,11 @@ namespace Crystal
             {
                 this.Cursor = Cursors.WaitCursor;
                 try { pages[index] = createPage(index); }
+                catch (Exception ex)
+                {
+                    Logger.WriteError(ex);
+                    CustomMessageBox.ShowBox("Crystal", "The " + tabNames[index] + " page could not be opened: " + ex.Message);
+                }
                 finally { this.Cursor = Cursors.Default; }
                 if (pages[index] == null) return;
                 pages[index].Dock = DockStyle.Fill;
