@@ -1311,6 +1311,8 @@ CREATE TABLE IF NOT EXISTS `inv_trans_items` (
 
 CREATE TABLE IF NOT EXISTS `invoice` (
   `acctid` INT,
+  `ecl_imw_submitted` TINYINT(1) DEFAULT 0,
+  `mi7_submitted` TINYINT(1) DEFAULT 0,
   `day` DATE,
   `void_day` DATE,
   `quote` TINYINT(1),
@@ -1885,9 +1887,10 @@ CREATE TABLE IF NOT EXISTS `qb_userinfo` (
 
 CREATE TABLE IF NOT EXISTS `recall` (
   `acctid` INT,
-  `recid` INT,
+  `recid` INT NOT NULL AUTO_INCREMENT,
   `day` DATE,
-  `rtid` INT
+  `rtid` INT,
+  PRIMARY KEY (`recid`)
 );
 
 CREATE TABLE IF NOT EXISTS `recall_file` (
@@ -1910,7 +1913,7 @@ CREATE TABLE IF NOT EXISTS `recalltemplates` (
 );
 
 CREATE TABLE IF NOT EXISTS `recalltypes` (
-  `rtid` INT,
+  `rtid` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `name` VARCHAR(255),
   `days` INT,
   `weeks` INT,

@@ -3,6 +3,9 @@ using System.Linq;
 using normeto.libs;
 using Xunit;
 
+// The tests share one practice database and its one company row, so they run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Crystal.Tests
 {
     // 023: the core jobs on the practice database that insight.ini names (MariaDB set up by db/setup.sh).

@@ -515,5 +515,15 @@ namespace normeto.libs.CQM
             StartNormalOrAbnormal
         }
         #endregion enum - DataType
+
+        /// <summary>
+        /// The part of a measure's criteria that a CqmComponent stands for: the parent criteria as
+        /// a whole, or all its population parts combined.
+        /// </summary>
+        public enum PortionType
+        {
+            ALL_PARENT,
+            ALL_COMBINED
+        }
     }
 }

@@ -17,7 +17,7 @@ namespace normeto.libs.CQM
     /// sort order.
     /// </summary>
     [Serializable]
-    public class Stats : ICloneable_Custom
+    public partial class Stats : ICloneable_Custom
     {
         public StatsType statsType;
         public Int32? index;

@@ -98,7 +98,7 @@ namespace Callaren
                         continue;
 
                     string[] strArr = new string[] {
-                        cqlCalc.ClinicalQualityMeasureSpec.Version + "_" + cqlCalc.ClinicalQualityMeasureSpec.CmsId,
+                        cqlCalc.ClinicalQualityMeasureSpec.version + "_" + cqlCalc.ClinicalQualityMeasureSpec.measureIdStr,
                         "ALL",
                         "N/A",
                         cqlCalc.Stats.Denominator >= cqlCalc.Stats.Numerator && cqlCalc.Stats.Denominator >= cqlCalc.Stats.Exclusion ? "*" : "",
@@ -128,7 +128,7 @@ namespace Callaren
 
                                 string[] strArrTemp = new string[] {
                                     "", // Measure ID.
-                                    CqmType.getStatsTypeDesc(statsType),
+                                    MeldeVo.GetEnumDescription(statsType),
                                     stats.subCatName_stat.Description,
                                     "",
                                     "",

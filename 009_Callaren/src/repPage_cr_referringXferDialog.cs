@@ -53,7 +53,8 @@ namespace Callaren
             else
             {
                 // The dialog closes only once a physician with a code is selected, so
-                // SendToProvider is set by the time it closes this way.
+                // SendToProvider is set by the time it closes this way, with DialogResult OK.
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             }            
         }
@@ -97,6 +98,14 @@ namespace Callaren
                 // Null until a physician is selected in the drop-down.
                 return pro;
             }
+        }
+
+        /// <summary>
+        /// The selected physician's Direct address, or null when none is on file.
+        /// </summary>
+        public string DirectEmail
+        {
+            get { return pro?.CommunicationChannels?.Find(c => c.Type == InsCommunication.commType.DirectEmail.ToString())?.Value; }
         }
 
         public string Reason

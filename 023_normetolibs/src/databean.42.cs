@@ -441,7 +441,7 @@ namespace normeto.libs {
                       Trans t = new Trans();
                       t.invoiceid = inv.invoice;
                       int l, u;      // lower upper index for loop
-                      bool found = ValneVo.search(transList, t, Trans.CompareInvoiceIdAndTransId(), out l, out u);
+                      bool found = ValneVo.search(transList, t, Trans.CompareInvoiceId(), out l, out u);
                       if (found) {
                         inv.trans = new List<Trans>();
                         for (int j = l; j <= u; ++j) {

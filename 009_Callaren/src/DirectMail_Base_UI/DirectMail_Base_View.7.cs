@@ -60,14 +60,14 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 		}
 		else {
 			var shouldReturn = false;
-			HL7.CCD_creation_setParameters ccdCreationSetParam = null;
+			repPage_cr_referringXferDialog ccdCreationSetParam = null;
 			if (referral) {
 				UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
-					ccdCreationSetParam = new HL7.CCD_creation_setParameters();
+					ccdCreationSetParam = new repPage_cr_referringXferDialog();
 					// Cancelling the dialog aborts before any CCD is built. shouldReturn is read
 					// after the synchronous UI call returns.
 					if (!ccdCreationSetParam.ShowDialog().Equals(DialogResult.OK)) shouldReturn = true;
-					else if (!string.IsNullOrEmpty(ccdCreationSetParam.SetDirectEmail)) {
+					else if (!string.IsNullOrEmpty(ccdCreationSetParam.DirectEmail)) {
 						// Detached so that rewriting the recipient rows here does not run
 						// addressDgv_CellValueChanged. The handlers are reattached once the grids
 						// are refreshed.
@@ -78,7 +78,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 						// dialog.
 						to_dgv_dt.Rows.Clear();
 						var row = to_dgv_dt.NewRow();
-						row["Address"] = ccdCreationSetParam.SetDirectEmail;
+						row["Address"] = ccdCreationSetParam.DirectEmail;
 						to_dgv_dt.Rows.Add(row);
 						refresh_addressDgvs(false, false);
 
@@ -160,7 +160,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 
 			// Outside the referral path ccdCreationSetParam is null, so no referring party or
 			// reason is passed.
-			var ccd = ccdWrapper.getCCDTransitionOfCare(ccdCreationSetParam?.SetReferring, ccdCreationSetParam?.SetReferralReason, ref auditActionWrapper);
+			var ccd = ccdWrapper.getCCDTransitionOfCare(ccdCreationSetParam?.SendToProvider, ccdCreationSetParam?.Reason, out auditActionWrapper);
 			if (ccd == null) {
 				var logSb = new StringBuilder();
 				logSb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("failed to generate CCD (1) for patient (acctid: ").Append(composeTp_message.acctid).Append(")");

@@ -14,7 +14,7 @@ using System.Management;
 
 namespace normeto.libs.Import
 {
-    public class Import
+    public partial class Import
     {
         public enum DataType
         {
