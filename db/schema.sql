@@ -319,27 +319,27 @@ CREATE TABLE IF NOT EXISTS `clxcat` (
 CREATE TABLE IF NOT EXISTS `cniframes` (
   `upc` BIGINT,
   `frame_is_deleted` TINYINT(1),
-  `cniframeid` INT,
+  `cniframeid` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `quantity` INT,
   `xml` TEXT
 );
 
 CREATE TABLE IF NOT EXISTS `cnilabs` (
-  `xml` TEXT,
+  `manid` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `name` VARCHAR(255),
-  `manid` INT
+  `xml` TEXT
 );
 
 CREATE TABLE IF NOT EXISTS `cnimanufacturers` (
-  `manid` INT,
+  `manid` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `name` VARCHAR(255),
   `xml` TEXT
 );
 
 CREATE TABLE IF NOT EXISTS `cnivendors` (
-  `manid` INT,
-  `xml` TEXT,
-  `name` VARCHAR(255)
+  `manid` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `name` VARCHAR(255),
+  `xml` TEXT
 );
 
 CREATE TABLE IF NOT EXISTS `comments` (
@@ -2179,12 +2179,12 @@ CREATE TABLE IF NOT EXISTS `trans_data` (
   `type` INT,
   `bc` TEXT,
   `pat_bal` BIGINT,
-  `transid` INT NOT NULL AUTO_INCREMENT,
+  `transid` INT NOT NULL,
   `ins_bal` BIGINT,
   `insid` INT,
   `optiid` INT,
   `xml` TEXT,
-  PRIMARY KEY (`transid`)
+  PRIMARY KEY (`invoiceid`, `transid`)
 );
 
 CREATE TABLE IF NOT EXISTS `trans_pay` (
