@@ -85,7 +85,7 @@ namespace Insight3
 
         private List<List<Control>> controlsToAdd;
 
-        private Field.FieldType[] ignoreFieldTypes;
+        private Field.FieldType[] ignoreFieldTypes = new Field.FieldType[0];
 
         private bool gridOn;
         private bool snapOn;

@@ -1279,7 +1279,7 @@ namespace normeto.libs
                 PatientPortal_CredentialHistory_Log newCollechist = new PatientPortal_CredentialHistory_Log(acctid,
                     PatientPortal_CredentialHistory_Log.UserType.Patient,
                     0, false, NORMETOClock.getNow());
-                newCollechist.sqlInsert<PatientPortal_CredentialHistory_Log>();
+                newCollechist.sqlInsert<PatientPortal_CredentialHistory_Log>(true);
             }
             return ret;
         }
@@ -2116,7 +2116,7 @@ namespace normeto.libs
                 {
                     // Record History
                     PatientPortal_CredentialHistory_Log newCollechist = new PatientPortal_CredentialHistory_Log(pat.acctid, PatientPortal_CredentialHistory_Log.UserType.Patient, 0, true, createdDate);
-                    newCollechist.sqlInsert<PatientPortal_CredentialHistory_Log>();
+                    newCollechist.sqlInsert<PatientPortal_CredentialHistory_Log>(true);
                 }
             }
             if (res == 1)
@@ -2426,7 +2426,7 @@ namespace normeto.libs
                     newLocal.sqlUpdateInsert<FileUsers_Local>(null, null, false);
                     // Record History
                     PatientPortal_CredentialHistory_Log newCollechist = new PatientPortal_CredentialHistory_Log(acctid, PatientPortal_CredentialHistory_Log.UserType.AuthUser, refid, true, createdDate);
-                    newCollechist.sqlInsert<PatientPortal_CredentialHistory_Log>();
+                    newCollechist.sqlInsert<PatientPortal_CredentialHistory_Log>(true);
                 }
                 return new NORMETOWebResponse(true, null);
             }
@@ -2443,7 +2443,7 @@ namespace normeto.libs
                 handler.delete(acctid, FileUsers_Local.UserType.AuthUser, refid);
                 // Record History
                 PatientPortal_CredentialHistory_Log newCollechist = new PatientPortal_CredentialHistory_Log(acctid, PatientPortal_CredentialHistory_Log.UserType.AuthUser, refid, false, deletedDate);
-                newCollechist.sqlInsert<PatientPortal_CredentialHistory_Log>();
+                newCollechist.sqlInsert<PatientPortal_CredentialHistory_Log>(true);
                 return new NORMETOWebResponse(true, null);
             }
             return new NORMETOWebResponse(false, "Unknown error.");

@@ -663,7 +663,7 @@ namespace normeto.libs.MU
                                     // following Wednesday when only weekends are skipped.
                                     MassPatientDataQuery.Output massPatDataQuery_PatientPortalCredentialLog_FileUsers_Local_Mcs = PatientDataContainer_ValvaRel.run_massPatientDataQuery(
                                         MassPatientDataQuery.Input.RetrievalType.AllData,
-                                        MassPatientDataQuery.Input.RetrievalMethod.ReadRows, null, retrievalTables2, null, null,
+                                        MassPatientDataQuery.Input.RetrievalMethod.FillDataTable, null, retrievalTables2, null, null,
                                         null, null, null, null, null,
                                         taskData.ReportingPeriodProp.startDate, taskData.ReportingPeriodProp.endDate, null,
                                         taskData.ReportingPeriodProp.endDate.HasValue ? (DateTime?)DateTimeHelpers.AddBusinessDays(taskData.ReportingPeriodProp.endDate.Value, 4) : null,
@@ -690,7 +690,7 @@ namespace normeto.libs.MU
                                     // here paired with the reporting start date instead of null.
                                     MassPatientDataQuery.Output massPatDataQuery_MuRecordFile = PatientDataContainer_ValvaRel.run_massPatientDataQuery(
                                         MassPatientDataQuery.Input.RetrievalType.AllData,
-                                        MassPatientDataQuery.Input.RetrievalMethod.ReadRows, null, retrievalTables2, null, null,
+                                        MassPatientDataQuery.Input.RetrievalMethod.FillDataTable, null, retrievalTables2, null, null,
                                         dataTypes, null, true, null, null,
                                         taskData.ReportingPeriodProp.startDate, taskData.ReportingPeriodProp.endDate, taskData.ReportingPeriodProp.startDate,
                                         taskData.ReportingPeriodProp.endDate.HasValue ? (DateTime?)DateTimeHelpers.AddBusinessDays(taskData.ReportingPeriodProp.endDate.Value, 4) : null,
