@@ -1131,7 +1131,7 @@ CREATE TABLE IF NOT EXISTS `hl7_record` (
   `type` INT,
   `hie_type` INT,
   `processed` TINYINT(1),
-  `processing_error` TINYINT(1),
+  `processing_error` TINYINT(1) NOT NULL DEFAULT 0,
   `processing_error_msg` TEXT,
   `patient_id` TEXT,
   `hl7_message_xml` TEXT,

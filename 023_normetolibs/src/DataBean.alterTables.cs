@@ -107,7 +107,7 @@ namespace normeto.libs
         {
             string[] columns = alterTables_join(alterTables_objectColumns, new string[] {
                 "acctid int", "locid int", "date datetime", "type int",
-                "processed tinyint(1)", "processing_error tinyint(1)", "processing_error_msg text" });
+                "processed tinyint(1)", "processing_error tinyint(1) default 0", "processing_error_msg text" });
             List<string[]> indexes = new List<string[]>(new string[][] {
                 new string[] { "Index_2", "type", "processed", "date" },
                 new string[] { "Index_3", "acctid", "type", "date" },
