@@ -1728,7 +1728,7 @@ CREATE TABLE IF NOT EXISTS `pat_file` (
   `empid` INT,
   `date` DATETIME,
   `tbl` INT,
-  `file_type` INT,
+  `file_type` VARCHAR(255),
   `storelocation` INT,
   `misc` INT,
   `filename` VARCHAR(255),
@@ -1737,6 +1737,11 @@ CREATE TABLE IF NOT EXISTS `pat_file` (
   `ident_pat_edu_rsrc` TINYINT(1),
   `ident_pat_edu_rsrc_datetime` DATETIME,
   PRIMARY KEY (`fid`)
+);
+
+CREATE TABLE IF NOT EXISTS `pat_file_data` (
+  `fid` INT,
+  `data` LONGBLOB
 );
 
 CREATE TABLE IF NOT EXISTS `pat_ins_card` (
