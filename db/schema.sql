@@ -790,7 +790,11 @@ CREATE TABLE IF NOT EXISTS `directmail_message` (
   `uid` BIGINT,
   `message_resource_data` LONGBLOB,
   `message_reference_list_data` LONGBLOB,
-  PRIMARY KEY (`id`)
+  PRIMARY KEY (`id`),
+  KEY `Index_1` (`originating_application`, `directmail_id`(255), `complete`),
+  KEY `Index_2` (`from_address`(255)),
+  KEY `Index_3` (`date`),
+  KEY `Index_4` (`insert_guid`)
 );
 
 CREATE TABLE IF NOT EXISTS `directmail_message_attachment` (
@@ -808,7 +812,9 @@ CREATE TABLE IF NOT EXISTS `directmail_message_attachment` (
   `file_created_datetime` DATETIME,
   `complete` TINYINT(1),
   `directmail_id` TEXT,
-  PRIMARY KEY (`id`)
+  PRIMARY KEY (`id`),
+  KEY `Index_1` (`message_table_number`, `message_id`, `complete`),
+  KEY `Index_2` (`insert_guid`)
 );
 
 CREATE TABLE IF NOT EXISTS `directmail_message_attachment_data` (
@@ -817,7 +823,8 @@ CREATE TABLE IF NOT EXISTS `directmail_message_attachment_data` (
   `order_id` BIGINT,
   `size_in_bytes` BIGINT,
   `complete` TINYINT(1),
-  `file_data` LONGBLOB
+  `file_data` LONGBLOB,
+  PRIMARY KEY (`message_attachment_table_number`, `message_attachment_id`, `order_id`)
 );
 
 CREATE TABLE IF NOT EXISTS `directmail_message_log` (
@@ -831,11 +838,23 @@ CREATE TABLE IF NOT EXISTS `directmail_message_log` (
   PRIMARY KEY (`id`)
 );
 
+CREATE TABLE IF NOT EXISTS `directmail_message_reference` (
+  `message_table_number` BIGINT,
+  `message_id` BIGINT,
+  `to_address` TEXT,
+  `delivery_status` INT,
+  `directmail_id` TEXT,
+  PRIMARY KEY (`message_table_number`, `message_id`, `to_address`(255)),
+  KEY `Index_1` (`directmail_id`(255), `to_address`(255))
+);
+
 CREATE TABLE IF NOT EXISTS `directmail_message_to_address` (
   `message_table_number` BIGINT,
   `message_id` BIGINT,
   `to_address` TEXT,
-  `complete` TINYINT(1)
+  `complete` TINYINT(1),
+  PRIMARY KEY (`message_table_number`, `message_id`, `to_address`(255)),
+  KEY `Index_1` (`to_address`(255), `complete`)
 );
 
 CREATE TABLE IF NOT EXISTS `directmail_message_user_action` (
@@ -844,7 +863,9 @@ CREATE TABLE IF NOT EXISTS `directmail_message_user_action` (
   `action_type` INT,
   `user_type` INT,
   `direct_address` TEXT,
-  `empid` INT
+  `empid` INT,
+  PRIMARY KEY (`message_table_number`, `message_id`, `user_type`, `empid`, `action_type`),
+  KEY `Index_1` (`message_table_number`, `message_id`)
 );
 
 CREATE TABLE IF NOT EXISTS `divcat` (
@@ -2545,3 +2566,9 @@ SELECT 0, 0, 0, 0, 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM `cpmupdates
 -- The office's one company row, which the code reads and updates (Admin > Company) but never inserts.
 INSERT INTO `company` (`over_disc`, `stax2`, `log`, `security`, `hcfa_zero`)
 SELECT 0, 0, 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM `company`);
+
+-- The office's three mail-settings rows (emailid 0 its email, 1 its Direct SMTP, 2 its Direct IMAP), which Admin > Company
+-- updates but the code never inserts.
+SET SESSION sql_mode = CONCAT(@@SESSION.sql_mode, ',NO_AUTO_VALUE_ON_ZERO');
+INSERT IGNORE INTO `email` (`emailid`, `server`, `auth`, `username`, `password`, `fromname`, `fromemail`)
+VALUES (0, '', 0, '', '', '', ''), (1, '', 0, '', '', '', ''), (2, '', 0, '', '', '', '');

@@ -37,12 +37,18 @@ namespace Limilabs.Client
             this.host = host;
             tcp = new TcpClient(host, port);
             stream = tcp.GetStream();
-            if (ssl) UpgradeToTls();
+            if (ssl)
+            {
+                try { UpgradeToTls(); }
+                catch (Exception) { tcp.Close(); stream = null; tcp = null; throw; }
+            }
         }
 
+        /// <summary>A certificate that does not validate is refused unless the process's ServicePointManager callback accepts it.</summary>
         protected void UpgradeToTls()
         {
-            var ssl = new SslStream(stream, false);
+            var ssl = new SslStream(stream, false, (sender, cert, chain, errors) => errors == SslPolicyErrors.None
+                || (System.Net.ServicePointManager.ServerCertificateValidationCallback != null && System.Net.ServicePointManager.ServerCertificateValidationCallback(sender, cert, chain, errors)));
             ssl.AuthenticateAsClient(host, null, SSLConfiguration.EnabledSslProtocols, true);
             stream = ssl;
         }
