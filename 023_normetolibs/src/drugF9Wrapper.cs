@@ -36,13 +36,14 @@ namespace normeto.libs
         }
 
         /// <summary>
-        /// A drug already listed is replaced in place; any other is added at the end.
+        /// A drug already listed (the same RxNorm code: an edit of its class or override text) is
+        /// replaced in place; any other is added at the end.
         /// </summary>
         public static void addMedication(NORMETOAdmin admin, Medication md)
         {
             if (md == null) return;
             List<Medication> meds = listMedications();
-            int i = meds.FindIndex(m => m.Equals2(md));
+            int i = meds.FindIndex(m => string.Equals(m.RxCode, md.RxCode));
             if (i >= 0) meds[i] = md;
             else meds.Add(md);
             save(admin, meds);

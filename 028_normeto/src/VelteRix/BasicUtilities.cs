@@ -91,7 +91,8 @@ namespace VelteRix
             return Encoding.UTF8.GetString(byteArr);
         }
         /// <summary>
-        /// Disposes the control's sub-controls (deepest first), then the control.
+        /// Disposes the control's sub-controls (deepest first); the control itself is left to the
+        /// caller, which calls this from its own Dispose or disposes it next.
         /// </summary>
         public static void Dispose_Control_DisposeSubControls(Control control)
         {
@@ -99,8 +100,10 @@ namespace VelteRix
             Control[] subControls = new Control[control.Controls.Count];
             control.Controls.CopyTo(subControls, 0);
             foreach (Control subControl in subControls)
+            {
                 Dispose_Control_DisposeSubControls(subControl);
-            Dispose(control);
+                Dispose(subControl);
+            }
         }
         public static void Dispose_MenuItem_DisposeSubControls(MenuItem menuItem)
         {
