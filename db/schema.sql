@@ -2195,7 +2195,7 @@ CREATE TABLE IF NOT EXISTS `templates` (
   `tfields` TEXT,
   `pages` TEXT,
   `f9s` TEXT,
-  `templateid` INT NOT NULL AUTO_INCREMENT,
+  `templateid` VARCHAR(64) NOT NULL,
   `datet` DATETIME,
   PRIMARY KEY (`templateid`)
 );

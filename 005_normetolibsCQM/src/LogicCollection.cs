@@ -67,10 +67,10 @@ namespace normeto.libs.CQM
             return evaluate(out dataWrapList);
         }
         /// <summary>
-        /// Splits the list into groups and returns true only if every group holds. An AND or OR
-        /// entry followed by TRUE starts a group; TRUE and FALSE entries join the open group; a
-        /// group closes at the next AND or OR entry or at the end, and counts as true if any member
-        /// is true. Example: AND(true), TRUE(false), TRUE(true) gives one group {true, false,
+        /// Splits the list into groups and returns true only if every group holds. An AND or AND_NOT
+        /// entry followed by OR starts a group; OR and OR_NOT entries join the open group; a
+        /// group closes at the next AND or AND_NOT entry or at the end, and counts as true if any member
+        /// is true. Example: AND(true), OR(false), OR(true) gives one group {true, false,
         /// true}, so the result is true. AND(false), AND(true) gives false. Throws on an empty
         /// list, a null or unknown operator, or when nothing was evaluated.
         /// </summary>
@@ -87,35 +87,35 @@ namespace normeto.libs.CQM
 
                 bool result = false;
 
-                // An unset result counts as false, so under FALSE it becomes true.
+                // An unset result counts as false, so under OR_NOT it becomes true.
                 if (logic.result != null) result = (bool)logic.result;
 
                 #region AND or OR
 
-                if (logic.logicalOperator.Equals(EnumTypes.LogicalOperator.AND) || logic.logicalOperator.Equals(EnumTypes.LogicalOperator.OR))
+                if (logic.logicalOperator.Equals(EnumTypes.LogicalOperator.AND) || logic.logicalOperator.Equals(EnumTypes.LogicalOperator.AND_NOT))
                 {
                     bool operanded = false;
                     if (logic.logicalOperator.Equals(EnumTypes.LogicalOperator.AND)) operanded = result;
                     else                                                             operanded = !result;
 
-                    // Looks ahead one entry: if the next entry is TRUE, this value opens a group
+                    // Looks ahead one entry: if the next entry is OR, this value opens a group
                     // instead of standing alone.
-                    if (i + 1 < list.Count && list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.TRUE)) ValneVo.Add(ref currentList, operanded);
+                    if (i + 1 < list.Count && list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.OR)) ValneVo.Add(ref currentList, operanded);
                     else                                                                                          ValneVo.Add(ref evaluatedList, operanded);
                 }
 
                 #endregion AND or OR
 
-                else if (logic.logicalOperator.Equals(EnumTypes.LogicalOperator.TRUE) || logic.logicalOperator.Equals(EnumTypes.LogicalOperator.FALSE))
+                else if (logic.logicalOperator.Equals(EnumTypes.LogicalOperator.OR) || logic.logicalOperator.Equals(EnumTypes.LogicalOperator.OR_NOT))
                 {
-                    if (logic.logicalOperator.Equals(EnumTypes.LogicalOperator.TRUE))  ValneVo.Add(ref currentList, result);
+                    if (logic.logicalOperator.Equals(EnumTypes.LogicalOperator.OR))  ValneVo.Add(ref currentList, result);
                     else                                                                        ValneVo.Add(ref currentList, !result);
                 }
                 else throw new Exception();
 
-                // Closes the open group when the next entry is AND or OR, or when this is the last
+                // Closes the open group when the next entry is AND or AND_NOT, or when this is the last
                 // entry.
-                if (ValneVo.NotNullOrEmpty(currentList) && ((i + 1 < list.Count && (list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.AND) || list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.OR))) || (i == ValneVo.getCount(list) - 1)))
+                if (ValneVo.NotNullOrEmpty(currentList) && ((i + 1 < list.Count && (list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.AND) || list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.AND_NOT))) || (i == ValneVo.getCount(list) - 1)))
                 {
                     bool operanded = false;
                     foreach (bool r in currentList)
