@@ -986,6 +986,12 @@ CREATE TABLE IF NOT EXISTS `emptimeclock` (
 -- as created by the code (011_NORMETOlibs/src/DataBean.5.cs)
 CREATE TABLE IF NOT EXISTS eppointment (xml text not null, last_updated datetime);
 
+CREATE TABLE IF NOT EXISTS `eyecarrot` (
+  `empid` INT NOT NULL,
+  `data` TEXT,
+  PRIMARY KEY (`empid`)
+);
+
 CREATE TABLE IF NOT EXISTS `fhir_server_user_local` (
   `id` BIGINT NOT NULL AUTO_INCREMENT,
   `insert_guid` VARCHAR(255),

@@ -55,6 +55,8 @@ namespace normeto.opti.eyecarrot {
 			webrequest.Headers.Add("ec-test-id", "0");
 			webrequest.Headers.Add("X-App-EC-TZ-Offset", "0");
 			webrequest.ContentType = contentType;
+			// Set before the body is written: a header set after the request has started is not sent.
+			webrequest.Referer = "http://www.practice-vendor.example/";
 			if (method == "POST") {
 				webrequest.Method = "POST";
 				byte[] bytes = null;
@@ -71,7 +73,6 @@ namespace normeto.opti.eyecarrot {
 				webrequest.AllowAutoRedirect = true;
 				webrequest.Method = "GET";
 			}
-			webrequest.Referer = "http://www.practice-vendor.example/";
 			webrequest.AllowAutoRedirect = true;
 			Console.Write(webrequest);
 			return webrequest;
@@ -93,6 +94,8 @@ namespace normeto.opti.eyecarrot {
 			webrequest.Headers.Add(HttpRequestHeader.AcceptLanguage, "en");
 			webrequest.Headers.Add("Authorization", "Bearer " + token);
 			webrequest.ContentType = contentType;
+			// Set before the body is written: a header set after the request has started is not sent.
+			webrequest.Referer = "http://www.practice-vendor.example/";
 			// PUT shares the body-writing path with POST here, which sendRequest2 does not.
 			if (method == "POST" || method == "PUT") {
 				webrequest.Method = method;
@@ -109,7 +112,6 @@ namespace normeto.opti.eyecarrot {
 				webrequest.AllowAutoRedirect = true;
 				webrequest.Method = "GET";
 			}
-			webrequest.Referer = "http://www.practice-vendor.example/";
 			webrequest.AllowAutoRedirect = true;
 			return webrequest;
 		}
