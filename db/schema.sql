@@ -2512,6 +2512,13 @@ CREATE TABLE IF NOT EXISTS `vsp_user` (
   `office_phone2` VARCHAR(255)
 );
 
+CREATE TABLE IF NOT EXISTS `vspef_eligibility` (
+  `acctid` INT,
+  `datetime` DATETIME,
+  `memberid` VARCHAR(255),
+  `data` LONGTEXT
+);
+
 CREATE TABLE IF NOT EXISTS `vspef_log` (
   `host` TEXT,
   `user` TEXT,
@@ -2527,7 +2534,7 @@ CREATE TABLE IF NOT EXISTS `vspef_user_token` (
   `id_token` TEXT,
   `refresh_token` TEXT,
   `access_token` TEXT,
-  `access_token_expire_date` DATE
+  `access_token_expire_date` DATETIME
 );
 
 CREATE TABLE IF NOT EXISTS `wiscat` (

@@ -174,6 +174,7 @@ namespace normeto.opti
             if (7 == this.dgEligibility.Columns.Count)
             {
                 DataGridViewLinkColumn dataGridViewLinkColumn = new DataGridViewLinkColumn();
+                this.dgEligibility.Columns.Add(dataGridViewLinkColumn);
                 dataGridViewLinkColumn.HeaderText = "Plan Summary Report";
                 // The cell value is the stored SummaryReport, but UseColumnTextForLinkValue shows
                 // "View" in every row.
@@ -183,7 +184,6 @@ namespace normeto.opti
                 dataGridViewLinkColumn.LinkBehavior = LinkBehavior.AlwaysUnderline;
                 dataGridViewLinkColumn.LinkColor = Color.Black;
                 dataGridViewLinkColumn.VisitedLinkColor = Color.Black;
-                this.dgEligibility.Columns.Add(dataGridViewLinkColumn);
             }
             this.treeBenefits.ExpandAll();
         }
