@@ -1288,7 +1288,7 @@ CREATE TABLE IF NOT EXISTS `inv_items` (
   `type` INT,
   `cniframeid` INT,
   `upc` BIGINT,
-  `rfid` INT,
+  `rfid` VARCHAR(255),
   `status` INT,
   `shelfDate` DATE,
   `warrantyDate` DATE,
@@ -2065,6 +2065,12 @@ CREATE TABLE IF NOT EXISTS `sig_file` (
   `last_modified_datetime` DATETIME,
   `empid` INT,
   PRIMARY KEY (`fid`)
+);
+
+CREATE TABLE IF NOT EXISTS `simplyrfid` (
+  `empid` INT NOT NULL,
+  `data` TEXT,
+  PRIMARY KEY (`empid`)
 );
 
 CREATE TABLE IF NOT EXISTS `sprx_notes` (

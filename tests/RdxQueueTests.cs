@@ -58,7 +58,7 @@ namespace Crystal.Tests
                     pat.birthday = new DateTime(1970, 5, 6);
                     int acctid = admin.createPatient(pat, true);
                     // Account 1 is never sent (only accounts above 1 are); a new database gives it to the first patient.
-                    if (acctid <= 1) acctid = admin.createPatient(pat, true);
+                    if (acctid <= 1) { pat.acctid = 0; acctid = admin.createPatient(pat, true); }
                     DateTime today = DateTime.Today;
                     Schedule sched = new Schedule(0, acctid, today, today.AddHours(9), 15, empid);
                     sched.locid = Math.Max(1, admin.locid);
