@@ -46,7 +46,7 @@ namespace Callaren
         {
             this.acctid = acctid;
             this.orderUpdated = orderUpdated;
-            this.wrap = wrap ?? new orderWrapper(Wrapper.filenumberMedOrder, null, acctid, null);
+            this.wrap = wrap ?? new orderWrapper(Wrapper.filenumberMedicationHistory, null, acctid, null);
             this.readOnly = readOnly;
             this.ctrlWrap = ctrlWrap;
             InitializeComponent();
