@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using normeto.libs;
 
 namespace normeto.opti.kiosk
 {
@@ -14,6 +15,8 @@ namespace normeto.opti.kiosk
             // Must run before the first window is created, or it throws InvalidOperationException.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // The sign-in screen on the database that insight.ini names, opened as the admin page's test kiosk opens it.
+            Application.Run(new KioskScreen_v2(new KioskAdmin(false, NORMETOAdmin.Admin)));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Linq;
 using System.Windows.Forms;
 using normeto.opti.uts;
 using System.IO;
@@ -840,7 +841,7 @@ namespace normeto.libs
                 loc = Path.Combine(Environment.SystemDirectory, scannerPath);
                 if (System.IO.File.Exists(loc)) return loc;
 
-                loc = Path.Combine(@NORMETOAdmin.rootDir, WindowsIdentity.GetCurrent().Name.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries)[1] + ".ini");
+                loc = Path.Combine(@NORMETOAdmin.rootDir, WindowsIdentity.GetCurrent().Name.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries).Last() + ".ini");
                 if (System.IO.File.Exists(loc)) return loc;
             }
             catch (Exception ex)
@@ -884,7 +885,7 @@ namespace normeto.libs
             }
 
             // script filename generated based on the network user name
-            string netLogOnUser = network_folder + "\\pdf" + WindowsIdentity.GetCurrent().Name.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries)[1] + ".ini";
+            string netLogOnUser = network_folder + "\\pdf" + WindowsIdentity.GetCurrent().Name.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries).Last() + ".ini";
 
             return netLogOnUser;
         }

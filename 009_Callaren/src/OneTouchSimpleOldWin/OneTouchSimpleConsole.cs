@@ -44,7 +44,7 @@ namespace OneTouchSimpleOldWin {
 			// A missing file ends the run silently, with no message or log.
 			if (System.IO.File.Exists(file)) {
 				string exePath = Application.ExecutablePath;
-				string exeFolderPath = exePath.Substring(0, exePath.LastIndexOf("\\"));
+				string exeFolderPath = System.IO.Path.GetDirectoryName(exePath);
 				// -1 is passed straight to HttpWebRequest.Timeout, where it means no timeout, so
 				// an upload can wait indefinitely.
 				WebClientExtended client = new WebClientExtended(-1);
@@ -54,7 +54,9 @@ namespace OneTouchSimpleOldWin {
 				System.IO.FileInfo fileInfo = new System.IO.FileInfo(file);
 
 				try {
-					byte[] responseArray = client.UploadFile("https://onetouch.apexedi.com/secure/OneTouchAPI.asmx/Upload", fileInfo.FullName);
+					// The exe's config may point the upload at another address (OneTouchUploadUrl).
+					string uploadUrl = System.Configuration.ConfigurationManager.AppSettings["OneTouchUploadUrl"] ?? "https://onetouch.apexedi.com/secure/OneTouchAPI.asmx/Upload";
+					byte[] responseArray = client.UploadFile(uploadUrl, fileInfo.FullName);
 
 					string xmlResponse = System.Text.Encoding.ASCII.GetString(responseArray);
 

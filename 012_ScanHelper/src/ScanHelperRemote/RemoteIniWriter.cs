@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Principal;
 
 namespace ScanHelperRemote
@@ -12,7 +13,7 @@ namespace ScanHelperRemote
 			String destFile = Path.Combine(AppDomain.
 				CurrentDomain.BaseDirectory, "pdf"+WindowsIdentity.
 				GetCurrent().Name.Split(new Char[] {'\\'}, StringSplitOptions.
-				RemoveEmptyEntries)[1]+".ini");
+				RemoveEmptyEntries).Last()+".ini");
 			Console.WriteLine("path ="+destFile);
 			Console.WriteLine("dir="+Environment.CurrentDirectory);
 			if(File.Exists(destFile))File.Delete(destFile);
@@ -20,8 +21,7 @@ namespace ScanHelperRemote
 			for(int i=0;i<args.Length;i++)
 			{
 				Console.WriteLine(args[i]);
-				// Lines are numbered from zero.
-				sw.WriteLine(i+" "+args[i]);
+				sw.WriteLine(args[i]);
 			}
 			sw.Flush();
 			sw.Close();
