@@ -2518,6 +2518,13 @@ CREATE TABLE IF NOT EXISTS `vsp_user` (
   `office_phone2` VARCHAR(255)
 );
 
+CREATE TABLE IF NOT EXISTS `vspef_auths` (
+  `acctid` INT,
+  `datetime` DATETIME,
+  `vsrnumber` VARCHAR(255),
+  `data` LONGTEXT
+);
+
 CREATE TABLE IF NOT EXISTS `vspef_eligibility` (
   `acctid` INT,
   `datetime` DATETIME,

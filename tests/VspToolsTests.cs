@@ -16,12 +16,13 @@ namespace Crystal.Tests
     // 039/064: VSP eligibility from the VSP tools window (frmVSP_Tools, opened for a patient and his VSP insurance
     // slot): with no stored token for the office, VSPConnection waits for the Eyefinity log-in's redirect on its
     // local listener (AuthReturn on localhost:5090; here the test makes the redirect a browser would), keeps the
-    // token, finds the member by name and birthday, asks for eligibility and saves the answer. The Eyefinity API is
-    // a stand-in on 127.0.0.1.
+    // token, finds the member by name and birthday, asks for eligibility and saves the answer; then the available
+    // benefit's services are authorised and the authorisation number kept on the patient's insurance. The Eyefinity
+    // API is a stand-in on 127.0.0.1.
     public class VspToolsTests
     {
         [Fact]
-        public void EligibilityIsFetchedWithTheTokenFromTheLoginRedirect()
+        public void EligibilityAndAuthorizationWithTheTokenFromTheLoginRedirect()
         {
             NORMETOAdmin admin = NORMETOAdmin.Admin;
             string phone = "916555" + new Random().Next(1000, 9999);
@@ -54,7 +55,10 @@ namespace Crystal.Tests
                     return "[{\"clientId\":\"12345678\",\"clientName\":\"Acme Vision Group\",\"divisionId\":\"0001\",\"memberships\":[" + membership + "]}]";
                 if (r.Path == "/clearinghouse-web/vspeligibility/")
                     return "{\"clientId\":\"12345678\",\"divisionId\":\"0001\",\"membership\":" + membership + ",\"packages\":[{\"businessName\":\"Signature Plan\"," +
-                        "\"eligibilityExpirationDate\":\"2027-01-31\",\"eligibleItems\":[{\"businessName\":\"Exam\",\"status\":\"AVAILABLE\"}]}]}";
+                        "\"networkId\":\"N1\",\"productPackageName\":\"SIG\",\"eligibilityExpirationDate\":\"2027-01-31\",\"eligibleItems\":[{\"businessName\":\"Exam\",\"status\":\"AVAILABLE\"}]}]}";
+                if (r.Path == "/clearinghouse-web/vspvisionservicerequests")
+                    return "{\"vsrNumber\":\"VSR-501\",\"productPackageName\":\"SIG\",\"expirationDate\":\"2027-01-31\",\"patient\":{\"consumerId\":\"C77\"," +
+                        "\"subscriberConsumerId\":\"C77\",\"name\":{\"firstName\":\"GRACE\",\"lastName\":\"MURRAY\"},\"subscriberName\":{\"firstName\":\"GRACE\",\"lastName\":\"MURRAY\"}}}";
                 status = 404;
                 return "{\"error\":\"404\",\"description\":\"Not Found\"}";
             }))
@@ -105,6 +109,20 @@ namespace Crystal.Tests
                     Assert.Contains("\"consumerId\":\"C77\"", calls[1].Body);
                     VSP_Eligibility_Wrapper saved = admin.getVSP_SavedEligibility()[acctid]["C77"];
                     Assert.Equal("Signature Plan", saved.packages.Single().businessName);
+
+                    // Authorisation: the benefit found is picked and its services requested.
+                    Button auth = (Button)tools.Controls.Find("btnAuth", true).Single();
+                    page = auth.Parent;
+                    while (!(page is TabPage)) page = page.Parent;
+                    ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+                    auth.PerformClick();
+
+                    Assert.Empty(boxes);
+                    lock (vsp.Requests) calls = vsp.Requests.Where(r => r.Path == "/clearinghouse-web/vspvisionservicerequests").ToList();
+                    Assert.Contains("\"productPackageName\":\"SIG\"", calls.Single().Body);
+                    AuditLog_RecordAction.AddWrapper awrap;
+                    Assert.Equal("VSR-501", admin.getVSP_SavedServiceRequests(acctid, out awrap).Single().vsrNumber);
+                    Assert.Equal("VSR-501", admin.getPatient(acctid, out awrap).getPatientInsValue(Patient.ifields.auth_number, 0));
                 }
                 finally
                 {

@@ -213,6 +213,7 @@ namespace normeto.opti
 					// holds. Clones below keep these settings and change only the header and data
 					// property.
 					DataGridViewLinkColumn reportColumn = new DataGridViewLinkColumn();
+					dgAuthorization.Columns.Add(reportColumn);
 					reportColumn.HeaderText = "Patient Record Report";
 					reportColumn.DataPropertyName = "PatientRecordReport";
 					reportColumn.UseColumnTextForLinkValue = true;
@@ -220,7 +221,6 @@ namespace normeto.opti
 					reportColumn.LinkBehavior = LinkBehavior.AlwaysUnderline;
 					reportColumn.LinkColor = System.Drawing.Color.Black;
 					reportColumn.VisitedLinkColor = System.Drawing.Color.Black;
-					dgAuthorization.Columns.Add(reportColumn);
 
 					DataRow patientReportsRow = patientReports.NewRow();
 					patientReportsRow["AuthorizeMember"] = authorizeMember;
@@ -747,6 +747,7 @@ namespace normeto.opti
 				dgAuthorization.Columns[0].Visible = false;
 
 				DataGridViewLinkColumn reportColumn = new DataGridViewLinkColumn();
+				dgAuthorization.Columns.Add(reportColumn);
 				reportColumn.HeaderText = "Patient Record Report";
 				reportColumn.DataPropertyName = "PatientRecordReport";
 				reportColumn.UseColumnTextForLinkValue = true;
@@ -754,7 +755,6 @@ namespace normeto.opti
 				reportColumn.LinkBehavior = LinkBehavior.AlwaysUnderline;
 				reportColumn.LinkColor = System.Drawing.Color.Black;
 				reportColumn.VisitedLinkColor = System.Drawing.Color.Black;
-				dgAuthorization.Columns.Add(reportColumn);
 
 				// Unlike the member fill, all four report columns are always added here, whether
 				// or not any request has that report.
