@@ -89,6 +89,9 @@ namespace Crystal.Tests
                 {
                     admin.writeINIData(NORMETOAdmin.INI_FID_Types.ScheduleDefaults, defsBefore ?? "");
                     admin.writeINIData(NORMETOAdmin.INI_FID_Types.RDX, tokenBefore ?? "");
+                    // The program reads the RDX settings once a session; later tests' check-ins must not reach this listener.
+                    foreach (string field in new[] { "_rdx_installed", "_rdx_settings", "_rdx_roomXML", "_storenum" })
+                        typeof(NORMETOAdmin).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(admin, null);
                     if (Directory.Exists(folder)) Directory.Delete(folder, true);
                 }
             }
