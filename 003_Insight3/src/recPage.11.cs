@@ -13,7 +13,7 @@ namespace Insight3
     {
     private void allergyLV_DoubleClick(Object sender, EventArgs e)
     {
-    normeto.opti.NORMETOListView allergyLV = (normeto.opti.NORMETOListView)sender;
+    normeto.libs.NORMETOListView allergyLV = (normeto.libs.NORMETOListView)sender;
     ListView.SelectedListViewItemCollection allergies =
     allergyLV.SelectedItems;
     Object currentAllergy = null;
