@@ -6,11 +6,20 @@ using Xunit;
 
 namespace Crystal.Tests
 {
-    // 011: _PCconvert's patient export (Program.runPatients) writes PCPatients.txt into its current folder, a line a
+    // 011: _PCconvert's patient export, as Main runs it: the office must allow the integration (the "a" flag that Admin >
+    // Integrations writes, checkForAvail), then runPatients writes PCPatients.txt into the current folder, a line a
     // patient. The program opens the database with credentials kept encrypted in its resources, which the repository
-    // lacks (the run stops there), so the export is given the test's connection in their place.
+    // lacks (the run stops there), so the exporter is given the test's connection in their place.
     public class PCconvertTests
     {
+        private static object Exporter(Type program, NORMETOAdmin admin)
+        {
+            object exporter = Activator.CreateInstance(program, true);
+            program.GetField("dbinfoRun", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(exporter, true);
+            program.GetField("normeto", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(exporter, admin);
+            return exporter;
+        }
+
         [Fact]
         public void PatientsAreExportedToPCPatients()
         {
@@ -28,9 +37,11 @@ namespace Crystal.Tests
             try
             {
                 Type program = Assembly.LoadFrom(Path.Combine(NORMETOAdmin.rootDir, "_PCconvert.exe")).GetType("_PCconvert.Program");
-                object exporter = Activator.CreateInstance(program, true);
-                program.GetField("dbinfoRun", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(exporter, true);
-                program.GetField("normeto", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(exporter, admin);
+                Assert.True(admin.write4PatientCare(CNIcomponent.makexml(false, "a")));
+                Assert.False((bool)program.GetMethod("checkForAvail", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Exporter(program, admin), null));
+                Assert.True(admin.write4PatientCare(CNIcomponent.makexml(true, "a")));
+                object exporter = Exporter(program, admin);
+                Assert.True((bool)program.GetMethod("checkForAvail", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(exporter, null));
                 program.GetMethod("runPatients", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(exporter, null);
 
                 string[] lines = System.IO.File.ReadAllLines(Path.Combine(dir, "PCPatients.txt"));
