@@ -13,6 +13,14 @@ namespace Crystal.Tests
     // here a listener on 127.0.0.1.
     public class RdxQueueTests
     {
+        // The program reads the RDX settings once a session: an earlier check-in's reading must not stand for this
+        // test's settings, and later tests' check-ins must not reach this listener.
+        static void ForgetRdxSettings(NORMETOAdmin admin)
+        {
+            foreach (string field in new[] { "_rdx_installed", "_rdx_settings", "_rdx_roomXML", "_storenum" })
+                typeof(NORMETOAdmin).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(admin, null);
+        }
+
         [Fact]
         public void CheckInQueuesThePatientAndWritesTheWorklist()
         {
@@ -44,6 +52,7 @@ namespace Crystal.Tests
                         defs = CNIcomponent.updateXML(defs, kv[0], kv[1]);
                     Assert.True(admin.writeINIData(NORMETOAdmin.INI_FID_Types.ScheduleDefaults, defs));
                     admin.writeINIData(NORMETOAdmin.INI_FID_Types.RDX, "");
+                    ForgetRdxSettings(admin);
 
                     Patient pat = new Patient();
                     pat.patient_first_name = "Lena";
@@ -89,9 +98,7 @@ namespace Crystal.Tests
                 {
                     admin.writeINIData(NORMETOAdmin.INI_FID_Types.ScheduleDefaults, defsBefore ?? "");
                     admin.writeINIData(NORMETOAdmin.INI_FID_Types.RDX, tokenBefore ?? "");
-                    // The program reads the RDX settings once a session; later tests' check-ins must not reach this listener.
-                    foreach (string field in new[] { "_rdx_installed", "_rdx_settings", "_rdx_roomXML", "_storenum" })
-                        typeof(NORMETOAdmin).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(admin, null);
+                    ForgetRdxSettings(admin);
                     if (Directory.Exists(folder)) Directory.Delete(folder, true);
                 }
             }

@@ -65,13 +65,14 @@ namespace Crystal.Tests
             {
                 // Any other box the window shows is noted and closed; the log-in wait gets the browser's redirect.
                 List<string> boxes = new List<string>();
+                List<Form> openBefore = Application.OpenForms.Cast<Form>().ToList();
                 bool redirected = false;
                 System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 200 };
                 user.Tick += (s, e) =>
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        if (f is frmVSP_Tools) continue;
+                        if (f is frmVSP_Tools || openBefore.Contains(f)) continue;
                         if (f is CustomMessageBox && f.Text.StartsWith("Waiting for your Eyefinity"))
                         {
                             if (redirected) continue;
