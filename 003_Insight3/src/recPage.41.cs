@@ -69,7 +69,13 @@ namespace Insight3
             pageType = Utilities.mwtype.PtMr;
             savable = !_readOnly;
             InitializeComponent();
+            // The auto-save timer that save() pauses and saveAuto restarts; it runs while the
+            // page's "Autosave Every Min." item is checked.
+            everyMin = new Timer(components);
+            everyMin.Interval = 60000;
+            everyMin.Tick += new EventHandler(saveAuto);
             init();
+            if (menuItem28 != null && menuItem28.Checked) everyMin.Start();
         }
     }
 }
