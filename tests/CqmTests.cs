@@ -14,7 +14,7 @@ namespace Crystal.Tests
     {
         // CMS50 (closing the referral loop) on the 2022 value sets. Its specification document is not in the
         // repository (Files1 resources are empty), so the test gives the smallest one the spec parser reads.
-        private class Cms50Spec : ClinicalQualityMeasureSpec_50v10
+        internal class Cms50Spec : ClinicalQualityMeasureSpec_50v10
         {
             protected override string getSpecXmlStr()
             {
@@ -28,7 +28,7 @@ namespace Crystal.Tests
         }
 
         // One real code for each value set the measure names, in the local file the 2022 value-set look-up reads.
-        private static void WriteValueSets()
+        internal static void WriteValueSets()
         {
             string[][] rows = {
                 new[] { "SNOMEDCT", "2.16.840.1.113883.6.96", "103696004", "Patient referral to specialist", "2.16.840.1.113883.3.464.1003.101.12.1046" },
@@ -56,7 +56,7 @@ namespace Crystal.Tests
             }
         }
 
-        private static Patient PatientWithExam(string last, string examXml)
+        internal static Patient PatientWithExam(string last, string examXml)
         {
             NORMETOAdmin admin = NORMETOAdmin.Admin;
             Patient pat = new Patient();

@@ -22,17 +22,17 @@ namespace normeto.libs
     protected normeto.libs.CQM.Calculator_ValvaRel cqmCalc;
 
     /// <summary>
-    /// Picks the wrapper by program and year. MU3 V5_7 and v2022 share one class, and AOAMORE 2021
-    /// and 2022 reuse the 2020 class. Adding a year means adding a branch here.
+    /// Picks the wrapper by program and year. Meaningful Use (MU3) V5_7 and v2022 share one class, and
+    /// MIPS (AOA MORE) 2021 and 2022 reuse the 2020 class. Adding a year means adding a branch here.
     /// </summary>
     static public ccdWrapper_qrdaCat1 getForStandard(EnumTypes_CQM.CqmStandard standard, EnumTypes_CQM.CqmVersion version, int acctid, Employee doc, normeto.libs.CQM.Calculator_ValvaRel cqmCalc, bool debug)
     {
-      if (standard.Equals(EnumTypes_CQM.CqmStandard.MU3))
+      if (standard.Equals(EnumTypes_CQM.CqmStandard.MeaningfulUse))
       {
         if (version.Equals(EnumTypes_CQM.CqmVersion.V5_7))  return new ccdWrapper_qrdaCat1_MU3(acctid, doc, cqmCalc, debug);
         if (version.Equals(EnumTypes_CQM.CqmVersion.v2022)) return new ccdWrapper_qrdaCat1_MU3(acctid, doc, cqmCalc, debug);
       }
-      else if (standard.Equals(EnumTypes_CQM.CqmStandard.AOAMORE))
+      else if (standard.Equals(EnumTypes_CQM.CqmStandard.MIPS))
       {
         if (version.Equals(EnumTypes_CQM.CqmVersion.v2017))   return new ccdWrapper_qrdaCat1_AOAMORE_2017(acctid, doc, cqmCalc, debug);
         if (version.Equals(EnumTypes_CQM.CqmVersion.v2018))   return new ccdWrapper_qrdaCat1_AOAMORE_2018(acctid, doc, cqmCalc, debug);
@@ -41,7 +41,7 @@ namespace normeto.libs
         if (version.Equals(EnumTypes_CQM.CqmVersion.v2021))   return new ccdWrapper_qrdaCat1_AOAMORE_2020(acctid, doc, cqmCalc, debug);
         if (version.Equals(EnumTypes_CQM.CqmVersion.v2022))   return new ccdWrapper_qrdaCat1_AOAMORE_2020(acctid, doc, cqmCalc, debug);
       }
-      // Any other standard/version pair ends here, including MU3 with an unlisted version. The
+      // Any other standard/version pair ends here, including Meaningful Use with an unlisted version. The
       // exception carries no message.
       throw new Exception();
     }
