@@ -21,26 +21,20 @@ namespace Crystal.Tests
     // and IMAP settings pointing at a mail server on 127.0.0.1 that the test runs.
     public class DirectMailTests
     {
-        [Fact]
-        public void SentMessageIsFetchedIntoTheInbox()
+        private const string Address = "eyeclinic@direct.example.org";
+
+        // Sends msg with its attachments as the compose tab's Send button does, fetches the inbox as the refresh
+        // button does, and returns the fetched copy of the message.
+        private static DirectMail_Message SendAndFetch(DirectMail_Message msg, List<DirectMail_MessageAttachment> attachments)
         {
             using (var server = new LocalMailServer())
             {
-                const string address = "eyeclinic@direct.example.org";
                 NORMETOAdmin admin = NORMETOAdmin.Admin;
-                Assert.True(admin.updateEmailSettingsDirect(new Email("127.0.0.1", true, address, "secret", "Eye Clinic", address, server.SmtpPort)));
-                Assert.True(admin.updateEmailSettingsDirectIMAP(new Email("127.0.0.1", true, address, "secret", "Eye Clinic", address, server.ImapPort)));
+                Assert.True(admin.updateEmailSettingsDirect(new Email("127.0.0.1", true, Address, "secret", "Eye Clinic", Address, server.SmtpPort)));
+                Assert.True(admin.updateEmailSettingsDirectIMAP(new Email("127.0.0.1", true, Address, "secret", "Eye Clinic", Address, server.ImapPort)));
 
-                // As composeTp_setMessageData fills it for a message to the practice's own address.
-                string subject = "Referral " + Guid.NewGuid().ToString("N");
-                var msg = new DirectMail_Message();
-                msg.origApp = DirectMail_Base_Message.OriginatingApplication.GarteLix;
-                msg.fromAddress = address;
-                msg.toAddressList = new List<string> { address };
-                msg.subject = subject;
-                msg.body = "Please see the patient for a retina exam.";
                 var send = new DirectMail_Task.TaskData(DirectMail_Task.sendMessage, DirectMail_Task.taskCompleted, DirectMail_Task.Task.SendMessage,
-                    false, msg, new List<DirectMail_MessageAttachment>(), null, null);
+                    false, msg, attachments, null, null);
                 new DirectMail_Task(true).runTask(send);
                 Assert.False(NORMETOErrorTracker.containsFatalError(send.errorTracker), send.errorTracker?.ErrorMsg);
                 Assert.Equal(1, server.InboxCount);
@@ -50,15 +44,58 @@ namespace Crystal.Tests
                 new DirectMail_Task(true).runTask(fetch);
                 Assert.False(NORMETOErrorTracker.containsFatalError(fetch.errorTracker), fetch.errorTracker?.ErrorMsg);
                 Assert.Equal(0, server.InboxCount);
-
-                var inbox = new DirectMail_Message.ListContainer();
-                Assert.True(inbox.select(DirectMail_Base_Message.MessageSearchMode.Inbox, DirectMail_Base_Message.OriginatingApplication.DirectMail,
-                    null, new List<string> { address }, null, null, null, null, null));
-                DirectMail_Message got = inbox.list.Single(m => m.subject == subject);
-                Assert.Equal(address, got.fromAddress);
-                Assert.Contains("retina exam", got.body);
-                Assert.Equal(msg.directmail_id, got.directmail_id);
             }
+            var inbox = new DirectMail_Message.ListContainer();
+            Assert.True(inbox.select(DirectMail_Base_Message.MessageSearchMode.Inbox, DirectMail_Base_Message.OriginatingApplication.DirectMail,
+                null, new List<string> { Address }, null, null, null, null, null));
+            return inbox.list.Single(m => m.subject == msg.subject);
+        }
+
+        // As composeTp_setMessageData fills a message to the practice's own address.
+        private static DirectMail_Message Compose(string body)
+        {
+            var msg = new DirectMail_Message();
+            msg.origApp = DirectMail_Base_Message.OriginatingApplication.GarteLix;
+            msg.fromAddress = Address;
+            msg.toAddressList = new List<string> { Address };
+            msg.subject = "Referral " + Guid.NewGuid().ToString("N");
+            msg.body = body;
+            return msg;
+        }
+
+        [Fact]
+        public void SentMessageIsFetchedIntoTheInbox()
+        {
+            DirectMail_Message msg = Compose("Please see the patient for a retina exam.");
+            DirectMail_Message got = SendAndFetch(msg, new List<DirectMail_MessageAttachment>());
+            Assert.Equal(Address, got.fromAddress);
+            Assert.Contains("retina exam", got.body);
+            Assert.Equal(msg.directmail_id, got.directmail_id);
+        }
+
+        // A summary-of-care CCD attached as the compose tab's CCD button attaches it names the patient on the fetched
+        // message (attemptSetPatientDemographicsFromCcd).
+        [Fact]
+        public void AttachedCcdNamesThePatientOfTheFetchedMessage()
+        {
+            Patient pat = new Patient();
+            pat.patient_first_name = "Dorothy";
+            pat.patient_last_name = "Hodgkin";
+            pat.patient_sex = 'F';
+            pat.birthday = new DateTime(1910, 5, 12);
+            int acctid = NORMETOAdmin.Admin.createPatient(pat, true);
+            AuditLog_RecordAction.AddWrapper alAddWrap;
+            var ccd = ccdWrapper_R21.Load(acctid, null, out alAddWrap).getCCDTransitionOfCare(null, null, out alAddWrap);
+            string ccdString = Utilities.Serialize_Unsafe(ccd);
+            byte[] bytes = ccdString.Substring(0, 45).ToUpperInvariant().Contains("UTF-16") ? Encoding.Unicode.GetBytes(ccdString) : Encoding.UTF8.GetBytes(ccdString);
+            DirectMail_MessageAttachment attachment = DirectMail_MessageAttachment.generateFrom("ccd.xml", bytes, DateTime.Now);
+            attachment.isSocCcd = true;
+
+            DirectMail_Message msg = Compose("Summary of care attached.");
+            msg.acctid = acctid;
+            DirectMail_Message got = SendAndFetch(msg, new List<DirectMail_MessageAttachment> { attachment });
+            Assert.Equal("Dorothy", got.patientFirstName);
+            Assert.Equal("Hodgkin", got.patientLastName);
         }
 
         /// <summary>A one-mailbox mail server: SMTP (STARTTLS, AUTH) puts each message in the inbox, IMAP over TLS serves it.</summary>

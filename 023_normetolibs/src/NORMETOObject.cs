@@ -45,6 +45,7 @@ namespace normeto.libs
 		/// <summary>
 		/// The columns of the object's table; each persisted class lists its own.
 		/// </summary>
+		[XmlIgnore]
 		public virtual List<SqlColumn> SqlColumnList { get { return null; } }
 
 		/// <summary>

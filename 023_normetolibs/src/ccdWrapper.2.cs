@@ -159,7 +159,7 @@ namespace normeto.libs
       POCD_MT000040DocumentationOf documentationOf = new POCD_MT000040DocumentationOf();
       ccd.documentationOf = new POCD_MT000040DocumentationOf[] { documentationOf };
 
-      documentationOf.serviceEvent = this.createCCDServiceEvent(timeInterval, provider, comp, loc, null, null);
+      documentationOf.serviceEvent = this.createCCDServiceEvent(timeInterval, provider, comp, loc, null, new List<POCD_MT000040Performer1>());
 
       POCD_MT000040RecordTarget recordTarget = new POCD_MT000040RecordTarget();
 
