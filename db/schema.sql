@@ -1767,8 +1767,9 @@ CREATE TABLE IF NOT EXISTS `pat_file` (
 );
 
 CREATE TABLE IF NOT EXISTS `pat_file_data` (
-  `fid` INT,
-  `data` LONGBLOB
+  `fid` INT NOT NULL DEFAULT 0,
+  `data` LONGBLOB,
+  PRIMARY KEY (`fid`)
 );
 
 CREATE TABLE IF NOT EXISTS `pat_ins_card` (
