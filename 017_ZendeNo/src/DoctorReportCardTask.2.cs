@@ -541,7 +541,7 @@ namespace ZendeNo
                         // The batch input uses the cursor method and is limited to acctidSubList.
                         // It keeps the same date ranges and criteria as step one.
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -722,7 +722,7 @@ namespace ZendeNo
                         ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.FramePageData);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -882,7 +882,7 @@ namespace ZendeNo
                         ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.ContactOrder);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -1071,7 +1071,7 @@ namespace ZendeNo
                         // Only the account ids limit this batch input. No date ranges or criteria
                         // are set on it.
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -1207,7 +1207,7 @@ namespace ZendeNo
                         // Only the account ids limit this batch input. Unlike the exam-count pass
                         // below, no date ranges or criteria are set.
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -1372,7 +1372,7 @@ namespace ZendeNo
                         ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Mcs);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -1666,7 +1666,7 @@ namespace ZendeNo
                         ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -1687,7 +1687,7 @@ namespace ZendeNo
 
                         // Second query for the same batch of patients, reading the linked tables.
                         MassPatientDataQuery.Input input2 = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list2,
                                                                 null,
                                                                 join_table_list2,
@@ -1990,7 +1990,7 @@ namespace ZendeNo
                         ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -2008,7 +2008,7 @@ namespace ZendeNo
                                                                 false,
                                                                 taskData.threadWrap);
                         MassPatientDataQuery.Input input2 = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list2,
                                                                 null,
                                                                 join_table_list2,
@@ -2173,7 +2173,7 @@ namespace ZendeNo
                         // Only the account ids limit this input. No date ranges or criteria are
                         // set.
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -2343,7 +2343,7 @@ namespace ZendeNo
                         ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Appts);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -2468,7 +2468,7 @@ namespace ZendeNo
                         // Only the account ids limit this input. No date ranges or criteria are
                         // set.
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                 retrievalTable_list,
                                                                 null,
                                                                 join_table_list,
@@ -2541,7 +2541,7 @@ namespace ZendeNo
                 ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.EmpSched);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                                    MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                                    MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                                     retrievalTable_list,
                                                                                     null,
                                                                                     join_table_list,
@@ -2591,7 +2591,7 @@ namespace ZendeNo
                 ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.EmpSchedDay);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
-                                                                                    MassPatientDataQuery.Input.RetrievalMethod.ReadRows,
+                                                                                    MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
                                                                                     retrievalTable_list,
                                                                                     null,
                                                                                     join_table_list,
