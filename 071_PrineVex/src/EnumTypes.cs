@@ -32,8 +32,6 @@ namespace PrineVex {
 			AND,
 			AND_NOT,
 			None,
-			TRUE,
-			FALSE,
 			UnionOR,
 			UnionAND,
 			AndNotEqual,
