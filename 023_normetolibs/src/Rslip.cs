@@ -229,16 +229,13 @@ namespace normeto.libs
         }
 
         /// <summary>
-        /// The routing slip settings: one flag per element "0", "1", ...; unset, both flags the
-        /// slip and its settings page read (billing and diagnosis trees expanded) are off.
+        /// The routing slip settings: one flag per element "0", "1", ...; a flag that is off is
+        /// not written (makexml), so the two flags the slip and its settings page read (billing
+        /// and diagnosis trees collapsed) are read by name, a missing one off.
         /// </summary>
         public static bool[] parseDefaultsXML(string xml)
         {
-            List<bool> vals = new List<bool>();
-            if (String.IsNullOrEmpty(xml)) return new bool[2];
-            for (int i = 0; CNIcomponent.getStrFromXML(xml, i.ToString()) != null; i++)
-                vals.Add(CNIcomponent.getBoolFromXML(xml, i.ToString()));
-            return vals.ToArray();
+            return new bool[] { CNIcomponent.getBoolFromXML(xml, "0"), CNIcomponent.getBoolFromXML(xml, "1") };
         }
 
         public static string writeDefaultsXML(bool[] vals)
