@@ -418,6 +418,9 @@ namespace Callaren
 					this.components.Dispose();
 				}
 			}
+			// Mono's grid clears its rows while it is disposed; unhooked, as for a dragged row, so
+			// enableDiagCols does not run against the billing grid's columns already removed.
+			dgvDiags.RowsRemoved -= dgvDiags_RowsRemoved;
 			base.Dispose (disposing);
 			Utilities.closeRslip ();
 			TempLog.addToList (new TempLog (NORMETOStackTrace.getTypeAndMethodStr (false), "end"));
