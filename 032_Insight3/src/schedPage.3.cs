@@ -290,7 +290,7 @@ namespace Insight3 {
             ts.Width = 62;
             ts.ReadOnly = true;
             tStyle.GridColumnStyles.Add(ts);
-            dataGrid3.TableStyles.Add(tStyle);
+            // initTS has already added tStyle to dataGrid3.TableStyles (a second Add of it is refused).
             
             // This does the scrolling at page load to the time when we brought up the day.
             if (temprow < 0) temprow = convertTime_num(DateTime.Now);

@@ -129,6 +129,32 @@ namespace Insight3
             this.tt = new ToolTip(this.components);
             this.panel3 = new Panel();
             this.exportICS = new Button();
+            // The day, week and month grids (displayDay, displayWeek, displayMonth fill their tables).
+            this.dataTable1 = new System.Data.DataTable();
+            this.dataTable2 = new System.Data.DataTable();
+            this.dataTable3 = new System.Data.DataTable();
+            // The week table: a column a weekday (cols), then the two time columns; the month table: a column a weekday.
+            this.dataColumn1 = new System.Data.DataColumn("Sunday");
+            this.dataColumn2 = new System.Data.DataColumn("Monday");
+            this.dataColumn3 = new System.Data.DataColumn("Tuesday");
+            this.dataColumn4 = new System.Data.DataColumn("Wednesday");
+            this.dataColumn5 = new System.Data.DataColumn("Thursday");
+            this.dataColumn6 = new System.Data.DataColumn("Friday");
+            this.dataColumn7 = new System.Data.DataColumn("Saturday");
+            this.dataColumn8 = new System.Data.DataColumn("Time2");
+            this.dataColumn9 = new System.Data.DataColumn("Time");
+            this.dataTable1.Columns.AddRange(new System.Data.DataColumn[] { this.dataColumn1, this.dataColumn2, this.dataColumn3, this.dataColumn4, this.dataColumn5, this.dataColumn6, this.dataColumn7, this.dataColumn8, this.dataColumn9 });
+            this.dataColumn10 = new System.Data.DataColumn("Sunday");
+            this.dataColumn11 = new System.Data.DataColumn("Monday");
+            this.dataColumn12 = new System.Data.DataColumn("Tuesday");
+            this.dataColumn13 = new System.Data.DataColumn("Wednesday");
+            this.dataColumn14 = new System.Data.DataColumn("Thursday");
+            this.dataColumn15 = new System.Data.DataColumn("Friday");
+            this.dataColumn16 = new System.Data.DataColumn("Saturday");
+            this.dataTable2.Columns.AddRange(new System.Data.DataColumn[] { this.dataColumn10, this.dataColumn11, this.dataColumn12, this.dataColumn13, this.dataColumn14, this.dataColumn15, this.dataColumn16 });
+            this.dataGrid1 = new System.Windows.Forms.DataGrid();
+            this.dataGrid2 = new System.Windows.Forms.DataGrid();
+            this.dataGrid3 = new System.Windows.Forms.DataGrid();
             this.SuspendLayout();
             this.availButt.Name = "availButt";
             this.availButt.Text = "availButt";
@@ -286,6 +312,23 @@ namespace Insight3
             this.tabPage3.Name = "tabPage3";
             this.tabPage3.Text = "tabPage3";
             this.tabControl1.Controls.Add(this.tabPage3);
+            this.dataGrid3.Name = "dataGrid3";
+            this.dataGrid3.DataSource = this.dataTable3;
+            this.dataGrid3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabPage1.Controls.Add(this.dataGrid3);
+            this.dataGrid1.Name = "dataGrid1";
+            this.dataGrid1.DataSource = this.dataTable1;
+            this.dataGrid1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabPage2.Controls.Add(this.dataGrid1);
+            this.dataGrid2.Name = "dataGrid2";
+            this.dataGrid2.DataSource = this.dataTable2;
+            this.dataGrid2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabPage3.Controls.Add(this.dataGrid2);
+            // The page sets the grids' current rows while it is built; Mono's DataGrid takes a current row
+            // only once it has its window.
+            System.IntPtr gridHandle = this.dataGrid1.Handle;
+            gridHandle = this.dataGrid2.Handle;
+            gridHandle = this.dataGrid3.Handle;
             this.tabPage4.Name = "tabPage4";
             this.tabPage4.Text = "tabPage4";
             this.tabControl1.Controls.Add(this.tabPage4);
@@ -405,6 +448,7 @@ namespace Insight3
             this.exportICS.Click += this.exportICS_Click;
             this.tabControl1.SelectedIndexChanged += this.tabControl1_SelectedIndexChanged;
             this.tabPage4.Click += this.tabPage4_Click;
+            this.dataGrid3.MouseDown += this.DataGrid3_MouseDown;
             this.tabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Controls.Add(this.layoutPanel);
             this.Name = "schedPage";

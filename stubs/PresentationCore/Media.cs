@@ -1,4 +1,5 @@
-// Stand-in for System.Windows.Media of WPF (Mono run time only): ScheduleApptType keeps its colour as a Brush.
+// Stand-in for System.Windows.Media of WPF (Mono run time only): ScheduleApptType keeps its colour as a Brush; the WPF
+// button of the pages' WinForms hosts sets a gradient background.
 namespace System.Windows.Media
 {
     public struct Color
@@ -18,6 +19,11 @@ namespace System.Windows.Media
     {
     }
 
+    public sealed class LinearGradientBrush : Brush
+    {
+        public LinearGradientBrush(Color startColor, Color endColor, double angle) { }
+    }
+
     public sealed class SolidColorBrush : Brush
     {
         public SolidColorBrush(Color color) { Color = color; }
@@ -27,6 +33,15 @@ namespace System.Windows.Media
 
     public static class Brushes
     {
-        public static SolidColorBrush White { get; } = new SolidColorBrush(Color.FromArgb(255, 255, 255, 255));
+        public static SolidColorBrush White { get; } = new SolidColorBrush(Colors.White);
+
+        public static SolidColorBrush LightSteelBlue { get; } = new SolidColorBrush(Colors.LightSteelBlue);
+    }
+
+    public static class Colors
+    {
+        public static Color White { get; } = Color.FromArgb(255, 255, 255, 255);
+
+        public static Color LightSteelBlue { get; } = Color.FromArgb(255, 176, 196, 222);
     }
 }
