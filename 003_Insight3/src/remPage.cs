@@ -913,7 +913,8 @@ namespace Insight3
                     BasicUtilities.Dispose(components);
                 }
             }
-            VelteRix.BasicUtilities.Dispose_Control_DisposeSubControls(this);
+            // The sub-controls only: disposing this page itself again from here would call this method without end.
+            foreach (Control c in Controls.Cast<Control>().ToArray()) VelteRix.BasicUtilities.Dispose_Control_DisposeSubControls(c);
             try { base.Dispose(disposing); }
             catch (Exception) { }
             try { System.GC.Collect(); }

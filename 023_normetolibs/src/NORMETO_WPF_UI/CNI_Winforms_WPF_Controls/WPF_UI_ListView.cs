@@ -88,8 +88,7 @@ namespace CNI_Winforms_WPF_Controls
         /// </summary>
         public void setNewColumnStyle(UI_WPF_GridViewColumn col)
         {
-            DependencyPropertyDescriptor.FromProperty(GridViewColumn.WidthProperty, typeof(GridViewColumn))
-                .AddValueChanged(col, (s, e) => ColumnWidthChanged?.Invoke(this, EventArgs.Empty));
+            ((INotifyPropertyChanged)col).PropertyChanged += (s, e) => { if (e.PropertyName == nameof(GridViewColumn.Width)) ColumnWidthChanged?.Invoke(this, EventArgs.Empty); };
         }
 
         /// <summary>

@@ -9,13 +9,6 @@ namespace NORMETO_WPF_UI.CustomBaseControls.SubControls
     /// </summary>
     public class UI_WPF_GridViewColumn : GridViewColumn
     {
-        public static readonly DependencyProperty TagProperty =
-            DependencyProperty.Register(nameof(Tag), typeof(object), typeof(UI_WPF_GridViewColumn));
-
-        public object Tag
-        {
-            get { return GetValue(TagProperty); }
-            set { SetValue(TagProperty, value); }
-        }
+        public object Tag { get; set; }
     }
 }
