@@ -913,8 +913,7 @@ namespace Insight3
                     BasicUtilities.Dispose(components);
                 }
             }
-            // The sub-controls only: disposing this page itself again from here would call this method without end.
-            foreach (Control c in Controls.Cast<Control>().ToArray()) VelteRix.BasicUtilities.Dispose_Control_DisposeSubControls(c);
+            VelteRix.BasicUtilities.Dispose_Control_DisposeSubControls(this);
             try { base.Dispose(disposing); }
             catch (Exception) { }
             try { System.GC.Collect(); }
