@@ -429,8 +429,9 @@ CREATE TABLE IF NOT EXISTS `contorders` (
 );
 
 CREATE TABLE IF NOT EXISTS `cpmcounter` (
-  `counter` INT,
-  `type` INT
+  `counter` BIGINT UNSIGNED NOT NULL DEFAULT 0,
+  `type` VARCHAR(64) NOT NULL,
+  PRIMARY KEY (`type`)
 );
 
 CREATE TABLE IF NOT EXISTS `cpmmessage_im_thread_member_v2` (

@@ -27,7 +27,7 @@ namespace Crystal.Tests
             long lastId = 0;
             ClinicalQualityMeasureSpec spec = new CqmTests.Cms50Spec();
             spec.initLogic(ref lastId);
-            string dir = Path.Combine(Path.GetTempPath(), "qrda-" + pat.acctid);
+            string dir = Path.Combine(Path.GetTempPath(), "qrda-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             NORMETOErrorTracker errorTracker = null;
             bool found;

@@ -72,11 +72,18 @@ namespace Insight3
         {
             Report report = reportList.SelectedItem as Report;
             if (report == null) return;
+            if (report.reportType == Report.ReportType.DoctorReportCard) { showReportCard(); return; }
             Form form = open(report.reportType, startPicker.Value.Date, endPicker.Value.Date);
             if (form == null)
                 MessageBox.Show("This report cannot be run from here.", report.Name);
             else if (!form.IsDisposed && !form.Visible)
                 form.Show();
+        }
+
+        /// <summary>The Doctor Report Card is 017's WPF window, which asks for its own periods and doctors.</summary>
+        private static void showReportCard()
+        {
+            new ZendeNo.Views.ReportView().Show();
         }
 
         /// <summary>The form of the report for the period s to e; null for a report it does not know.</summary>

@@ -561,7 +561,8 @@ namespace normeto.libs
                 if (!useWpfScheduler.HasValue)
                 {
                     string xmlString = Admin.readSchedPageDefs();
-                    useWpfScheduler = !CNIcomponent.getBoolFromXML(xmlString, "useOldScheduler");
+                    // The schedule page's toggle keeps this station's choice under "useOldSched".
+                    useWpfScheduler = !CNIcomponent.getBoolFromXML(xmlString, "useOldScheduler") && !getBoolIniVal("useOldSched");
                 }
                 return useWpfScheduler.Value;
             }
