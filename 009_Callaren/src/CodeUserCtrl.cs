@@ -118,7 +118,6 @@ namespace Callaren
             DescriptionRTB.Text = c == null ? string.Empty : (c.Description ?? string.Empty);
             SystemRTB.Text = c == null ? string.Empty : (c.CodeSystem ?? string.Empty);
             settingBoxes = false;
-            valueChanged();
         }
 
         /// <summary>
@@ -173,6 +172,9 @@ namespace Callaren
             if (e == null || e.wrapper == null || e.wrapper.code == null)
                 return;
             setCode(e.wrapper.code);
+            // Only a code picked in the finder tells the owner; one the program sets (a loaded
+            // record, a panel cleared for the next row) does not.
+            valueChanged();
         }
 
         protected virtual void layout()
