@@ -1541,6 +1541,12 @@ CREATE TABLE IF NOT EXISTS `log_help` (
   `name` VARCHAR(255)
 );
 
+CREATE TABLE IF NOT EXISTS `m2m` (
+  `empid` INT NOT NULL,
+  `data` TEXT,
+  PRIMARY KEY (`empid`)
+);
+
 CREATE TABLE IF NOT EXISTS `machine_analytics` (
   `id` BIGINT NOT NULL AUTO_INCREMENT,
   `insert_guid` VARCHAR(255),
