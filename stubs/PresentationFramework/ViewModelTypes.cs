@@ -1,5 +1,5 @@
-// Stand-in for the WPF types that the Doctor Report Card's view models and task name (Mono run time only): the base class
-// of the progress view and the types of its fields, the application whose dispatcher UIHelper asks for, and the popup
+// Stand-in for the WPF types that the Doctor Report Card's view models and task name (Mono run time only): the types of
+// the progress view's fields (its base class stands in Controls.cs), the application whose dispatcher UIHelper asks for, and the popup
 // that the criteria commands close. Under Mono no WPF application runs.
 namespace System.Windows
 {
@@ -11,10 +11,6 @@ namespace System.Windows
 
 namespace System.Windows.Controls
 {
-    public class UserControl
-    {
-    }
-
     public class ProgressBar
     {
     }
