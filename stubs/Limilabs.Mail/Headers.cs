@@ -21,12 +21,6 @@ namespace Limilabs.Mail.Headers
         public MailBox(string address, string name) { Address = address; Name = name; }
 
         public override List<MailBox> GetMailboxes() { return new List<MailBox> { this }; }
-
-        public override string ToString()
-        {
-            if (string.IsNullOrEmpty(Name)) return "<" + Address + ">";
-            return "\"" + Name.Replace("\"", "'") + "\" <" + Address + ">";
-        }
     }
 
     [Serializable]
