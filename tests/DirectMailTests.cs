@@ -201,7 +201,8 @@ namespace Crystal.Tests
                     string tag = w[0], cmd = (w.Length > 1 ? w[1] : "").ToUpperInvariant(), sub = (w.Length > 2 ? w[2] : "").ToUpperInvariant();
                     lock (inbox)
                     {
-                        if (cmd == "SELECT") Write(s, "* " + inbox.Count + " EXISTS\r\n");
+                        if (cmd == "LIST" && line.ToUpperInvariant().Contains("INBOX")) Write(s, "* LIST () \"/\" INBOX\r\n");
+                        else if (cmd == "SELECT") Write(s, "* " + inbox.Count + " EXISTS\r\n");
                         else if (cmd == "UID" && sub == "SEARCH") Write(s, "* SEARCH" + string.Concat(inbox.Select(m => " " + m.Key)) + "\r\n");
                         else if (cmd == "UID" && sub == "FETCH")
                         {
@@ -217,7 +218,7 @@ namespace Crystal.Tests
                         else if (cmd == "EXPUNGE") inbox.RemoveAll(m => deleted.Contains(m.Key));
                         else if (cmd == "LOGOUT") { Write(s, "* BYE\r\n" + tag + " OK LOGOUT\r\n"); return; }
                     }
-                    Write(s, tag + " OK " + cmd + "\r\n");
+                    Write(s, tag + " OK " + (cmd == "SELECT" ? "[READ-WRITE] " : "") + cmd + "\r\n");
                 }
             }
 
