@@ -1039,7 +1039,16 @@ namespace normeto.libs
 
             LocationGroups = 142,           //Location Groups
             MipsHl7Service_PortFromAoaHl7Service = 143,            // need to port aoa hl7 service data into new mips service mapping
-            FIT_reportFilters = 144                         // hearing aid (fitting) report filters
+            FIT_reportFilters = 144,                        // hearing aid (fitting) report filters
+
+            // Online scheduling (036 EasyApptManager, 009 SYE_SettingsPanel)
+            SYE_StatusInfo = 145,
+            SYE_Configuration = 146,
+            office_sched_sys = 147,
+            ADDITIONAL_SETTINGS = 148,
+            DataDescription = 149,
+            NotifyHeaderFooter = 150,
+            CAMBIA_TAB = 151
         }
 
         public enum ScheduleYourExamLogType

@@ -181,7 +181,11 @@ namespace normeto.libs
             billing_ssn,
             pronoun,
             pronunciation,
-            chkDoNotSMS
+            chkDoNotSMS,
+            // Set by the online-scheduling sync (036) on the patients it creates (keys "XX".."ZZ").
+            patReferredType,
+            Email,
+            TextMessage
         }
 
         /// <summary>

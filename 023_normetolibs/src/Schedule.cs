@@ -2506,7 +2506,13 @@ namespace normeto.libs
             Flag2 = 23,
             Room = 24,
             Referral = 25,
-            Marketing = 26
+            Marketing = 26,
+            // Kinds the online-scheduling sync (036 EasyApptManager) is handed; no stored log row uses them.
+            Change = 27,
+            cancel = 28,
+            clear = 29,
+            update_priority = 30,
+            complete_change = 31
         }
 
         /// <summary>

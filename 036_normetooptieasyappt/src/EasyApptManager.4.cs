@@ -46,7 +46,7 @@ namespace normeto.opti.easyappt
                         a.status = OnlineAppointment.Status.Rescheduled;
                         bean.addAppointmentStatus(a);
                         break;
-                    case Schedule.ApptLogChange.delete:
+                    case Schedule.ApptLogChange.Deleted:
                         break;
                     case Schedule.ApptLogChange.update_priority:
                         break;

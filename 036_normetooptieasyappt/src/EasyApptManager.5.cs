@@ -241,7 +241,7 @@ namespace normeto.opti.easyappt
                 p = toPatient(o);
                 p.acctid = 0;
                 p.locid = locid;
-                p.setPatValue(Patient.pfields.patReferredBy, providerid.ToString());
+                p.setPatValue(Patient.pfields.Professional_Referral, providerid.ToString());
                 p.setPatValue(Patient.pfields.patReferredType, string.Empty);
                 // With an external search handler, the patient is created there first. If that
                 // throws, it falls back to creating the patient locally.

@@ -92,7 +92,9 @@ namespace normeto.opti.easyappt {
 			[Description( "PatAddressOption" ), IniRegion( ConfigType.Office )]
 			PatAddressOption = 28,
 			[Description( "PatAddressReqdOption" ), IniRegion( ConfigType.Office )]
-			PatAddressReqdOption = 29
+			PatAddressReqdOption = 29,
+			[Description( "email_access_token" ), IniRegion( ConfigType.Email )]
+			email_access_token = 30
 		}
 		#endregion
 		public static T getValue<T>( Settings setting ) {

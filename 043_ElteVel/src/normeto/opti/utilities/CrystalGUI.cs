@@ -20,7 +20,7 @@ namespace normeto.opti.utilities
         /// <summary>
         /// Represents the product version that is currently running.
         /// </summary>
-        public enum Version { Optometry, NonVision, RenlaTo, Audio, Driving, VisionAudio, Opthamology, NursePracticioner, BetaRelease, VWVelmerex, Insight, NA, ix, CRYSTAL2, Applications, NIOS }
+        public enum Version { Optometry, NonVision, RenlaTo, Audio, Driving, VisionAudio, Opthamology, NursePracticioner, BetaRelease, VWVelmerex, Insight, NA, ix, CRYSTAL2, Applications, NIOS, V2016, V3, V4, DoctorsOnly, CBO, PMSX }
 
         /// <summary>
         /// Static, so it affects every later conversion. The default is Optometry, the first enum
