@@ -1434,7 +1434,11 @@ CREATE TABLE IF NOT EXISTS `kno2_message` (
   `message_type` TEXT,
   `message_resource_data` LONGBLOB,
   `message_reference_list_data` LONGBLOB,
-  PRIMARY KEY (`id`)
+  PRIMARY KEY (`id`),
+  KEY `Index_1` (`originating_application`, `kno2_id`(255), `complete`),
+  KEY `Index_2` (`from_address`(255)),
+  KEY `Index_3` (`date`),
+  KEY `Index_4` (`insert_guid`)
 );
 
 CREATE TABLE IF NOT EXISTS `kno2_message_attachment` (
@@ -1458,7 +1462,9 @@ CREATE TABLE IF NOT EXISTS `kno2_message_attachment` (
   `confidentiality` INT,
   `sender_organization_id` INT,
   `attachment_resource_data` LONGBLOB,
-  PRIMARY KEY (`id`)
+  PRIMARY KEY (`id`),
+  KEY `Index_1` (`message_table_number`, `message_id`, `complete`),
+  KEY `Index_2` (`insert_guid`)
 );
 
 CREATE TABLE IF NOT EXISTS `kno2_message_attachment_data` (
@@ -1482,17 +1488,25 @@ CREATE TABLE IF NOT EXISTS `kno2_message_log` (
 );
 
 CREATE TABLE IF NOT EXISTS `kno2_message_reference` (
+  `message_table_number` BIGINT,
+  `message_id` BIGINT,
+  `to_address` TEXT,
+  `delivery_status` INT,
   `kno2_id` TEXT,
   `pinged_last_datetime` DATETIME,
   `pinged_count` INT,
-  `message_delivery_status_data` LONGBLOB
+  `message_delivery_status_data` LONGBLOB,
+  PRIMARY KEY (`message_table_number`, `message_id`, `to_address`(255)),
+  KEY `Index_1` (`kno2_id`(255), `to_address`(255))
 );
 
 CREATE TABLE IF NOT EXISTS `kno2_message_to_address` (
   `message_table_number` BIGINT,
   `message_id` BIGINT,
   `to_address` TEXT,
-  `complete` TINYINT(1)
+  `complete` TINYINT(1),
+  PRIMARY KEY (`message_table_number`, `message_id`, `to_address`(255)),
+  KEY `Index_1` (`to_address`(255), `complete`)
 );
 
 CREATE TABLE IF NOT EXISTS `kno2_message_user_action` (
@@ -1501,7 +1515,9 @@ CREATE TABLE IF NOT EXISTS `kno2_message_user_action` (
   `action_type` INT,
   `user_type` INT,
   `direct_address` TEXT,
-  `empid` INT
+  `empid` INT,
+  PRIMARY KEY (`message_table_number`, `message_id`, `user_type`, `empid`, `action_type`),
+  KEY `Index_1` (`message_table_number`, `message_id`)
 );
 
 CREATE TABLE IF NOT EXISTS `kno2_release_type` (

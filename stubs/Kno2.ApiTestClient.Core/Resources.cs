@@ -42,6 +42,7 @@ namespace Kno2.ApiTestClient.Core.Resources
         [Description("Restricted Normal")] RESTRICTED_NORMAL = 4,
     }
 
+    [Serializable]
     public class Patient
     {
         public string PatientId { get; set; }
@@ -55,6 +56,7 @@ namespace Kno2.ApiTestClient.Core.Resources
         public string Zip { get; set; }
     }
 
+    [Serializable]
     public class AttachmentMetaResource
     {
         public string DocumentTitle { get; set; }
@@ -64,6 +66,7 @@ namespace Kno2.ApiTestClient.Core.Resources
         public Confidentiality Confidentiality { get; set; }
     }
 
+    [Serializable]
     public class AttachmentResource
     {
         public string Id { get; set; }
@@ -86,6 +89,7 @@ namespace Kno2.ApiTestClient.Core.Resources
         public byte[] Data { get { return NativeFileBytes ?? PdfFileBytes; } }
     }
 
+    [Serializable]
     public class MessageResource
     {
         public string Id { get; set; }
