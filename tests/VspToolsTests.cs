@@ -81,7 +81,7 @@ namespace Crystal.Tests
                                 "?access_token=AT-" + phone + "&token_type=Bearer&refresh_token=RT-1&id_token=ID-1&expires_in=3600"));
                             continue;
                         }
-                        boxes.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                        boxes.Add(f.GetType().Name + " " + f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
                         f.Close();
                     }
                 };
