@@ -143,7 +143,7 @@ namespace normeto.libs
             // The literal 00 sits between the formatted clock digits and the offset string.
             // documentationOf, both authors and the legal authenticator copy this exact value, so
             // changing the format here changes every header time at once.
-            ccd.effectiveTime.value = DateTime.Now.ToString("yyyyMMdd" + "mmss") + "00" + hoursminutes;
+            ccd.effectiveTime.value = DateTime.Now.ToString("yyyyMMdd" + "HHmm") + "00" + hoursminutes;
             ccd.confidentialityCode = ccdWrapper.confidentialityCode();
             ccd.languageCode = ccdWrapper.englishLanguage_sdtc();
 
@@ -383,7 +383,7 @@ namespace normeto.libs
 
 
             ccd.recordTarget[0].patientRole.patient.birthTime = new TS();
-            ccd.recordTarget[0].patientRole.patient.birthTime.value = DateTime.Now.ToString("yyyyMMdd");
+            ccd.recordTarget[0].patientRole.patient.birthTime.value = patW.pat.birthday?.ToString("yyyyMMdd");
             // Birthplace is written with null flavors throughout. Its state and country parts
             // exist only to carry the ni null flavor.
             ccd.recordTarget[0].patientRole.patient.birthplace = new POCD_MT000040Birthplace();
