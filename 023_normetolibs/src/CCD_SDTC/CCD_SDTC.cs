@@ -672,6 +672,8 @@ namespace CCD_SDTC {
         
         private thumbnail thumbnailField;
         
+        // Mono's BinaryFormatter refuses a field of a non-serializable type even when null (the HIE sync carries documents binary-serialized).
+        [System.NonSerialized]
         private System.Xml.XmlElement anyField;
         
         private string mediaTypeField;
