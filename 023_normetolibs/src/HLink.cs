@@ -471,7 +471,8 @@ namespace normeto.libs
             Submitted = 2,
             Error = 3,
             Refused = 4,
-            Applied = 5
+            Applied = 5,
+            Acknowledged = 6
         }
 
         private List<string> supportingTextCrossReferenceNumbers;

@@ -11,6 +11,7 @@ using normeto.libs.Canadian_Claim_Integrations.Ontario;
 using System.IO;
 
 using System.Text.RegularExpressions;
+using PDFParser;
 
 namespace Insurance837 
 { 
@@ -598,7 +599,7 @@ namespace Insurance837
 					   // Substring(8) drops "Doctor:" plus one following character. The length
 					   // check leaves at least three characters of name.
 					   if (data.ToString().Length > 10)
-						  provider.Name = NORMETOAdmin.parseName(data.ToString().Substring(8), NORMETOAdmin.NameSplitOption.MiddleNamePossible);
+						  provider.Name = NORMETOAdmin.parseName(data.ToString().Substring(8), NORMETOAdmin.NameSplitOption.FirstMiddleLastSuffix);
 					}
 					else if (parsed.ContainsKey(0) && parsed.Count < 6)
 					{
@@ -637,7 +638,7 @@ namespace Insurance837
 									break;
 								case 3:
 									//patient name
-									patient.Name = NORMETOAdmin.parseName(parsed[k], NORMETOAdmin.NameSplitOption.SingleCommaLast);
+									patient.Name = NORMETOAdmin.parseName(parsed[k], NORMETOAdmin.NameSplitOption.LastCommaFirstCommaMIddle);
 									break;
 								case 7:
 									//Claim ICN
