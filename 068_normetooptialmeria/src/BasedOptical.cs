@@ -153,10 +153,10 @@ namespace normeto.opti.almeria
         public string CoatingType { get; set; }
 
         /// <summary>
-        /// The element's text content must be an integer, or reading the message throws.
+        /// The element's text beside its commercialCode element (mixed content is text only).
         /// </summary>
         [XmlText]
-        public int Text { get; set; }
+        public string Text { get; set; }
     }
 
     [XmlRoot(ElementName = "monocularCentrationDistance")]
