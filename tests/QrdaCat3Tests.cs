@@ -79,6 +79,8 @@ namespace Crystal.Tests
             Assert.Equal("Curran", signer.SelectSingleNode("v3:assignedPerson/v3:name/v3:family", ns).InnerText);
             Assert.Equal("123456789", xml.SelectSingleNode("//v3:documentationOf/v3:serviceEvent/v3:performer/v3:assignedEntity/v3:representedOrganization/v3:id[@assigningAuthorityName='TIN']/@extension", ns).Value);
             Assert.NotNull(xml.SelectSingleNode("/v3:ClinicalDocument/v3:component/v3:structuredBody/v3:component/v3:section/v3:templateId[@root='2.16.840.1.113883.10.20.27.2.1']", ns));
+            // The calculated measure is reported with its counts.
+            Assert.NotEmpty(xml.SelectNodes("//v3:section/v3:entry", ns).Cast<XmlNode>());
         }
     }
 }

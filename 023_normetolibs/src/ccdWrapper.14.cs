@@ -400,8 +400,8 @@ namespace normeto.libs {
                     return;
 
                 foreach (var stand in calcResult.StandColl.list) {
-                    // Only QDM standards are reported. Others are skipped without an entry.
-                    if (!stand.stand.HasValue || !stand.stand.Value.Equals(CQM.EnumTypes_CQM.CqmStandard.QDM))
+                    // Only the QDM (Meaningful Use: eCQM and CQM) standard is reported. Others are skipped without an entry.
+                    if (!stand.stand.HasValue || !stand.stand.Value.Equals(CQM.EnumTypes_CQM.CqmStandard.MeaningfulUse))
                         continue;
 
                     // For each standard, the reporting parameter entry comes first, then one entry

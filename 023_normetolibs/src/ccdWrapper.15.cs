@@ -710,7 +710,7 @@ namespace normeto.libs
 
                 // on any QDM calculations (for BOTH "eCQM" and "CQM" standards)...
                 //      skip any "include all" conditions and build the list of measures getting the data...
-                if (cqmStandard.stand.Equals(EnumTypes_CQM.CqmStandard.QDM))
+                if (cqmStandard.stand.Equals(EnumTypes_CQM.CqmStandard.MeaningfulUse))
                 {
                     List<EnumTypes_CQM.MeasureType> measureTypes = null;
 
