@@ -219,7 +219,7 @@ namespace Callaren
 						block_enable_Settings(true, false, false);
 					if (curType != NORMETOAdmin.CadType.Ohip)
 						CadTabControl.Controls.Remove(tbDirectAccess);
-					transactions = admin.getCanadaTrans(curType, locid, hLinkTransaction.TransStatus.Pending, true);
+					transactions = admin.getCanadaTrans(curType, locid, hLinkTransaction.TransStatus.Applied, true);
 					batchNumber = admin.getCanadaBatchNumber();
 					batches = admin.getCanadaBatches(dtBatchRangeStart.Value, dtBatchRangeEnd.Value, curType, locid);
 					results = admin.getCanadaResults(curType, locid);
