@@ -214,8 +214,8 @@ CREATE TABLE IF NOT EXISTS `bill_mod2` (
 
 CREATE TABLE IF NOT EXISTS `billing` (
   `descr` TEXT,
-  `billid` INT,
-  `procid` INT,
+  `billid` VARCHAR(255),
+  `procid` VARCHAR(255),
   `t_type` VARCHAR(255),
   `t_group` TEXT,
   `time` TIME,

@@ -111,6 +111,7 @@ namespace Insight3
                 case Report.ReportType.ContactLens: return new repPage_cl(admin, s, e, repPage_cl.typeCLReport.ContactOrders);
                 case Report.ReportType.VisionWebFrames: return new repPage_vw(admin, s, e);
                 case Report.ReportType.TimeClock: return repPage_timeClock.start(admin, s, e);
+                case Report.ReportType.HearingAid: return new repPage_hearingaid(admin, s, e);
             }
             return null;
         }
