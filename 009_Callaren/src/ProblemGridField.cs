@@ -552,7 +552,7 @@ namespace Callaren
       }
       private bool isDaignosis(int row)
       {
-         return Rows[row].Cells["Type"].Value.Equals("Diagnosis");
+         return "Diagnosis".Equals(Rows[row].Cells["Type"].Value);
       }
       protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
       {

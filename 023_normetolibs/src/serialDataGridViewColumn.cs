@@ -185,7 +185,9 @@ namespace normeto.libs
                 }
 
                 string name = !string.IsNullOrEmpty(mappingname) ? mappingname : text;
-                col.Name = name;
+                // The callers find grid columns by their header text (Cells["Code System"]) and bind
+                // them to the table column (mappingname).
+                col.Name = !string.IsNullOrEmpty(text) ? text : name;
                 col.DataPropertyName = name;
                 col.HeaderText = text;
                 col.MinimumWidth = 2;
