@@ -88,14 +88,17 @@ namespace Crystal.Tests
 
                     Assert.Equal(2, pages.Count);
                     // Page 1: the layout's "STATEMENT" title, the diagnosis block's grey band and its code, the
-                    // table's header band and rows; page 2: the header band at 120 and the rows left over.
+                    // table's header band and its 33rd row (20 high from 238, description column); page 2: the header
+                    // band at 120 and the 7 rows left over (from 148), no 8th.
                     Assert.True(inked(pages[0], new Rectangle(540, 100, 110, 30)));
                     Assert.Equal(Color.Gainsboro.ToArgb(), pages[0].GetPixel(600, 140).ToArgb());
-                    Assert.True(inked(pages[0], new Rectangle(252, 157, 70, 13)));
+                    Assert.True(inked(pages[0], new Rectangle(253, 159, 60, 9)));
                     Assert.Equal(Color.LightGray.ToArgb(), pages[0].GetPixel(20, 212).ToArgb());
-                    Assert.True(inked(pages[0], new Rectangle(12, 840, 100, 18)));
+                    Assert.True(inked(pages[0], new Rectangle(74, 880, 120, 16)));
                     Assert.Equal(Color.LightGray.ToArgb(), pages[1].GetPixel(20, 122).ToArgb());
-                    Assert.True(inked(pages[1], new Rectangle(12, 150, 100, 18)));
+                    Assert.True(inked(pages[1], new Rectangle(74, 150, 120, 16)));
+                    Assert.True(inked(pages[1], new Rectangle(74, 270, 120, 16)));
+                    Assert.False(inked(pages[1], new Rectangle(74, 290, 120, 16)));
                 }
             }
             finally
