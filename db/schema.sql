@@ -1084,7 +1084,7 @@ CREATE TABLE IF NOT EXISTS `frameupccd` (
   `color` TEXT,
   `eye` TEXT,
   `upc` TEXT,
-  `fpcid` INT,
+  `fpcid` BIGINT,
   `man` TEXT,
   `material` TEXT,
   `pg` TEXT,

@@ -56,10 +56,10 @@ namespace Crystal.Tests
         }
 
         // One line of the catalogue's fixed-width file, in the widths getFUCD reads.
-        private static string catalogueLine(long upc, string man, string collection, string style, string color, string listPrice)
+        private static string catalogueLine(long fpcid, long upc, string man, string collection, string style, string color, string listPrice)
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append(field("4242", 14)).Append(field(upc.ToString(), 14)).Append(field("F1", 8)).Append(field(man, 50))
+            sb.Append(field(fpcid.ToString(), 14)).Append(field(upc == 0 ? "" : upc.ToString(), 14)).Append(field("F1", 8)).Append(field(man, 50))
               .Append(field(collection, 50)).Append(field(style, 20)).Append(field(color, 50)).Append(field("Grey", 20))
               .Append(field("52", 3)).Append(field("18", 10)).Append(field("140", 10)).Append(field("18", 10))
               .Append(field("52", 5)).Append(field("40", 5)).Append(field("160", 5)).Append(field("55", 6)).Append(field("5", 5))
@@ -80,7 +80,10 @@ namespace Crystal.Tests
 
             string root = Path.Combine(Path.GetTempPath(), "tint-upc-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(root, "ZenvedexUPC"));
-            File.WriteAllText(Path.Combine(root, "ZenvedexUPC", "0001.UPC"), catalogueLine(upc, "Lindqvist Optics", "Nordic", "Fjord", "Matte Black", "89.50") + "\r\n");
+            // The second frame has no UPC: the program keys it by its 14-digit catalogue number.
+            long fpcid = 90000000000000L + new Random().Next(100000000);
+            File.WriteAllText(Path.Combine(root, "ZenvedexUPC", "0001.UPC"), catalogueLine(4242, upc, "Lindqvist Optics", "Nordic", "Fjord", "Matte Black", "89.50") + "\r\n"
+                + catalogueLine(fpcid, 0, "Lindqvist Optics", "Nordic", "Fjell", "Tortoise", "92.00") + "\r\n");
             importZenvedexUPCCD form = (importZenvedexUPCCD)FormatterServices.GetUninitializedObject(typeof(importZenvedexUPCCD));
             try
             {
@@ -106,13 +109,16 @@ namespace Crystal.Tests
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(20);
                 }
-                Assert.Equal("Finished Import\r\nTotal Manufacturers: 1 Frames: 1", status.Text);
+                Assert.Equal("Finished Import\r\nTotal Manufacturers: 1 Frames: 2", status.Text);
 
                 ImportZenvedexUPCCD.Frame catalogued = admin.getFrameFromUPCCD(upc);
                 Assert.NotNull(catalogued);
                 Assert.Equal(upc, catalogued.UpcNum);
                 Assert.Equal("Lindqvist Optics", catalogued.manufacturer);
                 Assert.Equal(8950, catalogued.bbprice);
+                ImportZenvedexUPCCD.Frame noUpc = admin.getFrameFromUPCCD(fpcid);
+                Assert.Equal(fpcid, noUpc.UpcNum);
+                Assert.Equal(9200, noUpc.bbprice);
                 ImportZenvedexUPCCD.Frame stocked = admin.getAllFrames(false).Single(f => f.UpcNum == upc);
                 Assert.Equal(8950, stocked.bbprice);
                 Assert.Equal(17900, stocked.sprice);
