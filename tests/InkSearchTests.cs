@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Callaren;
 using Microsoft.Ink;
@@ -52,12 +53,8 @@ namespace Crystal.Tests
 
                 Assert.Equal("", pen.Text);
                 Assert.Equal(pat.patient_last_name, search.Text);
-                DateTime until = DateTime.Now.AddSeconds(10);
-                while (list.Items.Count == 0 && DateTime.Now < until)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
+                // The search waits for the typing timer (300 ms after the last change); its tick is run here.
+                typeof(findPat).GetMethod("typeTimer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fp, new object[] { null, EventArgs.Empty });
                 ListViewItem found = Assert.Single(list.Items.Cast<ListViewItem>());
                 Assert.Contains(found.SubItems.Cast<ListViewItem.ListViewSubItem>(), si => si.Text == acctid.ToString());
             }
