@@ -40,7 +40,7 @@ namespace Crystal.Tests
             grid.reload();
             Application.DoEvents();
 
-            DataTable categories = (DataTable)((DataGridViewComboBoxColumn)grid.Columns["ValueSet"]).DataSource;
+            DataTable categories = (DataTable)grid.Columns.Cast<DataGridViewColumn>().OfType<DataGridViewComboBoxColumn>().Single(c => c.DataPropertyName == "ValueSet").DataSource;
             string category = (string)categories.Rows[0]["Code"];
             // The grid's new row, committed with the category picked (its table row added).
             DataRow row = grid.MyTable.NewRow();
