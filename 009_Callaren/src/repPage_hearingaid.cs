@@ -419,13 +419,13 @@ namespace Callaren
                             ha_stat no = getHA_Stat(test, -1);
                             Schedule sss = new Schedule();
                             sss.acctid = invs[ii].acctid;
-                            st = new ha_stat.SchedTrans(sss);
-                            no.Add(st);
+                            ha_stat.SchedTrans nst = new ha_stat.SchedTrans(sss);
+                            no.Add(nst);
                             for (int tt = 0; tt < invs[ii].trans.Count; tt++)
                             {
                                 if (hearingAidTransBCs.Contains(invs[ii].trans[tt].bc))
                                 {
-                                    st.Add(invs[ii].trans[tt]);
+                                    nst.Add(invs[ii].trans[tt]);
                                 }
                             }
                         }
