@@ -33,7 +33,6 @@ namespace Crystal.Tests
                 string healthNumber = "99" + DateTime.Now.ToString("HHmmssfff");
                 trans.BaseSegment.RecipientULI = healthNumber;
                 trans.BaseSegment.ClaimedAmount = "45.00";
-                trans.BaseSegment.Locid = 1;   // the office's location (one location: 1)
                 claim.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
                 Assert.Contains(Listed(summary), i => i.SubItems[5].Text == healthNumber);
                 summary.Close();

@@ -44,6 +44,9 @@ namespace Callaren
 
         private void btnSaveTrans_Click(object sender, EventArgs e)
         {
+            // A one-location office lists its claims under location 1 (hLink_Summary.getLocationID).
+            if (currentTrans.BaseSegment != null && currentTrans.BaseSegment.Locid == 0 && !admin.multiLocation)
+                currentTrans.BaseSegment.Locid = 1;
             int locid = currentTrans.BaseSegment != null ? currentTrans.BaseSegment.Locid : 0;
             if (!admin.saveCanadaTrans(cadType, currentTrans, locid))
             {
