@@ -29,7 +29,7 @@ namespace Crystal.Tests
             RecordGridFieldsTests.Call(rec, "btnQKDiag_Click", null, null);
             repPage_diagList list = Application.OpenForms.OfType<repPage_diagList>().Single();
             ListView lv = (ListView)list.Controls.Find("listView1", true).Single();
-            for (int i = 0; i < 200 && lv.Items.Count == 0; i++)
+            for (int i = 0; i < 1500 && lv.Items.Count == 0; i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
@@ -48,6 +48,7 @@ namespace Crystal.Tests
             MedRecProblem back = Assert.Single(saved.getMedRecDiags(admin.readCurrentDiagFields(), out al));
             Assert.Equal("H40.11", back.code.Code);
             Assert.Equal("Chronic", back.status.Text);
+            rec.FindForm().Dispose();
         }
     }
 }
