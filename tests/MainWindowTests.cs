@@ -36,6 +36,7 @@ namespace Crystal.Tests
             Assert.True(admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Invoice, acctid)));
             Assert.True(admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PtMr, acctid)));
             Assert.True(admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.ADMIN, acctid)));
+            mp.Dispose();
         }
     }
 }

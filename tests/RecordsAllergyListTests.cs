@@ -48,6 +48,7 @@ namespace Crystal.Tests
                 repPage_AllergyAdd dlg = Application.OpenForms.OfType<repPage_AllergyAdd>().Single();
                 dlg.Close();
             }
+            mp.Dispose();
         }
 
         private static IEnumerable<Control> Descendants(Control c)

@@ -56,7 +56,7 @@ namespace Crystal.Tests
             Application.DoEvents();
             Assert.Equal("0", count.Text);
             Assert.False(((System.Timers.Timer)Field(bar, "demogStatusLightBlinkTimer")).Enabled);
-            mp.Hide();
+            mp.Dispose();
         }
 
         private static object Field(object o, string name)

@@ -40,6 +40,7 @@ namespace Crystal.Tests
             TimeClock tc = back.list.Single().TimeClockList.Single();
             Assert.Equal(DateTime.Today, tc.ClockInTime.Value.Date);
             Assert.Null(tc.ClockOutTime);
+            mp.Dispose();
         }
     }
 }

@@ -80,6 +80,7 @@ namespace Crystal
             autoLogOffTimer = new System.Windows.Forms.Timer();
             autoLogOffTimer.Interval = 1000;
             autoLogOffTimer.Tick += autoLogOffTimer_Tick;
+            this.Disposed += (s, e) => autoLogOffTimer.Dispose();
             Application.AddMessageFilter(new InputFilter(this));
 
             this.Shown += (s, e) => logIn();
