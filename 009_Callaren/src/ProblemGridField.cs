@@ -671,7 +671,7 @@ namespace Callaren
                      Rows[e.RowIndex].Cells["Type"].Value = SelectableItem.problemType[SelectableObject.getIndexFromData(SelectableItem.problemType, "Problem")];
                   }
                }
-               if(string.IsNullOrEmpty((string)cellStatus.Value))
+               if(string.IsNullOrEmpty(cellStatus.Value as string))
                   cellStatus.Value = SelectableItem.problemStatus[0];
             }
          }
