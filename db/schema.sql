@@ -423,7 +423,7 @@ CREATE TABLE IF NOT EXISTS `contorders` (
   `reorderdate` DATETIME,
   `last_updated` DATETIME,
   `createdt` DATE,
-  `cldeleted` TINYINT(1),
+  `cldeleted` TINYINT(1) NOT NULL DEFAULT 0,
   `dispensed_date` DATETIME,
   PRIMARY KEY (`orderid`)
 );
