@@ -15,7 +15,8 @@ namespace Crystal.Tests
     // 044/003 Billing: an invoice printed in its location's custom layout, as the Billing tab's Print does in Custom
     // View (billPage.print: billPage_print.PrintPage on a PrintDocument): the layout's paint objects
     // (InvPaintObjCollection), the diagnosis block (printStatic.printDiagCodes2) and the charge table
-    // (printStatic.print_Trans2), which goes on over a second page. Mono prints only to an installed printer, so the
+    // (printStatic.print_Trans2), which goes on over a second page, with the CPT codes and the past-due box's ageing
+    // (repPage_pd.getVals from the rows' running totals). Mono prints only to an installed printer, so the
     // document's pages are drawn on bitmaps, a page a PrintPage call, as a print controller draws them.
     public class InvoicePrintTests
     {
@@ -66,6 +67,7 @@ namespace Crystal.Tests
             {
                 Trans charge = new Trans(0, 0, 1500, 0, 0, "V2020", 0, "", 0);
                 charge.Description = "Frame " + i;
+                charge.Code = "V2020";
                 inv.addRow(charge);
             }
             inv.invoice = admin.createInvs(inv);
@@ -80,6 +82,13 @@ namespace Crystal.Tests
                     Assert.True(page.RdoViewCustom.Enabled);
                     Assert.Equal(49, page.all.Count);
                     page.RdoViewCustom.Checked = true;
+                    // The layout's running totals (INS TOT, PAT TOT) and the ageing tags read columns 12 and 13 of
+                    // the rows: the 40 charges leave 600.00 to the patient, all of it 0-30 days old.
+                    Assert.Equal("600.00", page.trans[39][13]);
+                    Assert.Equal("0.00", page.trans[39][12]);
+                    AuditLog_RecordAction.AddWrapper w;
+                    string[] past0 = page.getVals(admin.getInvoiceView(locid), out w).SelectMany(v => v).First(v => v[1] == "<Past0>");
+                    Assert.Equal("600.00", past0[2]);
 
                     billPage_print bp = new billPage_print(admin, page);
                     PrintDocument pd = new PrintDocument();
@@ -95,6 +104,9 @@ namespace Crystal.Tests
                     Assert.True(inked(pages[0], new Rectangle(253, 159, 60, 9)));
                     Assert.Equal(Color.LightGray.ToArgb(), pages[0].GetPixel(20, 212).ToArgb());
                     Assert.True(inked(pages[0], new Rectangle(74, 880, 120, 16)));
+                    // The CPT code column of the first row, and the past-due box's 0-30 cell.
+                    Assert.True(inked(pages[0], new Rectangle(12, 240, 54, 16)));
+                    Assert.True(inked(pages[0], new Rectangle(95, 951, 57, 15)));
                     Assert.Equal(Color.LightGray.ToArgb(), pages[1].GetPixel(20, 122).ToArgb());
                     Assert.True(inked(pages[1], new Rectangle(74, 150, 120, 16)));
                     Assert.True(inked(pages[1], new Rectangle(74, 270, 120, 16)));

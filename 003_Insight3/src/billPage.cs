@@ -29,7 +29,7 @@ namespace Insight3
         public Company c;
         /// <summary>The location's invoice layout for the custom view; null when it has none.</summary>
         public normeto.opti.printing.InvPaintObjCollection all;
-        /// <summary>The invoice rows in the layout's columns (Invoice.getRow2).</summary>
+        /// <summary>The invoice rows in the layout's columns (Invoice.getRow2, running totals in 12 and 13).</summary>
         public string[][] trans = new string[0][];
         public bool preview;
         public bool quote;
@@ -197,12 +197,30 @@ namespace Insight3
                 }
                 rows2.AddRange(inv.getRow2(i, c.hideFrameUPC, c.use0212));
             }
-            trans = rows2.ToArray();
+            trans = setRunningTotals(rows2.ToArray());
             TxtOldPatBalance.Text = NORMETOAdmin.displayMoney(Invoice.getPatBalance(inv), false);
             TxtOldInsBalance.Text = NORMETOAdmin.displayMoney(Invoice.getInsBalance(inv), false);
             all = loadLayout(getOldLocationID());
             RdoViewCustom.Enabled = all != null;
             if (all == null && RdoViewCustom.Checked) RdoViewRow.Checked = true;
+        }
+
+        /// <summary>
+        /// Fills columns 12 and 13 of the rows (left empty by getRow2) with the running insurance
+        /// and patient totals of columns 8 and 10, VOID rows left out: the layout's INS TOT and PAT
+        /// TOT columns (printStatic.print_Trans2) and the totals and ageing tags (repPage_pd.getVals,
+        /// getPast: &lt;Past0&gt; ...) read them there.
+        /// </summary>
+        public static string[][] setRunningTotals(string[][] rows)
+        {
+            long ins = 0, pat = 0;
+            foreach (string[] r in rows)
+            {
+                if (r[2] != null && !r[2].StartsWith("VOID")) { ins += NORMETOAdmin.getMoneyValue(r[8]); pat += NORMETOAdmin.getMoneyValue(r[10]); }
+                r[12] = NORMETOAdmin.displayMoney(ins, false);
+                r[13] = NORMETOAdmin.displayMoney(pat, false);
+            }
+            return rows;
         }
 
         /// <summary>The location's invoice layout (system file 8, or 10 + locid); null when none is stored.</summary>

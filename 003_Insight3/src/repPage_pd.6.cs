@@ -351,7 +351,7 @@ namespace Insight3
                 for (int r = 0; r < invs[i].get_Count(); r++)
                     rows.AddRange(invs[i].getRow2(r, compStatic.hideFrameUPC, compStatic.use0212));
             }
-            trans = rows.ToArray();
+            trans = billPage.setRunningTotals(rows.ToArray());
             return true;
         }
 
