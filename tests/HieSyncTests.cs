@@ -93,10 +93,10 @@ namespace Crystal.Tests
                 var pass = new HL7Sync.Task.TaskData(HL7Sync.Task.syncData, null, false, HL7Sync.Task.TaskData.TaskType.SyncAll, null,
                     null, null, null, null, null, null, null, HL7PromptBundle.getPromptBundle(HL7Sync.Task.TaskData.TaskType.SyncAll),
                     hl7Sync, null, null, false, true, false, false);
-                // The station's "always sync" setting lets the pass take rows changed within the last hour (reset after).
-                IniSettings.SetIniValue(IniSettings.Settings.HL7_Incomplete_AlwaysSync, true);
+                // The service in its debug mode takes rows changed within the last hour (reset after).
+                RensaFen.getAppInfo().Hl7SyncDebug = true;
                 try { new HL7ServiceSync(pass).sync2(HL7ServiceSync.Mode.SyncIncomplete); }
-                finally { IniSettings.SetIniValue(IniSettings.Settings.HL7_Incomplete_AlwaysSync, false); }
+                finally { RensaFen.getAppInfo().Hl7SyncDebug = false; }
                 Assert.True(admin.hl7ServiceActionSelect(RensaFen.DatabaseLocation.Local, true, true, null, saCrit, true, out queued));
                 HL7ServiceAction built = Assert.Single(queued);
                 Assert.True(built.complete, pass.errorTracker?.ErrorMsg);

@@ -220,7 +220,7 @@ namespace normeto.libs
             if (!(promptColl.patWInfo != null && promptColl.patWInfo.mcDiagListCont.NotNullOrEmpty() && promptColl.patWInfo.medCompListCont.NotNullOrEmpty())) return;
 
             NORMETOObjectListContainer_Sub<MedComp> medCompListContTempSub = promptColl.patWInfo.medCompListCont.getSubForComparer(MedComp.CompareCustom1());
-            if (!medCompListContTempSub.NotNullOrEmpty()) return;
+            if (!NORMETOObjectListContainer_Base<MedComp>.NotNullOrEmpty(medCompListContTempSub)) return;
 
             MedComp compareMedComp = new MedComp();
             compareMedComp.startDateTime = date;

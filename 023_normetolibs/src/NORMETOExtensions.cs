@@ -22,11 +22,6 @@ namespace normeto.libs
             return collection != null && collection.Count > 0;
         }
 
-        public static bool NotNullOrEmpty<T>(this NORMETOObjectListContainer_Base<T> container) where T : NORMETOObject, new()
-        {
-            return NORMETOObjectListContainer_Base<T>.NotNullOrEmpty(container);
-        }
-
         public static bool NotNullOrEmpty<T>(this T[] arr)
         {
             return NORMETOArray.NotNullOrEmpty(arr);

@@ -130,10 +130,10 @@ namespace normeto.libs
 
 
         /// <summary>
-        /// instance forms of getList, getCount and getItemAtIndex for this container (NotNullOrEmpty is an extension
-        /// in NORMETOExtensions, so that it also answers for a null container)
+        /// instance forms of getList, NotNullOrEmpty, getCount and getItemAtIndex for this container
         /// </summary>
         public List<T> getList() { return NORMETOObjectListContainer_Base<T>.getList(this); }
+        public bool NotNullOrEmpty() { return NORMETOObjectListContainer_Base<T>.NotNullOrEmpty(this); }
         public int getCount() { return NORMETOObjectListContainer_Base<T>.getCount(this); }
         public T getItemAtIndex(int index) { return NORMETOObjectListContainer_Base<T>.getItemAtIndex(this, index); }
 
