@@ -84,6 +84,7 @@ namespace Insight3
                 finally { this.Cursor = Cursors.Default; }
             }
             pagePanel.Controls.Clear();
+            pages[index].Dock = DockStyle.Fill;
             pagePanel.Controls.Add(pages[index]);
         }
 

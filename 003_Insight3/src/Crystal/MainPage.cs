@@ -115,12 +115,19 @@ namespace Crystal
             admin.currentEmp = emp;
             statusBar.setStatusLabelText(emp.ToString());
             for (int i = 0; i < tabNames.Length; i++)
-                if (!emp.master_admin && i != ADMIN && Array.IndexOf(emp.getTabs(), i) < 0)
+                if (!mayOpen(i))
                     tabControl1.TabPages[i].Enabled = false;
             timeClockUserNotification.show(UserStatus.LoggedIn, emp);
             startAutoLogOff(null, null);
             tabControl1_SelectedIndexChanged(null, null);
             return true;
+        }
+
+        /// <summary>Whether the signed-in employee's rights give him the tab.</summary>
+        private bool mayOpen(int index)
+        {
+            Employee emp = admin.currentEmp;
+            return emp != null && (emp.master_admin || index == ADMIN || Array.IndexOf(emp.getTabs(), index) >= 0);
         }
 
         /// <summary>
@@ -293,7 +300,7 @@ namespace Crystal
         {
             if (e == null || admin.currentEmp == null) return false;
             int index = getTab(e.type);
-            if (!tabControl1.TabPages[index].Enabled) return false;
+            if (!mayOpen(index)) return false;
             if (e.acctid != acctid || e.invoiceid != invoiceid || e.date != date)
             {
                 foreach (int i in new int[] { PATIENTS, BILLING, RECORDS })

@@ -264,7 +264,7 @@ namespace normeto.opti.utilities
             DrawListViewItemEventArgs e)
         {
             // Alternating row colors
-            if (!e.Item.Font.Bold && e.Item.BackColor == Color.White)
+            if (!e.Item.Font.Bold && e.Item.BackColor == Color.White && lvColors[e.ItemIndex % lvColors.Length] != Color.White)
                 e.Item.BackColor = lvColors[e.ItemIndex % lvColors.Length];
 
 
