@@ -1598,6 +1598,7 @@ namespace Callaren
             // splitContainer1
             // 
             this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.Size = new System.Drawing.Size(745, 502);
             this.splitContainer1.Orientation = System.Windows.Forms.Orientation.Horizontal;
             this.splitContainer1.SplitterDistance = 370;
             this.splitContainer1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
@@ -2058,10 +2059,11 @@ namespace Callaren
                 ea.Handled = true;
 
 
-                // Escape hides the form instead of closing it.
+                // Escape ends a dialog (Cancel) and hides the form.
                 if (ea.KeyCode.Equals(Keys.Escape))
                 {
                     search_text.Focus();
+                    DialogResult = DialogResult.Cancel;
                     Visible = false;
                 }
                 else if (ea.KeyCode.Equals(Keys.Down))

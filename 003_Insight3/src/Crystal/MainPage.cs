@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Callaren;
@@ -30,6 +31,8 @@ namespace Crystal
         private TabControl tabControl1;
         private MainPageStatusBar statusBar;
         private mainPage_win[] pages = new mainPage_win[tabNames.Length];
+        /// <summary>The top menus each page added when it was built: shown only with its tab.</summary>
+        private Dictionary<mainPage_win, List<MenuItem>> pageMenus = new Dictionary<mainPage_win, List<MenuItem>>();
         /// <summary>The patient the Patients, Billing and Records pages show; 0 for none.</summary>
         private int acctid;
         private int invoiceid;
@@ -117,10 +120,17 @@ namespace Crystal
             for (int i = 0; i < tabNames.Length; i++)
                 if (!mayOpen(i))
                     tabControl1.TabPages[i].Enabled = false;
-            timeClockUserNotification.show(UserStatus.LoggedIn, emp);
+            showTimeClock(UserStatus.LoggedIn, emp);
             startAutoLogOff(null, null);
             tabControl1_SelectedIndexChanged(null, null);
             return true;
+        }
+
+        /// <summary>The time-clock prompt, when the office uses the time clock and the employee has not turned it off.</summary>
+        private void showTimeClock(UserStatus status, Employee emp)
+        {
+            if (emp != null && admin.getComp().enableTimeClock && !emp.disableTimeClockNotification)
+                timeClockUserNotification.show(status, emp);
         }
 
         /// <summary>Whether the signed-in employee's rights give him the tab.</summary>
@@ -161,11 +171,16 @@ namespace Crystal
             for (int i = 0; i < pages.Length; i++)
                 closePage(i);
             Employee emp = admin.currentEmp;
-            timeClockUserNotification.show(UserStatus.LoggedOut, emp);
+            showTimeClock(UserStatus.LoggedOut, emp);
             admin.currentEmp = null;
             if (auto && admin.getComp().turnOffOnAutoLogout) { this.Close(); return; }
             foreach (TabPage tp in tabControl1.TabPages) tp.Enabled = true;
-            logIn();
+            // The next log-in waits until the leaving employee has closed his clock-out prompt.
+            Form tc = Application.OpenForms["timeClockUserNotification"];
+            if (tc == null || !tc.Visible) { logIn(); return; }
+            EventHandler next = null;
+            next = (s, e) => { if (tc.Visible) return; tc.VisibleChanged -= next; BeginInvoke(new Func<bool>(logIn)); };
+            tc.VisibleChanged += next;
         }
 
         private void logOff_Click(object sender, EventArgs e)
@@ -233,16 +248,20 @@ namespace Crystal
 
         private void tabControl1_Selecting(object sender, TabControlCancelEventArgs e)
         {
-            if (admin.currentEmp == null || (e.TabPage != null && !e.TabPage.Enabled)) e.Cancel = true;
+            if (admin.currentEmp == null || (e.TabPage != null && !mayOpen(e.TabPageIndex))) e.Cancel = true;
         }
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
         {
             int index = tabControl1.SelectedIndex;
             if (index < 0 || admin.currentEmp == null) return;
+            foreach (KeyValuePair<mainPage_win, List<MenuItem>> pm in pageMenus)
+                foreach (MenuItem mi in pm.Value) mi.Visible = pm.Key == pages[index];
             if (pages[index] == null || pages[index].IsDisposed)
             {
                 this.Cursor = Cursors.WaitCursor;
+                List<MenuItem> menus = new List<MenuItem>();
+                foreach (MenuItem mi in Menu.MenuItems) menus.Add(mi);
                 try { pages[index] = createPage(index); }
                 catch (Exception ex)
                 {
@@ -251,6 +270,8 @@ namespace Crystal
                 }
                 finally { this.Cursor = Cursors.Default; }
                 if (pages[index] == null) return;
+                pageMenus[pages[index]] = new List<MenuItem>();
+                foreach (MenuItem mi in Menu.MenuItems) if (!menus.Contains(mi)) pageMenus[pages[index]].Add(mi);
                 pages[index].Dock = DockStyle.Fill;
                 tabControl1.TabPages[index].Controls.Add(pages[index]);
             }
@@ -269,6 +290,7 @@ namespace Crystal
             }
             tabControl1.TabPages[index].Controls.Remove(page);
             page.Dispose();
+            pageMenus.Remove(page);
             pages[index] = null;
             if (mainPage_win.current == page) mainPage_win.current = null;
             return true;
@@ -373,8 +395,7 @@ namespace Crystal
         {
             for (int i = 0; i < pages.Length; i++)
                 if (!closePage(i)) { e.Cancel = true; return; }
-            if (admin.currentEmp != null)
-                timeClockUserNotification.show(UserStatus.LoggedOut, admin.currentEmp);
+            showTimeClock(UserStatus.LoggedOut, admin.currentEmp);
             base.OnFormClosing(e);
         }
     }

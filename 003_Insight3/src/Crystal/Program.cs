@@ -19,6 +19,13 @@ namespace Crystal
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             NORMETOAdmin admin = NORMETOAdmin.Admin;
+            // A database that refuses the log-in leaves no admin (DataBean throws for its caller to retry).
+            while (admin == null)
+            {
+                if (DialogResult.Cancel.Equals(Logger.MessageBoxShow("Unable to Access Database...", "Verify Internet Connection and DataBase are active", MessageBoxButtons.RetryCancel)))
+                    Environment.Exit(0);
+                admin = NORMETOAdmin.Admin;
+            }
             Application.Run(new MainPage(admin));
         }
     }
