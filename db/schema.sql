@@ -1290,10 +1290,10 @@ CREATE TABLE IF NOT EXISTS `icdmap` (
 );
 
 CREATE TABLE IF NOT EXISTS `ini_files` (
+  `fid` INT NOT NULL AUTO_INCREMENT,
   `version` INT,
   `datet` DATETIME,
   `data` LONGBLOB,
-  `fid` INT NOT NULL AUTO_INCREMENT,
   PRIMARY KEY (`fid`)
 );
 
@@ -1936,7 +1936,7 @@ CREATE TABLE IF NOT EXISTS `patients` (
   `created_datetime` DATETIME,
   `is_test_patient` TINYINT(1),
   PRIMARY KEY (`acctid`)
-);
+) AUTO_INCREMENT=11;
 
 CREATE TABLE IF NOT EXISTS `post_letter` (
   `xml` TEXT,
@@ -2592,10 +2592,136 @@ CREATE TABLE IF NOT EXISTS `vspef_auths` (
   `data` LONGTEXT
 );
 
+CREATE TABLE IF NOT EXISTS `vspef_cl_manu` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_cl_material` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_cl_modality` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_cl_reason` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_cl_service` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
 CREATE TABLE IF NOT EXISTS `vspef_eligibility` (
   `acctid` INT,
   `datetime` DATETIME,
   `memberid` VARCHAR(255),
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lens_ar` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lens_glass` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lens_mirror` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lens_scratch` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lens_tint` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lens_tintsample` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lens_tinttype` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lens_uv` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lensbevel` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lensedge` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lenses` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lensmaterial` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
+  `data` LONGTEXT
+);
+
+CREATE TABLE IF NOT EXISTS `vspef_lensvision` (
+  `code` VARCHAR(255),
+  `name` VARCHAR(255),
+  `downloaded` DATETIME,
   `data` LONGTEXT
 );
 

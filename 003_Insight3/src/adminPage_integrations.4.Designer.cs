@@ -626,6 +626,8 @@ namespace Insight3
 			this.tabControl6 = new TabControl();
 			this.tabPage9 = new TabPage();
 			this.tabPage13 = new TabPage();
+			this.checkedListBox1 = new CheckedListBox();
+			this.checkedListBox2 = new CheckedListBox();
 			this.button59 = new Button();
 			this.SRFID_Pass = new NORMETOTextBox();
 			this.label28 = new System.Windows.Forms.Label();

@@ -170,7 +170,7 @@ namespace Insight3 {
         ogpCity.Text = ogps.city;
         ogpState.Text = ogps.state;
         ogpZip.Text = ogps.zip;
-        ogpPhone.Text = ogps.phone;
+        ogpPhone.Text = ogps.phone ?? "";
         ogpActive.Checked = ogps.active;
         ogInactive.Checked = !ogps.active;
         ogpShipTo.Text = ogps.ponum;
@@ -553,7 +553,7 @@ namespace Insight3 {
       abb_city.Text = abbs.city;
       abb_state.Text = abbs.state;
       abb_zipcode.Text = abbs.zip;
-      abb_phone.Text = abbs.phone;
+      abb_phone.Text = abbs.phone ?? "";
       abb_ponum.Text = abbs.ponum;
       abb_shipto.Text = abbs.password;
       abbActive.Checked = abbs.active;
@@ -570,7 +570,7 @@ namespace Insight3 {
       ogpCity.Text = ogps.city;
       ogpState.Text = ogps.state;
       ogpZip.Text = ogps.zip;
-      ogpPhone.Text = ogps.phone;
+      ogpPhone.Text = ogps.phone ?? "";
       ogpActive.Checked = ogps.active;
       ogpShipTo.Text = ogps.ponum;
 
@@ -588,7 +588,7 @@ namespace Insight3 {
       wisCity.Text = abbs.city;
       wisState.Text = abbs.state;
       wisZip.Text = abbs.zip;
-      wisPhone.Text = abbs.phone;
+      wisPhone.Text = abbs.phone ?? "";
       wisPass.Text = abbs.password;
       wisActive.Checked = abbs.active;
       wisEmail.Text = abbs.email;
@@ -607,7 +607,7 @@ namespace Insight3 {
       edr_state.Text = edrs.state;
       edr_zip.Text = edrs.zip;
       edr_po_grp.Text = edrs.ponum;
-      edr_phone.Text = edrs.phone;
+      edr_phone.Text = edrs.phone ?? "";
       edrActive.Checked = edrs.active;
       edrInactive.Checked = !edrs.active;
 
@@ -623,7 +623,7 @@ namespace Insight3 {
       clxCity.Text = clxs.city;
       clxState.Text = clxs.state;
       clxZip.Text = clxs.zip;
-      clxPhone.Text = clxs.phone;
+      clxPhone.Text = clxs.phone ?? "";
       clxPassword.Text = clxs.password;
       clxActive.Checked = clxs.active;
       clxEmail.Text = clxs.email;

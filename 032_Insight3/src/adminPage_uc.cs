@@ -3202,6 +3202,7 @@ namespace Insight3
             // Walks the release table in array order. Each inner array becomes one group, so the
             // group order on screen matches the table. For example, release[0] is {"5.2.5", two
             // entries}, which gives the first group, "Release 5.2.5", with two rows.
+            listView2.BeginUpdate();
             for (int j = 0; j < release.Length; j++) {
                 // The header text is "Release " plus element 0, for example "Release 4.2.14z".
                 // Groups are only drawn when listView2 shows groups in a view that supports them
@@ -3246,6 +3247,7 @@ namespace Insight3
                     listView2.Items.Add(item);
                 }
             }            
+            listView2.EndUpdate();
 
             // This reads through the static NORMETOAdmin.Admin rather than the admin parameter,
             // and fetches the settings again instead of reusing ralnedor. The licence check therefore

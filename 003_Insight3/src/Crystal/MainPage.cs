@@ -110,7 +110,7 @@ namespace Crystal
                 admin.updateEmpLastLoginDateTime(emp.empid);
             }
             else
-                emp = new Employee(1, comp.regEmp, true);
+                emp = new Employee(0, comp.regEmp, true);
 
             admin.currentEmp = emp;
             statusBar.setStatusLabelText(emp.ToString());
