@@ -1321,7 +1321,7 @@ CREATE TABLE IF NOT EXISTS `insurance` (
   `hie_int_reference_list` TEXT,
   `ecl_imw_ins_comp_id` TEXT,
   `mi7_ins_comp_id` TEXT,
-  `insdeleted` TINYINT(1),
+  `insdeleted` TINYINT(1) NOT NULL DEFAULT 0,
   `ecl_imw_ins_plan_id` TEXT,
   `mi7_ins_plan_id` TEXT,
   PRIMARY KEY (`insid`)
@@ -1852,6 +1852,30 @@ CREATE TABLE IF NOT EXISTS `pat_markets` (
   `controlType` INT,
   `value` TEXT,
   PRIMARY KEY (`id`)
+);
+
+CREATE TABLE IF NOT EXISTS `pat_photo_data` (
+  `fid` INT NOT NULL DEFAULT 0,
+  `data` LONGBLOB,
+  PRIMARY KEY (`fid`)
+);
+
+CREATE TABLE IF NOT EXISTS `pat_photo_info` (
+  `fid` INT NOT NULL AUTO_INCREMENT,
+  `acctid` INT,
+  `locid` INT,
+  `empid` INT,
+  `misc` INT,
+  `tbl` INT,
+  `date` DATETIME,
+  `file_type` VARCHAR(255),
+  `filename` VARCHAR(255),
+  `description` TEXT,
+  `storelocation` INT,
+  `location` TEXT,
+  `ident_pat_edu_rsrc` TINYINT(1),
+  `ident_pat_edu_rsrc_datetime` DATETIME,
+  PRIMARY KEY (`fid`)
 );
 
 CREATE TABLE IF NOT EXISTS `pat_photos` (

@@ -41,6 +41,7 @@ namespace Insight3
             public string shown;
         }
         private List<Fld> flds = new List<Fld>();
+        private Patient checkCopy;
 
         public patPage(Form _f, NORMETOAdmin _admin, int _acctid) : base(_admin, _f as MenuHolder)
         {
@@ -208,7 +209,7 @@ namespace Insight3
                 refBtn.Text = "Referrals";
                 refBtn.Click += (s, e) => new patPage_referral(admin, acctid, patient.getInsuranceId(slot), patient.getInsurancePlanId(slot)).ShowDialog();
                 int ty = 5;
-                insField(tp, "Company", ins, 0, ref ty, p => insName(p.getInsuranceId(slot)), (p, v) => p.setPatientInsValue(Patient.ifields.insid, slot, insId(v)));
+                insField(tp, "Company", ins, 0, ref ty, p => insName(p.getInsuranceId(slot)), (p, v) => p.setPatientInsValue(Patient.ifields.insid, slot, insId(v, p != checkCopy)));
                 insField(tp, "Member ID", id, 0, ref ty, p => p.getPatientInsValue(Patient.ifields.patient_id, slot), (p, v) => p.setPatientInsValue(Patient.ifields.patient_id, slot, v));
                 ty = 5;
                 insField(tp, "Group", grp, 1, ref ty, p => p.getPatientInsValue(Patient.ifields.policy_group, slot), (p, v) => p.setPatientInsValue(Patient.ifields.policy_group, slot, v));
@@ -272,16 +273,20 @@ namespace Insight3
             return "";
         }
 
-        /// <summary>The id of the company named; a name no company has is made a new company (createIns).</summary>
-        private string insId(string name)
+        /// <summary>
+        /// The id of the company named; a name no company has is made a new company (createIns),
+        /// except for the copy the required-fields check reads, which keeps the name.
+        /// </summary>
+        private string insId(string name, bool create)
         {
             if (string.IsNullOrEmpty(name)) return "0";
             foreach (Insurance i in insurances ?? new Insurance[0])
                 if (i.ToString() == name) return i.insid.ToString();
+            if (!create) return name;
             Insurance ins = new Insurance(0, null);
             ins.Name = name;
             if (admin.createIns(ins) <= 0) return "0";
-            insurances = admin.getInsurances();
+            insurances = new List<Insurance>(insurances ?? new Insurance[0]) { ins }.ToArray();
             return ins.insid.ToString();
         }
 
@@ -313,9 +318,10 @@ namespace Insight3
         }
 
         /// <summary>A copy of the stored patient with the values of the page's fields.</summary>
-        public Patient getEdited()
+        public Patient getEdited(bool check)
         {
             Patient p = patient.Clone();
+            if (check) checkCopy = p;
             foreach (Fld f in flds)
             {
                 string v = value(f.c);
@@ -328,7 +334,7 @@ namespace Insight3
         public override bool checkReadyToSave()
         {
             if (patient == null) return true;
-            PatientValidationResult r = new PatientValidator(NORMETOAdmin.getPatientDefaults(true)).Validate(getEdited());
+            PatientValidationResult r = new PatientValidator(NORMETOAdmin.getPatientDefaults(true)).Validate(getEdited(true));
             if (!r.IsValid) CustomMessageBox.ShowBox("Required Fields", r.ErrorContent.ToString(), true);
             return r.IsValid;
         }
@@ -336,7 +342,7 @@ namespace Insight3
         public override bool save()
         {
             if (patient == null) return true;
-            Patient p = getEdited();
+            Patient p = getEdited(false);
             if (Patient.Equals(p, patient)) return true;
             if (!admin.updatePatient(p, patient)) return false;
             reload();

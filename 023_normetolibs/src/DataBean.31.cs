@@ -454,8 +454,7 @@ namespace normeto.libs
                 newPT.patient_suffix = pat.patient_suffix;
                 newPT.patient_title = pat.patient_title;
                 newPT.patient_home_phone = pat.patient_home_phone;
-                newPT.patient_work_phone = pat.patient_work_phone.TrimEnd(); //I know this is not right...but the string should be converted to nullable..worked in the old world b/c the default
-                //for strings are null in the patient cstr, and in xml.cs the getElementValueString returns a string, not a nullable string...
+                newPT.patient_work_phone = pat.patient_work_phone?.TrimEnd();
                 newPT.patient_nickname = pat.patient_nickname;
                 newPT.ssn = pat.ssn;
                 newPT.birthday = pat.birthday;
