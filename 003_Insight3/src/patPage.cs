@@ -318,7 +318,7 @@ namespace Insight3
         }
 
         /// <summary>A copy of the stored patient with the values of the page's fields.</summary>
-        public Patient getEdited(bool check)
+        private Patient getEdited(bool check)
         {
             Patient p = patient.Clone();
             if (check) checkCopy = p;
