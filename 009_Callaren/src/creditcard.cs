@@ -43,7 +43,7 @@ namespace Callaren {
             normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
-        private USAePayAPI.USAePay p = null;
+        private USAePayAPI.USAePay p = new USAePayAPI.USAePay();
         private System.ComponentModel.IContainer components = null;
 
         public creditcard() {

@@ -75,6 +75,14 @@ namespace Insurance837
 			return isa;
 		}
 
+		/// <summary>
+		/// IEA02 repeats ISA13, zero-padded as above.
+		/// </summary>
+		protected override string[] InterchangeControlTrailer(string control)
+		{
+			return new string[] { "IEA", "1", zeropad(notNull(control), 9) };
+		}
+
 		protected override string[] FunctionalGroupHeader(string control, string sender, string receiver)
 		{
 			string[] gs = base.FunctionalGroupHeader(control, sender, receiver);
