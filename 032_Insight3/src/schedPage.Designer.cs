@@ -104,7 +104,6 @@ namespace Insight3
             this.tabPage3 = new TabPage();
             this.tabPage4 = new TabPage();
             this.tempButt = new System.Windows.Forms.Button();
-            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.unConButt = new System.Windows.Forms.Button();
             this.weeklyDatePicker = new DateTimePicker();
             this.yearOutButt = new System.Windows.Forms.Button();
@@ -426,6 +425,17 @@ namespace Insight3
             this.dispApptType.CheckedChanged += this.dispApptType_CheckedChanged;
             this.empWeeklyComboBox.SelectedIndexChanged += this.empWeeklyComboBox_SelectedIndexChanged;
             this.linkLabel1.LinkClicked += this.linkLabel1_LinkClicked;
+            // The grids' right-click menus: a new appointment at the clicked slot (the day and week menus
+            // add menuItem2 after the slot's appointments), the week's day, and the month cell's day or week.
+            this.menuItem2.Text = "New Appointment";
+            this.menuItem2.Click += this.avail_Click;
+            this.menuItem5.Text = "View Day";
+            this.menuItem5.Click += this.showDailyFromWeekly;
+            this.menuItem1.Text = "New Appointment";
+            this.menuItem1.Click += this.avail_Click;
+            this.menuItem10.Text = "View Day";
+            this.menuItem9.Text = "View Week";
+            this.cm_monthly_avail.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.menuItem1, this.menuItem10, this.menuItem9 });
             this.menuItem10.Click += this.menuItem10_Click;
             this.menuItem9.Click += this.menuItem9_Click;
             this.empMonthlyComboBox.SelectedIndexChanged += this.empMonthlyComboBox_SelectedIndexChanged;

@@ -150,7 +150,9 @@ namespace Insight3 {
             InitializeComponent();
             CrystalGUI.updateGUIcolors((Control)this);
 
-            patientTB.Text = getFirstLine(template.notes);
+            AuditLog_RecordAction.AddWrapper alAddWrap = null;
+            Patient pat = template.acctid > 0 ? admin.getPatient(template.acctid, out alAddWrap) : null;
+            patientTB.Text = pat != null ? pat.getName(out alAddWrap) : getFirstLine(template.notes);
             durationTB.Text = template.duration.ToString();
             startRecurrenceDatePicker.Value = template.date.GetValueOrDefault();
 

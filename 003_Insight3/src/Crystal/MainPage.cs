@@ -224,7 +224,7 @@ namespace Crystal
                 () => acctid > 0 ? new billPage(admin, this, acctid, null, false) : null,
                 () => new remPage(admin, this),
                 () => new schedPage(admin, this, this, date),
-                () => null,
+                () => new invPage(admin, this),
                 () => new repPage(admin, this),
                 () => acctid > 0 ? new recPage(this, this, admin, acctid, date) : null,
                 () => new adminPage(admin, this) };
@@ -306,7 +306,7 @@ namespace Crystal
                 foreach (int i in new int[] { PATIENTS, BILLING, RECORDS })
                     if (!closePage(i)) return false;
                 if (index == SCHEDULE && !closePage(SCHEDULE)) return false;
-                if (e.acctid > 0) acctid = e.acctid;
+                if (e.acctid > 0) Utilities.current_acctid = acctid = e.acctid;
                 invoiceid = e.invoiceid;
                 date = e.date;
             }
