@@ -1674,7 +1674,7 @@ CREATE TABLE IF NOT EXISTS `med_images` (
 );
 
 CREATE TABLE IF NOT EXISTS `misc_inv` (
-  `cniframeid` INT,
+  `cniframeid` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `upc` TEXT,
   `quantity` INT,
   `xml` TEXT,
