@@ -385,7 +385,17 @@ namespace Insight3
 						pageOptionMI.MenuItems.Add(F9insideMI);
 					}
 					if (mh != null && mh is Control && !(mh as Control).IsDisposed && !(mh as Control).Disposing)
+					{
 						(mh as IMenuHolder).AddMenuItem(EHR_SettingsMI);
+						// The page's own items in the main window's menus, removed again when the page closes.
+						ppsMI = new MenuItem("Pages Per Sheet", new MenuItem[] { ppsOneMI = new MenuItem("1", ppsMI_Click), ppsTwoMI = new MenuItem("2", ppsMI_Click), ppsFourMI = new MenuItem("4", ppsMI_Click) });
+						ppsMI_Click(null, null);
+						jumpToFieldMI = new MenuItem("Jump to Field", jumpToFieldMI_Click);
+						uploadSocCcdMI = new MenuItem("Upload Summary of Care CCD", uploadSocCcdMI_Click);
+						mh.FindMenuItem(new List<String>(new String[] { "File", "Print Options" }))?.MenuItems.Add(ppsMI);
+						mh.FindMenuItem(new List<String>(new String[] { "Support" }))?.MenuItems.Add(jumpToFieldMI);
+						mh.FindMenuItem(new List<String>(new String[] { "Import / Export" }))?.MenuItems.Add(uploadSocCcdMI);
+					}
 				}
 			}
 			var coolDoc = admin.getCoolDoc(admin.getCurrentEmpid());
@@ -439,6 +449,14 @@ namespace Insight3
 			string[] comArr = new string[3] { "", "CP", "EyeCareLive - Get PDF" };
 			runButtonCommands(comArr);
 
+		}
+
+		/// <summary>Sets the printing pages per sheet to the item chosen (none: as stored) and checks it.</summary>
+		void ppsMI_Click(object sender, EventArgs e)
+		{
+			if (sender is MenuItem) normeto.libs.IniSettings.SetIniValue(normeto.libs.IniSettings.Settings.Printer_Pages_Per_Sheet, ((MenuItem)sender).Text);
+			int pps = normeto.libs.NORMETOAdmin.getPrintingPagesPerSheet();
+			ppsOneMI.Checked = pps == 1; ppsTwoMI.Checked = pps == 2; ppsFourMI.Checked = pps == 4;
 		}
 
 		void F9insideMI_Click(object sender, EventArgs e)

@@ -389,7 +389,7 @@ namespace normeto.libs {
 				"last_paid, last_frame, last_cl, last_update_date_hl7, last_update_type_hl7, last_update_mergedacct_hl7, deathIndicator, deathDateTime, hl7OptinIndicator, hl7OptinDateTime, "+
 				"patient_birth_time, is_test_patient, last_modified_online_forms_history";
 			if (EyecareLeadersSystem.SystemProp.IntegrationActiveForCurrentUser.Value)
-				PATIENT_ALL_FIELDS+=", melvodex_hl7_patient_id";
+				PATIENT_ALL_FIELDS+=", eyecare_leaders_hl7_patient_id";
 			// Each column name is preceded by exactly one space and contains none, so replacing
 			// spaces prefixes every column: with "p" the list starts "p.acctid,p.family_id".
 			if (abbrev!=null && !String.Equals(abbrev,""))
@@ -628,7 +628,7 @@ namespace normeto.libs {
 			}
 			var query=new StringBuilder("select acctid, family_id, patient_title,patient_last_name,patient_first_name,patient_middle_name,patient_suffix,birthday,ssn,patient_nickname,patient_home_phone,active,0,patient_address1,eppointid, balance,ins_balance,last_exam,locid");
 			if (EyecareLeadersSystem.SystemProp.IntegrationActive)
-				query.Append(",melvodex_hl7_patient_id");
+				query.Append(",eyecare_leaders_hl7_patient_id");
 			query.Append(" from patients where ")
 				.Append(actives);
 			

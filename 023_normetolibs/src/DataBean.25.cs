@@ -28,7 +28,7 @@ namespace normeto.libs
 
             StringBuilder sb = new StringBuilder("select acctid, family_id, patient_title,patient_last_name,patient_first_name,patient_middle_name,patient_suffix,birthday,ssn,patient_nickname,patient_home_phone,active,0,patient_address1,eppointid, balance,ins_balance,last_exam,locid");
             if(EyecareLeadersSystem.SystemProp.IntegrationActive)
-                sb.Append(",melvodex_hl7_patient_id");
+                sb.Append(",eyecare_leaders_hl7_patient_id");
             sb.Append(", replace(patient_last_name,' ','') as last, replace(patient_first_name,' ','') as first from patients where ");
             sb.Append(ac);
             // last

@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Callaren;
+using Callaren.DirectMail_Base_UI;
 using Callaren.StatusBar;
 using Insight3;
 using normeto.libs;
+using normeto.libs.DirectMail_Base;
 using normeto.libs.Messaging;
 using normeto.opti.utilities;
 
@@ -37,6 +41,8 @@ namespace Crystal
         private System.Windows.Forms.Timer autoLogOffTimer;
         private DateTime lastInput = DateTime.Now;
         private bool autoLogOffStopped;
+        private RALNEDORMessageCheck_TaskData messageCheck;
+        private long lastUnreadShown;
 
         public MainPage(NORMETOAdmin _admin)
         {
@@ -55,8 +61,14 @@ namespace Crystal
             fileMI.MenuItems.Add(new MenuItem("Log Off", logOff_Click));
             fileMI.MenuItems.Add(new MenuItem("Exit", close_mainWin));
             AddMenuItem(fileMI);
-            AddMenuItem(new MenuItem("Import / Export"));
-            AddMenuItem(new MenuItem("Support"));
+            AddMenuItem(new MenuItem("Import / Export", new MenuItem[] {
+                new MenuItem("Export Patients", (s, e) => new patExport(admin, acctid)),
+                new MenuItem("Import Patients", (s, e) => new patExport(admin, false)),
+                new MenuItem("Direct Mail", (s, e) => DirectMail_Base_View.show(DirectMail_Base_Message.Mode.DirectMail)),
+                new MenuItem("Kno2", (s, e) => DirectMail_Base_View.show(DirectMail_Base_Message.Mode.Kno2)) }));
+            AddMenuItem(new MenuItem("Support", new MenuItem[] {
+                new MenuItem("Messages", (s, e) => RALNEDORMessageViewer.show(RALNEDORMessageViewer.StartMode.Messages)),
+                new MenuItem("Audit Log", (s, e) => AuditLog_Viewer.show()) }));
 
             tabControl1 = new TabControl();
             tabControl1.Dock = DockStyle.Fill;
@@ -119,6 +131,7 @@ namespace Crystal
                     tabControl1.TabPages[i].Enabled = false;
             timeClockUserNotification.show(UserStatus.LoggedIn, emp);
             startAutoLogOff(null, null);
+            startMessageCheck();
             tabControl1_SelectedIndexChanged(null, null);
             return true;
         }
@@ -348,7 +361,29 @@ namespace Crystal
 
         public void messageCheckComplete(RALNEDORMessageCheck_TaskData data)
         {
-            statusBar.setStatusLabelText((admin.currentEmp != null ? admin.currentEmp.ToString() + "   " : "") + "Messages checked " + DateTime.Now.ToShortTimeString());
+            UIHelper.UIThreadInvoke(this, () => statusBar.setStatusLabelText((admin.currentEmp != null ? admin.currentEmp.ToString() + "   " : "") + "Messages checked " + DateTime.Now.ToShortTimeString()));
+            // The periodic check opens the unread mail when a message came in since the last one shown.
+            if (data != messageCheck || admin.currentEmp == null || data.mailMsgList == null || data.mailMsgList.list == null) return;
+            long newest = data.mailMsgList.list.Max(m => m.id ?? 0);
+            if (newest > lastUnreadShown && data.settings != null && data.settings.empShowUnreadNotification)
+            {
+                lastUnreadShown = newest;
+                RALNEDORMessageViewer.show(RALNEDORMessageViewer.StartMode.UnreadMessages);
+            }
+        }
+
+        /// <summary>Checks the employee's unread mail every Admin > Company mail refresh rate (seconds), unless messaging is turned off.</summary>
+        private void startMessageCheck()
+        {
+            Company comp = admin.getComp();
+            if (messageCheck != null || comp.turnOffMessaging) return;
+            messageCheck = new RALNEDORMessageCheck_TaskData(RALNEDORMessageCheck_Task.runWithDataHandler, RALNEDORMessageCheck_Task.taskCompleted,
+                RALNEDORMessageCheck_TaskData.TaskType.GetUnread, new List<RALNEDORMessageThread.ThreadType> { RALNEDORMessageThread.ThreadType.Mail });
+            messageCheck.timer_lockObj = new object();
+            messageCheck.timer = new System.Timers.Timer(Math.Max(comp.mailMsgRefreshRate, 1) * 1000) { AutoReset = false };
+            messageCheck.timer.Elapsed += (s, e) => RALNEDORMessageCheck_Task.TaskProp.runTask(messageCheck);
+            this.Disposed += (s, e) => messageCheck.timer.Dispose();
+            messageCheck.timer.Start();
         }
 
         public void close_mainWin(object sender, EventArgs e)
