@@ -82,7 +82,11 @@ using Patient = normeto.libs.Patient;
 			// Shared EHR state is reset only by the editable page that was set as main; read-only
 			// or secondary pages leave it alone.
 			if (!readOnly && wasSetToMain)
+			{
 				admin.resetEHRFiles(0, 0);
+				// The template edit mode ends with the page that entered it.
+				normeto.opti.utilities.Utilities.recPage_edit_mode = false;
+			}
 			normeto.opti.utilities.NORMETOToolTip.Dispose(toti, this);
 			normeto.opti.utilities.NORMETOToolTip.Dispose(promptDiagList_tt, this);
 			// Each teardown step has its own try so that one failure does not skip the rest.

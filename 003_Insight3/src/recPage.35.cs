@@ -334,6 +334,9 @@ namespace Insight3
             tabBackColor.Visible = true;
 
             reOrderAll.Visible = true;
+            // The tabs end above the edit row, as laid out (Mono does not move a hidden
+            // bottom-anchored control when the page grows, so the row stayed under the tabs).
+            tabControl1.Height = button8.Top - 22 - tabControl1.Top;
 
             for (int i = 0; i < System.Drawing.FontFamily.Families.Length; i++)
             {

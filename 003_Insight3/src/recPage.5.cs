@@ -294,7 +294,7 @@ namespace Insight3
 				return lv;
 			}
 
-			if (f.type.Equals(Field.FieldType.problemlist)) {  //20
+			if (f.type.Equals(Field.FieldType.familyHistory)) {  //20
 				ListView lvpl = new NORMETOListView();
 				lvpl.Name = "lv_" + f.fid;
 

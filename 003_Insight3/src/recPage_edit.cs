@@ -10,9 +10,10 @@ namespace Insight3
     /// <summary>
     /// The records template editor that stands beside the records page in its edit mode: the
     /// template's fields (f) with their pick-lists (f9s). A chosen field's caption, description,
-    /// type, visibility and pick-list (one entry a line) are edited here and kept by saveField;
-    /// the page's tab menu places a field on the tab where it was right-clicked. The page saves
-    /// f and f9s with the tab layout.
+    /// type, visibility and pick-list (one entry a line, stored one entry a row as the page's
+    /// pick-lists read them; cells of a row separated by tabs) are edited here and kept by
+    /// saveField; the page's tab menu places a field, at the width and height given here, on the
+    /// tab where it was right-clicked. The page saves f and f9s with the tab layout.
     /// </summary>
     public class recPage_edit : Form
     {
@@ -24,6 +25,7 @@ namespace Insight3
         private TextBox textTB, descTB, listTB;
         private ComboBox typeCB;
         private CheckBox visibleCB;
+        private NumericUpDown widthUD, heightUD;
         private Field current;
         private bool filling;
 
@@ -54,11 +56,14 @@ namespace Insight3
             typeCB = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(x + 80, 64), Size = new Size(200, 21) };
             foreach (Field.FieldType t in Enum.GetValues(typeof(Field.FieldType))) typeCB.Items.Add(t);
             visibleCB = new CheckBox() { Text = "Visible", Location = new Point(x + 80, 91), AutoSize = true };
-            Label listLbl = new Label() { Text = "Pick-list (F9), one entry a line", Location = new Point(x, 118), AutoSize = true };
-            listTB = new TextBox() { Multiline = true, ScrollBars = ScrollBars.Vertical, Location = new Point(x, 136), Size = new Size(280, 240) };
+            Label sizeLbl = new Label() { Text = "Size placed", Location = new Point(x, 118), AutoSize = true };
+            widthUD = new NumericUpDown() { Minimum = 10, Maximum = 2000, Value = 120, Location = new Point(x + 80, 115), Size = new Size(60, 21) };
+            heightUD = new NumericUpDown() { Minimum = 10, Maximum = 2000, Value = 20, Location = new Point(x + 150, 115), Size = new Size(60, 21) };
+            Label listLbl = new Label() { Text = "Pick-list (F9), one entry a line", Location = new Point(x, 145), AutoSize = true };
+            listTB = new TextBox() { Multiline = true, ScrollBars = ScrollBars.Vertical, Location = new Point(x, 163), Size = new Size(280, 213) };
             Button saveBtn = new Button() { Text = "Keep Changes", Location = new Point(x + 180, 385), Size = new Size(100, 25) };
             saveBtn.Click += (s, e) => { saveField(); fillList(); };
-            this.Controls.AddRange(new Control[] { fieldsLB, textLbl, textTB, descLbl, descTB, typeLbl, typeCB, visibleCB, listLbl, listTB, saveBtn });
+            this.Controls.AddRange(new Control[] { fieldsLB, textLbl, textTB, descLbl, descTB, typeLbl, typeCB, visibleCB, sizeLbl, widthUD, heightUD, listLbl, listTB, saveBtn });
         }
 
         private void fillList()
@@ -97,7 +102,7 @@ namespace Insight3
             if (list != null && list.vals != null)
                 foreach (string[] row in list.vals)
                     if (row != null)
-                        foreach (string v in row) sb.Append(v).Append("\r\n");
+                        sb.Append(string.Join("\t", row)).Append("\r\n");
             listTB.Text = sb.ToString();
         }
 
@@ -120,12 +125,12 @@ namespace Insight3
             if (typeCB.SelectedItem != null) current.type = (Field.FieldType)typeCB.SelectedItem;
             current.visible = visibleCB.Checked;
 
-            List<string> entries = new List<string>();
+            List<string[]> entries = new List<string[]>();
             foreach (string line in listTB.Lines)
-                if (line.Trim().Length > 0) entries.Add(line.Trim());
+                if (line.Trim().Length > 0) entries.Add(line.Trim().Split('\t'));
             List<F9s> list = new List<F9s>(f9s);
             list.RemoveAll(x => x == null || x.fid == current.fid);
-            if (entries.Count > 0) list.Add(new F9s(current.fid, new string[][] { entries.ToArray() }));
+            if (entries.Count > 0) list.Add(new F9s(current.fid, entries.ToArray()));
             f9s = list.ToArray();
         }
 
@@ -206,7 +211,7 @@ namespace Insight3
             Point p = cm.Tag is Point ? (Point)cm.Tag : new Point(10, 10);
             F9s list = getF9s(field.fid);
             List<FieldWrapper> byFid = null, byType = null;
-            FieldPage fp = new FieldPage(tc == null ? 0 : tc.TabPages.IndexOf(tp), field.fid, p.X, p.Y, p.X + 120, p.Y, 120, 20,
+            FieldPage fp = new FieldPage(tc == null ? 0 : tc.TabPages.IndexOf(tp), field.fid, p.X, p.Y, p.X + 120, p.Y, (int)widthUD.Value, (int)heightUD.Value,
                 0, Color.Black.ToArgb(), tp.Font, tp.Font, Color.White.ToArgb(), Color.Black.ToArgb());
             recPage.addField(admin, field, fp, tp, false, list == null ? new string[0][] : list.vals, getTabOrder(tp), true, true, BorderStyle.Fixed3D,
                 null, null, new string[0][], null, new string[0][], null, null, null, null, null, null, null, null, null, null, null,

@@ -1357,8 +1357,8 @@ namespace normeto.libs
                     if (dgv.Columns[i] is DataGridViewButtonColumn)
                     {
                         for (int j = 0; j < dgv.Rows.Count; j++)
-                            if (dgv.Rows[j].Cells[dgv.Columns[i].Name].Value == null)
-                                dgv.Rows[j].Cells[dgv.Columns[i].Name].Value = dgv.Columns[i].Name;
+                            if (dgv.Rows[j].Cells[i].Value == null)
+                                dgv.Rows[j].Cells[i].Value = dgv.Columns[i].Name;
                     }
                 }
             }
