@@ -12,8 +12,8 @@ namespace Insight3
     /// template's fields (f) with their pick-lists (f9s). A chosen field's caption, description,
     /// type, visibility and pick-list (one entry a line, stored one entry a row as the page's
     /// pick-lists read them; cells of a row separated by tabs) are edited here and kept by
-    /// saveField; the page's tab menu places a field, at the width and height given here, on the
-    /// tab where it was right-clicked. The page saves f and f9s with the tab layout.
+    /// saveField; New Field adds a field to the list; the page's tab menu places a field, at the
+    /// width and height given here, on the tab where it was right-clicked. The page saves f and f9s with the tab layout.
     /// </summary>
     public class recPage_edit : Form
     {
@@ -63,7 +63,16 @@ namespace Insight3
             listTB = new TextBox() { Multiline = true, ScrollBars = ScrollBars.Vertical, Location = new Point(x, 163), Size = new Size(280, 213) };
             Button saveBtn = new Button() { Text = "Keep Changes", Location = new Point(x + 180, 385), Size = new Size(100, 25) };
             saveBtn.Click += (s, e) => { saveField(); fillList(); };
-            this.Controls.AddRange(new Control[] { fieldsLB, textLbl, textTB, descLbl, descTB, typeLbl, typeCB, visibleCB, sizeLbl, widthUD, heightUD, listLbl, listTB, saveBtn });
+            // A new field is made here and placed, once its type is chosen, with the tab menu's
+            // "Add Field To Tab" (a field is laid out at the size of the control made for its type).
+            Button newBtn = new Button() { Text = "New Field", Location = new Point(x, 385), Size = new Size(100, 25) };
+            newBtn.Click += (s, e) =>
+            {
+                saveField();
+                addNew(new Field(newFid(), true, (int)Field.FieldType.textBox1line, 0, 0, "New Field", false));
+                fieldsLB.SelectedIndex = fieldsLB.Items.Count - 1;
+            };
+            this.Controls.AddRange(new Control[] { newBtn, fieldsLB, textLbl, textTB, descLbl, descTB, typeLbl, typeCB, visibleCB, sizeLbl, widthUD, heightUD, listLbl, listTB, saveBtn });
         }
 
         private void fillList()
