@@ -54,6 +54,9 @@ namespace normeto.libs
             // A negative RowIndex means a shared row, so the picker is not configured.
             if (RowIndex < 0) return;
             CalendarEditingControl ctl = DataGridView.EditingControl as CalendarEditingControl;
+            // Mono's text-box cell puts its own text box in as the editing control; the date is
+            // then typed there and parsed as the cell's value.
+            if (ctl == null) return;
             ctl.CustomFormat = Style.Format;
             ctl.Format = DateTimePickerFormat.Custom;
             ctl.ShowUpDown = showUpDown;
