@@ -185,7 +185,7 @@ namespace Crystal
 
         private void logOff_Click(object sender, EventArgs e)
         {
-            logOff(false);
+            if (admin.currentEmp != null) logOff(false);
         }
         #endregion
 
