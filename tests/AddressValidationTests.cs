@@ -10,7 +10,7 @@ using Xunit;
 namespace Crystal.Tests
 {
     // 069: an address typed into a form's fields checked by the USPS validator (USPSValidator.validateAddress, as its
-    // Validate button does; nothing in the program attaches it yet) against a Web Tools stand-in on 127.0.0.1 (the
+    // Validate button does) against a Web Tools stand-in on 127.0.0.1 (the
     // MAX.USPS Url setting): the ZIP is sent, the service's address is offered in the validator dialog, Save & Close
     // writes it back title-cased (Cap1st), with the ZIP+4 joined into the ZIP field when there is no ZIP+4 field.
     public class AddressValidationTests

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Callaren;
 using Insight3;
+using MySql.Data.MySqlClient;
 using normeto.libs;
 using normeto.opti.utilities;
 using Xunit;
@@ -60,6 +61,20 @@ namespace Crystal.Tests
             return NORMETOAdmin.Admin.createPatient(pat, true);
         }
 
+        /// <summary>Stores no work phone (NULL), as patients written by imports and other programs are stored.</summary>
+        private static void clearWorkPhone(int acctid)
+        {
+            string cs = "Server=" + IniSettings.GetIniValue<string>(IniSettings.Settings.DB_Source) + ";Database=" + IniSettings.GetIniValue<string>(IniSettings.Settings.DB_DataBase)
+                + ";User ID=" + IniSettings.GetIniValue<string>(IniSettings.Settings.DB_User) + ";Password=" + IniSettings.GetIniValue<string>(IniSettings.Settings.DB_Password);
+            using (MySqlConnection con = new MySqlConnection(cs))
+            {
+                con.Open();
+                MySqlCommand cmd = new MySqlCommand("update patients set patient_work_phone=NULL where acctid=@acctid", con);
+                cmd.Parameters.AddWithValue("@acctid", acctid);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
         private static void save(MainPage mp)
         {
             mp.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "File").MenuItems.Cast<MenuItem>().First(m => m.Text == "Save").PerformClick();
@@ -71,6 +86,7 @@ namespace Crystal.Tests
         {
             NORMETOAdmin admin = NORMETOAdmin.Admin;
             int acctid = newPatient("Rita", "Required");
+            clearWorkPhone(acctid);
             string[][] before = admin.readPatientDefaults();
             List<string> shown = new List<string>();
             EventHandler user = (s, e) =>
