@@ -398,7 +398,7 @@ namespace Insight3
             foreach (Trans t in inv.trans)
             {
                 if (t.isVoid() || t.pat_bal <= 0) continue;
-                t.Total = t.Total;
+                t.Total = t.Total; // keeps the list price (g), so the row shows its discount (Trans.get_Disc)
                 long pat = (t.Total - t.ins_bal) * (100 - pct) / 100;
                 inv.pat_balance += pat - t.pat_bal;
                 t.pat_bal = pat;
