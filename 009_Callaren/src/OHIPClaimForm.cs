@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.libs.Canadian_Claim_Integrations.Ontario;
@@ -18,6 +19,50 @@ namespace Callaren
         {
             cadType = NORMETOAdmin.CadType.Ohip;
             Text = "OHIP Claim";
+        }
+
+        /// <summary>
+        /// The OHIP batch reads the patient from the first person segment and the services from
+        /// HealthServiceCodes: they are made from the claim's patient (Acctid) and its health
+        /// service, as OhipTransaction.createOhipClaim makes them from an invoice. Then Ontario's
+        /// checks (verifyFields) show what is wrong and keep the form open.
+        /// </summary>
+        protected override bool checkClaim()
+        {
+            OhipTransaction ohip = (OhipTransaction)currentTrans;
+            AuditLog_RecordAction.AddWrapper wrapper = null;
+            Patient pat = admin.getPatient(ohip.Acctid, out wrapper);
+            if (ohip.PersonSegments.Count == 0) ohip.PersonSegments.Add(new hLinkPersonSegment());
+            if (pat != null)
+            {
+                hLinkPersonSegment subscriber = ohip.PersonSegments[0];
+                subscriber.Address1 = pat.patient_address1;
+                subscriber.Address2 = pat.patient_address2;
+                if (pat.birthday != null)
+                    subscriber.Birthdate = pat.birthday.Value;
+                subscriber.City = pat.patient_city;
+                subscriber.FirstName = pat.patient_first_name;
+                subscriber.Gender = pat.patient_sex.ToString();
+                subscriber.MiddleName = pat.patient_middle_name;
+                subscriber.PostalCode = pat.patient_zip;
+                subscriber.ProvinceCode = pat.patient_state;
+                subscriber.Surname = pat.patient_last_name;
+                if (ohip.BaseSegment.RecipientULI == "") ohip.BaseSegment.RecipientULI = pat.getMemberID(0).Replace("-", "");
+                if (string.IsNullOrEmpty(ohip.BaseSegmentOHIP.VersionCode)) ohip.BaseSegmentOHIP.VersionCode = pat.getPolGroupNum(0).ToUpper();
+            }
+            if (ohip.BaseSegmentOHIP.MasterNum == null) ohip.BaseSegmentOHIP.MasterNum = "";
+            if (ohip.BaseSegment.HealthServiceCode != "")
+            {
+                DataTable dt = new DataTable();
+                dt.TableName = "HealthServiceCodes";
+                dt.Columns.Add("Service_Code", typeof(string)).ColumnName = "Service Code";
+                dt.Columns.Add("Diag_Code", typeof(string)).ColumnName = "Diagnosis Code";
+                dt.Columns.Add("Fee_Mods", typeof(string)).ColumnName = "Fee Mods";
+                dt.Columns.Add("Charge_Amt", typeof(string)).ColumnName = "Charge Amount";
+                dt.Rows.Add(ohip.BaseSegment.HealthServiceCode, ohip.BaseSegment.Diag1, ohip.BaseSegment.FeeMod1, ohip.BaseSegment.ClaimedAmount);
+                ohip.BaseSegmentOHIP.HealthServiceCodes = dt;
+            }
+            return ohip.verifyFields(false);
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace Callaren
     /// </summary>
     public class hLinkClaimForm : Form
     {
-        private NORMETOAdmin admin;
+        protected NORMETOAdmin admin;
         private long batchNumber;
         private EventHandler saveTrans;
         private hLinkBatch.ScheduleCode[][] selections;
@@ -42,8 +42,17 @@ namespace Callaren
             return new hLinkTransaction();
         }
 
+        /// <summary>
+        /// The province's checks before Save stores the claim; the H-Link claim has none here.
+        /// </summary>
+        protected virtual bool checkClaim()
+        {
+            return true;
+        }
+
         private void btnSaveTrans_Click(object sender, EventArgs e)
         {
+            if (!checkClaim()) return;
             // A one-location office lists its claims under location 1 (hLink_Summary.getLocationID).
             if (currentTrans.BaseSegment != null && currentTrans.BaseSegment.Locid == 0 && !admin.multiLocation)
                 currentTrans.BaseSegment.Locid = 1;
