@@ -41,6 +41,7 @@ namespace Crystal.Tests
                 summary = OpenSummary(ec);
                 ListViewItem row = Listed(summary).Single(i => i.SubItems[5].Text == healthNumber);
                 Assert.Equal(hLinkTransaction.TransStatus.Pending.ToString(), row.SubItems[4].Text);
+                Assert.NotEqual("0", row.Text);
                 summary.Close();
                 ec.Dispose();
             }
@@ -74,7 +75,8 @@ namespace Crystal.Tests
                 string healthNumber = NewClaim(admin, summary, "A112A", "1234567890");
                 Assert.Contains(shown, m => m.Contains("Invalid Patients Health Number"));
                 OHIPClaimForm refused = Application.OpenForms.OfType<OHIPClaimForm>().Last();
-                Assert.DoesNotContain(Listed(summary), i => i.SubItems[5].Text == "1234567890");
+                Assert.True(refused.Visible);
+                Assert.DoesNotContain(Listed(summary), i => i.Text == refused.currentTrans.TransID.ToString());
                 refused.currentTrans.BaseSegment.RecipientULI = "";
                 refused.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
                 Listed(summary).Single(i => i.SubItems[5].Text == healthNumber).Checked = true;

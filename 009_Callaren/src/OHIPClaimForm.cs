@@ -15,7 +15,7 @@ namespace Callaren
             : this(admin, batchNumber, saveTrans, selections, null) { }
 
         public OHIPClaimForm(NORMETOAdmin admin, long batchNumber, EventHandler saveTrans, hLinkBatch.ScheduleCode[][] selections, OhipTransaction trans)
-            : base(admin, batchNumber, saveTrans, selections, trans ?? new OhipTransaction())
+            : base(admin, batchNumber, saveTrans, selections, trans ?? new OhipTransaction { TransID = admin.getCanadaTransNumber(NORMETOAdmin.CadType.Ohip) })
         {
             cadType = NORMETOAdmin.CadType.Ohip;
             Text = "OHIP Claim";
