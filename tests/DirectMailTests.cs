@@ -99,7 +99,7 @@ namespace Crystal.Tests
         }
 
         /// <summary>A one-mailbox mail server: SMTP (STARTTLS, AUTH) puts each message in the inbox, IMAP over TLS serves it.</summary>
-        private sealed class LocalMailServer : IDisposable
+        internal sealed class LocalMailServer : IDisposable
         {
             private readonly X509Certificate2 cert = new X509Certificate2(Convert.FromBase64String(CertPfx), "");
             private readonly TcpListener smtp = new TcpListener(IPAddress.Loopback, 0), imap = new TcpListener(IPAddress.Loopback, 0);

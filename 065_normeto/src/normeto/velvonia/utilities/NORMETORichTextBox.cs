@@ -201,7 +201,8 @@ namespace normeto.opti.utilities
         protected override CreateParams CreateParams
         {
             get {
-           
+                // Mono's WinForms draws its own rich text box: there is no Windows window class to load.
+                if (Type.GetType("Mono.Runtime") != null) return base.CreateParams;
                 if (moduleHandle == IntPtr.Zero) {
                     moduleHandle = LoadLibrary("msftedit.dll");
                     // A failed load returns a zero handle, which fails the < 32 test and throws
