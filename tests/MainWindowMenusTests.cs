@@ -8,6 +8,8 @@ using Callaren.DirectMail_Base_UI;
 using normeto.libs;
 using normeto.libs.DirectMail;
 using normeto.libs.DirectMail_Base;
+using normeto.libs.Messaging;
+using Insight3;
 using Xunit;
 
 namespace Crystal.Tests
@@ -88,6 +90,66 @@ namespace Crystal.Tests
             finally
             {
                 DirectMail_Base_View.clear(DirectMail_Base_Message.Mode.DirectMail);
+                mp.Dispose();
+            }
+        }
+            // Another employee's mail to the signed-in one is opened by the main window's own unread-mail check.
+        [Fact]
+        public void StaffMailIsShownByTheMessageCheck()
+        {
+            NORMETOAdmin admin = NORMETOAdmin.Admin;
+            int stamp = Environment.TickCount & 0xFFFFF;
+            string body = "Room 3 is ready " + stamp;
+            StaffMessagingTests.Send(new Employee { empid = 800000 + stamp, first = "Ann", last = "Sender" }, new Employee { empid = 1 }, body);
+            admin.currentEmp = null;
+            MainPage mp = OpenMainWindow();
+            try
+            {
+                Func<RALNEDORMessageViewer> viewer = () => Application.OpenForms.OfType<RALNEDORMessageViewer>().FirstOrDefault();
+                WaitFor(() => viewer() != null && viewer().Visible, "the message window");
+                ListView list = Find<ListView>(viewer(), "msgLv");
+                WaitFor(() => list.Items.Cast<ListViewItem>().Any(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(c => c.Text.Contains(body))), "the mail listed");
+            }
+            finally
+            {
+                RALNEDORMessageViewer.clear();
+                mp.Dispose();
+            }
+        }
+
+        // A patient opened on the Patients tab is listed in the audit log viewer that Support opens.
+        [Fact]
+        public void AuditLogViewerListsTheOpenedPatient()
+        {
+            NORMETOAdmin admin = NORMETOAdmin.Admin;
+            Patient pat = new Patient();
+            pat.patient_first_name = "Rosalind";
+            pat.patient_last_name = "Audit" + (Environment.TickCount & 0xFFFFF);
+            pat.patient_sex = 'F';
+            pat.birthday = new DateTime(1920, 7, 25);
+            int acctid = admin.createPatient(pat, true);
+            Func<AuditLog_Viewer> viewer = () => Application.OpenForms.OfType<AuditLog_Viewer>().FirstOrDefault();
+            MainPage mp = OpenMainWindow();
+            try
+            {
+                Assert.True(admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.Patient, acctid)));
+                // The entries are written in batches every two minutes: the batch timer's handler runs now.
+                var flush = typeof(AuditLog_RecordAction.Task).GetMethod("bulkInsert_timer_Elapsed2", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+                Func<bool> listed = () => viewer() != null && viewer().Controls.Find("resultLV", true).Cast<ListView>().Single().Items.Cast<ListViewItem>()
+                    .Any(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(c => c.Text.Contains(pat.patient_last_name)));
+                DateTime end = DateTime.Now.AddSeconds(30);
+                do
+                {
+                    Thread.Sleep(1000);
+                    flush.Invoke(null, new object[] { null, null });
+                    mp.FindMenuItem(new List<string> { "Support", "Audit Log" }).PerformClick();
+                    for (int i = 0; i < 40 && !listed(); i++) { Application.DoEvents(); Thread.Sleep(50); }
+                } while (!listed() && DateTime.Now < end);
+                Assert.True(listed(), "the patient's entries");
+            }
+            finally
+            {
+                AuditLog_Viewer.clear();
                 mp.Dispose();
             }
         }

@@ -13,6 +13,36 @@ namespace Crystal.Tests
     // message check (the message window's inbox reload: RALNEDORMessageCheck_Task.retrieve with the "to me" filter).
     public class StaffMessagingTests
     {
+        // As the compose tab's Send button saves a mail (saveRALNEDORMessage): thread, message, members, Unread actions.
+        internal static void Send(Employee from, Employee to, string body)
+        {
+            NORMETOAdmin.Admin.currentEmp = from;
+            // newRALNEDORMessage, the To picker, the body, then Send.
+            var msg = new RALNEDORMessage(RALNEDORMessageThread.ThreadType.Mail);
+            msg.creatingEmpid = from.empid;
+            msg.creatingComputer = NORMETOAdmin.getHostName(true);
+            msg.fromEntityType = RALNEDORMessageEntity.EntityType.Employee;
+            msg.fromEmpid = from.empid;
+            msg.updateReceivingEntities(new List<Employee> { to }, null, RALNEDORMessageEntity.SendingType.To);
+            msg.notes = body;
+            msg.isDraft = false;
+            msg.sentDate = NORMETOClock.getNow();
+            var cond = new SqlQueryConditionCollection();
+            SqlColumn sentCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sent_datetime"), RALNEDORMessage.SqlColumnListStatic(RALNEDORMessageThread.ThreadType.Mail), SqlColumn.CompareName());
+            cond.setColumn(new SqlQueryCondition(new SqlColumnValue(sentCol, msg.sentDate.Value)));
+            var thread = new RALNEDORMessageThread(RALNEDORMessageThread.ThreadType.Mail);
+            thread.creatingEmpid = from.empid;
+            thread.threadType = RALNEDORMessageThread.ThreadType.Mail;
+            thread.sqlInsert<RALNEDORMessageThread>();
+            msg.threadId = thread.id.Value;
+            msg.threadTableNumber = thread.sourceTableNumber;
+            Assert.True(msg.sqlInsertUpdate<RALNEDORMessage>(out bool userChanges, cond, true));
+            foreach (var m in RALNEDORMessage_Message_Member.generateMessageMembers_mail(msg))
+                m.sqlInsert<RALNEDORMessage_Message_Member>(true);
+            foreach (var a in RALNEDORMessage_User_Action.generateUserActions_mail(msg, RALNEDORMessage_User_Action.ActionType.Unread))
+                a.sqlInsert<RALNEDORMessage_User_Action>(true);
+        }
+
         [Fact]
         public void MailFromOneEmployeeIsInTheOthersInbox()
         {
@@ -24,31 +54,7 @@ namespace Crystal.Tests
             string body = "Room 2 is ready " + stamp;
             try
             {
-                admin.currentEmp = from;
-                // newRALNEDORMessage, the To picker, the body, then Send.
-                var msg = new RALNEDORMessage(RALNEDORMessageThread.ThreadType.Mail);
-                msg.creatingEmpid = from.empid;
-                msg.creatingComputer = NORMETOAdmin.getHostName(true);
-                msg.fromEntityType = RALNEDORMessageEntity.EntityType.Employee;
-                msg.fromEmpid = from.empid;
-                msg.updateReceivingEntities(new List<Employee> { to }, null, RALNEDORMessageEntity.SendingType.To);
-                msg.notes = body;
-                msg.isDraft = false;
-                msg.sentDate = NORMETOClock.getNow();
-                var cond = new SqlQueryConditionCollection();
-                SqlColumn sentCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sent_datetime"), RALNEDORMessage.SqlColumnListStatic(RALNEDORMessageThread.ThreadType.Mail), SqlColumn.CompareName());
-                cond.setColumn(new SqlQueryCondition(new SqlColumnValue(sentCol, msg.sentDate.Value)));
-                var thread = new RALNEDORMessageThread(RALNEDORMessageThread.ThreadType.Mail);
-                thread.creatingEmpid = from.empid;
-                thread.threadType = RALNEDORMessageThread.ThreadType.Mail;
-                thread.sqlInsert<RALNEDORMessageThread>();
-                msg.threadId = thread.id.Value;
-                msg.threadTableNumber = thread.sourceTableNumber;
-                Assert.True(msg.sqlInsertUpdate<RALNEDORMessage>(out bool userChanges, cond, true));
-                foreach (var m in RALNEDORMessage_Message_Member.generateMessageMembers_mail(msg))
-                    m.sqlInsert<RALNEDORMessage_Message_Member>(true);
-                foreach (var a in RALNEDORMessage_User_Action.generateUserActions_mail(msg, RALNEDORMessage_User_Action.ActionType.Unread))
-                    a.sqlInsert<RALNEDORMessage_User_Action>(true);
+                Send(from, to, body);
 
                 admin.currentEmp = to;
                 var filter = new RALNEDORMessage_Filter { toEmpid = to.empid, toCompName = NORMETOAdmin.getHostName(true), unreadOnly = true };
