@@ -12,7 +12,7 @@ namespace Crystal.Tests
     // 127.0.0.1; on the HIE's AA acknowledgement the queued record is marked processed in the database.
     public class HieMllpTests
     {
-        private static int FreePort()
+        internal static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -21,8 +21,9 @@ namespace Crystal.Tests
             return port;
         }
 
-        [Fact]
-        public void QueuedInvoiceMessageIsSentAndMarkedProcessedOnAcknowledgement()
+        // A patient's invoice with its DFT queued for the Eyecare Leaders HIE, as submitInvoice queues a message it could
+        // not send; returns the queued records as the timer pass reads them back.
+        internal static hl7_record.ListContainer QueueInvoiceDft(out int acctid, out string ctrlId, out string dft)
         {
             NORMETOAdmin admin = NORMETOAdmin.Admin;
             Patient pat = new Patient();
@@ -30,13 +31,13 @@ namespace Crystal.Tests
             pat.patient_last_name = "Wu";
             pat.patient_sex = 'F';
             pat.birthday = new DateTime(1942, 5, 31);
-            int acctid = admin.createPatient(pat, true);
+            acctid = admin.createPatient(pat, true);
             int invoiceid = admin.createInvs(new Invoice(0, acctid, DateTime.Today, null, 0, 0, "", 0, 0, false, 0));
             Assert.True(invoiceid > 0);
 
             // Queued as submitInvoice queues a message it could not send.
-            string ctrlId = "DFT" + acctid;
-            string dft = "MSH|^~\\&|CRYSTAL|EYECLINIC|IMW|ECL|" + DateTime.Now.ToString("yyyyMMddHHmmss") + "||DFT^P03|" + ctrlId + "|P|2.3\r" +
+            ctrlId = "DFT" + acctid;
+            dft = "MSH|^~\\&|CRYSTAL|EYECLINIC|IMW|ECL|" + DateTime.Now.ToString("yyyyMMddHHmmss") + "||DFT^P03|" + ctrlId + "|P|2.3\r" +
                 "PID|1|ECL-" + acctid + "|ECL-" + acctid + "||Wu^Chien-Shiung\rFT1|1|||" + DateTime.Today.ToString("yyyyMMdd") + "||CG|92004\r";
             var rec = new hl7_record(acctid, DateTime.Now, hl7_record.hl7_record_type.PostDetailFinancialTransaction, HIESystem.HIE.EyecareLeaders, "ECL-" + acctid,
                 new hl7_message(acctid, hl7_message.hl7_message_type.PostDetailFinancialTransaction, DateTime.Now, ctrlId, dft));
@@ -49,6 +50,13 @@ namespace Crystal.Tests
             queued.select(null, acctid, null, null, new List<hl7_record.hl7_record_type> { hl7_record.hl7_record_type.PostDetailFinancialTransaction },
                 HIESystem.HIE.EyecareLeaders, false, null, null);
             Assert.Single(queued.list);
+            return queued;
+        }
+
+        [Fact]
+        public void QueuedInvoiceMessageIsSentAndMarkedProcessedOnAcknowledgement()
+        {
+            hl7_record.ListContainer queued = QueueInvoiceDft(out int acctid, out string ctrlId, out string dft);
 
             // The HIE: acknowledges every message with AA.
             string received = null;
