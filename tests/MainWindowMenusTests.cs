@@ -153,5 +153,34 @@ namespace Crystal.Tests
                 mp.Dispose();
             }
         }
+            // The Records page adds its own items to the main window's menus while it is open: Pages Per Sheet (File >
+        // Print Options), Jump to Field (Support) and Upload Summary of Care CCD (Import / Export).
+        [Fact]
+        public void RecordsPageAddsItsMenuItemsWhileOpen()
+        {
+            NORMETOAdmin admin = NORMETOAdmin.Admin;
+            Patient pat = new Patient();
+            pat.patient_first_name = "Barbara";
+            pat.patient_last_name = "McClintock";
+            pat.patient_sex = 'F';
+            pat.birthday = new DateTime(1902, 6, 16);
+            int acctid = admin.createPatient(pat, true);
+            MainPage mp = OpenMainWindow();
+            try
+            {
+                Assert.True(admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.PtMr, acctid)));
+                mp.FindMenuItem(new List<string> { "File", "Print Options", "Pages Per Sheet", "2" }).PerformClick();
+                Assert.Equal(2, NORMETOAdmin.getPrintingPagesPerSheet());
+                Assert.NotNull(mp.FindMenuItem(new List<string> { "Support", "Jump to Field" }));
+                Assert.NotNull(mp.FindMenuItem(new List<string> { "Import / Export", "Upload Summary of Care CCD" }));
+                admin.closeMP();
+                Assert.Null(mp.FindMenuItem(new List<string> { "Support", "Jump to Field" }));
+            }
+            finally
+            {
+                normeto.libs.IniSettings.SetIniValue(normeto.libs.IniSettings.Settings.Printer_Pages_Per_Sheet, "1");
+                mp.Dispose();
+            }
+        }
     }
 }
