@@ -1936,7 +1936,7 @@ CREATE TABLE IF NOT EXISTS `patients` (
   `created_datetime` DATETIME,
   `is_test_patient` TINYINT(1),
   PRIMARY KEY (`acctid`)
-);
+) AUTO_INCREMENT=11; -- account ids up to 10 are no patients' (the schedule's menus, reports and exports skip them)
 
 CREATE TABLE IF NOT EXISTS `post_letter` (
   `xml` TEXT,

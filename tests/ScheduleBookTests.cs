@@ -21,7 +21,7 @@ namespace Crystal.Tests
             Company comp = admin.getComp();
             comp.regEmp = "<B>1</B>";
             Assert.True(admin.updateComp(comp));
-            Employee dr = new Employee { first = "Ida", last = "Mann", active = true, doctor = true, schedAppts = true, password = "book-" + DateTime.Now.Ticks };
+            Employee dr = new Employee { first = "Ida", last = "Mann" + DateTime.Now.Ticks % 100000, active = true, doctor = true, schedAppts = true, password = "book-" + DateTime.Now.Ticks };
             Assert.True(admin.createEmp(dr, false));
             EmpSched es = new EmpSched(dr.empid, DateTime.Today.AddDays(-7), Math.Max(1, admin.locid), "", EmpSched.Mode.Schedule);
             for (int i = 0; i < 7; i++) es.dayxmls[i] = CNIcomponent.makexml("08:00:00", "s") + CNIcomponent.makexml("17:00:00", "e") + CNIcomponent.makexml("12:00:00", "l") + CNIcomponent.makexml("60", "d");
@@ -36,7 +36,7 @@ namespace Crystal.Tests
             Assert.True(admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Schedule, acctid)));
             DataGrid grid = (DataGrid)mp.Controls.Find("dataGrid3", true).Single();
             Application.DoEvents();
-            int col = Enumerable.Range(0, grid.TableStyles[0].GridColumnStyles.Count).First(c => grid.TableStyles[0].GridColumnStyles[c].HeaderText.Contains("Mann"));
+            int col = Enumerable.Range(0, grid.TableStyles[0].GridColumnStyles.Count).First(c => grid.TableStyles[0].GridColumnStyles[c].HeaderText.Contains(dr.last));
             System.Drawing.Rectangle cell = grid.GetCellBounds(10, col);
             MethodInfo onMouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
             for (int i = 0; i < 2; i++)
