@@ -151,6 +151,8 @@ namespace Insight3 {
 									} else {
 										c.Text = mc.getValue(field.fid);
 									}
+							} else if (c is NORMETONumericUpDown) {
+								c.Text = mc.getValue(field.fid);
 							} else if (c is GridField) {
 								// Linking is locked while the text is set and binding completes,
 								// then unlocked after.

@@ -57,6 +57,13 @@ namespace normeto.libs {
 			}
 		}
 
+		// Text set in code (a stored record's value) is the value, as on Windows; Mono took a
+		// new value only from a key typed, and the record then saved the old one.
+		protected override void OnTextChanged(EventArgs e) {
+			UserEdit = true;
+			base.OnTextChanged(e);
+		}
+
 		protected override void OnGotFocus(EventArgs e) {
 			// Saves the colour from before the highlight so OnLostFocus can restore it.
 			c = BackColor;
