@@ -188,7 +188,7 @@ namespace Insight3
             // buttons are colour swatches, named by the labels beside them.
             this.Size = new System.Drawing.Size(1013, 648);
             this.tabControl1.Size = new System.Drawing.Size(1013, 616);
-            this.tabPage1.Size = new System.Drawing.Size(1005, 590);
+            foreach (TabPage page in new TabPage[] { this.tabPage1, this.tabPage2, this.tabPage3, this.tabPage4 }) page.Size = new System.Drawing.Size(1005, 590);
             this.button2.Name = "button2";
             this.button2.Text = "Print";
             this.button3.Name = "button3";
@@ -239,7 +239,7 @@ namespace Insight3
             this.checkBoxWeek5.Name = "checkBoxWeek5";
             this.checkBoxWeek5.Text = "Hide Weekend";
             this.checkBoxWeek5.AutoSize = true;
-            FlowLayoutPanel weekBar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32 };
+            FlowLayoutPanel weekBar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 58 };
             weekBar.Controls.AddRange(new Control[] { this.button9, this.weeklyDatePicker, this.button8, this.label2, this.empWeeklyComboBox, this.button6, this.button4, this.checkBox8, this.checkBoxYearOutWkly, this.checkBoxWeek5 });
             this.dataGrid1.Name = "dataGrid1";
             this.dataGrid1.DataSource = this.dataTable1;
