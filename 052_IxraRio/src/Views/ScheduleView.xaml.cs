@@ -81,6 +81,13 @@ namespace IxraRio.Views
                 this.ViewModel?.EditAppointmentCommand.Execute(appointment);
         }
 
+        /// <summary>The provider's blocks (templates, lunch) open in the block window.</summary>
+        private void BlocksListBox_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            if (sender is ListBox listBox && listBox.SelectedItem is Template template && listBox.DataContext is EmployeeSchedule schedule)
+                new TemplateView(this.CompanySchedule, schedule, template).Show();
+        }
+
         private static System.Collections.Generic.IEnumerable<ListBox> FindListBoxes(DependencyObject parent)
         {
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
