@@ -182,5 +182,56 @@ namespace Crystal.Tests
                 mp.Dispose();
             }
         }
+            // Import / Export: a patient exported to a file (Export Patients) and imported back as a new patient (Import
+        // Patients, duplicate records). The dialogs are answered as a user does: the file name, Save/Open, OK.
+        [Fact]
+        public void PatientIsExportedAndImportedBack()
+        {
+            NORMETOAdmin admin = NORMETOAdmin.Admin;
+            Patient pat = new Patient();
+            pat.patient_first_name = "Lise";
+            pat.patient_last_name = "Meitner" + (Environment.TickCount & 0xFFFFF);
+            pat.patient_sex = 'F';
+            pat.birthday = new DateTime(1878, 11, 7);
+            int acctid = admin.createPatient(pat, true);
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), pat.patient_last_name + ".pat");
+            MainPage mp = OpenMainWindow();
+            var answer = new System.Windows.Forms.Timer { Interval = 300 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Enabled && f != mp).ToList())
+                {
+                    Func<Control, IEnumerable<Control>> flat = null;
+                    flat = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(flat));
+                    List<Control> ctrls = flat(f).ToList();
+                    Button button = ctrls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open" || b.Text == "OK");
+                    if (f is patExport)
+                    {
+                        var pe = (patExport)f;
+                        if (pe.Text == "Import Patients") ctrls.OfType<RadioButton>().Single(r => r.Text == "Duplicate patient records").Checked = true;
+                        else typeof(patExport).GetMethod("assignPatient", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Invoke(pe, new object[] { acctid.ToString(), EventArgs.Empty });  // as the patient search hands over the chosen patient
+                        button = ctrls.OfType<Button>().Single(b => b.Name == "button1");
+                    }
+                    else if (button != null && button.Text != "OK")
+                        ctrls.OfType<ComboBox>().First(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    if (button != null) { f.BeginInvoke((Action)button.PerformClick); return; }
+                }
+            };
+            answer.Start();
+            try
+            {
+                mp.FindMenuItem(new List<string> { "Import / Export", "Export Patients" }).PerformClick();
+                Assert.True(System.IO.File.Exists(file));
+                mp.FindMenuItem(new List<string> { "Import / Export", "Import Patients" }).PerformClick();
+                Pat[] found = admin.getPatients(pat.patient_last_name, null, true, false, out AuditLog_RecordAction.AddWrapper alAddWrap);
+                Assert.Equal(2, found.Length);
+            }
+            finally
+            {
+                answer.Dispose();
+                mp.Dispose();
+            }
+        }
     }
 }
