@@ -8,6 +8,7 @@ using Callaren.DirectMail_Base_UI;
 using normeto.libs;
 using normeto.libs.DirectMail;
 using normeto.libs.DirectMail_Base;
+using normeto.libs.Kno2;
 using normeto.libs.Messaging;
 using Insight3;
 using Xunit;
@@ -230,6 +231,61 @@ namespace Crystal.Tests
             finally
             {
                 answer.Dispose();
+                mp.Dispose();
+            }
+        }
+            // Import / Export > Kno2: a message composed and sent in the Kno2 window reaches the Kno2 service on 127.0.0.1
+        // (Admin > Integrations' Kno2 settings; the employee's Kno2 address as Admin > Employees sets it).
+        [Fact]
+        public void Kno2WindowSendsAMessage()
+        {
+            const string address = "eyeclinic@kno2.example.org";
+            string body = "Please see the patient " + Guid.NewGuid().ToString("N");
+            Newtonsoft.Json.Linq.JObject released = null;
+            Func<LocalHttpHost.Request, Tuple<int, string, byte[]>> kno2 = req =>
+            {
+                string path = req.Target.Split('?')[0], json = "{}";
+                if (path.EndsWith("/oauth/token")) json = "{\"access_token\":\"t1\"}";
+                else if (path.EndsWith("/api/releasetypes")) json = "{\"releaseTypes\":[{\"id\":\"r1\",\"name\":\"Referral\"}]}";
+                else if (req.Method == "POST" && path.EndsWith("/api/messages")) json = "{\"Id\":\"draft1\"}";
+                else if (req.Method == "POST" && path.EndsWith("/api/messages/draft1/send")) released = Newtonsoft.Json.Linq.JObject.Parse(req.Body);
+                else if (path.EndsWith("/api/messages/search")) json = "{\"items\":[]}";
+                return Tuple.Create(200, "application/json", System.Text.Encoding.UTF8.GetBytes(json));
+            };
+            MainPage mp = OpenMainWindow();
+            try
+            {
+                using (var host = new LocalHttpHost(kno2))
+                {
+                    var settings = new ZenviBex.Kno2_Settings { BaseUri = "http://127.0.0.1:" + host.Port + "/", ClientId = "c", ClientSecret = "s", AppId = "a" };
+                    NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.Kno2Integration_Enabled, CNIcomponent.updateXML(null, "enabled", true));
+                    NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.Kno2Integration_Settings, CNIcomponent.updateXML(null, "settings", NORMETOAdmin.XmlSerializeToString(settings)));
+                    NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList = new List<ZenviBex.Kno2_Address> { new ZenviBex.Kno2_Address { Address = address } };
+
+                    mp.FindMenuItem(new List<string> { "Import / Export", "Kno2" }).PerformClick();
+                    DirectMail_Base_View view = Application.OpenForms.OfType<DirectMail_Base_View>().Single(v => v.Text == "Kno2");
+                    TabPage compose = Find<TabPage>(view, "composeTp");
+                    ((TabControl)compose.Parent).SelectedTab = compose;
+                    DataGridView to = Find<DataGridView>(view, "to_existingMsg_dgv");
+                    ComboBox subject = Find<ComboBox>(view, "subject_cmbBx");
+                    WaitFor(() => to.DataSource is DataTable, "the compose tab");
+                    Find<Button>(view, "refresh_releaseTypes_btn").PerformClick();
+                    WaitFor(() => subject.Items.Count > 0, "the release types");
+                    DataTable toDt = (DataTable)to.DataSource;
+                    DataRow row = toDt.NewRow();
+                    row["Address"] = address;
+                    toDt.Rows.Add(row);
+                    subject.SelectedIndex = 0;
+                    Find<RichTextBox>(view, "body_rtb").Text = body;
+                    Find<Button>(view, "send_btn").PerformClick();
+                    WaitFor(() => released != null, "the message at the Kno2 service");
+                    Assert.Equal(body, (string)released["Body"]);
+                }
+            }
+            finally
+            {
+                NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.Kno2Integration_Enabled, CNIcomponent.updateXML(null, "enabled", false));
+                DirectMail_Base_View.clear(DirectMail_Base_Message.Mode.Kno2);
                 mp.Dispose();
             }
         }

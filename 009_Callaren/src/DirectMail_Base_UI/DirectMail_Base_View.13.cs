@@ -239,7 +239,7 @@ namespace Callaren.DirectMail_Base_UI
             if (!mode.Equals(DirectMail_Base_Message.Mode.Kno2)) return;
             Kno2_Task kno2_Task = new Kno2_Task(true);
             Kno2_Task.TaskData taskData =
-                new Kno2_Task.TaskData(Kno2_Task.retrieveReleaseTypes, Kno2_Task.taskCompleted, Kno2_Task.Task.RetrieveReleaseTypes, false, false
+                new Kno2_Task.TaskData(Kno2_Task.retrieveReleaseTypes, Kno2_Task.taskCompleted, Kno2_Task.Task.RetrieveReleaseTypes, false, true
                 , refresh_releaseTypes_complete, new List<object>());
             kno2_Task.runTask(taskData);
         }
