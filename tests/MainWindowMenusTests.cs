@@ -19,13 +19,12 @@ namespace Crystal.Tests
     // window, the staff messages (opened by the window's own unread-mail check) and the audit log viewer.
     public class MainWindowMenusTests
     {
-        private static MainPage OpenMainWindow()
+        private static MainPage OpenMainWindow(int mailRefreshSeconds = 60)
         {
             NORMETOAdmin admin = NORMETOAdmin.Admin;
             Company comp = admin.getComp();
             comp.regEmp = "<B>1</B>";
-            comp.turnOffMessaging = false;
-            comp.mailMsgRefreshRate = 1;
+            comp.mailMsgRefreshRate = mailRefreshSeconds;
             Assert.True(admin.updateComp(comp));
             MainPage mp = new MainPage(admin);
             mp.Show();
@@ -103,7 +102,7 @@ namespace Crystal.Tests
             string body = "Room 3 is ready " + stamp;
             StaffMessagingTests.Send(new Employee { empid = 800000 + stamp, first = "Ann", last = "Sender" }, new Employee { empid = 1 }, body);
             admin.currentEmp = null;
-            MainPage mp = OpenMainWindow();
+            MainPage mp = OpenMainWindow(1);
             try
             {
                 Func<RALNEDORMessageViewer> viewer = () => Application.OpenForms.OfType<RALNEDORMessageViewer>().FirstOrDefault();
@@ -115,6 +114,9 @@ namespace Crystal.Tests
             {
                 RALNEDORMessageViewer.clear();
                 mp.Dispose();
+                Company comp = admin.getComp();
+                comp.mailMsgRefreshRate = 60;
+                admin.updateComp(comp);
             }
         }
 

@@ -361,6 +361,7 @@ namespace Crystal
 
         public void messageCheckComplete(RALNEDORMessageCheck_TaskData data)
         {
+            if (!IsHandleCreated || IsDisposed) return;
             UIHelper.UIThreadInvoke(this, () => statusBar.setStatusLabelText((admin.currentEmp != null ? admin.currentEmp.ToString() + "   " : "") + "Messages checked " + DateTime.Now.ToShortTimeString()));
             // The periodic check opens the unread mail when a message came in since the last one shown.
             if (data != messageCheck || admin.currentEmp == null || data.mailMsgList == null || data.mailMsgList.list == null) return;
