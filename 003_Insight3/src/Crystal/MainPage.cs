@@ -382,8 +382,9 @@ namespace Crystal
                 RALNEDORMessageCheck_TaskData.TaskType.GetUnread, new List<RALNEDORMessageThread.ThreadType> { RALNEDORMessageThread.ThreadType.Mail });
             messageCheck.timer_lockObj = new object();
             messageCheck.timer = new System.Timers.Timer(Math.Max(comp.mailMsgRefreshRate, 1) * 1000) { AutoReset = false };
-            messageCheck.timer.Elapsed += (s, e) => RALNEDORMessageCheck_Task.TaskProp.runTask(messageCheck);
-            this.Disposed += (s, e) => messageCheck.timer.Dispose();
+            // The task restarts the timer when it completes; a closed window's check ends there.
+            messageCheck.timer.Elapsed += (s, e) => { if (!IsDisposed) RALNEDORMessageCheck_Task.TaskProp.runTask(messageCheck); };
+            this.Disposed += (s, e) => messageCheck.timer.Stop();
             messageCheck.timer.Start();
         }
 
