@@ -8,6 +8,7 @@ using Callaren.DirectMail_Base_UI;
 using normeto.libs;
 using normeto.libs.DirectMail;
 using normeto.libs.DirectMail_Base;
+using normeto.libs.Kno2;
 using normeto.libs.Messaging;
 using Insight3;
 using Xunit;
@@ -18,13 +19,12 @@ namespace Crystal.Tests
     // window, the staff messages (opened by the window's own unread-mail check) and the audit log viewer.
     public class MainWindowMenusTests
     {
-        private static MainPage OpenMainWindow()
+        private static MainPage OpenMainWindow(int mailRefreshSeconds = 60)
         {
             NORMETOAdmin admin = NORMETOAdmin.Admin;
             Company comp = admin.getComp();
             comp.regEmp = "<B>1</B>";
-            comp.turnOffMessaging = false;
-            comp.mailMsgRefreshRate = 1;
+            comp.mailMsgRefreshRate = mailRefreshSeconds;
             Assert.True(admin.updateComp(comp));
             MainPage mp = new MainPage(admin);
             mp.Show();
@@ -102,7 +102,7 @@ namespace Crystal.Tests
             string body = "Room 3 is ready " + stamp;
             StaffMessagingTests.Send(new Employee { empid = 800000 + stamp, first = "Ann", last = "Sender" }, new Employee { empid = 1 }, body);
             admin.currentEmp = null;
-            MainPage mp = OpenMainWindow();
+            MainPage mp = OpenMainWindow(1);
             try
             {
                 Func<RALNEDORMessageViewer> viewer = () => Application.OpenForms.OfType<RALNEDORMessageViewer>().FirstOrDefault();
@@ -114,6 +114,9 @@ namespace Crystal.Tests
             {
                 RALNEDORMessageViewer.clear();
                 mp.Dispose();
+                Company comp = admin.getComp();
+                comp.mailMsgRefreshRate = 60;
+                admin.updateComp(comp);
             }
         }
 
@@ -179,6 +182,112 @@ namespace Crystal.Tests
             finally
             {
                 normeto.libs.IniSettings.SetIniValue(normeto.libs.IniSettings.Settings.Printer_Pages_Per_Sheet, "1");
+                mp.Dispose();
+            }
+        }
+            // Import / Export: a patient exported to a file (Export Patients) and imported back as a new patient (Import
+        // Patients, duplicate records). The dialogs are answered as a user does: the file name, Save/Open, OK.
+        [Fact]
+        public void PatientIsExportedAndImportedBack()
+        {
+            NORMETOAdmin admin = NORMETOAdmin.Admin;
+            Patient pat = new Patient();
+            pat.patient_first_name = "Lise";
+            pat.patient_last_name = "Meitner" + (Environment.TickCount & 0xFFFFF);
+            pat.patient_sex = 'F';
+            pat.birthday = new DateTime(1878, 11, 7);
+            int acctid = admin.createPatient(pat, true);
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), pat.patient_last_name + ".pat");
+            MainPage mp = OpenMainWindow();
+            var answer = new System.Windows.Forms.Timer { Interval = 300 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Enabled && f != mp).ToList())
+                {
+                    Func<Control, IEnumerable<Control>> flat = null;
+                    flat = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(flat));
+                    List<Control> ctrls = flat(f).ToList();
+                    Button button = ctrls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open" || b.Text == "OK");
+                    if (f is patExport)
+                    {
+                        var pe = (patExport)f;
+                        if (pe.Text == "Import Patients") ctrls.OfType<RadioButton>().Single(r => r.Text == "Duplicate patient records").Checked = true;
+                        else typeof(patExport).GetMethod("assignPatient", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Invoke(pe, new object[] { acctid.ToString(), EventArgs.Empty });  // as the patient search hands over the chosen patient
+                        button = ctrls.OfType<Button>().Single(b => b.Name == "button1");
+                    }
+                    else if (button != null && button.Text != "OK")
+                        ctrls.OfType<ComboBox>().First(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    if (button != null) { f.BeginInvoke((Action)button.PerformClick); return; }
+                }
+            };
+            answer.Start();
+            try
+            {
+                mp.FindMenuItem(new List<string> { "Import / Export", "Export Patients" }).PerformClick();
+                Assert.True(System.IO.File.Exists(file));
+                mp.FindMenuItem(new List<string> { "Import / Export", "Import Patients" }).PerformClick();
+                Pat[] found = admin.getPatients(pat.patient_last_name, null, true, false, out AuditLog_RecordAction.AddWrapper alAddWrap);
+                Assert.Equal(2, found.Length);
+            }
+            finally
+            {
+                answer.Dispose();
+                mp.Dispose();
+            }
+        }
+            // Import / Export > Kno2: a message composed and sent in the Kno2 window reaches the Kno2 service on 127.0.0.1
+        // (Admin > Integrations' Kno2 settings; the employee's Kno2 address as Admin > Employees sets it).
+        [Fact]
+        public void Kno2WindowSendsAMessage()
+        {
+            const string address = "eyeclinic@kno2.example.org";
+            string body = "Please see the patient " + Guid.NewGuid().ToString("N");
+            Newtonsoft.Json.Linq.JObject released = null;
+            Func<LocalHttpHost.Request, Tuple<int, string, byte[]>> kno2 = req =>
+            {
+                string path = req.Target.Split('?')[0], json = "{}";
+                if (path.EndsWith("/oauth/token")) json = "{\"access_token\":\"t1\"}";
+                else if (path.EndsWith("/api/releasetypes")) json = "{\"releaseTypes\":[{\"id\":\"r1\",\"name\":\"Referral\"}]}";
+                else if (req.Method == "POST" && path.EndsWith("/api/messages")) json = "{\"Id\":\"draft1\"}";
+                else if (req.Method == "POST" && path.EndsWith("/api/messages/draft1/send")) released = Newtonsoft.Json.Linq.JObject.Parse(req.Body);
+                else if (path.EndsWith("/api/messages/search")) json = "{\"items\":[]}";
+                return Tuple.Create(200, "application/json", System.Text.Encoding.UTF8.GetBytes(json));
+            };
+            MainPage mp = OpenMainWindow();
+            try
+            {
+                using (var host = new LocalHttpHost(kno2))
+                {
+                    var settings = new ZenviBex.Kno2_Settings { BaseUri = "http://127.0.0.1:" + host.Port + "/", ClientId = "c", ClientSecret = "s", AppId = "a" };
+                    NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.Kno2Integration_Enabled, CNIcomponent.updateXML(null, "enabled", true));
+                    NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.Kno2Integration_Settings, CNIcomponent.updateXML(null, "settings", NORMETOAdmin.XmlSerializeToString(settings)));
+                    NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList = new List<ZenviBex.Kno2_Address> { new ZenviBex.Kno2_Address { Address = address } };
+
+                    mp.FindMenuItem(new List<string> { "Import / Export", "Kno2" }).PerformClick();
+                    DirectMail_Base_View view = Application.OpenForms.OfType<DirectMail_Base_View>().Single(v => v.Text == "Kno2");
+                    TabPage compose = Find<TabPage>(view, "composeTp");
+                    ((TabControl)compose.Parent).SelectedTab = compose;
+                    DataGridView to = Find<DataGridView>(view, "to_existingMsg_dgv");
+                    ComboBox subject = Find<ComboBox>(view, "subject_cmbBx");
+                    WaitFor(() => to.DataSource is DataTable, "the compose tab");
+                    Find<Button>(view, "refresh_releaseTypes_btn").PerformClick();
+                    WaitFor(() => subject.Items.Count > 0, "the release types");
+                    DataTable toDt = (DataTable)to.DataSource;
+                    DataRow row = toDt.NewRow();
+                    row["Address"] = address;
+                    toDt.Rows.Add(row);
+                    subject.SelectedIndex = 0;
+                    Find<RichTextBox>(view, "body_rtb").Text = body;
+                    Find<Button>(view, "send_btn").PerformClick();
+                    WaitFor(() => released != null, "the message at the Kno2 service");
+                    Assert.Equal(body, (string)released["Body"]);
+                }
+            }
+            finally
+            {
+                NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.Kno2Integration_Enabled, CNIcomponent.updateXML(null, "enabled", false));
+                DirectMail_Base_View.clear(DirectMail_Base_Message.Mode.Kno2);
                 mp.Dispose();
             }
         }

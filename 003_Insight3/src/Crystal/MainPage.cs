@@ -382,6 +382,7 @@ namespace Crystal
 
         public void messageCheckComplete(RALNEDORMessageCheck_TaskData data)
         {
+            if (!IsHandleCreated || IsDisposed) return;
             UIHelper.UIThreadInvoke(this, () => statusBar.setStatusLabelText((admin.currentEmp != null ? admin.currentEmp.ToString() + "   " : "") + "Messages checked " + DateTime.Now.ToShortTimeString()));
             // The periodic check opens the unread mail when a message came in since the last one shown.
             if (data != messageCheck || admin.currentEmp == null || data.mailMsgList == null || data.mailMsgList.list == null) return;
@@ -402,8 +403,9 @@ namespace Crystal
                 RALNEDORMessageCheck_TaskData.TaskType.GetUnread, new List<RALNEDORMessageThread.ThreadType> { RALNEDORMessageThread.ThreadType.Mail });
             messageCheck.timer_lockObj = new object();
             messageCheck.timer = new System.Timers.Timer(Math.Max(comp.mailMsgRefreshRate, 1) * 1000) { AutoReset = false };
-            messageCheck.timer.Elapsed += (s, e) => RALNEDORMessageCheck_Task.TaskProp.runTask(messageCheck);
-            this.Disposed += (s, e) => messageCheck.timer.Dispose();
+            // The task restarts the timer when it completes; a closed window's check ends there.
+            messageCheck.timer.Elapsed += (s, e) => { if (!IsDisposed) RALNEDORMessageCheck_Task.TaskProp.runTask(messageCheck); };
+            this.Disposed += (s, e) => messageCheck.timer.Stop();
             messageCheck.timer.Start();
         }
 
