@@ -45,6 +45,10 @@ namespace Crystal.Tests
             TabControl tabs = mp.Controls.OfType<TabControl>().Single();
             tabs.SelectedIndex = 4;
             Insight3.invPage page = (Insight3.invPage)tabs.TabPages[4].Controls[0];
+            // A stock transaction is logged under a signed-in employee: the office's regular employee (no row) is refused.
+            Employee clerk = new Employee { first = "Stock", last = "Clerk" + upc, active = true };
+            Assert.True(admin.createEmp(clerk, false));
+            admin.currentEmp = admin.getAllEmps(true).Single(e => e.last == clerk.last);
             TabControl lists = page.Controls.OfType<TabControl>().Single();
             Func<string, Button> button = text => page.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == text);
             for (int i = 0; i < 3; i++)
