@@ -23,7 +23,8 @@ CREATE TABLE IF NOT EXISTS `abbcat` (
 CREATE TABLE IF NOT EXISTS `abblink` (
   `billcode` VARCHAR(255),
   `man` TEXT,
-  `series` TEXT
+  `series` TEXT,
+  `stype` TEXT
 );
 
 CREATE TABLE IF NOT EXISTS `admin_file` (
@@ -314,6 +315,13 @@ CREATE TABLE IF NOT EXISTS `clxcat` (
   `descr` TEXT,
   `rd` TEXT,
   `seriesid` VARCHAR(255)
+);
+
+CREATE TABLE IF NOT EXISTS `clxlink` (
+  `man` TEXT,
+  `series` TEXT,
+  `stype` TEXT,
+  `billcode` VARCHAR(255)
 );
 
 CREATE TABLE IF NOT EXISTS `cniframes` (
@@ -907,6 +915,13 @@ CREATE TABLE IF NOT EXISTS `edrcat` (
   `descr` TEXT,
   `rd` TEXT,
   `seriesid` VARCHAR(255)
+);
+
+CREATE TABLE IF NOT EXISTS `edrlink` (
+  `man` TEXT,
+  `series` TEXT,
+  `stype` TEXT,
+  `billcode` VARCHAR(255)
 );
 
 CREATE TABLE IF NOT EXISTS `ehr_file` (
@@ -2771,6 +2786,13 @@ CREATE TABLE IF NOT EXISTS `uptempo_user` (
   `lastSlotsCreate_complete` TINYINT(1) DEFAULT 0,
   `nextSlotsCreate_date` DATETIME NULL,
   PRIMARY KEY (`id`)
+);
+
+CREATE TABLE IF NOT EXISTS `wislink` (
+  `man` TEXT,
+  `series` TEXT,
+  `stype` TEXT,
+  `billcode` VARCHAR(255)
 );
 
 -- GarteLix (059 Bootstrap) needs one insightpm row; its version must equal CurrentVersion in insight.ini.

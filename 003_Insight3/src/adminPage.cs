@@ -18,7 +18,7 @@ namespace Insight3
         private Button reloadButton;
         private AdminUserControl[] pages;
 
-        private static readonly string[] pageNames = { "Company", "Defaults", "Bill Codes", "Electronic Claims", "Integrations", "Export", "PQRS", "Time Clock", "Credit Cards", "Inventory", "Routing Slips", "Updates" };
+        private static readonly string[] pageNames = { "Company", "Defaults", "Bill Codes", "Electronic Claims", "Integrations", "Export", "PQRS", "Time Clock", "Credit Cards", "Inventory", "Routing Slips", "Updates", "Employees" };
 
         public adminPage(NORMETOAdmin _admin, MenuHolder _mh) : base(_admin, _mh)
         {
@@ -69,6 +69,7 @@ namespace Insight3
                 case 9: return new adminPage_inventory(admin);
                 case 10: return new adminPage_rslip(admin);
                 case 11: return new adminPage_uc(admin);
+                case 12: return new adminPage_emp(admin);
             }
             return null;
         }

@@ -45,7 +45,7 @@ namespace Insight3
                 if (csControls[p] is RadioButton)
                     ((RadioButton)csControls[p]).Checked = normeto.libs.CNIcomponent.getBoolFromXML(csxml, ((char)('a' + p)).ToString() + getCSLocationID().ToString());
                 else
-                    csControls[p].Text = normeto.libs.CNIcomponent.getStrFromXML(csxml, ((char)('a' + p)).ToString() + getCSLocationID().ToString());
+                    csControls[p].Text = normeto.libs.CNIcomponent.getStrFromXML(csxml, ((char)('a' + p)).ToString() + getCSLocationID().ToString()) ?? "";
             }
             
         }

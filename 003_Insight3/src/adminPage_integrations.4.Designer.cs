@@ -7,7 +7,7 @@ namespace Insight3
 {
 	// The entry of the designer code, lost from this copy: it creates the controls, sets what the
 	// older copy (032_Insight3/src/adminPage_integrations.Designer.cs) set for the controls that
-	// InitializeComponentPart2..6 do not set, then runs Part2..6.
+	// InitializeComponentPart2..6 do not set (with the tab pages and the ABB controls in their containers), then runs Part2..6.
 	public partial class adminPage_integrations : Callaren.AdminUserControl
 	{
 		private void InitializeComponent()
@@ -969,6 +969,95 @@ namespace Insight3
 			this.abbActive.Text = "Yes";
 			this.abbActive.UseVisualStyleBackColor = true;
 			this.abbActive.CheckedChanged += new System.EventHandler(this.abbActive_CheckedChanged);
+			this.tabControl5.Controls.Add(this.tabPage5);
+			this.tabControl5.Controls.Add(this.tabPage6);
+			this.tabControl5.Controls.Add(this.tabPage8);
+			this.tabControl5.Controls.Add(this.other2Tp);
+			this.tabControl5.Controls.Add(this.other3Tp);
+			this.tabControl5.Controls.Add(this.hieTP);
+			this.tabControl5.Controls.Add(this.tabPage7);
+			this.tabControl5.Controls.Add(this.tabPage2);
+			this.tabControl5.Controls.Add(this.tabPage11);
+			this.tabControl5.Controls.Add(this.secureMessaging_tp);
+			this.tabControl5.Controls.Add(this.tabPageMetrics);
+			this.tabControl5.Controls.Add(this.tp_QuickBooks);
+			this.tabPage5.Controls.Add(this.groupBox1);
+			this.tabPage5.Controls.Add(this.groupBox2);
+			this.tabPage5.Controls.Add(this.groupBox6);
+			this.tabPage5.Controls.Add(this.groupBox5);
+			this.tabPage5.Controls.Add(this.groupBox9);
+			this.groupBox1.Controls.Add(this.label48);
+			this.groupBox1.Controls.Add(this.tabControl3);
+			this.tabControl3.Controls.Add(this.tabPage1);
+			this.tabControl3.Controls.Add(this.tabPage10);
+			this.tabControl3.Controls.Add(this.tabPage3);
+			this.tabControl3.Controls.Add(this.tabPage4);
+			this.tabControl3.Controls.Add(this.tabPage12);
+			this.tabPage1.Controls.Add(this.abb_shipto);
+			this.tabPage1.Controls.Add(this.label69);
+			this.tabPage1.Controls.Add(this.abb_zipcode);
+			this.tabPage1.Controls.Add(this.abbLoc);
+			this.tabPage1.Controls.Add(this.pictureBox4);
+			this.tabPage1.Controls.Add(this.label53);
+			this.tabPage1.Controls.Add(this.abb_ponum);
+			this.tabPage1.Controls.Add(this.abb_Name);
+			this.tabPage1.Controls.Add(this.label26);
+			this.tabPage1.Controls.Add(this.abb_phone);
+			this.tabPage1.Controls.Add(this.chkAbbVS);
+			this.tabPage1.Controls.Add(this.label16);
+			this.tabPage1.Controls.Add(this.abb_city);
+			this.tabPage1.Controls.Add(this.tabControl2);
+			this.tabPage1.Controls.Add(this.label88);
+			this.tabPage1.Controls.Add(this.listView2);
+			this.tabPage1.Controls.Add(this.abb_address2);
+			this.tabPage1.Controls.Add(this.label87);
+			this.tabPage1.Controls.Add(this.label24);
+			this.tabPage1.Controls.Add(this.abb_address1);
+			this.tabPage1.Controls.Add(this.abbInactive);
+			this.tabPage1.Controls.Add(this.label86);
+			this.tabPage1.Controls.Add(this.abbActive);
+			this.tabPage1.Controls.Add(this.abb_state);
+			this.tabPage1.Controls.Add(this.label13);
+			this.tabPage1.Controls.Add(this.abb_customerid);
+			this.tabPage1.Controls.Add(this.button11);
+			this.tabPage1.Controls.Add(this.label14);
+			this.tabPage1.Controls.Add(this.label15);
+			this.tabPage1.Controls.Add(this.button12);
+			this.tabControl5.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left)));
+			this.tabControl5.Location = new System.Drawing.Point(0, 0);
+			this.tabControl5.Name = "tabControl5";
+			this.tabControl5.SelectedIndex = 0;
+			this.tabControl5.Size = new System.Drawing.Size(884, 637);
+			this.tabControl5.TabIndex = 15;
+			this.tabControl5.SelectedIndexChanged += new System.EventHandler(this.tabControl5_SelectedIndexChanged);
+			this.tabPage5.BackColor = System.Drawing.Color.White;
+			this.tabPage5.Location = new System.Drawing.Point(4, 23);
+			this.tabPage5.Name = "tabPage5";
+			this.tabPage5.Padding = new System.Windows.Forms.Padding(3);
+			this.tabPage5.Size = new System.Drawing.Size(876, 610);
+			this.tabPage5.TabIndex = 0;
+			this.tabPage5.Text = "General";
+			this.tabPage5.UseVisualStyleBackColor = true;
+			this.groupBox1.BackColor = System.Drawing.Color.White;
+			this.groupBox1.Location = new System.Drawing.Point(7, 5);
+			this.groupBox1.Name = "groupBox1";
+			this.groupBox1.TabIndex = 21;
+			this.groupBox1.TabStop = false;
+			this.groupBox1.Text = "CL Ordering";
+			this.tabControl3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left)));
+			this.tabControl3.Location = new System.Drawing.Point(13, 13);
+			this.tabControl3.Name = "tabControl3";
+			this.tabControl3.SelectedIndex = 0;
+			this.tabControl3.TabIndex = 0;
+			this.tabPage1.AutoScroll = true;
+			this.tabPage1.BackColor = System.Drawing.Color.White;
+			this.tabPage1.Location = new System.Drawing.Point(4, 23);
+			this.tabPage1.Name = "tabPage1";
+			this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
+			this.tabPage1.Size = new System.Drawing.Size(807, 89);
+			this.tabPage1.TabIndex = 0;
+			this.tabPage1.Text = "ABB Optical Group";
+			this.tabPage1.UseVisualStyleBackColor = true;
 			this.InitializeComponentPart2();
 			this.InitializeComponentPart3();
 			this.InitializeComponentPart4();

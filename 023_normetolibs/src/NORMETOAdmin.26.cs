@@ -87,6 +87,8 @@ namespace normeto.libs
                 }
                 catch (Exception)
                 {
+                    // A host that cannot be reached, or not even resolved (Ping throws then), gives false.
+                    try {
                     Ping myPing = new Ping();
                     string host = "google.com";
                     // The timeout is in milliseconds per ping. When both hosts fail, the fallback
@@ -108,6 +110,7 @@ namespace normeto.libs
                     }
 
                     return false;
+                    } catch (Exception) { return false; }
                 }
             }
         }
