@@ -78,7 +78,8 @@ namespace Insight3
         {
             int index = pageList.SelectedIndex;
             if (index < 0) return;
-            if (pages[index] == null || pages[index].IsDisposed)
+            bool created = pages[index] == null || pages[index].IsDisposed;
+            if (created)
             {
                 this.Cursor = Cursors.WaitCursor;
                 try { pages[index] = createPage(index); }
@@ -87,6 +88,8 @@ namespace Insight3
             pagePanel.Controls.Clear();
             pages[index].Dock = DockStyle.Fill;
             pagePanel.Controls.Add(pages[index]);
+            // Defaults lays its controls out on its own size when first drawn: drawn again on the panel's.
+            if (created && pages[index] is adminPage_def def) def.redraw(false);
         }
 
         public override bool save()

@@ -205,7 +205,6 @@ namespace Insight3
 			groupBox1.Controls.Add(panelShowVSPSupportButtons);
 			groupBox1.Font = new Font("Arial", 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			groupBox1.ForeColor = Color.Black;
-			groupBox1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			groupBox1.Location = new Point(0, 9);
 			groupBox1.Name = "groupBox1";
 			groupBox1.Size = new Size(881, 606);
