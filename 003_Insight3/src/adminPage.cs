@@ -18,7 +18,7 @@ namespace Insight3
         private Button reloadButton;
         private AdminUserControl[] pages;
 
-        private static readonly string[] pageNames = { "Company", "Defaults", "Bill Codes", "Electronic Claims", "Integrations", "Export", "PQRS", "Time Clock", "Credit Cards", "Inventory", "Routing Slips", "Updates" };
+        private static readonly string[] pageNames = { "Company", "Defaults", "Bill Codes", "Electronic Claims", "Integrations", "Export", "PQRS", "Time Clock", "Credit Cards", "Inventory", "Routing Slips", "Updates", "Employees" };
 
         public adminPage(NORMETOAdmin _admin, MenuHolder _mh) : base(_admin, _mh)
         {
@@ -69,6 +69,7 @@ namespace Insight3
                 case 9: return new adminPage_inventory(admin);
                 case 10: return new adminPage_rslip(admin);
                 case 11: return new adminPage_uc(admin);
+                case 12: return new adminPage_emp(admin);
             }
             return null;
         }
@@ -77,7 +78,8 @@ namespace Insight3
         {
             int index = pageList.SelectedIndex;
             if (index < 0) return;
-            if (pages[index] == null || pages[index].IsDisposed)
+            bool created = pages[index] == null || pages[index].IsDisposed;
+            if (created)
             {
                 this.Cursor = Cursors.WaitCursor;
                 try { pages[index] = createPage(index); }
@@ -86,6 +88,8 @@ namespace Insight3
             pagePanel.Controls.Clear();
             pages[index].Dock = DockStyle.Fill;
             pagePanel.Controls.Add(pages[index]);
+            // Defaults lays its controls out on its own size when first drawn: drawn again on the panel's.
+            if (created && pages[index] is adminPage_def def) def.redraw(false);
         }
 
         public override bool save()
