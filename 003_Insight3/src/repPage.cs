@@ -72,7 +72,13 @@ namespace Insight3
         {
             Report report = reportList.SelectedItem as Report;
             if (report == null) return;
-            if (report.reportType == Report.ReportType.DoctorReportCard) { showReportCard(); return; }
+            if (report.reportType == Report.ReportType.DoctorReportCard)
+            {
+                try { showReportCard(); }
+                catch (TypeLoadException ex) { MessageBox.Show("The Doctor Report Card is a WPF window, which cannot be shown here:\r\n" + ex.Message, report.Name); }
+                return;
+            }
+            if (report.reportType == Report.ReportType.UserLog) { AuditLog_Viewer.show(); return; }
             Form form = open(report.reportType, startPicker.Value.Date, endPicker.Value.Date);
             if (form == null)
                 MessageBox.Show("This report cannot be run from here.", report.Name);
@@ -112,6 +118,27 @@ namespace Insight3
                 case Report.ReportType.VisionWebFrames: return new repPage_vw(admin, s, e);
                 case Report.ReportType.TimeClock: return repPage_timeClock.start(admin, s, e);
                 case Report.ReportType.HearingAid: return new repPage_hearingaid(admin, s, e);
+                case Report.ReportType.Correspondence:
+                case Report.ReportType.Recall: return new repPage_cr(admin, Utilities3.printLabel, null);
+                case Report.ReportType.Sales: return new repPage_sr(admin, s, e, null);
+                case Report.ReportType.SalesPayment: return new repPage_spr(admin, s, e, null);
+                case Report.ReportType.Claims: return new repPage_claimsByDoc(admin, s, e);
+                case Report.ReportType.Payment: return new repPage_pay(admin, s, e);
+                case Report.ReportType.VSPClaims: return new repPage_vspClaim(admin, s, e);
+                case Report.ReportType.Frames: return new repPage_inv(admin, s, e, 1);
+                case Report.ReportType.VspEligibleMembers: return new repPage_vsp_auth();
+                case Report.ReportType.ClinicalQualityMeasures: return new repPage_CQM(admin, s, e, normeto.libs.Standard.Stage1);
+                case Report.ReportType.ClinicalQualityMeasuresMU3: return new repPage_CQM_2017();
+                case Report.ReportType.MeaningfulUseMeasures: return new repPage_MeaningfulUse(admin, s, e, normeto.libs.Standard.Stage2);
+                case Report.ReportType.MeaningfulUse: return new repPage_MU_2018();
+                case Report.ReportType.E_PrescribingMuUse: return new Callaren.EPrescribe.repPage_allscripts_eprescribe_mu();
+                case Report.ReportType.HIESubmission: return new repPage_hieSubmission();
+                case Report.ReportType.CaptureRate:
+                    // The columns are the Capture Rate rows of Admin > Defaults (exam defaults): value, bill codes, equation.
+                    System.Collections.Generic.List<reportCategory> cats = new System.Collections.Generic.List<reportCategory>();
+                    foreach (string x in admin.readExamDefaults()[0])
+                        cats.Add(new reportCategory { category = CNIcomponent.getStrFromXML(x, "a"), billcodes = CNIcomponent.getStrFromXML(x, "b").Split(new string[] { " || " }, StringSplitOptions.RemoveEmptyEntries), eqnOrCriteria = CNIcomponent.getStrFromXML(x, "c") });
+                    return new repPage_capture2(s, e, cats.ToArray());
             }
             return null;
         }

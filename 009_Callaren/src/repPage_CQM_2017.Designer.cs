@@ -40,6 +40,8 @@ namespace Callaren
             criteriaTpStandardCmbBx.DisplayMember = "EnumDesc";
             criteriaTpStandardCmbBx.ValueMember = "EnumObj";
             criteriaTpStandardCmbBx.SelectedValueChanged += criteriaTpStandardCmbBx_SelectedValueChanged;
+            criteriaTpVersionCmbBx.DisplayMember = "EnumDesc";
+            criteriaTpVersionCmbBx.ValueMember = "EnumObj";
             if (criteriaTpStandardCmbBx.Items.Count > 0) criteriaTpStandardCmbBx_SelectedValueChanged(null, null);
             normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
