@@ -9,8 +9,8 @@ namespace ZendeNo.Views
     public partial class CriteriaView : UserControl
     {
         /// <summary>
-        /// Bindings expect DateRangesSelected, EmployeesSelected, LocationsSelected, Providers and
-        /// Locations.
+        /// Its DataContext is the report's CriteriaViewModel (ReportView.xaml): the bindings name
+        /// that view model's lists, popup selections and commands.
         /// </summary>
         public CriteriaView()
         {
