@@ -99,8 +99,11 @@ namespace normeto.opti.utilities
 
         /// <summary>
         /// Adds a "Totals" row that sums each column's numbers (money and plain numbers); the
-        /// columns in skipCols (by default the first) get no sum.
+        /// columns in skipCols (by default the first) and the columns of codes and numbers that
+        /// name a thing (bill/procedure codes, CPT, invoice and check numbers) get no sum.
         /// </summary>
+        private static readonly string[] idColumns = { "Code", "CPT", "Invoice", "#" };
+
         public static void generateTotals(ListView lv, List<int> skipCols = null)
         {
             if (lv == null || lv.Columns.Count == 0) return;
@@ -127,7 +130,7 @@ namespace normeto.opti.utilities
             string[] row = new string[cols];
             for (int c = 0; c < cols; c++)
             {
-                if (skipCols.Contains(c) || !found[c]) row[c] = "";
+                if (skipCols.Contains(c) || !found[c] || Array.Exists(idColumns, h => lv.Columns[c].Text.IndexOf(h, StringComparison.OrdinalIgnoreCase) >= 0)) row[c] = "";
                 else if (money[c]) row[c] = displayMoney(sums[c], false);
                 else row[c] = sums[c].ToString(CultureInfo.InvariantCulture);
             }
