@@ -118,6 +118,21 @@ namespace Crystal.Tests
             rep.Close();
         }
 
+        // The Sales report sums the day's charges by bill group, with a totals row.
+        [Fact]
+        public void SalesReportTotalsTheDaysCharges()
+        {
+            invoiceOnAFreeDay(2043, out DateTime day);
+            Form rep = open(Report.ReportType.Sales, day);
+            rep.Hide();
+            ListView list = rep.Controls.OfType<ListView>().Single(l => l.Name == "listView2");
+            waitFor(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == "Totals"));
+            ListViewItem totals = list.Items.Cast<ListViewItem>().Single(i => i.Text == "Totals");
+            Assert.Equal("2", totals.SubItems[1].Text);
+            Assert.Equal(NORMETOAdmin.displayMoney(25000, false), totals.SubItems[2].Text);
+            rep.Close();
+        }
+
         // The Patients Receivable window shows no designer placeholder names.
         [Fact]
         public void PatientsReceivableShowsNoPlaceholderNames()
