@@ -100,9 +100,12 @@ namespace Crystal.Tests
             NORMETOAdmin admin = NORMETOAdmin.Admin;
             int stamp = Environment.TickCount & 0xFFFFF;
             string body = "Room 3 is ready " + stamp;
-            StaffMessagingTests.Send(new Employee { empid = 800000 + stamp, first = "Ann", last = "Sender" }, new Employee { empid = 1 }, body);
+            // Staff mail goes between employees with a row (the office's regular employee has empid 0).
+            Employee to = new Employee { empid = 900000 + stamp, first = "Bea", last = "Receiver" };
+            StaffMessagingTests.Send(new Employee { empid = 800000 + stamp, first = "Ann", last = "Sender" }, to, body);
             admin.currentEmp = null;
             MainPage mp = OpenMainWindow(1);
+            admin.currentEmp = to;
             try
             {
                 Func<RALNEDORMessageViewer> viewer = () => Application.OpenForms.OfType<RALNEDORMessageViewer>().FirstOrDefault();
