@@ -78,5 +78,75 @@ namespace Crystal.Tests
             Assert.Equal(new DateTime(2025, 3, 4, 9, 30, 0), DateTime.Parse(p["StartDate"].ToString()));
             back.FindForm().Dispose();
         }
+        [Fact]
+        public void TabIntoAGridDateCellOpensItForTyping()
+        {
+            int acctid;
+            Employee dr;
+            Insight3.recPage rec = RecordGridFieldsTests.Open("Tonometer", out acctid, out dr,
+                new Field { fid = 9311, type = Field.FieldType.vitalSignGrid, visible = true, default_page = 0, text = "Vitals" });
+            VitalSignGridField vs = ((VitalSignCtrl)rec.Controls.Find("mc_9311", true).Single()).VitalSignGF;
+            int start = vs.Columns["Start Date"].Index;
+            vs.Focus();
+            vs.CurrentCell = vs.Rows[0].Cells[0];
+            // The Tab key as the grid takes it (DataGridView.ProcessTabKey), cell by cell to the start date: Crystal
+            // ended there under Mono.
+            for (int i = 0; i < 6 && vs.CurrentCell.ColumnIndex != start; i++)
+                typeof(DataGridView).GetMethod("ProcessTabKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vs, new object[] { Keys.Tab });
+            Assert.Equal(start, vs.CurrentCell.ColumnIndex);
+            Assert.NotNull(vs.EditingControl);
+            rec.FindForm().Dispose();
+        }
+
+        [Fact]
+        public void ATemplateMadeInTheEditorHoldsItsPickListAndFamilyHistoryField()
+        {
+            int acctid;
+            Employee dr;
+            Insight3.recPage rec = RecordGridFieldsTests.Open("Bowman", out acctid, out dr,
+                new Field { fid = 9321, type = Field.FieldType.textBox1line, visible = true, default_page = 0, text = "VA OD" });
+            MenuItem ehr = Get<MenuItem>(rec, "EHR_SettingsMI");
+            ehr.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Edit Medical Record Templates").PerformClick();
+            Application.DoEvents();
+            // The edit row lies below the tabs, where it can be clicked.
+            TabControl tabs = Get<TabControl>(rec, "tabControl1");
+            Button stop = Get<Button>(rec, "button8");
+            Assert.True(stop.Visible);
+            Assert.True(stop.Top >= tabs.Bottom);
+
+            Insight3.recPage_edit rpe = Get<Insight3.recPage_edit>(rec, "rpe");
+            ListBox fieldsLB = Get<ListBox>(rpe, "fieldsLB");
+            fieldsLB.SelectedIndex = fieldsLB.Items.Cast<object>().ToList().FindIndex(o => o.ToString().StartsWith("9321:"));
+            Get<TextBox>(rpe, "listTB").Lines = new[] { "20/20", "20/25" };
+            rpe.Controls.OfType<Button>().Single(b => b.Text == "New Field").PerformClick();
+            Get<TextBox>(rpe, "textTB").Text = "Family History";
+            Get<ComboBox>(rpe, "typeCB").SelectedItem = Field.FieldType.familyHistory;
+            Get<NumericUpDown>(rpe, "widthUD").Value = 400;
+            Get<NumericUpDown>(rpe, "heightUD").Value = 100;
+            rpe.Controls.OfType<Button>().Single(b => b.Text == "Keep Changes").PerformClick();
+            int famFid = rpe.f.Max(f => f.fid);
+            // The tab menu's Add Field To Tab, right-clicked at 10,200 on the tab (the menu's source and point set as
+            // its Show sets them; Show runs a modal loop under Mono).
+            ContextMenu cm = Get<ContextMenu>(rec, "cm");
+            cm.Tag = new System.Drawing.Point(10, 200);
+            typeof(ContextMenu).GetField(Type.GetType("Mono.Runtime") != null ? "src_control" : "sourceControl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(cm, tabs.TabPages[0]);
+            cm.MenuItems[0].PerformClick();
+            Application.DoEvents();
+            Assert.Equal(new System.Drawing.Size(400, 100), rec.Controls.Find("lv_" + famFid, true).Single().Size);
+            // Stop Editing and Save Changes To Database, as the page's own save asks it (no closing prompts).
+            typeof(Insight3.recPage).GetMethod("button8_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rec, new object[] { null, null });
+
+            MedRecTemplate saved = NORMETOAdmin.Admin.getTemplate(NORMETOAdmin.Admin.getCurrentTemplateID());
+            F9s list = saved.F9sArray.Single(f => f.fid == 9321);
+            Assert.Equal(new[] { "20/20", "20/25" }, list.vals.Select(r => r[0]).ToArray());
+            Assert.Equal(2, list.vals.Length);
+            Assert.Equal(Field.FieldType.familyHistory, saved.FieldArray.Single(f => f.fid == famFid).type);
+            Assert.Contains(saved.FieldPageArray, fp => fp.fid == famFid && fp.width == 400 && fp.height == 100);
+
+            // The page opened again on the new template shows the family history list.
+            Insight3.recPage back = Reopen(rec, acctid, famFid);
+            Assert.IsAssignableFrom<ListView>(back.Controls.Find("lv_" + famFid, true).Single());
+            back.FindForm().Dispose();
+        }
     }
 }
