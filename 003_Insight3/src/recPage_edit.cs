@@ -13,7 +13,8 @@ namespace Insight3
     /// type, visibility and pick-list (one entry a line, stored one entry a row as the page's
     /// pick-lists read them; cells of a row separated by tabs) are edited here and kept by
     /// saveField; New Field adds a field to the list; the page's tab menu places a field, at the
-    /// width and height given here, on the tab where it was right-clicked. The page saves f and f9s with the tab layout.
+    /// width and height given here, on the tab where it was right-clicked. The page saves f and
+    /// f9s with the tab layout.
     /// </summary>
     public class recPage_edit : Form
     {
