@@ -99,7 +99,7 @@ namespace Crystal.Tests
         }
 
         [Fact]
-        public void ATemplateMadeInTheEditorHoldsItsPickListAndFamilyHistoryField()
+        public void ATemplateMadeInTheEditorHoldsItsPickListAndAFamilyHistoryFieldAtItsSize()
         {
             int acctid;
             Employee dr;
@@ -138,8 +138,8 @@ namespace Crystal.Tests
 
             MedRecTemplate saved = NORMETOAdmin.Admin.getTemplate(NORMETOAdmin.Admin.getCurrentTemplateID());
             F9s list = saved.F9sArray.Single(f => f.fid == 9321);
-            Assert.Equal(new[] { "20/20", "20/25" }, list.vals.Select(r => r[0]).ToArray());
-            Assert.Equal(2, list.vals.Length);
+            // The field's pick-list for its first line, as the page's F9 menu reads it (row = line of the field).
+            Assert.Equal(new[] { "20/20", "20/25" }, list.vals[0]);
             Assert.Equal(Field.FieldType.familyHistory, saved.FieldArray.Single(f => f.fid == famFid).type);
             Assert.Contains(saved.FieldPageArray, fp => fp.fid == famFid && fp.width == 400 && fp.height == 100);
 

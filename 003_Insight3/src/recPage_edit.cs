@@ -10,11 +10,10 @@ namespace Insight3
     /// <summary>
     /// The records template editor that stands beside the records page in its edit mode: the
     /// template's fields (f) with their pick-lists (f9s). A chosen field's caption, description,
-    /// type, visibility and pick-list (one entry a line, stored one entry a row as the page's
-    /// pick-lists read them; cells of a row separated by tabs) are edited here and kept by
-    /// saveField; New Field adds a field to the list; the page's tab menu places a field, at the
-    /// width and height given here, on the tab where it was right-clicked. The page saves f and
-    /// f9s with the tab layout.
+    /// type, visibility and pick-list (one entry a line) are edited here and kept by saveField;
+    /// New Field adds a field to the list; the page's tab menu places a field, at the width and
+    /// height given here, on the tab where it was right-clicked. The page saves f and f9s with
+    /// the tab layout.
     /// </summary>
     public class recPage_edit : Form
     {
@@ -112,7 +111,7 @@ namespace Insight3
             if (list != null && list.vals != null)
                 foreach (string[] row in list.vals)
                     if (row != null)
-                        sb.Append(string.Join("\t", row)).Append("\r\n");
+                        foreach (string v in row) sb.Append(v).Append("\r\n");
             listTB.Text = sb.ToString();
         }
 
@@ -135,12 +134,12 @@ namespace Insight3
             if (typeCB.SelectedItem != null) current.type = (Field.FieldType)typeCB.SelectedItem;
             current.visible = visibleCB.Checked;
 
-            List<string[]> entries = new List<string[]>();
+            List<string> entries = new List<string>();
             foreach (string line in listTB.Lines)
-                if (line.Trim().Length > 0) entries.Add(line.Trim().Split('\t'));
+                if (line.Trim().Length > 0) entries.Add(line.Trim());
             List<F9s> list = new List<F9s>(f9s);
             list.RemoveAll(x => x == null || x.fid == current.fid);
-            if (entries.Count > 0) list.Add(new F9s(current.fid, entries.ToArray()));
+            if (entries.Count > 0) list.Add(new F9s(current.fid, new string[][] { entries.ToArray() }));
             f9s = list.ToArray();
         }
 

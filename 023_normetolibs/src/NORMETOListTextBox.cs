@@ -1310,6 +1310,9 @@ namespace normeto.libs
         // SourceControl are used instead.
         if (tsi.GetCurrentParent() is ContextMenuStrip)
           cm = (ContextMenuStrip)tsi.GetCurrentParent();
+        // Mono's Show(control, point) leaves SourceControl unset; showMenu keeps the field it
+        // opened the menu for in MedComp.checkControl.
+        Control source = cm.SourceControl ?? MedComp.checkControl;
 
         int numLine = 0;
         if (cm.Tag is string)
@@ -1324,9 +1327,9 @@ namespace normeto.libs
           }
         }
 
-        if (cm.SourceControl is NORMETOTextBox)
+        if (source is NORMETOTextBox)
         {
-          NORMETOTextBox tb = (NORMETOTextBox)cm.SourceControl;
+          NORMETOTextBox tb = (NORMETOTextBox)source;
           if (tsi.Tag != null && tsi.Tag is MedicationOrder)
           {
             tb.setDataObject(tsi.Tag);
@@ -1350,9 +1353,9 @@ namespace normeto.libs
             MedComp.setText(tb, strTemp, numLine);
           }
         }
-        else if (cm.SourceControl is TextBox)//for RxMacro
+        else if (source is TextBox)//for RxMacro
         {
-          TextBox tb = (TextBox)cm.SourceControl;
+          TextBox tb = (TextBox)source;
           string strTemp = ((System.Windows.Forms.ToolStripItem)sender).Text;
           MedComp.setText(tb, strTemp, numLine);
         }
