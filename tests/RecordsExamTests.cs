@@ -148,5 +148,25 @@ namespace Crystal.Tests
             Assert.IsAssignableFrom<ListView>(back.Controls.Find("lv_" + famFid, true).Single());
             back.FindForm().Dispose();
         }
+        [Fact]
+        public void TheDoctorChosenOnTheExamShownIsTheRecordsDoctor()
+        {
+            NORMETOAdmin admin = NORMETOAdmin.Admin;
+            Employee dr = new Employee { first = "Hermann", last = "Snellen", active = true, doctor = true, password = "exam-" + DateTime.Now.Ticks };
+            Assert.True(admin.createEmp(dr, false));
+            int acctid = admin.createPatient(new Patient { patient_first_name = "Eva", patient_last_name = "Donders", patient_sex = 'F', birthday = new DateTime(1970, 1, 2) }, true);
+            MainPage mp = new MainPage(admin);
+            mp.Show();
+            Application.DoEvents();
+            Assert.True(admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PtMr, acctid)));
+            Application.DoEvents();
+            var pages = (mainPage_win[])typeof(MainPage).GetField("pages", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mp);
+            Insight3.recPage rec = pages.OfType<Insight3.recPage>().Single();
+            // The doctor picked in the box above today's exam, no old record opened.
+            ComboBox provider = Get<ComboBox>(rec, "providerCmbBx");
+            provider.SelectedItem = provider.Items.OfType<Employee>().Single(e => e.empid == dr.empid);
+            Assert.Equal(dr.empid, rec.getDoctorID());
+            mp.Dispose();
+        }
     }
 }

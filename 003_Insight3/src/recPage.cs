@@ -324,7 +324,9 @@ namespace Insight3
         private normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapMcrxOld;
         private string oldeditSPxml;
 
-        private bool onTop;
+        // Today's tabs are the ones shown when the page opens (top_click runs on their focus,
+        // which under Mono they do not get, so the save looked for the old records' doctor).
+        private bool onTop = true;
 
         private string original_ccr;
         /// <summary>
