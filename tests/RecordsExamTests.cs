@@ -168,5 +168,24 @@ namespace Crystal.Tests
             Assert.Equal(dr.empid, rec.getDoctorID());
             mp.Dispose();
         }
+        [Fact]
+        public void AnExamKeepsItsValuesWhenFindPatientOpensAnother()
+        {
+            int acctid;
+            Employee dr;
+            Insight3.recPage rec = RecordGridFieldsTests.Open("Schiotz", out acctid, out dr,
+                new Field { fid = 9361, type = Field.FieldType.textBox1line, visible = true, default_page = 0, text = "VA OD" });
+            rec.Controls.Find("mc_9361", true).Single().Text = "20/40";
+            MainPage mp = (MainPage)rec.FindForm();
+            int other = NORMETOAdmin.Admin.createPatient(new Patient { patient_first_name = "Olga", patient_last_name = "Pflug", patient_sex = 'F', birthday = new DateTime(1966, 5, 6) }, true);
+            // Find Patient's choice arrives while its dialog runs: Mono keeps the main window disabled then.
+            mp.Enabled = false;
+            NORMETOAdmin.Admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Patient, other));
+            mp.Enabled = true;
+            Assert.True(rec.IsDisposed);
+            AuditLog_RecordAction.AddWrapper al;
+            Assert.Equal("20/40", CNIcomponent.getStrFromXML(NORMETOAdmin.Admin.getMedComp(acctid, out al).Single().xml, "9361"));
+            mp.Dispose();
+        }
     }
 }

@@ -160,8 +160,10 @@ namespace Insight3
 
                     if (control != null)
                     {
-                        // Disabled controls contribute nothing to the record.
-                        if (!control.Enabled)
+                        // Disabled controls contribute nothing to the record. A control is not
+                        // disabled because its window is (Mono disables the main window while a
+                        // dialog, such as Find Patient choosing the next patient, runs).
+                        if (!control.Enabled && (control.FindForm() == null || control.FindForm().Enabled))
                             continue;
 
                         if (control is CheckBox controlCheckBox)
