@@ -78,5 +78,114 @@ namespace Crystal.Tests
             Assert.Equal(new DateTime(2025, 3, 4, 9, 30, 0), DateTime.Parse(p["StartDate"].ToString()));
             back.FindForm().Dispose();
         }
+        [Fact]
+        public void TabIntoAGridDateCellOpensItForTyping()
+        {
+            int acctid;
+            Employee dr;
+            Insight3.recPage rec = RecordGridFieldsTests.Open("Tonometer", out acctid, out dr,
+                new Field { fid = 9311, type = Field.FieldType.vitalSignGrid, visible = true, default_page = 0, text = "Vitals" });
+            VitalSignGridField vs = ((VitalSignCtrl)rec.Controls.Find("mc_9311", true).Single()).VitalSignGF;
+            int start = vs.Columns["Start Date"].Index;
+            vs.Focus();
+            vs.CurrentCell = vs.Rows[0].Cells[0];
+            // The Tab key as the grid takes it (DataGridView.ProcessTabKey), cell by cell to the start date: Crystal
+            // ended there under Mono.
+            for (int i = 0; i < 6 && vs.CurrentCell.ColumnIndex != start; i++)
+                typeof(DataGridView).GetMethod("ProcessTabKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vs, new object[] { Keys.Tab });
+            Assert.Equal(start, vs.CurrentCell.ColumnIndex);
+            Assert.NotNull(vs.EditingControl);
+            rec.FindForm().Dispose();
+        }
+
+        [Fact]
+        public void ATemplateMadeInTheEditorHoldsItsPickListAndAFamilyHistoryFieldAtItsSize()
+        {
+            int acctid;
+            Employee dr;
+            Insight3.recPage rec = RecordGridFieldsTests.Open("Bowman", out acctid, out dr,
+                new Field { fid = 9321, type = Field.FieldType.textBox1line, visible = true, default_page = 0, text = "VA OD" });
+            MenuItem ehr = Get<MenuItem>(rec, "EHR_SettingsMI");
+            ehr.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Edit Medical Record Templates").PerformClick();
+            Application.DoEvents();
+            // The edit row lies below the tabs, where it can be clicked.
+            TabControl tabs = Get<TabControl>(rec, "tabControl1");
+            Button stop = Get<Button>(rec, "button8");
+            Assert.True(stop.Visible);
+            Assert.True(stop.Top >= tabs.Bottom);
+
+            Insight3.recPage_edit rpe = Get<Insight3.recPage_edit>(rec, "rpe");
+            ListBox fieldsLB = Get<ListBox>(rpe, "fieldsLB");
+            fieldsLB.SelectedIndex = fieldsLB.Items.Cast<object>().ToList().FindIndex(o => o.ToString().StartsWith("9321:"));
+            Get<TextBox>(rpe, "listTB").Lines = new[] { "20/20", "20/25" };
+            rpe.Controls.OfType<Button>().Single(b => b.Text == "New Field").PerformClick();
+            Get<TextBox>(rpe, "textTB").Text = "Family History";
+            Get<ComboBox>(rpe, "typeCB").SelectedItem = Field.FieldType.familyHistory;
+            Get<NumericUpDown>(rpe, "widthUD").Value = 400;
+            Get<NumericUpDown>(rpe, "heightUD").Value = 100;
+            rpe.Controls.OfType<Button>().Single(b => b.Text == "Keep Changes").PerformClick();
+            int famFid = rpe.f.Max(f => f.fid);
+            // The tab menu's Add Field To Tab, right-clicked at 10,200 on the tab (the menu's source and point set as
+            // its Show sets them; Show runs a modal loop under Mono).
+            ContextMenu cm = Get<ContextMenu>(rec, "cm");
+            cm.Tag = new System.Drawing.Point(10, 200);
+            typeof(ContextMenu).GetField(Type.GetType("Mono.Runtime") != null ? "src_control" : "sourceControl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(cm, tabs.TabPages[0]);
+            cm.MenuItems[0].PerformClick();
+            Application.DoEvents();
+            Assert.Equal(new System.Drawing.Size(400, 100), rec.Controls.Find("lv_" + famFid, true).Single().Size);
+            // Stop Editing and Save Changes To Database, as the page's own save asks it (no closing prompts).
+            typeof(Insight3.recPage).GetMethod("button8_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rec, new object[] { null, null });
+
+            MedRecTemplate saved = NORMETOAdmin.Admin.getTemplate(NORMETOAdmin.Admin.getCurrentTemplateID());
+            F9s list = saved.F9sArray.Single(f => f.fid == 9321);
+            // The field's pick-list for its first line, as the page's F9 menu reads it (row = line of the field).
+            Assert.Equal(new[] { "20/20", "20/25" }, list.vals[0]);
+            Assert.Equal(Field.FieldType.familyHistory, saved.FieldArray.Single(f => f.fid == famFid).type);
+            Assert.Contains(saved.FieldPageArray, fp => fp.fid == famFid && fp.width == 400 && fp.height == 100);
+
+            // The page opened again on the new template shows the family history list.
+            Insight3.recPage back = Reopen(rec, acctid, famFid);
+            Assert.IsAssignableFrom<ListView>(back.Controls.Find("lv_" + famFid, true).Single());
+            back.FindForm().Dispose();
+        }
+        [Fact]
+        public void TheDoctorChosenOnTheExamShownIsTheRecordsDoctor()
+        {
+            NORMETOAdmin admin = NORMETOAdmin.Admin;
+            Employee dr = new Employee { first = "Hermann", last = "Snellen", active = true, doctor = true, password = "exam-" + DateTime.Now.Ticks };
+            Assert.True(admin.createEmp(dr, false));
+            int acctid = admin.createPatient(new Patient { patient_first_name = "Eva", patient_last_name = "Donders", patient_sex = 'F', birthday = new DateTime(1970, 1, 2) }, true);
+            MainPage mp = new MainPage(admin);
+            mp.Show();
+            Application.DoEvents();
+            Assert.True(admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PtMr, acctid)));
+            Application.DoEvents();
+            var pages = (mainPage_win[])typeof(MainPage).GetField("pages", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mp);
+            Insight3.recPage rec = pages.OfType<Insight3.recPage>().Single();
+            // The doctor picked in the box above today's exam, no old record opened.
+            ComboBox provider = Get<ComboBox>(rec, "providerCmbBx");
+            provider.SelectedItem = provider.Items.OfType<Employee>().Single(e => e.empid == dr.empid);
+            Assert.Equal(dr.empid, rec.getDoctorID());
+            mp.Dispose();
+        }
+        [Fact]
+        public void AnExamKeepsItsValuesWhenFindPatientOpensAnother()
+        {
+            int acctid;
+            Employee dr;
+            Insight3.recPage rec = RecordGridFieldsTests.Open("Schiotz", out acctid, out dr,
+                new Field { fid = 9361, type = Field.FieldType.textBox1line, visible = true, default_page = 0, text = "VA OD" });
+            rec.Controls.Find("mc_9361", true).Single().Text = "20/40";
+            MainPage mp = (MainPage)rec.FindForm();
+            int other = NORMETOAdmin.Admin.createPatient(new Patient { patient_first_name = "Olga", patient_last_name = "Pflug", patient_sex = 'F', birthday = new DateTime(1966, 5, 6) }, true);
+            // Find Patient's choice arrives while its dialog runs: Mono keeps the main window disabled then.
+            mp.Enabled = false;
+            NORMETOAdmin.Admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.Patient, other));
+            mp.Enabled = true;
+            Assert.True(rec.IsDisposed);
+            AuditLog_RecordAction.AddWrapper al;
+            Assert.Equal("20/40", CNIcomponent.getStrFromXML(NORMETOAdmin.Admin.getMedComp(acctid, out al).Single().xml, "9361"));
+            mp.Dispose();
+        }
     }
 }
