@@ -39,5 +39,45 @@ namespace Crystal.Tests
             Assert.Equal("Dear Ms. Lindqvist,", page.Controls.OfType<TextBox>().Single().Text);
             letter.Close();
         }
+
+        // letterModule2's Admin Wizard (master password given) opens letterModule_wiz on the letter; its Save Letter
+        // Template stores it and reopens it in letterModule2. The wizard's field grid ends with its empty new row,
+        // whose Field cell is empty: Save threw a NullReferenceException on it (letterModule_wiz.save), saving nothing.
+        [Fact]
+        public void TheLetterWizardSavesTheLetter()
+        {
+            NORMETOAdmin admin = NORMETOAdmin.Admin;
+            Company comp = admin.getComp();
+            comp.mpassword = "wizard-pw";
+            Assert.True(admin.updateComp(comp));
+            Patient pat = new Patient();
+            pat.patient_first_name = "Lise";
+            pat.patient_last_name = "Meitner";
+            pat.patient_sex = 'F';
+            pat.birthday = new DateTime(1948, 11, 7);
+            int acctid = admin.createPatient(pat, true);
+            AuditLog_RecordAction.AddWrapper aw;
+            pat = admin.getPatient(acctid, out aw);
+            LetterMod lm = admin.createLetterMod();
+            Assert.True(admin.savePostLetterLM(lm.index, "Wizard " + lm.index));
+            Assert.True(admin.savePostLetterWC(lm.index, new[] { new WizControl(0, 1, 3, 10, 10, 400, 100, "") }));
+            Assert.True(admin.savePostLetterXML(lm.index, CNIcomponent.makexml("Dear colleague,", "1")));
+
+            letterModule2 letter = new letterModule2(admin, new Field[0], new MedComp[0], pat, lm.index, 0, null, 0, null);
+            ((Button)typeof(letterModule2).GetField("button3", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(letter)).PerformClick();
+            admin_pu pw = Application.OpenForms.OfType<admin_pu>().Single(f => f.Visible);
+            pw.textBox1.Text = "wizard-pw";
+            pw.button1.PerformClick();
+            letterModule_wiz wiz = Application.OpenForms.OfType<letterModule_wiz>().Single();
+            Application.DoEvents();
+            ((Button)typeof(letterModule_wiz).GetField("button1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wiz)).PerformClick();
+
+            Assert.True(wiz.IsDisposed);
+            letterModule2 made = Application.OpenForms.OfType<letterModule2>().Single(f => !f.IsDisposed);
+            Panel page = (Panel)typeof(letterModule2).GetField("panel2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(made);
+            Assert.Equal("Wizard " + lm.index, ((ComboBox)typeof(letterModule2).GetField("comboBox1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(made)).Text);
+            Assert.Equal("Dear colleague,", page.Controls.OfType<TextBox>().Single().Text);
+            made.Close();
+        }
     }
 }

@@ -1293,6 +1293,10 @@ namespace Insight3 {
             List<WizField> tmp = new List<WizField>();
             for (int i = 0; i < this.gridField1.Rows.Count; i++) {
                 string fid;
+                // A row with no pattern (the grid's new row among them) is dropped before its
+                // Field cell, which it may leave empty, is read.
+                if (string.IsNullOrEmpty(gridField1.Rows[i].Cells["Pattern"].Value as string))
+                    continue;
                 // A Field cell holds either typed text or a SelectableItem. Typed text is cut by
                 // getFID.
                 if (gridField1.Rows[i].Cells["Field"].Value is string)
