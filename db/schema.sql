@@ -1662,6 +1662,30 @@ CREATE TABLE IF NOT EXISTS `mcs` (
   PRIMARY KEY (`id`)
 );
 
+CREATE TABLE IF NOT EXISTS `med_image_data` (
+  `fid` INT NOT NULL DEFAULT 0,
+  `data` LONGBLOB,
+  PRIMARY KEY (`fid`)
+);
+
+CREATE TABLE IF NOT EXISTS `med_image_info` (
+  `fid` INT NOT NULL AUTO_INCREMENT,
+  `acctid` INT,
+  `locid` INT,
+  `empid` INT,
+  `misc` INT,
+  `tbl` INT,
+  `date` DATETIME,
+  `file_type` VARCHAR(255),
+  `filename` VARCHAR(255),
+  `description` TEXT,
+  `storelocation` INT,
+  `location` TEXT,
+  `ident_pat_edu_rsrc` TINYINT(1),
+  `ident_pat_edu_rsrc_datetime` DATETIME,
+  PRIMARY KEY (`fid`)
+);
+
 CREATE TABLE IF NOT EXISTS `med_images` (
   `fid` INT,
   `tbl` INT,
