@@ -1642,6 +1642,8 @@ CREATE TABLE IF NOT EXISTS `mcrx` (
   `last_updated` DATETIME,
   `complete` TINYINT(1),
   `mc_fi_coll_xml` TEXT,
+  `created_datetime` DATETIME,
+  `insert_guid` VARCHAR(255),
   PRIMARY KEY (`id`)
 );
 
