@@ -96,6 +96,15 @@ namespace Crystal.Tests
             Assert.Contains("\"7980\"", xml);
             Assert.Contains("\"10582\"", xml);
             Assert.Contains("\"" + problem.Code + "\"", xml);
+            // The upload to the patient portal (not reachable here) ends in the program's message box on the page's
+            // worker thread; it is closed so that it holds no later test.
+            Form box = null;
+            for (int i = 0; i < 600 && (box = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) == null; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            box?.Invoke((Action)box.Close);
             mp.Dispose();
         }
     }
