@@ -130,6 +130,9 @@ namespace Crystal.Tests
                 Insurance ins = new Insurance(0, "");
                 ins.Name = "Vision Mutual " + tag; ins.Account = "VM001"; ins.Street = "PO Box 9"; ins.City = "Augusta"; ins.State = "ME"; ins.Zip = "04330";
                 ins.insid = admin.createIns(ins);
+                // The invoice's provider is the signed-in employee, whose NPI the claim carries: the doctor signs in
+                // (the office's regular employee, empid 0, has no employees row and no NPI).
+                admin.currentEmp = dr;
                 page = patientWithInvoice(admin, mp, "Insured" + tag, ins, codes, "H52.4");
                 Assert.Equal("264.00", page.TxtOldInsBalance.Text);
                 click(page, "Claim");
