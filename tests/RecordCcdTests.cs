@@ -105,6 +105,23 @@ namespace Crystal.Tests
                 System.Threading.Thread.Sleep(50);
             }
             box?.Invoke((Action)box.Close);
+            // The page then tells of the failed upload ("Medical Record Failed. Try Again."), which is answered too.
+            bool told = false;
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                CustomMessageBox shown = Application.OpenForms.OfType<CustomMessageBox>().FirstOrDefault(f => f.Visible);
+                if (shown == null) return;
+                answer.Stop();
+                shown.Close();
+                told = true;
+            };
+            answer.Start();
+            for (int i = 0; i < 600 && !told; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
             mp.Dispose();
         }
     }
