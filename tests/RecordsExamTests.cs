@@ -149,6 +149,20 @@ namespace Crystal.Tests
             back.FindForm().Dispose();
         }
         [Fact]
+        public void ATemplateWithAScriptListOpensTheRecordsPage()
+        {
+            int acctid;
+            Employee dr;
+            // The page's drug-list refresh cast the Script List's control (a CNIMedList) to a ListView; it fills the
+            // Drug History List's.
+            Insight3.recPage rec = RecordGridFieldsTests.Open("Javal", out acctid, out dr,
+                new Field { fid = 9371, type = Field.FieldType.scriptlist, visible = true, default_page = 0, text = "Scripts" },
+                new Field { fid = 9372, type = Field.FieldType.drughistlist, visible = true, default_page = 0, text = "Medications" });
+            Assert.IsType<CNIMedList>(rec.Controls.Find("lv_9371", true).Single());
+            Assert.NotEmpty(((ListView)rec.Controls.Find("lv_9372", true).Single()).Columns);
+            rec.FindForm().Dispose();
+        }
+        [Fact]
         public void TheDoctorChosenOnTheExamShownIsTheRecordsDoctor()
         {
             NORMETOAdmin admin = NORMETOAdmin.Admin;

@@ -99,7 +99,7 @@ namespace Insight3
             if (NORMETOArray.NotNullOrEmpty(this.fields))
             {
                 for (int j = 0; j < fields.Length; ++j)
-                    if (fields[j].type.Equals(Field.FieldType.scriptlist) && fields[j].default_page != -1)
+                    if (fields[j].type.Equals(Field.FieldType.drughistlist) && fields[j].default_page != -1)
                     {
                         for (int i = 0; i < tabControl1.TabCount ; ++i)
                         {
