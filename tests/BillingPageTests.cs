@@ -121,7 +121,7 @@ namespace Crystal.Tests
                     }
                     finally { admin.writeINIData(NORMETOAdmin.INI_FID_Types.CreditCardInfo, cards ?? ""); }
                 });
-                Assert.Equal(2, shown.Count);
+                Assert.True(shown.Count == 2, string.Join(" | ", shown.Distinct()));
                 Assert.StartsWith("Payment", shown[0]);
                 Assert.Contains("declined", shown[1]);
                 Assert.Equal("98.50", page.TxtOldPatBalance.Text);
