@@ -121,9 +121,9 @@ namespace Crystal.Tests
                     }
                     finally { admin.writeINIData(NORMETOAdmin.INI_FID_Types.CreditCardInfo, cards ?? ""); }
                 });
-                Assert.True(shown.Count == 2, string.Join(" | ", shown.Distinct()));
-                Assert.StartsWith("Payment", shown[0]);
-                Assert.Contains("declined", shown[1]);
+                // The empty payment is refused once and the card declined once (a message box another test left open is no answer of this page's).
+                Assert.Single(shown, m => m.StartsWith("Payment") && !m.Contains("declined"));
+                Assert.Single(shown, m => m.Contains("declined"));
                 Assert.Equal("98.50", page.TxtOldPatBalance.Text);
                 Assert.Equal("98.50", page.TxtOverallPatBalance.Text);
 
